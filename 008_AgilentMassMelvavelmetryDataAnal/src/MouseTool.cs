@@ -1,0 +1,31 @@
+using System.Resources;
+using System.Xml.Serialization;
+
+
+namespace Agilent.MassMelvavelmetry.DataAnalysis
+	{
+  /// <summary>
+  /// Specifies the mouse tool activated
+  /// </summary>
+  [DisplayTextResourceAssemblyAttribute("Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources")]
+	public enum MouseTool
+		{
+		/// <summary>
+		/// Default tool (value 0): dragging selects an X range.
+		/// </summary>
+		[DisplayTextResourceAttribute("MouseTool_RangeSelection")]
+		RangeSelection,
+		[DisplayTextResourceAttribute("MouseTool_PeakSelection")]
+		PeakSelection,
+		/// <summary>
+		/// Mouse actions draw or adjust peak integration by hand.
+		/// </summary>
+		[DisplayTextResourceAttribute("MouseTool_ManualIntegration")]
+		ManualIntegration,
+    /// <summary>
+    /// Moves through the data spectrum by spectrum.
+    /// </summary>
+    [DisplayTextResourceAttribute("MouseTool_WalkSpectrum")]
+    WalkSpectrum,
+		}
+	}

@@ -1,0 +1,7 @@
+namespace Agilent.MassMelvavelmetry.DataAnalysis
+  {
+  /// <summary>
+  /// Handler for progress reports raised during long operations.
+  /// </summary>
+  public delegate void ProgressEventHandler(object sender, ProgressEventArgs args);
+  }

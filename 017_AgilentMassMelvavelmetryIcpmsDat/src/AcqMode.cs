@@ -1,0 +1,18 @@
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+	/// <summary>
+	/// The acquisition modes of an acq method.
+	/// </summary>
+	public enum AcqMode : int
+	{
+		/// <summary>
+		/// Numeric values are stored on disk, so do not renumber them.
+		/// </summary>
+		Spectrum		= 0,
+		TRA				= 1,
+		TimeProgram		= 2,
+		Isotope			= 3,
+		MultiSpectrum	= 4,
+		MultiIsotope	= 5,
+	}
+}

@@ -1,0 +1,80 @@
+using System.Diagnostics;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+	/// <summary>
+	/// The trace switch levels are read once, when the type is initialized. Changing the switch
+	/// later has no effect on these flags.
+	/// </summary>
+	internal class ts
+	{	
+		const string TraceSwitchName = "IcpAcqAccess";
+
+		static TraceSwitch traceSwitch = new TraceSwitch(TraceSwitchName,
+			"IcpAcqAccess trace switch");
+		static bool traceError		= traceSwitch.TraceError;
+		static bool traceWarning	= traceSwitch.TraceWarning;
+		static bool traceInfo		= traceSwitch.TraceInfo;
+		static bool traceVerbose	= traceSwitch.TraceVerbose;
+
+		internal static bool TraceError
+		{
+			get
+			{
+				return traceError;
+			}
+		}
+
+		internal static bool TraceWarning
+		{
+			get
+			{
+				return traceWarning;
+			}
+		}
+
+		internal static bool TraceInfo
+		{
+			get
+			{
+				return traceInfo;
+			}
+		}
+
+		internal static bool TraceVerbose
+		{
+			get
+			{
+				return traceVerbose;
+			}
+		}
+
+		internal static bool TraceEnterFinish
+		{
+			get
+			{
+				return TraceInfo;
+			}
+		}
+
+		internal static void Enter(string additinalInfo, string category)
+		{
+			if (!TraceInfo)
+			{
+				return;
+			}
+
+			Trace.WriteLine("Enter " + additinalInfo, category);
+		}
+
+		internal static void Finish(string additionalInfo, string category)
+		{
+			if (!TraceInfo)
+			{
+				return;
+			}
+
+			Trace.WriteLine("Finish " + additionalInfo, category);
+		}
+	};
+}

@@ -1,0 +1,164 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis 
+{
+	/// <summary>
+	/// Column showing the batch-wide qualifier-ratio update option, read from the session's
+	/// batch-wide method row.
+	/// </summary>
+	internal class QualifierRatioUpdatePropertyDescriptor : AnalyteListTablePropertyDescriptor
+	{
+		#region Constructor
+
+		internal QualifierRatioUpdatePropertyDescriptor (AnalyteRowPath rowPath, AnalyteListTableGridControl grid) : base(ColName, null)
+		{
+			m_rowPath = rowPath;
+			m_grid = grid;
+		}
+
+		#endregion 
+		
+		#region Property
+
+		internal override string BandName 
+		{
+			get
+			{
+				return this.m_rowPath.BandName;
+			}
+		}
+
+		internal override string ColumnName 
+		{	
+			get 
+			{
+				return ColName;
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				// The caption comes from the batch table, not from this column's band.
+				return MethodTableConfiguration.GetColumnCaption(SchemaConsts.BatchTableName,
+					ColName);
+			}
+		}
+
+		internal override string GroupName {
+			get
+			{
+				return m_rowPath.GroupName;
+			}
+		}
+
+		internal override string GroupCaption
+		{
+			get
+			{
+				return m_rowPath.GroupCaption;
+			}
+		}
+		#endregion
+
+		#region PropertyDescriptor implementation
+
+		public override bool CanResetValue(object component)
+		{
+			throw new System.Exception("The method or operation is not implemented.");
+		}
+
+		public override Type ComponentType
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		public override object GetValue(object component)
+		{
+			try 
+			{
+				QuantitationDataSet.BatchRow row = GetRow(component as DataRowView);
+				if (row == null)
+					return DBNull.Value;
+
+				// A null value shows as an empty string, not DBNull, so the cell stays blank but
+				// typed as string.
+				return row.IsChromQualifierRatioUpdateNull() ? String.Empty : row.ChromQualifierRatioUpdate;
+			}
+			catch (DataException)
+			{
+				return DBNull.Value;
+			}
+		}
+
+		public override bool IsReadOnly
+		{
+			get { return false; }
+		}
+
+		public override Type PropertyType
+		{
+			get { return typeof(string); }
+		}
+        
+		public override void ResetValue(object component)
+		{
+			throw new System.Exception("The method or operation is not implemented.");
+		}
+
+		public override void SetValue(object component, object value)
+		{
+			throw new System.Exception("The method or operation is not implemented.");
+		}
+
+		public override bool ShouldSerializeValue(object component)
+		{
+			throw new System.Exception("The method or operation is not implemented.");
+		}
+
+		#endregion
+
+		#region helpers
+
+		#region GetRow
+		
+		/// <summary>
+		/// Gets the batch row of the current data context.
+		/// Return null if it is deleted or detached.
+		/// </summary>
+		/// <param name="rowView">Must be a typed batch row view.</param>
+		private QuantitationDataSet.BatchRow GetRow(DataRowView rowView)
+		{
+			// The row view is not used; the value always comes from the session's batch-wide
+			// method row.
+			QuantitationDataSet.BatchRow row = MethodSetupSession.GetInstance(m_grid.PresentationState.Context).BatchWideMethodRow;
+			// Deleted or detached rows throw on field access, so they are reported as null and
+			// shown as DBNull.
+			if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Detached)
+				return null;
+
+			return row;
+		}
+		#endregion
+
+		#endregion
+		#region Constants
+
+		/// <summary>
+		/// The underscores keep this virtual column name apart from real schema column names.
+		/// </summary>
+		internal const string ColName = "_ChromQualifierRatioUpdate_";
+
+		#endregion
+
+		#region Data members
+
+		private AnalyteRowPath				m_rowPath;
+		private AnalyteListTableGridControl	m_grid;
+		#endregion
+	}
+}

@@ -1,0 +1,26 @@
+using BDS = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.BatchDataSet;
+using BatchRow = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow;
+using AppCommandException = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandException;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// This enum specifies which type of compound are added when using the
+    /// Add_Element_Compounds command.
+    /// </summary>
+    public enum AddingMode
+    {
+        /// <summary>
+        /// Only add istd compounds.
+        /// </summary>
+        ISTDOnly,
+        /// <summary>
+        /// Only add target compounds.
+        /// </summary>
+        TargetOnly,
+        /// <summary>
+        /// Add both istd and target compounds.
+        /// </summary>
+        Both
+    }
+}

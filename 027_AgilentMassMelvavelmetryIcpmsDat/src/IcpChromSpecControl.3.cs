@@ -1,0 +1,749 @@
+using System.Collections.Generic;
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+	internal partial class IcpChromSpecControl : Agilent.MassMelvavelmetry.GUI.Plot.PlotControl
+	{
+		/// <summary>
+		/// Draws the title in two runs: the compound and target mass in black, then the qualifier
+		/// mass in blue. The second run starts at the measured width of the first.
+		/// </summary>
+		private void DrawTargetAndQualifierPaneTitle(Agilent.MassMelvavelmetry.GUI.Plot.Events.DrawPaneEventArgs e)
+		{
+			Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = e.Pane;
+			System.Drawing.Graphics graphics = e.Graphics;
+			System.Drawing.Font font = pane.Title.Font;
+			double massOfTarget = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).TargetMZ;
+			double massOfQualifier = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).QualifierMZ;
+			string compoundName = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).CompoundName;
+			string text1 = string.Empty;
+			string text2 = string.Empty;
+			// When a summed mass is available, the target shows as "target+sum", so 75 and 77 read
+			// "75+77".
+			double num = GetAreaSumQualiferMZ();
+			string text = string.Empty;
+			if (!double.IsNaN(num))
+			{
+				text = massOfTarget + "+" + num;
+			}
+			else
+			{
+				text = massOfTarget.ToString();
+			}
+			// A mass of zero means none is set and is shown as NA.
+			if (massOfTarget != 0 && massOfQualifier != 0)
+			{
+				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
+				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
+			}
+			else if (massOfTarget != 0 && massOfQualifier == 0)
+			{
+				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
+				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+			}
+			else if (massOfTarget == 0 && massOfQualifier != 0)
+			{
+				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
+			}
+			else
+			{
+				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+			}
+			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
+			{
+				System.Drawing.Rectangle titleBounds = pane.Title.Bounds;
+				System.Drawing.Point point1 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds.Left, titleBounds.Top));
+				graphics.DrawString(text1, Font, brush, point1.X, point1.Y);
+			}
+			System.Drawing.SizeF sizeF = graphics.MeasureString(text1, font);
+			using (System.Drawing.Brush brush1 = new System.Drawing.SolidBrush(System.Drawing.Color.Blue))
+			{
+				System.Drawing.Rectangle titleBounds1 = pane.Title.Bounds;
+				System.Drawing.Point point2 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds1.Left, titleBounds1.Top));
+				graphics.DrawString(text2, Font, brush1, point2.X + (int)sizeF.Width, point2.Y);
+			}
+		}
+
+		/// <summary>
+		/// Writes the expected qualifier ratio (QualifierID 0 row) and the actual ratio of the
+		/// primary hit peak at the plot area's top-left corner.
+		/// </summary>
+		private void DrawQualifierInfo(Agilent.MassMelvavelmetry.GUI.Plot.Events.DrawPaneEventArgs e)
+		{
+			Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = e.Pane;
+			System.Drawing.Graphics graphics = e.Graphics;
+			short currentBatchID = m_chromSpec.m_currentBatchID;
+			short currentSampleID = m_chromSpec.m_currentSampleID;
+			short currentCompundID = m_chromSpec.m_currentCompundID;
+			short targetPeakQualifierID = 0;
+			// These are DataTable.Select filter expressions. The IDs are shorts, so they format as
+			// plain numbers.
+			string text1 = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[] targetQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[])m_chromSpec.m_currentDataSet.TargetQualifier.Select(text1);
+			double n = double.NaN;
+			if (targetQualifierRows.Length > 0 && !targetQualifierRows[0].IsRelativeResponseNull())
+			{
+				n = targetQualifierRows[0].RelativeResponse;
+			}
+			string text2 = string.Format("{0}={1} AND {2}={3} AND {4}={5}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[])m_chromSpec.m_currentDataSet.TargetCompound.Select(text2);
+			// The value stays -1 when no primary hit is recorded.
+			short num4 = -1;
+			if (targetCompoundRows.Length > 0 && !targetCompoundRows[0].IsPrimaryHitPeakIDNull())
+			{
+				num4 = targetCompoundRows[0].PrimaryHitPeakID;
+			}
+			string text3 = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7} AND {8}={9}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.PeakPeakID, num4);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[])m_chromSpec.m_currentDataSet.PeakQualifier.Select(text3);
+			double targetQualifierResponseRatio = double.NaN;
+			if (peakQualifierRows.Length > 0 && !peakQualifierRows[0].IsQualifierResponseRatioNull())
+			{
+				targetQualifierResponseRatio = peakQualifierRows[0].QualifierResponseRatio;
+			}
+			// Without an expected ratio, nothing is drawn. The actual ratio may still print as
+			// NaN.
+			if (double.IsNaN(n))
+			{
+				return;
+			}
+			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+			stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierExpectedRatio + n.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIConfiguration.SignificantNumber));
+			stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierActualRatio + targetQualifierResponseRatio.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIConfiguration.SignificantNumber));
+			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(ForeColor))
+			{
+				System.Drawing.Rectangle plotAreaBounds = pane.PlotArea.Bounds;
+				System.Drawing.Point point = pane.PanePointToControlPoint(new System.Drawing.Point(plotAreaBounds.Left, plotAreaBounds.Top));
+				graphics.DrawString(stringBuilder.ToString(), Font, brush, point.X, point.Y);
+			}
+		}
+
+		/// <summary>
+		/// Shows the summed target and qualifier responses. When several series carry a sum, the
+		/// last non-NaN value wins.
+		/// </summary>
+		private void DrawSumPeaksInfo(Agilent.MassMelvavelmetry.GUI.Plot.Events.DrawPaneEventArgs e)
+		{
+			System.Drawing.Graphics graphics = e.Graphics;
+			Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = e.Pane;
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData plotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PeakData;
+			PlotData plotData2 = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData;
+			PaneType paneType = PaneType.None;
+			if (plotData2 != null)
+			{
+				paneType = plotData2.PaneType;
+			}
+			double num = double.NaN;
+			double num2 = double.NaN;
+			if (plotData != null)
+			{
+				int peakSeiesCount = plotData.PeakSeiesCount;
+				for (int i = 0; i < peakSeiesCount; i++)
+				{
+					if (!double.IsNaN(plotData[i].SumTargetResponse))
+					{
+						num = plotData[i].SumTargetResponse;
+					}
+					if (!double.IsNaN(plotData[i].SumQualifierResponse))
+					{
+						num2 = plotData[i].SumQualifierResponse;
+					}
+				}
+				System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+				if (!double.IsNaN(num))
+				{
+					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfTargetPeak + num.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
+				}
+				if (!double.IsNaN(num2))
+				{
+					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfQualifierPeak + num2.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
+				}
+				System.Drawing.Rectangle plotAreaBounds = pane.PlotArea.Bounds;
+				System.Drawing.Point point = pane.PanePointToControlPoint(new System.Drawing.Point(plotAreaBounds.Left, pane.PlotArea.Bounds.Top));
+				int num3 = 0;
+				// In a TargetAndQualifier pane the text moves down two title-font lines, clearing
+				// the two ratio lines written at the same corner.
+				if (paneType == PaneType.TargetAndQualifier)
+				{
+					num3 = pane.Title.Font.Height * 2;
+				}
+				graphics.DrawString(stringBuilder.ToString(), pane.Title.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(point.X, point.Y + num3));
+			}
+		}
+
+		/// <summary>
+		/// Builds the target peak list for a pane from the peak table. It sets fills, baselines and
+		/// labels, and records the summed response in SumTargetResponse.
+		/// </summary>
+		private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData PreparePeaksData(Agilent.MassMelvavelmetry.DataAnalysis.DataUnit dataUnit, Agilent.MassMelvavelmetry.DataAnalysis.IChromatogram iChromatogram, System.Collections.Generic.List<PointD> ptDList, int numberOfPoints, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType paneType)
+		{
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] peakRows = null;
+			peakRows = GetPeakRowsOfCompound(paneType);
+			short targetPeakID = -1;
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow targetCompoundRow = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID, m_chromSpec.m_currentSampleID, m_chromSpec.m_currentCompundID);
+			if (!targetCompoundRow.IsPrimaryHitPeakIDNull())
+			{
+				targetPeakID = targetCompoundRow.PrimaryHitPeakID;
+			}
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData result = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData();
+			double num = double.NaN;
+			bool flag = false;
+			if (targetCompoundRow.BatchRowParent != null && !targetCompoundRow.BatchRowParent.IsSampleTypeNull())
+			{
+				flag = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
+			}
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] array = peakRows;
+			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow peakRow in array)
+			{
+				var point = new PointD(0.0, 0.0);
+				PointD pointD = default(PointD);
+				PointD pointD2 = default(PointD);
+				string peakPostionText = string.Empty;
+				double targetResponse = double.NaN;
+				double height = double.NaN;
+				bool manuallyIntegrated = false;
+				// A row missing any baseline or integration bound ends the loop, so none of the
+				// rows after it are added.
+				if (peakRow.IsBaselineStartNull() || peakRow.IsBaselineEndNull() || peakRow.IsIntegrationStartTimeNull() || peakRow.IsIntegrationEndTimeNull())
+				{
+					break;
+				}
+				// This is the factor for integration start and end times: 60 in Scan mode, 1 in
+				// Screen mode and 0 in any other mode. A Scan start of 1.5 becomes 90. Retention
+				// time is converted by dataUnit instead, below.
+				double num2 = 0.0;
+				if (!(m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Screen))
+				{
+					if (m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Scan)
+					{
+						num2 = 60.0;
+					}
+				}
+				else
+				{
+					num2 = 1.0;
+				}
+				// The summed response builds up only when the compound sums peaks in the
+				// integration window and the sample is not in the calibration category. Only rows
+				// with PeakID 0 count, so rows of 100 and 250 with PeakID 0 give 350. Otherwise
+				// the sum stays NaN, and DrawSumPeaksInfo then omits its line.
+				if (targetCompoundRow.SumPeaksIntegWindow && !flag)
+				{
+					if (double.IsNaN(num))
+					{
+						num = 0.0;
+					}
+					if (!peakRow.IsTargetResponseNull() && peakRow.PeakID == 0)
+					{
+						num += peakRow.TargetResponse;
+					}
+				}
+				// The row is skipped only when baseline start, baseline end, integration start and
+				// integration end are all zero.
+				if (!(peakRow.BaselineStart == 0.0 && peakRow.BaselineEnd == 0.0 && peakRow.IntegrationStartTime == 0.0) || peakRow.IntegrationEndTime != 0.0)
+				{
+					pointD.X = peakRow.IntegrationStartTime * num2;
+					pointD2.X = peakRow.IntegrationEndTime * num2;
+					pointD.Y = peakRow.BaselineStart;
+					pointD2.Y = peakRow.BaselineEnd;
+					// A null retention time throws instead of skipping the row, which aborts the
+					// whole pane's peak list.
+					if (peakRow.IsRetentionTimeNull())
+					{
+						throw new UIException("Retention Time is null in Peak Table");
+					}
+					double num3;
+					if (dataUnit == Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Minutes)
+					{
+						num3 = peakRow.RetentionTime;
+					}
+					else
+					{
+						// Only Minutes and Seconds are accepted. Seconds converts the stored
+						// retention time by multiplying by 60.
+						if (dataUnit != Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Seconds)
+						{
+							throw new UIException("Unexpected dataUnit in IcpChromSpecControl");
+						}
+						num3 = peakRow.RetentionTime * 60.0;
+					}
+					// Indices are searched over 0..numberOfPoints-1. num5 counts points
+					// inclusively, so indices 12..20 give 9.
+					int num4 = FindIndex(iChromatogram.XYStore, num3, 0, numberOfPoints - 1);
+					int startPlotIndex = FindIndex(iChromatogram.XYStore, pointD.X, 0, numberOfPoints - 1);
+					int endPlotIndex = FindIndex(iChromatogram.XYStore, pointD2.X, 0, numberOfPoints - 1);
+					int num5 = endPlotIndex - startPlotIndex + 1;
+					point.X = num3;
+					// The peak-top Y comes from the plotted trace at the retention index, not from
+					// the row's Height.
+					point.Y = ptDList[num4].Y;
+					// Labels exist only for full-range EIC and target panes. Other pane types get
+					// an empty label.
+					if (paneType == PaneType.FullTimeRangeEIC)
+					{
+						peakPostionText = CreatePeakLabelForFullRangeEIC(peakRow, dataUnit);
+					}
+					else if (paneType == PaneType.Target)
+					{
+						peakPostionText = CreatePeakLabelForTargetCompound(peakRow, num5, dataUnit);
+					}
+					System.Drawing.Color alternateFillColor;
+					// In Screen mode, the primary hit is colored by its manual-integration flag.
+					// Full-range EIC panes and summed-window compounds use the accepted color for
+					// every peak, and other peaks get the alternate color. With FillPeaks off,
+					// every case becomes transparent.
+					if (m_chromSpec.m_analysisMode == AnalysisMode.Screen)
+					{
+						if (peakRow.PeakID == targetPeakID)
+						{
+							if (!peakRow.IsManuallyIntegratedNull() && peakRow.ManuallyIntegrated)
+							{
+								alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakManualIntegratedFillColor : System.Drawing.Color.Transparent);
+								manuallyIntegrated = true;
+							}
+							else
+							{
+								alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+							}
+						}
+						else if (paneType == PaneType.FullTimeRangeEIC)
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+						}
+						else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !flag)
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+						}
+						else
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.AlternatePeakFillColor : System.Drawing.Color.Transparent);
+						}
+					}
+					else if (m_chromSpec.m_analysisMode == AnalysisMode.Scan)
+					{
+						if (!peakRow.IsManuallyIntegratedNull() && peakRow.ManuallyIntegrated)
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakManualIntegratedFillColor : System.Drawing.Color.Transparent);
+							manuallyIntegrated = true;
+						}
+						else
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+						}
+					}
+					else
+					{
+						// In other modes the fill is a fixed translucent red and ignores
+						// FillPeaks.
+						alternateFillColor = System.Drawing.Color.FromArgb(64, System.Drawing.Color.Red);
+					}
+					System.Drawing.Color baselineColor = m_chromSpec.ShowBaselines ? System.Drawing.Color.Red : System.Drawing.Color.Transparent;
+					if (!peakRow.IsTargetResponseNull())
+					{
+						targetResponse = peakRow.TargetResponse;
+					}
+					if (!peakRow.IsHeightNull())
+					{
+						height = peakRow.Height;
+					}
+					result.AddPeak(point, baselineColor, alternateFillColor, pointD, pointD2, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, targetResponse, height, manuallyIntegrated);
+				}
+			}
+			result.SumTargetResponse = num;
+			return result;
+		}
+
+		/// <summary>
+		/// Stores a manually integrated peak per file path, tune step, ion and pane type. Any
+		/// stored peaks it overlaps are dropped first.
+		/// </summary>
+		internal void AddManualIntegratedPeak(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane, PointD peakTop, PointD startBaseLine, PointD endBaseLine, int startPlotIndex, int endPlotIndex, double area, double height)
+		{
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData plotData;
+			if (pane == null || pane.PeakData == null)
+			{
+				return;
+			}
+			plotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PeakData;
+			CommentDictionaryKey key = new CommentDictionaryKey(plotData.FullPathName, plotData.TuneStep, plotData.SelectedIon, plotData.PaneType);
+			PeaksData peaksData;
+			if (m_additionalPeaks.ContainsKey(key))
+			{
+				peaksData = m_additionalPeaks[key];
+			}
+			else
+			{
+				peaksData = new PeaksData();
+			}
+			System.Drawing.Color peakFillColor = System.Drawing.Color.FromArgb(64, System.Drawing.Color.Blue);
+			// This value goes into the baseline-color slot of AddPeak, so the baseline is drawn
+			// opaque blue.
+			System.Drawing.Color peakLableColor = System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.Blue);
+			double topX = peakTop.X;
+			string str = CreateLabelForManuallyIntegratedPeak(topX, area, height);
+			DeleteOverwrappedManuallyIntegratedPeak(peaksData, startPlotIndex, endPlotIndex);
+			peaksData.AddPeak(peakTop, peakLableColor, peakFillColor, startBaseLine, endBaseLine, startPlotIndex, endPlotIndex, str, System.Drawing.Color.Black, area, height, true);
+			// Writing back is needed so that a newly created list gets stored.
+			m_additionalPeaks[key] = peaksData;
+		}
+
+		/// <summary>
+		/// Removes every stored peak whose plot-index range overlaps [newStartIndex, newEndIndex],
+		/// so a new manual peak replaces whatever it covers. For a new range 10..20, stored ranges
+		/// 5..12, 18..30, 12..15 and 5..30 are removed, and 21..25 is kept.
+		/// </summary>
+		private void DeleteOverwrappedManuallyIntegratedPeak(PeaksData peaksData, int newStartIndex, int newEndIndex)
+		{
+			bool flag;
+			// A removal shifts later indices down by one, so the scan starts over after any
+			// removal and ends only after a full pass removes nothing.
+			do
+			{
+				flag = false;
+				for (int i = 0; i < peaksData.PeakCount; i++)
+				{
+					int num = peaksData.StartPlotIndex(i);
+					int num2 = peaksData.EndPlotIndex(i);
+					bool flag2 = false;
+					// The first test catches an old peak whose end lies inside the new range. The
+					// next two catch an old peak whose start lies inside it, or one that fully
+					// contains it.
+					if (newStartIndex <= num2 && newEndIndex >= num2)
+					{
+						flag2 = true;
+					}
+					if (!flag2)
+					{
+						if (newStartIndex <= num && newEndIndex >= num)
+						{
+							flag2 = true;
+						}
+						else if (num <= newStartIndex && num2 >= newEndIndex)
+						{
+							flag2 = true;
+						}
+					}
+					if (flag2)
+					{
+						peaksData.RemovePrak(i);
+						flag = true;
+					}
+				}
+			}
+			while (flag);
+		}
+
+		/// <summary>
+		/// Out-of-range indexes and panes with no stored peaks are ignored.
+		/// </summary>
+		internal void DeleteSpecifiedPeak(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane, int index)
+		{
+			if (pane == null || index < 0)
+			{
+				return;
+			}
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData plotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData;
+			if (plotData == null)
+			{
+				return;
+			}
+			CommentDictionaryKey key = new CommentDictionaryKey(plotData.FullPathName, plotData.TuneStep, plotData.SelectedIon, plotData.PaneType);
+			if (!m_additionalPeaks.ContainsKey(key))
+			{
+				return;
+			}
+			PeaksData peaksData = m_additionalPeaks[key];
+			if (index >= peaksData.PeakCount)
+			{
+				return;
+			}
+			peaksData.RemovePrak(index);
+		}
+
+		/// <summary>
+		/// Copies the stored manual peaks into the pane's first peak series, creating one if the
+		/// pane has none. Nothing is added in method editor mode.
+		/// </summary>
+		private void AddExtraPeaks(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane)
+		{
+			if (m_chromSpec.m_methodEditorMode)
+			{
+				return;
+			}
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData plotData;
+			if (pane == null || pane.PeakData == null)
+			{
+				return;
+			}
+			plotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PeakData;
+			CommentDictionaryKey key = new CommentDictionaryKey(plotData.FullPathName, plotData.TuneStep, plotData.SelectedIon, plotData.PaneType);
+			PeaksData peaksData;
+			if (m_additionalPeaks.ContainsKey(key))
+			{
+				peaksData = m_additionalPeaks[key];
+			}
+			else
+			{
+				return;
+			}
+			int peakCount = peaksData.PeakCount;
+			for (int i = 0; i < peakCount; i++)
+			{
+				var point = new PointD(peaksData.PeakTopX(i), peaksData.PeakTopY(i));
+				var point2 = new PointD(peaksData.StartBaselineX(i), peaksData.StartBaseLineY(i));
+				var point3 = new PointD(peaksData.EndBaselineX(i), peaksData.EndBaselineY(i));
+				System.Drawing.Color peakFillColor = peaksData.PeakFillColor(i);
+				int startPlotIndex = peaksData.StartPlotIndex(i);
+				int endPlotIndex = peaksData.EndPlotIndex(i);
+				System.Drawing.Color baselineColor;
+				// Stored baseline colors are hidden while ShowBaselines is off. They are read
+				// fresh each time, so toggling applies on the next call.
+				if (m_chromSpec.ShowBaselines)
+				{
+					baselineColor = peaksData.BaselineColor(i);
+				}
+				else
+				{
+					baselineColor = System.Drawing.Color.Transparent;
+				}
+				double peakTopX = peaksData.PeakTopX(i);
+				double num = peaksData.Area(i);
+				double num2 = peaksData.Height(i);
+				// The label is rebuilt from the stored top X, area and height on every call.
+				string peakPostionText = CreateLabelForManuallyIntegratedPeak(peakTopX, num, num2);
+				System.Drawing.Color labelColor = peaksData.LabelColor(i);
+				if (plotData.PeakSeiesCount == 0)
+				{
+					PeaksData peaks = new PeaksData();
+					plotData.AddPeaksDataList(peaks);
+				}
+				if (plotData.PeakSeiesCount > 0)
+				{
+					plotData[0].AddPeak(point, baselineColor, peakFillColor, point2, point3, startPlotIndex, endPlotIndex, peakPostionText, labelColor, num, num2, true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Same as PreparePeaksData but for qualifier rows. Integration times are used unscaled
+		/// here, and the sum goes to SumQualifierResponse.
+		/// </summary>
+		private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData PrepareQualifierPeaksData(Agilent.MassMelvavelmetry.DataAnalysis.DataUnit dataUnit, Agilent.MassMelvavelmetry.DataAnalysis.IChromatogram iChromatogram, System.Collections.Generic.List<PointD> ptDList, int numberOfPoints, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType paneType)
+		{
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = null;
+			peakQualifierRows = GetPeakQualifierRowsOftCompound(paneType);
+			short targetPeakID = -1;
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow targetCompoundRow = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID, m_chromSpec.m_currentSampleID, m_chromSpec.m_currentCompundID);
+			if (!targetCompoundRow.IsPrimaryHitPeakIDNull())
+			{
+				targetPeakID = targetCompoundRow.PrimaryHitPeakID;
+			}
+			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData result = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData();
+			double num = double.NaN;
+			bool flag = false;
+			if (targetCompoundRow.BatchRowParent != null && !targetCompoundRow.BatchRowParent.IsSampleTypeNull())
+			{
+				flag = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
+			}
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] array = peakQualifierRows;
+			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow peakQualifierRow in array)
+			{
+				var point = new PointD(0.0, 0.0);
+				PointD pointD = default(PointD);
+				PointD pointD2 = default(PointD);
+				string peakPostionText = string.Empty;
+				double qualifierResponse = double.NaN;
+				double height = double.NaN;
+				bool manuallyIntegrated = false;
+				if (peakQualifierRow.IsBaselineStartNull() || peakQualifierRow.IsBaselineEndNull() || peakQualifierRow.IsIntegrationStartTimeNull() || peakQualifierRow.IsIntegrationEndTimeNull())
+				{
+					break;
+				}
+				// The sum follows the same rule as the target list: summed-window compounds
+				// outside the calibration category, PeakID 0 rows only, and NaN when not summing.
+				if (targetCompoundRow.SumPeaksIntegWindow && !flag)
+				{
+					if (double.IsNaN(num))
+					{
+						num = 0.0;
+					}
+					if (!peakQualifierRow.IsQualifierResponseNull() && peakQualifierRow.PeakID == 0)
+					{
+						num += peakQualifierRow.QualifierResponse;
+					}
+				}
+				if (!(peakQualifierRow.BaselineStart == 0.0 && peakQualifierRow.BaselineEnd == 0.0 && peakQualifierRow.IntegrationStartTime == 0.0) || peakQualifierRow.IntegrationEndTime != 0.0)
+				{
+					pointD.X = peakQualifierRow.IntegrationStartTime;
+					pointD2.X = peakQualifierRow.IntegrationEndTime;
+					pointD.Y = peakQualifierRow.BaselineStart;
+					pointD2.Y = peakQualifierRow.BaselineEnd;
+					if (peakQualifierRow.IsRetentionTimeNull())
+					{
+						throw new UIException("Retention Time is null in Peak Table");
+					}
+					double num2;
+					if (dataUnit == Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Minutes)
+					{
+						num2 = peakQualifierRow.RetentionTime;
+					}
+					else
+					{
+						if (dataUnit != Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Seconds)
+						{
+							throw new UIException("Unexpected dataUnit in IcpChromSpecControl");
+						}
+						num2 = peakQualifierRow.RetentionTime * 60.0;
+					}
+					int num3 = FindIndex(iChromatogram.XYStore, num2, 0, numberOfPoints - 1);
+					int startPlotIndex = FindIndex(iChromatogram.XYStore, pointD.X, 0, numberOfPoints - 1);
+					int endPlotIndex = FindIndex(iChromatogram.XYStore, pointD2.X, 0, numberOfPoints - 1);
+					int num4 = endPlotIndex - startPlotIndex + 1;
+					point.X = num2;
+					point.Y = ptDList[num3].Y;
+					if (paneType == PaneType.Qualifier)
+					{
+						peakPostionText = CreatePeakLabelForQualifierCompound(peakQualifierRow, num4, dataUnit);
+					}
+					System.Drawing.Color alternateFillColor;
+					if (peakQualifierRow.PeakID == targetPeakID)
+					{
+						if (!peakQualifierRow.IsManuallyIntegratedNull() && peakQualifierRow.ManuallyIntegrated)
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakManualIntegratedFillColor : System.Drawing.Color.Transparent);
+							manuallyIntegrated = true;
+						}
+						else
+						{
+							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+						}
+					}
+					else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !flag)
+					{
+						alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
+					}
+					else
+					{
+						alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.AlternatePeakFillColor : System.Drawing.Color.Transparent);
+					}
+					System.Drawing.Color color = (m_chromSpec.ShowBaselines ? System.Drawing.Color.Red : System.Drawing.Color.Transparent);
+					if (!peakQualifierRow.IsQualifierResponseNull())
+					{
+						qualifierResponse = peakQualifierRow.QualifierResponse;
+					}
+					if (!peakQualifierRow.IsHeightNull())
+					{
+						height = peakQualifierRow.Height;
+					}
+					result.AddPeak(point, color, alternateFillColor, pointD, pointD2, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, qualifierResponse, height, manuallyIntegrated);
+				}
+			}
+			result.SumQualifierResponse = num;
+			return result;
+		}
+
+		/// <summary>
+		/// Sets the title text for a single pane. A zero mass shows NA.
+		/// </summary>
+		private static void SetChromatoPaneTitle(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane, double massOfTarget, double massOfQualifier, string compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType realPaneType, string currentFileName, double areaSumMZ)
+		{
+			// Returns without setting anything for TargetAndQualifier panes, whose two-color title
+			// is painted by DrawTargetAndQualifierPaneTitle.
+			if (realPaneType == PaneType.TargetAndQualifier)
+			{
+				return;
+			}
+			if (realPaneType == PaneType.IstdAndQualifier)
+			{
+				if (massOfTarget != 0 && massOfQualifier != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdAndQualifierPaneTitle, massOfTarget, massOfQualifier);
+				}
+				else if (massOfTarget != 0 && massOfQualifier == 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdTargetPaneTitleChromatogram, massOfTarget);
+				}
+				else if (massOfTarget == 0 && massOfQualifier != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdQualifierPaneTitle, massOfQualifier);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdAndQualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				}
+			}
+			else if (realPaneType == PaneType.Target)
+			{
+				pane.Title.Color = System.Drawing.Color.Black;
+				if (massOfTarget != 0)
+				{
+					string text = string.Empty;
+					if (!double.IsNaN(areaSumMZ))
+					{
+						text = massOfTarget + "+" + areaSumMZ;
+					}
+					else
+					{
+						text = massOfTarget.ToString();
+					}
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				}
+			}
+			else if (realPaneType == PaneType.Qualifier)
+			{
+				pane.Title.Color = System.Drawing.Color.Blue;
+				if (massOfQualifier != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				}
+			}
+			else if (realPaneType == PaneType.ISTD)
+			{
+				if (massOfTarget != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdTargetPaneTitleChromatogram, massOfTarget);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdTargetPaneTitleChromatogram, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				}
+			}
+			else if (realPaneType == PaneType.ISTDQualifier)
+			{
+				if (massOfQualifier != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdQualifierPaneTitle, massOfQualifier);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.IstdQualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				}
+			}
+			else if (realPaneType == PaneType.FullTimeRangeEIC)
+			{
+				if (massOfTarget != 0)
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.FullTimeEICPaneTitleChromatogram, massOfTarget, currentFileName);
+				}
+				else
+				{
+					pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.FullTimeEICPaneTitleChromatogram, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA, currentFileName);
+				}
+			}
+			else if (realPaneType == PaneType.TIC)
+			{
+				pane.Title.Text = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TicPaneTitle2, currentFileName);
+			}
+		}
+	}
+}

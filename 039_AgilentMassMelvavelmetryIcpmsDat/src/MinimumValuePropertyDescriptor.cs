@@ -1,0 +1,306 @@
+using System;
+using System.Data;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Read-only grid column showing the lower limit for each outlier check, taken from the first
+    /// target compound marked as used for full quantitation.
+    /// </summary>
+    internal class MinimumValuePropertyDescriptor : OutlierPropertyDescriptorBase
+    {
+        private DataColumn m_column; 
+        private FQOutlierTableGridControl m_grid;
+
+        /// <summary>
+        /// Construct MinimumValuePropertyDescriptor
+        /// </summary>
+        /// <param name="column">Attached data column</param>
+        internal MinimumValuePropertyDescriptor(DataColumn column, FQOutlierTableGridControl grid)
+            : base(column.ColumnName,null)
+        {
+            m_column = column;
+            m_grid = grid;
+        }
+
+        /// <summary>
+        /// The name of the band (only for grid property descriptors).
+        /// </summary>
+        internal override string BandName
+        {
+            get { return FQSchema.FQOutlier.FQOutlierTableName; }
+        }
+
+        /// <summary>
+        /// Gets the group name of the property.
+        /// </summary>
+        internal override string GroupName
+        {
+            get { return FQSchema.FQOutlier.FQOutlierTableName; }
+        }
+
+        /// <summary>
+        /// Gets the grouping caption of the property.
+        /// </summary>
+        internal override string GroupCaption
+        {
+            get { return GridConfiguration.GetColumnGroupCaption(FQSchema.FQOutlier.FQOutlierTableName); }
+        }
+
+        /// <summary>
+        /// Gets the name of the column in the grid.
+        /// </summary>
+        internal override string ColumnName
+        {
+            get { return m_column.ColumnName; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether this property descriptor is read only.
+        /// </summary>
+        public override bool IsReadOnly
+        {
+            get { return m_column.ReadOnly; }
+        }
+
+        /// <summary>
+        /// Gets the data type of this descriptor.
+        /// </summary>
+        public override Type PropertyType
+        {
+            get { return m_column.DataType; }
+        }
+
+        /// <summary>
+        /// Returns the minimum limit of the outlier check shown in the row.
+        /// </summary>
+        /// <param name="component">Source of value.</param>
+        /// <returns>Value of a specific attribute.</returns>
+        public override object GetValue(object component)
+        {
+            try
+            {
+                // A deleted or detached row yields null here, which the next call turns into a
+                // NullReferenceException that the DataException handler does not catch.
+                object row = GetRow(component as DataRowView);
+                FQOutlierDataSet.FQOutlierRow outlierrow = row as FQOutlierDataSet.FQOutlierRow;
+
+                if (outlierrow.IsOutlierTypeNull())
+                {
+                    return DBNull.Value ;
+                }
+
+                OutlierColumns  category = (OutlierColumns) OutlierConverter.GetInstance().GetOutlierColumnsFrom(outlierrow.OutlierType);
+
+                return GetMinimumValue(category);
+
+            }
+            catch(DataException)
+            {
+                return DBNull.Value;
+            }           
+        }
+
+        /// <summary>
+        /// Sets a value of a specific attribute of a component.
+        /// </summary>
+        /// <param name="component">Where value should be stored.</param>
+        /// <param name="value">What value should be stored.</param>
+        public override void SetValue(object component, object value)
+        {
+            // Limits are read from the method's target compound, so writes through this column are
+            // refused.
+            throw new NotSupportedException();
+        }
+   
+        /// <summary>
+        /// Gets the DataRow within a DataRowView if it exists, unless the row does not
+        /// exist.
+        /// </summary>
+        /// <param name="rowView">A DataRowView.</param>
+        /// <returns>A DataRow or null if the row does not exist.</returns>
+        private object GetRow(DataRowView rowView)
+        {
+            // Is the DataRow deleted?
+            DataRow row = rowView.Row;
+            if (DataRowState.Deleted == row.RowState ||
+                DataRowState.Detached == row.RowState)
+            {
+                return null;
+            }
+
+            return row;
+        }
+
+        /// <summary>
+        /// Determines a value indicating whether resetting an object changes its value.
+        /// </summary>
+        /// <param name="component">The component to test for reset capability.</param>
+        /// <returns>Not implemented.</returns>
+        public override bool CanResetValue(object component)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        /// <summary>
+        /// Resets the value for the component (the associated IMemberAttributes) to the default value.
+        /// </summary>
+        /// <param name="component">The component (the associated IMemberAttributes) with the value to reset to the default value.</param>
+        public override void ResetValue(object component)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        /// <summary>
+        /// Gets the type of the component this property is affixed to.
+        /// </summary>
+        public override Type ComponentType
+        {
+            get { throw new Exception("The method or operation is not implemented."); }
+        }
+ 
+        /// <summary>
+        /// Determines a value indicating whether a value change should be persisted.
+        /// </summary>
+        /// <param name="component">The component (the associated IMemberAttributes) with the value to be persisted if changed.</param>
+        /// <returns>A value indicating whether the value should be persisted.</returns>
+        public override bool ShouldSerializeValue(object component)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        #region Target Compound
+
+        /// <summary>
+        /// Returns DBNull when there are no target compounds, none has FQUsedFlag set, or the
+        /// chosen limit is null.
+        /// </summary>
+        private object GetMinimumValue(OutlierColumns category)
+        {
+            QuantitationDataSet.TargetCompoundDataTable targetCompoundTable = m_grid.PresentationState.Context.MethodDataSet.TargetCompound;
+            QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = (QuantitationDataSet.TargetCompoundRow[])targetCompoundTable.Select();
+
+            if (targetCompoundRows.Length == 0)
+            {
+                return DBNull.Value;
+            }
+
+            QuantitationDataSet.TargetCompoundRow row = null;
+            bool flag = false;
+            foreach (QuantitationDataSet.TargetCompoundRow targetrow in targetCompoundRows)
+            {
+                // Only the first row with the flag set counts; later flagged rows are ignored.
+                if (!targetrow.IsFQUsedFlagNull() && targetrow.FQUsedFlag)
+                {
+                    row = targetrow;
+                    flag = true;
+                    break;
+                }
+            }
+
+            if (!flag || row == null)
+            {
+                return DBNull.Value;
+            }
+
+            switch(category)
+            {
+                case OutlierColumns.OutlierCalibR:
+                    if (row.IsMinimumCurveFitRNull())
+                    {
+                        return DBNull.Value;
+                    }
+                    return row.MinimumCurveFitR;
+
+                case OutlierColumns.OutlierISTDRecovery:
+                    if (row.IsMinimumISTDRecoveryPercentNull())
+                    {
+                        return DBNull.Value;
+                    }
+                    return row.MinimumISTDRecoveryPercent;
+
+                case OutlierColumns.OutlierQCLevel1:
+                    if (row.IsMinimumQCLevel1Null())
+                    {
+                        return DBNull.Value;
+                    }
+                    return row.MinimumQCLevel1;
+
+                case OutlierColumns.OutlierQCLevel2:
+                    if (row.IsMinimumQCLevel2Null())
+                    {
+                        return DBNull.Value;
+                    }
+                    return row.MinimumQCLevel2;
+
+                case OutlierColumns.OutlierQCLevel3:
+                    if (row.IsMinimumQCLevel3Null())
+                    {
+                        return DBNull.Value;
+                    }
+                    return row.MinimumQCLevel3;
+
+                // Count RSD and blank checks have only a maximum, so their minimum cell stays
+                // empty.
+                default:
+                    return DBNull.Value;
+            }   
+        }
+
+        #endregion Target Compound
+
+        /// <summary>
+        /// Editable only while a method is being edited with a valid target compound, and only for
+        /// checks that have a lower limit.
+        /// </summary>
+        internal override bool IsEditableCell(UltraGridCell cell)
+        {
+            if (m_grid.PresentationState.EditMethodState == null)
+            {
+                return false;
+            }
+
+            if (!m_grid.PresentationState.EditMethodState.IsTargetCompoundValid)
+            {
+                return false;
+            }
+
+            DataRowView rowview = cell.Row.ListObject as DataRowView;
+
+            FQOutlierDataSet.FQOutlierRow row = rowview == null ? null : rowview.Row as FQOutlierDataSet.FQOutlierRow;
+            if (row == null)
+            {
+                return false;
+            }
+
+            if (row.IsOutlierTypeNull())
+            {
+                return false;
+            }
+
+            OutlierColumns category = OutlierConverter.GetInstance().GetOutlierColumnsFrom(row.OutlierType);
+            switch (category)
+            {
+                case OutlierColumns.OutlierQCLevel1:
+                case OutlierColumns.OutlierQCLevel2:
+                case OutlierColumns.OutlierQCLevel3:
+                    return true;
+
+                // Each category listed here has a minimum read in GetMinimumValue; the two lists
+                // must stay in step.
+                case OutlierColumns.OutlierCalibR:
+                    return true;
+
+                case OutlierColumns.OutlierISTDRecovery:
+                    return true;
+
+                default:
+                    return false;
+            }
+        }
+    }
+}

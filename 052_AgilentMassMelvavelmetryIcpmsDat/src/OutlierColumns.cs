@@ -1,0 +1,36 @@
+using System;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Each value packs the table byte, the category byte and a low 16-bit column id. For example,
+    /// 0x010A0007 is TargetCompound, SemiQuant, id 7.
+    /// </summary>
+    [Flags()]
+    public enum OutlierColumns : uint
+    {
+        CurveFitR = 0x01030001,
+        CalibConc = 0x01030002,
+
+        CountRSD = 0x01020004,
+        IstdRecoveryPercent = 0x01020005,
+        BlankConcCheck = 0x01020006,
+
+
+        /// <summary>
+        /// The SQ checks share category 0x0A (SemiQuant) and take consecutive ids.
+        /// </summary>
+        BKG = 0x010A0007,
+        OXIDE = 0x010A0008,
+        HYDRIDE = 0x010A0009,
+        DCHARGE = 0x010A000A,
+        DIMER = 0x010A000B,
+        ARGIDE = 0x010A000C,
+        ISOTOPE = 0x010A000D,
+
+        // QC Level
+        QCLevel1 = 0x0103000E,
+        QCLevel2 = 0x0103000F,
+        QCLevel3 = 0x01030010
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using Agilent.MassMelvavelmetry.DataAnalysis;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Routine;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Routine.Source;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Routine.Source;
+using System.Collections.Generic;
+using System.Data;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Flags a compound whose counts are low next to the counts one mass unit below, where a
+    /// hydride of the lighter mass would fall.
+    /// </summary>
+    internal class SQHydride : SQOutlierBase
+    {
+        private static string rFormat = "F2";
+        private const double Invelid = double.PositiveInfinity;
+
+        internal SQHydride(QuantitationDataSet quantDS)
+            : base(quantDS,
+            OutlierColumns.HYDRIDE,
+            quantDS.TargetCompound.SQOutlierHydrideColumn,
+            quantDS.TargetCompound.SQFinalResultColumn,
+            new DataColumn[]
+            {
+            }) { }
+
+        protected override void UpdateOutlier(QuantitationDataSet.TargetCompoundRow compoundRow)
+        {
+            ClearOutlier(compoundRow);
+
+            if (IsOutlierEnabled(compoundRow) &&
+                ComparePossible(compoundRow))
+            {
+                // A missing (MaxValue) or zero reference count leaves the hydride flag null.
+                double CPSofMatix = GetSQCPSByMass(GetRefMZ(compoundRow), compoundRow);
+                if (CPSofMatix == double.MaxValue || CPSofMatix == 0)
+                    return;
+
+                double CPSRatio = Convert.ToDouble(compoundRow.SQCPS) / CPSofMatix;
+                if (CPSRatio < SQOutlierRow.Allowance &&
+                    Convert.ToDouble(compoundRow.SQCPS) > 0 && CPSofMatix > 0)
+                    SetOutlier(compoundRow, Boolean.TrueString);
+                else
+                    SetOutlier(compoundRow, Boolean.FalseString);
+            }
+
+        }
+
+        protected override bool IsOutlierEnabled(QuantitationDataSet.TargetCompoundRow compoundRow)
+        {
+            if (compoundRow.IsSQUsedFlagNull()) return false;
+            // The used flag is the only gate here. The other preconditions are in ComparePossible.
+            return (compoundRow.SQUsedFlag);
+        }
+
+        protected override List<Compound> CompoundList
+        {
+            get { return Batch.GetNonISTDCompounds(); }
+        }
+
+
+        public override OutlierInfo GetOutlierInfo(DataRow row, string columnName)
+        {
+            OutlierInfo outlierInfo = null;
+
+            if (row is QuantitationDataSet.TargetCompoundRow)
+            {
+                QuantitationDataSet.TargetCompoundRow compoundRow = (QuantitationDataSet.TargetCompoundRow)row;
+
+                if (OutlierColumn == columnName && IsOutlierEnabled(compoundRow) && ComparePossible(compoundRow))
+                {
+                    double CPSofMatix = GetSQCPSByMass(GetRefMZ(compoundRow), compoundRow);
+                    if (CPSofMatix == double.MaxValue || CPSofMatix == 0)
+                        return null;
+
+                    double HydrideLimit = SQOutlierRow.Allowance * (double)100;
+                    MinMaxRange range = new MinMaxRange(HydrideLimit, 100);
+                    // Ratio in percent. For example, SQCPS 10 against 1000 at M-1 gives 1.
+                    double CPSRatio = compoundRow.SQCPS / CPSofMatix * (double)100;
+
+                    string point = null;
+                    if (CPSRatio < HydrideLimit && compoundRow.SQCPS > 0 && CPSofMatix > 0)
+                        point = PrefixCompoundName(compoundRow, string.Format(Properties.Resources.SQHydride_Msg, CPSRatio.ToString(rFormat), HydrideLimit.ToString(rFormat)));
+
+                    outlierInfo = new OutlierInfo(Properties.Resources.SQHydride_OutlierName, point, row, OutlierLimitType.Min, range, CPSRatio);
+                }
+            }
+
+
+            return outlierInfo;
+
+        }
+
+        protected override void ResetOutlier(QuantitationDataSet.TargetCompoundRow compoundRow)
+        {
+            if (compoundRow != null)
+                ClearOutlier(compoundRow);
+        }
+
+        private bool ComparePossible(QuantitationDataSet.TargetCompoundRow compoundRow)
+        {
+            // Same gating as the oxide, dimer and doubly charged checks: background OK and isotope
+            // pattern not OK.
+            return (!compoundRow.IsSQCPSNull() &&
+                    !compoundRow.IsMZNull() &&
+                    SQOutlierRow != null &&
+                    GetSQRejectedMass().Contains(compoundRow.MZ) == false &&
+                    MinCPSOK(compoundRow) &&
+                    SQBkgOutlierOK(compoundRow) &&
+                    SQIsoOutlierNG(compoundRow));
+        }
+
+        private void ClearOutlier(QuantitationDataSet.TargetCompoundRow CompoundRow)
+        {
+            CompoundRow.SetSQOutlierHydrideNull();
+
+            return;
+        }
+
+        private void SetOutlier(QuantitationDataSet.TargetCompoundRow CompoundRow, string Flag)
+        {
+            CompoundRow.SQOutlierHydride = Flag;
+
+            return;
+        }
+
+        private double GetRefMZ(QuantitationDataSet.TargetCompoundRow CompoundRow)
+        {
+            // Truncates the mass, then steps down one unit. For example, 57.9 uses 56.
+            return ((int)(CompoundRow.MZ)) - 1;
+        }
+    }
+}

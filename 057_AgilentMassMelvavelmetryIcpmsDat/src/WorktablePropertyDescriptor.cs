@@ -1,0 +1,42 @@
+using System;
+using System.ComponentModel;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+	/// <summary>
+    /// Works in similar way to QuantPropertyDescriptors
+	/// </summary>
+	public abstract class WorktablePropertyDescriptor :
+		PropertyDescriptor
+	{
+		public WorktablePropertyDescriptor(string name, Attribute[] attrs) :
+		    base(name, attrs)
+		{
+
+        }
+
+        #region Abstract
+
+        public abstract string BandName
+        {
+            get;
+        }
+
+        public abstract string ColumnName
+        {
+            get;
+        }
+
+        public abstract string GroupName
+        {
+            get;
+        }
+        public abstract string GroupCaption
+        {
+            get;
+        }
+
+        #endregion
+
+    }
+}

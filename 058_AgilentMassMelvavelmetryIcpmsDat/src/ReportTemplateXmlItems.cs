@@ -1,0 +1,25 @@
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    #region Enumerations
+
+    /// <summary>
+    /// ReportTemplate.XMLの項目一覧
+    /// </summary>
+    [DisplayTextResourceAssembly("Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources")]
+    public enum ReportTemplateXmlItems
+    {
+        //定量ごとのレポートテンプレートにどういう種類があるか
+        [DisplayTextResource("ReportTemplateXmlItems_FQ")] FQReportTemplate,
+        /// <summary>
+        /// Members end in ReportTemplate while their display keys use only the short prefix, so the
+        /// member name and the resource key cannot be derived from each other.
+        /// </summary>
+        [DisplayTextResource("ReportTemplateXmlItems_SQ")] SQReportTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_QC")] QCReportTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_IR")] IRReportTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_ID")] IDReportTemplate
+    };
+    #endregion
+}

@@ -1,0 +1,42 @@
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    #region  Enumerations
+
+    /// <summary>
+    /// サンプルタイプ
+    /// </summary>
+    [DisplayTextResourceAssembly("Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources")]
+    public enum SampleType
+    {
+        /// <summary>
+        /// Sample is 0; the order fixes each member's integer value, so new types belong at the end
+        /// to keep stored values unchanged.
+        /// </summary>
+        [DisplayTextResource("SampleType_Sample")]             Sample,
+        [DisplayTextResource("SampleType_CalBlk")]             CalBlk,
+        [DisplayTextResource("SampleType_CalStd")]             CalStd,
+        [DisplayTextResource("SampleType_Bkgnd")]              Bkgnd,
+        [DisplayTextResource("SampleType_FQBlk")]              FQBlk,
+        [DisplayTextResource("SampleType_SQBlk")]              SQBlk,
+        [DisplayTextResource("SampleType_SQStd")]              SQStd,
+        [DisplayTextResource("SampleType_SQISTD")]             SQISTD,
+        [DisplayTextResource("SampleType_IsoStd")]             IsoStd,
+        [DisplayTextResource("SampleType_DilIS")]              DilIS,
+        [DisplayTextResource("SampleType_DilStd")]             DilStd,
+        [DisplayTextResource("SampleType_DriftChk")]           DriftChk,
+        [DisplayTextResource("SampleType_BlkVrfy")]            BlkVrfy,
+        /// <summary>
+        /// QC1 and QC2 share names with QCCriteriaName members but are different types with
+        /// different integer values.
+        /// </summary>
+        [DisplayTextResource("SampleType_QC1")]                QC1,
+        [DisplayTextResource("SampleType_QC2")]                QC2,
+        [DisplayTextResource("SampleType_QC3")]                QC3,
+        [DisplayTextResource("SampleType_CalVrfy")]            CalVrfy,
+    };
+
+    #endregion
+
+}

@@ -1,0 +1,20 @@
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    #region Enumerations
+
+    /// <summary>
+    /// 標準液レベル
+    /// </summary>
+    [DisplayTextResourceAssembly("Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources")]
+    public enum SpecialLevelName
+    {
+        /// <summary>
+        /// Sole member with value 0, so every SpecialLevelName value that is not cast from another
+        /// integer is y.
+        /// </summary>
+        [DisplayTextResource("SpecialLevelName_y")]             y
+    };
+    #endregion
+}

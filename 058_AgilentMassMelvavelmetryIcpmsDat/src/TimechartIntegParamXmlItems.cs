@@ -1,0 +1,22 @@
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    #region Enumerations
+
+    /// <summary>
+    /// TimechartIntegParam.XMLの項目一覧
+    /// </summary>
+    [DisplayTextResourceAssembly("Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources")]
+    public enum TimechartIntegParamXmlItems
+    {
+        /// <summary>
+        /// Start and end times are separate items; their values are stored independently of each
+        /// other.
+        /// </summary>
+        [DisplayTextResource("TimechartIntegParamXmlItems_IntegrationStartTime")]  IntegrationStartTime,
+        [DisplayTextResource("TimechartIntegParamXmlItems_IntegrationEndTime")]    IntegrationEndTime,
+        [DisplayTextResource("TimechartIntegParamXmlItems_CorrectionPointsNum")]   CorrectionPointsNum
+    };
+    #endregion
+}

@@ -1,0 +1,17 @@
+using System;
+using Agilent.MassMelvavelmetry.DataAnalysis;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+    /// <summary>
+    /// Virtual internal standard
+    /// </summary>
+    [Serializable]
+    [DisplayTextResourceAssembly( "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources" )]
+    public enum VirtualISTD {
+        /// <summary>
+        /// Virtual internal standard
+        /// </summary>
+        [DisplayTextResource( "VirtualISTD_VIS" )]
+        VIS,
+    }
+}

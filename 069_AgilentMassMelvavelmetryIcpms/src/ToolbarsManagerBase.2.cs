@@ -1,0 +1,4 @@
+namespace Agilent.MassMelvavelmetry.Icpms
+{
+    using Infragistics.Win.UltraWinToolbars;
+}

@@ -1,0 +1,219 @@
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+	using Agilent.MassMelvavelmetry.DataAnalysis;
+
+    /// <summary>
+    /// NoChanged is not a sample count.
+    /// </summary>
+    public enum ChromTuneStepSampleMode
+    {
+        SingleSample,
+        MultiSample,
+        NoChanged
+    }
+
+	/// <summary>
+	/// Numbered explicitly, so a stored layout keeps its meaning only while these values stay
+	/// fixed.
+	/// </summary>
+	public enum WindowLayout
+	{
+		Custom = 0,
+		TableTop = 1,
+		TableLeft = 2,
+		TableRight = 3,
+		TableMax = 4,
+        CompoundMax = 5, 
+        CalibrationMax = 6, 
+
+    }
+
+    /// <summary>
+    /// Each member's text key must exist in the resources named by UiDefinitions.ResourceName.
+    /// </summary>
+    [DisplayTextResourceAssembly(UiDefinitions.ResourceName)]
+    public enum PaneMode
+    {
+        [DisplayTextResource("Pane_ChromSpec")]
+        ChromSpec = 0,
+        [DisplayTextResource("Pane_ISTDStability")]
+        ISTDStability = 1,
+        /// <summary>
+        /// The key and the member name both spell Stablity this way, so renaming either one breaks
+        /// the lookup or anything that stores the name.
+        /// </summary>
+        [DisplayTextResource("Pane_QCSampleStablity")]
+        QCSampleStablity = 2
+    }
+
+	public enum TableViewMode
+	{
+		Flat,
+		Vertical
+	}
+
+    public enum DisplayMode
+    {
+        MultiCompound,
+        SimpleConc,
+        SimpleCount,
+        Detail
+    }
+
+    public enum SQTableViewMode
+    {
+        Flat,
+        Vertical
+    }
+
+    public enum SQDisplayMode
+    {
+        MultiCompound,
+        SimpleConc,
+        SimpleCount,
+        Detail
+    }
+
+    /// <summary>
+    /// Values are fixed numbers, so a saved sort choice reads back as the same member.
+    /// </summary>
+    public enum CompoundKeySortType
+    {
+        Analyte = 0,
+        ISTD = 1,
+        TuneMass = 2,
+        Custom = 3,
+        Mass = 4
+    }
+
+    public enum IrTableViewMode
+    {
+        Flat,
+        Vertical
+    }
+
+    public enum IrDisplayMode
+    {
+        Simple, 
+        Detail        
+    }
+
+	/// <summary>
+	/// Any and None are separate members; HighLow is its own value, not High and Low combined as
+	/// flags.
+	/// </summary>
+	public enum OutlierFilterType
+	{
+		Any,
+		High, 
+		Low, 
+		HighLow, 
+		None
+	}
+
+    public enum SQOutlierFilterType
+    {
+        Any,
+        Detect,
+        None
+    }
+
+    public enum ISTDScope
+    {
+        All,
+        Cal,
+        Sample
+    }
+
+    public enum TuneStepFilterType
+	{
+        SingleTuneStep,
+        All, 
+	    Unassigned
+	}
+    
+    public enum CalCurveMode
+    {
+        Conc, 
+        SQCoefficient
+    }
+
+    public enum ChromatogramPeakLabelType
+    {
+        CompoundName,         
+        SampleConcentration,     
+        RetentionTime,
+        Height,
+        Area
+    }
+
+    public enum OpenedMesurementType
+    {
+        UnKnown, 
+        Error,
+        Chromatographic,
+        Spectrum
+    }
+
+    /// <summary>
+    /// Each key must exist in the resources; a missing key leaves that task without display text.
+    /// </summary>
+    [DisplayTextResourceAssembly(UiDefinitions.ResourceName)]
+    public enum MethodEditTaskMode
+    {
+        [DisplayTextResource("MethodEditTaskMode_Default")]
+        Default,
+        [DisplayTextResource("MethodEditTaskMode_IntegrationParametersSetup")]
+        IntegrationParametersSetup,
+        [DisplayTextResource("MethodEditTaskMode_IsotopicDilutionSetup")]
+        IsotopicDilutionSetup,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantOutlierSetup")]
+        FullQuantOutlierSetup,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantOutlierSetup")]
+        SemiQuantOutlierSetup,
+        [DisplayTextResource("MethodEditTaskMode_AnalysisMethodSetup")]
+        AnalysisMethodSetup,
+        [DisplayTextResource("MethodEditTaskMode_WorklistActionsSetup")]
+        WorklistActionsSetup,
+        [DisplayTextResource("MethodEditTaskMode_OpenStandardDataFileSetup")]
+        OpenStandardDataFileSetup,
+        [DisplayTextResource("MethodEditTaskMode_AnalyteListSetup")]
+        AnalyteListSetup,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantSetup")]
+        FullQuantSetup,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantSetup")]
+        SemiQuantSetup,
+        [DisplayTextResource("MethodEditTaskMode_IsotopeRatioSetup")]
+        IsotopeRatioSetup,
+        [DisplayTextResource("MethodEditTaskMode_AnalyteListUniqueCheck")]
+        AnalyteListUniqueCheck,
+        [DisplayTextResource("MethodEditTaskMode_QCParameters")]
+        QCParameters,
+        [DisplayTextResource("MethodEditTaskMode_OutlierSetup")]
+        OutlierSetup,
+        [DisplayTextResource("MethodEditTaskMode_GlobalsSetup")]
+        GlobalsSetup
+    }
+    /// <summary>
+    /// Tab text comes from these resource keys; member order sets the default underlying values, so
+    /// reordering changes any stored value.
+    /// </summary>
+    [DisplayTextResourceAssembly(UiDefinitions.ResourceName)]
+    public enum WorktableTabKey
+    {
+        [DisplayTextResource("WorktableTabKey_FullQuant")]
+        FullQuant,
+        [DisplayTextResource("WorktableTabKey_SemiQuant")]
+        SemiQuant,
+        [DisplayTextResource("WorktableTabKey_IsotopeRatio")]
+        IsotopeRatio,
+        [DisplayTextResource("WorktableTabKey_IsotopeDilution")]
+        IsotopeDilution,
+    }
+    public enum ChromSpecDisplayedGraph
+    {
+        Spectrum,
+        TRA,
+        Stability
+    }
+}

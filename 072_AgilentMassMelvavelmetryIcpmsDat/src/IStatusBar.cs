@@ -1,0 +1,10 @@
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Status bar whose only exposed member is its visibility.
+    /// </summary>
+    public interface IStatusBar
+    {
+        bool Visible { get; set; }
+    }
+}

@@ -1,0 +1,309 @@
+using System;
+
+using System.Runtime.InteropServices;
+using System.Diagnostics;
+using System.IO;
+using Agilent.MassMelvavelmetry.Acquisition;
+
+namespace Agilent.MassMelvavelmetry.Acquisition
+{
+    /// <summary>
+    /// COM entry point. The expected call order is Open, then StartDevice / Add* / EndDevice for
+    /// each device, then Close.
+    /// </summary>
+    [ComVisible(true),
+     Guid(LCDataWriter.ClassId),
+     ClassInterface(ClassInterfaceType.AutoDispatch)]
+    public sealed class LCDataWriter : ILCDataWriter  
+    {
+        /// <summary>
+        /// The COM class GUID. Changing it breaks existing registrations and clients.
+        /// </summary>
+        internal const string ClassId = "B7FFE4E6-185D-4f86-8DB6-3A85FCDC544D";
+
+        int m_NumOfDevices;
+        DevicesManager m_DevicesMgr;
+        int m_DeviceType;
+
+        SignalDirectory m_SignalDirectory;
+        SpectrumScanDirectory m_SpectraScanDirectory;
+
+        string m_DataFileName;
+        string m_AcqDataDir;
+        string m_DeviceXMLFile;
+
+        string m_DeviceName;
+        string m_ModelNumber;
+        int m_OrdinalNumber;
+        string m_SerialNumber;
+
+        int m_StoredDataTypeFlag;
+
+        public LCDataWriter()
+        {
+            m_NumOfDevices = 0;
+
+            m_SignalDirectory = null;
+            m_SpectraScanDirectory = null;
+
+            GC.TS = new TraceSwitch("LCDW", "Debugging");
+
+        }
+
+        /// <summary>
+        /// Only records the device identity and resets the data-type flag. Nothing reaches disk
+        /// until an Add* or EndDevice call.
+        /// </summary>
+        void ILCDataWriter.StartDevice(string DeviceName, string ModelNumber, int OrdinalNumber,
+                string SerialNumber, int DeviceTypeID)
+        {
+            try
+            {
+                if (m_DevicesMgr == null)
+                {
+                    throw new NullReferenceException("Devices Manager pointer is null. Check is Open was called.");
+                }
+
+                m_DeviceName = DeviceName;
+                m_ModelNumber = ModelNumber;
+                m_OrdinalNumber = OrdinalNumber;
+                m_SerialNumber = SerialNumber;
+                // Maps the incoming type ID to the stored device type. Unlisted IDs pass through
+                // unchanged.
+                m_DeviceType = GetDeviceType(DeviceTypeID);
+                
+                m_StoredDataTypeFlag = 0; // no data stored
+
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        void ILCDataWriter.AddChromatogram(string Name, string Description, double XStart, double XDelta, string YAxisLabel,
+            double[] YArray)
+        {
+            try
+            {
+                if (m_SignalDirectory == null)
+                {
+                    // This field holds the device ID returned by the manager, not a device count.
+                    // It becomes the DeviceID in the file header.
+                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                }
+                m_SignalDirectory.AddSignal(Name, Description, 2, XStart, XDelta, YAxisLabel, YArray);
+                // The flag bits are 1 for signal, 2 for chromatogram and 4 for spectrum. They are
+                // OR-ed, so mixed data sets several bits.
+                m_StoredDataTypeFlag |= 2;
+                
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        void ILCDataWriter.AddSignal(string Name, string Description, double XStart, double XDelta, string YAxisLabel,
+            double[] YArray)
+        {
+            try
+            {
+                if (m_SignalDirectory == null)
+                {
+                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                }
+                m_SignalDirectory.AddSignal(Name, Description, 1, XStart, XDelta, YAxisLabel, YArray);
+                m_StoredDataTypeFlag |= 1;
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The scan directory is created lazily on the first spectrum for the current device and
+        /// then kept open until EndDevice.
+        /// </summary>
+        void ILCDataWriter.AddSpectrum(double ScanTime, double SamplingPeriod, double XStart, double[] YArray)
+        {
+            try
+            {
+
+                if (m_SpectraScanDirectory == null)
+                {
+                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_SpectraScanDirectory = new SpectrumScanDirectory(m_AcqDataDir);
+                    m_SpectraScanDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+
+                }
+
+                m_SpectraScanDirectory.AddSpectrum(ScanTime, SamplingPeriod, XStart, YArray);
+                m_StoredDataTypeFlag |= 4;
+
+            }
+            catch
+            {
+                throw;
+            }
+
+        }
+        /// <summary>
+        /// Registers the device with its accumulated flag and writes the device list before closing
+        /// the per-device writers. Closing them lets the next StartDevice create fresh ones.
+        /// </summary>
+        void ILCDataWriter.EndDevice()
+        {
+            try
+            {
+                m_DevicesMgr.AddDevice(m_DeviceName, m_ModelNumber, m_OrdinalNumber, m_SerialNumber, m_DeviceType, m_StoredDataTypeFlag, 0);
+
+                m_DevicesMgr.Write();
+
+
+                if (m_SignalDirectory != null)
+                {
+                    m_SignalDirectory.Close();
+                    m_SignalDirectory = null;
+                }
+
+                if (m_SpectraScanDirectory != null)
+                {
+                    m_SpectraScanDirectory.Close();
+                    m_SpectraScanDirectory = null;
+                }
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The directory must already exist with an AcqData subfolder; missing either throws
+        /// FileNotFoundException. Other calls depend on the manager created here.
+        /// </summary>
+        void ILCDataWriter.Open(string DataFileName)
+        {
+            try
+            {
+                Trace.WriteLine("LCDW:OpenDatafile");
+                    
+                if (!Directory.Exists(DataFileName))
+                {
+                    Trace.WriteLine("Data Directory does not exist: ");
+                    throw new FileNotFoundException("Data Directory does not exist: ", DataFileName);
+                }
+                DataFileName = HelperFunctions.AppendDoubleBackSlash(DataFileName);
+                m_AcqDataDir = DataFileName + "AcqData";
+
+                if (!Directory.Exists(m_AcqDataDir))
+                {
+                    Trace.WriteLine("AcqData Directory does not exist: ");
+                    throw new FileNotFoundException("AcqData Directory does not exist: ", m_AcqDataDir);
+                }
+
+                m_DevicesMgr = new DevicesManager();
+                Trace.WriteLine("LCDW::BeforeInit");
+                m_DevicesMgr.Init(m_AcqDataDir);
+                Trace.WriteLine("LCDW::AfterInit");
+
+            }
+            catch
+            {
+                throw;
+            }
+
+        }
+
+        void ILCDataWriter.Close()
+        {
+
+            try
+            {
+                if (m_DevicesMgr != null)
+                {
+                    m_DevicesMgr.Close();
+                    m_DevicesMgr = null;
+                }
+
+            }
+            catch
+            {
+                throw;
+            }
+
+        }
+
+        /// <summary>
+        /// Translates the caller's type ID into the stored type code. For example, 421 maps to -1,
+        /// and unmatched IDs return themselves.
+        /// </summary>
+        private int GetDeviceType(int TypeID)
+        {
+            switch (TypeID)
+            {
+                case 403:
+                    return 20;
+
+                case 413:
+                    return 21;
+
+                case 404:
+                    return 30;
+
+                case 406:
+                    return 31;
+
+                case 405:
+                    return 32;
+
+                case 428:
+                    return 33;
+
+                case 421:
+                    return -1;
+
+                case 408:
+                    return 40;
+
+                case 409:
+                    return 14;
+
+                case 401:
+                    return 15;
+
+                case 410:
+                    return 13;
+
+                case 402:
+                    return 16;
+
+                case 435:
+                    return 22;
+
+                case 446:
+                    return 23;
+
+                case 436:
+                    return 34;
+
+                case 448:
+                    return 42;
+
+                case 447:
+                    return 41;
+
+                default:
+                    return TypeID;
+            }
+        }
+ 
+    }
+
+}
