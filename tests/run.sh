@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# Builds the suite and runs every test assembly (bin/*.Tests.dll) under Mono in Xvfb.
+# The last line is "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build IcpSuite.sln -nologo -v:q -clp:ErrorsOnly || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+mkdir -p tests/results
+passed=0; failed=0; rc=0
+for dll in bin/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  xvfb-run -a mono "$runner" "$dll" -noshadow -nologo -xml "tests/results/$name.xml" || rc=1
+  read p f < <(python3 - "tests/results/$name.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+try:
+    a = ET.parse(sys.argv[1]).getroot().find('assembly')
+    print(int(a.get('passed', 0)), int(a.get('failed', 0)) + int(a.get('errors', 0)))
+except Exception:
+    print(0, 1)
+PY
+)
+  passed=$((passed + p)); failed=$((failed + f))
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ] && [ "$rc" -eq 0 ]
