@@ -78,14 +78,24 @@ namespace Agilent.MassMelvavelmetry.EventManipulating
 		#region Event dispatching
 
 		/// <summary>
-		/// Forwards one control event to the same-named method of the current top manipulator. A
-		/// new instance is made for every event of every registered control.
+		/// Forwards one control event to the same-named method of the current top manipulator. One
+		/// instance per event serves every registered control.
 		/// </summary>
 		private class Dispatcher<A>
 		{
 			internal static Dispatcher<A> Create(EventContext ctx, string methodName)
 			{
-				return new Dispatcher<A>(ctx, methodName);
+				// One instance per context, argument type and method, so that revoking builds the
+				// very delegate that registering added (delegates compare their targets by
+				// reference) and the handler is really removed.
+				string key = typeof(A).Name + "." + methodName;
+				object dispatcher;
+				if (!ctx.m_dispatchers.TryGetValue(key, out dispatcher))
+				{
+					dispatcher = new Dispatcher<A>(ctx, methodName);
+					ctx.m_dispatchers.Add(key, dispatcher);
+				}
+				return (Dispatcher<A>)dispatcher;
 			}
 
 			private Dispatcher(EventContext context, string methodName)
@@ -280,7 +290,7 @@ namespace Agilent.MassMelvavelmetry.EventManipulating
 			ctrl.MouseMove -= new MouseEventHandler(Dispatcher<MouseEventArgs>.Create(this, "OnMouseMove").Dispatch);
 			ctrl.DoubleClick -= new EventHandler(Dispatcher<EventArgs>.Create(this, "OnDoubleClick").Dispatch);
 			ctrl.MouseDoubleClick -= new MouseEventHandler(Dispatcher<MouseEventArgs>.Create(this, "OnMouseDoubleClick").Dispatch);
-			ctrl.MouseWheel -= new MouseEventHandler(Dispatcher<EventArgs>.Create(this, "OnMouseWheel").Dispatch);
+			ctrl.MouseWheel -= new MouseEventHandler(Dispatcher<MouseEventArgs>.Create(this, "OnMouseWheel").Dispatch);
 
 			ctrl.KeyDown -= new KeyEventHandler(Dispatcher<KeyEventArgs>.Create(this, "OnKeyDown").Dispatch);
 			ctrl.KeyUp -= new KeyEventHandler(Dispatcher<KeyEventArgs>.Create(this, "OnKeyUp").Dispatch);
@@ -321,6 +331,7 @@ namespace Agilent.MassMelvavelmetry.EventManipulating
         private List<IEventManipulator> m_stack;
         private List<Control> m_controls;
         private Control m_lastControl;
+        private Dictionary<string, object> m_dispatchers = new Dictionary<string, object>();
 
         #endregion
 

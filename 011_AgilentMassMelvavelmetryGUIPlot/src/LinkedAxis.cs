@@ -398,6 +398,16 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 			return c - m_bounds.Top;
 		}
 
+		public override int PaneCoordinateToControlCoordinate(int c)
+		{
+			if (this.IsHorizontal)
+			{
+				return c + m_bounds.Left;
+			}
+
+			return c + m_bounds.Top;
+		}
+
 		public override void AutoScale()
 		{
 			this.ParentCollection.PlotControl.AutoScaleAxis(this);

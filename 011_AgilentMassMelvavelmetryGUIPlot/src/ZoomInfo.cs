@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
-using ML = Agilent.MassMelvavelmetry.CoreEventManipulation.MouseLocation;
-using CN = Agilent.MassMelvavelmetry.CoreEventManipulation.CoreMouseEvents;
 using Sys = System;
 
 namespace Agilent.MassMelvavelmetry.GUI.Plot
