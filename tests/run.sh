@@ -7,10 +7,15 @@ export MONO_IOMAP=all
 dotnet build IcpSuite.sln -nologo -v:q -clp:ErrorsOnly || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p tests/results
+rm -f tests/results/*.xml
+# One X server for all test assemblies.
+xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '
+  for dll in bin/*.Tests.dll; do
+    mono "$0" "$dll" -noshadow -nologo -xml "tests/results/$(basename "$dll" .dll).xml"
+  done' "$runner"
 passed=0; failed=0; rc=0
 for dll in bin/*.Tests.dll; do
   name=$(basename "$dll" .dll)
-  xvfb-run -a mono "$runner" "$dll" -noshadow -nologo -xml "tests/results/$name.xml" || rc=1
   read p f < <(python3 - "tests/results/$name.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

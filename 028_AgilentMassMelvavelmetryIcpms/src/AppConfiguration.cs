@@ -257,10 +257,8 @@ namespace Agilent.MassMelvavelmetry.Icpms {
                 m_originalPath = m_config.FilePath;
 
                 // Create a save as file for local configuration
-                m_config.SaveAs(Path.GetTempFileName(), ConfigurationSaveMode.Full);
-
-                // Store local temp file name
-                m_localTemp = m_config.FilePath;
+                m_localTemp = Path.GetTempFileName();
+                m_config.SaveAs(m_localTemp, ConfigurationSaveMode.Full);
 
                 if (ConfigurationUserLevel.PerUserRoaming == m_userLevel) {
 
@@ -280,10 +278,13 @@ namespace Agilent.MassMelvavelmetry.Icpms {
 
                     // save user's configuration
                     m_config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.PerUserRoaming);
-                    m_config.SaveAs(Path.GetTempFileName(), ConfigurationSaveMode.Minimal);
+                    string userTemp = Path.GetTempFileName();
+                    // Saved even when unmodified: Mono writes nothing for an unmodified
+                    // configuration otherwise, and the empty temp file cannot be opened again.
+                    m_config.SaveAs(userTemp, ConfigurationSaveMode.Minimal, true);
 
                     // re-open user configuration from its temp file
-                    fileMap.RoamingUserConfigFilename = m_config.FilePath;
+                    fileMap.RoamingUserConfigFilename = userTemp;
                     m_config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.PerUserRoaming);
 
                     // Store temp file name

@@ -1,4 +1,5 @@
 using System.Text;
+using VersionInterfaces;
 
 namespace Agilent.MassMelvavelmetry.Icpms
 {

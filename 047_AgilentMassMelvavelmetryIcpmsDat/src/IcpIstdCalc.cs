@@ -772,7 +772,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 								intenRatio[target.TuneStep - 1, peak.PeakID, visCount[target.TuneStep - 1, peak.PeakID] - 1] = peak.CPS / target.ISTDConcentration;
 							}
 						}
-						massArray[target.TuneStep - 1, peak.PeakID, visCount[target.TuneStep - 1, peak.PeakID] - 1] = target.MZ;
+						massArray[target.TuneStep - 1, peak.PeakID, visCount[target.TuneStep - 1, peak.PeakID] - 1] = (int)target.MZ;
 					}
 				}
 			}

@@ -261,13 +261,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
             private global::System.Data.DataColumn columnMethodRelativeResponse;
 
-            private TargetQualifierRowChangeEventHandler TargetQualifierRowChanging;
+            private TargetQualifierRowChangeEventHandler j;
             
-            private TargetQualifierRowChangeEventHandler TargetQualifierRowChanged;
+            private TargetQualifierRowChangeEventHandler k;
             
-            private TargetQualifierRowChangeEventHandler TargetQualifierRowDeleting;
+            private TargetQualifierRowChangeEventHandler l;
             
-            private TargetQualifierRowChangeEventHandler TargetQualifierRowDeleted;
+            private TargetQualifierRowChangeEventHandler m;
             
             public event global::System.Data.DataColumnChangeEventHandler BatchIDChanging {
                 add {

@@ -4,13 +4,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
-    [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [global::System.Xml.Serialization.XmlRootAttribute("QuantitationDataSet")]
-    [global::System.ComponentModel.ToolboxItem(true)]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-    [global::System.Serializable()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
     public partial class QuantitationDataSet : global::System.Data.DataSet  {
         /// <summary>
         ///Represents strongly named DataRow class.

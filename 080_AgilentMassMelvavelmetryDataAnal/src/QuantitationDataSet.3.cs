@@ -17,9 +17,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         /// <summary>
         ///Represents the strongly named DataTable class.
         ///</summary>
-        [Serializable()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
         public partial class PeakDataTable : DataTable, System.Collections.IEnumerable
         {
             /// <summary>

@@ -672,13 +672,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             
             private global::System.Data.DataColumn columnRatioRSD;
             
-            private IRDenominatorRowChangeEventHandler _IRDenominatorRowChanging;
+            private IRDenominatorRowChangeEventHandler z;
             
-            private IRDenominatorRowChangeEventHandler _IRDenominatorRowChanged;
+            private IRDenominatorRowChangeEventHandler aa;
             
-            private IRDenominatorRowChangeEventHandler _IRDenominatorRowDeleting;
+            private IRDenominatorRowChangeEventHandler ab;
             
-            private IRDenominatorRowChangeEventHandler _IRDenominatorRowDeleted;
+            private IRDenominatorRowChangeEventHandler ac;
             
             /// <summary>
             /// Each add or remove updates the backing delegate and then stores the new combination

@@ -7,9 +7,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
     public partial class QuantitationDataSet : global::System.Data.DataSet {
-        [global::System.Serializable()]
-        [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class TargetCompoundDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnBatchID;
@@ -1410,13 +1407,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
             private global::System.Data.DataColumnChangeEventHandler _VISFlagChanged;
             
-            private TargetCompoundRowChangeEventHandler TargetCompoundRowChanged;
+            private TargetCompoundRowChangeEventHandler g;
             
-            private TargetCompoundRowChangeEventHandler TargetCompoundRowChanging;
+            private TargetCompoundRowChangeEventHandler f;
             
-            private TargetCompoundRowChangeEventHandler TargetCompoundRowDeleted;
+            private TargetCompoundRowChangeEventHandler i;
             
-            private TargetCompoundRowChangeEventHandler TargetCompoundRowDeleting;
+            private TargetCompoundRowChangeEventHandler h;
         }
     }
 }

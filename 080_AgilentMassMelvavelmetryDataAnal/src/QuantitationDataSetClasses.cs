@@ -3,7 +3,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
     public partial class QuantitationDataSet : System.Data.DataSet {
 
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class PeakQualifierRow : global::System.Data.DataRow {
             /// <summary>
             /// One row per qualifier peak, identified by five Int16 keys, each limited to
