@@ -9,7 +9,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     public interface IIonSpeciesDetails : IConsistency, ICloneable
     {
         string Label{get;set;}    // Label that is given to this species
-        Polarity Polarity{get;set;}
+        IonPolarity Polarity{get;set;}
         /// <summary>
         /// An integer so that multiple charge states can be held.
         /// </summary>

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using Agilent.MassMelvavelmetry.Threading;
 
 #endregion
 

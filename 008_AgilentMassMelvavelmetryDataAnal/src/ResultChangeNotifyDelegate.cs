@@ -1,4 +1,3 @@
-using Agilent.MassMelvavelmetry.DataAnalysis.Results;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

@@ -1,4 +1,3 @@
-using Agilent.MassMelvavelmetry.DataAnalysis.Compounds;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

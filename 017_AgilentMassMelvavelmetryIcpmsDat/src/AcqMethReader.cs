@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Diagnostics;
-using IcpDataAccessUtilities;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

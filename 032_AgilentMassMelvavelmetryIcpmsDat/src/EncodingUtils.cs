@@ -13,17 +13,25 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Windows-1252.
             bool japaneseOSFlg = false;
 
-            ManagementClass managementClass =
-                new ManagementClass("Win32_OperatingSystem");
-
-            ManagementObjectCollection moc = managementClass.GetInstances();
-            foreach (ManagementObject mo in moc)
+            try
             {
-                //OSLanguage=1041 is Japanese
-                if ((UInt32)mo["OSLanguage"] == 1041)
+                ManagementClass managementClass =
+                    new ManagementClass("Win32_OperatingSystem");
+
+                ManagementObjectCollection moc = managementClass.GetInstances();
+                foreach (ManagementObject mo in moc)
                 {
-                    japaneseOSFlg = true;
+                    //OSLanguage=1041 is Japanese
+                    if ((UInt32)mo["OSLanguage"] == 1041)
+                    {
+                        japaneseOSFlg = true;
+                    }
                 }
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the installed UI language stands for the OS language.
+                japaneseOSFlg = System.Globalization.CultureInfo.InstalledUICulture.LCID == 1041;
             }
             if (japaneseOSFlg)
             {

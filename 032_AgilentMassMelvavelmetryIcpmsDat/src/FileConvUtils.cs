@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.IO;
-using IcpIniFile;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

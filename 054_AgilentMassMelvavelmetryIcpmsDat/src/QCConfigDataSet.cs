@@ -16,9 +16,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// <summary>
         ///Represents the strongly named DataTable class.
         ///</summary>
-        [global::System.Serializable()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
         public partial class ActionDataTable : global::System.Data.DataTable, System.Collections.IEnumerable {
 
             /// <summary>

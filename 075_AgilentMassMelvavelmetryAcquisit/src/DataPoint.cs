@@ -14,6 +14,24 @@ namespace Agilent.MassMelvavelmetry.Acquisition
     internal class DataPoint
     {
         /// <summary>
+        /// Value data type codes of the data file value data types.
+        /// </summary>
+        internal enum DataType
+        {
+            DataType_Double = SharedMSConstants.DataFileValueDataType_Float64
+        }
+
+        /// <summary>
+        /// Storage scheme codes: a uniform axis is stored as start and delta, explicit values as a
+        /// value series.
+        /// </summary>
+        internal enum StorageScheme
+        {
+            StorageScheme_Explicit = SharedMSConstants.PointValueStorageScheme_Series,
+            StorageScheme_Uniform = SharedMSConstants.PointValueStorageScheme_StartAndDelta
+        }
+
+        /// <summary>
         /// Class DataPoint object member fields.
         /// </summary>
         private int m_PointValueID;

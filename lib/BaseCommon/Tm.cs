@@ -38,6 +38,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             get { return Message("Caught"); }
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string Message(string what)
         {
             // Frame 0 is this method, frame 1 the property getter, frame 2 the caller.

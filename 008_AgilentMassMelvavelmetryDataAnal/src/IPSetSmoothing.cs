@@ -1,0 +1,9 @@
+namespace Agilent.MassMelvavelmetry.DataAnalysis
+{
+    /// <summary>
+    /// Smoothing of data.
+    /// </summary>
+    public interface IPSetSmoothing : IParameterSet
+    {
+    }
+}
