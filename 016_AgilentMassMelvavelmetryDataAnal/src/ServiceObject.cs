@@ -34,6 +34,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
     public sealed class ServiceObject : ServiceBase, IQueuedTaskEventSink
     {
         private static readonly string MutexName = typeof (ServiceObject).ToString();
+        private const string ServerObjectUri = "ServiceObject.rem";
 
         internal class DateTimeTrace : TextWriterTraceListener
         {
@@ -398,7 +399,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
                 foreach (WellKnownServiceTypeEntry entry in entries)
                 {
                     // The first well-known entry for this type supplies the URI. When there is
-                    // none, objUri stays null when the object is marshaled.
+                    // none, the object is published under ServerObjectUri.
                     if (typeof(ServiceObject) == entry.ObjectType)
                     {
                         objUri = entry.ObjectUri;
@@ -409,7 +410,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
 
             // create service
             ServiceObject server = new ServiceObject();
-            RemotingServices.Marshal(server, objUri);
+            // Mono publishes a configured well-known entry as an object of its own at once, so
+            // Marshal cannot take that URI there; the shipped server configuration names no entry.
+            RemotingServices.Marshal(server, objUri ?? ServerObjectUri);
             return server;
         }
 

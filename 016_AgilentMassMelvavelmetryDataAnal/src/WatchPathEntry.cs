@@ -99,15 +99,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
             {
                 if (value != null)
                 {
-                    // A null value is ignored and the previous path is kept. A trailing backslash
-                    // is added when missing: "C:\data" becomes "C:\data\".
-                    if (value.EndsWith(@"\", StringComparison.InvariantCultureIgnoreCase))
+                    // A null value is ignored and the previous path is kept. A trailing directory
+                    // separator is added when missing: "C:\data" becomes "C:\data\".
+                    if (value.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.InvariantCultureIgnoreCase))
                     {
                         this.mywatchpath = value;
                     }
                     else
                     {
-                        this.mywatchpath = value + @"\";
+                        this.mywatchpath = value + Path.DirectorySeparatorChar;
                     }
                 }
             }
@@ -124,15 +124,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
         {
             set
             {
-                // Unlike watchpath, a null value throws here. The same trailing backslash is
+                // Unlike watchpath, a null value throws here. The same trailing separator is
                 // added.
-                if (value.EndsWith(@"\"))
+                if (value.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     this.myqueuedirectory = value;
                 }
                 else
                 {
-                    this.myqueuedirectory = value + @"\";
+                    this.myqueuedirectory = value + Path.DirectorySeparatorChar;
                 }
 
             }
