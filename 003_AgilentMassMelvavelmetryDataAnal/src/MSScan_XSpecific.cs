@@ -22,7 +22,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             }
             set
             {
-                if (m_XValue < 0)
+                if (value < 0)
                 {
                     throw new System.ArgumentException(BaseUtilities.GetResourceString("InvalidXValue", true));
                 }

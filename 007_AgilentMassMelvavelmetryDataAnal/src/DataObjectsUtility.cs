@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.DataAnalysis.Implementation;
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
     /// <summary>

@@ -258,6 +258,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Parameter {0} of {1} cannot be null..
+        /// </summary>
+        internal static string Null_Parameter {
+            get {
+                return ResourceManager.GetString("Null_Parameter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to OpenDataFile must be called prior to calling this function..
         /// </summary>
         internal static string Open_Data_File_Not_Called {

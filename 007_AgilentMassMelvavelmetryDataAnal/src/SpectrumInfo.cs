@@ -1,7 +1,5 @@
 #region Using directives
 
-using Agilent.MassMelvavelmetry.DataAnalysis.SpectrumOM;
-using Agilent.MassMelvavelmetry.DataAnalysis.XYOM;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +14,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// <summary>
     /// Class which holds spectrum object information.
     /// </summary>
-    internal class SpectrumInfo : DisposableBase
+    internal partial class SpectrumInfo : DisposableBase
     {
         /// <summary>
         /// Constructor.

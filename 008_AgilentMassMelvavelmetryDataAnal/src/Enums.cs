@@ -111,6 +111,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DataSourceType_Reference")]
         Reference = 2,
+        [DisplayTextResourceAttribute("DataSourceType_Acquired")]
+        eAcqDataSource = Acquired,
+        [DisplayTextResourceAttribute("DataSourceType_Acquired")]
+        File = Acquired,
     }
     /// <summary>
     /// Chromatographic units.
@@ -171,6 +175,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedTimeRange")]
         DesignatedTimeRange = 5,
+        [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedBackgroundSpectrum")]
+        DesignatedBackgroundObject = DesignatedBackgroundSpectrum,
+        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStart")]
+        LeftSide = PeakStart,
+        [DisplayTextResourceAttribute("BackgroundSourceType_PeakEnd")]
+        RightSide = PeakEnd,
+        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStartAndEnd")]
+        LeftAndRightSides = PeakStartAndEnd,
     }
     /// <summary>
     /// Rules for finding peak baseline heights (the tops of baseline segments).
@@ -210,6 +222,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DrawingMode_Connected")]
         Connected = 2,
+        /// <summary>
+        /// Draw a vertical spike from the baseline at each data point.
+        /// </summary>
+        [DisplayTextResourceAttribute("DrawingMode_Spikes")]
+        ecmSpikes = 3,
+        [DisplayTextResourceAttribute("DrawingMode_Point")]
+        Points = Point,
     }
     /// <summary>
     /// Types of gridded peak annotation mark shapes used to show a peak.

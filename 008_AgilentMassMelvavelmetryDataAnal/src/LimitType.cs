@@ -24,6 +24,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// The endpoint values themselves are outside the range.
 		/// </summary>
 		[DisplayTextResourceAttribute("LimitType_Exclusive")]
-		Exclusive
+		Exclusive,
+		[DisplayTextResourceAttribute("LimitType_Inclusive")]
+		IsLimited = Inclusive
 		}
 	}

@@ -182,5 +182,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("ResultAttribute_TargetFormulaMass")] TargetFormulaMass, //display Target Formula Mass
         [DisplayTextResourceAttribute("ResultAttribute_TargetMolecularFormula")] TargetMolecularFormula, //display Target Formula
         [DisplayTextResourceAttribute("ResultAttribute_UniqueHitCount")] UniqueHitCount, //display Unique Hit Count
+        // Other spellings of attributes above, with their values (they add no numbers).
+        [DisplayTextResourceAttribute("ResultAttribute_StartBaselineY")] BaselineStart = StartBaselineY,
+        [DisplayTextResourceAttribute("ResultAttribute_EndBaselineY")] BaselineEnd = EndBaselineY,
+        [DisplayTextResourceAttribute("ResultAttribute_StartX")] Peak_Start_Time = StartX,
+        [DisplayTextResourceAttribute("ResultAttribute_EndX")] Peak_End_Time = EndX,
+        [DisplayTextResourceAttribute("ResultAttribute_BasePeakMz")] XPeakApex = BasePeakMz,
+        [DisplayTextResourceAttribute("ResultAttribute_Base2Start")] Background_Peak_Start_Time = Base2Start,
+        [DisplayTextResourceAttribute("ResultAttribute_Base1End")] Background_Peak_End_Time = Base1End,
     }
 }

@@ -756,17 +756,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             x.RegressionKey = "X";
             y.RegressionKey = "Y";
 
-            if (CurveFitOrigin.originInclude == m_fitOrigin)
-            {
-                x.AddObservation(0);
-                y.AddObservation(0);
-                if (CurveFitWeighting.weightEqual != m_fitWeighting)
-                {
-                    sd.AddObservation(0);
-                }
-            }
-
-
+            // An included origin is already point 0 of the stored arrays (see InitFields).
             for (int i = 0; i < responses.Length; i++)
             {
                 y.AddObservation(responses[i]);
@@ -934,7 +924,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     {
                         // The offset is written into the model text as a constant, so DataFit fits
                         // only a (and b) and reports no parameter for it.
-                        nlr.DefineUserModel("a*x+" + blankOffset.ToString(), InputLocaleEnum.dlfLocaleInvariant, "Linear, force through a given y-intercept");
+                        nlr.DefineUserModel("a*x+" + blankOffset.ToString(CultureInfo.InvariantCulture), InputLocaleEnum.dlfLocaleInvariant, "Linear, force through a given y-intercept");
                     }
                     else
                     {
@@ -949,7 +939,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     }
                     else if (CurveFitOrigin.originBlankOffset == m_fitOrigin)
                     {
-                        nlr.DefineUserModel("a*x^2+b*x+" + blankOffset.ToString(), InputLocaleEnum.dlfLocaleInvariant, "Quadratic, force through a given y-intercept");
+                        nlr.DefineUserModel("a*x^2+b*x+" + blankOffset.ToString(CultureInfo.InvariantCulture), InputLocaleEnum.dlfLocaleInvariant, "Quadratic, force through a given y-intercept");
                     }
                     else
                     {
@@ -960,7 +950,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 case CurveFitType.fitPower:
                     if (CurveFitOrigin.originBlankOffset == m_fitOrigin)
                     {
-                        nlr.DefineUserModel("a*x^b+" + blankOffset.ToString(), InputLocaleEnum.dlfLocaleInvariant, "Power law, force through a given y-intercept");
+                        nlr.DefineUserModel("a*x^b+" + blankOffset.ToString(CultureInfo.InvariantCulture), InputLocaleEnum.dlfLocaleInvariant, "Power law, force through a given y-intercept");
                     }
                     else
                     {

@@ -708,13 +708,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 
 			// This default is used only when the tool ID matches one of the cases below.
-			MasterCurveFitFactor masterCurveFitFactor = MasterCurveFitFactor.CurveFitType;
+			MasterCurveFitFactor masterCurveFitFactor = MasterCurveFitFactor.CurveFit;
 			bool isValidToolId = false;
 
 			switch (toolState.Id)
 			{
 				case "SystemTool.Fit":
-					masterCurveFitFactor = MasterCurveFitFactor.CurveFitType;
+					masterCurveFitFactor = MasterCurveFitFactor.CurveFit;
 					isValidToolId = true;
 					break;
 				case "SystemTool.Origin":
@@ -722,7 +722,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					isValidToolId = true;
 					break;
 				case "SystemTool.Weight":
-					masterCurveFitFactor = MasterCurveFitFactor.CurveFitWeighting;
+					masterCurveFitFactor = MasterCurveFitFactor.CurveFitWeight;
 					isValidToolId = true;
 					break;
 			}

@@ -118,8 +118,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             return string.Empty;
                         }
-                        else if (infFile == InterferenceCorrection.Off.ToString() ||
-                            infFile == InterferenceCorrection.On.ToString ())
+                        else if (infFile == InterferenceCorrection.None.ToString() ||
+                            infFile == InterferenceCorrection.Custom.ToString ())
                         {
                             return batchRow.InterferenceCorFileName;
                         }

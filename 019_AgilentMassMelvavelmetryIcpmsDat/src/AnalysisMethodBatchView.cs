@@ -134,23 +134,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             properties.Add(new EnabledAnalysisMethodsPropertyDescriptor (
                 rowPath,
-                Convert.ToString(EnabledAnalysisMethodsXmlItems.QuantCompounds)
+                Convert.ToString(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis)
                 ));
             properties.Add(new EnabledAnalysisMethodsPropertyDescriptor(
                 rowPath,
-                Convert.ToString(EnabledAnalysisMethodsXmlItems.QualCompounds)
+                Convert.ToString(EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant)
                 ));
             properties.Add(new EnabledAnalysisMethodsPropertyDescriptor(
                 rowPath,
-                Convert.ToString(EnabledAnalysisMethodsXmlItems.StdUncerts)
+                Convert.ToString(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis)
                 ));
             properties.Add(new EnabledAnalysisMethodsPropertyDescriptor(
                 rowPath,
-                Convert.ToString(EnabledAnalysisMethodsXmlItems.DiffGases)
+                Convert.ToString(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis)
                 ));
             properties.Add(new EnabledAnalysisMethodsPropertyDescriptor(
                 rowPath,
-                Convert.ToString(EnabledAnalysisMethodsXmlItems.IS)
+                Convert.ToString(EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis)
                 ));
             properties.Add(new DummyPropertyDescriptor(rowPath));
 

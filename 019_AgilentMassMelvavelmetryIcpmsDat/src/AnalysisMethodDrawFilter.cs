@@ -76,7 +76,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 highlightForecolor = nonEditableForeColor;
                 cell.CellDisplayStyle = CellDisplayStyle.FormattedText;
             }
-            else if (keyColumn == EnabledAnalysisMethodsXmlItems.QualCompounds.ToString ()
+            else if (keyColumn == EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString ()
                 && !m_grid.IntelligentSeqOptionOn)
             {
                 highlightBackcolor = nonEditableBackColor;

@@ -824,7 +824,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     SetComboNoneItem( valueList );
                     // The quick batch report item appears only in the ReportType column, between
                     // None and Browse.
-                    if ( BatchReportTemplateXmlItems.ReportType.ToString() ==
+                    if ( BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString() ==
                         e.Cell.Column.PropertyDescriptor.Name )
                     {
                         SetQuickBatchReportItem( valueList );
@@ -945,7 +945,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return false;
             }
 
-            if ( ( analysisMode == EnabledAnalysisMethodsXmlItems.IntelligentSeqOption ) &&
+            if ( ( analysisMode == EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant ) &&
                 ( false == IntelligentSeqOptionOn ) )
             {
                 return false;
@@ -1029,7 +1029,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             if ( ( cell.Column.PropertyDescriptor.Name ==
-                EnabledAnalysisMethodsXmlItems.IntelligentSeqOption.ToString() ) &&
+                EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString() ) &&
                 ( false == m_intelligentSeqOptionOn ) )
             {
                 return false;
@@ -1337,15 +1337,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // translate property names displayed to the behind xml value for "No/Yes" settings
             // for new InterferenceEquation and UTAEquation concept
-            string strnoequation = EnumUtils.LocalizeEnumString( InterferenceCorrection.DontUse );
+            string strnoequation = EnumUtils.LocalizeEnumString( InterferenceCorrection.None );
             string strCustom = EnumUtils.LocalizeEnumString( InterferenceCorrection.Custom );
             string behindvalue = null;
             // Both the localized text and the enum name are accepted, so the display value and the
             // stored value give the same result.
             if ( interferenceCorFileName == strnoequation || 
-                interferenceCorFileName == InterferenceCorrection.DontUse.ToString() )
+                interferenceCorFileName == InterferenceCorrection.None.ToString() )
             {
-                behindvalue = InterferenceCorrection.DontUse.ToString();
+                behindvalue = InterferenceCorrection.None.ToString();
             }
             else if ( interferenceCorFileName == strCustom || 
                 ( interferenceCorFileName == InterferenceCorrection.Custom.ToString() ) )
@@ -1412,7 +1412,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         this.BatchReportTemplateRawDataCreater( reportItems, newValue ) ) );
                 // Choosing a real ReportType file turns off the quick batch report flag so the two
                 // never stay on together.
-                if ( reportItems == BatchReportTemplateXmlItems.ReportType.ToString() )
+                if ( reportItems == BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString() )
                 {
                     //Turn off the CheckBox of QuickFQBatchReport
                     cmds.Add(
@@ -1527,23 +1527,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <returns></returns>
         private ReportTemplateXmlItems ConvertToReportTemplate( string columnName )
         {
-            if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.ReportType.ToString() )
+            if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString() )
             {
                 return ReportTemplateXmlItems.ReportType;
             }
-            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.FQCAExcelTemplate.ToString() )
+            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.BatchQCReportTemplate.ToString() )
             {
                 return ReportTemplateXmlItems.FQCAExcelTemplate;
             }
-            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.SQReportExcelTemplate.ToString() )
+            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString() )
             {
                 return ReportTemplateXmlItems.SQReportExcelTemplate;
             }
-            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.ISReportExcelTemplate.ToString() )
+            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString() )
             {
                 return ReportTemplateXmlItems.ISReportExcelTemplate;
             }
-            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.IDReportExcelTemplate.ToString() )
+            else if ( columnName == Agilent.MassMelvavelmetry.Icpms.BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString() )
             {
                 return ReportTemplateXmlItems.IDReportExcelTemplate;
             }

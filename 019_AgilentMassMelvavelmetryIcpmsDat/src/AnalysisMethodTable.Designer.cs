@@ -316,24 +316,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 switch (key)
                 {
                     case AnalysisKey.FQ:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Full_Quant.ToString()];
-                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.Full_Quant.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()];
+                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.QC:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.QuickCal.ToString()];
-                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.QuickCal.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()];
+                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.BatchQCReportTemplate.ToString()];
                         break;
                     case AnalysisKey.SQ:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Survey_Scan.ToString()];
-                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.Survey_Scan.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()];
+                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.IR:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Interference_Rejection.ToString()];
-                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.Interference_Rejection.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()];
+                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()];
                         break;
                     case AnalysisKey.ID:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Isotope_Dilution.ToString()];
-                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.Isotope_Dilution.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()];
+                        ouputFileCell = outputFileRow.Cells[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()];
                         break;
                 }
                 
@@ -407,23 +407,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 switch (key)
                 {
                     case AnalysisKey.FQ:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Full_Quant.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()];
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Full_Quant.ToString()];
                         break;
                     case AnalysisKey.QC:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.QuickCal.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()];
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QuickCal.ToString()];
                         break;
                     case AnalysisKey.SQ:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Survey_Scan.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()];
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Survey_Scan.ToString()];
                         break;
                     case AnalysisKey.IR:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Interference_Rejection.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()];
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Interference_Rejection.ToString()];
                         break;
                     case AnalysisKey.ID:
-                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.Isotope_Dilution.ToString()];
+                        analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()];
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Isotope_Dilution.ToString()];
                         break;
                 }
@@ -497,23 +497,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     case AnalysisKey.FQ:
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Full_Quant.ToString()];
-                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.Full_Quant.ToString()];
+                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.QC:
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QuickCal.ToString()];
-                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.QuickCal.ToString()];
+                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchQCReportTemplate.ToString()];
                         break;
                     case AnalysisKey.SQ:
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Survey_Scan.ToString()];
-                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.Survey_Scan.ToString()];
+                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.IR:
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Interference_Rejection.ToString()];
-                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.Interference_Rejection.ToString()];
+                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()];
                         break;
                     case AnalysisKey.ID:
                         ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Isotope_Dilution.ToString()];
-                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.Isotope_Dilution.ToString()];
+                        batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()];
                         break;
                 }
                 

@@ -113,8 +113,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // initialize Report Generate Method xml
             qcFullPath = Path.Combine(".\\", CommonUtilities.IcpReportFolder);
             qcFullPath = Path.Combine(qcFullPath, CommonUtilities.SequenceReportFolder);
-            args.Add(GenerateReportXmlItems.Checked.ToString(), "True");
-            args.Add(GenerateReportXmlItems.OutPath.ToString(), qcFullPath);
+            args.Add(GenerateReportXmlItems.Enabled.ToString(), "True");
+            args.Add(GenerateReportXmlItems.ReportGenPath.ToString(), qcFullPath);
             batch.WorklistGenerateReport = XmlUtil.BuildXMLMethodItem(args);
             tmpcontext.BatchDataSet.Batch.AddBatchRow(batch);
             tmpcontext.BatchDataSet.SaveBatchTable(batchId);

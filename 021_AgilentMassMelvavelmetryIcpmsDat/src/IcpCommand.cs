@@ -719,7 +719,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 xml = targetCompound.IsMasterISTDNull() ?
                                         String.Empty : targetCompound.MasterISTD;
                                 col = "MasterISTD";
-                                object value = XmlUtil.GetMasterXmlData(xml, MasterISTD.Scope.ToString());
+                                object value = XmlUtil.GetMasterXmlData(xml, MasterISTD.ISTDScope.ToString());
                                 // isMasterISTDone is true when no Scope entry exists yet in the
                                 // ISTD XML.
                                 isMasterISTDone = value == null;
@@ -768,7 +768,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         // With an existing Scope entry, the Scope is rewritten from the first
                         // attribute's value before the single write.
-                        xml = XmlUtil.MasterRawDataCreater(xml, typeof(MasterISTD), MasterISTD.Scope.ToString(),
+                        xml = XmlUtil.MasterRawDataCreater(xml, typeof(MasterISTD), MasterISTD.ISTDScope.ToString(),
                                                 m_attributes[0].Value);
 
                         m_cmds.Add(new CmdSetTargetCompoundAttribute(Context, m_batchId, sId,
@@ -802,42 +802,42 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "CurveFit":
                     {
                         masterType = typeof(MasterCurveFitFactor);
-                        return MasterCurveFitFactor.Scope.ToString();
+                        return MasterCurveFitFactor.CurveFit.ToString();
                     }
                 case "CurveFitOrigin":
                     {
                         masterType = typeof(MasterCurveFitFactor);
-                        return MasterCurveFitFactor.Origin.ToString();
+                        return MasterCurveFitFactor.CurveFitOrigin.ToString();
                     }
                 case "CurveFitWeight":
                     {
                         masterType = typeof(MasterCurveFitFactor);
-                        return MasterCurveFitFactor.Weight.ToString();
+                        return MasterCurveFitFactor.CurveFitWeight.ToString();
                     }
                 case "ISTDCompoundID":
                     {
                         masterType = typeof(MasterISTD);
-                        return MasterISTD.CompoundId.ToString();
+                        return MasterISTD.ISTDCompoundID.ToString();
                     }
                 case "ISTDMZ":
                     {
                         masterType = typeof(MasterISTD);
-                        return MasterISTD.MZ.ToString();
+                        return MasterISTD.ISTDMZ.ToString();
                     }
                 case "ISTDScope":
                     {
                         masterType = typeof(MasterISTD);
-                        return MasterISTD.Scope.ToString();
+                        return MasterISTD.ISTDScope.ToString();
                     }
                 case "LevelConcentration":
                     {
                         masterType = typeof(MasterCalParam);
-                        return MasterCalParam.Concentration.ToString();
+                        return MasterCalParam.LevelConcentration.ToString();
                     }
                 case "LevelEnable":
                     {
                         masterType = typeof(MasterCalParam);
-                        return MasterCalParam.Enabled.ToString();
+                        return MasterCalParam.LevelEnable.ToString();
                     }
                 default:
                     {

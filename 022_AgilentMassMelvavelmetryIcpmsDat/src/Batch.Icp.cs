@@ -1277,12 +1277,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             {
                 if (!batchRows[0].IsInterferenceCorFileNameNull()
                     && batchRows[0].InterferenceCorFileName.Length > 0
-                    && batchRows[0].InterferenceCorFileName != InterferenceCorrection.IsNone.ToString())
+                    && batchRows[0].InterferenceCorFileName != InterferenceCorrection.None.ToString())
                 {
-                    // In Save mode the correction file is the file correct.icp, found two folders
+                    // In Custom mode the correction file is the file correct.icp, found two folders
                     // above the batch file, inside a folder named after the first row's
-                    // DataFileName. Save mode is skipped silently when that file is missing.
-                    if (batchRows[0].InterferenceCorFileName == InterferenceCorrection.Save.ToString())
+                    // DataFileName. Custom mode is skipped silently when that file is missing.
+                    if (batchRows[0].InterferenceCorFileName == InterferenceCorrection.Custom.ToString())
                     {
                         interferenceCorrectionFilePath = this.DataSet.BatchFiles[this.BatchID].BatchFilePath;
 
@@ -1325,7 +1325,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 {
                     try
                     {
-                        if (batchRows[0].InterferenceCorFileName != InterferenceCorrection.Save.ToString())
+                        if (batchRows[0].InterferenceCorFileName != InterferenceCorrection.Custom.ToString())
                         {
                             // full path 
                             if (System.IO.Path.IsPathRooted(batchRows[0].InterferenceCorFileName))
@@ -1442,34 +1442,34 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             {
                 Dictionary<string, string> dict = XmlUtil.ParseXMLMethodItem(batchRows[0].EnabledAnalysisMethods);
 
-                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.FullQuant.ToString()))
+                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()))
                 {
                     this.m_doFQ = Convert.ToBoolean(
-                            dict[EnabledAnalysisMethodsXmlItems.FullQuant.ToString()]);
+                            dict[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()]);
                 }
 
-                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SemiQuant.ToString()))
+                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()))
                 {
                     this.m_doSQ = Convert.ToBoolean(
-                            dict[EnabledAnalysisMethodsXmlItems.SemiQuant.ToString()]);
+                            dict[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()]);
                 }
 
-                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.QC.ToString()))
+                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()))
                 {
                     this.m_doQC = Convert.ToBoolean(
-                            dict[EnabledAnalysisMethodsXmlItems.QC.ToString()]);
+                            dict[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()]);
                 }
 
-                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.IRatio.ToString()))
+                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()))
                 {
                     this.m_doIR = Convert.ToBoolean(
-                            dict[EnabledAnalysisMethodsXmlItems.IRatio.ToString()]);
+                            dict[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()]);
                 }
 
-                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.ISTD.ToString()))
+                if (dict.ContainsKey(EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()))
                 {
                     this.m_doID = Convert.ToBoolean(
-                            dict[EnabledAnalysisMethodsXmlItems.ISTD.ToString()]);
+                            dict[EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()]);
                 }
             }
         }
@@ -1811,12 +1811,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 return;
             }
             Dictionary<string, string> dict = XmlUtil.ParseXMLMethodItem(enabledAnalysisMethods);
-            if (!dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SemiQuant.ToString()))
+            if (!dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()))
             {
                 return;
             }
             bool doSQ;
-            if (!bool.TryParse(dict[EnabledAnalysisMethodsXmlItems.SemiQuant.ToString()], out doSQ))
+            if (!bool.TryParse(dict[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()], out doSQ))
             {
                 return;
             }

@@ -465,37 +465,37 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 					MinConc minConcString = (MinConc)Enum.Parse(typeof(MinConc), CompoundRow.MinimumConcentrationToReport);
 					switch (minConcString)
 					{
-						case MinConc.CurveFitBEC:
+						case MinConc.BEC:
 							if (!CompoundRow.IsCurveFitBECNull() && concent < CompoundRow.CurveFitBEC)
 							{
-								CompoundRow.FinalAverageConcentration = MinConc.CurveFitBEC.ToString();
+								CompoundRow.FinalAverageConcentration = MinConc.BEC.ToString();
 								return;
 							}
 							break;
 
-						case MinConc.LOD:
+						case MinConc.DL:
 							if (!CompoundRow.IsLimitOfDetectionNull() && concent < CompoundRow.LimitOfDetection)
 							{
-								CompoundRow.FinalAverageConcentration = MinConc.LOD.ToString();
+								CompoundRow.FinalAverageConcentration = MinConc.DL.ToString();
 								return;
 							}
 							break;
 
-						case MinConc.LOD3:
-							// LOD3 and LOD5 compare against three and five times the detection
-							// limit; e.g. LOD 0.2 with LOD5 reports "LOD5" for any value below
+						case MinConc.DLx3:
+							// DLx3 and DLx5 compare against three and five times the detection
+							// limit; e.g. DL 0.2 with DLx5 reports "DLx5" for any value below
 							// 1.0.
 							if (!CompoundRow.IsLimitOfDetectionNull() && concent < (CompoundRow.LimitOfDetection * 3))
 							{
-								CompoundRow.FinalAverageConcentration = MinConc.LOD3.ToString();
+								CompoundRow.FinalAverageConcentration = MinConc.DLx3.ToString();
 								return;
 							}
 							break;
 
-						case MinConc.LOD5:
+						case MinConc.DLx5:
 							if (!CompoundRow.IsLimitOfDetectionNull() && concent < (CompoundRow.LimitOfDetection * 5))
 							{
-								CompoundRow.FinalAverageConcentration = MinConc.LOD5.ToString();
+								CompoundRow.FinalAverageConcentration = MinConc.DLx5.ToString();
 								return;
 							}
 							break;

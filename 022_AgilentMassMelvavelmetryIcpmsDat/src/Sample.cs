@@ -483,10 +483,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                         // differs.
                         if (!first) {
                            
-                            // For Design7 the equation file is correct.icp in the sample's data
+                            // For Custom the equation file is correct.icp in the sample's data
                             // folder, found two directories above the batch file. If it is
                             // missing, first stays false and the next sample tries again.
-                            if (batchRows[0].InterferenceCorFileName == InterferenceCorrection.Design7.ToString()) {
+                            if (batchRows[0].InterferenceCorFileName == InterferenceCorrection.Custom.ToString()) {
                                 cubeFile = this.Batch.DataSet.BatchFiles[this.Batch.BatchID].BatchFilePath;
                                 cubeFile = Path.GetDirectoryName(Path.GetDirectoryName(cubeFile));
                                 cubeFile = Path.Combine(cubeFile, batchRows[0].DataFileName);

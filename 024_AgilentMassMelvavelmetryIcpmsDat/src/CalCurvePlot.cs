@@ -502,7 +502,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         try
                         {
                             // If the batch's calibration method cannot be parsed, the External
-                            // default is kept. Both External and ExternalStandardAdditions show
+                            // default is kept. Both External and StandardAddition show
                             // the fit equation; any other method leaves the localized "y ="
                             // caption as the first line.
                             calibMethod = (CalibrationMethod)Enum.Parse(typeof(CalibrationMethod), batchRow.CalibrationMethod, true);
@@ -517,7 +517,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         calibrationY = icpCurveFit.Equation;
                     }
-                    else if (calibMethod == CalibrationMethod.ExternalStandardAdditions)
+                    else if (calibMethod == CalibrationMethod.StandardAddition)
                     {
                         calibrationY = icpCurveFit.Equation;
                     }
@@ -1658,7 +1658,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 // Standard-addition guide lines are turned on only for
                                 // calibration-category samples flagged for analysis. Nothing here
                                 // turns the flag off again.
-                                if (calibMethod == CalibrationMethod.ExternalStandardAdditions)
+                                if (calibMethod == CalibrationMethod.StandardAddition)
                                 {
                                     if (isCalibCategorySample)
                                     {
@@ -1868,7 +1868,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     }
 
                                     // for standard Addition textout
-                                    if (calibMethod == CalibrationMethod.ExternalStandardAdditions)
+                                    if (calibMethod == CalibrationMethod.StandardAddition)
                                     {
                                         if (isCalibCategorySample)
                                         {

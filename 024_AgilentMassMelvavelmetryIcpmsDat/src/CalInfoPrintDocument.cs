@@ -672,7 +672,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             Dictionary<string, string> configXmlDictionary = XmlUtil.ParseXMLMethodItem(calibDispConfig);
 
-            string configNodeName = CalibDisplayConfigXmlItems.VisKeyField.ToString();
+            string configNodeName = CalibDisplayConfigXmlItems.IncludeVisibleAxis.ToString();
 
             string string_VisCorrection = configXmlDictionary.ContainsKey(configNodeName) ? configXmlDictionary[configNodeName] : string.Empty;
 

@@ -105,7 +105,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (columnKey == "Rjct")
             {
-                if (m_grid.DataNavigator.GetMasterCalParamDirty(masterCalParam, MasterCalParam.Rejection))
+                if (m_grid.DataNavigator.GetMasterCalParamDirty(masterCalParam, MasterCalParam.LevelEnable))
                 {
                     // Two dashed rectangles, 1 and 2 pixels inside the cell, mark a changed
                     // rejection setting.

@@ -250,7 +250,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_externalCal = true;
             // Only the first row's CalibrationMethod decides internal versus external for the
             // whole batch; empty or null means external.
-            if (sampleRows.Length > 0 && !sampleRows[0].IsCalibrationMethodNull() && sampleRows[0].CalibrationMethod == CalibrationMethod.Internal.ToString())
+            if (sampleRows.Length > 0 && !sampleRows[0].IsCalibrationMethodNull() && sampleRows[0].CalibrationMethod == CalibrationMethod.StandardAddition.ToString())
             {
                 m_externalCal = false;
             }
@@ -472,7 +472,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (!aTrg.IsMasterISTDNull())
                     {
-                        object changedVal = XmlUtil.GetMasterXmlData(aTrg.MasterISTD, MasterISTD.Scope.ToString());
+                        object changedVal = XmlUtil.GetMasterXmlData(aTrg.MasterISTD, MasterISTD.ISTDScope.ToString());
                         if (changedVal != null && changedVal.ToString() == "Sample")
                         {
                             m_collection.Add(aTrg);
@@ -935,9 +935,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (xml != null)
             {
-                if (xml.ContainsKey(MasterCalParam.Conc.ToString()))
+                if (xml.ContainsKey(MasterCalParam.LevelConcentration.ToString()))
                 {
-                    calibRow.LevelConcentration = Convert.ToDouble(xml[MasterCalParam.Conc.ToString()]);
+                    calibRow.LevelConcentration = Convert.ToDouble(xml[MasterCalParam.LevelConcentration.ToString()]);
                 }
             }
 

@@ -484,7 +484,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Standard addition on a non-calibration sample is fitted twice. The first pass
             // converts it to an external calibration, and the second fits that result, resloped if
             // needed.
-            if (batchRow.CalibrationMethod == CalibrationMethod.ExternalStandardAdditionMethod.ToString())
+            if (batchRow.CalibrationMethod == CalibrationMethod.StandardAddition.ToString())
             {
                 if (isCalib)
                 {
@@ -2236,7 +2236,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             bool timeChart = IsTimeChart(sampleID);
             bool isCalib = IsCalib(sampleID);
 
-            if (batchRow.CalibrationMethod == CalibrationMethod.ExternalStandardAdditionMethod.ToString())
+            if (batchRow.CalibrationMethod == CalibrationMethod.StandardAddition.ToString())
             {
                 if (isCalib)
                 {
@@ -3625,31 +3625,31 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // A repeated key throws ArgumentException on Add.
                 while (true)
                 {
-                    if (!methodDictionary.ContainsKey(CustomConcSettingParamXmlItems.CompoundName.ToString() + loopCount.ToString()))
+                    if (!methodDictionary.ContainsKey(CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()))
                     {
                         break;
                     }
                     if (!isAcqKeyUsingForMultiCal)
                     {
-                        key = (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundName.ToString() + loopCount.ToString()] + "_"
-                            + (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundUnit.ToString() + loopCount.ToString()];
+                        key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] + "_"
+                            + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()];
                     }
                     else
                     {
-                        if (methodDictionary[CustomConcSettingParamXmlItems.AcqKeyword.ToString() + loopCount.ToString()] == null)
+                        if (methodDictionary[CustomConcSettingParamXmlItems.ElementName.ToString() + loopCount.ToString()] == null)
                         {
-                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundName.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundUnit.ToString() + loopCount.ToString()] +
+                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
+                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
                                     "_";
                         }
                         else
                         {
-                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundName.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.CompoundUnit.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.AcqKeyword.ToString() + loopCount.ToString()];
+                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
+                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
+                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.ElementName.ToString() + loopCount.ToString()];
                         }
                     }
-                    val = Convert.ToDouble(methodDictionary[CustomConcSettingParamXmlItems.LevelConc.ToString() + loopCount.ToString()]);
+                    val = Convert.ToDouble(methodDictionary[CustomConcSettingParamXmlItems.CustomConc.ToString() + loopCount.ToString()]);
                     elemCustomConcs.Add(key, val);
                     loopCount++;
                 }
@@ -3674,7 +3674,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (!calibRow.IsMasterCalParamNull())
                 {
                     methodDictionary = XmlUtil.ParseXMLMethodItem(calibRow.MasterCalParam);
-                    if (methodDictionary.ContainsKey(MasterCalParam.BatchMaster.ToString()))
+                    if (methodDictionary.ContainsKey(MasterCalParam.LevelConcentration.ToString()))
                     {
                         continue;
                     }
@@ -3686,9 +3686,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (!calibRow.IsSeqMasterCalParamNull())
                     {
                         methodDictionary = XmlUtil.ParseXMLMethodItem(calibRow.SeqMasterCalParam);
-                        if (methodDictionary != null && methodDictionary.ContainsKey(MasterCalParam.BatchMaster.ToString()))
+                        if (methodDictionary != null && methodDictionary.ContainsKey(MasterCalParam.LevelConcentration.ToString()))
                         {
-                            calibRow.LevelConcentration = Convert.ToDouble(methodDictionary[MasterCalParam.BatchMaster.ToString()]);
+                            calibRow.LevelConcentration = Convert.ToDouble(methodDictionary[MasterCalParam.LevelConcentration.ToString()]);
                         }
                         calibRow.SetSeqMasterCalParamNull();
                     }
@@ -3741,11 +3741,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // standing for a null one.
                     if (calibRow.IsLevelConcentrationNull())
                     {
-                        methodDictionary.Add(MasterCalParam.BatchMaster.ToString(), "");
+                        methodDictionary.Add(MasterCalParam.LevelConcentration.ToString(), "");
                     }
                     else
                     {
-                        methodDictionary.Add(MasterCalParam.BatchMaster.ToString(), calibRow.LevelConcentration.ToString());
+                        methodDictionary.Add(MasterCalParam.LevelConcentration.ToString(), calibRow.LevelConcentration.ToString());
                     }
                     calibRow.SeqMasterCalParam = XmlUtil.BuildXMLMethodItem(methodDictionary);
                     calibRow.LevelConcentration = val;

@@ -458,7 +458,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         SortGroupsVisiblePosition(band);
                     }
                     else if (m_grid.GetTableViewMode == FQTableViewMode.FQIstd 
-                        && m_grid.GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.DisplayISTDCalibLevels) == false && group.Key == LevelGroupKeys[0])
+                        && m_grid.GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte) == false && group.Key == LevelGroupKeys[0])
                     {
                         group.Hidden = true;
                     }

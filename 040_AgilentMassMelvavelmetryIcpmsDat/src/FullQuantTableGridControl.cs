@@ -1994,7 +1994,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             visFlag = true;
                     }
                 }
-                if (GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.FixIstdConcentration))
+                if (GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.IncludeVisibleAxis))
                 {
                     if (visFlag)
                         items.Add(VirtualISTD.VIS.ToString());
@@ -3217,7 +3217,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The curve fit weight column is shown only while the corresponding calibration
                 // display item is true.
-                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.SampleRunLaterVirtualISTDCorrection);
+                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.WeightingType);
                 band.Columns[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.CurveFitWeight].Hidden = hidden;
             }
         }
@@ -3231,7 +3231,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             UltraGridBand band = this.DisplayLayout.Bands[SchemaConsts.TargetCompoundTableName];
             if (band.Columns.Exists(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.VISFlag))
             {
-                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.FixIstdConcentration);
+                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.IncludeVisibleAxis);
                 band.Columns[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.VISFlag].Hidden = hidden;
             }
         }
@@ -3245,7 +3245,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             UltraGridBand band = this.DisplayLayout.Bands[SchemaConsts.BatchTableName];
             if (band.Columns.Exists(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.VISFit))
             {
-                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.FixIstdConcentration);
+                bool hidden = !GetCalibDisplayConfigXMLData(CalibDisplayConfigXmlItems.IncludeVisibleAxis);
                 band.Columns[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.VISFit].Hidden = hidden;
             }
         }

@@ -110,11 +110,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 /// 检查Ifc file existance
                 string interferenceCorrectionFullPath = string.Empty;
-                // Empty names and the None and Unspecified markers mean no interference file, so
+                // Empty names and the None and Custom markers mean no interference file, so
                 // no existence check is made.
                 if (!batchWideMethodRow.IsInterferenceCorFileNameNull() && batchWideMethodRow.InterferenceCorFileName.Length > 0
                     && batchWideMethodRow.InterferenceCorFileName != InterferenceCorrection.None.ToString()
-                    && batchWideMethodRow.InterferenceCorFileName != InterferenceCorrection.Unspecified.ToString())
+                    && batchWideMethodRow.InterferenceCorFileName != InterferenceCorrection.Custom.ToString())
                 {
                     if (System.IO.Path.IsPathRooted(batchWideMethodRow.InterferenceCorFileName))
                     {
@@ -215,9 +215,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     string missingFiles = "";
 
-                    if (doFQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.Quant.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.Quant.ToString()] != "")
+                    if (doFQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.Quant.ToString()];
+                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -231,9 +231,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doSQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.Semi.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.Semi.ToString()] != "")
+                    if (doSQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.Semi.ToString()];
+                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -247,9 +247,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doIR && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.Ratio.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.Ratio.ToString()] != "")
+                    if (doIR && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.Ratio.ToString()];
+                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -263,9 +263,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doID && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.Identification.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.Identification.ToString()] != "")
+                    if (doID && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.Identification.ToString()];
+                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -347,11 +347,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, string> methodsDic;
             methodsDic = XmlUtil.ParseXMLMethodItem(enabledAnalysisMethods);
             // All five keys must be present; a missing key throws KeyNotFoundException.
-            doFQ = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.Quant.ToString()]);
-            doSQ = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.Semi.ToString()]);
-            doIR = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.Ratio.ToString()]);
-            doID = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.Identification.ToString()]);
-            doQC = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.MyWayQC.ToString()]);
+            doFQ = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()]);
+            doSQ = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()]);
+            doIR = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()]);
+            doID = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()]);
+            doQC = bool.Parse(methodsDic[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()]);
         }
 
         #endregion

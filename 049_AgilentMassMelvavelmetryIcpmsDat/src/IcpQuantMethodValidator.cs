@@ -444,11 +444,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (!compoundRow.ISTDFlag)
                 {
-                    // Under MatchedMatrix calibration, a quadratic fit is rejected and so is
+                    // Under StandardAddition calibration, a quadratic fit is rejected and so is
                     // forcing the curve through zero. Under the other methods, a quadratic fit
                     // cannot use a blank-only origin, and 1/SD² weighting is allowed only in
                     // spectrum mode.
-                    if (calibMethod == CalibrationMethod.MatchedMatrix)
+                    if (calibMethod == CalibrationMethod.StandardAddition)
                     {
                         if (compoundRow.CurveFit == IcpCurveFitType.Quadratic.ToString())
                         {
@@ -708,9 +708,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
 
             Dictionary<string, string> configDict = XmlUtil.ParseXMLMethodItem(calibDisplayConfig);
-            fixISTD = !bool.Parse(configDict[CalibDisplayConfigXmlItems.FixISTD.ToString()]);
-            weightingDisplay = bool.Parse(configDict[CalibDisplayConfigXmlItems.WeightingDisplay.ToString()]);
-            visDisplay = bool.Parse(configDict[CalibDisplayConfigXmlItems.VISDisplay.ToString()]);
+            fixISTD = !bool.Parse(configDict[CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte.ToString()]);
+            weightingDisplay = bool.Parse(configDict[CalibDisplayConfigXmlItems.WeightingType.ToString()]);
+            visDisplay = bool.Parse(configDict[CalibDisplayConfigXmlItems.IncludeVisibleAxis.ToString()]);
         }
 
         #endregion  

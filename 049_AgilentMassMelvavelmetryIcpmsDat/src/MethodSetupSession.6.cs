@@ -335,16 +335,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 throw new ApplicationCommandException(ExceptionMessages.ErrMsg_CalibDisplayConfigNotValid);
             }
             Dictionary<string, string>xmlItem = XmlUtil.ParseXMLMethodItem( this.BatchWideMethodRow.CalibDisplayConfig);
-            // Parsing CalibDisplayConfigXmlItems.CalibDisplayConfigUseFixedIstdConc
-            if (xmlItem.ContainsKey(CalibDisplayConfigXmlItems.CalibDisplayConfigUseFixedIstdConc.ToString()))
+            // Parsing CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte
+            if (xmlItem.ContainsKey(CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte.ToString()))
             {
                 // Both an empty value and the value "false" turn fixed ISTD concentration on;
                 // "true" leaves it off. If the key is absent, nothing is changed.
-                if (string.IsNullOrEmpty(xmlItem[CalibDisplayConfigXmlItems.CalibDisplayConfigUseFixedIstdConc.ToString()]))
+                if (string.IsNullOrEmpty(xmlItem[CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte.ToString()]))
                 {
                     calibDisplayConfigUseFixedIstdConc = true;
                 }
-                else if (!Convert.ToBoolean(xmlItem[CalibDisplayConfigXmlItems.CalibDisplayConfigUseFixedIstdConc.ToString()]))
+                else if (!Convert.ToBoolean(xmlItem[CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte.ToString()]))
                 {
                     calibDisplayConfigUseFixedIstdConc = true;
                 }

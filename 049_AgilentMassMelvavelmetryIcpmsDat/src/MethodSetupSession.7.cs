@@ -111,31 +111,31 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // This dictionary is reused for several XML items and cleared before each one, so keys
             // from one item never leak into the next.
             Dictionary<string, string> itemDictionary = new Dictionary<string, string>();
-            itemDictionary.Add(CalibDisplayConfigXmlItems.CalibCurve.ToString(), false.ToString());
-            itemDictionary.Add(CalibDisplayConfigXmlItems.BlankCheck.ToString(), false.ToString());
-            itemDictionary.Add(CalibDisplayConfigXmlItems.CalLevel.ToString(), false.ToString());
+            itemDictionary.Add(CalibDisplayConfigXmlItems.SeparateISCalibrationForEachAnalyte.ToString(), false.ToString());
+            itemDictionary.Add(CalibDisplayConfigXmlItems.WeightingType.ToString(), false.ToString());
+            itemDictionary.Add(CalibDisplayConfigXmlItems.IncludeVisibleAxis.ToString(), false.ToString());
             batchRowDefaultlist.Add(new NameValue("CalibDisplayConfig", XmlUtil.BuildXMLMethodItem(itemDictionary)));
 
             batchRowDefaultlist.Add(new NameValue("CalibrationExecutionOrder", CalibrationExecutionOrder.ByLevel.ToString()));
-            batchRowDefaultlist.Add(new NameValue("CalibrationMethod", CalibrationMethod.Spline.ToString()));
+            batchRowDefaultlist.Add(new NameValue("CalibrationMethod", CalibrationMethod.External.ToString()));
             batchRowDefaultlist.Add(new NameValue("CalibrationTitle", FormConfig.StdCalibTitle));
             batchRowDefaultlist.Add(new NameValue("BkgndSubtractionMode", BkgndSubtractionMode.Point.ToString()));
             batchRowDefaultlist.Add(new NameValue("Disabled", false));
 
             itemDictionary.Clear();
-            // Each analysis type follows AnalysisConfig, except SpectralAnalysis, which always
+            // Each analysis type follows AnalysisConfig, except the QC check, which always
             // starts disabled.
             itemDictionary.Add(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString(), AnalysisConfig.FullQuantAnalysis.ToString());
             itemDictionary.Add(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString(), AnalysisConfig.SemiQuantAnalysis.ToString());
             itemDictionary.Add(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString(), AnalysisConfig.IsotopeRatioAnalysis.ToString());
             itemDictionary.Add(EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString(), AnalysisConfig.IsotopeDilutionAnalysis.ToString());
-            itemDictionary.Add(EnabledAnalysisMethodsXmlItems.SpectralAnalysis.ToString(), false.ToString());
+            itemDictionary.Add(EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString(), false.ToString());
             batchRowDefaultlist.Add(new NameValue("EnabledAnalysisMethods", XmlUtil.BuildXMLMethodItem(itemDictionary)));
 
             batchRowDefaultlist.Add(new NameValue("ExecuteAnalysisFlag", true));
             batchRowDefaultlist.Add(new NameValue("FixISTDRefDataFile", false));
             batchRowDefaultlist.Add(new NameValue("IntegrationParamApplyToAllFlag", true));
-            batchRowDefaultlist.Add(new NameValue("InterferenceCorFileName", InterferenceCorrection.NoCorrection.ToString()));
+            batchRowDefaultlist.Add(new NameValue("InterferenceCorFileName", InterferenceCorrection.None.ToString()));
 
             itemDictionary.Clear();
             itemDictionary.Add(ReportTemplateXmlItems.QuantReport.ToString(), "");
@@ -154,7 +154,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             batchRowDefaultlist.Add(new NameValue("SQISTDCorrectionParameters", ""));
             batchRowDefaultlist.Add(new NameValue("SQMinimumCPSToReport", 0));
             batchRowDefaultlist.Add(new NameValue("SQTuneStep", 1));
-            batchRowDefaultlist.Add(new NameValue("SQUnit", ConcentrationUnits.ppb.ToString()));
+            batchRowDefaultlist.Add(new NameValue("SQUnit", ConcentrationUnits.PPB.ToString()));
             batchRowDefaultlist.Add(new NameValue("VISFit", VISFit.PolyFit2.ToString()));
             batchRowDefaultlist.Add(new NameValue("ISTDConcLevel", 1));
 
@@ -300,17 +300,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (!row.IsSeqMasterCalParamNull())
                     {
                         itemDictionary = XmlUtil.ParseXMLMethodItem(row.SeqMasterCalParam);
-                        if (itemDictionary.ContainsKey(MasterCalParam.LevelConc.ToString()))
+                        if (itemDictionary.ContainsKey(MasterCalParam.LevelConcentration.ToString()))
                         {
-                            row.LevelConcentration = Convert.ToDouble(itemDictionary[MasterCalParam.LevelConc.ToString()]);
+                            row.LevelConcentration = Convert.ToDouble(itemDictionary[MasterCalParam.LevelConcentration.ToString()]);
                         }
                     }
                     else if (!row.IsMasterCalParamNull())
                     {
                         itemDictionary = XmlUtil.ParseXMLMethodItem(row.MasterCalParam);
-                        if (itemDictionary.ContainsKey(MasterCalParam.LevelConc.ToString()))
+                        if (itemDictionary.ContainsKey(MasterCalParam.LevelConcentration.ToString()))
                         {
-                            row.LevelConcentration = Convert.ToDouble(itemDictionary[MasterCalParam.LevelConc.ToString()]);
+                            row.LevelConcentration = Convert.ToDouble(itemDictionary[MasterCalParam.LevelConcentration.ToString()]);
                         }
                     }
                     // Both Master columns are cleared whichever one was used, so neither reaches

@@ -668,9 +668,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 Dictionary<EnabledAnalysisMethodsXmlItems, bool> dict =
                     m_state.GetAnalysisMethodInfo();
                 // A missing dictionary or key counts as unchecked.
-                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.FQAnalysisMode))
+                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                 {
-                    isChecked = dict[EnabledAnalysisMethodsXmlItems.FQAnalysisMode];
+                    isChecked = dict[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis];
                 }
                 return isChecked;
             }
@@ -686,9 +686,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 bool isChecked = false;
                 Dictionary<EnabledAnalysisMethodsXmlItems, bool> dict =
                     m_state.GetAnalysisMethodInfo();
-                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SQAnalysisMode))
+                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                 {
-                    isChecked = dict[EnabledAnalysisMethodsXmlItems.SQAnalysisMode];
+                    isChecked = dict[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis];
                 }
                 return isChecked;
             }
@@ -704,9 +704,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 bool isChecked = false;
                 Dictionary<EnabledAnalysisMethodsXmlItems, bool> dict =
                     m_state.GetAnalysisMethodInfo();
-                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.IRAnalysisMode))
+                if (dict != null && dict.ContainsKey(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                 {
-                    isChecked = dict[EnabledAnalysisMethodsXmlItems.IRAnalysisMode];
+                    isChecked = dict[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis];
                 }
                 return isChecked;
             }
@@ -1428,16 +1428,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<ReportTemplateXmlItems, string> templateFiles = new Dictionary<ReportTemplateXmlItems, string>();
             foreach (ReportTemplateXmlItems ttype in Enum.GetValues(typeof(ReportTemplateXmlItems)))
             {
-                // Template types not listed in the switch keep FQAnalysisMode as their gate.
-                EnabledAnalysisMethodsXmlItems auxType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                // Template types not listed in the switch keep FullQuantAnalysis as their gate.
+                EnabledAnalysisMethodsXmlItems auxType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                 switch (ttype)
                 {
                     case ReportTemplateXmlItems.FQBatchResultTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.SQSemiQtitativeTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.SQAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.FQSampleResultTemplate:
@@ -1445,7 +1445,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         break;
 
                     case ReportTemplateXmlItems.IRIsotopeRatioTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.IRAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.PATemplate:
@@ -2373,15 +2373,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             foreach (ReportTemplateXmlItems ttype in Enum.GetValues(typeof(ReportTemplateXmlItems)))
             {
-                EnabledAnalysisMethodsXmlItems auxType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                EnabledAnalysisMethodsXmlItems auxType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                 switch (ttype)
                 {
                     case ReportTemplateXmlItems.FQBatchResultTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.SQSemiQtitativeTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.SQAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.FQSampleResultTemplate:
@@ -2389,7 +2389,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         break;
 
                     case ReportTemplateXmlItems.IRIsotopeRatioTemplate:
-                        auxType = EnabledAnalysisMethodsXmlItems.IRAnalysisMode;
+                        auxType = EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis;
                         break;
 
                     case ReportTemplateXmlItems.PATemplate:
@@ -2493,19 +2493,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             foreach (BatchReportTemplateXmlItems ttype in Enum.GetValues(typeof(BatchReportTemplateXmlItems)))
             {
-                EnabledAnalysisMethodsXmlItems auxAnalysisType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                EnabledAnalysisMethodsXmlItems auxAnalysisType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                 // Results are keyed by ReportTemplateXmlItems so they line up with the per-sample
                 // dictionaries.
                 ReportTemplateXmlItems auxRepoTemplateType = ReportTemplateXmlItems.FQBatchResultTemplate;
                 switch (ttype)
                 {
-                    case BatchReportTemplateXmlItems.FQBatchResultTemplate:
-                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.FQAnalysisMode;
+                    case BatchReportTemplateXmlItems.BatchFQReportTemplate:
+                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
                         auxRepoTemplateType = ReportTemplateXmlItems.FQBatchResultTemplate;
                         break;
 
-                    case BatchReportTemplateXmlItems.SQSemiQtitativeTemplate:
-                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.SQAnalysisMode;
+                    case BatchReportTemplateXmlItems.BatchSQReportTemplate:
+                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis;
                         auxRepoTemplateType = ReportTemplateXmlItems.SQSemiQtitativeTemplate;
                         break;
 
@@ -2514,8 +2514,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         auxRepoTemplateType = ReportTemplateXmlItems.FQSampleResultTemplate;
                         break;
 
-                    case BatchReportTemplateXmlItems.IRIsotopeRatioTemplate:
-                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.IRAnalysisMode;
+                    case BatchReportTemplateXmlItems.BatchIRReportTemplate:
+                        auxAnalysisType = EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis;
                         auxRepoTemplateType = ReportTemplateXmlItems.IRIsotopeRatioTemplate;
                         break;
 
@@ -3286,7 +3286,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 enabled = false;
                             break;
 
-                        case CustomActionXmlItems.ScriptFile:
+                        case CustomActionXmlItems.Path:
                             scriptFile = value;
                             break;
                     }

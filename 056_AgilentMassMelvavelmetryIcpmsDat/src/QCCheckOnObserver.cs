@@ -546,7 +546,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Returns false for null or empty input, for a missing or empty QCCheckMethod item, for a
+        /// Returns false for null or empty input, for a missing or empty QcCheckOnFullQuant item, for a
         /// value that is not "True" or "False", and on any parse error. It never throws.
         /// </summary>
         public static bool IsCheckOn(string xmlRawData)
@@ -560,7 +560,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 Dictionary<string, string> methodsXmlDictionary; //从包含参数的xml文档中解析出实际的xml文档
                 methodsXmlDictionary = XmlUtil.ParseXMLMethodItem(xmlRawData);
-                string key = EnabledAnalysisMethodsXmlItems.QCCheckMethod.ToString();
+                string key = EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString();
                 string value = methodsXmlDictionary.ContainsKey(key) ? methodsXmlDictionary[key] : string.Empty;
                 if (!string.IsNullOrEmpty(value))
                 {

@@ -73,7 +73,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return string.Empty;
                 }
                 Dictionary<string, string> aDic = XmlUtil.ParseXMLMethodItem(theReportTemplate);
-                string theKey = GenerateReportXmlItems.ReportLocation.ToString();
+                string theKey = GenerateReportXmlItems.ReportGenPath.ToString();
                 string theReportFolder = aDic.ContainsKey(theKey) ? aDic[theKey] : string.Empty;
                 if (!string.IsNullOrEmpty(theReportFolder))
                 {

@@ -868,51 +868,51 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     isParseOK = true;
                 }
             }
-            else if (tmpStr == MinConc.MLOD.ToString())
+            else if (tmpStr == MinConc.DLx3.ToString())
             {
                 belowRange = true;
 
                 if (compoundRow.IsNull("LimitOfDetection"))
                 {
-                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.MLOD);
+                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.DLx3);
                 }
                 else
                 {
-                    // MLOD is three times the detection limit. A LimitOfDetection of 0.02 gives
+                    // DLx3 is three times the detection limit. A LimitOfDetection of 0.02 gives
                     // "<0.06".
                     conc = (Double)compoundRow["LimitOfDetection"] * 3.0;
                     tmpStr = conc.ToString(CommonUtilities.SignificantNumber);
                     isParseOK = true;
                 }
             }
-            else if (tmpStr == MinConc.MQL.ToString())
+            else if (tmpStr == MinConc.DLx5.ToString())
             {
                 belowRange = true;
 
                 if (compoundRow.IsNull("LimitOfDetection"))
                 {
-                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.MQL);
+                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.DLx5);
                 }
                 else
                 {
-                    // MQL is five times the detection limit. A LimitOfDetection of 0.02 gives
+                    // DLx5 is five times the detection limit. A LimitOfDetection of 0.02 gives
                     // "<0.1".
                     conc = (Double)compoundRow["LimitOfDetection"] * 5.0;
                     tmpStr = conc.ToString(CommonUtilities.SignificantNumber);
                     isParseOK = true;
                 }
             }
-            else if (tmpStr == MinConc.MDL.ToString())
+            else if (tmpStr == MinConc.DL.ToString())
             {
                 belowRange = true;
 
                 if (compoundRow.IsNull("LimitOfDetection"))
                 {
-                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.MDL);
+                    tmpStr = Icpms.EnumUtils.LocalizeEnumString(MinConc.DL);
                 }
                 else
                 {
-                    // MDL is the detection limit itself.
+                    // DL is the detection limit itself.
                     conc = (Double)compoundRow["LimitOfDetection"];
                     tmpStr = conc.ToString(CommonUtilities.SignificantNumber);
                     isParseOK = true;

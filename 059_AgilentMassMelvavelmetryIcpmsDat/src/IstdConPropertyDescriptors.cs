@@ -477,41 +477,41 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     valueString = compoundRow.CurveFitBEC.ToString(CommonUtilities.SignificantNumber);                    
                 }
             }
-            else if (valueString == MinConc.LOD.ToString())
+            else if (valueString == MinConc.DL.ToString())
             {
 
                 if (compoundRow.IsLimitOfDetectionNull())
                 {
-                    valueString = EnumUtils.LocalizeEnumString(MinConc.LOD);
+                    valueString = EnumUtils.LocalizeEnumString(MinConc.DL);
                 }
                 else
                 {
                     valueString = (compoundRow.LimitOfDetection).ToString(CommonUtilities.SignificantNumber);                    
                 }
             }
-            else if (valueString == MinConc.Lod3X.ToString())
+            else if (valueString == MinConc.DLx3.ToString())
             {
                 if (compoundRow.IsLimitOfDetectionNull())
                 {
-                    valueString = EnumUtils.LocalizeEnumString(MinConc.Lod3X);
+                    valueString = EnumUtils.LocalizeEnumString(MinConc.DLx3);
                 }
                 else
                 {
-                    // Lod3X is three times the limit of detection. For example, an LOD of 0.02
+                    // DLx3 is three times the limit of detection. For example, an LOD of 0.02
                     // gives "<0.06".
                     double lod3x = compoundRow.LimitOfDetection * 3d;
                     valueString = lod3x.ToString(CommonUtilities.SignificantNumber);                    
                 }
             }
-            else if (valueString == MinConc.Lod5X.ToString())
+            else if (valueString == MinConc.DLx5.ToString())
             {
                 if (compoundRow.IsLimitOfDetectionNull())
                 {
-                    valueString = EnumUtils.LocalizeEnumString(MinConc.Lod5X);
+                    valueString = EnumUtils.LocalizeEnumString(MinConc.DLx5);
                 }
                 else
                 {
-                    // Lod5X is five times the limit of detection. For example, an LOD of 0.02
+                    // DLx5 is five times the limit of detection. For example, an LOD of 0.02
                     // gives "<0.1".
                     double lod5x = compoundRow.LimitOfDetection * 5d;                    
                     valueString = lod5x.ToString(CommonUtilities.SignificantNumber);                    

@@ -168,7 +168,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
 
 			// Only the first row's calibration method is checked. An empty batch also counts as
 			// external, so the keyword column is removed and keyword editing is off.
-			this.m_external = 0 == this.m_brList.Count || this.m_brList[0].CalibrationMethod != CalibrationMethod.Quantitation.ToString();
+			this.m_external = 0 == this.m_brList.Count || this.m_brList[0].CalibrationMethod != CalibrationMethod.StandardAddition.ToString();
 
 			if ( this.m_external ) {
 

@@ -138,17 +138,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         // A missing Enable setting shows as false (unchecked) rather than as an
                         // empty cell.
-                        if (m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.Enable) != null)
+                        if (m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.Enabled) != null)
                         {
-                            return m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.Enable);
+                            return m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.Enabled);
                         }
                         return false;
                     }
                     else if (1 == listID)
                     {
-                        if (m_grid.GetCustomActionXmlData(CustomActionXmlItems.Enable) != null)
+                        if (m_grid.GetCustomActionXmlData(CustomActionXmlItems.Enabled) != null)
                         {
-                            return m_grid.GetCustomActionXmlData(CustomActionXmlItems.Enable);
+                            return m_grid.GetCustomActionXmlData(CustomActionXmlItems.Enabled);
                         }
                         else
                         {
@@ -163,11 +163,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // Path holds the command-line arguments for row 0 and the action for row
                         // 1; a missing setting is returned as whatever the getter gives, with no
                         // false fallback.
-                        return m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.CommandLineArguments);
+                        return m_grid.GetGenerateReportXmlData(GenerateReportXmlItems.ReportGenPath);
                     }
                     else if (1 == listID)
                     {
-                        return m_grid.GetCustomActionXmlData(CustomActionXmlItems.Action);
+                        return m_grid.GetCustomActionXmlData(CustomActionXmlItems.Path);
                     }
                     return DBNull.Value;
             }

@@ -639,12 +639,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "CalCurve.Label.Origin":
-                    factor = MasterCurveFitFactor.Origin;
+                    factor = MasterCurveFitFactor.CurveFitOrigin;
                     isTarget = true;
                     break;
 
                 case "CalCurve.Label.Weight":
-                    factor = MasterCurveFitFactor.Weight;
+                    factor = MasterCurveFitFactor.CurveFitWeight;
                     isTarget = true;
                     break;
             }

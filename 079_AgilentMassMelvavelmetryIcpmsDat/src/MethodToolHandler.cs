@@ -184,41 +184,41 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case ToolsData.Method_AnalyteList:
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.Quant ) : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) : false;
                break;
 
             case ToolsData.Method_FullQuant:
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.Quant ) : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) : false;
                break;
 
             case ToolsData.Method_QCParameters:
                // QC parameters require both the QCParam and Quant methods to be checked.
-               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QCParam ) ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.Quant ) : false;
+               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant ) ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) : false;
                break;
 
             case ToolsData.Method_ImportQCParameters:
-               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QCParam ) ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.Quant ) : false;
+               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant ) ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) : false;
                toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SetupQCParameters;
                ToolUtils.SetSeparatorToolState( toolState );
                break;
 
             case ToolsData.Method_SemiQuant:
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant) : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis) : false;
                break;
 
             case ToolsData.Method_IsotopeRatio:
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio) : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis) : false;
                break;
 
             case ToolsData.Method_IsotopeDilution:
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeDilution) : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis) : false;
                break;
 
             case ToolsData.Method_FullQuantOutlier:
                // Outlier rejection needs Quant checked and QCParam unchecked, so it can never be
                // enabled together with the QC parameters tool.
-               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant) ?
-                  !uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QCParam ) :
+               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis) ?
+                  !uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant ) :
                   false;
                break;
 
@@ -870,9 +870,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             case MethodEditTaskMode.MethodBegin:
                // From the start, Next needs at least one later step: a checked Quant, SemiQuant or
                // IsotopeRatio method, or integration setup.
-               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.Quant ) ||
-                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant) ||
-                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio) ||
+               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) ||
+                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis) ||
+                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis) ||
                   IsIntegSetupEnabled( uiState );
                break;
 
@@ -883,18 +883,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.SetupIntegParam:
-               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant) ||
-                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant) ||
-                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio);
+               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis) ||
+                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis) ||
+                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
                break;
 
             case MethodEditTaskMode.FullQuantParameters:
-               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant) ||
-                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio);
+               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis) ||
+                  uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
                break;
 
             case MethodEditTaskMode.SemiQuantParameters:
-               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio);
+               toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
                break;
 
             case MethodEditTaskMode.IsotopeRatioParameters:
@@ -950,7 +950,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.SemiQuantParameters:
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoFullQuantParametersTask(uiState);
                   break;
@@ -964,12 +964,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.IsotopeRatioParameters:
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                {
                   GoSemiQuantParametersTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoFullQuantParametersTask(uiState);
                   break;
@@ -987,12 +987,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                // happens.
                if (IsAdvancedTask(uiState.MethodTablePane.TaskMode))
                {
-                  if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio))
+                  if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                   {
                      GoIsotopeRatioParametersTask(uiState);
                      break;
                   }
-                  if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant))
+                  if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                   {
                      GoSemiQuantParametersTask(uiState);
                      break;
@@ -1024,17 +1024,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   GoIntegrationParametersTask(uiState); 
                   break; 
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoAnalyteListTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                {
                   GoSemiQuantParametersTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                {
                   GoIsotopeRatioParametersTask(uiState);
                   break;
@@ -1042,17 +1042,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.SetupIntegParam:
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Quant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoAnalyteListTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                {
                   GoSemiQuantParametersTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                {
                   GoIsotopeRatioParametersTask(uiState);
                   break;
@@ -1064,12 +1064,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.FullQuantParameters:
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuant))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                {
                   GoSemiQuantParametersTask(uiState);
                   break;
                }
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                {
                   GoIsotopeRatioParametersTask(uiState);
                   break;
@@ -1077,7 +1077,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case MethodEditTaskMode.SemiQuantParameters:
-               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatio))
+               if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                {
                   GoIsotopeRatioParametersTask(uiState);
                }
@@ -1179,14 +1179,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          {
             switch (method)
             {
-               case EnabledAnalysisMethodsXmlItems.QCParam:
-               case EnabledAnalysisMethodsXmlItems.IsotopeDilution:
+               case EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant:
+               case EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis:
                   continue;
 
                default:
                   // This break leaves only the switch, so IsotopeRatio is skipped without being
                   // counted.
-                  if (method == EnabledAnalysisMethodsXmlItems.IsotopeRatio) break;
+                  if (method == EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis) break;
 
                   if (uiState.MethodTablePane.CheckedAnalysisMode(method))
                      methodChecked = true;
@@ -1214,12 +1214,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          {
             switch (method)
             {
-               case EnabledAnalysisMethodsXmlItems.QCParam:
-               case EnabledAnalysisMethodsXmlItems.IsotopeDilution: 
-               case EnabledAnalysisMethodsXmlItems.IsotopeRatio: 
+               case EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant:
+               case EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis: 
+               case EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis: 
                   continue;
 
-               case EnabledAnalysisMethodsXmlItems.Quant:
+               case EnabledAnalysisMethodsXmlItems.FullQuantAnalysis:
                   {
                      if (!uiState.MethodTablePane.CheckedAnalysisMode(method))
                         continue;
@@ -1228,7 +1228,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   }
                   break;
 
-               case EnabledAnalysisMethodsXmlItems.SemiQuant:
+               case EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis:
                   {
                      if (!uiState.MethodTablePane.CheckedAnalysisMode(method))
                         continue;

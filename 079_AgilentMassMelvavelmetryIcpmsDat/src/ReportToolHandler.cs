@@ -43,7 +43,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         toolState.Enabled = (uiState.HasBatch && !uiState.EditingMethod
                             && !uiState.IsAnalyzeDirty && !uiState.HasOnlyDummyRow
                             && !uiState.IsAcquisition 
-                            && uiState.GetCheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.Fingerprint));
+                            && uiState.GetCheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis));
                         break;
                     }
 			}

@@ -1258,11 +1258,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             compoundEntry.MZ = m_cpndentry.target_signal.mz;
             compoundEntry.IntegrationParameters = m_cpndentry.tgt_addl_info.paramFile;
             ushort u3 = m_cpndentry.uncert_modifier;
-            // Any uncertainty mode other than Percentage is saved as Absolute.
+            // Any uncertainty mode other than Relative is saved as Absolute.
             switch (u3)
             {
-                case (ushort) UncertaintyMode.Percentage: // MS is more specific about relative percentage modification mode
-                    compoundEntry.UncertaintyRelativeOrAbsolute = UncertaintyMode.Percentage.ToString();
+                case (ushort) UncertaintyMode.Relative: // MS is more specific about relative percentage modification mode
+                    compoundEntry.UncertaintyRelativeOrAbsolute = UncertaintyMode.Relative.ToString();
                     break;
                 default: // case DB_ABS:
                     compoundEntry.UncertaintyRelativeOrAbsolute = UncertaintyMode.Absolute.ToString();
@@ -1586,6 +1586,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public int GetCompoundIdByIndex(short iIndex)
         {
             return (m_qds.TargetCompound[iIndex].CompoundID);
+        }
+
+        /// <summary>
+        /// CompoundID of the method compound (batch and sample -1) named compoundName, or -1.
+        /// </summary>
+        public short MatchCpndListByName(string compoundName)
+        {
+            foreach (QuantitationDataSet.TargetCompoundRow row in m_qds.TargetCompound)
+            {
+                if (row.BatchID == -1 && row.SampleID == -1 && !row.IsCompoundNameNull() && row.CompoundName == compoundName)
+                {
+                    return row.CompoundID;
+                }
+            }
+            return -1;
         }
 
         #region type transformations

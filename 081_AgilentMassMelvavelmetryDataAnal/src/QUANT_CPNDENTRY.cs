@@ -1,5 +1,3 @@
-using CoreDefinitions;
-
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
     internal sealed class QUANT_CPNDENTRY

@@ -8,9 +8,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     using System.IO;
     using System.Text;
     using Agilent.MassMelvavelmetry.DataAnalysis;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Curvefit;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Properties;
-    using Agilent.MassMelvavelmetry.MSData;
     public class QuantEngine
     {
         #region Class Data Members
@@ -2921,7 +2919,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 rslt = this.qdbms.GetQuantResult(row.CompoundID, 0/*primaryHit*/);
                 rslt.istdResponse = istdResponse;
 
-                rslt.modified |= ManualIntegrationState.PrimaryIstdManuallyIntegrated;
+                rslt.modified |= ManualIntegrationState.RelatedISTDIsManuallyIntegrated;
 
                 
                 // Recomputing the analyte's curve here lets a changed ISTD response reach the
@@ -2948,7 +2946,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     {
                         rslt = this.qdbms.GetQuantResult(row.CompoundID, peakRow.PeakID);
                         rslt.istdResponse = istdResponse;
-                        rslt.modified |= ManualIntegrationState.PrimaryIstdManuallyIntegrated;
+                        rslt.modified |= ManualIntegrationState.RelatedISTDIsManuallyIntegrated;
 
                         UpdateISTDAnalyteConcentration(
                             rslt, row.CompoundID, curveFitStatus, true, istdConc, rslt.primaryHit, false);

@@ -144,14 +144,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Area = 30,
 
         /// <summary>A plain number, x axis of unspecified kind.</summary>
-        XAxis = 100,
+        XAxis = AcqTime,
         ValueType_XValue = 100,
         /// <summary>A plain floating-point number.</summary>
         Double = 101,
         DoubleType = 101,
         DoubleCheckedType = 101,
-        vtDouble = 101,
-        vtFloat = 101,
+        vtDouble = MassToCharge,
+        vtFloat = AcqTime,
         DVT_TIC = 102,
         DVT_ABUNDANCE_FLAG = 103,
         DVT_RELATIVE_ABUNDANCE = 104,

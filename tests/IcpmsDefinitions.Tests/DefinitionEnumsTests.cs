@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -16,36 +18,83 @@ namespace IcpmsDefinitions.Tests
         }
 
         /// <summary>
-        /// Tables store enum names and XML items are keyed by them (EditMethodState and the
-        /// worklist grid add one dictionary key per Enum.GetValues entry), so every member must
-        /// give back its own name.
+        /// Tables and XML store enum names and read them back with Enum.Parse, so every spelling
+        /// parses, and the name written for its value parses back to the same value.
         /// </summary>
         [Fact]
-        public void EveryMemberNameRoundTrips()
+        public void EveryNameParsesBackToItsValue()
         {
             foreach (Type type in Enums)
+            {
+                foreach (string name in Enum.GetNames(type))
+                {
+                    object value = Enum.Parse(type, name);
+                    Assert.Equal(value, Enum.Parse(type, value.ToString()));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A mode written under one spelling is read under another: the sample builder writes Tdc,
+        /// the merges compare PULSE and Pulse; the batch default writes TimeResolved, the grids
+        /// compare Timechart.
+        /// </summary>
+        [Fact]
+        public void SpellingsOfOneModeMatch()
+        {
+            string stored = DetectorMode.Tdc.ToString();
+            Assert.Equal(DetectorMode.PULSE.ToString(), stored);
+            Assert.Equal(DetectorMode.Pulse, (DetectorMode)Enum.Parse(typeof(DetectorMode), stored, true));
+            Assert.Equal(AnalysisMode.Timechart.ToString(), AnalysisMode.TimeResolved.ToString());
+            Assert.NotEqual(AnalysisMode.Timechart, AnalysisMode.Chromatogram);
+        }
+
+        /// <summary>
+        /// These enums are iterated with Enum.GetValues into dictionaries keyed by name, drop-down
+        /// lists and XML elements (EditMethodState, the method tools, the worklist and full quant
+        /// grids, restoring the master method), so each value has exactly one name.
+        /// </summary>
+        [Fact]
+        public void IteratedEnumsHaveOneNamePerValue()
+        {
+            Type[] iterated =
+            {
+                typeof(EnabledAnalysisMethodsXmlItems), typeof(CalibDisplayConfigXmlItems),
+                typeof(BatchReportTemplateXmlItems), typeof(GenerateReportXmlItems),
+                typeof(CustomActionXmlItems), typeof(MasterCalParam), typeof(MasterCurveFitFactor),
+                typeof(MasterISTD), typeof(MinConc), typeof(CalibrationMethod),
+                typeof(ConcentrationUnits), typeof(InterferenceCorrection), typeof(QCAction),
+                typeof(ChromRetentionTimeUpdate), typeof(ChromQualifierRatioUpdate)
+            };
+            foreach (Type type in iterated)
             {
                 var keys = new Dictionary<string, object>();
                 foreach (object value in Enum.GetValues(type))
                 {
                     keys.Add(value.ToString(), value);
-                    Assert.Equal(value, Enum.Parse(type, value.ToString()));
                 }
                 Assert.Equal(Enum.GetNames(type).Length, keys.Count);
             }
         }
 
         /// <summary>
-        /// Grids and captions show these enums through EnumUtils, which needs a display text for
-        /// every member.
+        /// Grids and captions show these enums through EnumUtils, which reads the display text of
+        /// whichever name the runtime gives for a value, so every name needs one.
         /// </summary>
         [Fact]
-        public void EveryLocalizedMemberHasDisplayText()
+        public void EveryLocalizedNameHasDisplayText()
         {
             var localized = Enums.Where(t => t.IsDefined(typeof(DisplayTextResourceAssemblyAttribute), false)).ToList();
             Assert.Contains(typeof(DetectorMode), localized);
             foreach (Type type in localized)
             {
+                var baseName = type.GetCustomAttribute<DisplayTextResourceAssemblyAttribute>().AssemblyName;
+                var resources = new ResourceManager(baseName, type.Assembly);
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    var key = field.GetCustomAttribute<DisplayTextResourceAttribute>().ResourceName;
+                    Assert.False(string.IsNullOrEmpty(resources.GetString(key)), type.Name + "." + field.Name);
+                }
                 foreach (Enum value in Enum.GetValues(type))
                 {
                     Assert.False(string.IsNullOrEmpty(EnumUtils.LocalizeEnumString(value)), type.Name + "." + value);

@@ -5,25 +5,39 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// <summary>
     /// Analysis mode of a batch, a method or a displayed plot. The batch and method tables store
     /// the member name (ToString) in their AnalysisMode column and read it back with Enum.Parse.
-    /// Each spelling that callers use is a member of its own, so ToString, Enum.Parse and
-    /// Enum.GetValues give back every name unchanged.
+    /// Spellings that callers use for one mode are aliases of one value (the batch writes
+    /// EltSpectrum or TimeResolved, the grids and validators read Spectrum or Timechart), so a
+    /// mode stored under one spelling matches every other spelling of it.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum AnalysisMode
     {
         [DisplayTextResource("AnalysisMode_Spectrum")] Spectrum,
+        [DisplayTextResource("AnalysisMode_Spectrum")] EltSpectrum = Spectrum,
+        [DisplayTextResource("AnalysisMode_Spectrum")] Spectra = Spectrum,
+        [DisplayTextResource("AnalysisMode_Spectrum")] QualitativeScreening = Spectrum,
+        [DisplayTextResource("AnalysisMode_Spectrum")] TargetCompoundAnalysis = Spectrum,
         [DisplayTextResource("AnalysisMode_Chromatogram")] Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] Chrom = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] Chromato = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] Chromatography = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] ChromatogramAnalysis = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] IcpChrom = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] IonChromatogram = Chromatogram,
+        [DisplayTextResource("AnalysisMode_Chromatogram")] Quantitation = Chromatogram,
         [DisplayTextResource("AnalysisMode_Timechart")] Timechart,
+        [DisplayTextResource("AnalysisMode_Timechart")] TimeResolved = Timechart,
+        [DisplayTextResource("AnalysisMode_Timechart")] Time = Timechart,
+        [DisplayTextResource("AnalysisMode_Timechart")] TimeResolvedAnalysis = Timechart,
+        [DisplayTextResource("AnalysisMode_Timechart")] TimechartIntegrator = Timechart,
+        [DisplayTextResource("AnalysisMode_Timechart")] IsotopeRatioAnalysis = Timechart,
         [DisplayTextResource("AnalysisMode_Quant")] Quant,
         [DisplayTextResource("AnalysisMode_Quantitative")] Quantitative,
-        [DisplayTextResource("AnalysisMode_TimeResolved")] TimeResolved,
-        [DisplayTextResource("AnalysisMode_Chrom")] Chrom,
         [DisplayTextResource("AnalysisMode_Concentration")] Concentration,
         [DisplayTextResource("AnalysisMode_Icp")] Icp,
         [DisplayTextResource("AnalysisMode_None")] None,
         [DisplayTextResource("AnalysisMode_Null")] Null,
         [DisplayTextResource("AnalysisMode_Standard")] Standard,
-        [DisplayTextResource("AnalysisMode_Time")] Time,
         [DisplayTextResource("AnalysisMode_Acquisition")] Acquisition,
         [DisplayTextResource("AnalysisMode_AddingPeaks")] AddingPeaks,
         [DisplayTextResource("AnalysisMode_AverageSpectrum")] AverageSpectrum,
@@ -32,9 +46,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_CPS")] CPS,
         [DisplayTextResource("AnalysisMode_Calibration")] Calibration,
         [DisplayTextResource("AnalysisMode_CellTuningMode")] CellTuningMode,
-        [DisplayTextResource("AnalysisMode_Chromato")] Chromato,
-        [DisplayTextResource("AnalysisMode_ChromatogramAnalysis")] ChromatogramAnalysis,
-        [DisplayTextResource("AnalysisMode_Chromatography")] Chromatography,
         [DisplayTextResource("AnalysisMode_CompleteMassQuant")] CompleteMassQuant,
         [DisplayTextResource("AnalysisMode_DaughterIon")] DaughterIon,
         [DisplayTextResource("AnalysisMode_Discrete")] Discrete,
@@ -42,7 +53,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_Each_Replicate")] Each_Replicate,
         [DisplayTextResource("AnalysisMode_EditingGroup")] EditingGroup,
         [DisplayTextResource("AnalysisMode_ElementalMode")] ElementalMode,
-        [DisplayTextResource("AnalysisMode_EltSpectrum")] EltSpectrum,
         [DisplayTextResource("AnalysisMode_ExternalCalibration")] ExternalCalibration,
         [DisplayTextResource("AnalysisMode_ExtractedIon")] ExtractedIon,
         [DisplayTextResource("AnalysisMode_FIDE")] FIDE,
@@ -53,17 +63,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_IRM")] IRM,
         [DisplayTextResource("AnalysisMode_ISIS")] ISIS,
         [DisplayTextResource("AnalysisMode_ISTD")] ISTD,
-        [DisplayTextResource("AnalysisMode_IcpChrom")] IcpChrom,
         [DisplayTextResource("AnalysisMode_IcpOnly")] IcpOnly,
         [DisplayTextResource("AnalysisMode_IntensityRatio")] IntensityRatio,
         [DisplayTextResource("AnalysisMode_Internal")] Internal,
         [DisplayTextResource("AnalysisMode_InternalStandardAnalysisMode")] InternalStandardAnalysisMode,
-        [DisplayTextResource("AnalysisMode_IonChromatogram")] IonChromatogram,
         [DisplayTextResource("AnalysisMode_Isotope")] Isotope,
-        [DisplayTextResource("AnalysisMode_IsotopeRatioAnalysis")] IsotopeRatioAnalysis,
         [DisplayTextResource("AnalysisMode_Isotopic")] Isotopic,
         [DisplayTextResource("AnalysisMode_LCMS")] LCMS,
-        [DisplayTextResource("AnalysisMode_LCMS")] Lcms,
+        [DisplayTextResource("AnalysisMode_LCMS")] Lcms = LCMS,
         [DisplayTextResource("AnalysisMode_Low")] Low,
         [DisplayTextResource("AnalysisMode_MS")] MS,
         [DisplayTextResource("AnalysisMode_MSMS")] MSMS,
@@ -75,10 +82,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_PrecursorIon")] PrecursorIon,
         [DisplayTextResource("AnalysisMode_Profiling")] Profiling,
         [DisplayTextResource("AnalysisMode_Qual")] Qual,
-        [DisplayTextResource("AnalysisMode_QualitativeScreening")] QualitativeScreening,
         [DisplayTextResource("AnalysisMode_QuantComp")] QuantComp,
         [DisplayTextResource("AnalysisMode_QuantSingleCompound")] QuantSingleCompound,
-        [DisplayTextResource("AnalysisMode_Quantitation")] Quantitation,
         [DisplayTextResource("AnalysisMode_QuantitativeAnalysisMode")] QuantitativeAnalysisMode,
         [DisplayTextResource("AnalysisMode_RapidDimension")] RapidDimension,
         [DisplayTextResource("AnalysisMode_Scan")] Scan,
@@ -89,11 +94,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_SingleCellMultipleElement")] SingleCellMultipleElement,
         [DisplayTextResource("AnalysisMode_Spatial")] Spatial,
         [DisplayTextResource("AnalysisMode_Special_OtherThanQuant")] Special_OtherThanQuant,
-        [DisplayTextResource("AnalysisMode_Spectra")] Spectra,
         [DisplayTextResource("AnalysisMode_Sum")] Sum,
-        [DisplayTextResource("AnalysisMode_TargetCompoundAnalysis")] TargetCompoundAnalysis,
-        [DisplayTextResource("AnalysisMode_TimeResolvedAnalysis")] TimeResolvedAnalysis,
-        [DisplayTextResource("AnalysisMode_TimechartIntegrator")] TimechartIntegrator,
         [DisplayTextResource("AnalysisMode_ZenveDex")] ZenveDex
     }
 }

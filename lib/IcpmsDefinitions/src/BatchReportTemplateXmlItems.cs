@@ -2,34 +2,23 @@ namespace Agilent.MassMelvavelmetry.Icpms
 {
     /// <summary>
     /// Element names of the batch report template XML: one element per report type, holding the
-    /// template file. Each spelling that callers use is a member of its own, so ToString,
-    /// Enum.Parse and Enum.GetValues give back every name unchanged.
+    /// template file. The batch report template grid shows one column per element, named as the
+    /// analysis method grid expects (BatchFQReportTemplate for the full quant column, and so on).
+    /// The grids iterate Enum.GetValues, so each element has exactly one member.
     /// </summary>
     public enum BatchReportTemplateXmlItems
     {
-        Batch,
-        BatchQC,
-        CalStability,
-        FQBatchResultTemplate,
-        FQCAExcelTemplate,
+        BatchFQReportTemplate,
+        BatchQCReportTemplate,
+        BatchSQReportTemplate,
+        BatchIRReportTemplate,
+        BatchIDReportTemplate,
         FQSampleResultTemplate,
-        Format,
-        Full_Quant,
-        IDReportExcelTemplate,
-        IRIsotopeRatioTemplate,
-        ISReportExcelTemplate,
-        Identification,
-        Interference_Rejection,
-        Isotope_Dilution,
         PATemplate,
-        Quant,
-        QuickCal,
-        Ratio,
-        ReportType,
-        SQReportExcelTemplate,
-        SQSemiQtitativeTemplate,
-        Semi,
+        Format,
         StdConc,
-        Survey_Scan
+        CalStability,
+        BatchQC,
+        Batch
     }
 }

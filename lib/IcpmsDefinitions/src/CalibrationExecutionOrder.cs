@@ -3,17 +3,18 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Order in which calibration samples are processed. The batch table stores the member name.
-    /// Each spelling that callers use is a member of its own, so ToString, Enum.Parse and
-    /// Enum.GetValues give back every name unchanged.
+    /// Order in which calibration samples are processed: in acquisition order (the default of a
+    /// new batch) or with all calibrations averaged. The batch table stores the member name.
+    /// Spellings that callers use for one order are aliases of one value. Nothing iterates this
+    /// enum.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum CalibrationExecutionOrder
     {
         [DisplayTextResource("CalibrationExecutionOrder_Acquisition")] Acquisition,
+        [DisplayTextResource("CalibrationExecutionOrder_Acquisition")] ByLevel = Acquisition,
         [DisplayTextResource("CalibrationExecutionOrder_All")] All,
-        [DisplayTextResource("CalibrationExecutionOrder_ByLevel")] ByLevel,
-        [DisplayTextResource("CalibrationExecutionOrder_ExecFirst")] ExecFirst,
-        [DisplayTextResource("CalibrationExecutionOrder_Linear")] Linear
+        [DisplayTextResource("CalibrationExecutionOrder_All")] ExecFirst = All,
+        [DisplayTextResource("CalibrationExecutionOrder_All")] Linear = All
     }
 }

@@ -3,25 +3,18 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Calibration method of a batch. The batch table stores the member name in its
-    /// CalibrationMethod column. Each spelling that callers use is a member of its own, so
-    /// ToString, Enum.Parse and Enum.GetValues give back every name unchanged.
+    /// Calibration method of a batch: external calibration or standard addition, and the
+    /// per-sample Average, Sample and OneLevel settings. The batch table stores the member name in
+    /// its CalibrationMethod column. The full quant grid fills its drop-down list from
+    /// Enum.GetValues, so each method has exactly one member.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum CalibrationMethod
     {
         [DisplayTextResource("CalibrationMethod_External")] External,
         [DisplayTextResource("CalibrationMethod_StandardAddition")] StandardAddition,
-        [DisplayTextResource("CalibrationMethod_ExternalCalib")] ExternalCalib,
-        [DisplayTextResource("CalibrationMethod_StdAdd")] StdAdd,
         [DisplayTextResource("CalibrationMethod_Average")] Average,
-        [DisplayTextResource("CalibrationMethod_ExternalStandardAdditionMethod")] ExternalStandardAdditionMethod,
-        [DisplayTextResource("CalibrationMethod_ExternalStandardAdditions")] ExternalStandardAdditions,
-        [DisplayTextResource("CalibrationMethod_Internal")] Internal,
-        [DisplayTextResource("CalibrationMethod_MatchedMatrix")] MatchedMatrix,
         [DisplayTextResource("CalibrationMethod_OneLevel")] OneLevel,
-        [DisplayTextResource("CalibrationMethod_Quantitation")] Quantitation,
-        [DisplayTextResource("CalibrationMethod_Sample")] Sample,
-        [DisplayTextResource("CalibrationMethod_Spline")] Spline
+        [DisplayTextResource("CalibrationMethod_Sample")] Sample
     }
 }

@@ -4,8 +4,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// Concentration unit of a target compound. The compound row stores the member name in its
-    /// ConcentrationUnits column. Each spelling that callers use is a member of its own, so
-    /// ToString, Enum.Parse and Enum.GetValues give back every name unchanged.
+    /// ConcentrationUnits column. The grids fill their drop-down lists from Enum.GetValues, so
+    /// each unit has exactly one member (ppb is PPB).
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum ConcentrationUnits
@@ -24,7 +24,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ConcentrationUnits_UgG")] UgG,
         [DisplayTextResource("ConcentrationUnits_MmolL")] MmolL,
         [DisplayTextResource("ConcentrationUnits_UmolL")] UmolL,
-        [DisplayTextResource("ConcentrationUnits_NmolL")] NmolL,
-        [DisplayTextResource("ConcentrationUnits_PPB")] ppb
+        [DisplayTextResource("ConcentrationUnits_NmolL")] NmolL
     }
 }

@@ -1,18 +1,13 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Element names of the worklist generate-report XML of a batch row. Each spelling that callers
-    /// use is a member of its own, so ToString, Enum.Parse and Enum.GetValues give back every name
-    /// unchanged.
+    /// Element names of the worklist generate-report XML of a batch row: whether the report is
+    /// generated and the report path, relative to the batch folder. The worklist grid rebuilds the
+    /// XML from Enum.GetValues, so each element has exactly one member.
     /// </summary>
     public enum GenerateReportXmlItems
     {
-        Checked,
-        CommandLineArguments,
-        Enable,
         Enabled,
-        OutPath,
-        ReportGenPath,
-        ReportLocation
+        ReportGenPath
     }
 }

@@ -3,22 +3,15 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Interference correction setting of an analysis method. Each spelling that callers use is a
-    /// member of its own, so ToString, Enum.Parse and Enum.GetValues give back every name
-    /// unchanged.
+    /// The built-in interference correction settings of an analysis method, stored in place of an
+    /// equation file name: None (no correction) or Custom (the equations saved with the acquired
+    /// data, correct.icp beside the data file). The method table lists the built-in types from
+    /// Enum.GetValues, so each setting has exactly one member.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum InterferenceCorrection
     {
         [DisplayTextResource("InterferenceCorrection_None")] None,
-        [DisplayTextResource("InterferenceCorrection_Custom")] Custom,
-        [DisplayTextResource("InterferenceCorrection_Design7")] Design7,
-        [DisplayTextResource("InterferenceCorrection_DontUse")] DontUse,
-        [DisplayTextResource("InterferenceCorrection_IsNone")] IsNone,
-        [DisplayTextResource("InterferenceCorrection_NoCorrection")] NoCorrection,
-        [DisplayTextResource("InterferenceCorrection_Off")] Off,
-        [DisplayTextResource("InterferenceCorrection_On")] On,
-        [DisplayTextResource("InterferenceCorrection_Save")] Save,
-        [DisplayTextResource("InterferenceCorrection_Unspecified")] Unspecified
+        [DisplayTextResource("InterferenceCorrection_Custom")] Custom
     }
 }

@@ -3,16 +3,16 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Background entries of a calibration level concentration. Each spelling that callers use is a
-    /// member of its own, so ToString, Enum.Parse and Enum.GetValues give back every name
-    /// unchanged.
+    /// The background entry of a calibration level concentration. Grids show it by its display
+    /// text and accept the text or the member name back; the spellings callers use are aliases
+    /// of one value, so all of them show and accept one text. Nothing iterates this enum.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum LevelConcBkg
     {
-        [DisplayTextResource("LevelConcBkg_Background")] Background,
         [DisplayTextResource("LevelConcBkg_BkgAdjusted")] BkgAdjusted,
-        [DisplayTextResource("LevelConcBkg_BkgSub")] BkgSub,
-        [DisplayTextResource("LevelConcBkg_Blank")] Blank
+        [DisplayTextResource("LevelConcBkg_BkgAdjusted")] Background = BkgAdjusted,
+        [DisplayTextResource("LevelConcBkg_BkgAdjusted")] BkgSub = BkgAdjusted,
+        [DisplayTextResource("LevelConcBkg_BkgAdjusted")] Blank = BkgAdjusted
     }
 }

@@ -1,19 +1,13 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Element names of the master calibration parameter XML of a calibration level. Each spelling
-    /// that callers use is a member of its own, so ToString, Enum.Parse and Enum.GetValues give
-    /// back every name unchanged.
+    /// Element names of the master calibration parameter XML of a calibration level: the master
+    /// values of the LevelConcentration and LevelEnable columns, each element named as its column.
+    /// Restoring the master method iterates Enum.GetValues, so each element has exactly one member.
     /// </summary>
     public enum MasterCalParam
     {
         LevelConcentration,
-        BatchMaster,
-        Conc,
-        Concentration,
-        Enabled,
-        LevelConc,
-        LevelEnable,
-        Rejection
+        LevelEnable
     }
 }

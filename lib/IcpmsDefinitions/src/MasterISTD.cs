@@ -1,19 +1,17 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Element names of the master ISTD XML of a target compound. Each spelling that callers use is
-    /// a member of its own, so ToString, Enum.Parse and Enum.GetValues give back every name
-    /// unchanged.
+    /// Element names of the master ISTD XML of a target compound: the master values of the
+    /// ISTDCompoundID, ISTDMZ and ISTDScope columns, each element named as its column, and the
+    /// batch and category scope markers. Restoring the master method iterates Enum.GetValues, so
+    /// each element has exactly one member.
     /// </summary>
     public enum MasterISTD
     {
         ISTDCompoundID,
         ISTDMZ,
-        Scope,
-        CompoundId,
         ISTDScope,
         ISTDScopeBatch,
-        ISTDScopeCategory,
-        MZ
+        ISTDScopeCategory
     }
 }

@@ -3,9 +3,10 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Measured value that a QC criterion checks. QC configuration rows store the member name. Each
-    /// spelling that callers use is a member of its own, so ToString, Enum.Parse and Enum.GetValues
-    /// give back every name unchanged.
+    /// Measured value that a QC criterion checks. QC configuration rows store the member name
+    /// that the QC value lists offer. CPSRSD and RSD_RepCheckMinCps are other spellings of the
+    /// RSD value CPSBlank (the value whose reference list is the RSD one). Nothing iterates this
+    /// enum.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum MeasValue
@@ -20,7 +21,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MeasValue_AveragedNetInt")] AveragedNetInt,
         [DisplayTextResource("MeasValue_AveragedNetIntWithNormUnknowns")] AveragedNetIntWithNormUnknowns,
         [DisplayTextResource("MeasValue_CPSBlank")] CPSBlank,
-        [DisplayTextResource("MeasValue_CPSRSD")] CPSRSD,
+        [DisplayTextResource("MeasValue_CPSBlank")] CPSRSD = CPSBlank,
+        [DisplayTextResource("MeasValue_CPSBlank")] RSD_RepCheckMinCps = CPSBlank,
         [DisplayTextResource("MeasValue_CPSRecovery")] CPSRecovery,
         [DisplayTextResource("MeasValue_ConcBlank")] ConcBlank,
         [DisplayTextResource("MeasValue_ConcDil")] ConcDil,
@@ -32,7 +34,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MeasValue_RPDCPSBlank")] RPDCPSBlank,
         [DisplayTextResource("MeasValue_RPDConc")] RPDConc,
         [DisplayTextResource("MeasValue_RPDConcDil")] RPDConcDil,
-        [DisplayTextResource("MeasValue_RSD_RepCheckMinCps")] RSD_RepCheckMinCps,
         [DisplayTextResource("MeasValue_RawIntensity")] RawIntensity,
         [DisplayTextResource("MeasValue_RawIntensityWithNormUnknowns")] RawIntensityWithNormUnknowns,
         [DisplayTextResource("MeasValue_SpikeConc")] SpikeConc,

@@ -1,15 +1,14 @@
 namespace Agilent.MassMelvavelmetry.Icpms
 {
     /// <summary>
-    /// How an exported or printed plot is fitted: zoomed or fitted to a page. Each spelling that
-    /// callers use is a member of its own, so ToString, Enum.Parse and Enum.GetValues give back
-    /// every name unchanged.
+    /// How an exported or printed plot is fitted: zoomed or fitted to a page. Page and FitPage are
+    /// other spellings of FitToPage. Nothing iterates this enum.
     /// </summary>
     public enum PrintPlotFitType
     {
         Zoom,
-        Page,
-        FitPage,
-        FitToPage
+        FitToPage,
+        Page = FitToPage,
+        FitPage = FitToPage
     }
 }

@@ -4,8 +4,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// Title of a QC action row. The action row stores the member name as Title and the number as
-    /// ActionID. Each spelling that callers use is a member of its own, so ToString, Enum.Parse and
-    /// Enum.GetValues give back every name unchanged.
+    /// ActionID. FirstQCCheck and SecondQCCheck are other spellings of the first and second QC
+    /// error titles Error and EscalateSample. Nothing iterates this enum.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum QCActionTitle
@@ -18,8 +18,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("QCActionTitle_RSD")] RSD,
         [DisplayTextResource("QCActionTitle_Unknown")] Unknown,
         [DisplayTextResource("QCActionTitle_Error")] Error,
+        [DisplayTextResource("QCActionTitle_Error")] FirstQCCheck = Error,
         [DisplayTextResource("QCActionTitle_EscalateSample")] EscalateSample,
-        [DisplayTextResource("QCActionTitle_FirstQCCheck")] FirstQCCheck,
+        [DisplayTextResource("QCActionTitle_EscalateSample")] SecondQCCheck = EscalateSample,
         [DisplayTextResource("QCActionTitle_IStdFilter")] IStdFilter,
         [DisplayTextResource("QCActionTitle_IStdMain")] IStdMain,
         [DisplayTextResource("QCActionTitle_IStdTotal")] IStdTotal,
@@ -28,7 +29,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("QCActionTitle_QCSampleMain")] QCSampleMain,
         [DisplayTextResource("QCActionTitle_QCSampleTotal")] QCSampleTotal,
         [DisplayTextResource("QCActionTitle_Reject")] Reject,
-        [DisplayTextResource("QCActionTitle_SecondQCCheck")] SecondQCCheck,
         [DisplayTextResource("QCActionTitle_WrongNumber")] WrongNumber
     }
 }

@@ -1,0 +1,47 @@
+using IcpAppLogic = Agilent.MassMelvavelmetry.Icpms.AppLogicConfiguration;
+
+namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
+{
+    /// <summary>
+    /// Curve-fit defaults come from the AppLogic/CurveFit section of the local configuration, with
+    /// the constants below as fallbacks. (The quant twin of the ICP class of the same name.)
+    /// </summary>
+    public class CurveFitConfig
+    {
+        private const string GroupName = "AppLogic";
+        private const string SectionName = "CurveFit";
+
+        private class SettingName
+        {
+            public const string CurveFitType = "CurveFitType";
+            public const string CurveFitOrigin = "CurveFitOrigin";
+            public const string CurveFitWeight = "CurveFitWeight";
+            public const string MaxOutlierCount = "MaxOutlierCount";
+        }
+
+        private const string DEFAULT_CURVE_FIT_TYPE = "fitLinear";
+        private const string DEFAULT_CURVE_FIT_ORIGIN = "originForce";
+        private const string DEFAULT_CURVE_FIT_WEIGHT = "weightEqual";
+        private const short DEFAULT_MAX_OUTLIER_COUNT = 3;
+
+        public static string CurveFitType
+        {
+            get { return IcpAppLogic.GetLocalValue(GroupName, SectionName, SettingName.CurveFitType, DEFAULT_CURVE_FIT_TYPE); }
+        }
+
+        public static string CurveFitOrigin
+        {
+            get { return IcpAppLogic.GetLocalValue(GroupName, SectionName, SettingName.CurveFitOrigin, DEFAULT_CURVE_FIT_ORIGIN); }
+        }
+
+        public static string CurveFitWeight
+        {
+            get { return IcpAppLogic.GetLocalValue(GroupName, SectionName, SettingName.CurveFitWeight, DEFAULT_CURVE_FIT_WEIGHT); }
+        }
+
+        public static short MaxOutlierCount
+        {
+            get { return IcpAppLogic.GetLocalValue(GroupName, SectionName, SettingName.MaxOutlierCount, DEFAULT_MAX_OUTLIER_COUNT); }
+        }
+    }
+}
