@@ -347,7 +347,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             this.XYStore.XSamplingType = XSamplingType.NonUniform;
             this.Limits.Capacity = rtsize;
             this.Limits.Count = rtsize;
-            this.DefaultDrawingMode = DrawingMode.Lines;
+            this.DefaultDrawingMode = DrawingMode.Line;
             this.DefaultSuppressNegativeYValues = true;
 
             this.TimeSegments = scanData.TimeSegmentRangeCol;
@@ -365,7 +365,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             chromDesc.ChromType = GetChromType();
             chromDesc.DataSource = new AcqDataSource();
             chromDesc.DataSource.SourcePath = scanData.DataDirectory;
-            chromDesc.DataSource.DataSourceType = DataSourceType.MS;
+            chromDesc.DataSource.DataSourceType = DataSourceType.Acquired;
             chromDesc.IsCycleSummed = cycleSummed;
 
             // Set the title string.

@@ -102,8 +102,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         return new DoubleParameterLimit(
             scanFileInfo.MzScanRangeMinimum,
             scanFileInfo.MzScanRangeMaximum,
-            LimitType.inclusiveLowerAndUpperLimit,
-            LimitType.inclusiveLowerAndUpperLimit);
+            LimitType.Inclusive,
+            LimitType.Inclusive);
       }
     }
 

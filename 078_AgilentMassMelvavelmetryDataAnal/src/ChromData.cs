@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CoreTypes;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
 {
@@ -520,7 +519,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             IPeakList peakList = null;
 
             // Find chrom peaks
-            this.chromPeakFinder.FindPeaks(chrom, peakFinderParams, ref peakList);
+            this.chromPeakFinder.FindPeaks(chrom, peakFinderParams, out peakList);
 
             // The list is attached to the chromatogram before the error check, so even on failure
             // chrom holds the result of the failed run.

@@ -2,7 +2,6 @@ using System;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Structures;
 
 using System.IO;        // For FileInfo.
 using System.Xml;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Structures;
-using Agilent.MassMelvavelmetry.DataAnalysis.Instruments;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools;

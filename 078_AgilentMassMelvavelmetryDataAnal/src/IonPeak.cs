@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Structures;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools;
@@ -154,10 +153,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools {
             this.peakShape = new PeakShape(eicPeak, eic);
 
             // Only MS/MS chromatogram peaks carry status and error flags; other peaks get Normal
-            // and None.
+            // and NoProblem.
             IMsMsChromPeak msMsChromPeak = eicPeak as IMsMsChromPeak;
             this.peakStatus = (msMsChromPeak == null) ? PeakStatus.Normal : msMsChromPeak.PeakStatus;
-            this.peakErrorFlags = (msMsChromPeak == null) ? PeakErrorFlags.None : msMsChromPeak.PeakError;
+            this.peakErrorFlags = (msMsChromPeak == null) ? PeakErrorFlags.NoProblem : msMsChromPeak.PeakError;
         }
         #endregion
 
