@@ -19,5 +19,16 @@ namespace Agilent.MassMelvavelmetry.Icpms
 
             return DrawPhase.None;
         }
+
+        /// <summary>
+        /// Group and band headers are left as the grid draws them; true tells subclasses that the
+        /// element is done, so their cell colouring does not touch headers. Other elements get false.
+        /// </summary>
+        public virtual bool DrawElement(DrawPhase drawPhase, ref UIElementDrawParams drawParams)
+        {
+            return DrawPhase.AfterDrawBackColor == drawPhase
+                && (null != drawParams.Element.GetContext(typeof(GroupHeader))
+                    || null != drawParams.Element.GetContext(typeof(BandHeader)));
+        }
     }
 }

@@ -7,8 +7,7 @@ using System.Windows.Forms.Design;
 
 namespace Agilent.MassMelvavelmetry.Icpms
 {
-    using Agilent.MassMelvavelmetry.Icpms.Utils;
-    using Agilent.UN.MPWE.HAL.BGTSCommon;
+    using VersionInterfaces;
 
 	/// <summary>
 	/// Use a string builder to translate keywords.

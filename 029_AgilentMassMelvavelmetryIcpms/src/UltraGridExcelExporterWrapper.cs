@@ -6,7 +6,6 @@ using Infragistics.Excel;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
-using ICPMS;
 
 namespace Agilent.MassMelvavelmetry.Icpms
 {

@@ -1683,17 +1683,35 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private static IcpCurveFitType ConvetToIcpCurveFitType(CurveFitType cureveFit)
         {
-            return (IcpCurveFitType)Enum.Parse(typeof(IcpCurveFitType), cureveFit.ToString());
+            return ConvetByName<IcpCurveFitType>(cureveFit);
         }
 
         private static IcpCurveFitWeighting ConvetToIcpCurveFitWeighting(CurveFitWeighting cureveFitWeighting)
         {
-            return (IcpCurveFitWeighting)Enum.Parse(typeof(IcpCurveFitWeighting), cureveFitWeighting.ToString());
+            return ConvetByName<IcpCurveFitWeighting>(cureveFitWeighting);
         }
 
         private static IcpCurveFitOrigin ConvetToIcpCurveFitOrigin(CurveFitOrigin cureveFitOrigin)
         {
-            return (IcpCurveFitOrigin)Enum.Parse(typeof(IcpCurveFitOrigin), cureveFitOrigin.ToString());
+            return ConvetByName<IcpCurveFitOrigin>(cureveFitOrigin);
+        }
+
+        /// <summary>
+        /// The quant enums give one value several names, and ToString may print any of them. The
+        /// ICP member is the one whose name the quant enum declares for the same value; without
+        /// one, Enum.Parse throws as before.
+        /// </summary>
+        private static T ConvetByName<T>(Enum value)
+        {
+            Type type = value.GetType();
+            foreach (string name in Enum.GetNames(typeof(T)))
+            {
+                if (Enum.IsDefined(type, name) && value.Equals(Enum.Parse(type, name)))
+                {
+                    return (T)Enum.Parse(typeof(T), name);
+                }
+            }
+            return (T)Enum.Parse(typeof(T), value.ToString());
         }
 
         #region public static methods

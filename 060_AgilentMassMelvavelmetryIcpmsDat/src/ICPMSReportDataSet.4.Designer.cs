@@ -12,7 +12,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     [global::System.Xml.Serialization.XmlRootAttribute("ICPMSReportDataSet")]
     [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
     public partial class ICPMSReportDataSet : global::System.Data.DataSet {
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class AnalyteRow : global::System.Data.DataRow {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public string OutlierCountRSD {

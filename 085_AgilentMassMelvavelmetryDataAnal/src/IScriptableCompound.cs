@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Generic;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {

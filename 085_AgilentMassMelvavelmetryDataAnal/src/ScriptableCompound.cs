@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Generic;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {

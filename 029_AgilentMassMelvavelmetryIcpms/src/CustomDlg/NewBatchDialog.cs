@@ -5,7 +5,6 @@ using Agilent.MassMelvavelmetry.Icpms.Properties;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using Agilent.MassMelvavelmetry.Icpms.Plot.CorePlot;
 
 namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
 {

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Agilent.MassMelvavelmetry.Icpms;
+using Xunit;
+
+[assembly: ToolDefinitionAssembly(ToolDefinitionResourceName = "UiBase.Tests.tools.xml", ToolResourceName = "UiBase.Tests.tools")]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace UiBase.Tests
+{
+    /// <summary>Handler of the File category: the tools are enabled; a click is recorded.</summary>
+    public class FileHandler : IToolHandler
+    {
+        internal static readonly List<string> Executed = new List<string>();
+
+        public void SetState(IToolState toolState, object uiState) { toolState.Enabled = true; }
+        public void Execute(IToolState toolState, object uiState) { Executed.Add("File:" + toolState.Id); }
+    }
+
+    /// <summary>Handler of the one tool File.Exit.</summary>
+    public class ExitHandler : IToolHandler
+    {
+        public void SetState(IToolState toolState, object uiState) { toolState.Enabled = true; }
+        public void Execute(IToolState toolState, object uiState) { FileHandler.Executed.Add("Exit:" + toolState.Id); }
+    }
+
+    public class ToolbarsTests
+    {
+        private static ToolStripMenuItem FindMenuItem(ToolStripItemCollection items, string text)
+        {
+            return items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
+        }
+
+        [Fact]
+        public void ToolDefinitionXmlBuildsTheMenusAndAClickRunsTheHandlerOfItsIdOrCategory()
+        {
+            FileHandler.Executed.Clear();
+            Assembly assembly = typeof(ToolbarsTests).Assembly;
+            using (Form form = new Form())
+            using (ToolbarsManagerBase manager = new ToolbarsManagerBase())
+            {
+                manager.AddPane("Main", form);
+                manager.BeginInit();
+                ToolDefinitionAssemblyAttribute tda = ToolDefinitionAssemblyAttribute.GetAttribute(assembly);
+                manager.SetupToolbars(tda.LoadDefinitions(assembly), assembly, tda.GetToolResource(assembly));
+                manager.EndInit();
+                form.Show();
+                manager.UpdateToolbarsStates();
+
+                Assert.Equal(new[] { "MainMenu", "Standard" }, manager.GetToolbarIds("Main"));
+                Assert.True(manager.GetToolbar("Main", "MainMenu").IsMenuBar);
+                Assert.Equal("Standard", manager.GetToolbar("Main", "Standard").Caption);
+                // Captions come from the tool resource; without one the id is the caption.
+                Assert.Equal("&Open...", manager.GetTool("File.Open").Text);
+                Assert.Equal("File.Exit", manager.GetTool("File.Exit").Text);
+
+                MenuStrip menuBar = form.MainMenuStrip;
+                ToolStripMenuItem file = FindMenuItem(menuBar.Items, "&File");
+                file.ShowDropDown();
+                // The separator before File.Exit starts a new group in the menu.
+                Assert.Equal(new[] { "&Open...", "", "File.Exit" },
+                    file.DropDownItems.Cast<ToolStripItem>().Select(i => i is ToolStripSeparator ? "" : i.Text).ToArray());
+
+                FindMenuItem(file.DropDownItems, "&Open...").PerformClick();
+                FindMenuItem(file.DropDownItems, "File.Exit").PerformClick();
+                file.HideDropDown();
+                form.Close();
+            }
+            // File.Open has no handler of its own and goes to its category's handler; File.Exit has one.
+            Assert.Equal(new[] { "File:File.Open", "Exit:File.Exit" }, FileHandler.Executed);
+        }
+    }
+}
