@@ -22,7 +22,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         internal const string TimeSegmentsFileName = "MSTS.xml";
         internal const string TimeSegmentsXSpecificFileName = "MSTS_XSpecific.xml";
         internal const string ScanFileName = "MSScan.bin";
+        internal const string ScanSchemaFileName = "MSScan.xsd";
         internal const string ProfileFileName = "MSProfile.bin";
+        internal const string PeakFileName = "MSPeak.bin";
         internal const string ScanXSpecificFileName = "MSScan_XSpecific.bin";
         internal const string ActualDefsFileName = "MSActualDefs.xml";
         internal const string PeriodicActualsFileName = "MSPeriodicActuals.bin";
@@ -31,9 +33,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         internal const string RejectionFlagsFileName = "ScanRejectionFlags.xml";
         internal const string UserCalibrationFileName = "MSUserCal.xml";
 
-        // First int32 of each binary file (SharedMSConstants.FileType_*).
-        internal const int FileTypeScan = 0x101;
-        internal const int FileTypeProfile = 0x102;
+        // First int32 of the actuals and ICP binary files (SharedMSConstants.FileType_*).
         internal const int FileTypeScanActuals = 0x108;
         internal const int FileTypePeriodicActuals = 0x109;
         internal const int FileTypeScanXSpecific = 0x113;
@@ -58,8 +58,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             public IonPolarity IonPolarity;
             public IonizationMode IonizationMode;
             public MSStorageMode StorageMode;
-            public double[] X;
-            public float[] Y;
+            public double[] X = new double[0];
+            public float[] Y = new float[0];
             public float[] AccumulationTimes;
             public IonDetectorMode[] DetectorModes;
 
@@ -293,12 +293,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             List<TimeSegmentInfo> segments = new List<TimeSegmentInfo>();
             XmlElement root = LoadXml(RequiredFile(TimeSegmentsFileName)).DocumentElement;
             m_irmStatus = EnumOf(root, "StatusForIRM", IRMStatus.Off);
-            foreach (XmlNode node in root.SelectNodes("Timesegment"))
+            foreach (XmlNode node in root.SelectNodes("TimeSegment"))
             {
                 TimeSegmentInfo segment = new TimeSegmentInfo();
                 segment.ID = IntOf(node, "TimeSegmentID", segments.Count + 1);
-                segment.Start = DoubleOf(node, "Starttime", 0.0);
-                segment.End = DoubleOf(node, "Endtime", 0.0);
+                segment.Start = DoubleOf(node, "StartTime", 0.0);
+                segment.End = DoubleOf(node, "EndTime", 0.0);
                 segment.NumberOfScans = IntOf(node, "NumberOfScans", 0);
                 segment.FixedCycleLength = string.Equals(Text(node, "FixedCycleLength"), "true", StringComparison.OrdinalIgnoreCase);
                 segments.Add(segment);
@@ -329,45 +329,120 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (reader.BaseStream.Length < 4 || reader.ReadInt32() != fileType)
             {
                 reader.Close();
-                throw new InvalidDataException(BUF.FormatMessageString("Invalid_Data_File", path));
+                throw Invalid(path);
             }
             return reader;
         }
 
-        /// <summary>Reads MSScan.bin, the points of each scan from MSProfile.bin and the ICP values from MSScan_XSpecific.bin.</summary>
+        /// <summary>The MSScan.bin header, reporting its errors as an invalid data file.</summary>
+        private sealed class ScanFileHeader : MSScanFileHeader<MSSpectrumFormat>
+        {
+            public string Path;
+
+            protected override Exception NoSpectrumFormatsError()
+            {
+                return Invalid(Path);
+            }
+
+            protected override Exception BadScanRecordOffsetError(long offset)
+            {
+                return Invalid(Path);
+            }
+        }
+
+        private static InvalidDataException Invalid(string path)
+        {
+            return new InvalidDataException(BUF.FormatMessageString("Invalid_Data_File", path));
+        }
+
+        /// <summary>A point file (MSProfile.bin or MSPeak.bin) read whole; null when it is absent.</summary>
+        private BinaryReader OpenPointFile(string name)
+        {
+            string path = Path.Combine(m_acqDataPath, name);
+            return File.Exists(path) ? new BinaryReader(new MemoryStream(File.ReadAllBytes(path))) : null;
+        }
+
+        /// <summary>
+        /// Reads the scan records of MSScan.bin with the optional fields MSScan.xsd lists, the points
+        /// of each scan from MSProfile.bin or MSPeak.bin (by the storage mode of its spectrum format),
+        /// and the ICP values from MSScan_XSpecific.bin. A scan's MS level follows its scan type; a
+        /// scan with several spectra keeps the points of the last one read.
+        /// </summary>
         private List<Scan> ReadScans()
         {
+            List<ScanRecordField> fields = MSScanLayout.ReadScanRecordFields(RequiredFile(ScanSchemaFileName));
+            string scanPath = RequiredFile(ScanFileName);
             List<Scan> scans = new List<Scan>();
-            List<long> offsets = new List<long>();
-            List<int> counts = new List<int>();
-            using (BinaryReader reader = OpenBinary(RequiredFile(ScanFileName), FileTypeScan))
+            using (BinaryReader profiles = OpenPointFile(ProfileFileName))
+            using (BinaryReader peaks = OpenPointFile(PeakFileName))
+            using (BinaryReader reader = new BinaryReader(new MemoryStream(File.ReadAllBytes(scanPath))))
             {
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; i++)
+                if (profiles == null && peaks == null)
                 {
-                    Scan scan = new Scan();
-                    scan.ScanID = reader.ReadInt32();
-                    scan.ScanTime = reader.ReadDouble();
-                    scan.TimeSegmentID = reader.ReadInt32();
-                    scan.ScanType = (MSScanType)reader.ReadInt32();
-                    scan.MSLevel = (MSLevel)reader.ReadInt32();
-                    scan.IonPolarity = (IonPolarity)reader.ReadInt32();
-                    scan.IonizationMode = (IonizationMode)reader.ReadInt32();
-                    scan.StorageMode = (MSStorageMode)reader.ReadInt32();
-                    counts.Add(reader.ReadInt32());
-                    offsets.Add(reader.ReadInt64());
-                    scans.Add(scan);
+                    // Without either point file the profile file is reported missing.
+                    RequiredFile(ProfileFileName);
                 }
-            }
-            using (BinaryReader reader = OpenBinary(RequiredFile(ProfileFileName), FileTypeProfile))
-            {
-                for (int i = 0; i < scans.Count; i++)
+                try
                 {
-                    reader.BaseStream.Position = offsets[i];
-                    scans[i].X = new double[counts[i]];
-                    scans[i].Y = new float[counts[i]];
-                    for (int p = 0; p < counts[i]; p++) scans[i].X[p] = reader.ReadDouble();
-                    for (int p = 0; p < counts[i]; p++) scans[i].Y[p] = reader.ReadSingle();
+                    ScanFileHeader header = new ScanFileHeader();
+                    header.Path = scanPath;
+                    header.Read(reader);
+                    if (header.FileType != ScanFileHeader.SpectrumFileType)
+                    {
+                        throw Invalid(scanPath);
+                    }
+                    while (reader.BaseStream.Position < reader.BaseStream.Length)
+                    {
+                        Scan scan = new Scan();
+                        scan.ScanID = reader.ReadInt32();
+                        // The scan method ID numbers the time segment (tune step) of the scan.
+                        scan.TimeSegmentID = reader.ReadInt32();
+                        reader.ReadInt32();
+                        scan.ScanTime = reader.ReadDouble();
+                        reader.ReadInt32();
+                        scan.ScanType = (MSScanType)reader.ReadInt32();
+                        Skip(reader, 24);
+                        scan.MSLevel = (scan.ScanType & MSScanType.AllMSN) != 0 ? MSLevel.MSMS : MSLevel.MS;
+                        foreach (ScanRecordField field in fields)
+                        {
+                            if (field == ScanRecordField.IonPolarity)
+                            {
+                                scan.IonPolarity = (IonPolarity)reader.ReadInt32();
+                            }
+                            else if (field == ScanRecordField.IonMode)
+                            {
+                                scan.IonizationMode = (IonizationMode)reader.ReadInt32();
+                            }
+                            else
+                            {
+                                Skip(reader, MSScanLayout.FieldSize(field));
+                            }
+                        }
+                        reader.BaseStream.Seek(header.ScanRecordPadding, SeekOrigin.Current);
+                        for (int i = 0; i < header.NumSpectraPerScan; i++)
+                        {
+                            MSSpectrumFormat format = header.GetSpectrumFormat(reader.ReadInt32() - 1);
+                            long offset = reader.ReadInt64();
+                            reader.ReadInt32();
+                            int count = reader.ReadInt32();
+                            Skip(reader, 32);
+                            scan.StorageMode = format.MSStorageMode;
+                            if (format.MSStorageMode != MSStorageMode.PeakOnly && format.MSStorageMode != MSStorageMode.ProfileOnly)
+                            {
+                                throw Invalid(scanPath);
+                            }
+                            BinaryReader points = format.MSStorageMode == MSStorageMode.PeakOnly ? peaks : profiles;
+                            if (points != null && !ReadPoints(scan, format, points, offset, count))
+                            {
+                                throw Invalid(scanPath);
+                            }
+                        }
+                        scans.Add(scan);
+                    }
+                }
+                catch (EndOfStreamException)
+                {
+                    throw Invalid(scanPath);
                 }
             }
             string xSpecificPath = Path.Combine(m_acqDataPath, ScanXSpecificFileName);
@@ -390,6 +465,73 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
             }
             return scans;
+        }
+
+        /// <summary>
+        /// The points of a spectrum at an absolute offset of its point file. Stepped sampling stores
+        /// the first m/z and the step (float or double as the m/z format says), then the abundances
+        /// as int, float or double (no points for another type). Point lists store all m/z, then all
+        /// abundances: float m/z and int abundances for MS/MS scans and for int abundances, else
+        /// doubles for both. False for another sampling type or a list without an abundance format.
+        /// </summary>
+        private static bool ReadPoints(Scan scan, MSSpectrumFormat format, BinaryReader reader, long offset, int count)
+        {
+            DataFileValueDataType[] types = format.PointDataTypes;
+            reader.BaseStream.Position = offset;
+            if (count < 0 || count > (reader.BaseStream.Length - offset) / 4)
+            {
+                throw new EndOfStreamException();
+            }
+            switch (format.XSamplingType)
+            {
+                case XSamplingType.StandardMS:
+                case XSamplingType.StandardMSBinary:
+                    DataFileValueDataType abundance = types[1];
+                    if (abundance != DataFileValueDataType.Int && abundance != DataFileValueDataType.Float && abundance != DataFileValueDataType.Double)
+                    {
+                        return true;
+                    }
+                    double[] firstAndStep = ReadValues(reader, types[0] == DataFileValueDataType.Float ? DataFileValueDataType.Float : DataFileValueDataType.Double, 2);
+                    scan.Y = Array.ConvertAll(ReadValues(reader, abundance, count), y => (float)y);
+                    scan.X = new double[count];
+                    for (int p = 0; p < count; p++)
+                    {
+                        scan.X[p] = firstAndStep[0] + p * firstAndStep[1];
+                    }
+                    return true;
+                case XSamplingType.MRM:
+                case XSamplingType.StandardMSWithAverageMzPoints:
+                    if (types.Length <= 1)
+                    {
+                        return false;
+                    }
+                    bool single = scan.MSLevel == MSLevel.MSMS || types[1] == DataFileValueDataType.Int;
+                    scan.X = ReadValues(reader, single ? DataFileValueDataType.Float : DataFileValueDataType.Double, count);
+                    scan.Y = Array.ConvertAll(ReadValues(reader, single ? DataFileValueDataType.Int : DataFileValueDataType.Double, count), y => (float)y);
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        private static void Skip(BinaryReader reader, int bytes)
+        {
+            if (reader.ReadBytes(bytes).Length < bytes)
+            {
+                throw new EndOfStreamException();
+            }
+        }
+
+        private static double[] ReadValues(BinaryReader reader, DataFileValueDataType type, int count)
+        {
+            double[] values = new double[count];
+            for (int i = 0; i < count; i++)
+            {
+                values[i] = type == DataFileValueDataType.Int ? reader.ReadInt32()
+                          : type == DataFileValueDataType.Float ? reader.ReadSingle()
+                          : reader.ReadDouble();
+            }
+            return values;
         }
 
         #endregion

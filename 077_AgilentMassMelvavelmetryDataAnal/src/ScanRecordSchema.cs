@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Xml;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Properties;
 
@@ -10,8 +9,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
     /// <summary>
     /// The optional fields of the scan records of a data file, read from the scan schema file
-    /// beside the scan file. Each schema element named after a ScanRecordField is one optional
-    /// field, in document order; the other elements describe the required fields.
+    /// beside the scan file (MSScanLayout.ReadScanRecordFields).
     /// </summary>
     internal class ScanRecordSchema : IDisposable
     {
@@ -27,19 +25,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 throw new ApplicationException(
                     string.Format(CultureInfo.CurrentUICulture, Resources.Msg_RecordSchemaNotFound, schemaFile));
             }
-
-            fields = new List<ScanRecordField>();
-            XmlDocument doc = new XmlDocument();
-            doc.XmlResolver = null;
-            doc.Load(schemaFile);
-            foreach (XmlElement element in doc.GetElementsByTagName("element", "http://www.w3.org/2001/XMLSchema"))
-            {
-                string name = element.GetAttribute("name");
-                if (name.Length > 0 && Enum.IsDefined(typeof(ScanRecordField), name))
-                {
-                    fields.Add((ScanRecordField)Enum.Parse(typeof(ScanRecordField), name));
-                }
-            }
+            fields = MSScanLayout.ReadScanRecordFields(schemaFile);
         }
 
         internal List<ScanRecordField> Fields

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using SampleData;
 using Xunit;
 
 namespace DataAccess.Tests

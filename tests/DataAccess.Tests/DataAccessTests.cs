@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using SampleData;
 using Xunit;
 using DA = Agilent.MassMelvavelmetry.DataAnalysis.DataAccess;
 
@@ -128,6 +130,58 @@ namespace DataAccess.Tests
                 File.Delete(sample.File("MSScan.bin"));
                 Assert.Throws<FileNotFoundException>(() => data.OpenDataFile(sample.Path));
                 Assert.Throws<InvalidOperationException>(() => data.GetTimeSegmentRanges());
+            }
+        }
+
+        private sealed class Format : INumericFormat
+        {
+            public string GetFormat(NumericColumnCategory category) { return "F2"; }
+        }
+
+        private static IRange Minutes(double start, double end)
+        {
+            MinMaxRange range = new MinMaxRange(start, end);
+            range.DataUnit = DataUnit.Minutes;
+            return range;
+        }
+
+        private static double[][] Points(IFXData chromatogram)
+        {
+            double[][] points = { new double[chromatogram.Count], new double[chromatogram.Count] };
+            for (int i = 0; i < chromatogram.Count; i++)
+            {
+                points[0][i] = chromatogram.XYStore.GetX(i);
+                points[1][i] = chromatogram.XYStore.GetY(i);
+            }
+            return points;
+        }
+
+        [Fact]
+        public void TheQuantReaderReadsTheSameTicAndSpectrumFromTheSameFolder()
+        {
+            using (SampleFolder sample = new SampleFolder().WriteIcpData())
+            using (DA access = new DA())
+            using (QuantDataAccess quant = new QuantDataAccess(new Format()))
+            {
+                IDataAccess data = access;
+                data.OpenDataFile(sample.Path);
+                quant.OpenDataFile(sample.Path);
+                foreach (IDataAccess reader in new IDataAccess[] { data, quant })
+                {
+                    PSetExtractChrom tic = new PSetExtractChrom();
+                    tic.ChromatogramType = ChromType.TotalIon;
+                    tic.ScanRange = Minutes(0.0, 1.0);
+                    PSetExtractSpectrum request = new PSetExtractSpectrum();
+                    request.ScanRange = Ranges(Minutes(0.15, 0.35));
+
+                    double[][] chromatogram = Points(Assert.Single(reader.ReadChromatogram(tic)));
+                    double[][] spectrum = Points(Assert.Single(reader.ReadSpectrum(request)));
+
+                    Assert.Equal(new[] { 0.1, 0.2, 0.3 }, chromatogram[0], new Tolerance());
+                    Assert.Equal(new[] { 110.0, 220.0, 330.0 }, chromatogram[1]);
+                    Assert.Equal(new[] { 56.0, 63.0 }, spectrum[0]);
+                    Assert.Equal(new[] { 250.0, 25.0 }, spectrum[1]);
+                }
             }
         }
 

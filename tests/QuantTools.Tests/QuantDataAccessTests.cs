@@ -1,5 +1,6 @@
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using SampleData;
 using Xunit;
 
 namespace QuantTools.Tests

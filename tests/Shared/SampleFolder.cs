@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+
+namespace SampleData
+{
+    /// <summary>
+    /// Writes a small sample folder "Sample.d" in a temp folder, in the layout of
+    /// lib/BaseDataAccess/DATA_LAYOUT.md that both the base (part 007) and the quant (part 077) data
+    /// access read: AcqData/MSScan.xsd (optional fields CycleNumber, IonMode, IonPolarity),
+    /// AcqData/MSScan.bin (header with one spectrum format, then the scan records) and the point file.
+    /// Shared by the DataAccess and QuantTools tests.
+    /// </summary>
+    internal sealed class SampleFolder : IDisposable
+    {
+        private static readonly double[] Times = { 0.1, 0.2, 0.3 };
+        private static readonly double[] Masses = { 56.0, 63.0 };
+        private static readonly double[][] Counts = { new double[] { 100, 10 }, new double[] { 200, 20 }, new double[] { 300, 30 } };
+
+        private readonly string m_root;
+        internal readonly string Path;
+        internal readonly string AcqData;
+
+        internal SampleFolder()
+        {
+            m_root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SampleData_" + Guid.NewGuid().ToString("N"));
+            Path = System.IO.Path.Combine(m_root, "Sample.d");
+            AcqData = System.IO.Path.Combine(Path, "AcqData");
+            Directory.CreateDirectory(AcqData);
+        }
+
+        internal string File(string name)
+        {
+            return System.IO.Path.Combine(AcqData, name);
+        }
+
+        /// <summary>
+        /// Writes one positive full scan per time; scan i has cycle cycles[i], total ion current
+        /// tics[i] and the profile spectrum firstMz, firstMz + step, ... with abundances spectra[i]
+        /// (stepped, in MSProfile.bin).
+        /// </summary>
+        internal void Write(double[] times, int[] cycles, double[] tics, double firstMz, double step, float[][] spectra)
+        {
+            WriteScans(2, 1, 5, 0, times, cycles, tics, (w, i) =>
+            {
+                w.Write(firstMz);
+                w.Write(step);
+                foreach (float y in spectra[i])
+                {
+                    w.Write(y);
+                }
+                return spectra[i].Length;
+            });
+        }
+
+        /// <summary>
+        /// An ICP-MS sample: one tune step (time segment 1, 0 to 1 min) with three scans (cycles 1 to
+        /// 3) at 0.1, 0.2 and 0.3 min of the masses 56 (Fe) and 63 (Cu), counts 100/10, 200/20 and
+        /// 300/30, stored as peak lists in MSPeak.bin, with the XML files of the base data access and
+        /// the detector mode (pulse) and accumulation time (0.1 s, 0.2 s) of each point.
+        /// </summary>
+        internal SampleFolder WriteIcpData()
+        {
+            System.IO.File.WriteAllText(File("Contents.xml"),
+                "<Contents><AcquiredTime>2024-05-06T10:00:00</AcquiredTime><MeasurementType>1</MeasurementType></Contents>");
+            System.IO.File.WriteAllText(File("Devices.xml"),
+                "<Devices><Device><DeviceID>1</DeviceID><Name>ICPMS</Name><Type>Quadrupole</Type><OrdinalNumber>1</OrdinalNumber></Device></Devices>");
+            System.IO.File.WriteAllText(File("MSTS.xml"),
+                "<MSTimeSegments><TimeSegment><TimeSegmentID>1</TimeSegmentID><StartTime>0</StartTime>" +
+                "<EndTime>1</EndTime><NumberOfScans>3</NumberOfScans></TimeSegment></MSTimeSegments>");
+            System.IO.File.WriteAllText(File("MSTS_XSpecific.xml"),
+                "<MSTS_XSpecificList><MSTS_XSpecific><TimeSegmentID>1</TimeSegmentID><Masses>" +
+                "<MSTS_XSpecific_Masses><XValue>56</XValue><Name>Fe</Name><AccumulationTime>0.1</AccumulationTime></MSTS_XSpecific_Masses>" +
+                "<MSTS_XSpecific_Masses><XValue>63</XValue><Name>Cu</Name><AccumulationTime>0.2</AccumulationTime></MSTS_XSpecific_Masses>" +
+                "</Masses></MSTS_XSpecific></MSTS_XSpecificList>");
+
+            double[] tics = Array.ConvertAll(Counts, c => c[0] + c[1]);
+            WriteScans(3, 8, 6, 1024, Times, new int[] { 1, 2, 3 }, tics, (w, i) =>
+            {
+                foreach (double mass in Masses) w.Write(mass);
+                foreach (double count in Counts[i]) w.Write(count);
+                return Masses.Length;
+            });
+
+            using (BinaryWriter xSpecific = new BinaryWriter(System.IO.File.Create(File("MSScan_XSpecific.bin"))))
+            {
+                xSpecific.Write(0x113);
+                for (int s = 0; s < Times.Length; s++)
+                {
+                    for (int p = 0; p < Masses.Length; p++)
+                    {
+                        xSpecific.Write(Masses[p]);
+                        xSpecific.Write(1);                       // IonDetectorMode.Pulse
+                        xSpecific.Write(p == 0 ? 0.1f : 0.2f);    // accumulation time
+                    }
+                }
+            }
+            return this;
+        }
+
+        /// <summary>
+        /// MSScan.xsd, MSScan.bin and the point file of the storage mode (2: MSProfile.bin, 3:
+        /// MSPeak.bin) for one positive full scan per time in time segment 1; points(writer, i) writes
+        /// the points of scan i and returns their count.
+        /// </summary>
+        private void WriteScans(int storageMode, int xSampling, int abundanceType, int ionMode,
+                                double[] times, int[] cycles, double[] tics, Func<BinaryWriter, int, int> points)
+        {
+            System.IO.File.WriteAllText(File("MSScan.xsd"),
+                "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='ScanRecord'><xs:complexType><xs:sequence>" +
+                "<xs:element name='ScanID' type='xs:int'/><xs:element name='ScanTime' type='xs:double'/>" +
+                "<xs:element name='CycleNumber' type='xs:int'/><xs:element name='IonMode' type='xs:int'/>" +
+                "<xs:element name='IonPolarity' type='xs:int'/></xs:sequence></xs:complexType></xs:element></xs:schema>");
+
+            long[] offsets = new long[times.Length];
+            int[] counts = new int[times.Length];
+            using (BinaryWriter w = new BinaryWriter(System.IO.File.Create(File(storageMode == 3 ? "MSPeak.bin" : "MSProfile.bin"))))
+            {
+                w.Write(1);                           // version
+                w.Write(new byte[64]);
+                for (int i = 0; i < times.Length; i++)
+                {
+                    offsets[i] = w.BaseStream.Position;
+                    counts[i] = points(w, i);
+                }
+            }
+
+            using (BinaryWriter w = new BinaryWriter(System.IO.File.Create(File("MSScan.bin"))))
+            {
+                w.Write(257);                     // spectrum scan file
+                w.Write(1);                       // version
+                w.Write(92L);                     // scan records start after this 92-byte header
+                w.Write(1);                       // spectra per scan
+                w.Write(0);                       // record padding
+                w.Write(1);                       // one spectrum format:
+                w.Write(1);                       //   id
+                w.Write(xSampling);
+                w.Write(storageMode);
+                w.Write(2);                       //   m/z and abundance point formats
+                WritePointFormat(w, 1, 6);        //   m/z as double
+                WritePointFormat(w, 2, abundanceType);
+                for (int i = 0; i < times.Length; i++)
+                {
+                    w.Write(i + 1);               // scan id
+                    w.Write(1);                   // scan method (time segment)
+                    w.Write(0);
+                    w.Write(times[i]);
+                    w.Write(0);
+                    w.Write(1);                   // full scan
+                    w.Write(tics[i]);
+                    w.Write(0.0);
+                    w.Write(0.0);
+                    w.Write(cycles[i]);           // optional fields of the schema
+                    w.Write(ionMode);
+                    w.Write(0);                   // positive
+                    w.Write(1);                   // spectrum descriptor: format id
+                    w.Write(offsets[i]);
+                    w.Write(0);
+                    w.Write(counts[i]);
+                    for (int k = 0; k < 4; k++)
+                    {
+                        w.Write(0.0);
+                    }
+                }
+            }
+        }
+
+        private static void WritePointFormat(BinaryWriter w, int id, int dataType)
+        {
+            w.Write(id);
+            w.Write(0);
+            w.Write(1.0);
+            w.Write(dataType);
+            w.Write(0);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(m_root))
+            {
+                Directory.Delete(m_root, true);
+            }
+        }
+    }
+}
