@@ -49,6 +49,34 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         ChangedDBSearchResults,
         ChangedSelectedDBHit,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        AddItem = ItemAdded,
+        Add = ItemAdded,
+        DeleteItem = ItemDeleted,
+        ChangeHighlight = ChangedHighlight,
+        ChangeHighlightState = ChangedHighlight,
+        SetHighlight = ChangedHighlight,
+        Highlight = ChangedHighlight,
+        ChangeMark = ChangedCheckMark,
+        ChangeDisplayState = ChangedExhibit,
+        SetDisplayState = ChangedExhibit,
+        ColorChanged = ChangedColor,
+        ChangeValidationState = ChangedValidationStatus,
+        ChangeAnchorState = ChangedAnchoredFlag,
+        Modify = ChangedDataObject,
+        InsertItem = 27,
+        Replace = 28,
+        Refresh = 29,
+        ChangeRenderProperties = 30,
+        ChromatogramUpdate = 31,
+        DisplayUpdate = 32,
+        EnableBackgroundSubtraction = 33,
+        DisableBackgroundSubtraction = 34,
+        EnableIntegration = 35,
+        DisableIntegration = 36,
+        ExpandSubTree = 37,
+        MetaDataReceived = 38,
+        SetupBasedOnEIC = 39,
     }
     /// <summary>
     /// This names the resource base from which each member's display text key is resolved.
@@ -88,7 +116,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// Check this on for a Default button.
         /// </summary>
         [DisplayTextResourceAttribute("DialogButtons_Default")]
-        Default = 4
+        Default = 4,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("DialogButtons_All")] All = OK | Cancel | Default,
     }
     /// <summary>
     /// Types of chromatographic data depending on source.
@@ -183,6 +213,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         RightSide = PeakEnd,
         [DisplayTextResourceAttribute("BackgroundSourceType_PeakStartAndEnd")]
         LeftAndRightSides = PeakStartAndEnd,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("BackgroundSourceType_None")] NotSubtracted = None,
+        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStartAndEnd")] Averaged = PeakStartAndEnd,
+        [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedTimeRange")] TimeRangesFromMethod = DesignatedTimeRange,
     }
     /// <summary>
     /// Rules for finding peak baseline heights (the tops of baseline segments).
@@ -200,6 +234,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("BaselinePreferenceType_Tangent")]
         Tangent = 1,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("BaselinePreferenceType_BaselineDrop")] Baseline = BaselineDrop,
     }
     /// <summary>
     /// Drawing styles for plots.
@@ -229,6 +265,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         ecmSpikes = 3,
         [DisplayTextResourceAttribute("DrawingMode_Point")]
         Points = Point,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("DrawingMode_Line")] Lines = Line,
+        [DisplayTextResourceAttribute("DrawingMode_Point")] ActualPoints = Point,
+        [DisplayTextResourceAttribute("DrawingMode_Steps")] Steps = 4,
     }
     /// <summary>
     /// Types of gridded peak annotation mark shapes used to show a peak.
@@ -261,6 +301,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("AnnotationSymbol_Rectangle")]
         Rectangle = 4,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("AnnotationSymbol_Diamond")] DiamondUp = Diamond,
     }
     /// <summary>
     /// Standard abbreviations.
@@ -292,6 +334,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Masslist = 2,
         [DisplayTextResourceAttribute("AlgorithmType_FindByFormula")]
         FindByFormula = 3,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("AlgorithmType_AccurateMass")] AccurateMass = 4,
+        [DisplayTextResourceAttribute("AlgorithmType_BinnedCpd")] BinnedCpd = 5,
+        [DisplayTextResourceAttribute("AlgorithmType_SpectralPeak")] SpectralPeak = 6,
+        [DisplayTextResourceAttribute("AlgorithmType_UnknownMFE")] UnknownMFE = 7,
     }
     /// <summary>
     /// Sources from which an analysis method can be loaded.
@@ -318,6 +365,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Checked = 1,
         [DisplayTextResourceAttribute("CheckMarkStatus_Unchecked")]
         Unchecked = 2,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("CheckMarkStatus_Partial")] Partial = 3,
     }
     /// <summary>
     /// Rules for picking the closest value.
@@ -344,6 +393,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         AllResults = 1,
         [DisplayTextResourceAttribute("ContentToInclude_EntireDataFile")]
         EntireDataFile = 2,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("ContentToInclude_AllResults")] CompleteTable = AllResults,
+        [DisplayTextResourceAttribute("ContentToInclude_AllResults")] ShowAllResults = AllResults,
+        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] HighlightedData = HighlightedResults,
+        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] HighlightedRow = HighlightedResults,
+        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] ShowHighlightedResults = HighlightedResults,
     }
     /// <summary>
     /// Locations in which a context menu can be requested.
@@ -366,6 +421,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// Values double each time. A new location must take the next unused power of two, 128.
         /// </summary>
         Plot = 64,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        DefaultMenuLocation = Unspecified,
+        Other = Unspecified,
+        Header = ColumnHeader,
+        NoItem = Background,
+        TreeNode = Node,
+        Cell = 128,
+        LeftClickOnText = 256,
+        PlotBottomLeft = 512,
+        PlotTopRight = 1024,
+        SettingsEditor = 2048,
     }
     /// <summary>
     /// Degree of units conversion support.
@@ -475,6 +541,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         AnalysisCentric = 0,
         [DisplayTextResourceAttribute("DataView_DataCentric")]
         DataCentric = 1,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("DataView_AnalysisCentric")] FileBased = AnalysisCentric,
+        [DisplayTextResourceAttribute("DataView_TimeBased")] TimeBased = 2,
     }
     /// <summary>
     /// Ways to determine the isotope width for deconvolution.
@@ -491,6 +560,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         OldAutomatic = 1,
         [DisplayTextResourceAttribute("DeconvolutionIsotopeWidthType_Specified")]
         Specified = 2,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("DeconvolutionIsotopeWidthType_Specified")] userspecified = Specified,
     }
     /// <summary>
     /// Handler for changes of the display settings.

@@ -21,6 +21,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		[DisplayTextResourceAttribute("InclusionType_OnlyThese")]
 		OnlyThese,
 		[DisplayTextResourceAttribute("InclusionType_AllButThese")]
-		AllButThese
+		AllButThese,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("InclusionType_OnlyThese")] Isolate = OnlyThese,
 		}
 	}

@@ -18,5 +18,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// Both items share the same position.
     /// </summary>
     Same,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        Precedes = Before,
+        Succeeds = After,
+        FirstDependsOnSecond = 3,
     };
   }

@@ -29,6 +29,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// Noise as the root mean square of the signal.
 		/// </summary>
 		[DisplayTextResourceAttribute("NoiseType_RMS")]
-		RMS
+		RMS,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("NoiseType_NonUsp")] NonUsp = 4,
+        [DisplayTextResourceAttribute("NoiseType_Asp_137")] Asp_137 = 5,
+        [DisplayTextResourceAttribute("NoiseType_Asp_521")] Asp_521 = 6,
+        [DisplayTextResourceAttribute("NoiseType_Multiplier")] Multiplier = 7,
   		}
 	}

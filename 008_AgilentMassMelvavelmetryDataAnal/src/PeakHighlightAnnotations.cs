@@ -27,6 +27,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		[DisplayTextResourceAttribute("PeakHighlightAnnotations_Lines")]
 		Lines						= 2,
 		[DisplayTextResourceAttribute("PeakHighlightAnnotations_Bold")]
-		Bold						= 4
+		Bold						= 4,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("PeakHighlightAnnotations_Bold")] BoldSize = Bold,
 		}
 	}

@@ -92,6 +92,34 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// UV spectrum graphics, added after the mass spectrum graphics.
     /// </summary>
     [DisplayTextResourceAttribute("ReportContents_UVSpectrumGraphics")]
-    UVSpectrumGraphics
+    UVSpectrumGraphics,
+        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        [DisplayTextResourceAttribute("ReportContents_EntireTable")] EntireTable = 18,
+        [DisplayTextResourceAttribute("ReportContents_AllRows")] AllRows = 19,
+        [DisplayTextResourceAttribute("ReportContents_AllVisibleRows")] AllVisibleRows = 20,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedRows")] HighlightedRows = 21,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumns")] HighlightedColumns = 22,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfAllRows")] HighlightedColumnsOfAllRows = 23,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfAllVisibleRows")] HighlightedColumnsOfAllVisibleRows = 24,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfHighlightedRows")] HighlightedColumnsOfHighlightedRows = 25,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfHighlightedVisibleRows")] HighlightedColumnsOfHighlightedVisibleRows = 26,
+        [DisplayTextResourceAttribute("ReportContents_EntireChromatogram")] EntireChromatogram = 27,
+        [DisplayTextResourceAttribute("ReportContents_AllSpectra")] AllSpectra = 28,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedSpectra")] HighlightedSpectra = 29,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfAllSpectra")] HighlightedColumnsOfAllSpectra = 30,
+        [DisplayTextResourceAttribute("ReportContents_HighlightedColumnsOfHighlightedSpectra")] HighlightedColumnsOfHighlightedSpectra = 31,
+        [DisplayTextResourceAttribute("ReportContents_ASMZDataOnly")] ASMZDataOnly = 32,
+        [DisplayTextResourceAttribute("ReportContents_ExportedData_SpectralPeak")] ExportedData_SpectralPeak = 33,
+        [DisplayTextResourceAttribute("ReportContents_AnalRslt")] AnalRslt = 34,
+        [DisplayTextResourceAttribute("ReportContents_Chroms")] Chroms = 35,
+        [DisplayTextResourceAttribute("ReportContents_Cmpd")] Cmpd = 36,
+        [DisplayTextResourceAttribute("ReportContents_CmpdBinary")] CmpdBinary = 37,
+        [DisplayTextResourceAttribute("ReportContents_CmpdText")] CmpdText = 38,
+        [DisplayTextResourceAttribute("ReportContents_MassSpectra")] MassSpectra = 39,
+        [DisplayTextResourceAttribute("ReportContents_XICs")] XICs = 40,
+        [DisplayTextResourceAttribute("ReportContents_MtdCalibCurve")] MtdCalibCurve = 41,
+        [DisplayTextResourceAttribute("ReportContents_MtdData")] MtdData = 42,
+        [DisplayTextResourceAttribute("ReportContents_ChromPeak")] ChromPeak = 43,
+        [DisplayTextResourceAttribute("ReportContents_SpectralPeak")] SpectralPeak = 44,
     };
 	}

@@ -7,29 +7,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
     /// Finds the peaks of a chromatogram (TIC or EIC of MS, MS/MS or MRM data): each local
     /// maximum becomes a peak bounded by the nearest minima, with a straight baseline between
     /// its ends, its height and area above that baseline, and an apex time interpolated from the
-    /// three highest points. The peak filter is left to the caller.
+    /// three highest points, within the time range filter of the parameters when they hold one.
+    /// The peak filter is left to the caller.
     /// </summary>
     public class FindPeaksMsMsChrom : IFindPeaks
     {
         public void FindPeaks(IFXData data, IFindPeaksParameters parameters, out IPeakList peakList)
         {
             double[] x, y;
-            PeakDetector.GetXY(data, out x, out y);
-            peakList = ToPeakList(x, y, PeakDetector.Detect(x, y));
+            int first;
+            PeakDetector.GetXY(data, parameters, out x, out y, out first);
+            peakList = ToPeakList(x, y, PeakDetector.Detect(x, y), first);
         }
 
         /// <summary>
-        /// One MS/MS chromatogram peak per peak found, in the order found.
+        /// One MS/MS chromatogram peak per peak found, in the order found; first is the index in
+        /// the data of the first of the points searched.
         /// </summary>
-        internal static IPeakList ToPeakList(double[] x, double[] y, List<DetectedPeak> found)
+        internal static IPeakList ToPeakList(double[] x, double[] y, List<DetectedPeak> found, int first)
         {
             ChromPeakList<MsMsChromPeak> list = new ChromPeakList<MsMsChromPeak>();
             foreach (DetectedPeak p in found)
             {
                 MsMsChromPeak peak = new MsMsChromPeak();
                 IMsMsChromPeak values = peak;
-                values.StartIndex = p.StartIndex;
-                values.EndIndex = p.EndIndex;
+                values.StartIndex = first + p.StartIndex;
+                values.EndIndex = first + p.EndIndex;
                 values.StartX = x[p.StartIndex];
                 values.EndX = x[p.EndIndex];
                 values.StartY = y[p.StartIndex];
@@ -41,7 +44,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
                 values.Height = p.Height;
                 values.Area = p.Area;
                 values.Width = values.EndX - values.StartX;
-                values.MfApexIndex = p.ApexIndex;
+                values.MfApexIndex = first + p.ApexIndex;
                 list.Add(peak);
             }
             return list;
@@ -68,7 +71,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
         public void FindPeaks(IFXData data, IFindPeaksParameters parameters, out IPeakList peakList)
         {
             double[] x, y;
-            PeakDetector.GetXY(data, out x, out y);
+            int first;
+            PeakDetector.GetXY(data, parameters, out x, out y, out first);
             List<DetectedPeak> found = PeakDetector.Detect(x, y);
 
             IPSetPeakFilter filter = parameters.PeakFilterParameters;
@@ -89,7 +93,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
                 found.Sort(delegate(DetectedPeak a, DetectedPeak b) { return a.CenterX.CompareTo(b.CenterX); });
             }
 
-            peakList = FindPeaksMsMsChrom.ToPeakList(x, y, found);
+            peakList = FindPeaksMsMsChrom.ToPeakList(x, y, found, first);
         }
 
         public bool SupportsManualPeakFinding

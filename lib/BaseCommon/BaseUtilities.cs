@@ -41,6 +41,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             return GetEnumString(value, DataValueType.Unspecified, StringType.Normal, StringCasing.AsDefined, localized);
         }
 
+        /// <summary>The same text for callers that name the enum type.</summary>
+        public static string GetEnumString<T>(T value, bool localized) where T : struct
+        {
+            return GetEnumString((Enum)(object)value, localized);
+        }
+
         /// <summary>
         /// The display text of an enum value in the form and casing asked for. The short form
         /// (StringType.Symbol and its aliases) is read from "&lt;key&gt;_Short" where the resources have it.

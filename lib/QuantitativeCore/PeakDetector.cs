@@ -1,45 +1,64 @@
 using System;
 using System.Collections.Generic;
 
-namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
+namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
     /// <summary>
-    /// One peak found in a trace: its extent and apex indices, the straight baseline between
-    /// its ends, and its height and area above that baseline.
+    /// One peak found in a trace: its extent and apex indices, the valleys around it, the straight
+    /// baseline between its ends, and its height and area above that baseline.
     /// </summary>
-    internal class DetectedPeak
+    public class DetectedPeak
     {
-        internal int StartIndex;
-        internal int ApexIndex;
-        internal int EndIndex;
-        internal double CenterX;
-        internal double MaxY;
-        internal double Height;
-        internal double Area;
-        internal double StartBaselineY;
-        internal double EndBaselineY;
+        public int StartIndex;
+        public int ApexIndex;
+        public int EndIndex;
+        public int ValleyBeforeIndex;
+        public int ValleyAfterIndex;
+        public double CenterX;
+        public double MaxY;
+        public double Height;
+        public double Area;
+        public double StartBaselineY;
+        public double EndBaselineY;
     }
 
     /// <summary>
-    /// Finds the peaks of a sampled trace (a chromatogram or a profile spectrum).
+    /// Finds the peaks of a sampled trace (a chromatogram or a profile spectrum). Used by the
+    /// integrator and by the peak finders of the quant tools.
     /// </summary>
-    internal static class PeakDetector
+    public static class PeakDetector
     {
         /// <summary>
-        /// Reads the x and y arrays of the data's array store as doubles.
+        /// Reads the x and y values of the data. With a time range filter in the parameters
+        /// (<see cref="Integrator.AddTimeRangeFilter"/>), only the points inside it are read;
+        /// first is the index in the data of the first point read.
         /// </summary>
-        internal static void GetXY(IFXData data, out double[] x, out double[] y)
+        public static void GetXY(IFXData data, IFindPeaksParameters parameters, out double[] x, out double[] y, out int first)
         {
-            IFXArrayStore store = data.XYStore as IFXArrayStore;
-            x = ToDoubles(store.GetXArray());
-            y = ToDoubles(store.GetYArray());
-        }
-
-        private static double[] ToDoubles(Array values)
-        {
-            double[] result = new double[values.Length];
-            Array.Copy(values, result, values.Length);
-            return result;
+            int count = data.Count;
+            first = 0;
+            int last = count - 1;
+            PSetTimeRangeFilter filter = (parameters == null) ? null
+                : parameters.ParameterSetByType(typeof(PSetTimeRangeFilter)) as PSetTimeRangeFilter;
+            IRange range = (filter == null) ? null : filter.TimeRange;
+            if (range != null && !range.IsEmpty())
+            {
+                while (first < count && data.XYStore.GetX(first) < range.Start)
+                {
+                    first++;
+                }
+                while (last >= first && data.XYStore.GetX(last) > range.End)
+                {
+                    last--;
+                }
+            }
+            int n = Math.Max(0, last - first + 1);
+            x = new double[n];
+            y = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                data.XYStore.GetPoint(first + i, out x[i], out y[i]);
+            }
         }
 
         /// <summary>
@@ -49,7 +68,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
         /// where it leaves the level of the valley before it to where it comes back to the level
         /// of the valley after it. A trace that ends before a peak has fallen has no peak there.
         /// </summary>
-        internal static List<DetectedPeak> Detect(double[] x, double[] y)
+        public static List<DetectedPeak> Detect(double[] x, double[] y)
+        {
+            return Detect(x, y, DetectionThreshold(y));
+        }
+
+        /// <summary>Finds the peaks as above with the given noise threshold.</summary>
+        public static List<DetectedPeak> Detect(double[] x, double[] y, double threshold)
         {
             List<DetectedPeak> peaks = new List<DetectedPeak>();
             int n = y.Length;
@@ -57,7 +82,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             {
                 return peaks;
             }
-            double threshold = 5.0 * MedianStep(y);
 
             int valley = 0;        // lowest point since the last peak
             int apex = -1;         // highest point of the rise being followed, -1 when none
@@ -100,8 +124,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             return peaks;
         }
 
-        private static double MedianStep(double[] y)
+        /// <summary>The rise that makes a peak: five times the median step of the trace.</summary>
+        public static double DetectionThreshold(double[] y)
         {
+            return 5.0 * MedianStep(y);
+        }
+
+        /// <summary>The median absolute difference of neighbouring points (the noise step).</summary>
+        public static double MedianStep(double[] y)
+        {
+            if (y.Length < 2)
+            {
+                return 0.0;
+            }
             double[] steps = new double[y.Length - 1];
             for (int i = 0; i < steps.Length; i++)
             {
@@ -125,27 +160,35 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
                 end++;
             }
             end = (end < valleyAfter) ? end + 1 : valleyAfter;
-            return Measure(x, y, start, apex, end);
+            DetectedPeak peak = Measure(x, y, start, apex, end, y[start], y[end]);
+            peak.ValleyBeforeIndex = valleyBefore;
+            peak.ValleyAfterIndex = valleyAfter;
+            return peak;
         }
 
-        private static DetectedPeak Measure(double[] x, double[] y, int start, int apex, int end)
+        /// <summary>
+        /// Measures the peak between start and end above the straight baseline from
+        /// (x[start], startBaselineY) to (x[end], endBaselineY): the height at the apex and the
+        /// trapezoid area; the apex x is interpolated.
+        /// </summary>
+        public static DetectedPeak Measure(double[] x, double[] y, int start, int apex, int end, double startBaselineY, double endBaselineY)
         {
             DetectedPeak peak = new DetectedPeak();
             peak.StartIndex = start;
             peak.ApexIndex = apex;
             peak.EndIndex = end;
-            peak.StartBaselineY = y[start];
-            peak.EndBaselineY = y[end];
+            peak.StartBaselineY = startBaselineY;
+            peak.EndBaselineY = endBaselineY;
             peak.MaxY = y[apex];
             peak.CenterX = InterpolateApex(x, y, apex);
 
-            double slope = (x[end] > x[start]) ? (y[end] - y[start]) / (x[end] - x[start]) : 0.0;
-            peak.Height = y[apex] - (y[start] + slope * (x[apex] - x[start]));
+            double slope = (x[end] > x[start]) ? (endBaselineY - startBaselineY) / (x[end] - x[start]) : 0.0;
+            peak.Height = y[apex] - (startBaselineY + slope * (x[apex] - x[start]));
             double area = 0.0;
             for (int k = start; k < end; k++)
             {
-                double above0 = y[k] - (y[start] + slope * (x[k] - x[start]));
-                double above1 = y[k + 1] - (y[start] + slope * (x[k + 1] - x[start]));
+                double above0 = y[k] - (startBaselineY + slope * (x[k] - x[start]));
+                double above1 = y[k + 1] - (startBaselineY + slope * (x[k + 1] - x[start]));
                 area += 0.5 * (above0 + above1) * (x[k + 1] - x[k]);
             }
             peak.Area = area;
@@ -154,10 +197,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
 
         /// <summary>
         /// The x of the vertex of the parabola through the apex and its two neighbours, kept
-        /// between those neighbours.
+        /// between those neighbours; the apex x itself at either end of the trace.
         /// </summary>
-        private static double InterpolateApex(double[] x, double[] y, int apex)
+        public static double InterpolateApex(double[] x, double[] y, int apex)
         {
+            if (apex <= 0 || apex >= x.Length - 1)
+            {
+                return x[apex];
+            }
             double x0 = x[apex - 1], x1 = x[apex], x2 = x[apex + 1];
             double y0 = y[apex - 1], y1 = y[apex], y2 = y[apex + 1];
             double denominator = (x1 - x0) * (y1 - y2) - (x1 - x2) * (y1 - y0);
