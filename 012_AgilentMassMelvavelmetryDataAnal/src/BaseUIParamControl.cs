@@ -48,6 +48,22 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             InitializeComponent();
             CreateErrorProviders();
         }
+        /// <summary>
+        /// Panels that are driven only through their ParameterSets take these IParamControl
+        /// members from here; both accessors throw.
+        /// </summary>
+        public IParameterSet CurrentParameterSet
+        {
+            get { throw new NotSupportedException(); }
+            set { throw new NotSupportedException(); }
+        }
+
+        public IParameterSet OriginalParameterSet
+        {
+            get { throw new NotSupportedException(); }
+            set { throw new NotSupportedException(); }
+        }
+
         public Object TooltipObject
         {
             get
@@ -56,9 +72,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             }
             set
             {
-                if (value is ToolTip)
+                if (value is System.Windows.Forms.ToolTip)
                 {
-                    m_ToolTip = value as ToolTip;
+                    m_ToolTip = value as System.Windows.Forms.ToolTip;
                 }
                 else if (value is UltraToolTipManager)
                 {

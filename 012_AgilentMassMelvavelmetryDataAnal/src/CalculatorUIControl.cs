@@ -6,12 +6,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Data;
 
-using Agilent.MassMelvavelmetry.HostUICommon.Core;
-using Agilent.MassMelvavelmetry.GUI.Controls;
-using Agilent.MassMelvavelmetry.HostBase.Common;
-using Agilent.MassMelvavelmetry.Interfaces.ParameterSets;
-using Agilent.MassMelvavelmetry.Interfaces.Algorithms;
-using Agilent.MassMelvavelmetry.CalculatorAlgorithms;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

@@ -1,4 +1,3 @@
-using Agilent.MassMelvavelmetry.DataAnalysis.EventManipulator;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -2,7 +2,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
     using System;
     using Agilent.MassMelvavelmetry.GUI.Plot;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Events;
 
     /// <summary/>
     public class ChromatogramUIUpdateDisplay : UIUpdateDisplayPlotControlBase

@@ -463,12 +463,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 // text boxes for ranges
                 int sigFig = 0;
-                this.m_TxtBoxUserChrom.Text = this.m_CurrentParamSet.UserChromPlotLimits.ValueString(false, ref sigFig);
-                this.m_TxtBoxCpdChrom.Text = this.m_CurrentParamSet.CpdChromPlotLimits.ValueString(false, ref sigFig);
-                this.m_TxtBoxMsSpectra.Text = this.m_CurrentParamSet.MsSpectrumPlotLimits.ValueString(false, ref sigFig);
-                this.m_TxtBoxMsMsSpectra.Text = this.m_CurrentParamSet.MsMsSpectrumPlotLimits.ValueString(false, ref sigFig);
-                this.m_TxtBoxDeconvoluted.Text = this.m_CurrentParamSet.DeconvolutedSpectrumPlotLimits.ValueString(false, ref sigFig);
-                this.m_TxtBoxUvSpectra.Text = this.m_CurrentParamSet.UvSpectrumPlotLimits.ValueString(false, ref sigFig);
+                this.m_TxtBoxUserChrom.Text = this.m_CurrentParamSet.UserChromPlotLimits.ValueString(false, out sigFig);
+                this.m_TxtBoxCpdChrom.Text = this.m_CurrentParamSet.CpdChromPlotLimits.ValueString(false, out sigFig);
+                this.m_TxtBoxMsSpectra.Text = this.m_CurrentParamSet.MsSpectrumPlotLimits.ValueString(false, out sigFig);
+                this.m_TxtBoxMsMsSpectra.Text = this.m_CurrentParamSet.MsMsSpectrumPlotLimits.ValueString(false, out sigFig);
+                this.m_TxtBoxDeconvoluted.Text = this.m_CurrentParamSet.DeconvolutedSpectrumPlotLimits.ValueString(false, out sigFig);
+                this.m_TxtBoxUvSpectra.Text = this.m_CurrentParamSet.UvSpectrumPlotLimits.ValueString(false, out sigFig);
 
                 this.EnableEventHandlers();
             }
@@ -664,7 +664,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             int sigFig = 0;
             if (this.m_TxtBoxUserChrom.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.UserChromPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.UserChromPlotLimits.ExtendedValueString(false, out sigFig);
                 // An original range with no text is reported as "Empty", so the original setting
                 // is never a blank string.
                 if (originalControlSetting == "")
@@ -687,7 +687,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (this.m_TxtBoxCpdChrom.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.CpdChromPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.CpdChromPlotLimits.ExtendedValueString(false, out sigFig);
                 if (originalControlSetting == "")
                 {
                     originalControlSetting = "Empty";
@@ -708,7 +708,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (this.m_TxtBoxMsSpectra.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.MsSpectrumPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.MsSpectrumPlotLimits.ExtendedValueString(false, out sigFig);
                 if (originalControlSetting == "")
                 {
                     originalControlSetting = "Empty";
@@ -729,7 +729,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (this.m_TxtBoxMsMsSpectra.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.MsMsSpectrumPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.MsMsSpectrumPlotLimits.ExtendedValueString(false, out sigFig);
                 if (originalControlSetting == "")
                 {
                     originalControlSetting = "Empty";
@@ -750,7 +750,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (this.m_TxtBoxDeconvoluted.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.DeconvolutedSpectrumPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.DeconvolutedSpectrumPlotLimits.ExtendedValueString(false, out sigFig);
                 if (originalControlSetting == "")
                 {
                     originalControlSetting = "Empty";
@@ -771,7 +771,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (this.m_TxtBoxUvSpectra.Enabled == true)
             {
-                originalControlSetting = this.m_OriginalParamSet.UvSpectrumPlotLimits.ExtendedValueString(false, ref sigFig);
+                originalControlSetting = this.m_OriginalParamSet.UvSpectrumPlotLimits.ExtendedValueString(false, out sigFig);
                 if (originalControlSetting == "")
                 {
                     originalControlSetting = "Empty";
@@ -1294,7 +1294,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // Don't perform the validation if the value has not had any changes to it
                 // Reason: An invalid value may be entered, but the user wants to access the parent's context 
                 //         menu or the OK/Cancel buttons, then we don't want to validate
-                if ((userstring == originalRange.ValueString(false, ref sigFig)) && !UIControlUtilities.HandleWarnings(m_Timer, m_WarningProvider, t))
+                if ((userstring == originalRange.ValueString(false, out sigFig)) && !UIControlUtilities.HandleWarnings(m_Timer, m_WarningProvider, t))
                 {
                     // Reached only when the text matches the range held before this edit and
                     // HandleWarnings returns false. Cancelling keeps focus here and skips both the
@@ -1313,7 +1313,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // set rather than from the exception.
                 Trace.WriteLineIf(ts.TraceError, Tm.Caught, "");
                 (m_CurrentParamSet[myKey] as IRangeParameter).Value = originalRange;
-                t.Text = originalRange.ValueString(false, ref sigFig);
+                t.Text = originalRange.ValueString(false, out sigFig);
 
                 ClearIcons(t);
                 string errorMessage = "Value must be " + this.m_OriginalParamSet[myKey].LimitString(true);
@@ -1329,7 +1329,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 Trace.WriteLineIf(ts.TraceError, Tm.Caught, sysEx.Message);
                 (m_CurrentParamSet[myKey] as IRangeParameter).Value = originalRange;
-                t.Text = originalRange.ValueString(false, ref sigFig);
+                t.Text = originalRange.ValueString(false, out sigFig);
 
                 ClearIcons(t);
                 this.m_WarningProvider.SetError(t, userstring + " is not a valid value. " + sysEx.Message);

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.GUI.Common;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.DataSource;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Labels;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis

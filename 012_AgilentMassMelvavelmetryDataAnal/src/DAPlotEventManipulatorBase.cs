@@ -6,7 +6,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     using System.Windows.Forms;
     using Agilent.MassMelvavelmetry.EventManipulating.Model;
     using Agilent.MassMelvavelmetry.GUI.Plot;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Events;
 
     /// <summary/>
     public class DAPlotEventManipulatorBase : PlotEventManipulatorBase

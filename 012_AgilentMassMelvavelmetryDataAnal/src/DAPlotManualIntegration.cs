@@ -96,7 +96,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
          // must run after it for the same drag.
          switch( m_type )
             {
-            case ManualIntegrationType.Integrate:
+            case ManualIntegrationType.NewPeak:
                if( ValidatePoints( pane, m_series, m_peakIndex, point, gridding, ref multiple, ref anotherDataPoint, ref verticalPoint ) )
                   {
                   if( multiple )
@@ -199,7 +199,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
          switch( m_type )
             {
-            case ManualIntegrationType.Integrate:
+            case ManualIntegrationType.NewPeak:
                // If the start point cannot be snapped, the raw mouse position is used as the
                // anchor and no drop line is drawn.
                if( !ValidatePoints( pane, m_series, m_peakIndex, startPoint, gridding, ref m_needsVerticalPoint, ref m_anotherDataPoint, ref m_verticalDataPoint ) )
@@ -484,7 +484,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
          // The point is tested against pane.Bounds in control coordinates, unlike the handle
          // tests, which use pane coordinates.
          if( pane.Bounds.Contains( point ) )
-            return ManualIntegrationType.Integrate;
+            return ManualIntegrationType.NewPeak;
 
          return ManualIntegrationType.None;
          }

@@ -155,7 +155,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     HitTestInfo hit = plot.HitTest( e.Location );
                         if( null != hit )
                         {
-                        if( HitTestType.PlotGraph == hit.Type && null != hit.Pane )
+                        if( HitTestType.PlotArea == hit.Type && null != hit.Pane )
                             {
                                 // Ctrl toggles the hit peak's selection and Shift adds it to the
                                 // current selection.

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.DataSource;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
@@ -268,7 +267,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // with zero thickness.
             if (null == plotPreferences || null == lineDefinition)
             {
-                mode = PlotModes.Transparent;
+                mode = 0;
                 color = Color.Transparent;
                 dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 thickness = 0;
@@ -278,16 +277,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             switch (plotPreferences.DrawingMode)
             {
                 case DrawingMode.Lines:
-                    mode = PlotModes.Thick;
+                    mode = PlotModes.Connected;
                     break;
                 case DrawingMode.Points:
-                    mode = PlotModes.Dot;
+                    mode = PlotModes.Point;
                     break;
                 case DrawingMode.Steps:
-                    mode = PlotModes.Steps;
+                    mode = PlotModes.Connected;
                     break;
                 default:
-                    mode = PlotModes.Thick;
+                    mode = PlotModes.Connected;
                     break;
             }
             color = this.GetLineColor(item);

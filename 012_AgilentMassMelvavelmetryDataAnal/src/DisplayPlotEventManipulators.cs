@@ -549,7 +549,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // drags are ignored.
             if (
                  // Right-drag in title area: do box zoom
-                 (System.Windows.Forms.MouseButtons.Right == e.Button && HitTestType.PaneTitle == hitTestInfo.Type)
+                 (System.Windows.Forms.MouseButtons.Right == e.Button && HitTestType.TopTitle == hitTestInfo.Type)
                  )
             {
                 OnDragPlotArea(control, startPoint, hitTestInfo, e);

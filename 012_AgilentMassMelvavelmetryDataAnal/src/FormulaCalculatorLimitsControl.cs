@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinListView;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Plotting;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis {
     /// <summary>

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using Agilent.MassMelvavelmetry.GUI.Controls;
-using Agilent.MassMelvavelmetry.Interfaces.ParameterSets;
-using Agilent.MassMelvavelmetry.CalculatorAlgorithms;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

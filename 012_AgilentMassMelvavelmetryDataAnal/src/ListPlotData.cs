@@ -1,4 +1,3 @@
-using Agilent.MassMelvavelmetry.DataAnalysis.Labels;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis

@@ -400,6 +400,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
 		#endregion
 
+        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox m_groupBoxBackground;
         private System.Windows.Forms.Label m_labelMS;
         private System.Windows.Forms.ComboBox m_ComboBackground;

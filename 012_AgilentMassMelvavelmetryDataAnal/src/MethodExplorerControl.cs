@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.GUI;
-using Agilent.MassMelvavelmetry.GUI.Plotting;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.Drawing;
@@ -379,6 +378,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Finish);
             }
+        }
+
+        void IUIUpdateDisplay.ChangeHighlight(IDataItem dataItem, bool initiatedHere)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IUIUpdateDisplay.ChangeDisplayState(IDataItem dataItem, bool initiatedHere)
+        {
+            throw new NotSupportedException();
         }
 
         void IUIUpdateDisplay.UpdateItem(IDataActionItem dataActionItem, bool initiatedHere)

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.BaseObjects;
-using Agilent.MassMelvavelmetry.MidObjects;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
@@ -974,7 +972,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // For a capillary pump the type combo, its label and the signal list are
                     // hidden. The panel is hidden for every UvSignal device.
                     if (paramSet.DeviceType 
-                        == Convert.ToInt16(CoreDefinitions.DeviceType.CapillaryPump))
+                        == Convert.ToInt16(DeviceType.CapillaryPump))
                     {
                         this.m_LabelType.Visible = false;
                         this.m_ComboType.Visible = false;

@@ -1,5 +1,4 @@
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.GraphicControl;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
@@ -24,6 +23,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("PaneMode_GroupBy")]
 		GroupBy,
+		/// <summary>
+		/// Spelling of Overlay that the plot controls read.
+		/// </summary>
+		[DisplayTextResourceAttribute("PaneMode_Overlay")]
+		Overlaid = Overlay,
 	};
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using System.Drawing;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.Calculations;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

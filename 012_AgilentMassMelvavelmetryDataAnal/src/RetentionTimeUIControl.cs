@@ -5,7 +5,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
   using System.Drawing;
   using System.Windows.Forms;
   using Agilent.MassMelvavelmetry.DataAnalysis;
-  using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
   using Agilent.MassMelvavelmetry;
 

@@ -1,5 +1,3 @@
-using Agilent.MassMelvavelmetry.DataAnalysis.Controls;
-using Agilent.MassMelvavelmetry.DataAnalysis.Plotting;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
@@ -59,7 +57,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             if (this.m_selectAnalysisListControl.SelectedFiles.Length > 0)
             {
-                if ((ShowButtons & BaseDialogButtons.OK) == BaseDialogButtons.OK)
+                if ((ShowButtons & DialogButtons.OK) == DialogButtons.OK)
                 {
                     m_buttonOK.Enabled = true;
                 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Globalization;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.ServiceBase;
 using System.Diagnostics;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis

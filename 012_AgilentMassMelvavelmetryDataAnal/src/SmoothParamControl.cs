@@ -5,7 +5,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
    using System.Windows.Forms;
    using System.Collections.Generic;
    using System.ComponentModel;
-   using Agilent.MassMelvavelmetry.DataAnalysis.Interfaces;
 
 
    /// <summary>

@@ -311,13 +311,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 				{
 					ClearIcons(m_UpDownPrecMassValue, m_ToolTipPrecMassValue);
 				}
-				ParamControlPartialDataEventHandler handler = this.cy;
+				ParamControlPartialDataEventHandler handler = this.PartialDataChangeEvent;
 					object[] args = new object[] { this, System.EventArgs.Empty };
 					EventHelper.FireEventAsynchronously(handler, args);
 			}
             else if (!m_EventRaised) 
             {
-				ParamControlPartialDataEventHandler handler = this.cy;
+				ParamControlPartialDataEventHandler handler = this.PartialDataChangeEvent;
 					object[] args = new object[] { this, System.EventArgs.Empty };
 					EventHelper.FireEventAsynchronously(handler, args);
                m_EventRaised = true;

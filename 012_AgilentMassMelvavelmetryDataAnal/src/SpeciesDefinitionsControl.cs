@@ -8,10 +8,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Core.Plot;
-using Agilent.MassMelvavelmetry.DataAnalysis.Core.MolFeature;
-using Agilent.MassMelvavelmetry.DataAnalysis.Core;
-using Agilent.MassMelvavelmetry.DataAnalysis.Core.Param;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {

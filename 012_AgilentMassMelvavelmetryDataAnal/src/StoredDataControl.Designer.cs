@@ -2,7 +2,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
-    public partial class StoredDataControl : System.Windows.Forms.UserControl
+    public partial class StoredDataControl
     {
         /// <summary> 
         /// Required designer variable.

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis

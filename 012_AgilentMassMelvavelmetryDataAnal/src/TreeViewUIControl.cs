@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Graph;
 using Infragistics.Win.UltraWinTree;
 using Agilent.MassMelvavelmetry.DataAnalysis.Properties;
 

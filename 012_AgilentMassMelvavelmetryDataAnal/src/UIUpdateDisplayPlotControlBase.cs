@@ -84,7 +84,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void InitializeComponent()
         {
             this.Panes.SetDimension(0, 0);
-            this.PaneSelectionMode = PaneSelectionMode.One;
+            this.PaneSelectionMode = PaneSelectionMode.Single;
             this.PaneMode = PaneMode.List;
 
             this.LinkedAxesX.Visible = true;
@@ -326,9 +326,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 this.Invalidate();
             }
         }
-        LinePreference m_linePreference = LinePreference.Raw |
-                                          LinePreference.Centroid |
-                                          LinePreference.StartStop;
+        LinePreference m_linePreference = LinePreference.ColorPatternWeight;
 
         internal Pane LastClickedPane
         {
@@ -401,7 +399,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 this.Invalidate();
             }
         }
-        PeakLabelMode m_peakLabelMode = PeakLabelMode.IntervalTimeUniform;
+        PeakLabelMode m_peakLabelMode = PeakLabelMode.NonOverlap;
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -2112,7 +2110,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                             for (int i = 0; i < dataItemPlotData.GetSeriesCount(); ++i)
                             {
-                                if (dataItemPlotData.DisplaySeries(i))
+                                if (((IPlotData)dataItemPlotData).DisplaySeries(i))
                                 {
                                     daPlotDataItem = dataItemPlotData.GetDataItem(i);
 
@@ -2414,7 +2412,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 // See if hit is on a y-axis label.
                 HitTestInfo hti = HitTest(e.Location);
-                if (null != hti && hti.Type == HitTestType.YAxisLabel &&
+                if (null != hti && hti.Type == HitTestType.YAxisTitle &&
                     0 <= hti.Row && hti.Row < this.Panes.RowCount &&
                     0 < this.Panes.ColumnCount )
                 {

@@ -25,7 +25,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         ItemStateChange[] m_ShiftEventArgsItems;
         UltraTreeNode m_FirstNodeForShift = null;
         UltraTreeNode m_SecondNodeForShift = null;
-        ToolTip m_ToolTip;
+        System.Windows.Forms.ToolTip m_ToolTip;
         TreeViewUIControl m_TreeViewUIControlInst;
         bool m_OnPaintFlag = false;
         UltraTreeNode m_LastActiveNode = null;
@@ -43,7 +43,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // In constructor of base class Control, this property was set to false.
             // Need to set this to true to show tool tip.
-            m_ToolTip = new ToolTip();
+            m_ToolTip = new System.Windows.Forms.ToolTip();
             m_ToolTip.ShowAlways = true;
         }
 

@@ -253,7 +253,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // The walk cursor is shown only over the pane area of chromatogram displays;
             // everything else uses the base cursor.
-            if(null!=hitTestInfo && HitTestType.PaneArea==hitTestInfo.Type && control is ChromatogramUIUpdateDisplay)
+            if(null!=hitTestInfo && HitTestType.PlotArea==hitTestInfo.Type && control is ChromatogramUIUpdateDisplay)
             {
                 control.Cursor= m_cursor;
                 return;

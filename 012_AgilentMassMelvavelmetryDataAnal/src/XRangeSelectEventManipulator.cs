@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.EventManipulating.Model;
-using Agilent.MassMelvavelmetry.CollectionsUtilities;
 
 using Agilent.MassMelvavelmetry.GUI;
 using Agilent.MassMelvavelmetry.GUI.Plot;

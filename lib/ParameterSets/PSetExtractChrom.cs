@@ -372,6 +372,127 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             m_fileInformation = ((PSetExtractChrom)source).m_fileInformation;
         }
 
+        /// <summary>The display names (name and ordinal number, e.g. "DAD1") of the devices storing the data type; null without file information.</summary>
+        public string[] GetDeviceDisplayStrings(StoredDataType desiredType)
+        {
+            DataTable devices = m_fileInformation == null ? null : m_fileInformation.GetDeviceTable(desiredType);
+            if (devices == null)
+            {
+                return null;
+            }
+            string[] names = new string[devices.Rows.Count];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = devices.Rows[i]["DisplayName"] as string;
+            }
+            return names;
+        }
+
+        /// <summary>True when the file holds more than one device of the name of the device named (by name or display name).</summary>
+        public bool GetMultipleDevicesPresent(string deviceName)
+        {
+            DataTable devices = DeviceTable();
+            if (devices == null)
+            {
+                return false;
+            }
+            string name = null;
+            foreach (DataRow row in devices.Rows)
+            {
+                if (deviceName == row["Name"] as string || deviceName == row["DisplayName"] as string)
+                {
+                    name = row["Name"] as string;
+                }
+            }
+            int count = 0;
+            foreach (DataRow row in devices.Rows)
+            {
+                if (name != null && name == row["Name"] as string)
+                {
+                    count++;
+                }
+            }
+            return count > 1;
+        }
+
+        /// <summary>The names of the signals of the data type that this request's device stores; null without file information.</summary>
+        public string[] GetSignalName(StoredDataType desiredType)
+        {
+            return SignalColumn(desiredType, "SignalName", null);
+        }
+
+        /// <summary>The descriptions of those signals, in the same order.</summary>
+        public string[] GetSignalDescription(StoredDataType desiredType)
+        {
+            return SignalColumn(desiredType, "SignalDescription", null);
+        }
+
+        /// <summary>Those signals as "name:description", in the same order.</summary>
+        public string[] GetSignalNameDescription(StoredDataType desiredType)
+        {
+            return SignalColumn(desiredType, "SignalName", "SignalDescription");
+        }
+
+        /// <summary>
+        /// "Value must be" and the limits of the signal (true) or reference (false) wavelength: the
+        /// wavelength range of this request's device in the data file, else the parameter's limits.
+        /// </summary>
+        public string GetActualLimitString(bool signal)
+        {
+            IRange range = m_fileInformation == null ? null
+                : m_fileInformation.GetSpectrumXAxisLimit(DeviceName + OrdinalNumber.ToString(CultureInfo.InvariantCulture));
+            string limits = range == null || range.IsEmpty()
+                ? GetParameter(signal ? KeySignalWavelength : KeyReferenceWavelength).LimitString(true)
+                : LimitCheck.Describe(range.Start, LimitType.Inclusive, range.End, LimitType.Inclusive, true);
+            return "Value must be " + limits;
+        }
+
+        /// <summary>The masses of interest the data file lists for this request's scan type; null without MS file information.</summary>
+        public double[] GetMzOfInterestSuggestions()
+        {
+            IBDAMSScanFileInformation ms = m_fileInformation == null ? null : m_fileInformation.MSScanFileInformation;
+            IBDAMSScanTypeInformation scanType = ms == null ? null : ms.GetMSScanTypeInformation(MSScanTypeFilter);
+            return scanType == null ? null : scanType.MzOfInterest;
+        }
+
+        /// <summary>The file information lists no MRM transitions: null (no choices to offer).</summary>
+        public IRange[] GetTransitions()
+        {
+            return null;
+        }
+
+        /// <summary>The file information lists no fragmentor voltages: null (no choices to offer).</summary>
+        public ICoreList<double> GetFragmentorVolages()
+        {
+            return null;
+        }
+
+        /// <summary>The file information lists no collision energies: null (no choices to offer).</summary>
+        public ICoreList<double> GetCollisionEnergies()
+        {
+            return null;
+        }
+
+        private string[] SignalColumn(StoredDataType desiredType, string column, string secondColumn)
+        {
+            DataTable signals = m_fileInformation == null ? null
+                : m_fileInformation.GetSignalTable(DeviceName + OrdinalNumber.ToString(CultureInfo.InvariantCulture), desiredType);
+            if (signals == null)
+            {
+                return null;
+            }
+            string[] values = new string[signals.Rows.Count];
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = signals.Rows[i][column] as string;
+                if (secondColumn != null)
+                {
+                    values[i] += ":" + (signals.Rows[i][secondColumn] as string);
+                }
+            }
+            return values;
+        }
+
         private DataTable DeviceTable()
         {
             return m_fileInformation == null ? null : m_fileInformation.GetDeviceTable(StoredDataType.All);

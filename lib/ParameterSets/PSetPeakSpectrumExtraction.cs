@@ -18,6 +18,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public const string KeyTofSaturationThreshold = "TofSaturationThreshold";
         public const string KeyUseTofSaturationMzRange = "UseTofSaturationMzRange";
         public const string KeyTofSaturationMzRange = "TofSaturationMzRange";
+        public const string KeyDesignatedTimeRange = "DesignatedTimeRange";
+        public const string KeyPeakSpectrumType = "PeakSpectrumType";
 
         /// <summary>No background subtraction; the scans above 10 % of the peak height; no saturation filter.</summary>
         public PSetPeakSpectrumExtraction()
@@ -31,6 +33,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             SetParameter(KeyTofSaturationThreshold, new DoubleParameter("Saturation threshold", 0.0, ParameterSetValues.AtLeast(0.0, LimitType.Inclusive)));
             SetParameter(KeyUseTofSaturationMzRange, new BoolParameter("Saturation m/z ranges only", false));
             SetParameter(KeyTofSaturationMzRange, new RangeCollectionParameter("Saturation m/z ranges", new RangeCollection()));
+            SetParameter(KeyDesignatedTimeRange, new RangeCollectionParameter("Time ranges", new RangeCollection()));
+            SetParameter(KeyPeakSpectrumType, new EnumParameter<PeakSpectrumDataType>("Peak spectrum type", PeakSpectrumDataType.MS));
         }
 
         public PSetPeakSpectrumExtraction(PSetPeakSpectrumExtraction source)
@@ -94,6 +98,26 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             get { return this.Get<RangeCollection>(KeyTofSaturationMzRange); }
             set { this.Set(KeyTofSaturationMzRange, value); }
+        }
+
+        /// <summary>The time ranges the spectra are taken from; empty for the peak's own scans.</summary>
+        public RangeCollection DesignatedTimeRange
+        {
+            get { return this.Get<RangeCollection>(KeyDesignatedTimeRange); }
+            set { this.Set(KeyDesignatedTimeRange, value); }
+        }
+
+        /// <summary>The kind of spectrum the settings are for; it decides which background source applies.</summary>
+        public PeakSpectrumDataType PeakSpectrumType
+        {
+            get { return this.Get<PeakSpectrumDataType>(KeyPeakSpectrumType); }
+            set { this.Set(KeyPeakSpectrumType, value); }
+        }
+
+        /// <summary>The TOF saturation settings apply while their filter parameter is applicable.</summary>
+        public bool TofOptionsApplicable
+        {
+            get { return GetParameter(KeyUseTofSaturationFilter).Applicable; }
         }
 
         protected override IParameter MakeClone()

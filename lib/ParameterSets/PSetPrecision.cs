@@ -68,6 +68,91 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     }
 
     /// <summary>
+    /// The digits of one display precision as a whole-number parameter (0 to 20), for the
+    /// precisions the display settings edit by digits alone. As an IPrecisionParameter it gives
+    /// its format type with the digits, so it stands in a PSetPrecision like any other precision.
+    /// </summary>
+    [Serializable]
+    public class PrecisionDigitsParameter : LongParameter, IPrecisionParameter
+    {
+        private DisplayPrecisionType m_precisionType;
+
+        public PrecisionDigitsParameter()
+        {
+        }
+
+        public PrecisionDigitsParameter(string displayName, DisplayPrecisionType precisionType, long digits)
+            : base(displayName, digits, ParameterSetValues.Between(0, 20))
+        {
+            m_precisionType = precisionType;
+        }
+
+        public DisplayPrecisionType PrecisionType
+        {
+            get { return m_precisionType; }
+        }
+
+        IPrecisionInfo IPrecisionParameter.Value
+        {
+            get { return new PrecisionInfo(m_precisionType, Value); }
+            set
+            {
+                if (value != null)
+                {
+                    m_precisionType = value.PrecisionType;
+                    Value = value.Digits;
+                }
+            }
+        }
+
+        IPrecisionInfo IPrecisionParameter.DefaultValue
+        {
+            get { return new PrecisionInfo(m_precisionType, DefaultValue); }
+            set
+            {
+                if (value != null)
+                {
+                    DefaultValue = value.Digits;
+                }
+            }
+        }
+
+        public bool Equals(IPrecisionParameter other)
+        {
+            return Equals((IParameter)other);
+        }
+
+        /// <summary>Same digits (see LongParameter) and the same format type.</summary>
+        public override bool Equals(IParameter other)
+        {
+            PrecisionDigitsParameter p = other as PrecisionDigitsParameter;
+            return p != null && base.Equals(other) && p.m_precisionType == m_precisionType;
+        }
+
+        IPrecisionParameter IPrecisionParameter.Clone()
+        {
+            return (IPrecisionParameter)MakeClone();
+        }
+
+        protected override IParameter MakeClone()
+        {
+            PrecisionDigitsParameter p = new PrecisionDigitsParameter();
+            p.CopyFrom(this);
+            return p;
+        }
+
+        public override void CopyFrom(IParameter source)
+        {
+            base.CopyFrom(source);
+            PrecisionDigitsParameter p = source as PrecisionDigitsParameter;
+            if (p != null)
+            {
+                m_precisionType = p.m_precisionType;
+            }
+        }
+    }
+
+    /// <summary>
     /// Display precisions chosen per value type and unit. Each is a PrecisionParameter stored under
     /// Key(value type, unit); a pair with no parameter of its own takes the PrecisionLibrary's.
     /// </summary>
@@ -76,8 +161,25 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     {
         private const string KeyPrefix = "Precision";
 
+        // The x-axis precisions the display settings edit by digits: Key(value type, unit) of each.
+        public const string KeyXChromScanNumberDigits = "Precision_2_2";
+        public const string KeyXChromMinutesDigits = "Precision_2_3";
+        public const string KeyXChromSecondsDigits = "Precision_2_4";
+        public const string KeyXMsMzDigits = "Precision_5_10";
+        private const string KeyXMsMassDigits = "Precision_6_9";
+
+        /// <summary>
+        /// The x-axis digits of chromatograms (retention time in scan numbers, minutes, seconds)
+        /// and spectra (m/z, mass), starting from the PrecisionLibrary's precisions; every other
+        /// pair takes the library's until one is set.
+        /// </summary>
         public PSetPrecision()
         {
+            AddDigits(KeyXChromScanNumberDigits, "Scan number digits", 0);
+            AddDigits(KeyXChromMinutesDigits, "Retention time digits (min)", 2);
+            AddDigits(KeyXChromSecondsDigits, "Retention time digits (s)", 1);
+            AddDigits(KeyXMsMzDigits, "m/z digits", 4);
+            AddDigits(KeyXMsMassDigits, "Mass digits", 4);
         }
 
         public PSetPrecision(PSetPrecision source)
@@ -113,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public void SetPrecisionInfo(DataValueType dvType, DataUnit units, IPrecisionInfo info)
         {
             string key = Key(dvType, units);
-            PrecisionParameter p = GetParameter(key) as PrecisionParameter;
+            IPrecisionParameter p = GetParameter(key) as IPrecisionParameter;
             if (p == null)
             {
                 p = new PrecisionParameter();
@@ -121,6 +223,63 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 AddParameter(key, p);
             }
             p.Value = info == null ? null : info.Clone();
+        }
+
+        public long XChromScanNumbersPrecisionDigits
+        {
+            get { return this.Get<long>(KeyXChromScanNumberDigits); }
+            set { this.Set(KeyXChromScanNumberDigits, value); }
+        }
+
+        public DisplayPrecisionType XChromScanNumbersPrecisionType
+        {
+            get { return ((PrecisionDigitsParameter)GetParameter(KeyXChromScanNumberDigits)).PrecisionType; }
+        }
+
+        public long XChromMinutesPrecisionDigits
+        {
+            get { return this.Get<long>(KeyXChromMinutesDigits); }
+            set { this.Set(KeyXChromMinutesDigits, value); }
+        }
+
+        public DisplayPrecisionType XChromMinutesPrecisionType
+        {
+            get { return ((PrecisionDigitsParameter)GetParameter(KeyXChromMinutesDigits)).PrecisionType; }
+        }
+
+        public long XChromSecondsPrecisionDigits
+        {
+            get { return this.Get<long>(KeyXChromSecondsDigits); }
+            set { this.Set(KeyXChromSecondsDigits, value); }
+        }
+
+        public DisplayPrecisionType XChromSecondsPrecisionType
+        {
+            get { return ((PrecisionDigitsParameter)GetParameter(KeyXChromSecondsDigits)).PrecisionType; }
+        }
+
+        public long XMsMzPrecisionDigits
+        {
+            get { return this.Get<long>(KeyXMsMzDigits); }
+            set { this.Set(KeyXMsMzDigits, value); }
+        }
+
+        public long XMsMassPrecisionDigits
+        {
+            get { return this.Get<long>(KeyXMsMassDigits); }
+            set { this.Set(KeyXMsMassDigits, value); }
+        }
+
+        /// <summary>A digits parameter under key, starting from the library's precision for its pair (else fallbackDigits).</summary>
+        private void AddDigits(string key, string displayName, long fallbackDigits)
+        {
+            DataValueType dvType;
+            DataUnit units;
+            ParseKey(key, out dvType, out units);
+            IPrecisionInfo info = PrecisionLibrary.GetPrecision(dvType, units);
+            SetParameter(key, info == null
+                ? new PrecisionDigitsParameter(displayName, DisplayPrecisionType.DP_FFormatPrecision, fallbackDigits)
+                : new PrecisionDigitsParameter(displayName, info.PrecisionType, info.Digits));
         }
 
         public new IPSetPrecision Clone()

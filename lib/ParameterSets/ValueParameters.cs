@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
@@ -537,6 +538,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     [Serializable]
     public class EnumParameter<T> : ValueParameter<T>, IEnumParameter<T> where T : struct
     {
+        // The members the value is restricted to, in the order offered; null when any member is allowed.
+        private T[] m_valueChoices;
+
         public EnumParameter()
         {
         }
@@ -544,6 +548,26 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public EnumParameter(string displayName, T defaultValue)
             : base(displayName, defaultValue)
         {
+        }
+
+        /// <summary>A parameter whose value must be one of valueChoices, offered in that order.</summary>
+        public EnumParameter(string displayName, T defaultValue, T[] valueChoices)
+            : base(displayName, defaultValue)
+        {
+            m_valueChoices = valueChoices == null ? null : (T[])valueChoices.Clone();
+        }
+
+        /// <summary>True when the value must be one of ValueChoices.</summary>
+        public bool RestrictValueToChoices
+        {
+            get { return m_valueChoices != null; }
+        }
+
+        /// <summary>The values offered, in order: the restricted choices, else every value of the enum (an
+        /// alias adds no second entry).</summary>
+        public T[] ValueChoices
+        {
+            get { return m_valueChoices != null ? (T[])m_valueChoices.Clone() : ((T[])Enum.GetValues(typeof(T))).Distinct().ToArray(); }
         }
 
         public Type EnumType
@@ -556,6 +580,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (!(value is T))
             {
                 return false;
+            }
+            if (m_valueChoices != null)
+            {
+                return Array.IndexOf(m_valueChoices, (T)value) >= 0;
             }
             if (Enum.IsDefined(typeof(T), value))
             {
@@ -594,6 +622,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             EnumParameter<T> p = new EnumParameter<T>();
             p.CopyFrom(this);
             return p;
+        }
+
+        public override void CopyFrom(IParameter source)
+        {
+            base.CopyFrom(source);
+            EnumParameter<T> p = source as EnumParameter<T>;
+            if (p != null)
+            {
+                m_valueChoices = p.m_valueChoices == null ? null : (T[])p.m_valueChoices.Clone();
+            }
         }
 
         protected override bool CheckValue(T value, out string message)
