@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Diagnostics;
-using Agilent.MassMelvavelmetry.DataAnalysis.Helpers;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
@@ -120,7 +119,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     /// </summary>
     /// <param name="row">The row that might be deleted.</param>
     /// <returns>AppCommand held in AppCommandContext.RowChanging</returns>
-    internal override Helpers.AppCommandBase CreateDeleteRowCommand( DataRow row )
+    internal override AppCommandBase CreateDeleteRowCommand( DataRow row )
     {
       // The ID columns must hold Int16 values; unboxing any other type throws
       // InvalidCastException.
@@ -137,7 +136,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     /// <param name="column">The column to be set.</param>
     /// <param name="proposedValue">The proposed column value.</param>
     /// <returns>AppCommand held in AppCommandContext.RowChanging</returns>
-    internal override Helpers.AppCommandBase CreateSetColumnCommand( DataRow row, DataColumn column, object proposedValue )
+    internal override AppCommandBase CreateSetColumnCommand( DataRow row, DataColumn column, object proposedValue )
     {
       AppCommandBase command;
 
@@ -764,6 +763,42 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       
       // Reached only when no exception escaped.
       this.AcceptChanges();
+    }
+
+    /// <summary>
+    /// Merges analysis results into the batch: their rows, keyed as rows of this batch, update
+    /// the rows with the same keys and add the others. This is not recorded for undo.
+    /// </summary>
+    /// <param name="results">Results of an analysis of the batch</param>
+    /// <param name="batchId">Batch identification</param>
+    public void MergeResults( QuantitationDataSet results, Int16 batchId )
+    {
+      lock( this.LockObject )
+      {
+        if( !batchFiles.Contains( batchId ) )
+        {
+          throw new ApplicationCommandException( ExceptionMessages.BatchNotFound );
+        }
+        QuantitationDataSet copy = (QuantitationDataSet)results.Copy();
+        copy.EnforceConstraints = false;
+        foreach( DataTable table in copy.Tables )
+        {
+          foreach( DataRow row in table.Select() )
+          {
+            row[ SchemaConsts.BatchBatchID ] = batchId;
+          }
+        }
+        try
+        {
+          this.SelfChanging = true;
+          this.Merge( copy, false, MissingSchemaAction.Ignore );
+        }
+        finally
+        {
+          this.SelfChanging = false;
+        }
+        batchFiles[ batchId ].SetDirty( true );
+      }
     }
 
     /// <summary>

@@ -9,6 +9,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
   public abstract class RowIdBase
   {
     /// <summary>
+    /// An ID that names no row, e.g. no compound selected.
+    /// </summary>
+    public const short NullId = -1;
+
+    /// <summary>
     /// The base key holds batch and sample; subclasses add the remaining key fields and act on the
     /// data set.
     /// </summary>
@@ -45,6 +50,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
   public sealed class CalibrationRowId : RowIdBase
   {
+    private short compoundId;
+    private short levelId;
+
     public CalibrationRowId( short batch, short sample, 
       short compound, short level ) : base( batch, sample )
     {

@@ -5,8 +5,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitation;
-using Agilent.MassMelvavelmetry.DataAnalysis.AcquisitionData;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Properties;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative

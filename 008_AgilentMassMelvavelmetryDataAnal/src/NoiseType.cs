@@ -35,5 +35,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("NoiseType_Asp_137")] Asp_137 = 5,
         [DisplayTextResourceAttribute("NoiseType_Asp_521")] Asp_521 = 6,
         [DisplayTextResourceAttribute("NoiseType_Multiplier")] Multiplier = 7,
+        // Part 058 defaults an unknown noise type name to ISTD.
+        [DisplayTextResourceAttribute("NoiseType_ISTD")] ISTD = 8,
   		}
 	}

@@ -14,5 +14,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		Isotope			= 3,
 		MultiSpectrum	= 4,
 		MultiIsotope	= 5,
+		// Run modes the data-access wrapper (033) tells primary data and tune-step data by;
+		// numbered after the stored ones.
+		Custom			= 6,
+		Thermo			= 7,
+		Parallel		= 8,
+		Tune			= 9,
+		ArKgAutoTune	= 10,
 	}
 }

@@ -31,6 +31,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         // QC Level
         QCLevel1 = 0x0103000E,
         QCLevel2 = 0x0103000F,
-        QCLevel3 = 0x01030010
+        QCLevel3 = 0x01030010,
+
+        // Categories the worktable configuration (part 070) names that no check above stands for.
+        QCConc = 0x01040011,
+        NAComp = 0x01030012,
+        ISTDWash = 0x010A0013
     }
 }

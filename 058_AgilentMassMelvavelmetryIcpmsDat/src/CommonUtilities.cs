@@ -1,6 +1,5 @@
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Runtime;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using System.IO;
@@ -13,9 +12,7 @@ using System.Linq;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.DataAccess.MethodDataStore;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Runtime;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

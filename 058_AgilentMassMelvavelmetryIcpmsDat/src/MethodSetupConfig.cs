@@ -171,7 +171,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // value is ignored.
             get
             {
-                string defaultMode = AnalysisMode.Timechart.ToString();
+                string defaultMode = nameof(AnalysisMode.Timechart);
 
                 // With the chromato option, the configured mode is used if it parses as an
                 // AnalysisMode name. Any other value, including an empty one, falls back to
@@ -186,7 +186,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     catch
                     {
-                        defaultMode = AnalysisMode.Chromatogram.ToString();
+                        defaultMode = nameof(AnalysisMode.Chromatogram);
                     }
                 }
 

@@ -5,9 +5,7 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 
-using Agilent.MassMelvavelmetry.DataAccess.MethodDataStore;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Runtime;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -29,7 +29,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("QCCategory_DilStd")]              DilStd,
         [DisplayTextResource("QCCategory_Background")]          Background,
         [DisplayTextResource("QCCategory_SQCalib")]             SQCalib,
-        [DisplayTextResource("QCCategory_IsoCalib")]            IsoCalib
+        [DisplayTextResource("QCCategory_IsoCalib")]            IsoCalib,
+        // The category of a sample type that has none (023 IcpBatchUtilities).
+        [DisplayTextResource("QCCategory_None")]                None
     }
 
     /// <summary>
@@ -68,7 +70,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// Minutes is 0; a window value means a time span or a percentage depending on this choice.
         /// </summary>
         [DisplayTextResource("RTRecognitionWindowUnits_Minutes")]          Minutes,
-        [DisplayTextResource("RTRecognitionWindowUnits_Percent")]          Percent
+        [DisplayTextResource("RTRecognitionWindowUnits_Percent")]          Percent,
+        [DisplayTextResource("RTRecognitionWindowUnits_Seconds")]          Seconds
     }
 
     /// <summary>
@@ -89,7 +92,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("RefValue_MDL")]                      MDL,
         [DisplayTextResource("RefValue_CRDL")]                     CRDL,
         [DisplayTextResource("RefValue_PrepBlankConc")]            PrepBlankConc,
-        [DisplayTextResource("RefValue_ReferenceSampleConc")]      ReferenceSampleConc
+        [DisplayTextResource("RefValue_ReferenceSampleConc")]      ReferenceSampleConc,
+        // Named expected values shared between sample types (023 QCDataSetWrapper).
+        [DisplayTextResource("RefValue_Blank")]                    Blank,
+        [DisplayTextResource("RefValue_Uncalibrated")]             Uncalibrated,
+        [DisplayTextResource("RefValue_Spike1")]                   Spike1,
+        [DisplayTextResource("RefValue_Spike2_Mass_ng_L")]         Spike2_Mass_ng_L,
+        [DisplayTextResource("RefValue_Spike2_ppm")]               Spike2_ppm
     }
 
     /// <summary>

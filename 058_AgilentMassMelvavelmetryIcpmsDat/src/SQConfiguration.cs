@@ -4,7 +4,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using System.Diagnostics;
     using System.IO;
 	using System.Xml;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Icpms.Instrument;
 
 	public class SQConfiguration
 	{

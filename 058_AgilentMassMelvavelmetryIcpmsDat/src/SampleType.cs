@@ -35,6 +35,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SampleType_QC2")]                QC2,
         [DisplayTextResource("SampleType_QC3")]                QC3,
         [DisplayTextResource("SampleType_CalVrfy")]            CalVrfy,
+        // Sample types the batch utilities (023) tell standards and blanks by.
+        [DisplayTextResource("SampleType_Blank")]              Blank,
+        [DisplayTextResource("SampleType_Std")]                Std,
+        [DisplayTextResource("SampleType_Tune")]               Tune,
+        [DisplayTextResource("SampleType_ISTD")]               ISTD,
+        [DisplayTextResource("SampleType_ISTD_Check")]         ISTD_Check,
+        [DisplayTextResource("SampleType_GlobalISTD")]         GlobalISTD,
     };
 
     #endregion

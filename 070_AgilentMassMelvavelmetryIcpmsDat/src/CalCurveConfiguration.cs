@@ -145,10 +145,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 AppConfiguration conf = AppConfiguration.GetUserConfiguration();
                 string val = conf == null ? string.Empty : conf.GetString(GroupName, CalSectionName, SettingName.ApplyISTDChangeScope);
-                // An unset or empty value falls back to the name of ISTDScope.CurrentSample.
+                // An unset or empty value falls back to the name of ISTDScope.Sample.
                 // Callers get an enum name as a string, so whatever is stored must parse back to
                 // that enum.
-                return !String.IsNullOrEmpty(val) ? val : ISTDScope.CurrentSample.ToString();
+                return !String.IsNullOrEmpty(val) ? val : ISTDScope.Sample.ToString();
             }
             set
             {

@@ -406,7 +406,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                     return WorktableConfiguration.GetColumnCaption(
                             SchemaConsts.RelationFkTargetCompoundPeak,
                             Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.RetentionTime);
-            case ChromatogramPeakLabelType.CalculatedConcentration:
+            case ChromatogramPeakLabelType.SampleConcentration:
                     return WorktableConfiguration.GetColumnCaption(
                             SchemaConsts.RelationFkTargetCompoundPeak,
                             Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.CalculatedConcentration);
@@ -485,11 +485,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                 string settingValue = ((config != null) ? config.GetString(GroupName, SectionName, SettingName.ChromSpecPaneMode) : string.Empty);
 
                 // A missing value, an empty one or an absent configuration all fall back to
-                // SpectrumBelowCursor.
+                // ChromSpec.
                 if (!String.IsNullOrEmpty(settingValue)) {
                     return settingValue;
                 }
-                return PaneMode.SpectrumBelowCursor.ToString();
+                return PaneMode.ChromSpec.ToString();
             }
             set {
                 // With no user configuration the new mode is dropped without notice.

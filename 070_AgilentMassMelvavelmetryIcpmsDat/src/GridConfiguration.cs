@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using QuantUtils;
 using System.Resources;
 using System.Reflection;
 using System.Text;
@@ -431,7 +430,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 settingString.AppendFormat(SettingName.SampleType_Hidden, sampleType);
                 // The local TableSettings setting "SampleType.{name}.Hidden" defaults to false
                 // when it is missing or there is no local configuration.
-                return (configuration == null ? false : configuration.GetValue<bool>(GroupName, LocalSectionName, settingString.ToString(), false));
+                return (configuration == null ? false : configuration.GetValue(GroupName, LocalSectionName, settingString.ToString(), false));
             }
             catch
             {
@@ -451,7 +450,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 AppConfiguration configuration = AppConfiguration.GetLocalConfiguration();
                 StringBuilder settingString = new StringBuilder();
                 settingString.AppendFormat(SettingName.SampleType_Caption, sampleType);
-                string caption = (configuration == null ? null : configuration.GetValue<string>(GroupName, LocalSectionName, settingString.ToString(), null));
+                string caption = (configuration == null ? null : configuration.GetValue(GroupName, LocalSectionName, settingString.ToString(), null));
                 if (caption == null)
                 {
                     // Enum.Parse is case-sensitive. A name that is not a member throws, and the

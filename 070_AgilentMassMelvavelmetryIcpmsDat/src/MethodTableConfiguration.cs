@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -272,7 +271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // When nothing is stored, the comma-separated list from the resources is used,
                     // so users get the built-in units until they save their own.
-                    value = Resources.ConcentrationUnits;
+                    value = Properties.Resources.ConcentrationUnits;
                 }
                 return value.Split(new char[] { ',' });
             }
@@ -311,7 +310,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public static string GetCellTextNoIstd
         {
-            get { return Resources.CellText_NoIstd; }
+            get { return Properties.Resources.CellText_NoIstd; }
         }
 
         /// <summary>
@@ -320,7 +319,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public static string GetCellTextNoQulifier
         {
-            get { return Resources.CellText_NoQulifier; }
+            get { return Properties.Resources.CellText_NoQulifier; }
         }
 
         #region Full quantification caption
@@ -406,7 +405,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public static string PromptOpenStandardDataOneMore
         {
-            get { return Resources.Prompt_OpenStandardDataOneMore; }
+            get { return Properties.Resources.Prompt_OpenStandardDataOneMore; }
         }
 
         /// <summary>
@@ -417,7 +416,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public static string DisplayIntegrationParam
         {
             get
-            { return Resources.Display_IntegrationParam; }
+            { return Properties.Resources.Display_IntegrationParam; }
         }
 
 
@@ -430,9 +429,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Only the two known titles are localized. Any other title falls back to its enum
             // name.
             if (title == QCActionTitle.FirstQCCheck)
-                return Resources.FirstQCErrorCaption;
+                return Properties.Resources.FirstQCErrorCaption;
             else if (title == QCActionTitle.SecondQCCheck)
-                return Resources.SecondQCErrorCaption;
+                return Properties.Resources.SecondQCErrorCaption;
             else
                 return title.ToString();
         }

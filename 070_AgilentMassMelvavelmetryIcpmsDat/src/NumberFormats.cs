@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 
-using Agilent.ChemSW.Utilities;
 
 using Schema = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -278,7 +277,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Ratios can span many orders of magnitude, so they use scientific notation instead of
             // a fixed number of decimals.
-            AddFormats(NumericColumnCategory.IR, IRFormat, new string[] {
+            AddFormats(NumericColumnCategory.IsotopeRatio, IRFormat, new string[] {
 					Schema.IRDenominator.Ratio,
 					Schema.IRReplicate.Ratio
 			}, m_formats);
@@ -362,7 +361,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }, m_formats);
 
             //for abundance in flags
-            AddFormats(NumericColumnCategory.Abundance, AbundanceFormat, new string[] {
+            AddFormats(NumericColumnCategory.IRAbundance, AbundanceFormat, new string[] {
                                                           Schema.TargetCompound.IRAbundance,
                                                           "Abundance"
                 }, m_formats);
@@ -501,8 +500,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     case NumericColumnCategory.WeightOrValume:
                         columnFormat = WeightOrValumeFormat;
 						break;
-					// Categories without their own case, such as IR, ISTDRatio, CpsOrCount,
-					// Abundance and MBCC, fall back to "R" here even though the static constructor
+					// Categories without their own case, such as IsotopeRatio, ISTDRatio, CpsOrCount,
+					// IRAbundance and MBCC, fall back to "R" here even though the static constructor
 					// registers them with their own defaults.
 					default:
 						columnFormat = UnknownFormat;
@@ -548,7 +547,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             //if the instrument type is specific, we look for the fomat the instrument is using
             //if it is found, use it, if not, we continue the normal procedure
 
-            if (instrumentType != InstrumentType.Undefined)
+            if (instrumentType != InstrumentType.Unspecified)
             {
                 StringBuilder colummname = new StringBuilder(instrumentType.ToString());
                 colummname.Append(".");

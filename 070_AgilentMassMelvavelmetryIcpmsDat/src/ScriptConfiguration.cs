@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Environment;
 using System.IO;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -1422,7 +1422,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // while the user has never stored a value for that category.
             bool isQCEffective = true;
 
-            if (name == OutlierColumns.ISTDRecoveryPercent.ToString() || name == OutlierColumns.QCConc.ToString())
+            if (name == OutlierColumns.IstdRecoveryPercent.ToString() || name == OutlierColumns.QCConc.ToString())
             {
                 isQCEffective = false; // Disabled by default
             }
@@ -1468,19 +1468,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // handed to callers.
             switch (category)
             {
-                case OutlierColumns.Background:
+                case OutlierColumns.BKG:
                     return (0);
-                case OutlierColumns.Isotope:
+                case OutlierColumns.ISOTOPE:
                     return (1);
-                case OutlierColumns.Oxide:
+                case OutlierColumns.OXIDE:
                     return (2);
-                case OutlierColumns.DCharge:
+                case OutlierColumns.DCHARGE:
                     return (3);
-                case OutlierColumns.Hydride:
+                case OutlierColumns.HYDRIDE:
                     return (4);
-                case OutlierColumns.Dimer:
+                case OutlierColumns.DIMER:
                     return (5);
-                case OutlierColumns.Argide:
+                case OutlierColumns.ARGIDE:
                     return (6);
                 case OutlierColumns.ISTDWash:
                     return (7);
@@ -1497,7 +1497,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <returns></returns>
         public static bool IsFQOutlier(OutlierColumns category)
         {
-            // These eight categories are the ones GetOutlierEnabled and the FQ colour settings
+            // These categories are the ones GetOutlierEnabled and the FQ colour settings
             // deal with. Every other category, including the ones with IDs in GetOutlierID,
             // returns false.
             switch (category)
@@ -1505,8 +1505,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case OutlierColumns.QCConc:
                 case OutlierColumns.NAComp:
                 case OutlierColumns.CurveFitR:
-                case OutlierColumns.ISTDRecoveryPercent:
-                case OutlierColumns.QCLevel:
+                case OutlierColumns.IstdRecoveryPercent:
+                case OutlierColumns.QCLevel1:
+                case OutlierColumns.QCLevel2:
+                case OutlierColumns.QCLevel3:
                 case OutlierColumns.CountRSD:
                 case OutlierColumns.BlankConcCheck:
                 case OutlierColumns.CalibConc:

@@ -192,7 +192,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_OutlierSetup")]
         OutlierSetup,
         [DisplayTextResource("MethodEditTaskMode_GlobalsSetup")]
-        GlobalsSetup
+        GlobalsSetup,
+        [DisplayTextResource("MethodEditTaskMode_ExpressCalibration")]
+        ExpressCalibration,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantEnterParameter")]
+        FullQuantEnterParameter,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantReviewResults")]
+        FullQuantReviewResults,
+        [DisplayTextResource("MethodEditTaskMode_Advanced")]
+        Advanced
     }
     /// <summary>
     /// Tab text comes from these resource keys; member order sets the default underlying values, so

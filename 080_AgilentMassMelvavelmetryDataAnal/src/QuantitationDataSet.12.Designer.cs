@@ -209,6 +209,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 base.Columns.Add(this.columnSelectedMZ);
                 this.columnSignalType = new global::System.Data.DataColumn("SignalType", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnSignalType);
+                base.Columns.Add(new global::System.Data.DataColumn("SignalName", typeof(string), null, global::System.Data.MappingType.Element));
+                base.Columns.Add(new global::System.Data.DataColumn("SignalInstance", typeof(int), null, global::System.Data.MappingType.Element));
                 this.columnSmoothing = new global::System.Data.DataColumn("Smoothing", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnSmoothing);
                 this.columnSmoothingFunctionWidth = new global::System.Data.DataColumn("SmoothingFunctionWidth", typeof(int), null, global::System.Data.MappingType.Element);

@@ -784,6 +784,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                     this[this.tableBatch.UserDefinedColumn] = value;
                 }
             }
+
+            public global::System.DateTime SamplingDateTime { get { return (global::System.DateTime)this["SamplingDateTime"]; } set { this["SamplingDateTime"] = value; } }
+            public double ISTDDilution { get { return (double)this["ISTDDilution"]; } set { this["ISTDDilution"] = value; } }
+            public string ExpectedBarcode { get { return (string)this["ExpectedBarcode"]; } set { this["ExpectedBarcode"] = value; } }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public string AcqKeyword {

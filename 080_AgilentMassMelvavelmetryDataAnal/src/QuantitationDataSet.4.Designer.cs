@@ -87,6 +87,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 base.Columns.Add(this.columnTotalSampleAmount);
                 this.columnUserDefined = new global::System.Data.DataColumn("UserDefined", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnUserDefined);
+                base.Columns.Add(new global::System.Data.DataColumn("SamplingDateTime", typeof(global::System.DateTime), null, global::System.Data.MappingType.Element));
+                base.Columns.Add(new global::System.Data.DataColumn("ISTDDilution", typeof(double), null, global::System.Data.MappingType.Element));
+                base.Columns.Add(new global::System.Data.DataColumn("ExpectedBarcode", typeof(string), null, global::System.Data.MappingType.Element));
                 this.columnAcqKeyword = new global::System.Data.DataColumn("AcqKeyword", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnAcqKeyword);
                 this.columnAnalysisMode = new global::System.Data.DataColumn("AnalysisMode", typeof(string), null, global::System.Data.MappingType.Element);

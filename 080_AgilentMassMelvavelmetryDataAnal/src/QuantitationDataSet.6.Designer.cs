@@ -827,6 +827,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 }
             }
 
+            public event global::System.Data.DataColumnChangeEventHandler ISTDConcentrationChanged {
+                add { this._ISTDConcentrationChanged += value; this._changedDelegateTable["ISTDConcentration"] = this._ISTDConcentrationChanged; }
+                remove { this._ISTDConcentrationChanged -= value; this._changedDelegateTable["ISTDConcentration"] = this._ISTDConcentrationChanged; }
+            }
+
+            public event global::System.Data.DataColumnChangeEventHandler NeutralLossGainChanged {
+                add { this._NeutralLossGainChanged += value; this._changedDelegateTable["NeutralLossGain"] = this._NeutralLossGainChanged; }
+                remove { this._NeutralLossGainChanged -= value; this._changedDelegateTable["NeutralLossGain"] = this._NeutralLossGainChanged; }
+            }
+
+            public event global::System.Data.DataColumnChangeEventHandler UncertaintyRelativeOrAbsoluteChanged {
+                add { this._UncertaintyRelativeOrAbsoluteChanged += value; this._changedDelegateTable["UncertaintyRelativeOrAbsolute"] = this._UncertaintyRelativeOrAbsoluteChanged; }
+                remove { this._UncertaintyRelativeOrAbsoluteChanged -= value; this._changedDelegateTable["UncertaintyRelativeOrAbsolute"] = this._UncertaintyRelativeOrAbsoluteChanged; }
+            }
+
             public event global::System.Data.DataColumnChangeEventHandler ISTDConcentrationChanging {
                 add {
                     this._ISTDConcentrationChanging += value;

@@ -56,6 +56,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 }
             }
             private global::System.Data.DataColumnChangeEventHandler _LevelConcentrationChanged;
+            private global::System.Data.DataColumnChangeEventHandler _LevelConcentrationChanging;
+
+            public event global::System.Data.DataColumnChangeEventHandler LevelConcentrationChanging {
+                add { this._LevelConcentrationChanging += value; this._changingDelegateTable["LevelConcentration"] = this._LevelConcentrationChanging; }
+                remove { this._LevelConcentrationChanging -= value; this._changingDelegateTable["LevelConcentration"] = this._LevelConcentrationChanging; }
+            }
             private global::System.Data.DataColumnChangeEventHandler _LevelEnableChanged;
             private global::System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changingDelegateTable;
             private global::System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changedDelegateTable;

@@ -1901,6 +1901,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                     this[this.tableTargetCompound.SignalTypeColumn] = value;
                 }
             }
+
+            public string SignalName { get { return (string)this["SignalName"]; } set { this["SignalName"] = value; } }
+            public bool IsSignalNameNull() { return this.IsNull("SignalName"); }
+            public int SignalInstance { get { return (int)this["SignalInstance"]; } set { this["SignalInstance"] = value; } }
+            public bool IsSignalInstanceNull() { return this.IsNull("SignalInstance"); }
         }
     }
 }

@@ -31,5 +31,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       /// </summary>
       [DisplayTextResource ("SampleType_Response_Check")]
       ResponseCheck,
+      [DisplayTextResource("SampleType_Std_Addition")]
+      StdAddition,
+      [DisplayTextResource("SampleType_Sample")]
+      Unknown = Sample,
+      [DisplayTextResource("SampleType_Calibration")]
+      Standard = Calibration,
+      [DisplayTextResource("SampleType_Calibration")]
+      ZeroCalibration = Calibration,
+      [DisplayTextResource("SampleType_QC")]
+      QCCheckStd = QC,
    } 
 }

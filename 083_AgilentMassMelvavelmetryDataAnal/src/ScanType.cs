@@ -28,5 +28,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       /// </summary>
       [DisplayTextResource("ScanType_Ms2SIM")]
       Ms2SIM,
+      [DisplayTextResource("ScanType_DAD_SIM")]
+      DAD_SIM,
+      [DisplayTextResource("ScanType_DAD_MRM")]
+      DAD_MRM,
+      [DisplayTextResource("ScanType_Ms1Scan")]
+      FullScan = Ms1Scan,
    }
 }

@@ -56,6 +56,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResource("MSLevel_MS")] MS = 1,
         [DisplayTextResource("MSLevel_MS")] MSOnly = 1,
         [DisplayTextResource("MSLevel_MSMS")] MSMS = 2,
+        // Spelling part 058 uses for a scan type of no known level: no level given, as All.
+        [DisplayTextResource("MSLevel_All")] Unspecified = 0,
     }
 
     /// <summary>Ion polarity (SharedMSConstants.IonPolarity_*); Mixed also stands for "any polarity".</summary>
