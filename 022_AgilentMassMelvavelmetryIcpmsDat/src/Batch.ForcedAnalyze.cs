@@ -3,12 +3,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
     using System;
     using System.Collections.Generic;
 
-    using Agilent.MassMelvavelmetry.DataAccess;
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Compliance;
-    using Agilent.MassMelvavelmetry.Icpms.DataAccessWrapper;
-    using Agilent.MassMelvavelmetry.Icpms.QCDataSet;
     using System.Diagnostics;
 
     public partial class Batch

@@ -8,15 +8,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Compliance;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SSRule;
-    using Agilent.MassMelvavelmetry.DataAccess;
     using Agilent.MassMelvavelmetry.Icpms;
-    using Agilent.MassMelvavelmetry.Icpms.DataAccessWrapper;
-    using Agilent.MassMelvavelmetry.Icpms.QCDataSet;
-    using Agilent.Atomics.ICPMSQuantUtils;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
 
-    using Agilent.MassMelvavelmetry.Icpms.EquationParser;
 
     public partial class Batch
     {

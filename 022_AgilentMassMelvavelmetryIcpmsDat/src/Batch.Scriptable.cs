@@ -2,7 +2,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 {
     using System;
 
-    using Agilent.MassMelvavelmetry.DataAccess;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.Icpms;
 

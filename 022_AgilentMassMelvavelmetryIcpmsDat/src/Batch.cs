@@ -6,20 +6,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
     using System.Diagnostics;
     using System.Text;
 
-    using Agilent.MassMelvavelmetry.DataAccess;
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Compliance;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SSRule;
     using Agilent.MassMelvavelmetry.Icpms;
-    using Agilent.MassMelvavelmetry.Icpms.DataAccessWrapper;
-    using Agilent.MassMelvavelmetry.Icpms.QCDataSet;
-    using Agilent.Atomics.ICPMSQuantUtils;
 
-    using Agilent.MassMelvavelmetry.Icpms.EquationParser;
 
     using SystemBase = System.Object;
-    using Agilent.MassMelvavelmetry.Icpms.Calibration;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
     using System.Data.Common;
 

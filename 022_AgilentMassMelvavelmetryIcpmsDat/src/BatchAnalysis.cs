@@ -5,31 +5,12 @@ using System.Data;
 using System.Diagnostics;
 
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.BaseCommon;
-using Agilent.MassMelvavelmetry.CommandContext;
-using Agilent.MassMelvavelmetry.CoreDefinitions;
 
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
 
-using Agilent.MassMelvavelmetry.DataAnalysis.Compliance;
-using Agilent.MassMelvavelmetry.DataAnalysis.CurveFit;
-using Agilent.MassMelvavelmetry.DataAnalysis.DataAccess;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CurveFit;
-
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Integrator;
-
-
-
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analyte;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Calibration;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Calibration.Correction;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Calibration.Istd;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Calibration.QuantUtils;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Calibration.SemiqEngine;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.SpecQuant;
 
 
 
@@ -37,7 +18,10 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.SpecQuant;
 
 
 
-using Agilent.MassMelvavelmetry.DataAnalysis.CoreTypes;
+
+
+
+
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Text;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Automation;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 {

@@ -6,11 +6,7 @@ using System.Text;
 using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Chromatography;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.QuantSem;
-using Agilent.MassMelvavelmetry.Icpms.QuantCommon;
-using Agilent.MassMelvavelmetry.Icpms.CalibMath;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
 using Agilent.MassMelvavelmetry.Icpms;
 
@@ -2027,7 +2023,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			// Do not do anything if this is an ISTD or the blank compound
 			// does not have the offset set to calibrated blank IR ratios
 			if (this.IsISTD ||
-				Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CurveFitOrigin.Blank.ToString() != this.compoundRow.CurveFitOrigin)
+				!Enum.IsDefined(typeof(CurveFitOrigin), this.compoundRow.CurveFitOrigin) ||
+				CurveFitOrigin.Blank != (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), this.compoundRow.CurveFitOrigin))
 			{
 				return;
 			}

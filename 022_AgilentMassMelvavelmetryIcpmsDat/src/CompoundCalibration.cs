@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using System.Diagnostics;
 
-using Agilent.MassMelvavelmetry.Bio.ZenveDex.Icpms.IcpBatchUtilities;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
 using System.Data;
 

@@ -11,7 +11,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
     {
         Initialized,
         Processed,
-        Dirty
+        Dirty,
+        Error
     }
 
     /// <summary>

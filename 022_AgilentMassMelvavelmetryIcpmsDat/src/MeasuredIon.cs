@@ -124,6 +124,93 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
       }
       return peaksInRange.ToArray();
     }
+
+    /// <summary>
+    /// Finds the peaks of this ion's chromatogram with its integrator; a manually integrated ion
+    /// keeps the one peak under its manual baseline. The list is kept for peak selection and
+    /// signal-to-noise. A failure is recorded as the integration message and thrown.
+    /// </summary>
+    public IChromPeakList FindPeaks() {
+      State = ProcessingState.Dirty;
+      OnFindPeaksStarting_();
+      try {
+        ClearQuantitationMessage();
+        IChromatogram chromatogram = GetChromatogram();
+        if ( manuallyIntegrated ) {
+          peakList = IntegrateBetween(chromatogram, xStart, yStart, xEnd, yEnd);
+          CacheManuallySelectedPeak();
+        }
+        else {
+          peakList = GetIntegrator().FindPeaks(chromatogram);
+        }
+        ComputeSignalToNoise(chromatogram);
+      }
+      catch ( Exception e ) {
+        TraceException("Peak finding failed", e);
+        peakList = null;
+        SetIntegrationMessage(e.Message);
+        throw new ApplicationException(Properties.Resources.Msg_IntegratorError, e);
+      }
+      OnFindPeaksCompleted_(peakList);
+      State = ProcessingState.Processed;
+      return peakList;
+    }
+
+    /// <summary>
+    /// Integrates the chromatogram from xStart to xEnd above the straight baseline from
+    /// (xStart, yStart) to (xEnd, yEnd), keeps that one peak as the user's peak and raises the
+    /// manual integration events. Equal start and end give a zero peak there.
+    /// </summary>
+    public void ManualIntegrate(double xStart, double yStart, double xEnd, double yEnd) {
+      try {
+        OnManualIntegrationStarting_(peakList, xStart, xEnd, yStart, yEnd);
+        ClearQuantitationMessage();
+        peakList = IntegrateBetween(GetChromatogram(), xStart, yStart, xEnd, yEnd);
+        UpdateOnManualPeakSelection(xStart, yStart, xEnd, yEnd);
+        TraceManualIntegrationDone();
+        OnManualIntegrationCompleted_(peakList);
+      }
+      catch ( Exception e ) {
+        HandleManualIntegrationError(e);
+      }
+    }
+
+    private static IChromPeakList IntegrateBetween(IChromatogram chromatogram, double xStart, double yStart, double xEnd, double yEnd) {
+      double[] x, y;
+      int first;
+      PeakDetector.GetXY(chromatogram, null, out x, out y, out first);
+      int s = -1, e = -1;
+      for ( int k = 0; k < x.Length; k++ ) {
+        if ( s < 0 && x[k] >= xStart ) s = k;
+        if ( x[k] <= xEnd ) e = k;
+      }
+      ChromPeak peak = new ChromPeak();
+      peak.StartX = xStart;
+      peak.EndX = xEnd;
+      peak.StartBaselineY = yStart;
+      peak.EndBaselineY = yEnd;
+      peak.CenterX = (xStart + xEnd) / 2;
+      peak.Width = xEnd - xStart;
+      peak.PeakType = PeakFlags.Normal;
+      if ( s >= 0 && e > s ) {
+        double slope = (xEnd > xStart) ? (yEnd - yStart) / (xEnd - xStart) : 0.0;
+        int apex = s;
+        for ( int k = s; k <= e; k++ ) if ( y[k] > y[apex] ) apex = k;
+        DetectedPeak measured = PeakDetector.Measure(x, y, s, apex, e, yStart + slope * (x[s] - xStart), yStart + slope * (x[e] - xStart));
+        peak.StartIndex = first + s;
+        peak.EndIndex = first + e;
+        peak.ValidIndices = true;
+        peak.StartY = y[s];
+        peak.EndY = y[e];
+        peak.MaxY = y[apex];
+        peak.Height = measured.Height;
+        peak.Area = measured.Area;
+        peak.CenterX = measured.CenterX;
+      }
+      ChromPeakList<ChromPeak> list = new ChromPeakList<ChromPeak>();
+      list.Add(peak);
+      return list;
+    }
     #endregion
 
     #region Implementation

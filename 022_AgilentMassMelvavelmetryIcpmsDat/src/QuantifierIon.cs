@@ -8,10 +8,8 @@ using QData = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDa
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 {
-    using Agilent.MassMelvavelmetry.DataAnalysis.Extraction;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ICPMSH5Wrapper;
 
     /// <summary>
     /// QuantifierIon extends <see cref="MeasuredIon" /> 

@@ -4,7 +4,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
 using System.Data;
-using Agilent.MassMelvavelmetry.Icpms.CommonUtil;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 {

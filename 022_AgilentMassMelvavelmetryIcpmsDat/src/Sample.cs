@@ -9,11 +9,7 @@ using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
-using Velmerio.Wwftw.Common.IcpQuantUtils;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Properties;
-using Velmerio.Icpms.Method.ISTD;
-using Velmerio.Icpms.Method.IIS;
-using Velmerio.Icpms.Method.ICB;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
     using SampleTypeEnum = SampleType;
@@ -624,7 +620,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                     }
                     catch (Exception e) {
                         readFailed = true;
-                        System.Diagnostics.Trace.WriteLineIf(Sample.ts.TraceError, e.Message);
+                        System.Diagnostics.Trace.WriteLineIf(ts.TraceError, e.Message);
                     }
                     // A tune step that fails to read is skipped. The repetition still counts as
                     // read if any other tune step succeeded.
@@ -950,7 +946,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
         internal void SubtractFqBlk(Compound quantCompound) {
             short fqBlkId;
             try {
-                Trace.WriteLineIf(Sample.ts.TraceVerbose, "Enter - SubtractFqBlk", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - SubtractFqBlk", CatEnter);
                 //if FQBlk has no item its return;
                 if (m_fqSamples == null || m_fqSamples.Length == 0)
                     return;
@@ -1028,7 +1024,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                     return fqBlkSampleID;
                 }
             } finally {
-                Trace.WriteLineIf(Sample.ts.TraceInfo,
+                Trace.WriteLineIf(ts.TraceInfo,
                     string.Format("Latest FQBlk for SampleID={0} is {1}.", sampleID, fqBlkSampleID));
             }
         }

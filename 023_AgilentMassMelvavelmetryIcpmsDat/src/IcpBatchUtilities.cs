@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAccess.SdfFunctionPub;
-using Agilent.MassMelvavelmetry.DataAccess.SdfFunction;
-using Agilent.MassMelvavelmetry.DataAccess.Common;
-using Agilent.MassMelvavelmetry.DataAccess.DataSetExtender;
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -58,7 +54,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     public static bool IsCalibCaregorySample(string sampleType,
                                             QCDataSetWrapper qcWrapper)
     {
-      return GetSampleTypeCatrgory(sampleType,qcWrapper) == QCCategory.Calibration;
+      return GetSampleTypeCatrgory(sampleType,qcWrapper) == QCCategory.Calib;
     }
 
     /// <summary>
@@ -84,7 +80,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                           QCDataSetWrapper qcWrapper )
     {
       // Search standard sample
-      if ( GetSampleTypeCatrgory( sampleType ,qcWrapper) == QCCategory.Calibration )
+      if ( GetSampleTypeCatrgory( sampleType ,qcWrapper) == QCCategory.Calib )
       {
         return true;
       }
@@ -109,7 +105,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       QCCategory category = QCCategory.None;
 
       // In case of 'None'
-      if ( sampleType == UnassignedSampleType.None.ToString() )
+      if ( sampleType == UnassingnedKey.None.ToString() )
       {
         return category;
       }
@@ -147,10 +143,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       Dictionary<string, string> dic;
       if (!sampleRow.IsSQGlobFileInfoNull())
       {
-        dic = Core.Common.XmlUtil.ParseXMLMethodItem(
+        dic = XmlUtil.ParseXMLMethodItem(
           sampleRow.SQGlobFileInfo);
-        if (dic.ContainsKey(SQGlobFileInfoXmlItems.FilePath.ToString())
-            && dic.ContainsKey(SQGlobFileInfoXmlItems.DataVersion.ToString())
+        if (dic.ContainsKey(SQGlobFileInfoXmlItems.Path.ToString())
+            && dic.ContainsKey(SQGlobFileInfoXmlItems.Version.ToString())
         )
         {
           try
@@ -166,9 +162,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             // The path is compared case-insensitively through ToUpper; the version string must
             // match exactly.
-            if (null != sqGlobDS && null != sqGlobDS.XmlPath && sqGlobDS.XmlPath.ToUpper() == dic[SQGlobFileInfoXmlItems.FilePath.ToString()].ToUpper())
+            if (null != sqGlobDS && null != sqGlobDS.XmlPath && sqGlobDS.XmlPath.ToUpper() == dic[SQGlobFileInfoXmlItems.Path.ToString()].ToUpper())
             {
-              if (sqGlobDS.SQGlobAttributes.DataVersion.ToString() == dic[SQGlobFileInfoXmlItems.DataVersion.ToString()])
+              if (sqGlobDS.SQGlobAttributes.DataVersion.ToString() == dic[SQGlobFileInfoXmlItems.Version.ToString()])
               {
                 bRet = false;
               }

@@ -221,7 +221,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // setting picks only the latest calibration before this sample.
             if (sampleRow.CalibrationExecutionOrder == CalibrationExecutionOrder.ExecFirst.ToString())
             {
-                expFilterStr = string.Format("SampleType='{0}'", SampleType.Calibration.ToString());
+                expFilterStr = string.Format("SampleType='{0}'", SampleType.CalStd.ToString());
 
                 QuantitationDataSet.BatchRow[] sampleRows
                       = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
@@ -273,7 +273,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal string GetLatestCalBlkDataFile(QuantitationDataSet.BatchRow sampleRow)
         {
             string expFilterStr;
-            expFilterStr = string.Format("SampleType='{0}'", SampleType.Calibration.ToString());
+            expFilterStr = string.Format("SampleType='{0}'", SampleType.CalStd.ToString());
             QuantitationDataSet.BatchRow[] calblkRows
                     = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
 

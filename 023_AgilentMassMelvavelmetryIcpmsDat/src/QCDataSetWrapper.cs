@@ -5,15 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.AddInManagement;
-using Agilent.MassMelvavelmetry.DataAnalysis.ApplicationManagement;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Injection;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCRange;
-using Agilent.MassMelvavelmetry.DataAnalysis.ProjectManagement;
-using Agilent.MassMelvavelmetry.DataAccess;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Acquisition;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.DataImportation;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -384,14 +384,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (IntegrationParameters != null)
             {
                 Dictionary<string, string> dict = XmlUtil.ParseXMLMethodItem(IntegrationParameters);
-                if (dict.ContainsKey(TimechartIntegParamXmlItems.StartTime.ToString()) &&
-                    dict.ContainsKey(TimechartIntegParamXmlItems.EndTime.ToString()) &&
+                if (dict.ContainsKey(TimechartIntegParamXmlItems.IntegrationStartTime.ToString()) &&
+                    dict.ContainsKey(TimechartIntegParamXmlItems.IntegrationEndTime.ToString()) &&
                     dict.ContainsKey(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()))
                 {
                     // Parsed with the current culture, so a file written under a comma-decimal
                     // locale reads differently.
-                    StartTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.StartTime.ToString()]);
-                    EndTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.EndTime.ToString()]);
+                    StartTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()]);
+                    EndTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()]);
                     CorrectionPointsNum = Convert.ToInt32(dict[TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()]);
 
                 }

@@ -1,5 +1,5 @@
-using Agilent.MassMelvavelmetry.Icpms.DataAccessWrapper;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using BatchRow = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -42,7 +42,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private bool m_specificOrder = false;
         private bool m_canSpecificOrder = false;
         List<BkgData> m_bkgDataList;
-        private String Bkg_Type = SampleType.Bkg.ToString();
+        private String Bkg_Type = SampleType.Bkgnd.ToString();
         /// <summary>
         /// This marks invalid buffer cells and sums. A real value equal to Double.MaxValue would be
         /// taken as invalid.

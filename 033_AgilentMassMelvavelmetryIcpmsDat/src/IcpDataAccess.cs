@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Xml;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.QuantUtils;
 
 using DA = Agilent.MassMelvavelmetry.DataAnalysis;
 using QD = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet;
@@ -423,10 +422,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             SetAcqTimeUnit(rtUnit);
             DA.PSetExtractChrom psetChrom = new DA.PSetExtractChrom();
-            psetChrom.ChromatogramType = DA.ChromType.Tic;
+            psetChrom.ChromatogramType = DA.ChromType.TIC;
             DA.IRange range = new DA.MinMaxRange(rtMin, rtMax);
             range.DataUnit = rtUnit;
-            range.DataValueType = DA.DataValueType.Continuous;
+            range.DataValueType = DA.DataValueType.AcqTime;
             psetChrom.ScanRange = range;
 
             DA.IChromatogram chrom;
@@ -1243,7 +1242,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 string acqMode = IcpAcqAccess.GetAcqModeStrFfom(methodFile);
 
-                if (acqMode == AcqMode.TimeResSignal.ToString()
+                if (acqMode == AcqMode.TRA.ToString()
                     || acqMode == AcqMode.Custom.ToString()
                     || acqMode == AcqMode.Thermo.ToString()
                     || acqMode == AcqMode.Parallel.ToString())

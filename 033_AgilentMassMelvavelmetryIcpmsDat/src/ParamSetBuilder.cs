@@ -2,10 +2,6 @@ using System;
 using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.CoreXc;
-using Agilent.MassMelvavelmetry.DataAnalysis.CoreApplications;
-using Agilent.MassMelvavelmetry.DataAnalysis.Chem;
-using Agilent.MassMelvavelmetry.DataAnalysis.Enums;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 
@@ -138,7 +134,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // tune step.
             paramSet.AverageSpectrum = true;
             paramSet.ExtractByCycle = false;
-            paramSet.SpectrumType = SpecType.Product;
+            paramSet.SpectrumType = SpecType.MassSpectrum;
 
             RangeCollection scanRange = new RangeCollection();
             scanRange.InitializeUnitsAndPrecision(rtRange.DataUnit, rtRange.DataValueType, rtRange.PrecisionType, rtRange.PrecisionDigits);
@@ -248,7 +244,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public static MinMaxRange CreateRTRange(double rtMin, double rtMax, DataUnit rtUnit)
         {
             MinMaxRange rtRange = new MinMaxRange(rtMin, rtMax);
-            rtRange.DataValueType = DataValueType.DoubleType;
+            rtRange.DataValueType = DataValueType.RetentionTime;
             rtRange.DataUnit = rtUnit;
             return rtRange;
         }

@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                     });
                     // The refresh is posted to the UI thread because this runs on a pool thread
                     // and the viewer may have been disposed meanwhile.
-                    msg.Context.ISynchronizeInvoke.BeginInvoke(eh, new object[] { });  // Invalidates GUI to update the Task display lists, if any                    
+                    msg.Context.ISynchronizeInvoke.BeginInvoke(eh, new object[] { msg, EventArgs.Empty });  // Invalidates GUI to update the Task display lists, if any                    
                 } catch (QueuedTaskException e) {
                     ex = e;
                 } catch (System.Net.Sockets.SocketException e) {
@@ -252,15 +252,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                 });
                 // The viewer is closed and the icon hidden synchronously on the UI thread before
                 // the worker starts, so the user sees the shutdown at once.
-                m_context.ISynchronizeInvoke.Invoke(eh, new object[] { });  // Process this message synchronously
+                m_context.ISynchronizeInvoke.Invoke(eh, new object[] { this, EventArgs.Empty });  // Process this message synchronously
                 return base.BeginProcess(callback, asyncState);
             }
 
             protected override void ProcessImpl(object sender, EventArgs e) {
                 base.ProcessImpl(sender, e);
                 // Exits the message loop after the semaphore wait, whether cleanup ran or timed
-                // out.
-                m_context.ExitThread();
+                // out. Posted to the UI thread, whose loop Mono ends only from that thread.
+                m_context.ISynchronizeInvoke.BeginInvoke(new EventHandler((s, ev) => m_context.ExitThread()), new object[] { this, EventArgs.Empty });
             }
 
             protected override void DoProcess() {
@@ -271,7 +271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                 });
                 // Cleanup is marshalled to the UI thread and blocks this worker until it finishes,
                 // still inside the semaphore.
-                m_context.ISynchronizeInvoke.Invoke(eh, new object[] { });  // Process this message synchronously
+                m_context.ISynchronizeInvoke.Invoke(eh, new object[] { this, EventArgs.Empty });  // Process this message synchronously
             }
         }
         #endregion

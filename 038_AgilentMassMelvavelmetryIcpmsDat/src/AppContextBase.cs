@@ -174,7 +174,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                 UiUtilities.ShowExceptionMessage(null != parent && !parent.IsDisposed ? parent : null, ex);
                 m_modalStatus = 0;
             }),
-            new object[0]);
+            new object[] { this, EventArgs.Empty });
         }
 
         internal bool IsInModal {
@@ -261,7 +261,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                         };
                         // Posting delays the exit until the click handler returns, which keeps the
                         // menu from being closed mid-event.
-                        this.ISynchronizeInvoke.BeginInvoke(eh, new object[] { });  // Let this menu item's "on click" processing unwind before proceeding
+                        this.ISynchronizeInvoke.BeginInvoke(eh, new object[] { this, EventArgs.Empty });  // Let this menu item's "on click" processing unwind before proceeding
                         break;
                 }
                 if (null != msg)
@@ -305,7 +305,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc {
                 this.m_viewer.Activate();
                 this.m_viewer.Update();
                 this.m_viewer.UpdateList();
-            }), new object[0]);
+            }), new object[] { this, EventArgs.Empty });
             return this.m_viewer;
         }
 

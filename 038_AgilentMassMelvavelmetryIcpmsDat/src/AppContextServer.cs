@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.Remoting;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc.Properties;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 {

@@ -2,10 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CommandLineParse;
+using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 {
@@ -249,17 +248,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
             }
             else
             {
-                // ServiceType.None runs the service in this process; the other listed types
+                // ServiceType.LocalProcess runs the service in this process; the other listed types
                 // connect as a client.
                 switch (QueuedTaskConfiguration.ServiceType)
                 {
-                    case ServiceType.None: // as local process
+                    case ServiceType.LocalProcess: // as local process
                         context = new AppContextLocal();
                         break;
 
-                    case ServiceType.OnMemory:
-                    case ServiceType.OnMemory_Agssms:
-                    case ServiceType.PersistedObject:
+                    case ServiceType.LocalService:
+                    case ServiceType.RemoteUserProcess:
+                    case ServiceType.RemoteWindowsService:
                         context = new AppContextClient();
                         break;
                 }

@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.Common;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 {
@@ -137,17 +135,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
                 // Launches this same executable with a mode switch that matches the configured
                 // service type.
                 info.FileName = typeof(MainForm).Assembly.Location;
-                // Uses the same mapping as CommandLine.CreateAppContext: None gives -local, the
+                // Uses the same mapping as CommandLine.CreateAppContext: LocalProcess gives -local, the
                 // remoting types give -client.
                 switch (QueuedTaskConfiguration.ServiceType)
                 {
-                    case ServiceType.None: // as local process
+                    case ServiceType.LocalProcess: // as local process
                         info.Arguments = "-local";
                         break;
 
-                    case ServiceType.OnMemory:
-                    case ServiceType.OnMemory_Agssms:
-                    case ServiceType.PersistedObject:
+                    case ServiceType.LocalService:
+                    case ServiceType.RemoteUserProcess:
+                    case ServiceType.RemoteWindowsService:
                         info.Arguments = "-client";
                         break;
                 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc.Properties;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 {

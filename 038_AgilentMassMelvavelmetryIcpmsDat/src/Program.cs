@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CommandLineParse;
+using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
 using Agilent.MassMelvavelmetry.ErrorReporting;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc.Properties;

@@ -58,12 +58,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 
             InitializeComponent();
 
-            m_imageList.Images.Add(QueuedTaskStatus.Complete.ToString(),    Resources.SuccessComplete);
+            m_imageList.Images.Add(QueuedTaskStatus.Done.ToString(),        Resources.SuccessComplete);
             m_imageList.Images.Add(QueuedTaskStatus.Error.ToString(),       Resources.Error);
-            m_imageList.Images.Add(QueuedTaskStatus.Submitted.ToString(),   Resources.Warning);
-            m_imageList.Images.Add(QueuedTaskStatus.Queued.ToString(),      Resources.Clock);
+            m_imageList.Images.Add(QueuedTaskStatus.Canceled.ToString(),    Resources.Warning);
+            m_imageList.Images.Add(QueuedTaskStatus.Waiting.ToString(),     Resources.Clock);
             m_imageList.Images.Add(QueuedTaskStatus.Processing.ToString(),  Resources.DoubleRightArrow);
-            m_imageList.Images.Add(QueuedTaskStatus.None      .ToString(),  Resources.Error);
+            m_imageList.Images.Add(QueuedTaskStatus.Unknown   .ToString(),  Resources.Error);
         }
 
 		internal AppContextBase AppContext
@@ -328,10 +328,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
                     order = String.Compare(i1.Owner, i2.Owner);
                     break;
                 case ColCompletion:
-                    // Only Complete tasks sort by completion time. All others count as 0 and come
+                    // Only Done tasks sort by completion time. All others count as 0 and come
                     // first when ascending.
-                    long t1 = (i1.Status == QueuedTaskStatus.Complete) ? i1.Completion.Ticks : 0;
-                    long t2 = (i2.Status == QueuedTaskStatus.Complete) ? i2.Completion.Ticks : 0;
+                    long t1 = (i1.Status == QueuedTaskStatus.Done) ? i1.Completion.Ticks : 0;
+                    long t2 = (i2.Status == QueuedTaskStatus.Done) ? i2.Completion.Ticks : 0;
                     order = ((t1 < t2) ? -1 : (t1 == t2) ? 0 : 1);
                     break;
                 // An unknown column yields 0, leaving all items equal.

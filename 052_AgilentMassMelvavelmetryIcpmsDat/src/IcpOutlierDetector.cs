@@ -5,11 +5,7 @@ using System.Diagnostics;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.BatchDatabase;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.ChemSoftware.Icpms.SemiQuantEngine.ParamUI;
-using Agilent.ChemSoftware.Icpms.CommonUtilities;
-using Agilent.ChemSoftware.Icpms.QuantUtilities;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

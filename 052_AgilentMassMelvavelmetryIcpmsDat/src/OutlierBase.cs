@@ -5,9 +5,7 @@ using System.Diagnostics;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.GeneralAnalysis;
 using System.Data;
-using Agilent.MassMelvavelmetry.DataAnalysis.Scripting;
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

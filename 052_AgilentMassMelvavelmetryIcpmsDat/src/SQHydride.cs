@@ -1,10 +1,7 @@
 using System;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Routine;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Routine.Source;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Routine.Source;
 using System.Collections.Generic;
 using System.Data;
 

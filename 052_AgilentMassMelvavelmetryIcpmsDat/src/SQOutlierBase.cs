@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.RegulatedData;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

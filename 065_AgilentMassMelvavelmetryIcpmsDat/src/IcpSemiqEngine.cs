@@ -6,7 +6,6 @@ using System.Text;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Dal;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -313,9 +312,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void PrepSemiquantitateBatch()
         {
 
-            m_sqStdList = new StdList(m_qDataSet, m_batchId, SampleType.SQReference, m_specificOrder);
-            m_istdList = new StdList(m_qDataSet, m_batchId, SampleType.ISTDReference, m_specificOrder);
-            m_sqBlkList = new StdList(m_qDataSet, m_batchId, SampleType.SQBlank, m_specificOrder);
+            m_sqStdList = new StdList(m_qDataSet, m_batchId, SampleType.SQStd, m_specificOrder);
+            m_istdList = new StdList(m_qDataSet, m_batchId, SampleType.SQISTD, m_specificOrder);
+            m_sqBlkList = new StdList(m_qDataSet, m_batchId, SampleType.SQBlk, m_specificOrder);
 
             m_analysisMode = m_firstSampleRow.AnalysisMode;
         }
@@ -387,7 +386,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // percent / 100. Example: 200 × 1.1 × 50% = 110.
             double sqFactor = elemParam.SemiqFactor * m_sqCorFactor[elemParam.AtomicNumber - 1] * isoRatio / 100.0;
             // Blanks are never blank-subtracted themselves.
-            bool subtractBlk = batchRow.SampleType != SampleType.SQBlank.ToString();
+            bool subtractBlk = batchRow.SampleType != SampleType.SQBlk.ToString();
             if (m_analysisMode == AnalysisMode.Spectrum.ToString())
             {
                 // subtraction blank does not work for specturm now

@@ -60,8 +60,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private IcpCalibTools m_Calib;
         private QCDataSetWrapper m_qcWrapper;
 
-        string ExtCal = IcpQuantUtils.CalibrationMethod.ExternalCalib.ToString();
-        string StdAdd = IcpQuantUtils.CalibrationMethod.StdAdd.ToString();
+        string ExtCal = CalibrationMethod.External.ToString();
+        string StdAdd = CalibrationMethod.StandardAddition.ToString();
 
         private class FqBlkConcStruct
         {
@@ -607,7 +607,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             sampleRows = (QuantitationDataSet.BatchRow[])m_quant.Batch.Select(query);
             // An FQB sample records its own blank concentration under its own SampleID. Other
             // samples look up the latest FQB before them, or use -1 when averaging.
-            bool calType = (sampleRows[0].SampleType == SampleType.FQB.ToString());
+            bool calType = (sampleRows[0].SampleType == SampleType.FQBlk.ToString());
             latestFQBlk = (calType)
                 ? (short)ElemRow.SampleID : (average) ? (short)(-1) : GetLatestFQBlk(ElemRow.SampleID);
             // When the cache has no entry for the key, an FQB sample starts a new dictionary. Any
@@ -1669,7 +1669,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Only FQB rows that are not disabled are listed. A null Disabled value counts as
             // disabled.
-            string query = string.Format("BatchID={0} AND SampleType='{1}'", m_batchID, SampleType.FQB);
+            string query = string.Format("BatchID={0} AND SampleType='{1}'", m_batchID, SampleType.FQBlk);
             QuantitationDataSet.BatchRow[] batch = (QuantitationDataSet.BatchRow[])m_quant.Batch.Select(query);
             m_fqBlkDateList.Clear();
             foreach (QuantitationDataSet.BatchRow batchRow in batch)
