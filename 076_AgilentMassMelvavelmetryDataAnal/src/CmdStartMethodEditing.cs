@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Batch;
 
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.CommandModel;
