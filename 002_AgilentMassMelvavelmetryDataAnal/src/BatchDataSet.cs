@@ -46,6 +46,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     }
     #endregion constructor
 
+    /// <summary>Number formats of the owning context.</summary>
+    public INumericFormat NumberFormat
+    {
+      get { return CommandContext.NumberFormat; }
+    }
+
     #region methods
     /// <summary>
     /// Cleanup dataset

@@ -1581,7 +1581,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                     switch (IcpBatchUtilities.GetSampleTypeCatrgory(
                             sampleType.ToString(), this.BatchQCDataSetWrapper))
                     {
-                        case QCCategory.Calibration:
+                        case QCCategory.Calib:
                             CalibrationSample calSample = new CalibrationSample(this, sampleRow);
                             this.calibrationSamples.Add(sampleId, calSample);
                             this.samples.Add(sampleId, calSample);
@@ -1664,7 +1664,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             switch (IcpBatchUtilities.GetSampleTypeCatrgory(
                     sampleType, this.BatchQCDataSetWrapper))
             {
-                case QCCategory.Calibration:
+                case QCCategory.Calib:
                     return true;
                 default:
                     return false;

@@ -69,12 +69,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         /// after them.
         /// </summary>
         static readonly string[] s_SQInfluencedSampleType =
-        { SampleType.SS.ToString(), SampleType.SQBlankSample.ToString(), SampleType.SQStandard.ToString() };
+        { Icpms.DataAnalysis.SampleType.SQISTD.ToString(), Icpms.DataAnalysis.SampleType.SQBlk.ToString(), Icpms.DataAnalysis.SampleType.SQStd.ToString() };
         /// <summary>
         /// Sample types whose change affects only the isotope-ratio results.
         /// </summary>
         static readonly string[] s_IRInfluencedSampleType =
-        { SampleType.Resolution.ToString() };
+        { Icpms.DataAnalysis.SampleType.Resolution.ToString() };
 
         private BatchDataSet batchDataSet;
         private short batchId;
@@ -2237,7 +2237,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     oldSample = this.AddSampleImpl(batchRow, true);
                     this.State = ProcessingState.Dirty;
                     if (IcpBatchUtilities.GetSampleTypeCatrgory(
-                            batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calibration)
+                            batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calib)
                     {
                         if (!batchRow.IsLevelNameNull())
                         {
@@ -2305,10 +2305,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                         // results change, so every compound result is invalidated.
                         if (IcpBatchUtilities.GetSampleTypeCatrgory(
                                 curSampleType.ToString(), this.BatchQCDataSetWrapper)
-                                    == QCCategory.Calibration
+                                    == QCCategory.Calib
                             || IcpBatchUtilities.GetSampleTypeCatrgory(
                                 sample.SampleType.ToString(), this.BatchQCDataSetWrapper)
-                                    == QCCategory.Calibration)
+                                    == QCCategory.Calib)
                         {
                             if (!batchRow.IsLevelNameNull())
                             {
@@ -2360,7 +2360,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                             this.DeleteSampleImpl(smpl.SampleRow);
                             newSample = this.AddSampleImpl(batchRow, true);
                             if (IcpBatchUtilities.GetSampleTypeCatrgory(
-                                    batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calibration)
+                                    batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calib)
                             {
                                 if (newLevelName != null)
                                 {
@@ -2397,7 +2397,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     this.DeleteSampleImpl(batchRow);
                     if (!batchRow.IsSampleTypeNull()
                         && IcpBatchUtilities.GetSampleTypeCatrgory(
-                                batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calibration)
+                                batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calib)
                     {
                         this.InitCalibrationBracketing();
                         this.InvalidateAllCompoundResults();
@@ -2456,7 +2456,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 bool validProposedValue;
                 if (!string.IsNullOrEmpty(proposedValue) && bool.TryParse(proposedValue, out validProposedValue))
                 {
-                    if (IcpBatchUtilities.GetSampleTypeCatrgory(batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calibration)
+                    if (IcpBatchUtilities.GetSampleTypeCatrgory(batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calib)
                     {
                         // Disabling a calibration sample changes the curve for everyone;
                         // re-enabling one needs its peaks integrated again.

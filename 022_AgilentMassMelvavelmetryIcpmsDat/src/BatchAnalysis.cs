@@ -135,11 +135,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             // Correction lists belong to one sample, so asking for a different sample drops the
             // cached list and it is rebuilt for the new one. Other factor types ignore sampleId
             // and never change m_sampleId.
-            if (m_sampleId != sampleId && factorType == SemiQFactorType.Correction)
+            if (m_sampleId != sampleId && factorType == SemiQFactorType.CurrentCorrected)
             {
                 m_CurrentCorrFactor = null;
             }
-            if (factorType == SemiQFactorType.Correction)
+            if (factorType == SemiQFactorType.CurrentCorrected)
             {
                 // Record the sample before the switch, because GetCurrentCorrFactor reads
                 // m_sampleId to filter the batch rows.
@@ -149,13 +149,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
             switch (factorType)
             {
-                case SemiQFactorType.Correction:
+                case SemiQFactorType.CurrentCorrected:
                     return CurrentCorrFactor;
                 case SemiQFactorType.CurrentOriginal:
                     return CurrentOrgFactor;
-                case SemiQFactorType.DefaultHeMode:
+                case SemiQFactorType.HeliumDefault:
                     return DefHeFactor;
-                case SemiQFactorType.DefaultNonGasMode:
+                case SemiQFactorType.NoGasDefault:
                     return DefNoGasFactor;
             }
 

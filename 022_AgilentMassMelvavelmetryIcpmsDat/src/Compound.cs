@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			// The integrator may rewrite retention time and its deltas; the steps below put back
 			// the user's original window so a manual integration does not move the stored
 			// retention settings.
-			this.TimeChartInteg.Integrate(this.CompoundRow, iTIC, Sample.Batch.DataSet, xStart, xEnd, numCorrection);
+			TimeChartInteg.Integrate(this.CompoundRow, iTIC, Sample.Batch.DataSet, xStart, xEnd, numCorrection);
 
 			if (origRT != System.Double.PositiveInfinity)
 				this.CompoundRow.RetentionTime = origRT;
@@ -1089,13 +1089,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 					if (!WeightingPossible)
 					{
 						storedWeight = compoundRow.CurveFitWeight;
-						compoundRow.CurveFitWeight = IcpCurveFitWeighting.None.ToString();
+						compoundRow.CurveFitWeight = IcpCurveFitWeighting.weightEqual.ToString();
 					}
 
 					if (CompoundRow.CurveFit == IcpCurveFitType.QuadraticDS.ToString())
 					{
 						storedFit = CompoundRow.CurveFit;
-						compoundRow.CurveFit = IcpCurveFitType.Quadratic.ToString();
+						compoundRow.CurveFit = IcpCurveFitType.fitQuadratic.ToString();
 					}
 								
 					OnCompoundQuantitationStarting_(this.compoundRow);
@@ -1346,7 +1346,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 							msgBuilder.AppendLine(this.quantErrorMsg);
 						}
 
-						numberFormat = DataSet.NumberFormat.GetFormat(NumericColumnCategory.M_z);
+						numberFormat = DataSet.NumberFormat.GetFormat(NumericColumnCategory.MZ);
 					}
 
 					msgBuilder.AppendLine(FormatCompoundMessage(

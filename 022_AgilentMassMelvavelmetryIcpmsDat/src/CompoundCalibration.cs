@@ -1116,7 +1116,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
         private static bool IsCalibType(string sampleType, QCDataSetWrapper qcw)
         {
-            if (IcpBatchUtilities.GetSampleTypeCatrgory(sampleType, qcw) == QCCategory.STD)
+            if (IcpBatchUtilities.GetSampleTypeCatrgory(sampleType, qcw) == QCCategory.Calib)
                 return true;
             else
                 return false;
@@ -1278,7 +1278,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 {
                     // R is stored only for linear fits. BEC, A, B and C are stored for any solved
                     // fit, and NaN coefficients are skipped.
-                    if (curveFit.CurveFitTypeProp == IcpCurveFitType.LINEAR)
+                    if (curveFit.CurveFitTypeProp == IcpCurveFitType.fitLinear)
                     {
                         calInfo.CurveFitR = curveFit.R;
                     }

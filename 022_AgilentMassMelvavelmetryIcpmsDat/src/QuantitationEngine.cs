@@ -91,7 +91,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 // weighting. The stored element row keeps its own setting.
                 if (!compound.WeightingPossible)
                 {
-                    newCompoundRow.CurveFitWeight = IcpCurveFitWeighting.QuantEng_None.ToString();
+                    newCompoundRow.CurveFitWeight = IcpCurveFitWeighting.weightEqual.ToString();
                 }
 
                 // This is set only after CpdAnalyze returns. The finally block post-processes

@@ -1011,7 +1011,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 // Calibration-category and FormulationBlank samples are never blank-subtracted, so
                 // NotIdentified (-1) is returned.
                 if (IcpBatchUtilities.IsCalibCaregorySample(batchRow.SampleType, this.Batch.BatchQCDataSetWrapper) ||
-                    batchRow.SampleType == SampleTypeEnum.FormulationBlank.ToString()) // Calibration or FQ sample aren't affected.
+                    batchRow.SampleType == SampleTypeEnum.FQBlk.ToString()) // Calibration or FQ sample aren't affected.
                     return fqBlkSampleID;
                 else {
                     if (this.batch.IcpQuant.Calib.IsSpecificOrder && this.batch.IcpQuant.Calib.CanSpecificOrder) {
@@ -1356,7 +1356,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
 
             try { sampleType = (SampleType)Enum.Parse(typeof(SampleType), sampleRow.SampleType); }
             catch { sampleType = SampleTypeEnum.Unknown; }
-            if (sampleType == SampleTypeEnum.IsoLabeled) { return true; }
+            if (sampleType == SampleTypeEnum.IsoStd) { return true; }
             return false;
         }
 
@@ -1448,7 +1448,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             try { sampleType = (SampleType)Enum.Parse(typeof(SampleType), sampleRow.SampleType); }
             catch { sampleType = SampleTypeEnum.Unknown; }
             // An IsoLabeled sample is its own standard, so its MBCC is computed from its own rows.
-            if (sampleType == SampleTypeEnum.IsoLabeled) { isoRow = sampleRow; }
+            if (sampleType == SampleTypeEnum.IsoStd) { isoRow = sampleRow; }
 
             string filter;
             QuantitationDataSet.TargetCompoundRow[] analyteCompoundRows = sampleRow.GetTargetCompoundRows();
@@ -1569,10 +1569,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             }
             //filter for isostd
             if (specificOrder && false != hasOrder) {
-                filter = string.Format("SampleType='{0}' AND ProcessOrder<{1}", SampleTypeEnum.IsoLabeled.ToString(), analyteBatchRow.ProcessOrder);
+                filter = string.Format("SampleType='{0}' AND ProcessOrder<{1}", SampleTypeEnum.IsoStd.ToString(), analyteBatchRow.ProcessOrder);
                 sort = "ProcessOrder DESC";
             } else {
-                filter = string.Format("SampleType='{0}' AND AcqDateTime<#{1}#", SampleTypeEnum.IsoLabeled.ToString(), analyteBatchRow.AcqDateTime);
+                filter = string.Format("SampleType='{0}' AND AcqDateTime<#{1}#", SampleTypeEnum.IsoStd.ToString(), analyteBatchRow.AcqDateTime);
                 sort = "AcqDateTime DESC";
             }
             batchRows = (QuantitationDataSet.BatchRow[])this.batch.DataSet.Batch.Select(filter, sort);
@@ -1662,7 +1662,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             get {
                 if (dataAccess == null) {
                     try {
-                        string samplePath = DataItemNavigator.GetFullSampleDataPath(DataSet, sampleRow);
+                        string samplePath = IcpDataItemNavigator.GetFullSampleDataPath(DataSet, sampleRow);
                         // This close can never run, because dataAccess is null inside this branch.
                         if (dataAccess != null && ((IIcpBaseDataAccess)dataAccess).IsOpen) {
                             ((IIcpBaseDataAccess)dataAccess).CloseSampleData();

@@ -382,7 +382,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // the acqdatetime rules below.
                     return true;
                 }
-                else if (m_specificOrder && (!sampleRows[index].IsSpecificProcKeywordNull() && AcqKeyword.Stop.ToString() == sampleRows[index].SpecificProcKeyword) && sampleRows[index].SampleType == SampleType.CalibrationStandard.ToString())
+                else if (m_specificOrder && (!sampleRows[index].IsSpecificProcKeywordNull() && AcqKeyword.Stop.ToString() == sampleRows[index].SpecificProcKeyword) && sampleRows[index].SampleType == SampleType.CalStd.ToString())
                 {
                     if (IcpBatchUtilities.IsCalibCaregorySample(sampleRows[index + 1].SampleType, m_qcWrapper) == false)
                     {
@@ -393,13 +393,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
                 else if (!sampleRows[index].IsAcqKeywordNull() && AcqKeyword.Start.ToString() == sampleRows[index].AcqKeyword
-                     && (sampleRows[index].IsSpecificProcKeywordNull() || UnassingnedKey.Unassigned.ToString() != sampleRows[index].SpecificProcKeyword))
+                     && (sampleRows[index].IsSpecificProcKeywordNull() || UnassingnedKey.None.ToString() != sampleRows[index].SpecificProcKeyword))
                 {
                     ret = true;
                 }
 
                 //Normal specific order
-                else if (!sampleRows[index].IsAcqKeywordNull() && AcqKeyword.Stop.ToString() == sampleRows[index].AcqKeyword && sampleRows[index].SampleType == SampleType.CalibrationStandard.ToString())
+                else if (!sampleRows[index].IsAcqKeywordNull() && AcqKeyword.Stop.ToString() == sampleRows[index].AcqKeyword && sampleRows[index].SampleType == SampleType.CalStd.ToString())
                 {
                     if (IcpBatchUtilities.IsCalibCaregorySample(sampleRows[index + 1].SampleType, m_qcWrapper) == false)
                     {

@@ -46,7 +46,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // True only when the stored m/z text equals the name of the Vis member of
                 // VirtualISTD; a null ISTDMZ gives false.
-                return m_istdMz == VirtualISTD.Vis.ToString();
+                return m_istdMz == VirtualISTD.VIS.ToString();
             }
         }
 

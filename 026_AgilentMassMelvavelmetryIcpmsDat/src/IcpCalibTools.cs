@@ -1614,9 +1614,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         continue;
                     }
-                    // With Through_Zero, zero-concentration levels are not counted as fit points.
+                    // With originBlankOffset, zero-concentration levels are not counted as fit points.
                     // They are handled as blanks in _FitCalibrationCurve.
-                    if (data.CFOrigin == IcpCurveFitOrigin.Through_Zero && calibRow.LevelConcentration == 0)
+                    if (data.CFOrigin == IcpCurveFitOrigin.originBlankOffset && calibRow.LevelConcentration == 0)
                     {
                         continue;
                     }
@@ -1702,7 +1702,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                     }
 
-                    if (data.CFOrigin == IcpCurveFitOrigin.Through_Zero && calibRow.LevelConcentration == 0)
+                    if (data.CFOrigin == IcpCurveFitOrigin.originBlankOffset && calibRow.LevelConcentration == 0)
                     {
                         if (!(double.IsNaN(((CalInfo)levelCalInfoTable[data.ElemKey]).CalY)
                             || ((CalInfo)levelCalInfoTable[data.ElemKey]).CalY == double.MaxValue))
@@ -1720,7 +1720,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
 
                             // Each blank response, less the background, goes to the blank list
-                            // that the Through_Zero fit overloads receive.
+                            // that the originBlankOffset fit overloads receive.
                             blankYsList.Add(((CalInfo)levelCalInfoTable[data.ElemKey]).CalY - data.BkgY);
 
                             data.BlankY -= data.BkgY;
@@ -1758,31 +1758,31 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // 重みつきだというのに傾きがマイナス値をとる場合に
                 // 重み付け無し(=Equal)のパターンで計算を実施する。
-                if (data.CFWeight == IcpCurveFitWeighting.Standard_Deviation)
+                if (data.CFWeight == IcpCurveFitWeighting.weightOneOverSDSquared)
                 {
                     // If the chosen weighting cannot be applied to these points, the fit falls
                     // back to Equal weighting. The fallback also changes the CFWeight used by
                     // later steps for this compound.
                     if (!this.m_curveFit.IsWeightingPossible(errors, data.CFType, data.CFWeight, data.CFOrigin))
                     {
-                        data.CFWeight = IcpCurveFitWeighting.Equal;
+                        data.CFWeight = IcpCurveFitWeighting.weightEqual;
                     }
                 }
                 else
                 {
                     if (!this.m_curveFit.IsWeightingPossible(x, y, data.CFType, data.CFWeight, data.CFOrigin))
                     {
-                        data.CFWeight = IcpCurveFitWeighting.Equal;
+                        data.CFWeight = IcpCurveFitWeighting.weightEqual;
                     }
                 }
 
                 try
                 {
-                    // Through_Zero with blanks uses the overloads that take the blank responses.
+                    // originBlankOffset with blanks uses the overloads that take the blank responses.
                     // Otherwise the origin mode is passed straight to the fitter.
-                    if (data.CFOrigin == IcpCurveFitOrigin.Through_Zero && data.BlankYArray.Length > 0)
+                    if (data.CFOrigin == IcpCurveFitOrigin.originBlankOffset && data.BlankYArray.Length > 0)
                     {
-                        if (data.CFWeight != IcpCurveFitWeighting.Standard_Deviation)
+                        if (data.CFWeight != IcpCurveFitWeighting.weightOneOverSDSquared)
                         {
                             m_curveFit.Fit(x, y, data.BlankYArray, data.CFType, data.CFWeight);
                         }
@@ -1791,7 +1791,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             m_curveFit.Fit(x, y, errors, data.BlankYArray, data.CFType);
                         }
                     }
-                    else if (data.CFWeight != IcpCurveFitWeighting.Standard_Deviation)
+                    else if (data.CFWeight != IcpCurveFitWeighting.weightOneOverSDSquared)
                     {
                         m_curveFit.Fit(x, y, data.CFType, data.CFWeight, data.CFOrigin);
                     }
@@ -1900,14 +1900,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             this.m_curveFit.IsDefinedC() ? this.m_curveFit.C : 0);
                     }
 
-                    if (data.CFOrigin == IcpCurveFitOrigin.Through_Zero &&
+                    if (data.CFOrigin == IcpCurveFitOrigin.originBlankOffset &&
                         calibRow.LevelConcentration == 0)
                     {
                         if (data.StdAdd)
                         {
                             if (data.ConvertToExtCal)
                             {
-                                // When converting to an external calibration under Through_Zero,
+                                // When converting to an external calibration under originBlankOffset,
                                 // the blank level takes the standard-addition amount as its
                                 // concentration.
                                 calibRow.LevelConcentration = data.StdAddQuantValue;
@@ -1946,7 +1946,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 // [HIT]/[MISS], [+]/[+1]
                                 // CPS, CalY < 0
                                 // When NonCal Blank[MISS] is AutoRejected, curve is Destroyed => AutoReject Nonlaw levels.
-                                if (data.CFOrigin == IcpCurveFitOrigin.Through_Zero && !chromatogram)
+                                if (data.CFOrigin == IcpCurveFitOrigin.originBlankOffset && !chromatogram)
                                 {
                                     // If both the blank response and the standard-addition amount
                                     // are exactly 0, the level stays enabled. Otherwise, a level
@@ -2950,7 +2950,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             QuantitationDataSet.BatchRow sample = this.m_quant.GetSampleRow(m_batchID, sampleID);
             return (IcpBatchUtilities.GetSampleTypeCatrgory(sample.SampleType, this.m_qcWrapper)
-                == QCCategory.CalibrationStandardSample) ? true : false;
+                == QCCategory.Calib) ? true : false;
         }
 
         public int GetMaxCalLevel(short batchID, short calibrationID)
@@ -3032,7 +3032,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Only solved linear fits store an intercept. A fit without B stores 0, so reslope
             // still sees a valid intercept.
             if (curveFit == null || curveFit.IsSolved == false ||
-                curveFit.CurveFitTypeProp != IcpCurveFitType.Linear)
+                curveFit.CurveFitTypeProp != IcpCurveFitType.fitLinear)
             {
                 return;
             }
@@ -3191,8 +3191,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (intercept != double.MaxValue)
             {
                 validIntercept = true;
-                // Force_Origin fits have no intercept to carry over.
-                if (elemRow.CurveFitOrigin != IcpCurveFitOrigin.Force_Origin.ToString())
+                // originForce fits have no intercept to carry over.
+                if (elemRow.CurveFitOrigin != IcpCurveFitOrigin.originForce.ToString())
                 {
                     reslopedResponse = CorrectReslopeIntercept(targetElementIndex,
                         reslopeCalConc, intercept, calibrationID, reslopeLevel, levelReslopeInfo, true, hasIstd);
@@ -3296,8 +3296,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 validIntercept = true;
 
-                // Force_Origin fits keep a zero intercept, so no correction is computed.
-                if (elemRow.CurveFitOrigin != IcpCurveFitOrigin.Force_Origin.ToString())
+                // originForce fits keep a zero intercept, so no correction is computed.
+                if (elemRow.CurveFitOrigin != IcpCurveFitOrigin.originForce.ToString())
                 {
                     reslopedCps = CorrectReslopeIntercept(targetElementIndex,
                         reslopeCalConc, intercept, calibrationID, reslopeLevel, levelReslopeInfo);

@@ -37,5 +37,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </remarks>
         [DisplayTextResource("fitExclude")]        
         fitExclude,
+
+        [DisplayTextResource("fitQuadraticDS")]
+        QuadraticDS,
     }
 }

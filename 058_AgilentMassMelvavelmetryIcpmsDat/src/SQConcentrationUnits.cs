@@ -29,7 +29,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ConcentrationUnits_NgL")]          NgL,
         [DisplayTextResource("ConcentrationUnits_MgKg")]         MgKg,
         [DisplayTextResource("ConcentrationUnits_UgKg")]         UgKg,
-        [DisplayTextResource("ConcentrationUnits_UgG")]          UgG
+        [DisplayTextResource("ConcentrationUnits_UgG")]          UgG,
+        [DisplayTextResource("SQConcentrationUnits_pg_L")]       pg_L,
+        [DisplayTextResource("SQConcentrationUnits_g_L")]        g_L,
+        [DisplayTextResource("SQConcentrationUnits_mg_L_Kg")]    mg_L_Kg,
+        [DisplayTextResource("SQConcentrationUnits_ug_L_L")]     ug_L_L,
+        [DisplayTextResource("SQConcentrationUnits_ug_L_Kg")]    ug_L_Kg,
+        [DisplayTextResource("SQConcentrationUnits_mg_L_L")]     mg_L_L
     };
 
     #endregion

@@ -30,7 +30,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// Auto is 0, so an unset SQISTDModes means Auto.
         /// </summary>
         [DisplayTextResource("SQISTDMode_Auto")]             Auto,
-        [DisplayTextResource("SQISTDMode_General")]          General
+        [DisplayTextResource("SQISTDMode_General")]          General,
+        [DisplayTextResource("SQISTDMode_singleElement")]    singleElement,
+        [DisplayTextResource("SQISTDMode_multiElement")]     multiElement
     };
     #endregion
 }

@@ -42,6 +42,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SampleType_ISTD")]               ISTD,
         [DisplayTextResource("SampleType_ISTD_Check")]         ISTD_Check,
         [DisplayTextResource("SampleType_GlobalISTD")]         GlobalISTD,
+        [DisplayTextResource("SampleType_ReSlope")]            ReSlope,
+        [DisplayTextResource("SampleType_Resolution")]         Resolution,
+        [DisplayTextResource("SampleType_Unknown")]            Unknown,
     };
 
     #endregion

@@ -14,7 +14,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// Sole member with value 0, so every SpecialLevelName value that is not cast from another
         /// integer is y.
         /// </summary>
-        [DisplayTextResource("SpecialLevelName_y")]             y
+        [DisplayTextResource("SpecialLevelName_y")]             y,
+        [DisplayTextResource("SpecialLevelName_Intercept")]     Intercept,
+        [DisplayTextResource("SpecialLevelName_Blank")]         Blank
     };
     #endregion
 }

@@ -443,7 +443,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void SetFinalResult(QuantitationDataSet.BatchRow batchRow,
             QuantitationDataSet.TargetCompoundRow cmpndRow, double sqResult, bool minConc)
         {
-            string unit = SQConcentrationUnits.ng_L.ToString();
+            string unit = SQConcentrationUnits.NgL.ToString();
             // A negative minimum concentration comes from GetMinimumConc when sqFactor is zero;
             // both that case and a missing dilution report N/A.
             if ((minConc && sqResult < 0) || batchRow.IsTotalDilutionNull())
@@ -479,12 +479,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Auto thresholds are in ng/L: 1000 and above becomes mg/L, below 1 becomes pg/L.
             // Example: 2500 ng/L gives mg/L, shown as 2.5.
-            if (unit.Equals(SQConcentrationUnits.Auto.ToString()))
+            if (unit.Equals(SQConcentrationUnits.AUTO.ToString()))
             {
                 string newUnit;
                 if (srcValue >= 1000.0)
                 {
-                    newUnit = SQConcentrationUnits.mg_L.ToString();
+                    newUnit = SQConcentrationUnits.MgL.ToString();
                 }
                 else if (srcValue < 1.0)
                 {
@@ -492,7 +492,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 else
                 {
-                    newUnit = SQConcentrationUnits.ng_L.ToString();
+                    newUnit = SQConcentrationUnits.NgL.ToString();
                 }
                 return newUnit;
             }
@@ -520,9 +520,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case SQConcentrationUnits.ug_L_L:
                     factor = 1000.0;
                     break;
-                case SQConcentrationUnits.mg_L:
+                case SQConcentrationUnits.MgL:
                 case SQConcentrationUnits.ug_L_Kg:
-                case SQConcentrationUnits.ppm:
+                case SQConcentrationUnits.PPM:
                 case SQConcentrationUnits.mg_L_L:
                     factor = 0.001;
                     break;
@@ -655,8 +655,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             Dictionary<string, string> itemsDict = new Dictionary<string, string>();
 
-            itemsDict.Add(SQGlobFileInfoXmlItems.SQGlobPath.ToString(), sqGlob.XmlPath);
-            itemsDict.Add(SQGlobFileInfoXmlItems.SQGlobVersion.ToString(), sqGlob.SQGlobAttributes.DataVersion.ToString());
+            itemsDict.Add(SQGlobFileInfoXmlItems.Path.ToString(), sqGlob.XmlPath);
+            itemsDict.Add(SQGlobFileInfoXmlItems.Version.ToString(), sqGlob.SQGlobAttributes.DataVersion.ToString());
 
             return XmlUtil.BuildXMLMethodItem(itemsDict);
         }

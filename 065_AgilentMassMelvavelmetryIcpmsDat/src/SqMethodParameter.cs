@@ -25,9 +25,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 try
                 {
-                    string atomicNum = itemsDict[SQFactorCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString()];
-                    string conc = itemsDict[SQFactorCorrectionParametersXmlItems.Conc.ToString() + i.ToString()];
-                    string unit = itemsDict[SQFactorCorrectionParametersXmlItems.Unit.ToString() + i.ToString()];
+                    string atomicNum = itemsDict[SQFactorCorrectionParametersXmlItems.StdElementN_AtomicNumber.ToString() + i.ToString()];
+                    string conc = itemsDict[SQFactorCorrectionParametersXmlItems.StdElementN_Concentration.ToString() + i.ToString()];
+                    string unit = itemsDict[SQFactorCorrectionParametersXmlItems.StdElementN_Unit.ToString() + i.ToString()];
                     // Standards whose element has a negative base mass are skipped, but the index
                     // still advances to the next entry.
                     if (sysParam.ElemParam[Convert.ToInt32(atomicNum) - 1].BaseMass < 0)
@@ -82,24 +82,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string atomicNum;
                 try
                 {
-                    atomicNum = itemsDict[SQISTDCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString()];
+                    atomicNum = itemsDict[SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber.ToString() + i.ToString()];
                     // Missing concentration defaults to 0 and missing unit to ng/L, so only the
                     // atomic number key is required.
-                    if (itemsDict.ContainsKey(SQISTDCorrectionParametersXmlItems.Conc.ToString() + i.ToString()))
+                    if (itemsDict.ContainsKey(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString()))
                     {
-                        conc = itemsDict[SQISTDCorrectionParametersXmlItems.Conc.ToString() + i.ToString()];
+                        conc = itemsDict[SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString()];
                     }
                     else
                     {
                         conc = "0";
                     }
-                    if (itemsDict.ContainsKey(SQISTDCorrectionParametersXmlItems.Unit.ToString() + i.ToString()))
+                    if (itemsDict.ContainsKey(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString()))
                     {
-                        unit = itemsDict[SQISTDCorrectionParametersXmlItems.Unit.ToString() + i.ToString()];
+                        unit = itemsDict[SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString()];
                     }
                     else
                     {
-                        unit = SQConcentrationUnits.ng_L.ToString();
+                        unit = SQConcentrationUnits.NgL.ToString();
                     }
 
                     SqStdElement sqElem = new SqStdElement();
@@ -116,7 +116,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // ng/L.
                     if (unit == "")
                     {
-                        sqElem.unit = SQConcentrationUnits.ppm.ToString();
+                        sqElem.unit = SQConcentrationUnits.PPM.ToString();
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
             // The Type key is required; without it the lookup throws and no mode is returned.
-            string context = itemsDict[SQISTDCorrectionParametersXmlItems.Type.ToString()];
+            string context = itemsDict[SQISTDCorrectionParametersXmlItems.ISTDMode.ToString()];
             istdMode = (SQISTDModes)Enum.Parse(typeof(SQISTDModes), context);
             return sqElemList.ToArray();
         }
@@ -155,9 +155,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case SQConcentrationUnits.ug_L_L:
                     mul = 0.001;
                     break;
-                case SQConcentrationUnits.mg_L:
+                case SQConcentrationUnits.MgL:
                 case SQConcentrationUnits.ug_L_Kg:
-                case SQConcentrationUnits.ppm:
+                case SQConcentrationUnits.PPM:
                 case SQConcentrationUnits.mg_L_L:
                     mul = 1000.0;
                     break;

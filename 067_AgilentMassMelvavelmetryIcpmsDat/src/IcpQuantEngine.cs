@@ -486,9 +486,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 
 				// Add for exception chart
-				if (co == IcpCurveFitOrigin.LineThroughMeanBlank)
+				if (co == IcpCurveFitOrigin.originBlankOffset)
 				{
-					// With LineThroughMeanBlank, zero-concentration rows and rows displayed as
+					// With originBlankOffset, zero-concentration rows and rows displayed as
 					// Blank go to the blank arrays, not to the fit points. The continue keeps them
 					// out of x and y.
 					if (row.LevelConcentration == 0.0 ||
@@ -653,7 +653,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if (IsValidCalibRow(calibRow, istdCorr, timeChart) && GetCalY(calibRow, istdCorr) != Double.MaxValue)
                 {
-                    if (co != IcpCurveFitOrigin.LineThroughMeanBlank
+                    if (co != IcpCurveFitOrigin.originBlankOffset
                         || (calibRow.LevelConcentration != 0.0
                         && (calibRow.IsLevelNameForDisplayNull() || calibRow.LevelNameForDisplay != SpecialLevelName.Blank.ToString())))
                     {
@@ -673,10 +673,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else
                         {
-                            // Under SqrYWeighting, levelCount counts only levels whose LevelEnable
+                            // Under weightOneOverSDSquared, levelCount counts only levels whose LevelEnable
                             // is set and not null. The second pass must select the same rows, or x
                             // and y are sized wrongly.
-                            if (cw == IcpCurveFitWeighting.SqrYWeighting)
+                            if (cw == IcpCurveFitWeighting.weightOneOverSDSquared)
                             {
                                 if (calibRow.IsLevelEnableNull() == false && calibRow.LevelEnable)
                                 {
@@ -734,7 +734,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                         }
 
-                        if (co == IcpCurveFitOrigin.LineThroughMeanBlank)
+                        if (co == IcpCurveFitOrigin.originBlankOffset)
                         {
                             if (calibRow.LevelConcentration == 0.0
                                 || (!calibRow.IsLevelNameForDisplayNull() && calibRow.LevelNameForDisplay == SpecialLevelName.Blank.ToString()))
@@ -937,7 +937,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
 
                     // add for exception chart
-                    if (fileNameArray.Count == 1 && co == IcpCurveFitOrigin.LineThroughMeanBlank
+                    if (fileNameArray.Count == 1 && co == IcpCurveFitOrigin.originBlankOffset
                         && fileNameArray[0] == sampleRows[0].DataFileName)
                     {
                         ElemRow.AverageConcentration = 0;
@@ -1705,14 +1705,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		private void CallCurveFit(ref IcpCurveFit curveFit, double[] x, double[] y, double[] SD, double[] BlankYArray, IcpCurveFitType ct,
 								  IcpCurveFitOrigin co, IcpCurveFitWeighting cw, ref bool weightingPossible)
 		{
-			// Weighting falls back to NoWeighting when the data cannot support it. The caller is
+			// Weighting falls back to weightEqual when the data cannot support it. The caller is
 			// told through weightingPossible.
 			weightingPossible = true;
-			if (cw == IcpCurveFitWeighting.SqrYWeighting)
+			if (cw == IcpCurveFitWeighting.weightOneOverSDSquared)
 			{
 				if (curveFit.IsWeightingPossible(SD, ct, cw, co) == false)
 				{
-					cw = IcpCurveFitWeighting.NoWeighting;
+					cw = IcpCurveFitWeighting.weightEqual;
 					weightingPossible = false;
 				}
 			}
@@ -1720,7 +1720,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				if (curveFit.IsWeightingPossible(x, y, ct, cw, co) == false)
 				{
-					cw = IcpCurveFitWeighting.NoWeighting;
+					cw = IcpCurveFitWeighting.weightEqual;
 					weightingPossible = false;
 				}
 			}
@@ -1728,10 +1728,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			try
 			{
 				// The blank-aware Fit overloads are used only when blank responses exist.
-				// Otherwise LineThroughMeanBlank is passed as an ordinary origin.
-				if (co == IcpCurveFitOrigin.LineThroughMeanBlank && BlankYArray != null && BlankYArray.Length > 0)
+				// Otherwise originBlankOffset is passed as an ordinary origin.
+				if (co == IcpCurveFitOrigin.originBlankOffset && BlankYArray != null && BlankYArray.Length > 0)
 				{
-					if (cw == IcpCurveFitWeighting.SqrYWeighting)
+					if (cw == IcpCurveFitWeighting.weightOneOverSDSquared)
 					{
 						curveFit.Fit(x, y, SD, BlankYArray, ct);
 					}
@@ -1742,7 +1742,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 				else
 				{
-					if (cw == IcpCurveFitWeighting.SqrYWeighting)
+					if (cw == IcpCurveFitWeighting.weightOneOverSDSquared)
 					{
 						curveFit.Fit(x, y, SD, ct, co);
 					}

@@ -3,6 +3,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
     public partial class QuantitationDataSet : System.Data.DataSet {
 
+        /// <summary>Batch and sample ID of the method's own rows, and a foreign key that names no row.</summary>
+        public static readonly short DefaultBatchID = -1;
+        public static readonly short DefaultSampleID = -1;
+        public static readonly short DefaultForeignKeyID = -1;
+
+        public partial class TargetCompoundRow {
+            /// <summary>Guards reads and writes of PrimaryHitPeakID across threads.</summary>
+            public readonly object PrimaryHitPeakIDLockObj = new object();
+        }
+
         public partial class PeakQualifierRow : global::System.Data.DataRow {
             /// <summary>
             /// One row per qualifier peak, identified by five Int16 keys, each limited to
