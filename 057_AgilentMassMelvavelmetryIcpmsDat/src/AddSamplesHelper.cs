@@ -10,7 +10,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using Agilent.MassMelvavelmetry.Icpms;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-    using Agilent.MassMelvavelmetry.Icpms.Methods;
 
     /// <summary>
     /// It's responsible for importing samples from batch.

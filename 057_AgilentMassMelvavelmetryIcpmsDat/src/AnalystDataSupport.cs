@@ -157,11 +157,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			switch (tabKey)
 			{
-				case WorktableTabKey.FQ:
+				case WorktableTabKey.FullQuant:
 					return IsISTDCompoundKey;
-				case WorktableTabKey.SQ:
+				case WorktableTabKey.SemiQuant:
 					return IsSQISTDCompoundKey;
-				case WorktableTabKey.IR:
+				case WorktableTabKey.IsotopeRatio:
 					return false;
 				case WorktableTabKey.Spectrum:
 				case WorktableTabKey.TRA:
@@ -217,7 +217,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			// The SQ tab shows the SQ element name with the SQ ISTD flag. The IR tab shows the IR
 			// element name and never adds the ISTD suffix. Every other tab uses the plain caption.
-			if (WorktableTabKey.SQ == tabKey)
+			if (WorktableTabKey.SemiQuant == tabKey)
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder();
 				if (m_hasTuneStep && m_isSpectrum)
@@ -227,7 +227,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				return builder.ToString();
 			}
 
-			if (WorktableTabKey.IR == tabKey)
+			if (WorktableTabKey.IsotopeRatio == tabKey)
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder();
 				if (m_hasTuneStep && m_isSpectrum)

@@ -5,9 +5,7 @@ using Microsoft.Win32;
 using Microsoft.Office.Interop.Excel;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Data;
 using Agilent.MassMelvavelmetry.GUI;
-using Agilent.MassMelvavelmetry.GUI.WinForms;
 using p = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

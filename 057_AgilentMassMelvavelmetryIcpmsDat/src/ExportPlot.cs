@@ -2,10 +2,8 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Data;
 using Agilent.MassMelvavelmetry.GUI;
 
-using Agilent.MassMelvavelmetry.GUI.WinForms;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using p = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using System.Drawing.Imaging;

@@ -11,9 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Data;
 using Agilent.MassMelvavelmetry.GUI;
-using Agilent.MassMelvavelmetry.GUI.WinForms;
 using p = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 

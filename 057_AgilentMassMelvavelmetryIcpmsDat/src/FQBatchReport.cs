@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.UV.Common.Exceptions;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -358,7 +357,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // A stored type name that matches a SampleType member is shown localized. Any
                 // other text is returned unchanged.
-                foreach (Agilent.MassMelvavelmetry.Icpms.SampleType stype in Enum.GetValues(typeof(Agilent.MassMelvavelmetry.Icpms.SampleType)))
+                foreach (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType stype in Enum.GetValues(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType)))
                 {
                     if (stype.ToString() == m_sampleType)
                     {
@@ -1123,7 +1122,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 // The batch tab is activated before the report is built.
-                m_uiState.WorktablePane.ChangeWorktableTabTo(WorktableTabKey.BatchTab);
+                m_uiState.WorktablePane.ChangeWorktableTabTo(WorktableTabKey.FullQuant);
 
                 Int32 totalPage;
 

@@ -35,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Base defaults are applied first so that the font, padding and header style set below
             // override them.
             base.SetDefaultBehavior();
-            this.Font = new System.Drawing.Font(this.Font.Name, GridConfiguration.GridFontSize);
+            this.Font = new System.Drawing.Font(this.Font.Name, (float)GridConfiguration.GridFontSize);
 
             int cellPadding = GridConfiguration.CellPadding;
             // A negative padding from configuration leaves the base padding and row heights

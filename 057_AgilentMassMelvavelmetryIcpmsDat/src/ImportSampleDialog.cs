@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Agilent.MassMelvavelmetry.DataAnalysis.DataAccess.FormatUtilities;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.Quantitation;
 
 
 

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Security.Permissions;
 
-using Agilent.MassMelvavelmetry.Icpms.Quant;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;

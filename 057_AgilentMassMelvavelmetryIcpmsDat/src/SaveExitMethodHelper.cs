@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Method;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Data;
 using Microsoft.Office.Interop.Excel;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -1,5 +1,4 @@
 using System;
-using AppMessage = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.AppMessage;
 using ApplicationCommandCancelledException = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandCancelledException;
 using ApplicationCommandException = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandException;
 using Resources = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources;
@@ -697,13 +696,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case 1:
                     switch(key)
                     {
-                        case WorktableTabKey.FilterQuery:
+                        case WorktableTabKey.FullQuant:
                             user = FQUserColumns1FileName;
                             break;
-                        case WorktableTabKey.SmartQuery:
+                        case WorktableTabKey.SemiQuant:
                             user = SQUserColumns1FileName;
                             break;
-                        case WorktableTabKey.InternalReport:
+                        case WorktableTabKey.IsotopeRatio:
                             user = IrUserColumns1FileName;
                             break;
                         default:
@@ -715,13 +714,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case 2:
                     switch (key)
                     {
-                        case WorktableTabKey.FilterQuery:
+                        case WorktableTabKey.FullQuant:
                             user = FQUserColumns2FileName;
                             break;
-                        case WorktableTabKey.SmartQuery:
+                        case WorktableTabKey.SemiQuant:
                             user = SQUserColumns2FileName;
                             break;
-                        case WorktableTabKey.InternalReport:
+                        case WorktableTabKey.IsotopeRatio:
                             user = IrUserColumns2FileName;
                             break;
                         default:
@@ -733,13 +732,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case 3:
                     switch (key)
                     {
-                        case WorktableTabKey.FilterQuery:
+                        case WorktableTabKey.FullQuant:
                             user = FQUserColumns3FileName;
                             break;
-                        case WorktableTabKey.SmartQuery:
+                        case WorktableTabKey.SemiQuant:
                             user = SQUserColumns3FileName;
                             break;
-                        case WorktableTabKey.InternalReport:
+                        case WorktableTabKey.IsotopeRatio:
                             user = IrUserColumns3FileName;
                             break;
                         default:
@@ -751,13 +750,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case 4:
                     switch (key)
                     {
-                        case WorktableTabKey.FilterQuery:
+                        case WorktableTabKey.FullQuant:
                             user = FQUserColumns4FileName;
                             break;
-                        case WorktableTabKey.SmartQuery:
+                        case WorktableTabKey.SemiQuant:
                             user = SQUserColumns4FileName;
                             break;
-                        case WorktableTabKey.InternalReport:
+                        case WorktableTabKey.IsotopeRatio:
                             user = IrUserColumns4FileName;
                             break;
                         default:

@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using AppMessage = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.AppMessage;
 using ApplicationCommandCancelledException = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandCancelledException;
 using ApplicationCommandException = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandException;
 using Excel = Microsoft.Office.Interop.Excel;

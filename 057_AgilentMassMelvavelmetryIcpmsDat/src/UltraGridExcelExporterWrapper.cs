@@ -35,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         protected override void OnHeaderRowExporting(HeaderRowExportingEventArgs e)
         {
-            Trace.WriteLineIf(DataAnalysisTrace.TraceVerbose, "OnHeaderRowExporting", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "OnHeaderRowExporting", CatEnter);
 
             base.OnHeaderRowExporting(e);
 
@@ -61,7 +61,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         protected override void OnHeaderRowExported(HeaderRowExportedEventArgs e)
         {
-            Trace.WriteLineIf(DataAnalysisTrace.TraceVerbose, "OnHeaderRowExported", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "OnHeaderRowExported", CatEnter);
 
             base.OnHeaderRowExported(e);
 
@@ -97,7 +97,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         protected override void OnHeaderCellExporting(HeaderCellExportingEventArgs e)
         {
-            Trace.WriteLineIf(DataAnalysisTrace.TraceVerbose, "OnHeaderCellExporting", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "OnHeaderCellExporting", CatEnter);
 
             base.OnHeaderCellExporting(e);
 
@@ -148,7 +148,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         protected override void OnHeaderCellExported(HeaderCellExportedEventArgs e)
         {
-            Trace.WriteLineIf(DataAnalysisTrace.TraceVerbose, "OnHeaderCellExported", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "OnHeaderCellExported", CatEnter);
 
             base.OnHeaderCellExported(e);
         }

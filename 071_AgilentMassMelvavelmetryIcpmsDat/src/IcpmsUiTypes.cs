@@ -217,6 +217,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         IsotopeRatio,
         [DisplayTextResource("WorktableTabKey_IsotopeDilution")]
         IsotopeDilution,
+        [DisplayTextResource("WorktableTabKey_Spectrum")]
+        Spectrum,
+        [DisplayTextResource("WorktableTabKey_TRA")]
+        TRA,
     }
     public enum ChromSpecDisplayedGraph
     {
