@@ -130,6 +130,15 @@ namespace Infragistics.Win
 
         internal string Key { get; private set; }
 
+        /// <summary>True once the value list has been disposed.</summary>
+        public bool Disposed { get; private set; }
+
+        protected override void Dispose(bool disposing)
+        {
+            Disposed = true;
+            base.Dispose(disposing);
+        }
+
         public ValueListItemsCollection ValueListItems { get { return m_items; } }
 
         /// <summary>Index of the selected item; -1 when none (also after the items change under it).</summary>
