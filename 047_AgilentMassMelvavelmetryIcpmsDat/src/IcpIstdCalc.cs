@@ -236,6 +236,98 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		}
 		#endregion
 
+        #region CalculateCalVisCoefficient
+        /// <summary>
+		/// CalculateCalVisCoefficient
+		/// </summary>
+		/// <param name="sampleID">Analyte sample whose calibration levels are processed</param>
+		/// <param name="calID">CalibrationID of the analyte sample</param>
+		/// <param name="isCalib">true: calibration curves (m_calVisList) from the level ISTD
+		/// concentrations; false: sample curves (m_visList) of the standard samples</param>
+		/// <param name="useAverage">true: the level's CalibrationSTDPathName lists several
+		/// standard files joined with commas</param>
+		public void CalculateCalVisCoefficient (short sampleID, short calID, bool isCalib, bool useAverage)
+		{
+			QuantitationDataSet.BatchRow analyte = m_quant.GetSampleRow(m_batchID, sampleID);
+			QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = analyte.GetTargetCompoundRows();
+
+			for (int level = 1; level <= maxLevel; level++)
+			{
+				// Level ISTD concentrations and disabled levels of the analyte's VIS masses. The
+				// rejected-mass strings are built as GetVisIstd's callers build them.
+				CalIstdInformation istdInfo;
+				istdInfo.Conc = new double[maxTuneStep, maxMass];
+				istdInfo.Rejected = new bool[maxTuneStep, maxMass];
+				string[,] RejectedMassString = new string[maxLevel, maxTuneStep];
+				string stdPathName = null;
+
+				foreach (QuantitationDataSet.TargetCompoundRow target in targetCompoundRows)
+				{
+					if ((target.ISTDFlag == true) && (target.VISFlag == true) && (target.FQUsedFlag == true))
+					{
+						QuantitationDataSet.CalibrationRow[] calibRows = (QuantitationDataSet.CalibrationRow[])m_quant.Calibration.Select(
+							string.Format("BatchID={0} AND CalibrationID={1} AND CompoundID={2} AND LevelName='{3}'", m_batchID, calID, target.CompoundID, level));
+						if (calibRows.Length == 0)
+						{
+							continue;
+						}
+						if (!calibRows[0].IsLevelConcentrationNull())
+						{
+							istdInfo.Conc[target.TuneStep - 1, (int)target.MZ - 1] = calibRows[0].LevelConcentration;
+						}
+						istdInfo.Rejected[target.TuneStep - 1, (int)target.MZ - 1] = (!calibRows[0].IsLevelEnableNull() && calibRows[0].LevelEnable == false);
+						if (stdPathName == null && !calibRows[0].IsCalibrationSTDPathNameNull() && calibRows[0].CalibrationSTDPathName.Length > 0)
+						{
+							stdPathName = calibRows[0].CalibrationSTDPathName;
+						}
+					}
+				}
+				// No standard for this level (or no VIS mass): nothing to calculate.
+				if (stdPathName == null)
+				{
+					continue;
+				}
+				for (int tune = 1; tune <= maxTuneStep; tune++)
+				{
+					RejectedMassString[level - 1, tune - 1] = this.GetRejectedMassString(sampleID, level, tune);
+				}
+
+				string[] stdFiles = useAverage ? stdPathName.Split(',') : new string[] { stdPathName };
+				foreach (string stdFile in stdFiles)
+				{
+					QuantitationDataSet.BatchRow[] stdRows = (QuantitationDataSet.BatchRow[])m_quant.Batch.Select(
+						string.Format("BatchID={0} AND DataFileName='{1}'", m_batchID, stdFile.Replace("'", "''")));
+					foreach (QuantitationDataSet.BatchRow std in stdRows)
+					{
+						if (!isCalib)
+						{
+							this.CalculateVisCoefficient(std.SampleID);
+							continue;
+						}
+						int maxRepetition = 0;
+						foreach (QuantitationDataSet.TargetCompoundRow target in std.GetTargetCompoundRows())
+						{
+							int peakCount = target.GetPeakRowsByFK_TargetCompound_Peak().Length;
+							if (maxRepetition < peakCount)
+							{
+								maxRepetition = peakCount;
+							}
+						}
+						// The curve type is the analyte's, whose calibration uses the curves.
+						if (analyte.VISFit == visTypePointToPoint)
+						{
+							CalculateVisPointToPoint(std.SampleID, maxRepetition, true, istdInfo, level, RejectedMassString);
+						}
+						else
+						{
+							CalculateVisCurveFit(std.SampleID, maxRepetition, analyte.VISFit, true, istdInfo, level, RejectedMassString);
+						}
+					}
+				}
+			}
+		}
+		#endregion
+
         #region RemoveVisCoefficient
         /// <summary>
 		/// RemoveVisCoefficient
