@@ -331,7 +331,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 {
                     // CPS must be copied to the isotope-ratio compound rows before correction, so
                     // that those rows go through correction along with the targets.
-                    MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sm.SampleRow);
+                    Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sm.SampleRow);
                 }
 
                 this.m_icpQuantEngine.Calib.PrepFillCalibTableForAllSamples(average, specificOrder);
@@ -531,7 +531,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                     // Copy cps from target compound to ir compounds.
                     foreach (Sample sm in this.samples.Values)
                     {
-                        MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sm.SampleRow);
+                        Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sm.SampleRow);
                     }
 
                     this.m_icpQuantEngine.Calib.PrepFillCalibTableForAllSamples(average, specificOrder);

@@ -815,13 +815,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             }
             // The IR replicate table is built only after the averages are set, because the copy
             // step reads CPS from the rows filled above.
-            MethodSetupSession.CreateIRReplicateTable(batchDataSet, sampleRow);
-            MethodSetupSession.CopyCPSToIRCompounRows(batchDataSet, sampleRow);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CreateIRReplicateTable(batchDataSet, sampleRow);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CopyCPSToIRCompounRows(batchDataSet, sampleRow);
         }
 
         internal void TaskForIR() {
-            MethodSetupSession.CreateIRReplicateTable(this.DataSet, sampleRow);
-            MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sampleRow);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CreateIRReplicateTable(this.DataSet, sampleRow);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CopyCPSToIRCompounRows(this.DataSet, sampleRow);
         }
 
         internal void ReadChromDetectorModeFromDatafile(BatchDataSet batchDataSet, QuantitationDataSet.BatchRow sampleRow, IIcpDataAccess dataAccess) {
@@ -1151,7 +1151,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 }
             }
             //Fill In Each PeakRow IR Ratio
-            MethodSetupSession.CreateIRReplicateTable(this.batch.DataSet, batchRow);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.CreateIRReplicateTable(this.batch.DataSet, batchRow);
             // MBCC must be set before CalculateIR, because the per-replicate ratios read ird.MBCC.
             CalculateMBCC(batchRow, isoStdBatchRow);
             CalculateIR(batchRow, isoStdBatchRow);

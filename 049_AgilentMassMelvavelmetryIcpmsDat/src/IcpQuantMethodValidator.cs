@@ -5,8 +5,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
 using System.Data;
-using Agilent.CommonLib.Utility;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Utilities;
 using System.Globalization;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -62,7 +60,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // In a batch, every row with the active batch's ID is validated as a sample. If
                 // nothing matches, no per-compound checks run at all.
-                QuantitationDataSet.BatchRow[] sampleRows = (QuantitationDataSet.BatchRow[])dataSet.Batch.Select("BatchID=" + BatchAnalysisContext.GetActiveBatch().BatchID);
+                QuantitationDataSet.BatchRow[] sampleRows = (QuantitationDataSet.BatchRow[])dataSet.Batch.Select("BatchID=" + Analysis.BatchAnalysisContext.GetActiveBatch().BatchID);
                 foreach (QuantitationDataSet.BatchRow sampleRow in sampleRows)
                 {
                     messages.AddRange(ValidateSample(dataSet, sampleRow, mode));

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Xml.Serialization;
 using System.Diagnostics;
 
@@ -137,6 +137,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
         #endregion
+
+        // SQ elements are held in the semi-quant session's element list, not in a data set table,
+        // so no data-set row stands for this id.
+        public override void AddRowTo(DataSetBase dataset)
+        {
+            throw new NotSupportedException("SQ elements are not rows of a data set.");
+        }
+
+        public override void RemoveRowFrom(DataSetBase dataset)
+        {
+            throw new NotSupportedException("SQ elements are not rows of a data set.");
+        }
+
+        public override D.DataRow FindRow(DataSetBase dataset)
+        {
+            return null;
+        }
     }
 
     #region IcpValidation

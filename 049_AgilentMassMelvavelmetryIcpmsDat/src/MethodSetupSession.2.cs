@@ -650,7 +650,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         throw new ApplicationCommandException(string.Format(ExceptionMessages.ErrMsg_FaildToGetSampleType, dir), e);
                     }
-                    if (IcpBatchUtilities.IsStandardSample(sampleType, BatchAnalysisContext.GetActiveBatch().BatchQCDataSetWrapper))
+                    if (IcpBatchUtilities.IsStandardSample(sampleType, Analysis.BatchAnalysisContext.GetActiveBatch().BatchQCDataSetWrapper))
                     {
                         sourceName.Add(Path.GetFileName(dir));
                         targetName.Add(CommonUtilities.GetDataFolderNameAddedSuffix(dir, false));// Data folder name always keep unchanged.
@@ -662,7 +662,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return targetName.ToArray();
 
             string targetFolder;
-            string batchPath2 = context.BatchDataSet.BatchFiles[BatchAnalysisContext.GetActiveBatch().BatchID].DataPath;
+            string batchPath2 = context.BatchDataSet.BatchFiles[Analysis.BatchAnalysisContext.GetActiveBatch().BatchID].DataPath;
 
             bool allDataFileAreExits = false;
             for (int i = 0; i < targetName.Count; i++)

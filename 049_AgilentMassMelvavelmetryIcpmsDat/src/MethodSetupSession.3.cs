@@ -8,17 +8,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
 
 using QT = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet;
-using PARM = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CQIntegParam;
-using QElems = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CqQualifierElems;
-using C = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.IcpQuantUtils.Constants;
-using S = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.IcpQuantUtils.AppStrings;
-using cdChronoAccessor = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.ProgramFiles.ChronoAccessor;
-using cdConst = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.ProgramFiles.ChronoConst;
-using cdParmSeq = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.ProgramFiles.ChronoIntegSeqParamColumnName;
-using cdInterval = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.ProgramFiles.ChronoIntervalParamColumnName;
-using ctl = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common;
-using _Cq1DB = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Common.ShippingFiles.QuanResDataBaseColumnNames;
-using Agilent.MassMelvavelmetry.QuantitativeAnalysis;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -499,7 +488,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		/// <param name="analysisMode">analysis mode to be fixed for</param>
 		public void FixMethodForAnalysisMode(string analysisMode)
 		{
-			short givenBatchId = BatchAnalysisContext.GetActiveBatch().BatchID;
+			short givenBatchId = Analysis.BatchAnalysisContext.GetActiveBatch().BatchID;
 
 			//set up Methods
 			string filter = String.Format("BatchID={0}",

@@ -5,7 +5,6 @@ using System.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 
-using CommandTokens = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.AppCommandTokens;
 
 using QuantitationDataSet = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet;
 

@@ -7,10 +7,7 @@ using System.IO;
 using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAccess.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.Common;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAccess.Quantitative;
 using Agilent.MassMelvavelmetry.CommandModel;
 
 using TargetCompoundRow = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow;
@@ -739,9 +736,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Otherwise the wrapper stays empty and no handlers are connected.
             if (!specfyQCDataSet)
             {
-                if (BatchAnalysisContext.GetActiveBatch().BatchQCDataSetWrapper != null)
+                if (Analysis.BatchAnalysisContext.GetActiveBatch().BatchQCDataSetWrapper != null)
                 {
-                    m_qcDataSetTool.CopyDataSetFrom(BatchAnalysisContext.
+                    m_qcDataSetTool.CopyDataSetFrom(Analysis.BatchAnalysisContext.
                         GetActiveBatch().BatchQCDataSetWrapper.QCDataSet);
                     ConnectQCEventHandlers(true);
                 }

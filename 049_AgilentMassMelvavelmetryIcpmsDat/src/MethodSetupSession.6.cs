@@ -4,12 +4,7 @@ using System.Data;
 using System.Linq;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Common.Extensions;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpQuantitative;
-using Agilent.MassMelvavelmetry.Icpms.UiDefinitions;
-using Agilent.MassMelvavelmetry.UserInterface.IcpBatchDataSet;
-using UI = Agilent.MassMelvavelmetry.UserInterface;
 using System.Windows.Forms;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -428,7 +423,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            short batchId = BatchAnalysisContext.GetActiveBatch().BatchID;
+            short batchId = Analysis.BatchAnalysisContext.GetActiveBatch().BatchID;
 
             // Any earlier snapshot is discarded here. Only ion-chromatogram batches reach this
             // point, so for other modes an older snapshot is left in place.
@@ -489,7 +484,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return;
             }
-            short batchId = BatchAnalysisContext.GetActiveBatch().BatchID;
+            short batchId = Analysis.BatchAnalysisContext.GetActiveBatch().BatchID;
 
             where = string.Format("BatchID={0}", batchId);
             QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)batchDataset).TargetCompound.Select(where);

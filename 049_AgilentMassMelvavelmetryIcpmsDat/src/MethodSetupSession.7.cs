@@ -10,11 +10,8 @@ using System.Data;
 using System.Resources;
 using System.Diagnostics.CodeAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.Data;
 using Microsoft;
 using Microsoft.Win32;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFit;
-using Agilent.Zenvedex.Instrument;
 using System.Xml;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

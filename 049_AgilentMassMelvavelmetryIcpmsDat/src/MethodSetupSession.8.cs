@@ -2,11 +2,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     using System;
     using System.Data;
-    using Agilent.MassMelvavelmetry.Icpus.ScientificCommon;
     using Agilent.MassMelvavelmetry;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-    using Agilent.MassMelvavelmetry.Software.Quantitative;
 
     public partial class MethodSetupSession {
         private void RemoveSampleAndChildRowImpl(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow sampleRow, Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.BatchDataSet targetDataSet, bool removeSample) {

@@ -6,10 +6,8 @@ using System.Xml.Schema;
 using System.Collections;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Qa;
 using System.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using IQAssessment = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Qa.Assessment;
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -351,10 +349,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         BatchState m_batchState;
 
         double m_referenceWindow;
-        RTRecognitionWindowUnits m_referenceWindowPercentOrMinutes;
+        Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.RTRecognitionWindowUnits m_referenceWindowPercentOrMinutes;
 
         double m_nonReferenceWindow;
-        RTRecognitionWindowUnits m_nonReferenceWindowPercentOrMinutes;
+        Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.RTRecognitionWindowUnits m_nonReferenceWindowPercentOrMinutes;
 
         double m_correlationWindow;
 

@@ -69,6 +69,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResource("DataUnit_CountsPerSecond")] CountsPerSecond = 22,
         [DisplayTextResource("DataUnit_CountsPerSecond")] Cps = 22,
         [DisplayTextResource("DataUnit_CountsPerSecond")] DU_CPS = 22,
+        [DisplayTextResource("DataUnit_CountsPerSecond")] CpsecPerMeasuredMikrogramPerL = 22,
 
         [DisplayTextResource("DataUnit_Centigrade")] Centigrade = 23,
         [DisplayTextResource("DataUnit_Centigrade")] DU_DEGREES_C = 23,
