@@ -113,6 +113,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     }
 
     /// <summary>
+    /// Removes every row below the compound (tables holding a CompoundID column), children first;
+    /// the TargetCompound row itself stays for the caller to remove.
+    /// </summary>
+    public void RemoveChildRows(TargetCompoundRowId compoundId)
+    {
+      string filter = SchemaConsts.BatchBatchID + "=" + compoundId.BatchId + " AND " +
+        SchemaConsts.BatchSampleID + "=" + compoundId.SampleId + " AND " +
+        SchemaConsts.TargetCompoundCompoundID + "=" + compoundId.CompoundId;
+      for (int i = Tables.Count - 1; i >= 0; --i)
+      {
+        DataTable table = Tables[i];
+        if (table == TargetCompound || !table.Columns.Contains(SchemaConsts.TargetCompoundCompoundID))
+        {
+          continue;
+        }
+        foreach (DataRow row in table.Select(filter))
+        {
+          if (row.RowState != DataRowState.Deleted && row.RowState != DataRowState.Detached)
+          {
+            table.Rows.Remove(row);
+          }
+        }
+      }
+    }
+
+    /// <summary>
     /// A table the user edits directly (e.g. through a grid): each edit becomes a command.
     /// </summary>
     internal void ConnectEditableTable(DataTable table, bool connect)
