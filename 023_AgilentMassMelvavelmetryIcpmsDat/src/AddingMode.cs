@@ -21,6 +21,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// Add both istd and target compounds.
         /// </summary>
-        Both
+        Both,
+        /// <summary>
+        /// Add to every QC sample once; an existing analyte is kept (as Both).
+        /// </summary>
+        Unique = Both,
+        /// <summary>
+        /// Re-add an analyte after its old entries were removed (as Both).
+        /// </summary>
+        Replace = Both
     }
 }

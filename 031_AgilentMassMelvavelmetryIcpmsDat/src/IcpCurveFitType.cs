@@ -40,5 +40,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         [DisplayTextResource("fitQuadraticDS")]
         QuadraticDS,
+        [DisplayTextResource("fitIS")] IS,
     }
 }

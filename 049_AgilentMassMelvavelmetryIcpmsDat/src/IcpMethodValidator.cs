@@ -146,9 +146,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     // Each analysis type gets its own error message, and a template is checked
                     // only when its type is enabled and its entry is non-empty.
-                    if (doFQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.Quant.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.Quant.ToString()] != "")
+                    if (doFQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.FQReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.FQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.Quant.ToString()];
+                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.FQReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -163,9 +163,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doSQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.Semi.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.Semi.ToString()] != "")
+                    if (doSQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.SQReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.SQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.Semi.ToString()];
+                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.SQReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -179,9 +179,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doIR && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.Ratio.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.Ratio.ToString()] != "")
+                    if (doIR && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.IRReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.IRReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.Ratio.ToString()];
+                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.IRReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -195,9 +195,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     missingFiles = "";
 
-                    if (doID && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.Identification.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.Identification.ToString()] != "")
+                    if (doID && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.IDReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.IDReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.Identification.ToString()];
+                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.IDReportTemplate.ToString()];
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;

@@ -448,22 +448,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // spectrum mode.
                     if (calibMethod == CalibrationMethod.StandardAddition)
                     {
-                        if (compoundRow.CurveFit == IcpCurveFitType.Quadratic.ToString())
+                        if (compoundRow.CurveFit == IcpCurveFitType.fitQuadratic.ToString())
                         {
                             messages.Add(new MethodValidationMessage(rowId, dataSet.TargetCompound.CurveFitColumn, Resources.Msg_FitQuadraticWithStdAdd, ValidationMessageType.Error, MethodEditTaskMode.InstrumentalCalibration));
                         }
-                        if (compoundRow.CurveFitOrigin == IcpCurveFitOrigin.Zero.ToString())
+                        if (compoundRow.CurveFitOrigin == IcpCurveFitOrigin.originForce.ToString())
                         {
                             messages.Add(new MethodValidationMessage(rowId, dataSet.TargetCompound.CurveFitOriginColumn, Resources.Msg_OriginForceWithStdAdd, ValidationMessageType.Error, MethodEditTaskMode.InstrumentalCalibration));
                         }
                     }
                     else
                     {
-                        if (compoundRow.CurveFit == IcpCurveFitType.Quadratic.ToString() && compoundRow.CurveFitOrigin == IcpCurveFitOrigin.BlankOnly.ToString())
+                        if (compoundRow.CurveFit == IcpCurveFitType.fitQuadratic.ToString() && compoundRow.CurveFitOrigin == IcpCurveFitOrigin.originBlankOffset.ToString())
                         {
                             messages.Add(new MethodValidationMessage(rowId, dataSet.TargetCompound.CurveFitOriginColumn, Resources.Msg_OriginBlankWithQuadratic, ValidationMessageType.Error, MethodEditTaskMode.InstrumentalCalibration));
                         }
-                        if (compoundRow.CurveFitWeight == IcpCurveFitWeighting.InverseSDSquared.ToString() && mode != AnalysisMode.Spectrum)
+                        if (compoundRow.CurveFitWeight == IcpCurveFitWeighting.weightOneOverSDSquared.ToString() && mode != AnalysisMode.Spectrum)
                         {
                             messages.Add(new MethodValidationMessage(rowId, dataSet.TargetCompound.CurveFitWeightColumn, Resources.Msg_WeightSDWithTimeresolved, ValidationMessageType.Error, MethodEditTaskMode.InstrumentalCalibration));
                         }

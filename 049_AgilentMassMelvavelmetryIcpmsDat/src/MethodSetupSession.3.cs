@@ -632,7 +632,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 
 			//获取保留时间窗口
-			if (qualifiedDef.RetentionTimeDeltaUnits == RTRecognitionWindowUnits.Percentage.ToString())
+			if (qualifiedDef.RetentionTimeDeltaUnits == RTRecognitionWindowUnits.Percent.ToString())
 			{
 				// Percentage window: with MethodRetentionTime 2.0 and deltas of 10, the window is
 				// 2.0 * 0.9 = 1.8 to 2.0 * 1.1 = 2.2. Otherwise the deltas are absolute offsets in

@@ -88,7 +88,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // Applies the method to the temporary sample only. The ref outputs tell
                 // FixDataSetSize which compounds, levels and qualifiers to add or remove in the
                 // real samples.
-                IcpApplyMethodToOneSample(batchId, this.BatchWideMethodRow.AnalysisMode, SampleID, ref addedCompounds, ref removedCompounds, ref addedIRCompounds, ref maxCalibId, ref addedQualRows, ref isIROnlyAddedToBatch); // apply to temp
+                IcpApplyMethodToOneSample(batchId, this.BatchWideMethodRow.AnalysisMode, SampleID, out addedCompounds, out removedCompounds, out addedIRCompounds, ref maxCalibId, ref addedQualRows, ref isIROnlyAddedToBatch); // apply to temp
               // Adding an isotope-ratio compound alone also counts as a structure change, even
               // when no compound list changed.
               if(addedCompounds.Length > 0 || removedCompounds.Length > 0 || addedIRCompounds.Length > 0 || isIROnlyAddedToBatch)

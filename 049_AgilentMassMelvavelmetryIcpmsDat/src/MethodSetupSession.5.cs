@@ -357,7 +357,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // The IR cleanup runs last, after the denominator table has been remapped with
             // elemRelationView.
-            RemoveTargetCompoudRowsForIR(batchId, analysisMode, tempSampleId, elemRelationView,out IsIRTargetCompoundRemoed);
+            RemoveTargetCompoudRowsForIR(batchId, analysisMode, tempSampleId, elemRelationView,ref IsIRTargetCompoundRemoed);
         }
 
         void SetTimeReferenceFlag(TargetCompoundRow targetRow, string analysisMode)

@@ -555,7 +555,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="row">Target compound row to initlize</param>
         public void IcpInitTargetCompoundRow(QuantitationDataSet.TargetCompoundRow row)
         {
-            NameValue[] initArr = MethodSetupSession.GetTargetCompoundDefault();
+            NameValue[] initArr = GetTargetCompoundDefault();
             foreach (NameValue nvPair in initArr)
             {
                 row[nvPair.Name] = nvPair.Value;

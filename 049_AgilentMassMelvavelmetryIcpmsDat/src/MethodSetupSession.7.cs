@@ -38,7 +38,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             targetCompoundDefaultlist.Add(new NameValue("MZ", 2));
             targetCompoundDefaultlist.Add(new NameValue("TuneStep", 1));
             targetCompoundDefaultlist.Add(new NameValue("Integrator", IntegratorType.General.ToString()));
-            targetCompoundDefaultlist.Add(new NameValue("IntegrationParameters", GetDefaultIntegParameters()));
+            targetCompoundDefaultlist.Add(new NameValue("IntegrationParameters", GetDefaultIntegParameters(batchWideMethodRow == null || batchWideMethodRow.IsAnalysisModeNull() ? null : batchWideMethodRow.AnalysisMode)));
             targetCompoundDefaultlist.Add(new NameValue("LeftRetentionTimeDelta",
                                                         MethodSetupConfig.LeftRetentionTimeDelta));
             targetCompoundDefaultlist.Add(new NameValue("MethodRetentionTime", 0));
@@ -59,7 +59,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             targetCompoundDefaultlist.Add(new NameValue("RetentionTime", 0));
             targetCompoundDefaultlist.Add(new NameValue("RetentionTimeWindow", 10));
             targetCompoundDefaultlist.Add(new NameValue("RetentionTimeDeltaUnits", MethodSetupConfig.RetentionTimeDeltaUnits));
-            targetCompoundDefaultlist.Add(new NameValue("RetentionTimeWindowUnits", RTRecognitionWindowUnits.sec.ToString()));
+            targetCompoundDefaultlist.Add(new NameValue("RetentionTimeWindowUnits", RTRecognitionWindowUnits.Seconds.ToString()));
             targetCompoundDefaultlist.Add(new NameValue("RightRetentionTimeDelta", MethodSetupConfig.RightRetentionTimeDelta));
             targetCompoundDefaultlist.Add(new NameValue("SelectedMZ", 2));
             targetCompoundDefaultlist.Add(new NameValue("SignalType", MethodSetupConfig.SignalType));
@@ -152,7 +152,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             batchRowDefaultlist.Add(new NameValue("SQMinimumCPSToReport", 0));
             batchRowDefaultlist.Add(new NameValue("SQTuneStep", 1));
             batchRowDefaultlist.Add(new NameValue("SQUnit", ConcentrationUnits.PPB.ToString()));
-            batchRowDefaultlist.Add(new NameValue("VISFit", VISFit.PolyFit2.ToString()));
+            batchRowDefaultlist.Add(new NameValue("VISFit", VISFit.Quadratic.ToString()));
             batchRowDefaultlist.Add(new NameValue("ISTDConcLevel", 1));
 
             return batchRowDefaultlist.ToArray();

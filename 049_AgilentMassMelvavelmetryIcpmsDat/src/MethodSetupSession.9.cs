@@ -48,9 +48,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     Debug.WriteLine("Set ["
                         + TargetCompoundRows[0].CompoundName
-                        + "] (" + TargetCompoundRows[0].MType
+                        + "] (" + TargetCompoundRows[0].MZ
                         + ") as used for [" + denominatorRow.TargetCompoundRowParent.CompoundName
-                        + "] (" + denominatorRow.TargetCompoundRowParent.MType
+                        + "] (" + denominatorRow.TargetCompoundRowParent.MZ
                         + ") as IS element");
 
                     batchSampleFilter = string.Format("BatchID={0} AND SampleID={1} AND CompoundID={2}",
@@ -180,9 +180,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     Debug.WriteLine("Set ["
                         + TargetCompoundRows[0].CompoundName
-                        + "] (" + TargetCompoundRows[0].MType
+                        + "] (" + TargetCompoundRows[0].MZ
                         + ") as used for [" + denominatorRow.TargetCompoundRowParent.CompoundName
-                        + "] (" + denominatorRow.TargetCompoundRowParent.MType
+                        + "] (" + denominatorRow.TargetCompoundRowParent.MZ
                         + ") as IS element");
 
                     batchSampleFilter = string.Format("BatchID={0} AND SampleID={1} AND CompoundID={2}",

@@ -149,12 +149,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // The call reads MZ and TuneStep without a null check, unlike the MZ and
                     // TuneStep handlers.
                     m_qcDataSetTool.AddQCAnalyte(targetRow.CompoundID, (int)targetRow.MZ, targetRow.TuneStep,
-                        targetRow.IsCompoundNameNull() ? null : targetRow.CompoundName, AddingMode.Standard);
+                        targetRow.IsCompoundNameNull() ? null : targetRow.CompoundName, AddingMode.ISTDOnly);
                 }
                 else
                 {
                     m_qcDataSetTool.AddQCAnalyte(targetRow.CompoundID, (int)targetRow.MZ, targetRow.TuneStep,
-                        targetRow.IsCompoundNameNull() ? null : targetRow.CompoundName, AddingMode.Target);
+                        targetRow.IsCompoundNameNull() ? null : targetRow.CompoundName, AddingMode.TargetOnly);
                 }
             }
         }

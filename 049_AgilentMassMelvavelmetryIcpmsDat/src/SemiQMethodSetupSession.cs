@@ -189,17 +189,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     switch (sqItem)
                     {
-                        case SQFactorCorrectionParametersXmlItems.AtomicNumber:
+                        case SQFactorCorrectionParametersXmlItems.StdElementN_AtomicNumber:
                             // Changing atomicNumber does not re-key the dictionary. The entry
                             // stays stored under its old key.
                             m_analyteList[atomicNumber].atomicNumber = (int)value;
                             break;
 
-                        case SQFactorCorrectionParametersXmlItems.ConcValue:
+                        case SQFactorCorrectionParametersXmlItems.StdElementN_Concentration:
                             m_analyteList[atomicNumber].Conc = (double)value;
                             break;
 
-                        case SQFactorCorrectionParametersXmlItems.ConcUnit:
+                        case SQFactorCorrectionParametersXmlItems.StdElementN_Unit:
                             m_analyteList[atomicNumber].Unit = (string)value;
                             break;
 
@@ -216,7 +216,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     typeof(SQISTDCorrectionParametersXmlItems), name);
 
              // Mode applies to the whole session, so atomicNumbers is ignored for it.
-             if ( SQISTDCorrectionParametersXmlItems.Mode == sqItem )
+             if ( SQISTDCorrectionParametersXmlItems.ISTDMode == sqItem )
              {
                  m_istdMode = (string) value;
              }
@@ -229,15 +229,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         switch (sqItem)
                         {
-                            case SQISTDCorrectionParametersXmlItems.Atomic_Number:
+                            case SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber:
                                 m_istdList[atomicNumber].atomicNumber = (int)value;
                                 break;
 
-                            case SQISTDCorrectionParametersXmlItems.ConstantValue:
+                            case SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration:
                                 m_istdList[atomicNumber].Conc = (double)value;
                                 break;
 
-                            case SQISTDCorrectionParametersXmlItems.ConstantUnit:
+                            case SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit:
                                 m_istdList[atomicNumber].Unit = (string)value;
                                 break;
                             
@@ -622,9 +622,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // All three keys must be present for an analyte entry. A missing value
                             // or unit raises KeyNotFoundException, and that ends the loop just as
                             // a missing atomic number does.
-                            string atomicNumberStr = itemDictionary[SQFactorCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString()];
-                            string concValueStr = itemDictionary[SQFactorCorrectionParametersXmlItems.ConcValue.ToString() + i.ToString()];
-                            string concUnitStr = itemDictionary[SQFactorCorrectionParametersXmlItems.ConcUnit.ToString() + i.ToString()];
+                            string atomicNumberStr = itemDictionary[SQFactorCorrectionParametersXmlItems.StdElementN_AtomicNumber.ToString() + i.ToString()];
+                            string concValueStr = itemDictionary[SQFactorCorrectionParametersXmlItems.StdElementN_Concentration.ToString() + i.ToString()];
+                            string concUnitStr = itemDictionary[SQFactorCorrectionParametersXmlItems.StdElementN_Unit.ToString() + i.ToString()];
                             sqElem = new MethodSQElement();
                             sqElem.atomicNumber = Convert.ToInt32(atomicNumberStr);
                             sqElem.Conc = Convert.ToDouble(concValueStr);
@@ -653,7 +653,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // Mode is required. If the key is absent, KeyNotFoundException escapes this
                     // method, because it is raised outside the loop's try block.
-                    m_istdMode = itemDictionary[SQISTDCorrectionParametersXmlItems.Mode.ToString()];
+                    m_istdMode = itemDictionary[SQISTDCorrectionParametersXmlItems.ISTDMode.ToString()];
                     // Entries follow the same numbering as the analyte loop, but only the atomic
                     // number is required here. A missing value defaults to "0" and a missing unit
                     // defaults to the PPB name.
@@ -661,11 +661,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         try
                         {
-                            string atomicNumberStr = itemDictionary[SQISTDCorrectionParametersXmlItems.Atomic_Number.ToString() + i.ToString()];
+                            string atomicNumberStr = itemDictionary[SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber.ToString() + i.ToString()];
                             string constValueStr;
-                            if (itemDictionary.ContainsKey(SQISTDCorrectionParametersXmlItems.ConstantValue.ToString() + i.ToString()))
+                            if (itemDictionary.ContainsKey(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString()))
                             {
-                                 constValueStr = itemDictionary[SQISTDCorrectionParametersXmlItems.ConstantValue.ToString() + i.ToString()];
+                                 constValueStr = itemDictionary[SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString()];
                             }
                             else
                             {
@@ -673,9 +673,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                             string constUnitStr;
 
-                            if (itemDictionary.ContainsKey(SQISTDCorrectionParametersXmlItems.ConstantUnit.ToString() + i.ToString()))
+                            if (itemDictionary.ContainsKey(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString()))
                             {
-                                constUnitStr = itemDictionary[SQISTDCorrectionParametersXmlItems.ConstantUnit.ToString() + i.ToString()];
+                                constUnitStr = itemDictionary[SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString()];
                             }
                             else
                             {
@@ -700,7 +700,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // AllElements mode. That case is given the lowercase ppb name, while a
                             // missing key above gets the uppercase PPB name.
                             if (constUnitStr == "")
-                                constUnitStr = SQConcentrationUnits.ppb.ToString();
+                                constUnitStr = SQConcentrationUnits.PPB.ToString();
                            
                             istdElem.Unit = constUnitStr;
                             
@@ -739,9 +739,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // AtomicNumber2=82, each followed by its ConcValue and ConcUnit key.
                     if (j == sqElement.atomicNumber)
                     {
-                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString(), sqElement.atomicNumber.ToString());
-                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.ConcValue.ToString() + i.ToString(), sqElement.Conc.ToString());
-                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.ConcUnit.ToString() + i.ToString(), sqElement.Unit);
+                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.StdElementN_AtomicNumber.ToString() + i.ToString(), sqElement.atomicNumber.ToString());
+                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.StdElementN_Concentration.ToString() + i.ToString(), sqElement.Conc.ToString());
+                        itemDictionary.Add(SQFactorCorrectionParametersXmlItems.StdElementN_Unit.ToString() + i.ToString(), sqElement.Unit);
 
                         i++;
                     }
@@ -757,7 +757,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             itemDictionary.Clear();
             // Mode is always added, so the ISTD string is never null, even when the ISTD list is
             // empty.
-            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.Mode.ToString(), m_istdMode);
+            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDMode.ToString(), m_istdMode);
             i = 1;
 
             for (j = 1; j <= 103; j++)
@@ -766,24 +766,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (j == sqElement.atomicNumber)
                     {
-                        itemDictionary.Add(SQISTDCorrectionParametersXmlItems.Atomic_Number.ToString() + i.ToString(), sqElement.atomicNumber.ToString());
+                        itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber.ToString() + i.ToString(), sqElement.atomicNumber.ToString());
                         // Outside AllElements mode, the value and unit are written as empty
                         // strings. On reload they become 0.0 and ppb.
                         if (m_istdMode == SQISTDModes.AllElements.ToString())
                         {
-                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ConstantValue.ToString() + i.ToString(), sqElement.Conc.ToString());
+                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString(), sqElement.Conc.ToString());
                         }
                         else
                         {
-                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ConstantValue.ToString() + i.ToString(), "");
+                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString(), "");
                         }
                         if (m_istdMode == SQISTDModes.AllElements.ToString())
                         {
-                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ConstantUnit.ToString() + i.ToString(), sqElement.Unit);
+                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString(), sqElement.Unit);
                         }
                         else
                         {
-                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ConstantUnit.ToString() + i.ToString(), "");
+                            itemDictionary.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString(), "");
                         }
                         
                         i++;

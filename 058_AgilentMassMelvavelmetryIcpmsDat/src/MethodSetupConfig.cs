@@ -193,5 +193,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return defaultMode;
             }            
         }
+
+        /// <summary>
+        /// Fixed defaults of a new target compound: ICP results are in ppb, the m/z window in AMU,
+        /// the signal is MS and there is no MS/MS transition.
+        /// </summary>
+        public const string ConcentrationUnits = "ppb";
+        public const string MZExtractionWindowUnits = "AMU";
+        public const string SignalType = "MS";
+        public const string Transition = "";
     }
 }

@@ -98,7 +98,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("RefValue_Uncalibrated")]             Uncalibrated,
         [DisplayTextResource("RefValue_Spike1")]                   Spike1,
         [DisplayTextResource("RefValue_Spike2_Mass_ng_L")]         Spike2_Mass_ng_L,
-        [DisplayTextResource("RefValue_Spike2_ppm")]               Spike2_ppm
+        [DisplayTextResource("RefValue_Spike2_ppm")]               Spike2_ppm,
+        [DisplayTextResource("RefValue_DACalcB")] DACalcB,
+        [DisplayTextResource("RefValue_ISTDConc")] ISTDConc,
+        [DisplayTextResource("RefValue_ISTDECPS")] ISTDECPS,
+        [DisplayTextResource("RefValue_ISTDICPS")] ISTDICPS,
+        [DisplayTextResource("RefValue_ISTDIntegrated")] ISTDIntegrated,
+        [DisplayTextResource("RefValue_ISTDRCPS")] ISTDRCPS,
     }
 
     /// <summary>

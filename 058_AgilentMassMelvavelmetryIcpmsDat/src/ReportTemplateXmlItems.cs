@@ -19,7 +19,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ReportTemplateXmlItems_SQ")] SQReportTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_QC")] QCReportTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_IR")] IRReportTemplate,
-        [DisplayTextResource("ReportTemplateXmlItems_ID")] IDReportTemplate
+        [DisplayTextResource("ReportTemplateXmlItems_ID")] IDReportTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_QuantReport")] QuantReport,
+        [DisplayTextResource("ReportTemplateXmlItems_QuantPDFReport")] QuantPDFReport,
+        [DisplayTextResource("ReportTemplateXmlItems_QCReport")] QCReport,
+        [DisplayTextResource("ReportTemplateXmlItems_CalCurveReport")] CalCurveReport,
     };
     #endregion
 }

@@ -35,7 +35,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SQConcentrationUnits_mg_L_Kg")]    mg_L_Kg,
         [DisplayTextResource("SQConcentrationUnits_ug_L_L")]     ug_L_L,
         [DisplayTextResource("SQConcentrationUnits_ug_L_Kg")]    ug_L_Kg,
-        [DisplayTextResource("SQConcentrationUnits_mg_L_L")]     mg_L_L
+        [DisplayTextResource("SQConcentrationUnits_mg_L_L")]     mg_L_L,
+        [DisplayTextResource("SQConcentrationUnits_NONE")] NONE,
+        [DisplayTextResource("SQConcentrationUnits_MatchInternalStandard")] MatchInternalStandard,
     };
 
     #endregion

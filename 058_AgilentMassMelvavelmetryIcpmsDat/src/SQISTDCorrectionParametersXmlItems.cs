@@ -32,7 +32,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SQISTDMode_Auto")]             Auto,
         [DisplayTextResource("SQISTDMode_General")]          General,
         [DisplayTextResource("SQISTDMode_singleElement")]    singleElement,
-        [DisplayTextResource("SQISTDMode_multiElement")]     multiElement
+        [DisplayTextResource("SQISTDMode_multiElement")]     multiElement,
+        [DisplayTextResource("SQISTDMode_AllElements")] AllElements,
     };
     #endregion
 }

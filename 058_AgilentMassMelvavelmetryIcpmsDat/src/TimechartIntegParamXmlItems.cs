@@ -16,7 +16,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("TimechartIntegParamXmlItems_IntegrationStartTime")]  IntegrationStartTime,
         [DisplayTextResource("TimechartIntegParamXmlItems_IntegrationEndTime")]    IntegrationEndTime,
-        [DisplayTextResource("TimechartIntegParamXmlItems_CorrectionPointsNum")]   CorrectionPointsNum
+        [DisplayTextResource("TimechartIntegParamXmlItems_CorrectionPointsNum")]   CorrectionPointsNum,
+        [DisplayTextResource("TimechartIntegParamXmlItems_NoiseAlgorithmType")] NoiseAlgorithmType,
+        [DisplayTextResource("TimechartIntegParamXmlItems_PeakBaseCorrectionFlag")] PeakBaseCorrectionFlag,
+        [DisplayTextResource("TimechartIntegParamXmlItems_PeakHeightFlag")] PeakHeightFlag,
     };
     #endregion
 }

@@ -13,5 +13,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// </summary>
         [DisplayTextResource( "VirtualISTD_VIS" )]
         VIS,
+        [DisplayTextResource("VirtualISTD_ISTD")] ISTD,
+        [DisplayTextResource("VirtualISTD_Batch")] Batch,
     }
 }

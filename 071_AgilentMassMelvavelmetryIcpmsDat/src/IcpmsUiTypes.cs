@@ -200,7 +200,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_FullQuantReviewResults")]
         FullQuantReviewResults,
         [DisplayTextResource("MethodEditTaskMode_Advanced")]
-        Advanced
+        Advanced,
+        [DisplayTextResource("MethodEditTaskMode_All")] All,
+        [DisplayTextResource("MethodEditTaskMode_GeneralInformation")] GeneralInformation,
+        [DisplayTextResource("MethodEditTaskMode_MethodType")] MethodType,
+        [DisplayTextResource("MethodEditTaskMode_CompoundInformation")] CompoundInformation,
+        [DisplayTextResource("MethodEditTaskMode_MassSpec")] MassSpec,
+        [DisplayTextResource("MethodEditTaskMode_IdentificationFeatures")] IdentificationFeatures,
+        [DisplayTextResource("MethodEditTaskMode_InstrumentalCalibration")] InstrumentalCalibration,
+        [DisplayTextResource("MethodEditTaskMode_Option")] Option,
+        [DisplayTextResource("MethodEditTaskMode_OutlierResult")] OutlierResult,
+        [DisplayTextResource("MethodEditTaskMode_RTWindows")] RTWindows,
     }
     /// <summary>
     /// Tab text comes from these resource keys; member order sets the default underlying values, so

@@ -1,0 +1,403 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Session core: one session per command context, the method data set it edits, the column
+    /// lists copied between method and sample rows, and the row helpers of the other pieces.
+    /// </summary>
+    public partial class MethodSetupSession
+    {
+        private static readonly Dictionary<AppCommandContext, MethodSetupSession> setupSessions =
+            new Dictionary<AppCommandContext, MethodSetupSession>();
+
+        private static ElementData[] m_elmentDataList;
+        private static Dictionary<string, int> m_symbolAtomicDict;
+
+        private static readonly string[] keyColumns =
+            { "BatchID", "SampleID", "CompoundID", "LevelID", "CalibrationID", "QualifierID" };
+
+        private MethodSetupSession(AppCommandContext context, QCConfigDataSet qcDataSet, bool specifyQCDataSet)
+        {
+            this.context = context;
+            IcpInitSession(context, qcDataSet, specifyQCDataSet);
+            ConnectEventHandlers(true);
+        }
+
+        public static MethodSetupSession StartMethodSetup(AppCommandContext context)
+        {
+            return StartMethodSetup(context, false);
+        }
+
+        /// <summary>
+        /// A silent session (opened by a command for its own work) leaves the context's method
+        /// editing state as it is.
+        /// </summary>
+        public static MethodSetupSession StartMethodSetup(AppCommandContext context, bool silent)
+        {
+            MethodSetupSession session = Start(context, null, false);
+            if (!silent)
+            {
+                context.EditingMethod = true;
+            }
+            return session;
+        }
+
+        public static MethodSetupSession StartMethodSetup(AppCommandContext context, QCConfigDataSet qcDataSet)
+        {
+            MethodSetupSession session = Start(context, qcDataSet, true);
+            context.EditingMethod = true;
+            return session;
+        }
+
+        private static MethodSetupSession Start(AppCommandContext context, QCConfigDataSet qcDataSet, bool specifyQCDataSet)
+        {
+            lock (setupSessions)
+            {
+                if (setupSessions.ContainsKey(context))
+                {
+                    throw new ApplicationCommandException(ExceptionMessages.ErrMsg_SetupAlreadyStarted);
+                }
+                MethodSetupSession session = new MethodSetupSession(context, qcDataSet, specifyQCDataSet);
+                setupSessions[context] = session;
+                return session;
+            }
+        }
+
+        /// <summary>The context's session; throws when none was started.</summary>
+        public static MethodSetupSession GetInstance(AppCommandContext context)
+        {
+            lock (setupSessions)
+            {
+                MethodSetupSession session;
+                if (!setupSessions.TryGetValue(context, out session))
+                {
+                    throw new ApplicationCommandException(ExceptionMessages.ErrMsg_SetupNotStarted);
+                }
+                return session;
+            }
+        }
+
+        public static bool IsActive(AppCommandContext context)
+        {
+            lock (setupSessions)
+            {
+                return setupSessions.ContainsKey(context);
+            }
+        }
+
+        public void EndMethodSetup()
+        {
+            EndMethodSetup(false);
+        }
+
+        /// <summary>A silent end leaves the context's method editing state as it is.</summary>
+        public void EndMethodSetup(bool silent)
+        {
+            lock (setupSessions)
+            {
+                setupSessions.Remove(this.context);
+            }
+            ConnectEventHandlers(false);
+            ConnectQCEventHandlers(false);
+            IcpTerminateSession();
+            if (!silent)
+            {
+                this.context.EditingMethod = false;
+            }
+        }
+
+        public MethodDataSet MethodDataSet
+        {
+            get { return this.context.MethodDataSet; }
+        }
+
+        #region Method column lists
+
+        private List<string> elemMethodItems
+        {
+            get { return MethodColumns(this.context.MethodDataSet.TargetCompound); }
+        }
+
+        private List<string> calMethodItems
+        {
+            get { return MethodColumns(this.context.MethodDataSet.Calibration); }
+        }
+
+        private List<string> qualMethodItems
+        {
+            get { return MethodColumns(this.context.MethodDataSet.TargetQualifier); }
+        }
+
+        /// <summary>Batch-wide settings that the method holds for every sample.</summary>
+        private static readonly string[] BatchMethodItems =
+        {
+            "DataModeOfSample", "AnalysisMode", "CalibDisplayConfig", "CalibrationExecutionOrder",
+            "CalibrationMethod", "CalibrationTitle", "BkgndSubtractionMode", "EnabledAnalysisMethods",
+            "ExecuteAnalysisFlag", "FixISTDRefDataFile", "IntegrationParamApplyToAllFlag",
+            "InterferenceCorFileName", "ReportTemplateFiles", "BatchReportTemplateFiles",
+            "SQFactorCorrectionParameters", "SQISTDCorrectionParameters", "SQMinimumCPSToReport",
+            "SQTuneStep", "SQUnit", "VISFit", "ISTDConcLevel"
+        };
+
+        /// <summary>The method table's columns without the row keys.</summary>
+        private static List<string> MethodColumns(DataTable table)
+        {
+            List<string> items = new List<string>();
+            foreach (DataColumn column in table.Columns)
+            {
+                if (Array.IndexOf(keyColumns, column.ColumnName) < 0)
+                {
+                    items.Add(column.ColumnName);
+                }
+            }
+            return items;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The sample data must be at hand before it is read; no older data format is known to
+        /// this part, so nothing is translated.
+        /// </summary>
+        private static void CheckAndTranslateData(string dataPath)
+        {
+            if (string.IsNullOrEmpty(dataPath))
+            {
+                throw new ApplicationCommandException(ExceptionMessages.ErrMsg_NullSampleDataPath);
+            }
+            if (!Directory.Exists(dataPath) && !File.Exists(dataPath))
+            {
+                throw new ApplicationCommandException(ExceptionMessages.Err_Msg_OpenDataAccessFailed);
+            }
+        }
+
+        /// <summary>Adds the missing levels 1..levelCount of the compound.</summary>
+        private static void AddDefaultCalibRows(QuantitationDataSet.TargetCompoundRow compound, QuantitationDataSet dataSet, int levelCount)
+        {
+            for (short level = 1; level <= levelCount; level++)
+            {
+                string filter = string.Format("BatchID={0} AND SampleID={1} AND CompoundID={2} AND LevelID={3}",
+                    compound.BatchID, compound.SampleID, compound.CompoundID, level);
+                if (dataSet.Calibration.Select(filter).Length > 0)
+                {
+                    continue;
+                }
+                QuantitationDataSet.CalibrationRow row = dataSet.Calibration.NewCalibrationRow();
+                row.BatchID = compound.BatchID;
+                row.SampleID = compound.SampleID;
+                row.CompoundID = compound.CompoundID;
+                row.LevelID = level;
+                row.CalibrationID = level;
+                row.LevelName = level.ToString();
+                row.LevelEnable = true;
+                dataSet.Calibration.AddCalibrationRow(row);
+            }
+        }
+
+        /// <summary>Curve fit and internal standard settings of a compound from a calibration file.</summary>
+        private static void SetCalFromMassInfo(QuantitationDataSet.TargetCompoundRow row, MassInfo massInfo)
+        {
+            row.CurveFit = massInfo.CFType;
+            row.CurveFitOrigin = massInfo.CFOrigin;
+            row.CurveFitWeight = massInfo.CFWeight;
+            row.ISTDFlag = massInfo.ISTDFlag;
+            row.MinimumConcentrationToReport = massInfo.MinConc.ToString();
+            if (!massInfo.ISTDFlag && massInfo.ISTDMass > 0)
+            {
+                row.ISTDMZ = massInfo.ISTDMass.ToString();
+            }
+            if (massInfo.Unit != null)
+            {
+                row.ConcentrationUnits = massInfo.Unit;
+            }
+        }
+
+        /// <summary>
+        /// The sample whose calibration rows stand for the batch: the first sample holding
+        /// calibration rows, else the method sample.
+        /// </summary>
+        private static short GetCalibStorageSample(QuantitationDataSet dataSet, short batchId)
+        {
+            DataRow[] rows = dataSet.Calibration.Select(string.Format("BatchID={0}", batchId), "SampleID");
+            foreach (QuantitationDataSet.CalibrationRow row in rows)
+            {
+                if (row.SampleID != SampleID)
+                {
+                    return row.SampleID;
+                }
+            }
+            return SampleID;
+        }
+
+        /// <summary>Adds the semi-quant masses as compounds flagged for semi-quant; returns the ids added.</summary>
+        private short[] SQAddCompoundsFromMassInfo(ArrayList massInfoArray, BatchDataSet targetDataSet, short batchId, short sampleId, int maxCalLevel)
+        {
+            List<short> compoundIds = new List<short>();
+            foreach (MassInfo massInfo in massInfoArray)
+            {
+                string filter = string.Format("BatchID={0} AND SampleID={1} AND TuneStep={2} AND MZ={3}",
+                    batchId, sampleId, massInfo.TuneStep, massInfo.Mass);
+                QuantitationDataSet.TargetCompoundRow[] rows =
+                    (QuantitationDataSet.TargetCompoundRow[])targetDataSet.TargetCompound.Select(filter);
+                QuantitationDataSet.TargetCompoundRow row;
+                if (rows.Length > 0)
+                {
+                    row = rows[0];
+                }
+                else
+                {
+                    row = targetDataSet.TargetCompound.NewTargetCompoundRow();
+                    IcpInitTargetCompoundRow(row);
+                    row.CompoundID = targetDataSet.FindUnusedCompoundID(batchId, sampleId);
+                    row.MZ = massInfo.Mass;
+                    row.TuneStep = massInfo.TuneStep;
+                    row.CompoundName = massInfo.ElementName;
+                    row.BatchID = batchId;
+                    row.SampleID = sampleId;
+                    targetDataSet.TargetCompound.AddTargetCompoundRow(row);
+                    AddDefaultCalibRows(row, targetDataSet, maxCalLevel);
+                    compoundIds.Add(row.CompoundID);
+                }
+                row.SQUsedFlag = true;
+                row.SQAtomicNumber = massInfo.atomicNumber;
+                row.SQElementName = massInfo.ElementName;
+            }
+            return compoundIds.ToArray();
+        }
+
+        private QuantitationDataSet.TargetCompoundRow FindCompoundById(short compoundId)
+        {
+            QuantitationDataSet.TargetCompoundRow[] rows = (QuantitationDataSet.TargetCompoundRow[])
+                this.context.MethodDataSet.TargetCompound.Select(string.Format("CompoundID={0}", compoundId));
+            return rows.Length > 0 ? rows[0] : null;
+        }
+
+        /// <summary>The method takes the sample's isotope-ratio denominators.</summary>
+        private void CopyIRDenominatorToMethodDataSet(BatchDataSet batchDataSet, short batchId, short sampleId)
+        {
+            DataTable methodTable = this.context.MethodDataSet.IRDenominator;
+            foreach (DataRow row in methodTable.Select())
+            {
+                methodTable.Rows.Remove(row);
+            }
+            foreach (DataRow row in batchDataSet.IRDenominator.Select(
+                string.Format("BatchID={0} AND SampleID={1}", batchId, sampleId)))
+            {
+                methodTable.ImportRow(row);
+            }
+        }
+
+        /// <summary>The window of a time-chart compound spans the standard's integrated peak.</summary>
+        private static void SetTimeChartRTWindow(QuantitationDataSet.TargetCompoundRow compound, QuantitationDataSet.PeakRow peak)
+        {
+            if (peak == null || peak.IsRetentionTimeNull())
+            {
+                return;
+            }
+            compound.RetentionTime = peak.RetentionTime;
+            if (!peak.IsIntegrationStartTimeNull() && !peak.IsIntegrationEndTimeNull())
+            {
+                compound.LeftRetentionTimeDelta = peak.RetentionTime - peak.IntegrationStartTime;
+                compound.RightRetentionTimeDelta = peak.IntegrationEndTime - peak.RetentionTime;
+            }
+        }
+
+        /// <summary>Level concentrations of each compound from the calibration file's "Calib" table.</summary>
+        private static void ImportLevelsFromCalReader(CalInfoReader cr, QuantitationDataSet dataSet, short batchId, short sampleId, int maxLevel)
+        {
+            string filter = string.Format("BatchID={0} AND SampleID={1}", batchId, sampleId);
+            foreach (QuantitationDataSet.TargetCompoundRow compound in dataSet.TargetCompound.Select(filter))
+            {
+                if (compound.IsMZNull() || compound.IsTuneStepNull())
+                {
+                    continue;
+                }
+                DataTable levels = cr.CalAccess.GetCalibTable(compound.TuneStep, (int)compound.MZ);
+                if (levels == null)
+                {
+                    continue;
+                }
+                AddDefaultCalibRows(compound, dataSet, maxLevel);
+                foreach (DataRow level in levels.Rows)
+                {
+                    if (level["Conc"] == DBNull.Value)
+                    {
+                        continue;
+                    }
+                    DataRow[] calibs = dataSet.Calibration.Select(string.Format("{0} AND CompoundID={1} AND LevelID={2}",
+                        filter, compound.CompoundID, Convert.ToInt16(level["Level"])));
+                    foreach (QuantitationDataSet.CalibrationRow calib in calibs)
+                    {
+                        calib.LevelConcentration = Convert.ToDouble(level["Conc"]);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Each compound is linked to the internal standard compound of its ISTD mass.</summary>
+        private static void FillISTDCompoundId(QuantitationDataSet dataSet, short batchId, short sampleId)
+        {
+            string filter = string.Format("BatchID={0} AND SampleID={1}", batchId, sampleId);
+            DataRow[] compounds = dataSet.TargetCompound.Select(filter);
+            foreach (QuantitationDataSet.TargetCompoundRow compound in compounds)
+            {
+                if (compound.IsISTDMZNull() || (!compound.IsISTDFlagNull() && compound.ISTDFlag))
+                {
+                    continue;
+                }
+                foreach (QuantitationDataSet.TargetCompoundRow istd in compounds)
+                {
+                    if (!istd.IsISTDFlagNull() && istd.ISTDFlag && !istd.IsMZNull()
+                        && istd.MZ.ToString() == compound.ISTDMZ
+                        && (istd.IsTuneStepNull() || compound.IsTuneStepNull() || istd.TuneStep == compound.TuneStep))
+                    {
+                        compound.ISTDCompoundID = istd.CompoundID;
+                        break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>Calibration rows still without an id (0 or null) take their level as id.</summary>
+        private static void FillCalibId(QuantitationDataSet dataSet, short batchId)
+        {
+            foreach (QuantitationDataSet.CalibrationRow row in dataSet.Calibration.Select(string.Format("BatchID={0}", batchId)))
+            {
+                if (row.IsCalibrationIDNull() || row.CalibrationID == 0)
+                {
+                    row.CalibrationID = row.LevelID;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A sample without calibration rows takes those of the batch's calibration storage sample.
+        /// </summary>
+        private static void CopyCalibRows(QuantitationDataSet dataSet, short batchId, short sampleId)
+        {
+            string filter = string.Format("BatchID={0} AND SampleID={1}", batchId, sampleId);
+            if (dataSet.Calibration.Select(filter).Length > 0)
+            {
+                return;
+            }
+            short source = GetCalibStorageSample(dataSet, batchId);
+            if (source == sampleId)
+            {
+                return;
+            }
+            foreach (DataRow row in dataSet.Calibration.Select(string.Format("BatchID={0} AND SampleID={1}", batchId, source)))
+            {
+                DataRow copy = dataSet.Calibration.NewRow();
+                copy.ItemArray = row.ItemArray;
+                copy["SampleID"] = sampleId;
+                dataSet.Calibration.Rows.Add(copy);
+            }
+        }
+    }
+}
