@@ -13,10 +13,8 @@ using DrawingPrinting = System.Drawing.Printing;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using System.Drawing;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Report;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.XML;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
@@ -305,16 +303,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         #endregion
         #region protected methods (event handler)
         /// <summary>
-        /// Printers are listed only for the Server and Client service types. Otherwise the combo
-        /// stays empty.
+        /// Printers are listed only when the queue service runs in a user process on this machine
+        /// (in the queue program, or in its server that the program reaches as a client).
+        /// Otherwise the combo stays empty.
         /// </summary>
         private void GenerateReportDialog_Load(object sender, System.EventArgs e) {
             if (!DesignMode) {
                 m_reportFile = GenerateReportFileName(m_templateFile);
 
                 m_cmbPrinter.Items.Clear();
-                if (QueuedTaskConfiguration.ServiceType == ServiceType.Server
-                    || ServiceType.Client == QueuedTaskConfiguration.ServiceType) {
+                if (QueuedTaskConfiguration.ServiceType == ServiceType.LocalProcess
+                    || ServiceType.RemoteUserProcess == QueuedTaskConfiguration.ServiceType) {
                     // Get a list of all printers installed on the local computer
                     using (DrawingPrinting.PrintDocument prnDoc = new DrawingPrinting.PrintDocument()) {
                         // The first entry is the default printer
@@ -966,7 +965,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             return result;
         }
         private List<string> GenerateSampleMethodTemplateList(short sampleID) {
-            Dictionary<ReportTemplateXmlItems, string> templates    = m_reportInfo.GetSampleTemplate(sampleID);
+            // Without report info (SequenceReportManager.CreateSampleReport) the templates are the ones set in TemplateFiles.
+            Dictionary<ReportTemplateXmlItems, string> templates    = m_reportInfo != null ? m_reportInfo.GetSampleTemplate(sampleID) : m_templateFiles;
 
             List<string> result     = new List<string>();
 

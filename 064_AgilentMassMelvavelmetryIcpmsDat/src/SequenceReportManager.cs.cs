@@ -4,7 +4,6 @@ using System.IO;
 using System.Data;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using IcpReportInterface;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 

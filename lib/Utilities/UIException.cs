@@ -9,6 +9,10 @@ namespace Agilent.MassMelvavelmetry
     [Serializable]
     public class UIException : Exception
     {
+        public UIException()
+        {
+        }
+
         public UIException(string message)
             : base(message)
         {
