@@ -372,7 +372,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // permanently hidden column names along.
             if (e.Button == MouseButtons.Right)
             {
-                DataTableContextMenuEventArgs dcme = this.BuildTableContextMenuEventArgs(e, this.m_PermenentlyHiddenColumnNames, null, new int[0]);
+                UIDisplayTableContextMenuEventArgs dcme = this.BuildTableContextMenuEventArgs(e, this.m_PermenentlyHiddenColumnNames, null, new int[0]);
                 this.OnShowContextMenuEvent(dcme);
             }
         }

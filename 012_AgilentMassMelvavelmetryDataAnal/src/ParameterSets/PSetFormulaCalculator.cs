@@ -20,10 +20,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public const string KeyMaximumMzError = "MaximumMzError";
         public const string KeyMzErrorUnits = "MzErrorUnits";
         public const string KeyMinimumScore = "MinimumScore";
+        public const string KeyMinimumDbe = "MinimumDbe";
+        public const string KeyMaximumDbe = "MaximumDbe";
+        public const string KeyMaximumHits = "MaximumHits";
 
         private static readonly DataUnit[] s_errorUnits = { DataUnit.PartsPerMillion, DataUnit.Mz };
 
-        /// <summary>m/z 100 with charge 1 carried by H, either nitrogen rule, C 0-50, H 0-100, N 0-10, O 0-20, masses up to 1000, 5 ppm error.</summary>
+        /// <summary>m/z 100 with charge 1 carried by H, either nitrogen rule, C 0-50, H 0-100, N 0-10, O 0-20, masses up to 1000, 5 ppm error, DBE -0.5 to 50, 20 formulas.</summary>
         public PSetFormulaCalculator()
         {
             SetParameter(KeyObservedMz, new DoubleParameter("Observed m/z", 100.0, PSetValues.AtLeast(0.0, LimitType.Exclusive)));
@@ -40,6 +43,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             SetParameter(KeyMaximumMzError, new DoubleParameter("Maximum m/z error", 5.0, PSetValues.AtLeast(0.0, LimitType.Inclusive)));
             SetParameter(KeyMzErrorUnits, new EnumParameter<DataUnit>("m/z error units", DataUnit.PartsPerMillion, s_errorUnits));
             SetParameter(KeyMinimumScore, new DoubleParameter("Minimum score", 0.0, PSetValues.Between(0.0, 100.0)));
+            SetParameter(KeyMinimumDbe, new DoubleParameter("Minimum DBE", -0.5, PSetValues.Between(-100.0, 100.0)));
+            SetParameter(KeyMaximumDbe, new DoubleParameter("Maximum DBE", 50.0, PSetValues.Between(-100.0, 100.0)));
+            SetParameter(KeyMaximumHits, new LongParameter("Maximum results", 20, PSetValues.Between(1L, 1000L)));
         }
 
         public PSetFormulaCalculator(PSetFormulaCalculator source)

@@ -45,7 +45,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public string BaseFormula
         {
             get { return this.Get<string>(KeyBaseFormula); }
-            set { this.Set(KeyBaseFormula, value); }
+            set
+            {
+                // The formula editor relies on a formula the calculator cannot read being refused here.
+                if (!string.IsNullOrEmpty(value) && MSCalculator.ParseFormula(value) == null)
+                {
+                    throw new ArgumentException(value + " is not a valid formula.");
+                }
+                this.Set(KeyBaseFormula, value);
+            }
         }
 
         public IonPolarity ActivePolarity
