@@ -255,6 +255,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 						// Turn off expensive column constraint checking in the appCommand schema.
 						// We will re-enable constraint checking after data load is complete.
 						this.EnforceConstraints = false;
+						// The file holds the method sample row: it takes the place of the one InitNew made.
+						Batch.RemoveBatchRow(sampleRow);
 
 						using (FileStream s = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 						{
@@ -263,6 +265,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 								base.ReadXml(r);
 							}
 						}
+						sampleRow = Batch.FindByBatchIDSampleID(BatchID, SampleID);
 
 						methodFilePath = fileName;
 						dirty = false;

@@ -1,4 +1,5 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -145,7 +146,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             short[] allSampleIds = new short[0];
             short batchId = m_batchId;
-            BatchData batchData = Context.BatchFiles[batchId];
+            BatchFile batchData = Context.BatchFiles[batchId];
             BatchDataSet batch = Context.BatchDataSet;
             QuantitationDataSet.BatchRow[] orgSamples = null;
             ArrayList duplicatedMasses = null;
@@ -227,7 +228,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // found is removed, and calibration IDs are refilled after that. The
                         // reference data file is then not re-verified.
                         if (row.IsDataFileNameNull()) {
-                            MethodSetupSession.GetInstance(Context).RemoveDummySampleRow(row, batch);
+                            MethodSetupSession.GetInstance(Context).RemoveSampleAndChildRow(row, batch);
                             MethodSetupSession.GetInstance(Context).FillCalibId(batch, batchId);
 
                             verifyRefDataFile = true;

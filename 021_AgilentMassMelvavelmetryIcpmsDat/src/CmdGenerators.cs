@@ -5,7 +5,6 @@ using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetup;
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -5,6 +5,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using System.Collections;
 using System.Data;
+using CommandType = Agilent.MassMelvavelmetry.CommandModel.Model.CommandType;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 

@@ -1,4 +1,5 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Diagnostics;
 
 using Agilent.MassMelvavelmetry.CommandModel;

@@ -1,11 +1,11 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     using System;
+    using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
     using System.Collections.Generic;
 
     using Agilent.MassMelvavelmetry.CommandModel;
     using Agilent.MassMelvavelmetry.CommandModel.Model;
-    using Agilent.MassMelvavelmetry.CommandModel.CodeDom;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative; // QuantAppCmd
 
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;

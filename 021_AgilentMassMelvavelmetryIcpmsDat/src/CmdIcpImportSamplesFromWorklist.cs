@@ -1,5 +1,7 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Data;
+using CommandType = Agilent.MassMelvavelmetry.CommandModel.Model.CommandType;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;

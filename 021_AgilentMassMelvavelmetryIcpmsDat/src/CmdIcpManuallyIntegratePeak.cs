@@ -1,4 +1,5 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using CommandType = Agilent.MassMelvavelmetry.CommandModel.Model.CommandType;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
+using CommandType = Agilent.MassMelvavelmetry.CommandModel.Model.CommandType;
 
-using Agilent.MassMelvavelmetry.Common;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
-using Agilent.MassMelvavelmetry.Common;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 

@@ -1,6 +1,7 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
   using System;
+  using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
   using System.Collections.Generic;
   using Agilent.MassMelvavelmetry.CommandModel;
   using Agilent.MassMelvavelmetry.CommandModel.Model;

@@ -47,9 +47,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       this.m_istdCompoundId = istdCompoundID;
       this.m_istdMz = istdMz;
 
-      // When the mz string equals VirtualISTD.No, the stored ISTD compound id becomes null, so the
+      // When the mz string equals VirtualISTD.VIS, the stored ISTD compound id becomes null, so the
       // child commands write null instead of the passed id and GetParameters reports null.
-      if (istdMz == VirtualISTD.No.ToString())
+      if (istdMz == VirtualISTD.VIS.ToString())
       {
         this.m_istdCompoundId = null;
       }

@@ -1,13 +1,11 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Utilities.TraceAndLog;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>
@@ -77,11 +75,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             // res is never assigned, so Do always returns null.
             object res = null;
             //process order attribute
-            CmdIcpSetSampleAttributes cmdOrder = new CmdIcpSetSampleAttributes(Context, m_batchID, m_orderAttributes, Batch.ProcessOrder);
+            CmdIcpSetSampleAttributes cmdOrder = new CmdIcpSetSampleAttributes(Context, m_batchID, m_orderAttributes, Schema.Batch.ProcessOrder);
             cmdOrder.Do();
             //process keyword attribute
             if (!m_isExternal) {
-                CmdIcpSetSampleAttributes cmdKeyword = new CmdIcpSetSampleAttributes(Context, m_batchID, m_keywordAttributes, Batch.SpecificProcKeyword);
+                CmdIcpSetSampleAttributes cmdKeyword = new CmdIcpSetSampleAttributes(Context, m_batchID, m_keywordAttributes, Schema.Batch.SpecificProcKeyword);
                 cmdKeyword.Do();
             }
 

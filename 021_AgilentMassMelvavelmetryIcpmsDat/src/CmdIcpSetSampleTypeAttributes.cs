@@ -1,15 +1,11 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
-using Agilent.MassMelvavelmetry.Utilities.TraceAndLog;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Utilities;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChemActivity;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
 	/// <summary>
@@ -120,7 +116,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
 		{
             // The specific order flag goes only to SQ when DoSQ is set, otherwise only to IR when
             // DoIR is set; Undo does not restore this flag.
-            Batch batch = BatchAnalysisContext.GetActiveBatch();            
+            Analysis.Batch batch = BatchAnalysisContext.GetActiveBatch();            
             if (batch.DoSQ)
                 batch.SetSQSpecificOrder(m_specificOrder);
             else if (batch.DoIR)

@@ -4,10 +4,7 @@ using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Utilities.TraceAndLog;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

@@ -1,7 +1,6 @@
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

@@ -1,8 +1,5 @@
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using ContextExtension = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm.ContextExtension;
-using PermittedList = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.PermittedList;
-using BatchInfo = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchInfo;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using System;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;

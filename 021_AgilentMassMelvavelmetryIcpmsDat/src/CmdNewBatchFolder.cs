@@ -103,7 +103,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // analysis.
             batch.SampleID = 0;
             MethodSetupSession.IcpInitBatchRow(batch);
-            batch.SampleType = SampleType.Calibration.ToString();
+            batch.SampleType = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.Calibration.ToString();
             batch.SetDataModeOfSampleNull();
             batch.AnalysisMode = AnalysisMode.Quant.ToString();
             batch.AcqDateTime = DateTime.Now;

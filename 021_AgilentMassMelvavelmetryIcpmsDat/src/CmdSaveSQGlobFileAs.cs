@@ -1,4 +1,5 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using Icpms = Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
 using Agilent.MassMelvavelmetry.CommandModel;

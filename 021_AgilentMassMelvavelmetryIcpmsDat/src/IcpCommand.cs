@@ -1,28 +1,17 @@
 using System;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using System.Collections.Generic;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
-using Agilent.MassMelvavelmetry.DataAnalysis.Analysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.DataBase;
 using System.IO;
-using Agilent.MassMelvavelmetry.GUI.Utilities;
 using System.Data;
+using CommandType = Agilent.MassMelvavelmetry.CommandModel.Model.CommandType;
 using System.Data.Common;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Database;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Utilities;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCDataSet;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Methods;
-using Agilent.MassMelvavelmetry.Diagnostics;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UI;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QC;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.QualityControl;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpQuantUtils;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -52,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // The batch table is saved first so that the batch file path read below for the QC
             // file reflects the new location.
             Context.BatchDataSet.SaveBatchTableAs(m_batchId, m_dataPath, m_fileName);
-            BatchAnalysisContext batchContext =
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Batch batchContext =
                     Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.GetActiveBatch();
             // Bumping the data version after the save marks the in-memory batch as changed for
             // anything that compares versions.
@@ -238,7 +227,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             throw new NotSupportedException();
         }
 
-        internal void SetColumnValue(QuantitationDataSet dataSet, RowIdBase rowId, String columnName, Object value)
+        internal void SetColumnValue(DataSetBase dataSet, RowIdBase rowId, String columnName, Object value)
         {
             // Writes are serialized on the batch lock, even when the data set passed in differs
             // from the batch data set.

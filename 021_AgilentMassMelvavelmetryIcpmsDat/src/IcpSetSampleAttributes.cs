@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Agilent_Internal_Use_Only;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Comm;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Utilities.TraceAndLog;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;

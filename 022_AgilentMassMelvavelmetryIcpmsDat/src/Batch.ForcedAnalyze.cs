@@ -443,7 +443,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             get
             {
-                return MethodSetupSession.IsActive(this.m_commandContext);
+                return Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.IsActive(this.m_commandContext);
             }
         }
 

@@ -29,6 +29,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// Re-add an analyte after its old entries were removed (as Both).
         /// </summary>
-        Replace = Both
+        Replace = Both,
+        /// <summary>
+        /// Add the analyte to the QC samples (as Both).
+        /// </summary>
+        NotNullInAnalyte = Both
     }
 }

@@ -27,7 +27,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private static string DefQCFileName = "default.qc.xml";
         private static string QCPathKey = "_QCMDPATH$";
         private static string QCFileKey = "_QCMDFILE$";
-        private static string CategoryCalib = "Calibration";
+        private static string CategoryCalib = QCCategory.Calib.ToString();
 
 
         /// <summary>
@@ -1101,7 +1101,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             QCConfigDataSet.QCSampleRow sampleRow = GetQCSample(sampleType);
 
-            // Compares with the literal "Calibration" category, case-sensitive.
             if (sampleRow != null && sampleRow.Category == CategoryCalib)
             {
                 result = true;

@@ -10,19 +10,13 @@ namespace Agilent.MassMelvavelmetry.Icpms
     ///<summary>
     /// Tool class to process Enum type
     ///</summary>
-    public sealed class EnumUtils
+    public static class EnumUtils
     {
-        /// <summary>
-        /// The private constructor leaves only the static members usable.
-        /// </summary>
-        private EnumUtils()
-        {
-        }
 
         /// <summary>
         /// Convert an enum value into valie of string resource in the specified assembly. 
         /// </summary>
-        public static string LocalizeEnumString(Enum value)
+        public static string LocalizeEnumString(this Enum value)
         {
             if (value == null)
             {

@@ -365,7 +365,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>Calibration rows still without an id (0 or null) take their level as id.</summary>
-        private static void FillCalibId(QuantitationDataSet dataSet, short batchId)
+        public void FillCalibId(QuantitationDataSet dataSet, short batchId)
         {
             foreach (QuantitationDataSet.CalibrationRow row in dataSet.Calibration.Select(string.Format("BatchID={0}", batchId)))
             {

@@ -584,14 +584,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // into them.
             CreateTemporaryRows(batchRows[0]);
 
-            // reopen the method storage with a copy of the method file
+            // reopen the method storage with a copy of the method file, in the storage's own
+            // folder (IcpTerminateSession deletes that folder)
+            string storagePath = methodStorageContext.BatchFiles[methodStorageBatchId].DataPath;
             methodStorageContext.BatchDataSet.CloseBatchTable(methodStorageBatchId);
-            string tempMethodPath = context.BatchFiles[batchId].DataPath + "QuantResults\\temp.xml";
+            string tempMethodPath = Path.Combine(Path.Combine(storagePath, BatchDataSet.QuantResultsDir), "temp.xml");
             // temp.xml is deleted and copied again, so the storage always reflects the file being
             // loaded; File.Delete does not fail when the file is missing.
             File.Delete(tempMethodPath);
             File.Copy(MethodPath, tempMethodPath);
-            methodStorageBatchId = methodStorageContext.BatchDataSet.OpenBatchTable(context.BatchFiles[batchId].DataPath, "temp.xml", false);
+            methodStorageBatchId = methodStorageContext.BatchDataSet.OpenBatchTable(storagePath, "temp.xml", false);
 
             filter = string.Format("BatchID={0} AND SampleID={1}", batchId, SampleID);
             QuantitationDataSet.BatchRow[] methodRows = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(filter);
@@ -604,6 +606,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             CopyCalibRows(methodStorageContext.BatchDataSet, storedRows[0].BatchID, storedRows[0].SampleID);
             // Child rows go from the storage set into the batch's method row, together with the QC
             // settings.
+            // The row caches hold the source of an earlier copy; this copy reads its own source.
+            m_calibCache = null;
+            m_elemCache = null;
+            m_qualCache = null;
+            m_irdenomCache = null;
             CopyChildRows(methodStorageContext.BatchDataSet, context.BatchDataSet, storedRows[0], methodRows[0], true, false, MethodQCDataSetWrapper);
             CopyBatchAttribututes(methodStorageContext.BatchDataSet.BatchFiles[methodStorageBatchId].BatchAttributes, context.BatchDataSet.BatchFiles[batchId].BatchAttributes);
             // The method data set is rebuilt from the batch's -1 rows after the copy, so it shows
@@ -645,6 +652,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             filter = string.Format("BatchID={0} AND SampleID={1}", methodStorageBatchId, SampleID);
             QuantitationDataSet.BatchRow[] storedRows = (QuantitationDataSet.BatchRow[])methodStorageContext.BatchDataSet.Batch.Select(filter);
 
+            // The row caches hold the source of an earlier copy; this copy reads its own source.
+            m_calibCache = null;
+            m_elemCache = null;
+            m_qualCache = null;
+            m_irdenomCache = null;
             CopyChildRows(context.BatchDataSet, methodStorageContext.BatchDataSet, methodRows[0], storedRows[0], true, false, MethodQCDataSetWrapper);
             CopyBatchAttribututes(context.BatchDataSet.BatchFiles[batchId].BatchAttributes, methodStorageContext.BatchDataSet.BatchFiles[methodStorageBatchId].BatchAttributes);
             // Index 0 is saved here, which assumes the storage holds a single batch table.

@@ -424,7 +424,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         internal void GetCalibConc(QuantitationDataSet.TargetCompoundRow compoundRow, ref double CalConc, String LevelName)
         {
-            QuantitationDataSet.SampleRow sampleRow =
+            QuantitationDataSet.BatchRow sampleRow =
                 quantDS.GetSampleRow(compoundRow.BatchID, compoundRow.SampleID);
 
             QuantitationDataSet.CalibrationRow[] calibRows =

@@ -210,7 +210,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 
                 // Resolved on each access, so it follows whichever batch is active at that moment.
-                return BatchAnalysisContext.GetActiveBatch();
+                return Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.GetActiveBatch();
             }
         }
 
@@ -220,7 +220,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Uses CurrentBatch while the Batch property uses GetActiveBatch; if they differ,
             // events are attached to a different batch than the one compared in handlers.
-            Batch curBatch = BatchAnalysisContext.CurrentBatch;
+            Batch curBatch = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.CurrentBatch;
             if (curBatch != null)
             {
                 if (connect)
@@ -365,7 +365,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (compoundList.Count > 0)
             {
                 // Unlike the other helpers, this uses GetActiveBatch and assumes it is not null.
-                Batch batch = BatchAnalysisContext.GetActiveBatch();
+                Batch batch = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.GetActiveBatch();
 
                 if (connect)
                 {
@@ -505,7 +505,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                Batch batch = BatchAnalysisContext.CurrentBatch;
+                Batch batch = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.CurrentBatch;
                 if (batch != null)
                 {
                     compoundList = batch.GetCompounds(targetRowsList);

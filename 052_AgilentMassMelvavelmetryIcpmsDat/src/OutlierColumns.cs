@@ -36,6 +36,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         // Categories the worktable configuration (part 070) names that no check above stands for.
         QCConc = 0x01040011,
         NAComp = 0x01030012,
-        ISTDWash = 0x010A0013
+        ISTDWash = 0x010A0013,
+
+        // The full-quant worktable's names (059): the count RSD and ISTD recovery checks above,
+        // and the checks no detector here defines.
+        FQCountRSDOutlier = CountRSD,
+        ISTDStabilityOutlier = IstdRecoveryPercent,
+        NormalizedIstdConc = IstdRecoveryPercent,
+        FQQualificationRatioOutlier = 0x01020014,
+        NumAbsZ = 0x01020015,
+        QCUnusable = 0x01040016,
+        QCIstdOnly = 0x01040017,
+        QCFlagged = 0x01040018
     }
 }

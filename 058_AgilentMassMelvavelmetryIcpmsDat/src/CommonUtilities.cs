@@ -144,7 +144,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string chemStationInstallPath = Registry.GetValue(s_RegistoryRoot, "Path", null) as string;
                 if (!string.IsNullOrEmpty(chemStationInstallPath))
                 {
-                    chemStationInstallPath = chemStationInstallPath + @"\ICPEXE\icpgen.ist";
+                    chemStationInstallPath = Path.Combine(Path.Combine(chemStationInstallPath, "ICPEXE"), "icpgen.ist");
                     genIstPath = chemStationInstallPath;
                 }
 

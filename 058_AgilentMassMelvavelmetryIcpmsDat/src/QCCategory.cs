@@ -31,7 +31,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("QCCategory_SQCalib")]             SQCalib,
         [DisplayTextResource("QCCategory_IsoCalib")]            IsoCalib,
         // The category of a sample type that has none (023 IcpBatchUtilities).
-        [DisplayTextResource("QCCategory_None")]                None
+        [DisplayTextResource("QCCategory_None")]                None,
+        // The categories the QC configuration editor (053) counts and sets apart.
+        [DisplayTextResource("QCCategory_QC")] QC,
+        [DisplayTextResource("QCCategory_STANDARD")] STANDARD,
+        [DisplayTextResource("QCCategory_CHECKSTD")] CHECKSTD,
+        [DisplayTextResource("QCCategory_CHECKSAMPLE")] CHECKSAMPLE,
+        [DisplayTextResource("QCCategory_SAMPLE")] SAMPLE,
+        [DisplayTextResource("QCCategory_ICV")] ICV,
+        [DisplayTextResource("QCCategory_ICB")] ICB,
+        [DisplayTextResource("QCCategory_CCV")] CCV,
+        [DisplayTextResource("QCCategory_CCB")] CCB
     }
 
     /// <summary>
@@ -105,6 +115,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("RefValue_ISTDICPS")] ISTDICPS,
         [DisplayTextResource("RefValue_ISTDIntegrated")] ISTDIntegrated,
         [DisplayTextResource("RefValue_ISTDRCPS")] ISTDRCPS,
+        // Reference values of the QC criteria lists (053 RefValueListBuilder).
+        [DisplayTextResource("RefValue_Unspecified")] Unspecified,
+        [DisplayTextResource("RefValue_EightyPer")] EightyPer,
+        [DisplayTextResource("RefValue_NinetyPer")] NinetyPer,
+        [DisplayTextResource("RefValue_HundredTenPer")] HundredTenPer,
+        [DisplayTextResource("RefValue_HundredTwentyPer")] HundredTwentyPer,
+        [DisplayTextResource("RefValue_TenTimes")] TenTimes,
+        [DisplayTextResource("RefValue_TwentyTimes")] TwentyTimes,
+        [DisplayTextResource("RefValue_ObsSud")] ObsSud,
+        [DisplayTextResource("RefValue_CPSRecovery")] CPSRecovery,
     }
 
     /// <summary>

@@ -24,6 +24,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ReportTemplateXmlItems_QuantPDFReport")] QuantPDFReport,
         [DisplayTextResource("ReportTemplateXmlItems_QCReport")] QCReport,
         [DisplayTextResource("ReportTemplateXmlItems_CalCurveReport")] CalCurveReport,
+        [DisplayTextResource("ReportTemplateXmlItems_FQBatchResult")] FQBatchResultTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_FQSampleResult")] FQSampleResultTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_SQSemiQuantitative")] SQSemiQtitativeTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_IRIsotopeRatio")] IRIsotopeRatioTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_PA")] PATemplate,
     };
     #endregion
 }

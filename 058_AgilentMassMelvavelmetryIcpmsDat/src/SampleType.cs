@@ -45,6 +45,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SampleType_ReSlope")]            ReSlope,
         [DisplayTextResource("SampleType_Resolution")]         Resolution,
         [DisplayTextResource("SampleType_Unknown")]            Unknown,
+        // Short names of the fixed rows of a QC configuration (053 QCConfigGridControl).
+        [DisplayTextResource("SampleType_STDLOW")] STDLOW,
+        [DisplayTextResource("SampleType_STDHIGH")] STDHIGH,
+        [DisplayTextResource("SampleType_CALIBBLANK")] CALIBBLANK,
+        [DisplayTextResource("SampleType_CALIBBLK")] CALIBBLK,
+        [DisplayTextResource("SampleType_STDBLANK")] STDBLANK,
+        [DisplayTextResource("SampleType_STDBLK")] STDBLK,
+        [DisplayTextResource("SampleType_QCBlank")] QCBlank,
+        [DisplayTextResource("SampleType_QCBlankSpike")] QCBlankSpike,
+        [DisplayTextResource("SampleType_QCISTD")] QCISTD,
+        [DisplayTextResource("SampleType_QCNormalizationStandard")] QCNormalizationStandard,
+        [DisplayTextResource("SampleType_QCStandard")] QCStandard,
+        [DisplayTextResource("SampleType_QCUnknown")] QCUnknown,
     };
 
     #endregion

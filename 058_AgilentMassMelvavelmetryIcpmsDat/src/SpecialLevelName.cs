@@ -16,7 +16,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("SpecialLevelName_y")]             y,
         [DisplayTextResource("SpecialLevelName_Intercept")]     Intercept,
-        [DisplayTextResource("SpecialLevelName_Blank")]         Blank
+        [DisplayTextResource("SpecialLevelName_Blank")]         Blank,
+        // The level name a reslope calibration point shows (the calibration view, 025).
+        [DisplayTextResource("SpecialLevelName_reslope")]       reslope
     };
     #endregion
 }

@@ -20,6 +20,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("TimechartIntegParamXmlItems_NoiseAlgorithmType")] NoiseAlgorithmType,
         [DisplayTextResource("TimechartIntegParamXmlItems_PeakBaseCorrectionFlag")] PeakBaseCorrectionFlag,
         [DisplayTextResource("TimechartIntegParamXmlItems_PeakHeightFlag")] PeakHeightFlag,
+        [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegWidth")] TimechartIntegWidth,
+        [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegOffset")] TimechartIntegOffset,
+        [DisplayTextResource("TimechartIntegParamXmlItems_PolymerBackgroundPercent")] PolymerBackgroundPercent,
     };
     #endregion
 }

@@ -17,7 +17,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("TuneInfoXmlItems_TuenPath")]   TunePath,
         [DisplayTextResource("TuneInfoXmlItems_TuneFile")]   TuneFile,
-        [DisplayTextResource("TuneInfoXmlItems_TuneDate")]   TuneDate
+        [DisplayTextResource("TuneInfoXmlItems_TuneDate")]   TuneDate,
+        // The tune step number of each TuneFile/TunePath/TuneDate entry (an XML key only).
+        LampNumber
     };
     #endregion
 }

@@ -15,5 +15,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         VIS,
         [DisplayTextResource("VirtualISTD_ISTD")] ISTD,
         [DisplayTextResource("VirtualISTD_Batch")] Batch,
+        [DisplayTextResource("VirtualISTD_VIS")] VirtualISTD,
     }
 }

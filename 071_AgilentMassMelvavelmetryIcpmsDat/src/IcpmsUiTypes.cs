@@ -49,7 +49,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 	public enum TableViewMode
 	{
 		Flat,
-		Vertical
+		Vertical,
+		// The full-quant worktable's views (059).
+		Nested,
+		FlatTable,
+		DetailView,
+		SelectedPeptides
 	}
 
     public enum DisplayMode
@@ -57,13 +62,27 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         MultiCompound,
         SimpleConc,
         SimpleCount,
-        Detail
+        Detail,
+        // The full-quant worktable's display modes (059).
+        Normal,
+        Summary,
+        Concentration,
+        Response,
+        CompoundReport,
+        ISTDCompoundReport,
+        DefaultISTDCompoundReport,
+        ReplicateCompound,
+        SPC,
+        Transposed,
+        Unique
     }
 
     public enum SQTableViewMode
     {
         Flat,
-        Vertical
+        Vertical,
+        Nested,
+        Table
     }
 
     public enum SQDisplayMode
@@ -71,7 +90,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         MultiCompound,
         SimpleConc,
         SimpleCount,
-        Detail
+        Detail,
+        // The semi-quant worktable's display modes (068).
+        Normal,
+        Simple,
+        Extended,
+        Animation,
+        Outlier,
+        Summary,
+        FinalResult,
+        SQResults,
+        StandardsDiagnostics,
+        InternalStdNormalizedPeakSignal
     }
 
     /// <summary>
@@ -83,19 +113,35 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         ISTD = 1,
         TuneMass = 2,
         Custom = 3,
-        Mass = 4
+        Mass = 4,
+        // The worktables' names for the same orders (059, 068, 045).
+        CustomSort = Custom,
+        CustomSorted = Custom,
+        SortByCompoundName = Analyte,
+        GridOrder = Analyte,
+        Alphabetic = Analyte
     }
 
     public enum IrTableViewMode
     {
         Flat,
-        Vertical
+        Vertical,
+        // The isotope-ratio worktable's views (045).
+        FlatTable,
+        SampleByCompoundTable,
+        Hierarchical,
+        Full
     }
 
     public enum IrDisplayMode
     {
         Simple, 
-        Detail        
+        Detail,
+        // The isotope-ratio worktable's display modes (045).
+        Default,
+        CPS,
+        IrDenominator,
+        RowPerSample
     }
 
 	/// <summary>
@@ -108,21 +154,36 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		High, 
 		Low, 
 		HighLow, 
-		None
+		None,
+		// The full-quant worktable's flag filters (059).
+		Flag,
+		Outlier,
+		FlaggedOnly,
+		Duplicated,
+		InlierSample,
+		InverseFilter
 	}
 
     public enum SQOutlierFilterType
     {
         Any,
         Detect,
-        None
+        None,
+        // The semi-quant worktable's flag filters (068).
+        FlaggedOnly,
+        HighlightAll,
+        HighlightErrorRow,
+        OCC_All,
+        OCC_NoOutliers
     }
 
     public enum ISTDScope
     {
         All,
         Cal,
-        Sample
+        Sample,
+        Batch,
+        Calibration
     }
 
     public enum TuneStepFilterType
@@ -152,7 +213,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         UnKnown, 
         Error,
         Chromatographic,
-        Spectrum
+        Spectrum,
+        Null,
+        RatioTscan,
+        Mrm,
+        All
     }
 
     /// <summary>
@@ -211,6 +276,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_Option")] Option,
         [DisplayTextResource("MethodEditTaskMode_OutlierResult")] OutlierResult,
         [DisplayTextResource("MethodEditTaskMode_RTWindows")] RTWindows,
+        // The visible columns of the QC configuration editor (053 QCConfigEditorConfig).
+        [DisplayTextResource("MethodEditTaskMode_Settings")] Settings,
+        [DisplayTextResource("MethodEditTaskMode_InternalStdSetup")] InternalStdSetup,
+        // The tasks the chromatogram/spectrum pane (027) follows.
+        [DisplayTextResource("MethodEditTaskMode_Integrate")] Integrate,
+        [DisplayTextResource("MethodEditTaskMode_Timechart")] Timechart,
+        [DisplayTextResource("MethodEditTaskMode_SumPeakEditor")] SumPeakEditor,
+        [DisplayTextResource("MethodEditTaskMode_PeakChromatogramWindow")] PeakChromatogramWindow,
+        [DisplayTextResource("MethodEditTaskMode_Report")] Report,
+        [DisplayTextResource("MethodEditTaskMode_Import")] Import,
     }
     /// <summary>
     /// Tab text comes from these resource keys; member order sets the default underlying values, so
@@ -231,6 +306,30 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Spectrum,
         [DisplayTextResource("WorktableTabKey_TRA")]
         TRA,
+        [DisplayTextResource("WorktableTabKey_CalibrationCurves")]
+        CalibrationCurves,
+        [DisplayTextResource("WorktableTabKey_Statistics")]
+        Statistics,
+        [DisplayTextResource("WorktableTabKey_Reprocess")]
+        Reprocess,
+        [DisplayTextResource("WorktableTabKey_History")]
+        History,
+        // The worktables' own names: the semi-quant grid's and the isotope-ratio grid's tabs
+        // (068, 045), no tab (059), and the captions of the result groups.
+        [DisplayTextResource("WorktableTabKey_SemiQuant")]
+        Worktable = SemiQuant,
+        [DisplayTextResource("WorktableTabKey_IsotopeRatio")]
+        SampleByCompoundTable = IsotopeRatio,
+        [DisplayTextResource("WorktableTabKey_None")]
+        None,
+        [DisplayTextResource("WorktableTabKey_FinalResult")]
+        FinalResult,
+        [DisplayTextResource("WorktableTabKey_Target")]
+        Target,
+        [DisplayTextResource("WorktableTabKey_Batch")]
+        Batch,
+        [DisplayTextResource("WorktableTabKey_VoidTechnicalStandard")]
+        VoidTechnicalStandard,
     }
     public enum ChromSpecDisplayedGraph
     {

@@ -9,6 +9,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         QQQ, // TripleQuad or "Regular Quad" in CDS
         GCMS,
         QTOF,
-        TOF
+        TOF,
+        CCC
     }
 }

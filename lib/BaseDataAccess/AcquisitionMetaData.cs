@@ -62,6 +62,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 case DataUnit.Seconds:
                 case DataUnit.Microseconds:
                 case DataUnit.ScanNumber:
+                case DataUnit.Cycle:
                     return UnitKind.Time;
                 case DataUnit.Daltons:
                 case DataUnit.Thompsons:
@@ -84,9 +85,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             }
         }
 
+        // A cycle of time-resolved ICP-MS data is one scan: cycle n is scan number n.
         private double ToMinutes(DataUnit unit, double value, bool interpolate)
         {
-            if (unit != DataUnit.ScanNumber)
+            if (unit != DataUnit.ScanNumber && unit != DataUnit.Cycle)
             {
                 return value * MinutesPer(unit);
             }
@@ -107,7 +109,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         private double FromMinutes(DataUnit unit, double minutes, bool interpolate)
         {
-            if (unit != DataUnit.ScanNumber)
+            if (unit != DataUnit.ScanNumber && unit != DataUnit.Cycle)
             {
                 return minutes / MinutesPer(unit);
             }

@@ -60,12 +60,8 @@ namespace IcpData.Tests
             [Fact]
         public void SpecTableBuilder_TabulatesTheSpectrumOfASampleToCsv()
         {
-            using (SampleFolder sample = new SampleFolder().WriteIcpData())
+            using (SampleFolder sample = new SampleFolder().WriteIcpData().WriteWorklist("S1"))
             {
-                File.WriteAllText(sample.File("Worklist.xml"),
-                    "<Worklist><WorklistInfo><Params><AcqMethodPath>Methods</AcqMethodPath></Params><JobDataList><JobData><SampleInfo>" +
-                    "<Name>S1</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>Sample</SampleType><AcqTime>2024-05-06T10:00:00</AcqTime>" +
-                    "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
                 string outDir = Path.Combine(Path.GetDirectoryName(sample.Path), "out");
                 Directory.CreateDirectory(outDir);
                 string files;

@@ -21,9 +21,17 @@ namespace SampleData
         internal readonly string AcqData;
 
         internal SampleFolder()
+            : this(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SampleData_" + Guid.NewGuid().ToString("N")), "Sample.d")
         {
-            m_root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SampleData_" + Guid.NewGuid().ToString("N"));
-            Path = System.IO.Path.Combine(m_root, "Sample.d");
+        }
+
+        /// <summary>
+        /// The sample folder name in the folder root (e.g. a batch folder), which Dispose deletes.
+        /// </summary>
+        internal SampleFolder(string root, string name)
+        {
+            m_root = root;
+            Path = System.IO.Path.Combine(m_root, name);
             AcqData = System.IO.Path.Combine(Path, "AcqData");
             Directory.CreateDirectory(AcqData);
         }
@@ -60,31 +68,45 @@ namespace SampleData
         /// </summary>
         internal SampleFolder WriteIcpData()
         {
+            return WriteIcpData(Times, Counts);
+        }
+
+        /// <summary>
+        /// The same ICP-MS sample with one scan (cycle) at each of the times (min, within the first
+        /// minute), counts[i] holding the Fe and Cu counts of scan i.
+        /// </summary>
+        internal SampleFolder WriteIcpData(double[] times, double[][] counts)
+        {
             System.IO.File.WriteAllText(File("Contents.xml"),
                 "<Contents><AcquiredTime>2024-05-06T10:00:00</AcquiredTime><MeasurementType>1</MeasurementType></Contents>");
             System.IO.File.WriteAllText(File("Devices.xml"),
                 "<Devices><Device><DeviceID>1</DeviceID><Name>ICPMS</Name><Type>Quadrupole</Type><OrdinalNumber>1</OrdinalNumber></Device></Devices>");
             System.IO.File.WriteAllText(File("MSTS.xml"),
                 "<MSTimeSegments><TimeSegment><TimeSegmentID>1</TimeSegmentID><StartTime>0</StartTime>" +
-                "<EndTime>1</EndTime><NumberOfScans>3</NumberOfScans></TimeSegment></MSTimeSegments>");
+                "<EndTime>1</EndTime><NumberOfScans>" + times.Length + "</NumberOfScans></TimeSegment></MSTimeSegments>");
             System.IO.File.WriteAllText(File("MSTS_XSpecific.xml"),
                 "<MSTS_XSpecificList><MSTS_XSpecific><TimeSegmentID>1</TimeSegmentID><Masses>" +
                 "<MSTS_XSpecific_Masses><XValue>56</XValue><Name>Fe</Name><AccumulationTime>0.1</AccumulationTime></MSTS_XSpecific_Masses>" +
                 "<MSTS_XSpecific_Masses><XValue>63</XValue><Name>Cu</Name><AccumulationTime>0.2</AccumulationTime></MSTS_XSpecific_Masses>" +
                 "</Masses></MSTS_XSpecific></MSTS_XSpecificList>");
 
-            double[] tics = Array.ConvertAll(Counts, c => c[0] + c[1]);
-            WriteScans(3, 8, 6, 1024, Times, new int[] { 1, 2, 3 }, tics, (w, i) =>
+            double[] tics = Array.ConvertAll(counts, c => c[0] + c[1]);
+            int[] cycles = new int[times.Length];
+            for (int i = 0; i < cycles.Length; i++)
+            {
+                cycles[i] = i + 1;
+            }
+            WriteScans(3, 8, 6, 1024, times, cycles, tics, (w, i) =>
             {
                 foreach (double mass in Masses) w.Write(mass);
-                foreach (double count in Counts[i]) w.Write(count);
+                foreach (double count in counts[i]) w.Write(count);
                 return Masses.Length;
             });
 
             using (BinaryWriter xSpecific = new BinaryWriter(System.IO.File.Create(File("MSScan_XSpecific.bin"))))
             {
                 xSpecific.Write(0x113);
-                for (int s = 0; s < Times.Length; s++)
+                for (int s = 0; s < times.Length; s++)
                 {
                     for (int p = 0; p < Masses.Length; p++)
                     {
@@ -94,6 +116,19 @@ namespace SampleData
                     }
                 }
             }
+            return this;
+        }
+
+        /// <summary>
+        /// The acquisition's worklist entry (AcqData/Worklist.xml): a sample of that name acquired with
+        /// Methods/tune.m, which the table builders head their tables with.
+        /// </summary>
+        internal SampleFolder WriteWorklist(string sampleName)
+        {
+            System.IO.File.WriteAllText(File("Worklist.xml"),
+                "<Worklist><WorklistInfo><Params><AcqMethodPath>Methods</AcqMethodPath></Params><JobDataList><JobData><SampleInfo>" +
+                "<Name>" + sampleName + "</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>Sample</SampleType><AcqTime>2024-05-06T10:00:00</AcqTime>" +
+                "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
             return this;
         }
 

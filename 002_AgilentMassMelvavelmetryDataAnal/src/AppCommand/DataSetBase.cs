@@ -18,7 +18,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     private AppCommandContext commandContext;
     private bool selfChanging;
     private int changeDepth;
-    private bool columnEventsDisabled;
 
     protected DataSetBase(AppCommandContext context)
     {
@@ -45,25 +44,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     {
       get { return selfChanging || changeDepth > 0; }
       set { selfChanging = value; }
-    }
-
-    /// <summary>
-    /// Silences the per-column change handlers of the tables, e.g. while a file is loaded.
-    /// </summary>
-    public bool ColumnEventsDisabled
-    {
-      get { return columnEventsDisabled; }
-      set
-      {
-        columnEventsDisabled = value;
-        Batch.ColumnEventsDisabled = value;
-        TargetCompound.ColumnEventsDisabled = value;
-        TargetQualifier.ColumnEventsDisabled = value;
-        Peak.ColumnEventsDisabled = value;
-        Calibration.ColumnEventsDisabled = value;
-        IRDenominator.ColumnEventsDisabled = value;
-        IRReplicate.ColumnEventsDisabled = value;
-      }
     }
 
     /// <summary>

@@ -1,0 +1,61 @@
+using Agilent.MassMelvavelmetry.CommandModel;
+using Agilent.MassMelvavelmetry.CommandModel.Model;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// "IcpAddMethodTargetCompound()": adds an analyte with the next free compound ID and the
+    /// method's defaults to the method. Once done, the parameters hold the ID it was given (the
+    /// analyte list reads it to set the new analyte's mass, tune step and levels).
+    /// </summary>
+    [CommandClass("IcpAddMethodTargetCompound")]
+    public sealed class CmdIcpAddMethodTargetCompound : IcpAppCommandBase
+    {
+        private readonly CmdAddMethodTargetCompound m_add;
+        private short m_compoundId = -1;
+
+        [CommandEntry()]
+        public CmdIcpAddMethodTargetCompound(AppCommandContext context)
+            : base(context)
+        {
+            m_add = new CmdAddMethodTargetCompound(context);
+        }
+
+        public override CommandType Type
+        {
+            get { return CommandType.QuantMethod; }
+        }
+
+        public override bool Reversible
+        {
+            get { return true; }
+        }
+
+        public override object Do()
+        {
+            TargetCompoundRowId rowId = (TargetCompoundRowId)m_add.Do();
+            m_compoundId = rowId.CompoundId;
+            return rowId;
+        }
+
+        public override object Undo()
+        {
+            return m_add.Undo();
+        }
+
+        public override object[] GetParameters()
+        {
+            return new object[] { m_compoundId };
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                m_add.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// Session members the ICP commands (part 021) call: the method taken from a batch or one of
+    /// its samples, its validation, the integration standard file, and the clean-up after a
+    /// refused sample import.
+    /// </summary>
+    public partial class MethodSetupSession
+    {
+        /// <summary>The method is about to be replaced from a file: the integration standard read so far no longer applies.</summary>
+        public void PrepareToImportMethodFromFile()
+        {
+            ClearIntegrationStdFile();
+        }
+
+        /// <summary>
+        /// The method of a batch file: its method sample (or its first sample) is loaded as it is
+        /// from a sample. A batch not open in the context is opened read-only and closed again.
+        /// </summary>
+        public void ImportMethodFromBatchFile(string dataPath, string batchFileName)
+        {
+            BatchDataSet batchDataSet = context.BatchDataSet;
+            short batchId = -1;
+            foreach (BatchFile batchFile in context.BatchFiles)
+            {
+                if (batchFile.DataPath == dataPath && batchFile.FileName == batchFileName)
+                {
+                    batchId = batchFile.ID;
+                }
+            }
+            bool opened = batchId < 0;
+            if (opened)
+            {
+                batchId = batchDataSet.OpenBatchTable(dataPath, batchFileName, true);
+            }
+            try
+            {
+                QuantitationDataSet.BatchRow methodRow = batchDataSet.GetMethodSample(batchId);
+                if (methodRow == null)
+                {
+                    QuantitationDataSet.BatchRow[] rows = (QuantitationDataSet.BatchRow[])batchDataSet.Batch.Select(string.Format("BatchID={0}", batchId));
+                    if (rows.Length == 0)
+                    {
+                        throw new ApplicationCommandException(ExceptionMessages.ErrMsg_MethodSampleNotFound);
+                    }
+                    methodRow = rows[0];
+                }
+                short sampleId = methodRow.SampleID;
+                List<QuantitationDataSet.CalibrationRow> calibRows = new List<QuantitationDataSet.CalibrationRow>();
+                CopyCalibRows(batchDataSet, batchId, sampleId, ref calibRows);
+                context.MethodDataSet.ImportFromSample(batchId, sampleId);
+                ImportMethodFromBatchSample(batchDataSet, batchId, sampleId);
+                AddDummyQualifier();
+                foreach (QuantitationDataSet.CalibrationRow calibrationRow in calibRows)
+                {
+                    batchDataSet.Calibration.RemoveCalibrationRow(calibrationRow);
+                }
+            }
+            finally
+            {
+                if (opened)
+                {
+                    batchDataSet.CloseBatchTable(batchId);
+                }
+            }
+        }
+
+        /// <summary>
+        /// After the method data set took a sample's compounds: the sample's batch-wide settings
+        /// and its isotope-ratio denominators become the method's.
+        /// </summary>
+        public void ImportMethodFromBatchSample(BatchDataSet batchDataSet, short batchId, short sampleId)
+        {
+            QuantitationDataSet.BatchRow sampleRow = batchDataSet.Batch.FindByBatchIDSampleID(batchId, sampleId);
+            if (sampleRow == null)
+            {
+                throw new ApplicationCommandException(ExceptionMessages.ErrMsg_FailedToLoadFromBatchSample);
+            }
+            GetBatchWideSettingsFromSample(sampleRow);
+            CopyIRDenominatorToMethodDataSet(batchDataSet, batchId, sampleId);
+        }
+
+        /// <summary>
+        /// A sample without calibration rows takes copies of those of the batch's calibration
+        /// storage sample; the copies are handed back so that the caller can remove them again.
+        /// </summary>
+        public void CopyCalibRows(BatchDataSet dataSet, short batchId, short sampleId, ref List<QuantitationDataSet.CalibrationRow> copiedRows)
+        {
+            string filter = string.Format("BatchID={0} AND SampleID={1}", batchId, sampleId);
+            if (dataSet.Calibration.Select(filter).Length > 0)
+            {
+                return;
+            }
+            short source = GetCalibStorageSample(dataSet, batchId);
+            if (source == sampleId)
+            {
+                return;
+            }
+            foreach (DataRow row in dataSet.Calibration.Select(string.Format("BatchID={0} AND SampleID={1}", batchId, source)))
+            {
+                QuantitationDataSet.CalibrationRow copy = dataSet.Calibration.NewCalibrationRow();
+                copy.ItemArray = row.ItemArray;
+                copy.SampleID = sampleId;
+                dataSet.Calibration.AddCalibrationRow(copy);
+                copiedRows.Add(copy);
+            }
+        }
+
+        /// <summary>The method's validation messages; with none, the method is valid.</summary>
+        public MethodValidationMessage[] ValidateMethodSetup()
+        {
+            return IcpMethodValidator.ValidateMethod(this, MethodEditTaskMode.All);
+        }
+
+        /// <summary>
+        /// Validates the method and writes each message on a line of the result file; a valid
+        /// method writes no file.
+        /// </summary>
+        public void ValidateMethodSetup(string resultFullPath)
+        {
+            MethodValidationMessage[] messages = ValidateMethodSetup();
+            if (messages.Length == 0)
+            {
+                return;
+            }
+            using (StreamWriter sw = new StreamWriter(resultFullPath, false, Encoding.Unicode))
+            {
+                foreach (MethodValidationMessage message in messages)
+                {
+                    sw.WriteLine("{0}\t{1}\t{2}", message.MessageType, message.TaskModeName, message.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Edits of an isotope-ratio element of the method are not carried into the QC analytes.
+        /// </summary>
+        public void BeginEditMethodIRElement()
+        {
+            ConnectEventHandlers(false);
+        }
+
+        public void EndEditMethodIRElement()
+        {
+            ConnectEventHandlers(true);
+        }
+
+        /// <summary>
+        /// Opens a sample as the integration standard: its data is kept open for integration and
+        /// its elements become the compounds of the standard.
+        /// </summary>
+        public void OpenIntegrationStdFile(string dataFullPath)
+        {
+            ClearIntegrationStdFile();
+            CheckAndTranslateData(dataFullPath);
+            m_dataAccess = (IIcpDataAccess)IcpDataAccess.OpenSampleData(dataFullPath);
+            // The standard's chromatograms, for its own compounds and for the method's.
+            if (m_IntegStdChrom != null) m_IntegStdChrom.Dispose();
+            m_IntegStdChrom = new MethodDataNavigator(dataFullPath, integStdContext.BatchDataSet, false);
+            m_MethodChrom = new MethodDataNavigator(dataFullPath, context.MethodDataSet, false);
+
+            string path = dataFullPath.TrimEnd('\\', '/');
+            QuantitationDataSet.BatchRow row = integStdContext.BatchDataSet.GetSampleRow(integStdBatchId, SampleID);
+            row.DataFileName = Path.GetFileName(path);
+            row.DataPathName = Path.GetDirectoryName(path);
+
+            DataInfoReader target = DataInfoReader.GetInstance(dataFullPath);
+            AddCompoundsFromMassInfo(target.MassInfo, integStdContext.BatchDataSet, integStdBatchId, SampleID, true, 0, false, false);
+        }
+
+        /// <summary>
+        /// Removes the folders of samples that were copied into the batch and then refused.
+        /// </summary>
+        public void CleanupDirectories(string[] dataFullPath)
+        {
+            foreach (string path in dataFullPath)
+            {
+                if (Directory.Exists(path))
+                {
+                    RemoveReadonlyAttribute(new DirectoryInfo(path));
+                    Directory.Delete(path, true);
+                }
+            }
+        }
+    }
+}

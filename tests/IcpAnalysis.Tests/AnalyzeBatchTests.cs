@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using Agilent.MassMelvavelmetry;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Xunit;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IcpAnalysis.Tests
+{
+    /// <summary>
+    /// Every test runs on the machine of IcpCommands.Tests' IcpHost: the acquisition host's install
+    /// that the registry names (made before any test reads the registry).
+    /// </summary>
+    [CollectionDefinition("IcpHost")]
+    public sealed class IcpHostCollection : ICollectionFixture<IcpCommands.Tests.IcpHost>
+    {
+    }
+
+    /// <summary>
+    /// Job: analyze a batch, clear its results, restore the master method, process in a specified
+    /// order; each through the ICP commands as the program runs them (the tool handlers of the
+    /// Analyze menu), on the batch folder of IcpBatchFolder.
+    /// </summary>
+    [Collection("IcpHost")]
+    public sealed class AnalyzeBatchTests : IDisposable
+    {
+        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
+        private readonly AppCommandContext m_context = new AppCommandContext();
+        private short m_batchId;
+
+        public void Dispose()
+        {
+            BatchAnalysisContext.CloseBatch();
+            m_context.Dispose();
+            m_batch.Dispose();
+        }
+
+        private void Open()
+        {
+            m_batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+        }
+
+        // UiStateImpl.ProcessBatch: the current batch, every sample, forced.
+        private void Analyze(bool specificOrder)
+        {
+            m_context.Execute(new CmdIcpAnalyze(m_context, m_batchId, -1, specificOrder, true));
+        }
+
+        private QuantitationDataSet.PeakRow Cu(short sampleId)
+        {
+            return m_context.BatchDataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(m_batchId, sampleId, 2, 0);
+        }
+
+        private QuantitationDataSet.TargetCompoundRow Sc(short sampleId)
+        {
+            return m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, sampleId, 1);
+        }
+
+        [Fact]
+        public void Analyze_CalibratesOnTheStandards_CorrectsTheUnknownByItsIstd_AndFlagsTheIstdRecovery()
+        {
+            Open();
+            Analyze(false);
+
+            // (1005 CPS x 10000 / 5000 - 10) / 1000 per ppb
+            Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
+            Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
+            Assert.Equal(IcpOutlierDetector.OUTLIER_LOW, Sc(4).OutlierISTDRecoveryPercent);
+            Assert.True(Sc(2).IsOutlierISTDRecoveryPercentNull());
+            // The calibration check: 1 ppb outside 1.08 to 1.32 ppb.
+            QuantitationDataSet.TargetCompoundRow check = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, 5, 2);
+            Assert.Equal(1.0, check.QCMainCriteriaMeasuredValue, 6);
+            Assert.True(check.QCFailedFlag);
+            Assert.Equal("Rerun", check.QCTotalErrorFlag);
+
+            QuantitationDataSet.TargetCompoundRow unknownCu = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, 4, 2);
+            Assert.Equal(2.0, unknownCu.AverageConcentration, 6);
+
+            // AnalyzeToolHandler.ClearResults
+            m_context.Execute(new CmdIcpClearResults(m_context));
+            Assert.Null(Cu(4));
+            Assert.True(unknownCu.IsAverageConcentrationNull());
+            Assert.True(Sc(4).IsOutlierISTDRecoveryPercentNull());
+            Assert.True(check.IsQCFailedFlagNull());
+        }
+
+        [Fact]
+        public void RestoreMasterMethod_PutsBackTheLevelConcentrationsOfTheMethod()
+        {
+            Open();
+            // The 3 ppb level of the Cu curve customised to 6 ppb in every sample, the method's
+            // value kept as the master.
+            Dictionary<string, string> master = new Dictionary<string, string>();
+            master.Add(MasterCalParam.LevelConcentration.ToString(), "3");
+            master.Add(MasterCalParam.LevelEnable.ToString(), "True");
+            foreach (QuantitationDataSet.CalibrationRow level in m_context.BatchDataSet.Calibration.Select("LevelID=3 AND CompoundID=2"))
+            {
+                level.LevelConcentration = 6.0;
+                level.MasterCalParam = XmlUtil.BuildXMLMethodItem(master);
+            }
+            Analyze(false);
+            Assert.NotEqual(2.0, Cu(4).CalculatedConcentration, 3);
+
+            // AnalyzeToolHandler.RestoreMasterMethod: the IDs of the restored compounds come back.
+            string restored = (string)m_context.Execute(new CmdIcpRestoreMasterMethod(m_context, m_batchId));
+            Assert.Equal("2", restored);
+            Analyze(false);
+            Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
+        }
+
+        [Fact]
+        public void ProcessOrder_IsKeptPerSample_AndTheBatchIsAnalyzedInIt()
+        {
+            Open();
+            // SpecifyProcessOrderDialog: each sample's place in the list, no keyword.
+            IDValue[] order = new IDValue[5];
+            IDValue[] keywords = new IDValue[5];
+            for (short i = 0; i < 5; i++)
+            {
+                order[i] = new IDValue((short)(i + 1), (int)i);
+                keywords[i] = new IDValue((short)(i + 1), "None");
+            }
+            m_context.Execute(new CmdIcpSetProcessOrderAttributes(m_context, m_batchId, order, keywords, false));
+            Analyze(true);
+
+            Assert.Equal(3, m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ProcessOrder);
+            Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Xunit;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+using MethodSetupSession = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession;
+
+namespace IcpAnalysis.Tests
+{
+    /// <summary>
+    /// Job: integration standard data, as OpenStandardDataFileHelper and ApplyIntegStdDataHelper run it
+    /// while the method is edited: open a standard's data, integrate its masses, and import the
+    /// analytes with a peak into the batch method.
+    /// </summary>
+    [Collection("IcpHost")]
+    public sealed class IntegStandardTests : IDisposable
+    {
+        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
+        private readonly AppCommandContext m_context = new AppCommandContext();
+
+        public void Dispose()
+        {
+            BatchAnalysisContext.CloseBatch();
+            m_context.Dispose();
+            m_batch.Dispose();
+        }
+
+        // A chromatographic standard, 24 cycles over the first minute: Cu elutes at 0.5 min, Fe stays at
+        // its background.
+        private string WriteStandard()
+        {
+            double[] times = new double[24];
+            double[][] counts = new double[24][];
+            for (int i = 0; i < times.Length; i++)
+            {
+                double t = times[i] = (i + 1) * 0.04;
+                counts[i] = new[] { 100.0, 10 + 1000 * Math.Exp(-Math.Pow((t - 0.5) / 0.05, 2)) };
+            }
+            return new SampleData.SampleFolder(m_batch.Root, "Std.d").WriteIcpData(times, counts).WriteWorklist("Std").Path;
+        }
+
+        [Fact]
+        public void TheStandardsPeaksAreIntegrated_AndItsAnalytesImportedIntoTheMethodAtTheirRetentionTimes()
+        {
+            short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            // OpenMethodHelper: the method of a sample, set to external calibration on chromatograms
+            // in the method table.
+            m_context.Execute(new CmdIcpStartMethodEditing(m_context));
+            m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
+            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "ExternalCalibration"));
+
+            // OpenStandardDataFileHelper: open the standard, integrate each of its masses.
+            m_context.Execute(new CmdOpenIntegStandardData(m_context, WriteStandard()));
+            BatchDataSet standard = MethodSetupSession.GetInstance(m_context).IntegStdDataSet;
+            List<short> ids = new List<short>();
+            foreach (QuantitationDataSet.TargetCompoundRow row in standard.TargetCompound.Rows)
+            {
+                ids.Add(row.CompoundID);
+            }
+            Assert.Equal(2, ids.Count);
+            m_context.Execute(new CmdIntegrateIntegStandardData(m_context, ids.ToArray()));
+            QuantitationDataSet.PeakRow cuPeak = Assert.Single((QuantitationDataSet.PeakRow[])standard.Peak.Select());
+            Assert.Equal(63.0, standard.TargetCompound.FindByBatchIDSampleIDCompoundID(cuPeak.BatchID, cuPeak.SampleID, cuPeak.CompoundID).MZ);
+            Assert.Equal(0.5, cuPeak.RetentionTime, 3);
+            // 1000 counts x 0.05 min x sqrt(pi)
+            Assert.Equal(88.62, cuPeak.Area, 2);
+
+            // ApplyIntegStdDataHelper: the analytes with a peak replace those of their mass.
+            m_context.Execute(new CmdImportAnalyteFromIntegStd(m_context, batchId));
+            QuantitationDataSet.TargetCompoundRow cu = Assert.Single((QuantitationDataSet.TargetCompoundRow[])m_context.MethodDataSet.TargetCompound.Select("MZ=63"));
+            Assert.True(cu.FQUsedFlag);
+            Assert.Equal(0.5, cu.MethodRetentionTime, 3);
+            QuantitationDataSet.TargetCompoundRow sc = Assert.Single((QuantitationDataSet.TargetCompoundRow[])m_context.MethodDataSet.TargetCompound.Select("MZ=45"));
+            Assert.False(sc.FQUsedFlag);
+        }
+    }
+}
