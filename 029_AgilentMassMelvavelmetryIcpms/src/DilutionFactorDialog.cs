@@ -135,7 +135,13 @@ namespace Agilent.MassMelvavelmetry.Icpms
             /// <summary>
             /// Acquisition
             /// </summary>
-            Acq
+            Acq,
+
+            /// <summary>
+            /// The full-quant and semi-quant worktables of the analysis program
+            /// </summary>
+            IcpQuant,
+            SQ
         }
 
         /// <summary>

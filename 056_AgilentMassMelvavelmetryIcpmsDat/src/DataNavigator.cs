@@ -50,13 +50,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_state.EndScript += OnEndScript;
 
             string sortType = WorktableConfiguration.CompoundKeySortType;
-            // An empty setting means AnalyteISTD. A name that is not a CompoundKeySortType member
+            // An empty setting means Analyte. A name that is not a CompoundKeySortType member
             // makes Enum.Parse throw ArgumentException.
-            m_sortType = !String.IsNullOrEmpty(sortType) ? (CompoundKeySortType)Enum.Parse(typeof(CompoundKeySortType),sortType) : CompoundKeySortType.AnalyteISTD;
-            // CustomSort relies on a key list that only CompoundCustomSort supplies and that is
+            m_sortType = !String.IsNullOrEmpty(sortType) ? (CompoundKeySortType)Enum.Parse(typeof(CompoundKeySortType),sortType) : CompoundKeySortType.Analyte;
+            // Custom relies on a key list that only CompoundCustomSort supplies and that is
             // not saved, so it is not restored.
-            if (m_sortType == CompoundKeySortType.CustomSort)
-                m_sortType = CompoundKeySortType.AnalyteISTD;
+            if (m_sortType == CompoundKeySortType.Custom)
+                m_sortType = CompoundKeySortType.Analyte;
             // Read once here. Later changes arrive through InformSpecifyProcessOrderFlagChange.
             m_specifyProcessOrder = WorktableConfiguration.SpecifyProcessOrder;
         }
@@ -73,9 +73,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public void Dispose()
         {
-            // CustomSort is saved as AnalyteISTD, which matches what the constructor would restore
+            // Custom is saved as Analyte, which matches what the constructor would restore
             // anyway.
-            WorktableConfiguration.CompoundKeySortType = m_sortType == CompoundKeySortType.CustomSort ? CompoundKeySortType.AnalyteISTD.ToString() : m_sortType.ToString();
+            WorktableConfiguration.CompoundKeySortType = m_sortType == CompoundKeySortType.Custom ? CompoundKeySortType.Analyte.ToString() : m_sortType.ToString();
 
             if (m_events != null)
             {
@@ -129,7 +129,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // The filter is stored first because GetFilteredCompounds reads it.
                 m_tuneStepFilter = value;
 
-                // In CustomSort this is the stored custom list, not a list built from the filtered
+                // In Custom this is the stored custom list, not a list built from the filtered
                 // rows.
                 List<CompoundKey> keys = new List<CompoundKey>(GetFilteredCompounds());
                 // List.BinarySearch expects the list to be ordered by CompoundKey's default
@@ -499,15 +499,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="sortedCompoundKeys">Sorted Compound key list</param>
         public void CompoundCustomSort(List<CompoundKey> sortedCompoundKeys)
         {
-            if (m_sortType != CompoundKeySortType.CustomSort)
+            if (m_sortType != CompoundKeySortType.Custom)
             {
-                m_sortType = CompoundKeySortType.CustomSort;
+                m_sortType = CompoundKeySortType.Custom;
             }
 
             // The list is copied, so later changes by the caller do not affect the order.
             m_sortedCompoundKeys = new List<CompoundKey>(sortedCompoundKeys);
 
-            // Raised every time, even when CustomSort was already active.
+            // Raised every time, even when Custom was already active.
             OnCompoundKeySortTypeChange(EventArgs.Empty);
         }
 
@@ -1050,14 +1050,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             StringBuilder sql = new StringBuilder();
             sql.AppendFormat("{0}={1}", SchemaConsts.TargetCompoundBatchID, m_state.BatchId);
 
-            // None selects compounds with no tune step, Number selects one tune step, and All adds
+            // Unassigned selects compounds with no tune step, SingleTuneStep selects one tune step, and All adds
             // no condition.
-            if (TuneStepFilterType.None == m_tuneStepFilter.Type)
+            if (TuneStepFilterType.Unassigned == m_tuneStepFilter.Type)
             {
                 sql.AppendFormat(" AND {0} IS NULL", 
                     Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.TuneStep);
             }
-            else if (m_tuneStepFilter.Type == TuneStepFilterType.Number)
+            else if (m_tuneStepFilter.Type == TuneStepFilterType.SingleTuneStep)
             {
                 sql.AppendFormat(" AND {0}={1}", Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.TuneStep,
                     m_tuneStepFilter.TuneStep);
@@ -1092,10 +1092,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     istds.Add(cKey);
             }
 
-            // In CustomSort the stored list is returned as it is, so the tune step filter and used
+            // In Custom the stored list is returned as it is, so the tune step filter and used
             // flags do not apply to it.
             List<CompoundKey> keys =
-                m_sortType == CompoundKeySortType.CustomSort ? m_sortedCompoundKeys :
+                m_sortType == CompoundKeySortType.Custom ? m_sortedCompoundKeys :
                 CompoundKeySorter(anal, istds, m_sortType, GetBatchAnalysisMode);
 
             // ToArray returns a new array, so callers may change the result.
@@ -1158,8 +1158,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public List<CompoundKey> GetAllTargetCompoundsInCrntTab()
         {
-            // Works like the visible list but without the tune step filter. CustomSort is replaced
-            // by AnalyteISTD, so the result always comes from this sample's rows.
+            // Works like the visible list but without the tune step filter. Custom is replaced
+            // by Analyte, so the result always comes from this sample's rows.
             List<CompoundKey> compoundKeys = new List<CompoundKey>();
             QuantitationDataSet.TargetCompoundRow targetCompoundRow = this.CurrentCompoundRow;
             List<CompoundKey> anal = new List<CompoundKey>();
@@ -1183,8 +1183,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
                 CompoundKeySortType sortType = m_sortType;
-                if (m_sortType == CompoundKeySortType.CustomSort)
-                    sortType = CompoundKeySortType.AnalyteISTD;
+                if (m_sortType == CompoundKeySortType.Custom)
+                    sortType = CompoundKeySortType.Analyte;
 
                 compoundKeys = CompoundKeySorter(anal, istds, sortType, GetBatchAnalysisMode);
             }
@@ -2602,7 +2602,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             List<short> CalIdsOfSameCompundKeys = new List<short>();
             // Groups are counted only on the FQ results tab; on any other tab the count is 0.
-            if (m_tabKey == WorktableTabKey.FqResults)
+            if (m_tabKey == WorktableTabKey.FullQuant)
             {
                 QuantitationDataSet.BatchRow[] batchRows = Utils.GetAllBatchRows(
                this.PresentationState.Context.BatchDataSet, this.BatchId);
@@ -3611,10 +3611,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
 
-                // In CustomSort the stored list itself is returned. It ignores this sample, the
+                // In Custom the stored list itself is returned. It ignores this sample, the
                 // filter and the used flags, and callers share it with m_sortedCompoundKeys, so
                 // they must not modify it.
-                if (m_sortType == CompoundKeySortType.CustomSort)
+                if (m_sortType == CompoundKeySortType.Custom)
                     compoundKeys = m_sortedCompoundKeys;
                 else
                     compoundKeys = CompoundKeySorter(anal, istds, m_sortType, GetBatchAnalysisMode);
@@ -3624,8 +3624,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Sorts both input lists in place. Any sort type not handled below, CustomSort included,
-        /// yields an empty list, so callers replace CustomSort before calling.
+        /// Sorts both input lists in place. Any sort type not handled below, Custom included,
+        /// yields an empty list, so callers replace Custom before calling.
         /// </summary>
         private static List<CompoundKey> CompoundKeySorter(
             List<CompoundKey> analytes, List<CompoundKey> istds, CompoundKeySortType sortType, string analysisMode)
@@ -3647,7 +3647,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch (sortType)
             {
-                case CompoundKeySortType.AnalyteISTD:
+                case CompoundKeySortType.Analyte:
                     //
                     // Order keys by analyte and ISTD.
                     //
@@ -3664,7 +3664,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case CompoundKeySortType.ISTDAnalyte:
+                case CompoundKeySortType.ISTD:
                     //
                     // Order keys by ISTD and analyte.
                     //
@@ -3679,7 +3679,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case CompoundKeySortType.MassOrRetTimeOrName:
+                case CompoundKeySortType.TuneMass:
                     //
                     // Sort keys by mz or rt or name
                     //
@@ -3688,7 +3688,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // The combined list is sorted again, so analytes and ISTDs interleave.
                     keys.Sort(CompoundKey.TuneMassCompare);
                     break;
-                case CompoundKeySortType.NameOrMZOrRetTime:
+                case CompoundKeySortType.Mass:
                      //
                     // Sort keys by name or mz or rt 
                     //
@@ -3757,13 +3757,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // gives false.
             switch (this.CurrentTab)
             {
-                case WorktableTabKey.FqResults:
+                case WorktableTabKey.FullQuant:
                     usedFlag = (!row.IsFQUsedFlagNull() && row.FQUsedFlag);
                     break;
-                case WorktableTabKey.SqResults:
+                case WorktableTabKey.SemiQuant:
                     usedFlag = (!row.IsSQUsedFlagNull() && row.SQUsedFlag);
                      break;
-                case WorktableTabKey.IrResults:
+                case WorktableTabKey.IsotopeRatio:
                     usedFlag = (!row.IsIRUsedFlagNull() && row.IRUsedFlag);
                      break;
             }
@@ -3987,9 +3987,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // The custom order belongs to the closed batch. The sort type is reverted without
             // raising CompoundKeySortTypeChange.
-            if (m_sortType == CompoundKeySortType.CustomSort)
+            if (m_sortType == CompoundKeySortType.Custom)
             {
-                m_sortType = CompoundKeySortType.AnalyteISTD;
+                m_sortType = CompoundKeySortType.Analyte;
                 m_sortedCompoundKeys = null;
             }
         }

@@ -14,7 +14,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_state = state;
         }
 
-        public string GetFormat(NumericColumnCategory category)
+        public string GetFormat(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.NumericColumnCategory category)
         {
             // The result is the InstrumentType.CCC name followed by ".F4".
             return InstrumentType.CCC.ToString() + ".F4";

@@ -327,7 +327,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_typeMainMeas = new Dictionary<string, string>();
                 m_sampleIstd = new Dictionary<string, string>();
                 m_typeTemplate = new Dictionary<string, string>();
-                Analysis.Batch bac = BatchAnalysisContext.GetActiveBatch();
+                Analysis.Batch bac = Analysis.BatchAnalysisContext.GetActiveBatch();
                 QCDataSetWrapper qcwrapper = bac == null ? null : bac.BatchQCDataSetWrapper;
                 QCConfigDataSet qcDataSet = qcwrapper == null ? null : qcwrapper.QCDataSet;
 

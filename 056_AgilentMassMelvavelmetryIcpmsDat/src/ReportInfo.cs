@@ -191,7 +191,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 Trace.WriteLineIf(ts.TraceError, GetQCConfigDataSetName, CatEnter);
-                Batch activeBatch = BatchAnalysisContext.GetActiveBatch();
+                Batch activeBatch = Analysis.BatchAnalysisContext.GetActiveBatch();
                 QCDataSetWrapper qcWrapper = activeBatch == null ? null : activeBatch.BatchQCDataSetWrapper;
                 QCConfigDataSet qcConfig = qcWrapper == null ? null : qcWrapper.QCDataSet;
 

@@ -109,6 +109,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		/// and the configuration. The stored orders are array indexes, so {"A","B"} maps A to 0 and
 		/// B to 1.
 		/// </summary>
+		/// <summary>The band's default columns, in the table's own order.</summary>
+		public void SetDefault(string configSectionName, GridConfigBase gridConfig, System.Data.DataTable table, bool readConfig)
+		{
+			SetDefault(configSectionName, gridConfig, table, readConfig, null);
+		}
+
 		public void SetDefault(string configSectionName, GridConfigBase gridConfig, System.Data.DataTable table, bool readConfig, string[] defaultVisibleColumnsOrder)
 		{
 			this.m_caption = GridConfiguration.GetTableCaption(configSectionName, m_name);

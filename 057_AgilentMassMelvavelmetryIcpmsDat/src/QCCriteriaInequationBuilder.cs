@@ -34,14 +34,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             StringBuilder stringBuilder = new StringBuilder();
 
             // A lower bound counts only when both its value and its sign are set. A value equal to
-            // RefValue.Zero is also treated as no bound.
+            // RefValue.None is also treated as no bound.
             bool isLowerValueExist = !sampleRow.IsFilterLowerReferenceValueNull() &&
                               !string.IsNullOrEmpty(sampleRow.FilterLowerReferenceValue) &&
                               !sampleRow.IsFilterLowerReferenceSignNull();
 
             if (isLowerValueExist)
             {
-                if (sampleRow.FilterLowerReferenceValue == RefValue.Zero.ToString())
+                if (sampleRow.FilterLowerReferenceValue == RefValue.None.ToString())
                 {
                     isLowerValueExist = false;
                 }
@@ -53,7 +53,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (isUpperValueExist)
             {
-                if (sampleRow.FilterUpperReferenceValue == RefValue.Zero.ToString())
+                if (sampleRow.FilterUpperReferenceValue == RefValue.None.ToString())
                 {
                     isUpperValueExist = false;
                 }
@@ -67,7 +67,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 //"[{SampleType}] * Min. <= [{ChosenElement}]"
                 stringBuilder.AppendFormat("[{0}] * {1} {2} ",
                                            GetLocalizedRefValueFrom(sampleRow.FilterLowerReferenceValue),
-                                           QCCriteriaComponents.Min.LocalizeEnumString(),
+                                           QCCriteriaComponents.LowerLimit.LocalizeEnumString(),
                                            sign);
             }
 
@@ -84,7 +84,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 //"[{SampleType}] * Min. <= [{ChosenElement}] <= [{SampleType}] * Max."
                 stringBuilder.AppendFormat(" {0} [{1}] * {2}", sampleRow.FilterUpperReferenceSign,
                                    GetLocalizedRefValueFrom(sampleRow.FilterUpperReferenceValue),
-                                   QCCriteriaComponents.Max.LocalizeEnumString());
+                                   QCCriteriaComponents.UpperLimit.LocalizeEnumString());
             }
 
             return stringBuilder.ToString();
@@ -107,7 +107,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (isLowerValueExist)
             {
-                if (sampleRow.MainLowerReferenceValue == RefValue.Zero.ToString())
+                if (sampleRow.MainLowerReferenceValue == RefValue.None.ToString())
                 {
                     isLowerValueExist = false;
                 }
@@ -119,7 +119,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (isUpperValueExist)
             {
-                if (sampleRow.MainUpperReferenceValue == RefValue.Zero.ToString())
+                if (sampleRow.MainUpperReferenceValue == RefValue.None.ToString())
                 {
                     isUpperValueExist = false;
                 }
@@ -131,7 +131,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 //"[{SampleType}] * Min. <= [{ChosenElement}]"
                 stringBuilder.AppendFormat("[{0}] * {1} {2} ",
                                            GetLocalizedRefValueFrom(sampleRow.MainLowerReferenceValue),
-                                           QCCriteriaComponents.Min.LocalizeEnumString(),
+                                           QCCriteriaComponents.LowerLimit.LocalizeEnumString(),
                                            sign);
             }
 
@@ -146,7 +146,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 //"[{SampleType}] * Min. <= [{ChosenElement}] <= [{SampleType}] * Max."
                 stringBuilder.AppendFormat(" {0} [{1}] * {2}", sampleRow.MainUpperReferenceSign,
                                    GetLocalizedRefValueFrom(sampleRow.MainUpperReferenceValue),
-                                   QCCriteriaComponents.Max.LocalizeEnumString());
+                                   QCCriteriaComponents.UpperLimit.LocalizeEnumString());
             }
 
             return stringBuilder.ToString();

@@ -44,7 +44,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private IContainer components;
         private ListView m_listView;
-        private ColumnHeader columnHeader1;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
 
         #region constructor
         /// <summary>
@@ -373,12 +373,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SampleListDropDown));
             m_listView = new ListView();
-            columnHeader1 = new ColumnHeader();
+            columnHeader1 = new System.Windows.Forms.ColumnHeader();
             SuspendLayout();
             // 
             // m_listView
             // 
-            m_listView.Columns.AddRange(new ColumnHeader[] { columnHeader1 });
+            m_listView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { columnHeader1 });
             resources.ApplyResources(m_listView, "m_listView");
             m_listView.FullRowSelect = true;
             m_listView.HeaderStyle = ColumnHeaderStyle.None;

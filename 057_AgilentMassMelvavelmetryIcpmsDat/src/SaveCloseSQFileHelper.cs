@@ -233,7 +233,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 // This value is read but not used below.
-                string sqFile = this.m_uiState.CurrentBatchId;
+                string sqFile = this.m_uiState.CurrentBatchId.ToString();
                 if (this.m_saveSQFile)
                 {
                     // The save reuses the current file path, so it overwrites the opened file in

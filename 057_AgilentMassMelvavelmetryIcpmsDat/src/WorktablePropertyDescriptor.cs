@@ -15,6 +15,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         }
 
+        /// <summary>A column with no attributes of its own (the worktables' columns).</summary>
+        protected WorktablePropertyDescriptor(string name) :
+            base(name, null)
+        {
+        }
+
         #region Abstract
 
         public abstract string BandName

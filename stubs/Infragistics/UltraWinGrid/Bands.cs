@@ -466,7 +466,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Count { get { return m_columns.Count; } }
         public UltraGridColumn this[int index] { get { return InDisplayOrder()[index]; } }
-        public IEnumerator GetEnumerator() { return InDisplayOrder().GetEnumerator(); }
+        public ColumnEnumerator GetEnumerator() { return new ColumnEnumerator(InDisplayOrder()); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
         internal void AddInternal(UltraGridColumn column)
         {

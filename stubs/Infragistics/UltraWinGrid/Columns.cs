@@ -567,7 +567,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal ColumnEnumerator(List<UltraGridColumn> columns) { m_columns = columns; }
 
-        public object Current { get { return m_index >= 0 && m_index < m_columns.Count ? m_columns[m_index] : null; } }
+        public UltraGridColumn Current { get { return m_index >= 0 && m_index < m_columns.Count ? m_columns[m_index] : null; } }
+        object IEnumerator.Current { get { return Current; } }
         public bool MoveNext() { return ++m_index < m_columns.Count; }
         public void Reset() { m_index = -1; }
         public void Dispose() { }

@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinGrid
             get { return !m_hidden && !(m_filteredOut && m_grid.HidesFilteredRows(m_band)); }
         }
 
-        internal bool Expanded
+        public bool Expanded
         {
             get { return m_expanded; }
             set

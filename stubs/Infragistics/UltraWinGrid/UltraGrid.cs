@@ -167,6 +167,7 @@ namespace Infragistics.Win.UltraWinGrid
             m_horizontalOffset = 0;
             if (m_layout.Bands.Count > 0) OnInitializeLayout(new InitializeLayoutEventArgs(m_layout));
             OnLayoutChanged();
+            BindCurrencyManager();
         }
 
         /// <summary>The first or last root row, or null.</summary>
