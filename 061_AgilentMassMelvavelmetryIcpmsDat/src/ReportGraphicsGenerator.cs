@@ -13,8 +13,6 @@ using System.Collections.Generic;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
-using Agilent.MassMelvavelmetry.Icpms.ServiceAgent;
-using Agilent.MassMelvavelmetry.Icpms.DataStructures;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -138,15 +136,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// A null or empty event name turns cancellation off. The named event is opened on first
-        /// use and kept; OpenExisting throws WaitHandleCannotBeOpenedException when no event of
-        /// that name exists. WaitOne with a zero timeout only polls, so the check never blocks.
+        /// use and kept; when no event of that name can be opened, cancellation is turned off.
+        /// WaitOne with a zero timeout only polls, so the check never blocks.
         /// </summary>
         void CheckCancel()
         {
             if (false == string.IsNullOrEmpty(m_cancelEventName))
             {
                 if (null == m_waitHandle)
-                    m_waitHandle = EventWaitHandle.OpenExisting(m_cancelEventName);
+                {
+                    // Under Mono a named event is seen only in the process that made it, so the
+                    // queue service's cancel event cannot be opened here; the run goes on unwatched.
+                    if (!EventWaitHandle.TryOpenExisting(m_cancelEventName, out m_waitHandle))
+                    {
+                        m_cancelEventName = null;
+                        return;
+                    }
+                }
 
                 if (m_waitHandle.WaitOne(0, false))
                 {
@@ -212,12 +218,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // get analysis mode 
                 AnalysisMode analysisMode;
                 // The mode comes from the navigator, not from the data set being reported. An
-                // empty value falls back to MSScan; Enum.Parse ignores case but throws
+                // empty value falls back to Spectrum; Enum.Parse ignores case but throws
                 // ArgumentException for a name AnalysisMode does not define.
                 string strAna = m_dataNavigator.GetBatchAnalysisMode;
                 if (string.IsNullOrEmpty(strAna))
                 {
-                    analysisMode = AnalysisMode.MSScan;
+                    analysisMode = AnalysisMode.Spectrum;
                 }
                 else
                 {
@@ -386,8 +392,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// The set and order of graphics depend on the mode: Quant draws all six kinds, Qual leaves
-        /// out the qualifier and both-peak chromatograms, MSScan draws only spectra and
+        /// The set and order of graphics depend on the mode: Quant draws all six kinds, Timechart
+        /// leaves out the qualifier and both-peak chromatograms, Spectrum draws only spectra and
         /// calibrations, and any other mode draws nothing. Cancellation is checked before each kind
         /// starts.
         /// </summary>
@@ -427,7 +433,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     GenerateBothPeakChromatograms(source, outputPath);
                 }
             }
-            else if (analysisMode == AnalysisMode.Qual)
+            else if (analysisMode == AnalysisMode.Timechart)
             {
                 if (false == m_parameters.SkipGraphics(ResultGraphicsType.SampleTIC))
                 {
@@ -450,7 +456,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     GeneratePeaks(source, outputPath);
                 }
             }
-            else if (analysisMode == AnalysisMode.MSScan)
+            else if (analysisMode == AnalysisMode.Spectrum)
             {
                 if (false == m_parameters.SkipGraphics(ResultGraphicsType.SampleSpectrum))
                 {
@@ -1432,7 +1438,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string strAna = m_dataNavigator.GetBatchAnalysisMode;
             if (string.IsNullOrEmpty(strAna))
             {
-                analysisMode = AnalysisMode.MSScan;
+                analysisMode = AnalysisMode.Spectrum;
             }
             else
             {
@@ -2028,7 +2034,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         Dictionary<string, string> dictionaryElement = XmlUtil.ParseXMLMethodItem(istdXmlStr);
                                         for (; icount <= 103; icount++)
                                         {
-                                            string atomicNumberStr = SQISTDCorrectionParametersXmlItems.AtomicNumber.ToString() + icount.ToString();
+                                            string atomicNumberStr = SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber.ToString() + icount.ToString();
                                             if (false == dictionaryElement.ContainsKey(atomicNumberStr))
                                             {
                                                 continue;
@@ -2119,11 +2125,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // Replicate.
                             string strConditionPeak;
                             QuantitationDataSet.PeakRow[] peakRows;
-                            // MSScan counts the non-rejected peaks as replicates; Quant and Qual
-                            // always report 1; any other mode leaves the column unset.
+                            // Spectrum counts the non-rejected peaks as replicates; Quant and
+                            // Timechart always report 1; any other mode leaves the column unset.
                             switch (analysisMode)
                             {
-                                case AnalysisMode.MSScan:
+                                case AnalysisMode.Spectrum:
                                     strConditionPeak = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}",
                                         Icpms.DataAnalysis.Schema.Peak.PeakBatchID, batchId,
                                         Icpms.DataAnalysis.Schema.Peak.PeakSampleID, sampleId,
@@ -2143,13 +2149,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 case AnalysisMode.Quant:
                                     analyteRows[0].Replicate = 1;
                                     break;
-                                case AnalysisMode.Qual:
+                                case AnalysisMode.Timechart:
                                     analyteRows[0].Replicate = 1;
                                     break;
                             }
-                            // Qual parses the integration parameters into the time-chart fields;
+                            // Timechart parses the integration parameters into the time-chart fields;
                             // Quant stores the parameter text as it is.
-                            if (analysisMode == AnalysisMode.Qual && false == targetCompoundRow.IsIntegrationParametersNull())
+                            if (analysisMode == AnalysisMode.Timechart && false == targetCompoundRow.IsIntegrationParametersNull())
                             {
                                 WriteIntegrationParameters(targetCompoundRow, analyteRows[0]);
                             }
@@ -2586,17 +2592,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 Dictionary<string, string> dictionaryElement = XmlUtil.ParseXMLMethodItem(targetParams);
 
-                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.StartTime.ToString()))
+                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.IntegrationStartTime.ToString()))
                 {
-                    analyterow.TimeChartIntegrationStartTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.StartTime.ToString()]);
+                    analyterow.TimeChartIntegrationStartTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()]);
                 }
-                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.EndTime.ToString()))
+                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.IntegrationEndTime.ToString()))
                 {
-                    analyterow.TimeChartIntegrationEndTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.EndTime.ToString()]);
+                    analyterow.TimeChartIntegrationEndTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()]);
                 }
-                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.BaselineCorPoint.ToString()))
+                if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()))
                 {
-                    analyterow.TimeChartIntegrationCorrectionPoint = Convert.ToInt32(dictionaryElement[TimechartIntegParamXmlItems.BaselineCorPoint.ToString()]);
+                    analyterow.TimeChartIntegrationCorrectionPoint = Convert.ToInt32(dictionaryElement[TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()]);
                 }
             }
             catch (ArgumentNullException)
@@ -2665,9 +2671,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // gap are never read.
                     try
                     {
-                        string atomicNumberStr = dictionaryElement[SQISTDCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString()];
-                        string concentration = dictionaryElement[SQISTDCorrectionParametersXmlItems.Concentration.ToString() + i.ToString()];
-                        string unit = dictionaryElement[SQISTDCorrectionParametersXmlItems.Unit.ToString() + i.ToString()];
+                        string atomicNumberStr = dictionaryElement[SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber.ToString() + i.ToString()];
+                        string concentration = dictionaryElement[SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration.ToString() + i.ToString()];
+                        string unit = dictionaryElement[SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit.ToString() + i.ToString()];
                         ICPMSReportDataSet.SQISTDCorrectionParametersRow row;
                         // An entry whose three values are all empty is skipped without using an
                         // id.
@@ -2753,9 +2759,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     try
                     {
-                        string atomicNumberStr = dictionaryElement[SQFactorCorrectionParametersXmlItems.AtomicNumber.ToString() + i.ToString()];
-                        string concentration = dictionaryElement[SQFactorCorrectionParametersXmlItems.Concentration.ToString() + i.ToString()];
-                        string unit = dictionaryElement[SQFactorCorrectionParametersXmlItems.Unit.ToString() + i.ToString()];
+                        string atomicNumberStr = dictionaryElement[SQFactorCorrectionParametersXmlItems.StdElementN_AtomicNumber.ToString() + i.ToString()];
+                        string concentration = dictionaryElement[SQFactorCorrectionParametersXmlItems.StdElementN_Concentration.ToString() + i.ToString()];
+                        string unit = dictionaryElement[SQFactorCorrectionParametersXmlItems.StdElementN_Unit.ToString() + i.ToString()];
                         ICPMSReportDataSet.SQFactorCorrectionParametersRow row;
                         if (!(string.IsNullOrEmpty(atomicNumberStr) &&
                                 string.IsNullOrEmpty(concentration) &&

@@ -9,9 +9,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Configuration;
 
-using Agilent.MassMelvavelmetry.Icpms.Configuration;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.ApplicationSupport;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms;
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.ComponentModel;
 
 using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
-using Agilent.MassMelvavelmetry.DataAnalysis.QuantReport;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;

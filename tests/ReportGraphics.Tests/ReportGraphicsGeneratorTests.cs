@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using FileMessaging.Tests;
+using IcpAnalysis.Tests;
+using IcpCommands.Tests;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ReportGraphics.Tests
+{
+    /// <summary>
+    /// The report graphics generator IcpReportGraphicsGenerator.exe (062), run as a program of
+    /// its own under Mono on a batch analyzed through the ICP commands: by hand from the command
+    /// line, and as the report task that the analysis window queues and the queue service runs.
+    /// The install (IcpHost) is found through the registry that MONO_REGISTRY_PATH names, which
+    /// the programs started here inherit.
+    /// </summary>
+    public sealed class ReportGraphicsGeneratorTests : IClassFixture<IcpHost>, IDisposable
+    {
+        private static readonly string Bin = Path.GetDirectoryName(typeof(ReportGraphicsGeneratorTests).Assembly.Location);
+
+        private readonly AnalyzedBatch m_batch;
+
+        public ReportGraphicsGeneratorTests(IcpHost host)
+        {
+            // The install's default semi-quant parameters with the minimum peak that opening an
+            // analyzed batch reads.
+            string sq = Path.Combine(Path.Combine(host.Root, "lib"), "defaultHeGas.sqd.xml");
+            File.WriteAllText(sq, File.ReadAllText(sq).Replace("<Title>He</Title>", "<Title>He</Title><MinimumPeak>10</MinimumPeak>"));
+            m_batch = new AnalyzedBatch();
+        }
+
+        public void Dispose()
+        {
+            m_batch.Dispose();
+        }
+
+        private sealed class Run
+        {
+            internal int ExitCode;
+            internal string Out;
+            internal string Error;
+        }
+
+        private static Run Generator(string arguments)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
+                "\"" + Path.Combine(Bin, "IcpReportGraphicsGenerator.exe") + "\" " + arguments);
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
+            using (Process p = Process.Start(psi))
+            {
+                string error = null;
+                Thread reader = new Thread(() => error = p.StandardError.ReadToEnd());
+                reader.Start();
+                string output = p.StandardOutput.ReadToEnd();
+                reader.Join();
+                p.WaitForExit();
+                return new Run { ExitCode = p.ExitCode, Out = output, Error = error };
+            }
+        }
+
+        private string ReportArguments(string output, string more)
+        {
+            return "-NoLogo -BP=\"" + m_batch.Batch.Folder + "\" -BF=\"" + AnalyzedBatch.ReportFile + "\" -OP=\"" + output + "\" " + more;
+        }
+
+        private static XElement[] Samples(XDocument results)
+        {
+            return results.Root.Elements("Sample").ToArray();
+        }
+
+        private static XElement Analyte(XElement sample, string name)
+        {
+            return sample.Elements("Analyte").Single(a => (string)a.Element("AnalyteName") == name);
+        }
+
+        [Fact]
+        public void Batch_WritesTheResultsOfEverySampleWithItsSchema_TheGraphicsFoldersAndTheLog()
+        {
+            Run run = Generator(ReportArguments(m_batch.Output, "-SD=-999"));
+
+            Assert.True(0 == run.ExitCode, run.Out + run.Error);
+            string results = Path.Combine(m_batch.Output, "report.results.xml");
+            string schema = Path.Combine(m_batch.Output, "ICPMSReport.results.xsd");
+            // The results agree with their schema, the report attributes of the root included.
+            XmlSchemaSet schemas = new XmlSchemaSet();
+            schemas.Add(null, schema);
+            XDocument doc = XDocument.Load(results);
+            doc.Validate(schemas, (s, e) => { throw e.Exception; });
+
+            Assert.Equal(IcpBatchFolder.BatchFile, (string)doc.Root.Attribute("AnalysisFileName"));
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Samples(doc).Select(s => (string)s.Element("SampleID")));
+            XElement unknown = Samples(doc)[3];
+            Assert.Equal("Sample", (string)unknown.Element("SampleType"));
+            // The unknown's Cu corrected by its ISTD, whose recovery is below its limit.
+            Assert.Equal(2.0, double.Parse((string)Analyte(unknown, "Cu").Element("Concentration")), 6);
+            Assert.Equal("Low", (string)Analyte(unknown, "Sc").Element("OutlierISTDRecoveryPercent"));
+            // A spectrum batch: one spectrum per sample and tune step, one calibration per analyte
+            // that is no ISTD, each named in the results under its folder.
+            Assert.Equal("SampleSpectrum/SampleSpectrum.0.4.0.1.emf", (string)unknown.Element("GraphicSpectrumTuneStep1"));
+            Assert.Equal("AnalyteCalibration/AnalyteCalibration.0.4.2.emf", (string)Analyte(unknown, "Cu").Element("GraphicAnalyteCalibration"));
+            Assert.Null(Analyte(unknown, "Sc").Element("GraphicAnalyteCalibration"));
+            foreach (ResultGraphicsType type in Enum.GetValues(typeof(ResultGraphicsType)))
+            {
+                Assert.True(Directory.Exists(Path.Combine(m_batch.Output, type.ToString())), type.ToString());
+            }
+            string log = File.ReadAllText(Path.Combine(m_batch.Output, "graphics.log"));
+            Assert.Contains("Generating Peak Spectrum - BatchID=0, SampleID=5, CompoundID=0 TuneStep=1", log);
+            Assert.Contains("Finish - Generate", log);
+            Assert.DoesNotContain("[Error]", log);
+            // The copy the batch was opened from is gone.
+            Assert.False(File.Exists(Path.Combine(Path.Combine(m_batch.Batch.Folder, "QuantResults"), AnalyzedBatch.ReportFile.Replace(".report.xml", ".batch.xml"))));
+        }
+
+        [Fact]
+        public void OneSample_WithASettingsFile_ReportsThatSampleWithTheCalibrationOfItsBatch()
+        {
+            string output = Path.Combine(m_batch.Batch.Root, "REPORTDATA_S4");
+
+            Run run = Generator(ReportArguments(output, "-SD=4 -SF=\"" + Path.Combine(Bin, "IcpReportGraphicsGenerator.exe.config") + "\""));
+
+            Assert.True(0 == run.ExitCode, run.Out + run.Error);
+            XElement sample = Samples(XDocument.Load(Path.Combine(output, "report.results.xml"))).Single();
+            Assert.Equal("4", (string)sample.Element("SampleID"));
+            // The calibration kept with the first sample, its three levels.
+            Assert.Equal(new[] { "1", "2", "3" }, Analyte(sample, "Cu").Elements("Calibration").Select(c => (string)c.Element("LevelID")));
+        }
+
+        [Theory]
+        [InlineData("-Help", 0, "Usage: IcpReportGraphicsGenerator")]
+        [InlineData("-NoLogo -BP=\"/tmp\" -BF=\"x.report.xml\"", -1, "Usage: IcpReportGraphicsGenerator")]
+        [InlineData("-NoLogo -Bogus", -1, "Usage: IcpReportGraphicsGenerator")]
+        [InlineData("-NoLogo -BP=\"/tmp\" -BF=\"missing.report.xml\" -OP=\"{out}\"", -2, "")]
+        public void CommandLine_UsageAndExitCodes(string arguments, int exitCode, string usage)
+        {
+            Run run = Generator(arguments.Replace("{out}", m_batch.Output));
+
+            // The exit code as the process reports it (a byte).
+            Assert.Equal(exitCode & 0xFF, run.ExitCode);
+            Assert.Contains(usage, run.Out);
+            if (0 == exitCode)
+            {
+                Assert.Contains("/OutputPath=<OutputPath>", run.Out);
+                Assert.DoesNotContain("CancelEventName", run.Out);
+            }
+            if (-2 == exitCode)
+            {
+                Assert.StartsWith("Error: ", run.Error);
+            }
+        }
+
+        // What the analysis window hands over for the open batch.
+        private sealed class ReportInfo : IReportInfo
+        {
+            internal AppCommandContext Context;
+            public short BatchID { get; internal set; }
+            public short[] SampleIDs { get; internal set; }
+            public string BatchFolder { get; internal set; }
+            public string BatchFileName { get { return IcpBatchFolder.BatchFile; } }
+            public string ReportFolder { get; internal set; }
+            public short[] SelectedSampleIDs { get { return SampleIDs; } }
+            internal Dictionary<ReportTemplateXmlItems, string> Templates;
+            public Dictionary<ReportTemplateXmlItems, string> BatchTemplate { get { return Templates; } }
+            public Dictionary<ReportTemplateXmlItems, string> GetSampleTemplate(short sampleID) { return BatchTemplate; }
+            public object GetAppCommandContext() { return Context; }
+            public DataSet GetQCConfigDataSet() { return new QCConfigDataSet(); }
+        }
+
+        [Fact]
+        public void QueuedReport_TheQueueServiceRunsTheGeneratorOnTheOpenBatch()
+        {
+            string queueRoot = Path.Combine(m_batch.Batch.Root, "queue");
+            QueueFolders.Use(queueRoot);
+            string host = Path.Combine(Bin, "FileMessaging.TestHost.exe");
+            ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + host + "\" \"" + queueRoot + "\"");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardInput = true;
+            psi.RedirectStandardOutput = true;
+            using (Process service = Process.Start(psi))
+            using (Form queueProgram = new Form { Text = "FileMessagingPrc.MainWindow", ShowInTaskbar = false })
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                try
+                {
+                    Assert.Equal("started", service.StandardOutput.ReadLine());
+                    // The report dialog sees the queue program by its window.
+                    Assert.NotEqual(IntPtr.Zero, queueProgram.Handle);
+                    ReportInfo info = new ReportInfo
+                    {
+                        Context = context,
+                        BatchID = (short)context.Execute(new CmdIcpOpenBatchTable(context, m_batch.Batch.Folder, IcpBatchFolder.BatchFile, true)),
+                        SampleIDs = new short[] { 1, 2, 3, 4, 5 },
+                        BatchFolder = m_batch.Batch.Folder,
+                        ReportFolder = Path.Combine(m_batch.Batch.Root, "Reports"),
+                        Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, m_batch.Batch.Root + "\\Templates\\Summary.xltx" } },
+                    };
+
+                    SequenceReportManager.DoCreateBatchReport(info);
+
+                    string taskFile = WaitForFinishedTaskFile();
+                    string log = Path.Combine(QueuedTaskConfiguration.LogDirectory, Path.GetFileNameWithoutExtension(taskFile) + ".error.log");
+                    // The graphics task, first of the report, ran the generator; the spreadsheet
+                    // task after it fails where Excel cannot be started, and that ends the report.
+                    Assert.EndsWith(".error", taskFile);
+                    string error = File.ReadAllText(log);
+                    Assert.Contains("ExcelReportTask.Process", error);
+                    Assert.DoesNotContain("ReportGraphicsTask.Process", error);
+                    XDocument results = XDocument.Load(Path.Combine(Path.Combine(info.ReportFolder, "REPORTDATA_AllSamples"), "report.results.xml"));
+                    Assert.Equal(5, Samples(results).Length);
+                }
+                finally
+                {
+                    service.StandardInput.Close();
+                    if (!service.WaitForExit(10000))
+                    {
+                        service.Kill();
+                    }
+                }
+            }
+        }
+
+        // The service polls every 10 s.
+        private static string WaitForFinishedTaskFile()
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (sw.Elapsed < TimeSpan.FromSeconds(90))
+            {
+                string[] files = Directory.Exists(QueuedTaskConfiguration.QueueDirectory)
+                    ? Directory.GetFiles(QueuedTaskConfiguration.QueueDirectory).Where(f => f.EndsWith(".done") || f.EndsWith(".error")).ToArray()
+                    : new string[0];
+                if (files.Length == 1)
+                {
+                    return files[0];
+                }
+                Thread.Sleep(200);
+            }
+            throw new TimeoutException("the queued report was not run");
+        }
+    }
+}
