@@ -185,12 +185,12 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 				{
 					pen.DashStyle = style;
 
-					if (PlotModes.Connected == (mode & PlotModes.Connected) && 1 < points.Length)
+					if (0 != (mode & (PlotModes.Connected | PlotModes.Line)) && 1 < points.Length)
 					{
 						m_graphics.DrawLines(pen, points);
 					}
 
-					if (PlotModes.Line == (mode & PlotModes.Line))
+					if (PlotModes.Spectrum == (mode & PlotModes.Spectrum))
 					{
 						// Sticks rise from zero, or from the bottom of the area when zero is below it.
 						int zero = SeriesToWindowY(0);

@@ -100,7 +100,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// <param name="toSamples">Apply toSamples: one sample = mutiples analytes or one analyte = multiple samples</param>
         /// <param name="attributes">The compound attribute collection</param>
         /// <returns></returns>
-        public CmdIcpSetTargetCompoundAttributes(AppCommandContext context, short batchId, short[] sampleIds, short[] compoundIds, bool toSamples, NameValue[] attributes)
+        public CmdIcpSetTargetCompoundAttributes(AppCommandContext context, short batchId, short[] sampleIds, short[] compoundIds, bool toSamples, params NameValue[] attributes)
             : this(context, batchId, sampleIds, compoundIds, toSamples, attributes, false) { }
 
 

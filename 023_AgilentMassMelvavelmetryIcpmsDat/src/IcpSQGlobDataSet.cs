@@ -195,6 +195,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 set { this[SQGlobDataSet.ElemParam.ReportedMass] = value; }
             }
 
+            public bool IsAtomicNumberNull() { return IsNull(SQGlobDataSet.ElemParam.AtomicNumber); }
+
             public bool IsBaseMassNull() { return IsNull(SQGlobDataSet.ElemParam.BaseMass); }
 
             public bool IsSemiqFactorNull() { return IsNull(SQGlobDataSet.ElemParam.SemiqFactor); }

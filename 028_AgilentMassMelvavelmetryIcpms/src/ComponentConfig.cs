@@ -20,11 +20,11 @@ namespace Agilent.MassMelvavelmetry.Icpms
 		static ComponentConfig()
 		{
 			// This is the folder of the assembly holding this class, which need not be the entry
-			// executable's folder. A backslash is appended so the value always ends with a
-			// separator.
+			// executable's folder. A directory separator is appended so the value always ends
+			// with a separator.
 			ExecDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-			if (!ExecDir.EndsWith("\\"))
-				ExecDir += "\\";
+			if (!ExecDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+				ExecDir += Path.DirectorySeparatorChar;
 		}
 
 		// Instance section

@@ -44,5 +44,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("originBlankOffset")]        
         originBlankOffset,
+        // The full quant table's spellings (040).
+        [DisplayTextResource("Exclude_Blank")] Exclude_Blank,
+        [DisplayTextResource("IncludeBlank")] IncludeBlank,
+        [DisplayTextResource("Exclude_Zero_Concentration")] Exclude_Zero_Concentration,
     }
 }

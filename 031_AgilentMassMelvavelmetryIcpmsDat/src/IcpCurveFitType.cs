@@ -41,5 +41,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("fitQuadraticDS")]
         QuadraticDS,
         [DisplayTextResource("fitIS")] IS,
+        // The full quant table's spellings (040).
+        [DisplayTextResource("Linear_Without_Zero")] Linear_Without_Zero,
+        [DisplayTextResource("Linear_With_Zero")] Linear_With_Zero,
+        [DisplayTextResource("NonZero")] NonZero,
     }
 }

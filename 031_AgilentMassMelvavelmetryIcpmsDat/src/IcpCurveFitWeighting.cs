@@ -42,5 +42,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("weightOneOverXSquared")]
         weightOneOverXSquared,
+        // The full quant table's spellings (040).
+        [DisplayTextResource("NoWeighting")] NoWeighting,
+        [DisplayTextResource("IntensityZeroError")] IntensityZeroError,
+        [DisplayTextResource("OneOverX")] OneOverX,
+        [DisplayTextResource("OneOverXSquare")] OneOverXSquare,
+        [DisplayTextResource("OneOverY")] OneOverY,
     }
 }

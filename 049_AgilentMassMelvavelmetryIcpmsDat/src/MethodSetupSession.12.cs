@@ -119,6 +119,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             return IcpMethodValidator.ValidateMethod(this, MethodEditTaskMode.All);
         }
 
+        /// <summary>The validation messages of one task of the method editor.</summary>
+        public MethodValidationMessage[] ValidateMethodSetup(MethodEditTaskMode task)
+        {
+            return IcpMethodValidator.ValidateMethod(this, task);
+        }
+
         /// <summary>
         /// Validates the method and writes each message on a line of the result file; a valid
         /// method writes no file.

@@ -18,9 +18,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Blank = 0x00070000,
         ISTD = 0x00080000,
         ResponseCheck = 0x00090000,
-        SemiQuant = 0x000A0000,
-        // The worktables' names for the same categories (059, 068).
-        CalQuality = Calibration,
-        SqQuantitation = SemiQuant
+        SemiQuant = 0x000A0000
     }
 }

@@ -38,15 +38,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         NAComp = 0x01030012,
         ISTDWash = 0x010A0013,
 
-        // The full-quant worktable's names (059): the count RSD and ISTD recovery checks above,
-        // and the checks no detector here defines.
-        FQCountRSDOutlier = CountRSD,
-        ISTDStabilityOutlier = IstdRecoveryPercent,
-        NormalizedIstdConc = IstdRecoveryPercent,
+        // The checks the full-quant worktable names (059) that no detector here defines.
         FQQualificationRatioOutlier = 0x01020014,
         NumAbsZ = 0x01020015,
         QCUnusable = 0x01040016,
         QCIstdOnly = 0x01040017,
-        QCFlagged = 0x01040018
+        QCFlagged = 0x01040018,
+
+        // The reference kinds of check that the full-quant outlier settings table (039) names and
+        // no detector here defines.
+        AnalyteIStd_Analyte = 0x01020019,
+        AnalyteIStd_IStd = 0x0102001A,
+        ISTDComparison_Analyte = 0x0102001B,
+        ISTDComparison_IStd = 0x0102001C,
+        Precision_AnalyteConc = 0x0102001D,
+        Precision_SpikedConc = 0x0102001E,
+        OutlierIdentification_SpikedConc = 0x0102001F
     }
 }

@@ -679,6 +679,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
+        /// The user column-setting slots that UserColumnSettingFile's type selects.
+        /// </summary>
+        public enum UserColumnSettingsType
+        {
+            Type1 = 1,
+            Type2 = 2,
+            Type3 = 3,
+            Type4 = 4
+        }
+
+        /// <summary>
         /// type selects user slot 1 to 4, and key selects the worktable tab. An unknown type or key
         /// asserts in debug builds and returns an empty string in release builds. With no user
         /// configuration the result is also an empty string.

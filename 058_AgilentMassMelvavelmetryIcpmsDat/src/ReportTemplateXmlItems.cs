@@ -29,6 +29,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ReportTemplateXmlItems_SQSemiQuantitative")] SQSemiQtitativeTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_IRIsotopeRatio")] IRIsotopeRatioTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_PA")] PATemplate,
+        // The analysis method table's caption column and the templates its batch report columns stand for (019).
+        [DisplayTextResource("ReportTemplateXmlItems_Format")] Format,
+        [DisplayTextResource("ReportTemplateXmlItems_ReportType")] ReportType,
+        [DisplayTextResource("ReportTemplateXmlItems_FQCAExcelTemplate")] FQCAExcelTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_SQReportExcelTemplate")] SQReportExcelTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_ISReportExcelTemplate")] ISReportExcelTemplate,
+        [DisplayTextResource("ReportTemplateXmlItems_IDReportExcelTemplate")] IDReportExcelTemplate,
     };
     #endregion
 }

@@ -23,6 +23,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegWidth")] TimechartIntegWidth,
         [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegOffset")] TimechartIntegOffset,
         [DisplayTextResource("TimechartIntegParamXmlItems_PolymerBackgroundPercent")] PolymerBackgroundPercent,
+        // The analyte list's timechart integration columns (020).
+        [DisplayTextResource("TimechartIntegParamXmlItems_Baseline")] Baseline,
+        [DisplayTextResource("TimechartIntegParamXmlItems_Threshold")] Threshold,
+        [DisplayTextResource("TimechartIntegParamXmlItems_AreaThreshold")] AreaThreshold,
+        [DisplayTextResource("TimechartIntegParamXmlItems_BL")] BL,
+        [DisplayTextResource("TimechartIntegParamXmlItems_SN")] SN,
+        [DisplayTextResource("TimechartIntegParamXmlItems_TL")] TL,
+        [DisplayTextResource("TimechartIntegParamXmlItems_CHMeanX1")] CHMeanX1,
+        [DisplayTextResource("TimechartIntegParamXmlItems_CHMeanX2")] CHMeanX2,
+        [DisplayTextResource("TimechartIntegParamXmlItems_CHWindowOverlap")] CHWindowOverlap,
     };
     #endregion
 }

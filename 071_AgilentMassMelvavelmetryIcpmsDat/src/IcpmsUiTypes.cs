@@ -25,6 +25,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		TableMax = 4,
         CompoundMax = 5, 
         CalibrationMax = 6, 
+        // The main window's names (018) and the View.Layout tools' names (079) for the same layouts.
+        FlatBottom = TableTop,
+        Worktable = TableMax,
+        ChromSpec = CompoundMax,
+        CalCurve = CalibrationMax,
+        Layout1 = TableTop,
+        Layout2 = TableLeft,
+        Layout3 = TableRight,
+        TableOnly = TableMax,
+        ChromSpecOnly = CompoundMax,
+        CalCurveOnly = CalibrationMax,
 
     }
 
@@ -43,7 +54,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// the lookup or anything that stores the name.
         /// </summary>
         [DisplayTextResource("Pane_QCSampleStablity")]
-        QCSampleStablity = 2
+        QCSampleStablity = 2,
+        // The modes the main window's pane title names (018).
+        Edit = 3,
+        Acquisition = 4
     }
 
 	public enum TableViewMode
@@ -114,12 +128,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         TuneMass = 2,
         Custom = 3,
         Mass = 4,
-        // The worktables' names for the same orders (059, 068, 045).
-        CustomSort = Custom,
-        CustomSorted = Custom,
-        SortByCompoundName = Analyte,
-        GridOrder = Analyte,
-        Alphabetic = Analyte
+        // The View menu's names (079 ViewToolHandler).
+        AnalyteName = Analyte,
+        InternalStandardName = ISTD,
+        NominalMass = Mass
     }
 
     public enum IrTableViewMode
@@ -141,7 +153,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Default,
         CPS,
         IrDenominator,
-        RowPerSample
+        RowPerSample,
+        // The UI state's multi-compound question on the isotope-ratio tab (073).
+        MultiCompound
     }
 
 	/// <summary>
@@ -161,7 +175,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		FlaggedOnly,
 		Duplicated,
 		InlierSample,
-		InverseFilter
+		InverseFilter,
+		// The Worktable menu's name (079 WorktableToolHandler).
+		HighAndLow = HighLow
 	}
 
     public enum SQOutlierFilterType
@@ -286,6 +302,58 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_PeakChromatogramWindow")] PeakChromatogramWindow,
         [DisplayTextResource("MethodEditTaskMode_Report")] Report,
         [DisplayTextResource("MethodEditTaskMode_Import")] Import,
+        // The method editor's tasks (048 QuantMethodCtrl sets them; its task pane names some of them
+        // by a second name, which stands for the same task).
+        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] AnalysisMethod,
+        [DisplayTextResource("MethodEditTaskMode_AnalyteList")] AnalyteList,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantParameters")] FullQuantParameters,
+        [DisplayTextResource("MethodEditTaskMode_IntegrationParameters")] IntegrationParameters,
+        [DisplayTextResource("MethodEditTaskMode_QuantFQOutlierParams")] QuantFQOutlierParams,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantParams")] SemiQuantParams,
+        [DisplayTextResource("MethodEditTaskMode_WorklistActions")] WorklistActions,
+        [DisplayTextResource("MethodEditTaskMode_IsotopeRatio")] IsotopeRatio,
+        [DisplayTextResource("MethodEditTaskMode_TargetCompoundList")] TargetCompoundList,
+        [DisplayTextResource("MethodEditTaskMode_IsotopeDilution")] IsotopeDilution,
+        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] AnalysisMethodGroup = AnalysisMethod,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantParameters")] FullQuant = FullQuantParameters,
+        [DisplayTextResource("MethodEditTaskMode_IntegrationParameters")] IntegrationParameterSetup = IntegrationParameters,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantParams")] SemiQuant = SemiQuantParams,
+        [DisplayTextResource("MethodEditTaskMode_QuantFQOutlierParams")] FullQuantOutlier = QuantFQOutlierParams,
+        // States the method tables follow, and task names their column settings are stored under.
+        [DisplayTextResource("MethodEditTaskMode_NewMethodWizardEditMethod")] NewMethodWizardEditMethod,
+        [DisplayTextResource("MethodEditTaskMode_Chrom")] Chrom,
+        [DisplayTextResource("MethodEditTaskMode_IntegGlobal")] IntegGlobal,
+        [DisplayTextResource("MethodEditTaskMode_IntegGlobalAnalyte")] IntegGlobalAnalyte,
+        [DisplayTextResource("MethodEditTaskMode_StandardDataReviewing")] StandardDataReviewing,
+        [DisplayTextResource("MethodEditTaskMode_acqMethodOpen")] acqMethodOpen,
+        [DisplayTextResource("MethodEditTaskMode_DataProcessing")] DataProcessing,
+        [DisplayTextResource("MethodEditTaskMode_FullQuantificationV1")] FullQuantificationV1,
+        [DisplayTextResource("MethodEditTaskMode_Idle")] Idle,
+        [DisplayTextResource("MethodEditTaskMode_PostRunAnalysis")] PostRunAnalysis,
+        [DisplayTextResource("MethodEditTaskMode_Done")] Done,
+        [DisplayTextResource("MethodEditTaskMode_RangeOutlier")] RangeOutlier,
+        [DisplayTextResource("MethodEditTaskMode_Quant")] Quant,
+        [DisplayTextResource("MethodEditTaskMode_LoadComplete")] LoadComplete,
+        [DisplayTextResource("MethodEditTaskMode_QCParametersSampleMode")] QCParametersSampleMode,
+        [DisplayTextResource("MethodEditTaskMode_CompletedGeneratingMethodGrid")] CompletedGeneratingMethodGrid,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantTable")] SemiQuantTable,
+        [DisplayTextResource("MethodEditTaskMode_ImportWorklist")] ImportWorklist,
+        [DisplayTextResource("MethodEditTaskMode_OpenResDataFile")] OpenResDataFile,
+        // The Method menu's names for the method editor's tasks (079 MethodToolHandler, NewMethodHelper).
+        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] MethodBegin = AnalysisMethod,
+        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] MethodInfo = AnalysisMethod,
+        [DisplayTextResource("MethodEditTaskMode_AnalyteList")] EditAnalyteList = AnalyteList,
+        [DisplayTextResource("MethodEditTaskMode_IntegrationParameters")] SetupIntegParam = IntegrationParameters,
+        [DisplayTextResource("MethodEditTaskMode_SemiQuantParams")] SemiQuantParameters = SemiQuantParams,
+        [DisplayTextResource("MethodEditTaskMode_IsotopeRatio")] IsotopeRatioParameters = IsotopeRatio,
+        [DisplayTextResource("MethodEditTaskMode_IsotopeDilution")] SetupIsotopeDilutionParameters = IsotopeDilution,
+        [DisplayTextResource("MethodEditTaskMode_QCParameters")] SetupQCParameters = QCParameters,
+        [DisplayTextResource("MethodEditTaskMode_QuantFQOutlierParams")] SetupOutlierRejection = QuantFQOutlierParams,
+        [DisplayTextResource("MethodEditTaskMode_WorklistActions")] SetupMethodWorklist = WorklistActions,
+        [DisplayTextResource("MethodEditTaskMode_AutomaticOptimization")] AutomaticOptimization,
+        // No method table (073), and the task set after starting to edit from a sample (018).
+        [DisplayTextResource("MethodEditTaskMode_None")] None,
+        [DisplayTextResource("MethodEditTaskMode_OptionalEdit")] OptionalEdit,
     }
     /// <summary>
     /// Tab text comes from these resource keys; member order sets the default underlying values, so
@@ -314,27 +382,38 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Reprocess,
         [DisplayTextResource("WorktableTabKey_History")]
         History,
-        // The worktables' own names: the semi-quant grid's and the isotope-ratio grid's tabs
-        // (068, 045), no tab (059), and the captions of the result groups.
-        [DisplayTextResource("WorktableTabKey_SemiQuant")]
-        Worktable = SemiQuant,
-        [DisplayTextResource("WorktableTabKey_IsotopeRatio")]
-        SampleByCompoundTable = IsotopeRatio,
-        [DisplayTextResource("WorktableTabKey_None")]
-        None,
+        // The captions of the worktables' result groups (068, 045) and the technical-standard tab
+        // (059).
         [DisplayTextResource("WorktableTabKey_FinalResult")]
-        FinalResult,
+        FinalResult = History + 1,
         [DisplayTextResource("WorktableTabKey_Target")]
         Target,
-        [DisplayTextResource("WorktableTabKey_Batch")]
-        Batch,
         [DisplayTextResource("WorktableTabKey_VoidTechnicalStandard")]
         VoidTechnicalStandard,
+        // The tool handlers' names for the worktable's tabs (079): the full-quant sample table,
+        // whose calibrations the calibration pane shows, the semi-quant results, the isotope-ratio
+        // table and the isotope-dilution (element abundance) table.
+        [DisplayTextResource("WorktableTabKey_Batch")]
+        Batch = FullQuant,
+        [DisplayTextResource("WorktableTabKey_FullQuant")]
+        SampleTable = FullQuant,
+        [DisplayTextResource("WorktableTabKey_FullQuant")]
+        CalCurve = FullQuant,
+        [DisplayTextResource("WorktableTabKey_SemiQuant")]
+        Results = SemiQuant,
+        [DisplayTextResource("WorktableTabKey_IsotopeRatio")]
+        IsotopeTable = IsotopeRatio,
+        [DisplayTextResource("WorktableTabKey_IsotopeDilution")]
+        ElementAbundance = IsotopeDilution,
     }
     public enum ChromSpecDisplayedGraph
     {
         Spectrum,
         TRA,
-        Stability
+        Stability,
+        // The graphs the main window's pane title names (018).
+        Blank,
+        BatchStats,
+        SampleStats
     }
 }

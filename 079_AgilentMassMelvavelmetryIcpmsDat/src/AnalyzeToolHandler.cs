@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Quantitative;
 using System.Drawing;
 using System.Text;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.AppCmd;
 
 #region Icpms assemblies
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Schema;
-using Agilent.MassMelvavelmetry.Icpms.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 #endregion Icpms assemblies
 

@@ -114,7 +114,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "Global.SQBasicParameters.FillDown":
                 {
                     // 	适用表格	 SQ Basic Parameters
-                    SqBasicParameter sqBasicParameter = uiState.SQBasicParameter;
+                    ISQBasicParameter sqBasicParameter = uiState.SQBasicParameter;
                     sqBasicParameter.FillDown();
                     break;
                 }

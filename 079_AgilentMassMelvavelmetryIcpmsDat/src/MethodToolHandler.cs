@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.Icpms.IcpUiDefinitions;
-using Agilent.MassMelvavelmetry.Icpms.QuantAppCmd;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -4,13 +4,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 	using System.Diagnostics;
 	using System.Windows.Forms;
 
-	using Agilent.Msd.Data;
 	using Agilent.MassMelvavelmetry.DataAnalysis;
 	using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 	using Agilent.MassMelvavelmetry.Icpms;
 	using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-	using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Reports;
-	using Agilent.MassMelvavelmetry.Icpms.Reports;
     /// <summary>
     /// For handling the command invoking of new method.
     /// </summary>

@@ -4,7 +4,6 @@ using System.Security;
 using System.Text;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.GUI.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using System.IO;

@@ -6,8 +6,6 @@ using Infragistics.Win.UltraWinToolbars;
 
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Icpms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Icpms.UI;
 using Agilent.MassMelvavelmetry.Icpms;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

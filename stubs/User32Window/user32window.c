@@ -8,7 +8,18 @@
  * when there is none or no display can be opened. Only a search by title is supported: the
  * class name must be NULL, as the program passes it (a class name finds nothing).
  * libX11 is opened at run time, so the file builds without the X11 headers.
+ *
+ * The chromatogram/spectrum pane (part 027) talks to the instrument's element-information
+ * program through the calls below; its dllmap sends its user32 and kernel32 imports here:
+ *  - RegisterWindowMessage and GlobalAddAtom give the same number for the same name (ignoring
+ *    case) in every process, in the range 0xC000-0xFFFF, as the Windows calls do for one session;
+ *  - ShowWindow and MoveWindow act on the X window FindWindow found (0 hides it, else shows it);
+ *  - SendMessage and PostMessage deliver nothing: X windows have no Win32 message queue, so
+ *    SendMessage returns 0 and PostMessage FALSE;
+ *  - LoadCursorFromFile returns NULL (no Win32 cursor handle exists here), and the code falls
+ *    back to the cursors it embeds.
  */
+#include <ctype.h>
 #include <dlfcn.h>
 #include <stddef.h>
 #include <string.h>
@@ -24,6 +35,9 @@ static int (*pXQueryTree)(Display *, XID, XID *, XID *, XID **, unsigned int *);
 static int (*pXFetchName)(Display *, XID, char **);
 static int (*pXFree)(void *);
 static int (*pXSync)(Display *, int);
+static int (*pXMapWindow)(Display *, XID);
+static int (*pXUnmapWindow)(Display *, XID);
+static int (*pXMoveResizeWindow)(Display *, XID, int, int, unsigned int, unsigned int);
 static XErrorHandler (*pXSetErrorHandler)(XErrorHandler);
 
 static int load_x11(void)
@@ -42,6 +56,9 @@ static int load_x11(void)
         pXFree = dlsym(lib, "XFree");
         pXSync = dlsym(lib, "XSync");
         pXSetErrorHandler = dlsym(lib, "XSetErrorHandler");
+        pXMapWindow = dlsym(lib, "XMapWindow");
+        pXUnmapWindow = dlsym(lib, "XUnmapWindow");
+        pXMoveResizeWindow = dlsym(lib, "XMoveResizeWindow");
     }
     return pXOpenDisplay && pXCloseDisplay && pXDefaultRootWindow && pXQueryTree
         && pXFetchName && pXFree && pXSync && pXSetErrorHandler;
@@ -94,4 +111,78 @@ void *FindWindow(const char *className, const char *windowName)
     pXSetErrorHandler(previous);
     pXCloseDisplay(display);
     return (void *)found;
+}
+
+/* The number of a name: 0xC000 plus a hash of the name with its letters in upper case. */
+static unsigned int name_number(const char *name)
+{
+    unsigned int hash = 5381;
+    if (name == NULL)
+        return 0;
+    for (; *name != '\0'; name++)
+        hash = hash * 33 + (unsigned int)toupper((unsigned char)*name);
+    return 0xC000 + hash % 0x4000;
+}
+
+unsigned int RegisterWindowMessage(const char *name)
+{
+    return name_number(name);
+}
+
+unsigned short GlobalAddAtom(const char *name)
+{
+    return (unsigned short)name_number(name);
+}
+
+int SendMessage(void *window, unsigned int message, unsigned int wParam, void *lParam)
+{
+    (void)window; (void)message; (void)wParam; (void)lParam;
+    return 0;
+}
+
+int PostMessage(void *window, unsigned int message, unsigned int wParam, void *lParam)
+{
+    (void)window; (void)message; (void)wParam; (void)lParam;
+    return 0;
+}
+
+void *LoadCursorFromFile(const char *fileName)
+{
+    (void)fileName;
+    return NULL;
+}
+
+/* Runs action on the window on the display; returns nonzero when it could be done. */
+static int with_window(void *window, int show, int move, int x, int y, int width, int height)
+{
+    Display *display;
+    XErrorHandler previous;
+
+    if (window == NULL || !load_x11() || pXMapWindow == NULL || pXUnmapWindow == NULL || pXMoveResizeWindow == NULL)
+        return 0;
+    display = pXOpenDisplay(NULL);
+    if (display == NULL)
+        return 0;
+    previous = pXSetErrorHandler(ignore_error);
+    if (move)
+        pXMoveResizeWindow(display, (XID)window, x, y, (unsigned int)width, (unsigned int)height);
+    else if (show)
+        pXMapWindow(display, (XID)window);
+    else
+        pXUnmapWindow(display, (XID)window);
+    pXSync(display, 0);
+    pXSetErrorHandler(previous);
+    pXCloseDisplay(display);
+    return 1;
+}
+
+int ShowWindow(void *window, unsigned int command)
+{
+    return with_window(window, command != 0, 0, 0, 0, 0, 0);
+}
+
+int MoveWindow(void *window, int x, int y, int width, int height, int repaint)
+{
+    (void)repaint;
+    return with_window(window, 0, 1, x, y, width, height);
 }

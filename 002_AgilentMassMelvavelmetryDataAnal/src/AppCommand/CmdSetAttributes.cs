@@ -276,7 +276,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     private readonly List<CmdSetMethodTargetCompoundAttribute> done = new List<CmdSetMethodTargetCompoundAttribute>();
 
     [CommandEntry]
-    public CmdSetMethodTargetCompoundAttributes(AppCommandContext context, short[] compoundIds, NameValue[] attributes)
+    public CmdSetMethodTargetCompoundAttributes(AppCommandContext context, short[] compoundIds, params NameValue[] attributes)
       : base(context)
     {
       this.compoundIds = compoundIds;

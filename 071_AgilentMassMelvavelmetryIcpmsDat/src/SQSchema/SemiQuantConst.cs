@@ -63,18 +63,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQSchema
         /// <summary>
         /// Element name field name.
         /// </summary>
-        public static readonly string SQElementName = "SQElementName";
+        public const string SQElementName = "SQElementName";
         /// <summary>
         /// Factor value field name.
         /// </summary>
-        public static readonly string SQFactorConcentration = "SQFactorConcentration";
+        public const string SQFactorConcentration = "SQFactorConcentration";
         /// <summary>
         /// Factor unit field name.
         /// </summary>
-        public static readonly string SQFactorUnit = "SQFactorUnit";
+        public const string SQFactorUnit = "SQFactorUnit";
         /// <summary>
         /// AtomicNumber field name.
         /// </summary>
-        public static readonly string SQAtomicNumber = "SQAtomicNumber";
+        public const string SQAtomicNumber = "SQAtomicNumber";
     }
 }

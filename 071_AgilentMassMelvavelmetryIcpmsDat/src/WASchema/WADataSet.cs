@@ -1,9 +1,20 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema
 {
-    public class WADataSet
+    /// <summary>
+    /// The worklist actions table of the method editor: one Worklist table (ListID, Category,
+    /// Enabled, Path) with typed rows.
+    /// </summary>
+    public class WADataSet : System.Data.DataSet
     {
-        private WADataSet()
+        public WADataSet()
         {
+            System.Data.DataTable table = new WorklistDataTable();
+            table.Columns.Add(Worklist.ListID, typeof(short));
+            table.Columns.Add(Worklist.Category, typeof(string));
+            table.Columns.Add(Worklist.Enabled, typeof(bool));
+            table.Columns.Add(Worklist.Path, typeof(string));
+            table.PrimaryKey = new System.Data.DataColumn[] { table.Columns[Worklist.ListID] };
+            Tables.Add(table);
         }
 
         public class Consts
@@ -13,7 +24,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema
             /// Table name looked up in the data set; renaming it breaks lookups of existing
             /// worklist data.
             /// </summary>
-            public static readonly string WorklistTableName = "Worklist";
+            public const string WorklistTableName = "Worklist";
         }
 
         public class Worklist
@@ -22,10 +33,39 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema
             /// <summary>
             /// Column names for the worklist table; they must match the schema text exactly.
             /// </summary>
-            public static readonly string ListID = "ListID";
-            public static readonly string Category = "Category";
-            public static readonly string Enabled = "Enabled";
-            public static readonly string Path = "Path";
+            public const string ListID = "ListID";
+            public const string Category = "Category";
+            public const string Enabled = "Enabled";
+            public const string Path = "Path";
+        }
+
+        private class WorklistDataTable : System.Data.DataTable
+        {
+            public WorklistDataTable() : base(Consts.WorklistTableName) { }
+
+            protected override System.Type GetRowType() { return typeof(WorklistRow); }
+
+            protected override System.Data.DataRow NewRowFromBuilder(System.Data.DataRowBuilder builder)
+            {
+                return new WorklistRow(builder);
+            }
+        }
+
+        public class WorklistRow : System.Data.DataRow
+        {
+            internal WorklistRow(System.Data.DataRowBuilder builder) : base(builder) { }
+
+            public short ListID
+            {
+                get { return (short)this[Worklist.ListID]; }
+                set { this[Worklist.ListID] = value; }
+            }
+
+            public string Category
+            {
+                get { return (string)this[Worklist.Category]; }
+                set { this[Worklist.Category] = value; }
+            }
         }
     }
 }

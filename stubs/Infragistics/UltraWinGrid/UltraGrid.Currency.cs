@@ -1,6 +1,8 @@
 // Stand-in for the Infragistics UltraGrid control (currency side): with SyncWithCurrencyManager, as in the
 // control, the grid's active row follows the current item of its data source's CurrencyManager, so that after
 // binding (or after the bound list is reset) the row at the manager's position, at first the first row, is active.
+// A manager still without a position when its list has items is moved to the first item, as .NET's does (Mono's
+// stays at -1).
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -48,12 +50,22 @@ namespace Infragistics.Win.UltraWinGrid
             BindCurrencyManager();
         }
 
+        /// <summary>The bound list changed: a manager without a position goes to the first item.</summary>
+        private void OnRootListChanged()
+        {
+            CurrencyManager manager = m_currencyManager;
+            if (manager == null || manager.IsBindingSuspended) return;
+            if (manager.Position < 0 && manager.Count > 0) manager.Position = 0;
+            if (m_activeRow == null) OnCurrencyManagerCurrentChanged(manager, EventArgs.Empty);
+        }
+
         private void OnCurrencyManagerCurrentChanged(object sender, EventArgs e)
         {
             CurrencyManager manager = m_currencyManager;
             if (IsDisposed || manager == null || manager.Position < 0 || manager.Position >= manager.Count) return;
             object current = manager.Current;
             if (m_activeRow != null && m_activeRow.ListObject == current) return;
+            m_rows.EnsureBuilt();
             UltraGridRow row = m_rows.FindRow(current);
             if (row != null) ActiveRow = row;
         }

@@ -510,6 +510,7 @@ namespace Infragistics.Win.UltraWinGrid
                     OnLayoutChanged();
                     break;
             }
+            if (sender == m_list) OnRootListChanged();
         }
 
         // ------------------------------------------------------------------ rows
