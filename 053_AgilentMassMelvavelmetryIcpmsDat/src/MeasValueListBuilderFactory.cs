@@ -13,7 +13,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         static MeasValueListBuilderFactory()
         {
             categoryTable.Add(QCCategory.Blank.ToString(), new BlankMeasValueListBuilder());
-            categoryTable.Add(QCCategory.Calibration.ToString(), new CalibrationMeasValueListBuilder());
+            categoryTable.Add(QCCategory.Calib.ToString(), new CalibrationMeasValueListBuilder());
             categoryTable.Add(QCCategory.CalibCheck.ToString(), new CalibCheckMeasValueListBuilder());
             categoryTable.Add(QCCategory.Dilution.ToString(), new DilutionMeasValueListBuilder());
             categoryTable.Add(QCCategory.Duplicate.ToString(), new DuplicateMeasValueListBuilder());

@@ -124,8 +124,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
 
-                FileInfo fi = new FileInfo(fullPath);
-                if (String.IsNullOrEmpty(fullPath) || !fi.Exists)
+                if (String.IsNullOrEmpty(fullPath) || !new FileInfo(fullPath).Exists)
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(Resources.ErrMsg_FileNotFound, fullPath);

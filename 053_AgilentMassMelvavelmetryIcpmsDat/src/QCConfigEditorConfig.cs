@@ -226,7 +226,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           QCSchemaConsts.QCSampleTableName,
           QCSchema.QCSample.ISTDTypeID,
           reportStyles,
-          ColumnStyle.DropDownList);
+          Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList);
       }
     }
   }

@@ -1,12 +1,8 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Execute;
     using Agilent.MassMelvavelmetry.Icpms;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Execute;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIState;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.View;
     using Infragistics.Shared;
     using Infragistics.Win;
     using Infragistics.Win.Misc;
@@ -1141,16 +1137,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.m_suspendBindings = true;
                 foreach (DictionaryEntry entry in base.BindingContext)
                 {
-                    // BindingContext stores its managers behind weak references. Managers that
-                    // have been collected are skipped.
+                    // BindingContext stores its managers behind weak references (Mono stores them
+                    // directly). Managers that have been collected are skipped.
                     WeakReference reference = entry.Value as WeakReference;
-                    if (reference.IsAlive)
+                    CurrencyManager target = ((reference != null) ? reference.Target : entry.Value) as CurrencyManager;
+                    if (target != null)
                     {
-                        CurrencyManager target = reference.Target as CurrencyManager;
-                        if (target != null)
-                        {
-                            target.SuspendBinding();
-                        }
+                        target.SuspendBinding();
                     }
                 }
                 Trace.WriteLineIf(ts.TraceVerbose, "Finish - SuspendBindings", "[FINISH] QCConfigGridControl");
@@ -1163,13 +1156,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry entry in base.BindingContext)
             {
                 WeakReference reference = entry.Value as WeakReference;
-                if (reference.IsAlive)
+                CurrencyManager target = ((reference != null) ? reference.Target : entry.Value) as CurrencyManager;
+                if (target != null)
                 {
-                    CurrencyManager target = reference.Target as CurrencyManager;
-                    if (target != null)
-                    {
-                        target.ResumeBinding();
-                    }
+                    target.ResumeBinding();
                 }
             }
             this.m_suspendBindings = false;

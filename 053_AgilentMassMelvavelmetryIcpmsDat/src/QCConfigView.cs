@@ -9,7 +9,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     // Implements the QCConfig DataView
-    internal class QCConfigView : DataView , ITypedList
+    internal class QCConfigView : DataView , ITypedList, System.Collections.ICollection
     {
 
         #region Constants

@@ -80,7 +80,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             List<string> refList = base.GetUpperRefValueList(category);
             // Calibration gets None alone on the upper side; every other category also gets
             // Unspecified.
-            if (!category.Equals(QCCategory.Calibration))
+            if (!category.Equals(QCCategory.Calib))
             {
                 refList.Add(RefValue.Unspecified.ToString());
             }
