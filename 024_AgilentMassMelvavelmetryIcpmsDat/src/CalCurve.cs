@@ -69,7 +69,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             this.m_isInMethodEditor = false;
 
-            this.m_currentWorkTable = WorktableTabKey.Curve;
+            this.m_currentWorkTable = WorktableTabKey.FullQuant;
 
             // set the initial calibration plot control width in constructor. later, the
             // configuration will set the current width.
@@ -207,7 +207,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.m_curveFitInfo = CalCurveConfiguration.CurveFitInfo;
 
             // get CalCurveMode
-            this.m_calCurveMode = CalCurveMode.CalCurve;
+            this.m_calCurveMode = CalCurveMode.Conc;
             // An unknown or missing mode name falls back to CalCurve.
             try
             {
@@ -215,13 +215,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch
             {
-                this.m_calCurveMode = CalCurveMode.CalCurve;
+                this.m_calCurveMode = CalCurveMode.Conc;
             }
 
             m_plot.ChangeEventManipulator(m_calCurveMode);
 
             // SQ Factor mode overrides the stored table setting, because that mode has no table.
-            if (this.m_calCurveMode == CalCurveMode.SQFactor)
+            if (this.m_calCurveMode == CalCurveMode.SQCoefficient)
             {
                 this.ShowCalibrationTable = false;
             }
@@ -673,7 +673,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             set
             {
                 m_curveFitInfo = value;
-                if (this.CalCurveMode == CalCurveMode.CalCurve)
+                if (this.CalCurveMode == CalCurveMode.Conc)
                 {
                     updatePane();
                 }
@@ -695,7 +695,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // SQ mode hides the table by writing the field directly, without going through
                 // ShowCalibrationTable, so m_previousSize is not applied. The plot is then sized
                 // to the full control.
-                if (m_calCurveMode == CalCurveMode.SQFactor)
+                if (m_calCurveMode == CalCurveMode.SQCoefficient)
                 {
                     // no table in the SQ mode
                     this.m_showCalibrationTable = false;
@@ -856,10 +856,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">AnalysisEventArgs</param>
         private void OnAnalysisEnd(object sender, AnalysisEventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnAnalysisEnd", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnAnalysisEnd", CatEnter);
 
             this.updatePane();
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnAnalysisEnd", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnAnalysisEnd", CatFinish);
         }
 
         /// <summary>
@@ -869,10 +869,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e"></param>
         private void OnBatchOpenAccomplished(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnBatchFileOpenAccomplished", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnBatchFileOpenAccomplished", CatEnter);
 
             this.updatePane();
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnBatchFileOpenAccomplished", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnBatchFileOpenAccomplished", CatFinish);
         }
 
         /// <summary>
@@ -882,11 +882,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty Evnt args</param>
         private void OnCalibrateEnd(Object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnCalibrateEnd", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnCalibrateEnd", CatEnter);
 
             this.updatePane();
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnCalibrateEnd", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnCalibrateEnd", CatFinish);
         }
 
         /// <summary>
@@ -898,7 +898,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (!this.m_dataNavigator.PresentationState.Context.IsCommandRunning)
             {
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnCompoundKeyChange", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnCompoundKeyChange", CatEnter);
 
                 // A compound change clears the per-pane properties so that log scaling and fit
                 // values from the previous compound do not carry over.
@@ -906,7 +906,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_plot.CompoundKeyForActivePane = this.m_dataNavigator.CompoundKey;
 
                 updatePane();
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnCompoundKeyChange", CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnCompoundKeyChange", CatFinish);
             }
         }
 
@@ -919,11 +919,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (!this.m_dataNavigator.PresentationState.Context.IsCommandRunning)
             {
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnCompoundKeySortTypeChange", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnCompoundKeySortTypeChange", CatEnter);
 
                 // A sort change affects only twelve-pane calibration mode, where the order of
                 // compounds across the panes changes.
-                if (CalCurveMode == CalCurveMode.CalCurve)
+                if (CalCurveMode == CalCurveMode.Conc)
                 {
                     if (TwelveDisplayMode)
                     {
@@ -933,7 +933,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
 
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnCompoundKeySortChange", CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnCompoundKeySortChange", CatFinish);
             }
         }
 
@@ -962,7 +962,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 try
                 {
-                    Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnCommandEnd: CmdIcpCloseBatchTable", CatEnter);
+                    Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnCommandEnd: CmdIcpCloseBatchTable", CatEnter);
 
                     m_plot.Panes.Clear();
                     m_plot.m_panePropertyDic.Clear();
@@ -971,7 +971,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 finally
                 {
-                    Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnCommandEnd: CmdIcpCloseBatchTable", CatFinish);
+                    Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnCommandEnd: CmdIcpCloseBatchTable", CatFinish);
                 }
             }
             else if (e.Command is CmdSetTargetCompoundAttribute)
@@ -981,12 +981,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (e.Command is CmdNotifyBatchOpened)
             {
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnCommandEnd: CmdNotifybBatchOpened", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnCommandEnd: CmdNotifybBatchOpened", CatEnter);
 
                 this.m_plot.m_isCmdNotifyBatchOpened = true;
                 this.GetOutlierStatus();
 
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnCommandEnd: CmdNotifyBatchOpened", CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnCommandEnd: CmdNotifyBatchOpened", CatFinish);
             }
         }
 
@@ -997,11 +997,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event args</param>
         private void OnImportSampleAccomplished(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnImportSampleAccomplished", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnImportSampleAccomplished", CatEnter);
 
             updatePane();
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnImportSampleAccomplished", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnImportSampleAccomplished", CatFinish);
         }
 
         /// <summary>
@@ -1011,13 +1011,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event args</param>
         private void OnMethodEditingStarted(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnMethodEditingStarted", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnMethodEditingStarted", CatEnter);
 
             this.UseWaitCursor = false;
 
             this.m_isInMethodEditor = true;
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnMethodEditingStarted", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnMethodEditingStarted", CatFinish);
         }
 
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event args</param>
         private void OnMethodEditingEnded(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnMethodEditingEnded", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnMethodEditingEnded", CatEnter);
 
             this.Cursor = Cursors.Default;
             this.m_isInMethodEditor = false;
@@ -1053,7 +1053,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             updatePane();
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnMethodEditingEnded", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnMethodEditingEnded", CatFinish);
         }
 
         /// <summary>
@@ -1065,12 +1065,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (!this.m_dataNavigator.PresentationState.Context.IsCommandRunning)
             {
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnNavigateChange", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnNavigateChange", CatEnter);
 
                 m_plot.m_panePropertyDic.Clear();
 
                 this.updatePane();
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnNavigateChange", CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnNavigateChange", CatFinish);
             }
         }
 
@@ -1084,7 +1084,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Only pane (0,0) is updated, so level highlighting applies to the single-pane layout.
             if (m_plot != null && m_plot.Panes[0, 0] != null && m_plot.Panes[0, 0].MarkerData != null)
             {
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnNavigateCalLevelChange", CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnNavigateCalLevelChange", CatEnter);
 
                 PlotData plotData = m_plot.Panes[0, 0].MarkerData as PlotData;
                 if (plotData != null)
@@ -1094,7 +1094,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_plot.Invalidate();
                 }
 
-                Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnNavigateCalLevelChange", CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnNavigateCalLevelChange", CatFinish);
             }
         }
 
@@ -1110,16 +1110,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event args</param>
         private void OnPlotDisplayContextMenu(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnPlotDisplayContextMenu", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnPlotDisplayContextMenu", CatEnter);
 
             m_plot.Focus();
 
             string nameTool = string.Empty;
-            if (this.CalCurveMode == CalCurveMode.CalCurve)
+            if (this.CalCurveMode == CalCurveMode.Conc)
             {
                 nameTool = "ContextMenu.CalCurve";
             }
-            else if (this.CalCurveMode == CalCurveMode.SQFactor)
+            else if (this.CalCurveMode == CalCurveMode.SQCoefficient)
             {
                 nameTool = "ContextMenu.CalCurve.SQFactor";
             }
@@ -1134,7 +1134,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 popupMenuTool.ShowPopupMenu();
             }
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnPlotDisplayCOntextMenu", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnPlotDisplayCOntextMenu", CatFinish);
         }
 
         /// <summary>
@@ -1144,7 +1144,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event element</param>
         private void OnOutlierEnabledChange(object sender, OutlierEnabledChangeEventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnOutlierEnabledChange", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnOutlierEnabledChange", CatEnter);
 
             GetOutlierStatus();
 
@@ -1153,7 +1153,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             updatePane();
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnOutlierEnabledChange", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnOutlierEnabledChange", CatFinish);
         }
 
         /// <summary>
@@ -1163,38 +1163,38 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty evenet args</param>
         private void OnWorktableTabChange(object sender, ChangeWorktableTabEventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnWorktableTabChange", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnWorktableTabChange", CatEnter);
 
             WorktableTabKey worktableTabKey = e.WorktableTabKey;
             // The table visibility is saved when entering SQ Factor and restored when returning to
             // Curve, because SQ mode forces the table off.
-            if (worktableTabKey == WorktableTabKey.Curve)
+            if (worktableTabKey == WorktableTabKey.FullQuant)
             {
-                m_currentWorkTable = WorktableTabKey.Curve;
+                m_currentWorkTable = WorktableTabKey.FullQuant;
                 // ShowCalibrationTable is restored before CalCurveMode is set, because the
                 // CalCurveMode setter performs the redraw.
                 this.ShowCalibrationTable = this.m_previousCalTable;
-                CalCurveMode = CalCurveMode.CalCurve;
+                CalCurveMode = CalCurveMode.Conc;
             }
-            else if (worktableTabKey == WorktableTabKey.SqFactor)
+            else if (worktableTabKey == WorktableTabKey.SemiQuant)
             {
-                m_currentWorkTable = WorktableTabKey.SqFactor;
+                m_currentWorkTable = WorktableTabKey.SemiQuant;
                 this.m_previousCalTable = this.ShowCalibrationTable;
-                CalCurveMode = CalCurveMode.SQFactor;
+                CalCurveMode = CalCurveMode.SQCoefficient;
                 // updatePane() is called in the chage of the calCurveMode property..
             }
-            else if (worktableTabKey == WorktableTabKey.Data)
+            else if (worktableTabKey == WorktableTabKey.IsotopeRatio)
             {
-                m_currentWorkTable = WorktableTabKey.Data;
+                m_currentWorkTable = WorktableTabKey.IsotopeRatio;
             }
-            else if (worktableTabKey == WorktableTabKey.Export)
+            else if (worktableTabKey == WorktableTabKey.IsotopeDilution)
             {
                 //in export the plot is hidden
                 if (ShowCalibrationTable)
                 {
                     ShowCalibrationTable = false;
                 }
-                m_currentWorkTable = WorktableTabKey.Export;
+                m_currentWorkTable = WorktableTabKey.IsotopeDilution;
                 // clear plot for repaint
                 m_plot.Panes.Clear();
                 m_plot.m_panePropertyDic.Clear();
@@ -1208,7 +1208,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnWorktableTabChange", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnWorktableTabChange", CatFinish);
         }
 
         /// <summary>
@@ -1260,11 +1260,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="e">empty event args</param>
         private void OnTuneStepFilterChange(object sender, EventArgs e)
         {
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Enter - OnTuneStepFilterChange", CatEnter);
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnTuneStepFilterChange", CatEnter);
 
             updatePane();
 
-            Trace.WriteLineIf(Icpms.ts.TraceVerbose, "Finish - OnTuneStepFilterChange", CatFinish);
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnTuneStepFilterChange", CatFinish);
         }
         #endregion
         #region Private properties
@@ -1277,7 +1277,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void GetOutlierStatus()
         {
             m_outlierStatus.CurveFitR = WorktableConfiguration.GetOutlierEnabled(OutlierColumns.CurveFitR.ToString());
-            m_outlierStatus.CurveOutOfRange = WorktableConfiguration.GetOutlierEnabled(OutlierColumns.CurveOutOfRange.ToString());
+            m_outlierStatus.CurveOutOfRange = WorktableConfiguration.GetOutlierEnabled(OutlierColumns.CalibConc.ToString());
         }
 
         /// <summary>
@@ -1297,19 +1297,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            if (m_currentWorkTable == WorktableTabKey.Export)
+            if (m_currentWorkTable == WorktableTabKey.IsotopeDilution)
             {
                 return;
             }
 
             // BUG 21717/simplified 
-            if (m_calCurveMode == CalCurveMode.CalCurve)
+            if (m_calCurveMode == CalCurveMode.Conc)
             {
                 this.ResetCalPane();
 
                 InitCurrentCurve();
             }
-            else if (m_calCurveMode == CalCurveMode.SQFactor)
+            else if (m_calCurveMode == CalCurveMode.SQCoefficient)
             {
                 UpdateSQFactorGraph();
             }
@@ -1490,11 +1490,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch (this.CalCurveMode)
             {
-                case CalCurveMode.CalCurve:
+                case CalCurveMode.Conc:
                     UiUtilities.ShowHelpTopic(this, 25010);
                     break;
 
-                case CalCurveMode.SQFactor:
+                case CalCurveMode.SQCoefficient:
                     UiUtilities.ShowHelpTopic(this, 25011);
                     break;
             }

@@ -241,7 +241,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             bool giveCursor = true;
             // Only marker hits are checked point by point; all other hit types fall back to the
             // base cursor.
-            if (null != hitTestInfo && hitTestInfo.Type.Equals(HitTestType.Marker) && null != hitTestInfo.Pane)
+            if (null != hitTestInfo && hitTestInfo.Type.Equals(HitTestType.PlotArea) && null != hitTestInfo.Pane)
             {
                 // get Pane
                 Pane pane = hitTestInfo.Pane;

@@ -262,7 +262,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void ChangeEventManipulator(CalCurveMode calCurveMode)
         {
             IEventManipulator top = m_eventContext.Top;
-            if (calCurveMode == CalCurveMode.CalCurveGraph)
+            if (calCurveMode == CalCurveMode.Conc)
             {
                 if (top is CalCurveGraphEventManipulator)
                 {
@@ -277,7 +277,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     calCurveManipulator.Push();
                 }
             }
-            else if (calCurveMode == CalCurveMode.SQFactorGraph)
+            else if (calCurveMode == CalCurveMode.SQCoefficient)
             {
                 if (top is CalCurveGraphEventManipulator)
                 {
@@ -311,8 +311,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_panePropertyDic[key].m_AutoScale = false;
 
                     IEventManipulator manipulator = m_eventContext == null ? null : m_eventContext.Top;
-                    if (manipulator is CalCurveBoxZoomEventManipulator ||
-                        manipulator is BoxZoomEventManipulator ||
+                    if (manipulator is BoxZoomEventManipulator ||
                         manipulator is StretchEventManipulator ||
                         manipulator is ShiftEventManipulator)
                     {
@@ -578,8 +577,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                         // The R line is skipped for fits forced through zero and for quadratic
                         // fits.
-                        if (icpCurveFit.CurveFitOriginProp != IcpCurveFitOrigin.Through0 &&
-                            icpCurveFit.CurveFitTypeProp != IcpCurveFitType.Quadratic)
+                        if (icpCurveFit.CurveFitOriginProp != IcpCurveFitOrigin.originForce &&
+                            icpCurveFit.CurveFitTypeProp != IcpCurveFitType.fitQuadratic)
                         {
                             string curveFitRStatus = string.Empty;
                             if (!compoundRow.IsOutlierMinimumCurveFitRNull())
@@ -1016,7 +1015,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             int columNumber = 0;
             int rowNumber = 0;
 
-            InstrumentsAcquisitionContext context = m_dataNavigator.PresentationState.Context;
+            AppCommandContext context = m_dataNavigator.PresentationState.Context;
             // Negative batch or sample IDs mean no sample is selected, so nothing is drawn.
             if (m_dataNavigator.BatchId < 0 || m_dataNavigator.SampleId < 0) return;
 
@@ -1364,9 +1363,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 else
                                                 {
                                                     if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
-                                                         calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Low.ToString())
+                                                         calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                     {
-                                                        // A level displayed as SpecialLevelName.Low is
+                                                        // A level displayed as SpecialLevelName.Blank is
                                                         // fitted at concentration 0 whatever its stored
                                                         // concentration is.
                                                         concToBeFit[j] = 0;
@@ -1414,7 +1413,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                             if (calibrationRows[k].LevelConcentration != -1)
                                             {
                                                 if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
-                                                    calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Low.ToString())
+                                                    calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                 {
                                                     plotData.m_Point[i2].X = 0;
                                                 }
@@ -1509,7 +1508,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 else
                                                 {
                                                     if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
-                                                        calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Low.ToString())
+                                                        calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                     {
                                                         concToBeFit[j] = 0;
                                                     }
@@ -1549,7 +1548,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                             if (calibrationRows[k].LevelConcentration != -1)
                                             {
                                                 if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
-                                                    calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Low.ToString())
+                                                    calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                 {
                                                     plotData.m_Point[i2].X = 0;
                                                 }
@@ -1773,19 +1772,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     activePane.AxisY.MaxValue = m_panePropertyDic[key].m_MaxY;
                                 }
 
-                                IcpCurveFitType curveFitType = IcpCurveFitType.Linear;
+                                IcpCurveFitType curveFitType = IcpCurveFitType.fitLinear;
 
                                 // CurveFit is parsed case-sensitively with no fallback. A null or
                                 // unknown value throws out of the whole redraw.
                                 curveFitType = (IcpCurveFitType)Enum.Parse(typeof(IcpCurveFitType), compoundRow.CurveFit, false);
 
-                                IcpCurveFitOrigin curveFitOrigin = IcpCurveFitOrigin.NotThrough0;
+                                IcpCurveFitOrigin curveFitOrigin = IcpCurveFitOrigin.originIgnore;
                                 if (!compoundRow.IsCurveFitOriginNull())
                                 {
                                     curveFitOrigin = (IcpCurveFitOrigin)Enum.Parse(typeof(IcpCurveFitOrigin), compoundRow.CurveFitOrigin, false);
                                 }
 
-                                IcpCurveFitWeighting curveFitWeighting = IcpCurveFitWeighting.Unweighted;
+                                IcpCurveFitWeighting curveFitWeighting = IcpCurveFitWeighting.weightEqual;
                                 if (!compoundRow.IsCurveFitWeightNull())
                                 {
                                     curveFitWeighting = (IcpCurveFitWeighting)Enum.Parse(typeof(IcpCurveFitWeighting),
@@ -1804,7 +1803,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     // weightings are checked against the data. If the check fails
                                     // the fit falls back to unweighted, and the pane title shows
                                     // the weighting failure message.
-                                    if (curveFitWeighting == IcpCurveFitWeighting.Weighting1OverSErr)
+                                    if (curveFitWeighting == IcpCurveFitWeighting.weightOneOverSDSquared)
                                     {
                                            weightingPossible = icpCurveFit.IsWeightingPossible(sdValues, curveFitType, curveFitWeighting, curveFitOrigin);
                                     }
@@ -1817,16 +1816,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     this.m_panePropertyDic[key].m_weightingPossible = weightingPossible;
                                     if (!weightingPossible)
                                     {
-                                        curveFitWeighting = IcpCurveFitWeighting.Unweighted;
+                                        curveFitWeighting = IcpCurveFitWeighting.weightEqual;
                                     }
 
 
                                     // ThroughBlank is used only when a blank level exists. The fit
                                     // then uses the non-blank standards plus the blank responses;
                                     // otherwise the blanks are fitted as ordinary points.
-                                    if (curveFitOrigin == IcpCurveFitOrigin.ThroughBlank && averageConcentration != averageResponse)
+                                    if (curveFitOrigin == IcpCurveFitOrigin.originBlankOffset && averageConcentration != averageResponse)
                                     {
-                                        if (curveFitWeighting == IcpCurveFitWeighting.Weighting1OverSErr)
+                                        if (curveFitWeighting == IcpCurveFitWeighting.weightOneOverSDSquared)
                                         {
                                             icpCurveFit.Fit(concsToBeFit, responsesToBeFit, sdValues, blankSDList.ToArray(), curveFitType);
                                         }
@@ -1837,7 +1836,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     }
                                     else
                                     {
-                                        if (curveFitWeighting == IcpCurveFitWeighting.Weighting1OverSErr)
+                                        if (curveFitWeighting == IcpCurveFitWeighting.weightOneOverSDSquared)
                                         {
                                             icpCurveFit.Fit(concToBeFit, responseToBeFit, sdValues, curveFitType, curveFitOrigin);                                        
                                         }
@@ -2157,7 +2156,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (compoundRow != null &&
                             !compoundRow.IsCurveFitNull())
                         {
-                            IcpCurveFitType curveFitType = IcpCurveFitType.Linear;
+                            IcpCurveFitType curveFitType = IcpCurveFitType.fitLinear;
                             try
                             {
                                 curveFitType = (IcpCurveFitType)Enum.Parse(typeof(IcpCurveFitType),
@@ -2166,9 +2165,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                             catch
                             {
-                                curveFitType = IcpCurveFitType.Linear;
+                                curveFitType = IcpCurveFitType.fitLinear;
                             }
-                            if (curveFitType != IcpCurveFitType.none)
+                            if (curveFitType != IcpCurveFitType.fitExclude)
                             {
                                 m_paneCollection[rowNumber, columNumber].Title.Text = firstPartOfTitle + LocalizableResIcpCalCurve.AvailableCalibrationPointsZero;
                             }
@@ -2348,8 +2347,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             double entireMinY = Double.MinValue;
             double entireMinX = Double.MinValue;
 
-            ISQFactorInfoCollection originalSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.Original, this.m_dataNavigator.SampleId);
-            ISQFactorInfoCollection correctedSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.Corrected, this.m_dataNavigator.SampleId);
+            ISQFactorInfoCollection originalSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.CurrentOriginal, this.m_dataNavigator.SampleId);
+            ISQFactorInfoCollection correctedSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.CurrentCorrected, this.m_dataNavigator.SampleId);
 
             int recordCounts = 0;
             if (this.m_sqFactorGraphInfo.OriginalSQFLegendInfo.IsEnabled)
@@ -2626,8 +2625,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string snpModeCorrected = string.Empty;
 
 
-            ISQFactorInfoCollection originalSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.Original, this.m_dataNavigator.SampleId);
-            ISQFactorInfoCollection correctedSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.Corrected, this.m_dataNavigator.SampleId);
+            ISQFactorInfoCollection originalSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.CurrentOriginal, this.m_dataNavigator.SampleId);
+            ISQFactorInfoCollection correctedSQFInfos = m_dataNavigator.GetSQFactorInfoCollection(SemiQFactorType.CurrentCorrected, this.m_dataNavigator.SampleId);
 
             if (originalSQFInfos.Count > 0)
             {

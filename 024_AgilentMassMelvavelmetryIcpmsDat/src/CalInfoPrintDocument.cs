@@ -926,9 +926,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // An Average fit shows only its name. No equation, R, DL, BEC or other lines follow.
             if (dummyCompoundRow.CurveFit ==
-                IcpCurveFitType.Average.ToString())
+                IcpCurveFitType.fitExclude.ToString())
             {
-                g.DrawString(EnumUtils.LocalizeEnumString(IcpCurveFitType.Average),
+                g.DrawString(EnumUtils.LocalizeEnumString(IcpCurveFitType.fitExclude),
                     m_font, Brushes.Black, new Point(
                     currentPointX,
                     currentPointY));

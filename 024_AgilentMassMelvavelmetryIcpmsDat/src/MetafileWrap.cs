@@ -8,7 +8,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// Wraps an EMF+ dual metafile written to a file, with a Graphics object for drawing and pixel
-    /// bounds taken from a size in inches.
+    /// bounds taken from a size in inches. Mono's System.Drawing (libgdiplus) records nothing into a
+    /// metafile; there the drawing goes to a bitmap of the same size, written to the file as PNG.
     /// </summary>
     internal class MetafileWrap : IDisposable
     {
@@ -17,6 +18,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private Metafile m_metafile;
         private Graphics m_graphics;
         private Rectangle m_bounds;
+        private Bitmap m_bitmap;
+        private static readonly bool s_canRecordMetafile = Type.GetType("Mono.Runtime") == null;
 
         internal MetafileWrap(string outputFile, Control referenceControl, SizeF sizeInches)
         {
@@ -30,6 +33,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 float width = sizeInches.Width * controlGraphics.DpiX;
                 float height = sizeInches.Height * controlGraphics.DpiY;
                 m_bounds = new Rectangle(0, 0, (int)Math.Round(width), (int)Math.Round(height));
+                if (!s_canRecordMetafile)
+                {
+                    m_bitmap = new Bitmap(Math.Max(1, m_bounds.Width), Math.Max(1, m_bounds.Height));
+                    m_graphics = Graphics.FromImage(m_bitmap);
+                    return;
+                }
 
                 // The control's device context is the metafile's reference, and it is released in
                 // the finally block even if the Metafile constructor throws.
@@ -62,6 +71,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_graphics.Dispose();
                 m_graphics = null;
+            }
+            if (m_bitmap != null)
+            {
+                m_bitmap.Save(m_stream, ImageFormat.Png);
+                m_bitmap.Dispose();
+                m_bitmap = null;
             }
             if (m_metafile != null)
             {

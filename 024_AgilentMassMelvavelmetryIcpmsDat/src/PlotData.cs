@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.Icpms.UiUtils;
-using Agilent.MassMelvavelmetry.Icpms.DataEntity;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -113,7 +113,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             ////hit marker test
             bool giveCursor = true;
-            if (null != hitTestInfo && hitTestInfo.Type.Equals(HitTestType.Marker) && null != hitTestInfo.Pane)
+            if (null != hitTestInfo && hitTestInfo.Type.Equals(HitTestType.PlotArea) && null != hitTestInfo.Pane)
             {
                 //// get Pane
                 Pane pane = hitTestInfo.Pane;

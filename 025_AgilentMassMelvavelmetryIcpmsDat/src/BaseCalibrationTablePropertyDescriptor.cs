@@ -3,9 +3,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Agilent.MassMelvavelmetry.UI.Windows.Forms;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Calibrations;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
     /// <summary>

@@ -4,9 +4,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using System.Collections.Generic;
     using System.Data;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Calibrations;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitation;
     using Agilent.MassMelvavelmetry.DataAnalysis;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Configuration;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -3,12 +3,10 @@ using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AppCmd;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using WinControlUtility = Agilent.MassMelvavelmetry.DataAnalysis.WinControlUtility;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

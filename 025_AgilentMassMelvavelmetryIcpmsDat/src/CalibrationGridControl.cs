@@ -162,7 +162,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             #region read apply rjct to all samples flag
             // userConfig is loaded but not read in this method.
-            DataSet userConfig = AppConfiguration.GetUserConfiguration();
+            AppConfiguration userConfig = AppConfiguration.GetUserConfiguration();
             string _applyRjctToAll = CalCurveConfiguration.ApplyRjctToAllSamples;
             m_applyRjctToAllSamples = true;
             // The flag defaults to true when the setting is missing. Text that cannot be converted
@@ -804,10 +804,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // already been collected are skipped.
             foreach (DictionaryEntry de in this.BindingContext)
             {
+                // .NET keeps the managers behind weak references; Mono holds them directly.
                 WeakReference wr = de.Value as WeakReference;
-                if (wr.IsAlive)
+                if (wr == null || wr.IsAlive)
                 {
-                    CurrencyManager cm = wr.Target as CurrencyManager;
+                    CurrencyManager cm = (wr != null ? wr.Target : de.Value) as CurrencyManager;
                     if (cm != null)
                     {
                         cm.SuspendBinding();
@@ -825,10 +826,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             foreach (DictionaryEntry de in this.BindingContext)
             {
+                // .NET keeps the managers behind weak references; Mono holds them directly.
                 WeakReference wr = de.Value as WeakReference;
-                if (wr.IsAlive)
+                if (wr == null || wr.IsAlive)
                 {
-                    CurrencyManager cm = wr.Target as CurrencyManager;
+                    CurrencyManager cm = (wr != null ? wr.Target : de.Value) as CurrencyManager;
                     if (cm != null)
                     {
                         cm.ResumeBinding();

@@ -3,7 +3,6 @@ using System.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using System.Diagnostics;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Formula;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Infragistics.Win.UltraWinGrid;
 

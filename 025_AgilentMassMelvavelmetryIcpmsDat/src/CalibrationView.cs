@@ -9,7 +9,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.Common;
 using Infragistics.Win;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -7,12 +7,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Formula;
-using Agilent.MassMelvavelmetry.Icpms.Common;
 using Infragistics.Win.UltraWinGrid;
-using Agilent.MassMelvavelmetry.Integration;
-using Agilent.MassMelvavelmetry.Icpms.Engine;
-using Agilent.MassMelvavelmetry.Icpms.Server;
 using System.Diagnostics;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -14,6 +14,7 @@ using Infragistics.Win;
 using System.ComponentModel;
 using Infragistics.Shared;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
+using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -184,10 +185,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // BindingContext holds its managers through weak references. Collected entries are
                 // skipped rather than revived.
+                // .NET keeps the managers behind weak references; Mono holds them directly.
                 WeakReference weakItem = item.Value as WeakReference;
-                if (weakItem.IsAlive)
+                if (weakItem == null || weakItem.IsAlive)
                 {
-                    CurrencyManager manager = weakItem.Target as CurrencyManager;
+                    CurrencyManager manager = (weakItem != null ? weakItem.Target : item.Value) as CurrencyManager;
                     if (manager != null)
                     {
                         manager.SuspendBinding();
@@ -205,10 +207,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceError, "Enter - ResumeBindings", CatError);
             foreach (DictionaryEntry item in this.BindingContext)
             {
+                // .NET keeps the managers behind weak references; Mono holds them directly.
                 WeakReference weakItem = item.Value as WeakReference;
-                if (weakItem.IsAlive)
+                if (weakItem == null || weakItem.IsAlive)
                 {
-                    CurrencyManager manager = weakItem.Target as CurrencyManager;
+                    CurrencyManager manager = (weakItem != null ? weakItem.Target : item.Value) as CurrencyManager;
                     if (manager != null)
                     {
                         manager.ResumeBinding();
@@ -485,7 +488,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Rebuilds the sample-info group caption from the analyte and its ISTD. It does nothing
-        /// unless the band and its group exist and the current tab is WorktableTabKey.Empty.
+        /// unless the band and its group exist and the current tab is WorktableTabKey.FullQuant.
         /// </summary>
         private void VerifyAnalyteInfoHeader()
         {
@@ -495,12 +498,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            if (m_dataNavigator.CurrentTab != WorktableTabKey.Empty)
+            if (m_dataNavigator.CurrentTab != WorktableTabKey.FullQuant)
             {
                 return;
             }
 
-            string analyteDisplay = m_dataNavigator.CompoundKey.ToString(WorktableTabKey.Empty);
+            string analyteDisplay = m_dataNavigator.CompoundKey.ToString(WorktableTabKey.FullQuant);
             string istdDisplay = string.Empty;
             QuantitationDataSet.TargetCompoundRow istdRow = this.m_dataNavigator.CurrentIstdRow;
             bool hasISTD = false;
@@ -518,7 +521,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 QuantitationDataSet.TargetCompoundRow compoundRow = m_dataNavigator.CurrentCompoundRow;
                 if (compoundRow != null &&
                     !compoundRow.IsISTDMZNull() &&
-                    compoundRow.ISTDMZ == VirtualISTD.Element.ToString())
+                    compoundRow.ISTDMZ == VirtualISTD.VIS.ToString())
                 {
                     key = CompoundKey.CreateVISCompoundKey(compoundRow);
                     hasISTD = true;
@@ -790,7 +793,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (!ReferenceEquals(cell_element, this.ToolTipElement))
                 {
                     this.ToolTipElement = cell_element;
-                    ToolTip toolTip = this.TooltipTool;
+                    Infragistics.Win.ToolTip toolTip = this.TooltipTool;
 
                     Rectangle r = this.RectangleToScreen(cell_element.Rect);
                     Point location = r.Location;

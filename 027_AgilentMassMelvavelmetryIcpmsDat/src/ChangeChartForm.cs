@@ -303,7 +303,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
                 OpenedMesurementType type = m_dataNavigator.GetOpenedMeasurementType(folder);
-                if (type == OpenedMesurementType.ICPMS_2D_Generic)
+                if (type == OpenedMesurementType.All)
                 {
                     // The colour index only advances for folders actually added, and is reset only
                     // by DefaultSetting. Added samples start checked.
@@ -313,7 +313,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_clSampleSelection.Items.Add(item, true);
                     m_clSampleSelection.EndUpdate();
                 }
-                else if (type == OpenedMesurementType.DAD_3D_Generic)
+                else if (type == OpenedMesurementType.Mrm)
                 {
                     string message = string.Format(ResICPChromSpec.DataTypeMismatch, folder);
                     string caption = ResICPChromSpec.DataSelection;

@@ -144,7 +144,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // Only CompleteMassQuantData folders are added. QuantQual data is reported as a
                 // type mismatch, and any other type is reported as broken.
-                if (measurementType == OpenedMesurementType.CompleteMassQuantData)
+                if (measurementType == OpenedMesurementType.All)
                 {
                     // The color index only grows and is reset only by DefaultSetting, so deleting
                     // a sample does not free its color. For example, the third sample added gets
@@ -156,7 +156,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_clSampleSelection.Items.Add(item, true);
                     m_clSampleSelection.EndUpdate();
                 }
-                else if (measurementType == OpenedMesurementType.CompleteMassQuantQualData)
+                else if (measurementType == OpenedMesurementType.Mrm)
                 {
                     string msgDataType = string.Format(ResICPChromSpec.DataTypeMismatch, strTemp);
                     string captionDataType = ResICPChromSpec.DataSelection;

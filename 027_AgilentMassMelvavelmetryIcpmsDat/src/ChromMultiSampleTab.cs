@@ -1,21 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.CoreUiUtils;
-using Agilent.MassMelvavelmetry.Icpms.UiDefinitions;
-using Agilent.MassMelvavelmetry.Icpms.Report.Interface;
-using Agilent.MassMelvavelmetry.Icpms.Quantitation;
-using Agilent.MassMelvavelmetry.Icpms.Quantitation.Interface;
-using Agilent.MassMelvavelmetry.Icpms.Quantitation.Interface.Data;
-using Agilent.MassMelvavelmetry.Icpms.Quantitation.Interface.SampleSet;
-using Agilent.MassMelvavelmetry.Icpms.CommonUtils;
-using Agilent.MassMelvavelmetry.Icpms.DataAccess.Outlier;
-using Agilent.MassMelvavelmetry.Compliance.DataStore.Untargeted;
-using Agilent.MassMelvavelmetry.Compliance.DataStore.Interface;
-using Agilent.MassMelvavelmetry.Icpms.QuantIntegrator.IgorProxy;
 using IWin32Window = System.Windows.Forms.IWin32Window;
 using VBMsgBox = Microsoft.VisualBasic.MsgBoxResult;
-using Agilent.MassMelvavelmetry.Icpms.DataAccess.Common;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

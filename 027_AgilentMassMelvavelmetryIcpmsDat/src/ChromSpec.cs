@@ -6,12 +6,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using Agilent.MassMelvavelmetry.CommandModel.Model;
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Report;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Utilities;
     using Agilent.MassMelvavelmetry.GUI.Plot;
     using Agilent.MassMelvavelmetry.Icpms;
-    using Agilent.MassMelvavelmetry.Icpms.Quant;
-    using Agilent.MassMelvavelmetry.Icpms.Quant.Utils;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -62,7 +58,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private bool m_spctrumEnvelope;
         private bool m_showSpectrumInCount;
         private bool m_fullRangeMode;
-        private Agilent.MassMelvavelmetry.Icpms.Quant.Utils.ElementTemplate m_elementTemplate;
+        private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ElementTemplate m_elementTemplate;
         internal Agilent.MassMelvavelmetry.GUI.Plot.Pane m_paneForElementTemplate;
         private bool m_isElementTemplateAdditionMode;
         private bool m_elementTemplateMode;
@@ -87,7 +83,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private IcpmsTranslator m_translator;
         private PaneMode m_paneModeAtWorkTable;
         private bool m_logScaleY;
-        private Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode m_paneMode;
+        private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode m_paneMode;
         internal List<StabilityGraphSettingForm.CompoundRowWithColorIndex> m_sgCompoundList;
         private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.StabilityGraphSettingForm.XAxisType m_sgXAxisType;
         internal Agilent.MassMelvavelmetry.Icpms.DataAnalysis.StabilityGraphSettingForm.YAXisType m_sgYAxisType;
@@ -102,7 +98,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private string m_sgSelectedSampleType;
         internal bool m_sgIsDisplayLegends;
         private bool m_sgSampleImported;
-        private Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode m_preiousPaneMode;
+        private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode m_preiousPaneMode;
         private IContainer components;
         private IcpChromSpecControl m_plot;
         private const string CatBase = "ChromSpec";
@@ -200,7 +196,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.m_methodBatchID = -200;
             this.m_followPeakShape = false;
             this.m_translator = new IcpmsTranslator();
-            this.m_elementTemplate = new Agilent.MassMelvavelmetry.Icpms.Quant.Utils.ElementTemplate();
+            this.m_elementTemplate = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ElementTemplate();
             this.m_plot.SetElementTemplate(this.m_elementTemplate);
             this.m_plot.SetChromSpec(this);
             this.m_plot.SetInitialEventManipulator();
@@ -208,21 +204,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The last pane mode is saved at dispose; a missing or bad value starts in the
                 // ISTD stability graph.
-                this.m_paneMode = (Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode), ChromSpecConfiguration.ChromSpecPaneMode);
+                this.m_paneMode = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode), ChromSpecConfiguration.ChromSpecPaneMode);
             }
             catch
             {
-                this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph;
+                this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability;
             }
         }
 
         private void initializePlotPaneLayout()
         {
-            if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec)
+            if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec)
             {
                 this.initializeChromSpecPaneLayout();
             }
-            else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph))
+            else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity))
             {
                 this.initalizeStabilityPaneLayout();
             }
@@ -318,7 +314,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     // With no current compound, only spectrum mode in the ChromSpec pane still has
                     // something to draw, so other modes stop here.
-                    if ((this.m_dataNavigator.CurrentCompoundRow == null) && ((this.PaneMode != Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec) || (this.m_analysisMode != Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Spectrum)))
+                    if ((this.m_dataNavigator.CurrentCompoundRow == null) && ((this.PaneMode != Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec) || (this.m_analysisMode != Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Spectrum)))
                     {
                         return;
                     }
@@ -578,7 +574,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 key = "ContextMenu.ChromSpecPlotSpec";
             }
-            else if (this.DisplayedGraph == ChromSpecDisplayedGraph.Chromatogram)
+            else if (this.DisplayedGraph == ChromSpecDisplayedGraph.TRA)
             {
                 key = "ContextMenu.ChromSpecPlotTra";
             }
@@ -609,7 +605,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         this.ShowSpectrumAtRT = false;
                         this.m_plot.RtForSpectrum = double.NaN;
-                        this.PaneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+                        this.PaneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
                     }
                     else if ((plotData.IChromatogram.Count == 1) || ((plotData.IChromatogram.Count > 0) && (plotData.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.TargetAndQualifier)))
                     {
@@ -651,7 +647,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.SetCurrentDataSet();
             this.SetCurrentBatchSampleCompundID();
             this.m_paneModeAtWorkTable = this.m_paneMode;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_dataNavigator.InformChromSpecPaneModeChange();
             this.ClearChromPane();
             this.m_plot.Panes.ColumnCount = 1;
@@ -855,11 +851,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void initializePaneSettings()
         {
-            if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec) || this.m_methodEditorMode)
+            if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec) || this.m_methodEditorMode)
             {
                 this.initializeChromSpecPaneSettings();
             }
-            else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph))
+            else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity))
             {
                 this.initializeStabilityPaneSettings();
             }
@@ -1006,11 +1002,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec) || this.m_methodEditorMode)
+                if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec) || this.m_methodEditorMode)
                 {
                     this.updateChromSpecPane();
                 }
-                else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph))
+                else if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity))
                 {
                     this.updateStabilityPane();
                 }
@@ -1386,7 +1382,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void UpdateCriteriaLinesOfStabilityGraph()
         {
-            if ((this.m_sgYAxisType == StabilityGraphSettingForm.YAXisType.ReferenceRatio) || (this.m_sgYAxisType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified))
+            if ((this.m_sgYAxisType == StabilityGraphSettingForm.YAXisType.DoCalcuration) || (this.m_sgYAxisType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified))
             {
                 this.m_plot.m_lowerLimit = this.m_sgLowerLimit;
                 this.m_plot.m_upperLimit = this.m_sgUpperLimit;
@@ -1395,11 +1391,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if ((this.m_dataNavigator != null) && (this.m_dataNavigator.CurrentCompoundRow != null))
                 {
-                    if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph)
+                    if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability)
                     {
                         this.SetOulierCriteriaLinesForISTDStabilityGraph();
                     }
-                    else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph)
+                    else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity)
                     {
                         this.SetOulierCriteriaLinesForQCStabilityGraph();
                     }
@@ -1492,7 +1488,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void SetOulierCriteriaLinesForQCStabilityGraph()
         {
-            Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType sampleType = this.convertStringToSampleType(this.m_sgSettingForm.ISTDMethodOrSampleTYpe);
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType sampleType = this.convertStringToSampleType(this.m_sgSettingForm.ISTDMethodOrSampleTYpe);
             bool flag = this.getOutlierQCConcStabilityEnaled(sampleType);
             if (flag)
             {
@@ -1505,11 +1501,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        private Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType convertStringToSampleType(string sampleType)
+        private Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType convertStringToSampleType(string sampleType)
         {
             try
             {
-                return (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType) Enum.Parse(typeof(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType), sampleType, true);
+                return (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType), sampleType, true);
             }
             catch (Exception)
             {
@@ -1517,20 +1513,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        private bool getOutlierQCConcStabilityEnaled(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType sampleType)
+        private bool getOutlierQCConcStabilityEnaled(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType sampleType)
         {
             bool outlierQC1Enabled = false;
             switch (sampleType)
             {
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC1:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC1:
                     outlierQC1Enabled = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.OutlierEnableStatus.OutlierQC1Enabled;
                     break;
 
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC2:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC2:
                     outlierQC1Enabled = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.OutlierEnableStatus.OutlierQC2Enabled;
                     break;
 
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC3:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC3:
                     outlierQC1Enabled = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.OutlierEnableStatus.OutlierQC3Enabled;
                     break;
 
@@ -1541,14 +1537,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             return outlierQC1Enabled;
         }
 
-        private void SetOutlierLimitsOfQCSample(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType sampleType)
+        private void SetOutlierLimitsOfQCSample(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType sampleType)
         {
             this.m_plot.m_lowerLimit = double.NaN;
             this.m_plot.m_upperLimit = double.NaN;
             Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow currentCompoundRow = this.m_dataNavigator.CurrentCompoundRow;
             switch (sampleType)
             {
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC1:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC1:
                     if (!currentCompoundRow.IsMinimumQCLevel1Null())
                     {
                         this.m_plot.m_lowerLimit = currentCompoundRow.MinimumQCLevel1;
@@ -1559,7 +1555,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC2:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC2:
                     if (!currentCompoundRow.IsMinimumQCLevel2Null())
                     {
                         this.m_plot.m_lowerLimit = currentCompoundRow.MinimumQCLevel2;
@@ -1570,7 +1566,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.QC3:
+                case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType.QC3:
                     if (!currentCompoundRow.IsMinimumQCLevel3Null())
                     {
                         this.m_plot.m_lowerLimit = currentCompoundRow.MinimumQCLevel3;
@@ -1588,11 +1584,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if ((this.m_plot != null) && (this.m_plot.Panes[0, 0] != null))
             {
                 Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = this.m_plot.Panes[0, 0];
-                if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph)
+                if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability)
                 {
                     this.UpdateYAxisTitleOfIstdStabilityGraph(pane);
                 }
-                else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph)
+                else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity)
                 {
                     this.UpdateYAxisTitleOfQCStabilityGraph(pane);
                 }
@@ -1601,7 +1597,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void UpdateYAxisTitleOfIstdStabilityGraph(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane)
         {
-            if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.ReferenceRatio)
+            if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.DoCalcuration)
             {
                 pane.AxisY.Title.Text = ResICPChromSpec.ISTDRecoveryPercent01;
             }
@@ -1623,7 +1619,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void UpdateYAxisTitleOfQCStabilityGraph(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane)
         {
-            if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.ReferenceRatio)
+            if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.DoCalcuration)
             {
                 pane.AxisY.Title.Text = ResICPChromSpec.CalibrationStabilityPercent01;
             }
@@ -1655,8 +1651,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 str2 = this.m_dataNavigator.GetISTDMainMeasValue(sampleType);
                 try
                 {
-                    Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue en = (Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue), str2, true);
-                    str3 = EnumUtils.LocalizeEnumString(en);
+                    Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), str2, true);
+                    str3 = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
                 }
                 catch
                 {
@@ -1673,8 +1669,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string str3 = string.Empty;
             try
             {
-                Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue en = (Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.GUI.Instrument.MeasValue), str2, true);
-                str3 = EnumUtils.LocalizeEnumString(en);
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), str2, true);
+                str3 = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
             }
             catch
             {
@@ -1689,15 +1685,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.m_sgSettingForm = null;
             this.m_sgIstdSettingForm = null;
             this.m_sgQCSettingForm = null;
-            this.m_sgIstdSettingForm = new StabilityGraphSettingForm(this.m_dataNavigator, this, Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph);
+            this.m_sgIstdSettingForm = new StabilityGraphSettingForm(this.m_dataNavigator, this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability);
             this.m_helpMapIstdSetting = new ControlHelpMap(this.m_sgIstdSettingForm, 0x622E);
-            this.m_sgQCSettingForm = new StabilityGraphSettingForm(this.m_dataNavigator, this, Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph);
+            this.m_sgQCSettingForm = new StabilityGraphSettingForm(this.m_dataNavigator, this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity);
             this.m_helpMapQCSetting = new ControlHelpMap(this.m_sgQCSettingForm, 0x622F);
-            if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph)
+            if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability)
             {
                 this.m_sgSettingForm = this.m_sgIstdSettingForm;
             }
-            else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph)
+            else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity)
             {
                 this.m_sgSettingForm = this.m_sgQCSettingForm;
             }
@@ -1729,11 +1725,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void switchStablityGraphSettingForm()
         {
-            if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph)
+            if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability)
             {
                 this.m_sgSettingForm = this.m_sgIstdSettingForm;
             }
-            else if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph)
+            else if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity)
             {
                 this.m_sgSettingForm = this.m_sgQCSettingForm;
             }
@@ -2164,7 +2160,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string outputDirectory = @"C:\ReportTest";
             Dictionary<ReportTemplateXmlItems, string> reportTemplatePathList = new Dictionary<ReportTemplateXmlItems, string> {
                 { 
-                    ReportTemplateXmlItems.FullQuantText,
+                    ReportTemplateXmlItems.FQReportTemplate,
                     @"C:\ICPDA\Report Templates\2007\ICPReport_A4_FQ_Detailed2.xlt"
                 }
             };
@@ -2177,11 +2173,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             Dictionary<ReportTemplateXmlItems, string> templateFiles = new Dictionary<ReportTemplateXmlItems, string> {
                 { 
-                    ReportTemplateXmlItems.FullQuantText,
+                    ReportTemplateXmlItems.FQReportTemplate,
                     @"C:\ICPDA\Report Templates\Full Quant\ICPReport_A4_FQ_Detailed2.xlt"
                 }
             };
-            templateFiles.Add(ReportTemplateXmlItems.SemiQuantText, @"C:\ICPDA\Report Templates\Semi Quant\ICPReport_A4_FQ_Detailed3.xlt");
+            templateFiles.Add(ReportTemplateXmlItems.SQReportTemplate, @"C:\ICPDA\Report Templates\Semi Quant\ICPReport_A4_FQ_Detailed3.xlt");
             List<short> list = new List<short> {
                 this.m_dataNavigator.SampleId,
                 3
@@ -2992,7 +2988,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode PaneMode
+        public Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode PaneMode
         {
             get
             {
@@ -3023,11 +3019,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph))
+                if ((this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability) || (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity))
                 {
                     return ChromSpecDisplayedGraph.Stability;
                 }
-                if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec)
+                if (this.m_paneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec)
                 {
                     if (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Spectrum)
                     {
@@ -3035,7 +3031,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     if (((this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Chromatogram) || (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart)) && !this.m_showSpectrumAtRT)
                     {
-                        return ChromSpecDisplayedGraph.Chromatogram;
+                        return ChromSpecDisplayedGraph.TRA;
                     }
                     return ChromSpecDisplayedGraph.Spectrum;
                 }
@@ -3255,7 +3251,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // The print helpers reuse this control: they force ChromSpec mode and the given ids,
             // redraw, and then paint one pane into the given rectangle.
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3275,7 +3271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void DrawFullRangeEICto(PSetDraw pset, Graphics g, Rectangle rect, DataNavigator dataNavigator)
         {
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3298,7 +3294,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void DrawTargetPeakChromatogramTo(PSetDraw pset, Graphics g, Rectangle rect, DataNavigator dataNavigator)
         {
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3320,7 +3316,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void DrawPeakSpectrumTo(PSetDraw pset, Graphics g, Rectangle rect, DataNavigator dataNavigator)
         {
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3352,7 +3348,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void DrawBothPeakChromatogramTo(PSetDraw pset, Graphics g, Rectangle rect, DataNavigator dataNavigator)
         {
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3374,7 +3370,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void DrawPeakQualifiersTo(PSetDraw pset, Graphics g, Rectangle rect, DataNavigator dataNavigator)
         {
             this.m_plot.PrintMode = true;
-            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.ChromSpec;
+            this.m_paneMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ChromSpec;
             this.m_currentDataSet = pset.QuantDataSet;
             this.m_currentBatchID = pset.BatchId;
             this.m_currentSampleID = pset.SampleId;
@@ -3556,7 +3552,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             base.OnHelpRequested(hevent);
             switch (this.DisplayedGraph)
             {
-                case ChromSpecDisplayedGraph.Chromatogram:
+                case ChromSpecDisplayedGraph.TRA:
                     UiUtilities.ShowHelpTopic(this, 0x61B0);
                     return;
 
@@ -3565,11 +3561,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return;
 
                 case ChromSpecDisplayedGraph.Stability:
-                    if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.IstdStabilityGraph)
+                    if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.ISTDStability)
                     {
                         UiUtilities.ShowHelpTopic(this, 0x61AE);
                     }
-                    else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.Quant.PaneMode.QCStabilityGraph)
+                    else if (this.PaneMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneMode.QCSampleStablity)
                     {
                         UiUtilities.ShowHelpTopic(this, 0x61AF);
                     }

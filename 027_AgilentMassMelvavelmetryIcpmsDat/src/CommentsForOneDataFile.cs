@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.GUI.Plot.Annotation;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

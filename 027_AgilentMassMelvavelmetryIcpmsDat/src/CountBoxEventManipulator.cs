@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
-using Agilent.MassMelvavelmetry.Compliance;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 
@@ -65,7 +64,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            if (info.Type == HitTestType.Plot)
+            if (info.Type == HitTestType.PlotArea)
             {
                 // The pane is used without a null check, so a Plot hit is assumed always to carry
                 // a Pane.
@@ -105,7 +104,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string yUnit = string.Empty;
                 // Unknown x or y kinds still produce a tooltip with a fixed English label instead
                 // of being skipped.
-                if (data.KindOfXData == KindOfXData.MassToChargeRatio)
+                if (data.KindOfXData == KindOfXData.Mass)
                 {
                     xUnit = ResICPChromSpec.MOverZ;
                 }
@@ -121,7 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     xUnit = "Unknown X Unit";
                 }
-                if (data.KindOfYData == KindOfYData.Counts)
+                if (data.KindOfYData == KindOfYData.Count)
                 {
                     yUnit = ResICPChromSpec.Count;
                 }

@@ -4,10 +4,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.IO;
-using Agilent.MassMelvavelmetry.ICPIoUtility;
 using System.Drawing;
-using Agilent.MassMelvavelmetry.DataAccess.Common;
-using Agilent.MassMelvavelmetry.DataAccess.HighLevelObject;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -157,7 +157,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Only the pane background gets element-template cursors; every other hit type falls
             // through to the base cursor handling.
-            if (hitTestInfo.Type == HitTestType.PaneBackground)
+            if (hitTestInfo.Type == HitTestType.PlotArea)
             {
                 m_paneForElementTemplate = hitTestInfo.Pane;
                 PlotData pd = (PlotData)m_paneForElementTemplate.PlotData;
@@ -278,7 +278,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             HitTestInfo hitTestInformation = m_plot.HitTest(e.Location);
 
             if (e.Button == MouseButtons.Left && hitTestInformation != null &&
-                HitTestType.PaneBackground == hitTestInformation.Type && hitTestInformation.Pane != null)
+                HitTestType.PlotArea == hitTestInformation.Type && hitTestInformation.Pane != null)
             {
 
                 m_paneForElementTemplate = hitTestInformation.Pane;

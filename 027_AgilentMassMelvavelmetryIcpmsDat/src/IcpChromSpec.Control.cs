@@ -10,17 +10,10 @@ using Infragistics.Win.UltraWinGrid;
 
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Peaks;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.GUI.CoreControls;
-using Agilent.MassMelvavelmetry.GUI.CoreControls.CoreUiContainers;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Types;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.GUI;
-using Agilent.Mim.Business.BusinessTasks.ReportTask;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -523,7 +516,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 filename = Path.GetFileName(dataNesessaryToPlotList[0].DataFullPathName);
             }
             double sumQualifierArea = GetAreaSumQualiferMZ();
-            this.SetChromatoPaneTitle(pane, target, qualifier, compoundName, tmpType, filename, sumQualifierArea);
+            SetChromatoPaneTitle(pane, target, qualifier, compoundName, tmpType, filename, sumQualifierArea);
             if (tmpType == PaneType.FullTimeRangeEIC || tmpType == PaneType.TIC)
             {
                 this.AddExtraPeaks(pane);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.EventManipulating;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -10,8 +10,6 @@ using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.GUI.Plot.Events;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Interfaces;
-using Agilent.MassMelvavelmetry.DataAnalysis.Extensions.Operators;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
 	/// <summary>
@@ -289,7 +287,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				if (m_chromSpec.m_peakLabelsForm.m_clEICLabels.GetItemChecked(i))
 				{
 					PeakLabelItem item = (PeakLabelItem)m_chromSpec.m_peakLabelsForm.m_clEICLabels.Items[i];
-					if (item.PeakLabelType == PeakLabelType.CompoundName)
+					if (item.PeakLabelType == PeakLabelType.AnalyteName)
 					{
 						// A null value in the data row becomes an empty string, so the line is
 						// still written and the label keeps the same number of lines.
@@ -528,7 +526,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (m_chromSpec.m_peakLabelsForm.m_clEICLabels.GetItemChecked(i))
                 {
                     PeakLabelItem item = (PeakLabelItem)m_chromSpec.m_peakLabelsForm.m_clEICLabels.Items[i];
-                    if (item.PeakLabelType == PeakLabelType.CompoundName)
+                    if (item.PeakLabelType == PeakLabelType.AnalyteName)
                     {
                         string cmpName = "Unknown";
                         if (m_chromSpec.m_peakLabelsForm.m_cbLabelNameOnOff.Checked)

@@ -8,23 +8,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 	using Agilent.MassMelvavelmetry;
 	using Agilent.MassMelvavelmetry.GUI;
-	using Agilent.MassMelvavelmetry.MassSpecData;
-    using Agilent.MassMelvavelmetry.DataMining;
-	using Agilent.MassMelvavelmetry.Compliance;
-	using Agilent.MassMelvavelmetry.DA;
     using Agilent.MassMelvavelmetry.DataAnalysis;
-    using Agilent.MassMelvavelmetry.DesktopApp;
-    using Agilent.MassMelvavelmetry.UI;
 	using Agilent.MassMelvavelmetry.GUI.Plot;
-	using Agilent.MassMelvavelmetry.DataAnalysis.Utility;
-	using Agilent.MassMelvavelmetry.Compliance.Services;
 
 	using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 	using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-	using Agilent.MassMelvavelmetry.Icpms.GUI;
-	using Agilent.MassMelvavelmetry.Icpms.UIServices;
 	using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Algorithm;
     
 
 
@@ -268,7 +257,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                        Schema.Batch.SampleID, row.SampleID,
                        Schema.TargetCompound.MZ, row.MZ);
             }
-            else if (m_chromSpec.m_methodEditorMode == false && m_dataNavigator.CurrentTab == WorktableTabKey.IntegratedResults)
+            else if (m_chromSpec.m_methodEditorMode == false && m_dataNavigator.CurrentTab == WorktableTabKey.FullQuant)
             {
                 filterString = String.Format(
                                     "{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}",
@@ -294,7 +283,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     Schema.Batch.SampleID, row.SampleID,
                     Schema.TargetCompound.CompoundID, row.CompoundID);
             }
-            else if (m_chromSpec.m_methodEditorMode == false && m_dataNavigator.CurrentTab == WorktableTabKey.WorkingData || m_chromSpec.m_methodEditorMode == true && m_chromSpec.m_currentMethodEditTaskMode == MethodEditTaskMode.PeakChromatogramWindow)
+            else if (m_chromSpec.m_methodEditorMode == false && m_dataNavigator.CurrentTab == WorktableTabKey.SemiQuant || m_chromSpec.m_methodEditorMode == true && m_chromSpec.m_currentMethodEditTaskMode == MethodEditTaskMode.PeakChromatogramWindow)
             {
                 filterString = String.Format(
                        "{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}",

@@ -203,11 +203,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (showSpectrumInCount)
                 {
-                    newUnits.IonAbundanceUnitType = Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.DetectorCounts;
+                    newUnits.IonAbundanceUnitType = Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Counts;
                 }
                 else
                 {
-                    newUnits.IonAbundanceUnitType = Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.CountsPerSeconds;
+                    newUnits.IonAbundanceUnitType = Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.CountsPerSecond;
                 }
 
                 int plotTuneStep = dataNecessaryToPlot.TuneStep;

@@ -7,8 +7,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.GUI.Plot.Events;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpQuantPresentationstate;
-using ICPCircleMarker;
+using static Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ICPCircleMarker;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -335,7 +334,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     double refDilution = 0;
                     double ref_avg_qcValue = 0;
 
-                    if (m_chromSpec.PaneMode == PaneMode.ISTD)
+                    if (m_chromSpec.PaneMode == PaneMode.ISTDStability)
                     {
                         // A missing ISTD concentration counts as 1, so the response is used
                         // undivided.
@@ -382,8 +381,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // A zero reference would make every percentage infinite, or NaN for a zero
                     // value, so the compound is skipped. For ISTDResponse the reference checked
                     // depends on the pane mode.
-                    if (((yAxisType == StabilityGraphSettingForm.YAXisType.ISTDResponse) && (m_chromSpec.PaneMode == PaneMode.ISTD) && ref_avg == 0)
-                         || ((yAxisType == StabilityGraphSettingForm.YAXisType.ISTDResponse) && (m_chromSpec.PaneMode == PaneMode.QC) && ref_Stability == 0)
+                    if (((yAxisType == StabilityGraphSettingForm.YAXisType.DoCalcuration) && (m_chromSpec.PaneMode == PaneMode.ISTDStability) && ref_avg == 0)
+                         || ((yAxisType == StabilityGraphSettingForm.YAXisType.DoCalcuration) && (m_chromSpec.PaneMode == PaneMode.QCSampleStablity) && ref_Stability == 0)
                          || ((yAxisType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified) && ref_avg_qcValue == 0))
                         continue;
 
@@ -453,11 +452,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 ptD.Mass = targetCompoundRow.MZ;
                             }
 
-                            if (yAxisType == StabilityGraphSettingForm.YAXisType.ISTDResponse)
+                            if (yAxisType == StabilityGraphSettingForm.YAXisType.DoCalcuration)
                             {
                                 double val_Response = double.NaN;
                                 double val_Stabilty_Response = double.NaN;
-                                if (m_chromSpec.PaneMode == PaneMode.ISTD)  //ISTD
+                                if (m_chromSpec.PaneMode == PaneMode.ISTDStability)  //ISTD
                                 {
                                     double dilution = 1;
                                     if (!targetCompoundRow.IsISTDConcentrationNull())
@@ -475,7 +474,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         val_Stabilty_Response = ((val_Response / ref_avg) * 100);
                                     }
                                 }
-                                else if (m_chromSpec.PaneMode == PaneMode.QC)   //QC
+                                else if (m_chromSpec.PaneMode == PaneMode.QCSampleStablity)   //QC
                                 {
                                     if (sampleType == SampleType.QC1.ToString())
                                     {
@@ -522,14 +521,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             else if (yAxisType == StabilityGraphSettingForm.YAXisType.OutlierCriteria)
                             {
                                 double val_ISTD_Outlier = double.NaN;
-                                if (m_chromSpec.PaneMode == PaneMode.ISTD)  //ISTD OutlierGraph
+                                if (m_chromSpec.PaneMode == PaneMode.ISTDStability)  //ISTD OutlierGraph
                                 {
                                     if (!targetCompoundRow.IsISTDRecoveryPercentNull())
                                     {
                                         val_ISTD_Outlier = targetCompoundRow.ISTDRecoveryPercent;
                                     }
                                 }
-                                else if (m_chromSpec.PaneMode == PaneMode.QC)  //QC OutlierGraph
+                                else if (m_chromSpec.PaneMode == PaneMode.QCSampleStablity)  //QC OutlierGraph
                                 {
                                     if (sampleType == SampleType.QC1.ToString())
                                     {
@@ -672,12 +671,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     mid1Upper = targetCompound.QCMainCriteriaUpperExpectedValue * targetCompound.QCMainCriteriaUpperError2Limit;
 
                 //入れ替え
-                if (m_chromSpec.PaneMode == PaneMode.ISTD)
+                if (m_chromSpec.PaneMode == PaneMode.ISTDStability)
                 {
                     max = upperest;
                     min = lowerest;
                 }
-                else if (m_chromSpec.PaneMode == PaneMode.QC)
+                else if (m_chromSpec.PaneMode == PaneMode.QCSampleStablity)
                 {
                     max = upperest;
                     min = lowerest;
@@ -725,7 +724,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
             }
-            else if (yAxisType == StabilityGraphSettingForm.YAXisType.ISTDResponse ||
+            else if (yAxisType == StabilityGraphSettingForm.YAXisType.DoCalcuration ||
                 yAxisType == StabilityGraphSettingForm.YAXisType.OutlierCriteria ||
                 yAxisType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified)
             {
@@ -988,11 +987,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Pane pane = Panes[0, 0];
             PlotData pd = new PlotData(pane);
             int paneid;
-            if (m_chromSpec.PaneMode == PaneMode.ISTD)
+            if (m_chromSpec.PaneMode == PaneMode.ISTDStability)
             {
                 paneid = (int)PaneID.IsStbilityGraph;
             }
-            else if (m_chromSpec.PaneMode == PaneMode.QC)
+            else if (m_chromSpec.PaneMode == PaneMode.QCSampleStablity)
             {
                 paneid = (int)PaneID.QcStabilityGraph;
             }

@@ -6,45 +6,11 @@ using System.Windows.Forms;
 using System.Xml.Serialization ;
 using Agilent.MassMelvavelmetry.EventManipulating ;
 using Agilent.MassMelvavelmetry.EventManipulating.Model ;
-using Agilent.MassMelvavelmetry.GUI.Diagnostics;
-using Agilent.MassMelvavelmetry.GUI.Enhanced;
 using Agilent.MassMelvavelmetry.GUI.Plot ;
-using Agilent.MassMelvavelmetry.GUI.Plot.Collections ;
 using Agilent.MassMelvavelmetry.GUI.Plot.Events;
-using Agilent.MassMelvavelmetry.ComponentModel;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAccess;
-using Agilent.MassMelvavelmetry.LicenseManager;
-using Agilent.MassMelvavelmetry.Reporting;
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.Logging ;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.ApplicationServices;
-using Agilent.MassMelvavelmetry.Icpms.QuantClassifier;
-using Agilent.MassMelvavelmetry.Icpms.Reporting ;
-using Agilent.MassMelvavelmetry.Icpms.Reporting.Tasks ;
-using Agilent.MassMelvavelmetry.Icpms.Reporting.Tasks.Actions ;
-using Agilent.MassMelvavelmetry.Icpms.Reporting.Tasks.ReportFormats ;
-using CoreCommand = Agilent.MassMelvavelmetry.Icpms.Command ;
-using Agilent.MassMelvavelmetry.Icpms.Configuration;
-using Agilent.MassMelvavelmetry.Icpms.DataConnection;
-using Agilent.MassMelvavelmetry.Icpms.DataType;
-using Agilent.MassMelvavelmetry.Icpms.MassCalibrator;
-using Agilent.MassMelvavelmetry.Icpms.AppCmd ;
-using Agilent.MassMelvavelmetry.Icpms.Metadata ;
-using Agilent.MassMelvavelmetry.Icpms.Metadata.SchemaWrapper ;
-using Agilent.MassMelvavelmetry.Icpms.Method;
-using Agilent.MassMelvavelmetry.Icpms.OutlierDetector;
-using Agilent.MassMelvavelmetry.Icpms.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.Binning;
-using Agilent.MassMelvavelmetry.Icpms.Translator;
-using Agilent.MassMelvavelmetry.Icpms.Sample ;
-using Agilent.MassMelvavelmetry.Icpms.Sequence ;
-using Agilent.MassMelvavelmetry.Icpms.DataAccess;
-using Agilent.MassMelvavelmetry.Icpms.DataAccess.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.QuantCommon;
-using Agilent.MassMelvavelmetry.Icpms.QuantUtils;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -144,6 +110,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			m_overlaidMode = false;
 			// NaN means no retention time has been chosen for the spectrum yet.
 			m_rtForSpectrum = double.NaN ;
+			// Under Mono creating the handle (CreateGraphics) already raises SizeChanged, which
+			// lays out the combo boxes, so they exist first.
+			m_comboBoxes = new ComboBoxCollection(this);
 			// This Graphics object is created once for the control and lives as long as the
 			// control does.
 			m_graphis = this.CreateGraphics() ;
@@ -155,7 +124,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			//for additional peaks
 			m_additionalPeaks = new Dictionary<CommentDictionaryKey,PeaksData>() ;
 
-            m_comboBoxes = new ComboBoxCollection(this);
 		}
 
 		public void SetToolbarsManager( ToolbarsManagerBase toolbarsManager )
@@ -587,13 +555,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			// Scale selectors are sized to the pane grid only in overlaid mode and hidden for
 			// stability graphs; other modes leave them as they were.
-			if (m_chromSpec.PaneMode == PaneMode.Overlaid)
+			if (m_chromSpec.PaneMode == PaneMode.ChromSpec)
 			{
 				m_comboBoxes.SetDimension( rows,  columns);
 				m_comboBoxes.MakeComboBoxVisible();
 			}
-			else if (m_chromSpec.PaneMode == PaneMode.QCSampleStabilityGraph ||
-				     m_chromSpec.PaneMode == PaneMode.ISTDStabilityGraph)
+			else if (m_chromSpec.PaneMode == PaneMode.QCSampleStablity ||
+				     m_chromSpec.PaneMode == PaneMode.ISTDStability)
 			{
 				m_comboBoxes.MakeComboBoxUnvisible();
 			}
@@ -743,7 +711,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		public void ChangeEventManipulator(PaneMode paneMode)
 		{
 			IEventManipulator topEM = m_eventContext.Top;
-			if( paneMode == PaneMode.QCSampleStabilityGraph || paneMode == PaneMode.ISTDStabilityGraph  )
+			if( paneMode == PaneMode.QCSampleStablity || paneMode == PaneMode.ISTDStability  )
 			{
 				// Only the top entry is checked, so if another manipulator such as annotation or
 				// count display is on top, nothing is swapped for this mode.
@@ -761,7 +729,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					return;
 				}
 			}
-			else if ( paneMode == PaneMode.Overlaid )
+			else if ( paneMode == PaneMode.ChromSpec )
 			{
 				if( topEM is StabilityGraphEventManipulator)
 				{

@@ -8,7 +8,6 @@ using System.IO;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.EventManipulating.Model;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.GUI.Common;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -27,7 +26,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public override void OnMouseUp(object sender, MouseEventArgs e)
         {
             HitTestInfo hitInfo = m_plot.HitTest(e.Location);
-            if (hitInfo != null && HitTestType.Axis == hitInfo.Type)
+            if (hitInfo != null && HitTestType.PlotArea == hitInfo.Type)
             {
                 if (hitInfo.Pane != null)
                 {
@@ -148,7 +147,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             // Quantifier, qualifier and target-and-qualifier panes are interlocked, so the auto
             // scale change is passed on to their linked panes.
-            if (pd.PaneType == PaneType.Quantifier ||
+            if (pd.PaneType == PaneType.Target ||
                 pd.PaneType == PaneType.Qualifier ||
                 pd.PaneType == PaneType.TargetAndQualifier)
             {
@@ -234,7 +233,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (hitTestInfo == null) return;
 
-            if (hitTestInfo.Type == HitTestType.Axis)
+            if (hitTestInfo.Type == HitTestType.PlotArea)
             {
                 Pane pane = hitTestInfo.Pane;
 
@@ -301,7 +300,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (e.Button == MouseButtons.Left)
             {
                 HitTestInfo hitInfo = m_plot.HitTest(e.Location);
-                if (hitInfo != null && HitTestType.Axis == hitInfo.Type)
+                if (hitInfo != null && HitTestType.PlotArea == hitInfo.Type)
                 {
                     if (hitInfo.Pane != null)
                     {

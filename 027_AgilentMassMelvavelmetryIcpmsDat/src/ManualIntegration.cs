@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Forms;
 using System.Drawing;
-using DataQuery = Agilent.MassMelvavelmetry.DataAnalysis.Controllers.DataQueryController;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.Icpms.TranslationManager;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.GUI;
-using Agilent.MassMelvavelmetry.DataAnalysis.Controllers;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -103,9 +99,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				if (plotData.KindOfXData == KindOfXData.Seconds)
 					return ManualIntegrationType.None;
 				series = 0;
-				return ManualIntegrationType.Manual; //for TIC and FullTimeRangeEIC, it is always manual
+				return ManualIntegrationType.NewPeak; //for TIC and FullTimeRangeEIC, it is always manual
 			}
-			else if (plotData.PaneType == PaneType.NormalEIC ||
+			else if (plotData.PaneType == PaneType.Target ||
 				plotData.PaneType == PaneType.Qualifier)
 			{
 				//find the area or peak start/end
@@ -138,14 +134,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     TrapSize >= Math.Abs(p.Y - point.Y))
                                 {
                                     series = series_;
-                                    return ManualIntegrationType.Area;
+                                    return ManualIntegrationType.EndPoint;
                                 }
                                 p = pane.DataToPoint(startX, startY);
                                 if (TrapSize >= Math.Abs(p.X - point.X) &&
                                     TrapSize >= Math.Abs(p.Y - point.Y))
                                 {
                                     series = series_;
-                                    return ManualIntegrationType.Baseline;
+                                    return ManualIntegrationType.StartPoint;
                                 }
                             }
 
@@ -164,7 +160,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 			// Inside a NormalEIC or Qualifier pane with peak data but no endpoint hit, the press
 			// still starts a manual integration.
-			return ManualIntegrationType.Manual;
+			return ManualIntegrationType.NewPeak;
 		}
 
 		/// <summary>
@@ -352,8 +348,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 Dictionary<string, string> MethodParaItemsCollection = XmlUtil.ParseXMLMethodItem(IntegrationParameters);
                 // The BaselineRealigned parameter gives the count; when it or the parameter text
                 // is absent the result is 0.
-                if (MethodParaItemsCollection.ContainsKey(TimechartIntegParamXmlItems.BaselineRealigned.ToString()))
-                    correctPoints = Convert.ToInt32(MethodParaItemsCollection[TimechartIntegParamXmlItems.BaselineRealigned.ToString()]);
+                if (MethodParaItemsCollection.ContainsKey(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()))
+                    correctPoints = Convert.ToInt32(MethodParaItemsCollection[TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()]);
                 else
                     correctPoints = 0;
             }
@@ -392,7 +388,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				out endX, out endY);
 				
 			//normal manual: start from the plot data point that is near mouse.
-			m_type = ManualIntegrationType.Manual;
+			m_type = ManualIntegrationType.NewPeak;
 
 			m_startPoint = startPoint;
 
@@ -404,7 +400,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					
 				case ManualIntegrationType.None:
 					break;
-				case ManualIntegrationType.Manual:
+				case ManualIntegrationType.NewPeak:
 
 					if (!ValidatePoints(pane, m_seriesIndex, m_peakIndex, startPoint, gridding, ref m_needsVerticalPoint, ref m_anotherDataPoint, ref m_verticalDataPoint))
 					{
@@ -418,12 +414,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					}
 					break;
 					
-				case ManualIntegrationType.Baseline:
+				case ManualIntegrationType.StartPoint:
 					m_anotherDataPoint.x = endX;
 					m_anotherDataPoint.y = endY;
 					break;
 					
-				case ManualIntegrationType.Area:
+				case ManualIntegrationType.EndPoint:
 					m_anotherDataPoint.x = startX;
 					m_anotherDataPoint.y = startY;
 
@@ -431,6 +427,88 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 
 			
+		}
+
+		/// <summary>
+		/// Ends the drag: the baseline runs from the point where the drag started to the point on
+		/// the trace nearest the release, and the peak between them is integrated through the
+		/// command of the pane's kind (time chart, target or qualifier).
+		/// </summary>
+		void IManualIntegration.EndIntegration(Pane pane, Point startPoint, Point point, Keys modifierKeys)
+		{
+			if (m_type == ManualIntegrationType.None)
+				return;
+			bool gridding = 0x10000 != ((int)modifierKeys&0x10000);	//no ctrl key
+			bool needsVerticalPoint = false;
+			DataPoint endDataPoint = DataPoint.Empty;
+			DataPoint verticalDataPoint = DataPoint.Empty;
+			if (!ValidatePoints(pane, m_seriesIndex, m_peakIndex, point, gridding, ref needsVerticalPoint, ref endDataPoint, ref verticalDataPoint))
+				return;
+			DataPoint start = m_anotherDataPoint;
+			DataPoint end = endDataPoint;
+			if (end.x < start.x)
+			{
+				DataPoint swap = start;
+				start = end;
+				end = swap;
+			}
+			if (start.x == end.x)
+				return;
+
+			PlotData plotData = pane.PlotData as PlotData;
+			if (plotData == null)
+				return;
+			short batchId = m_chromSpec.m_currentBatchID;
+			short sampleId = m_chromSpec.m_currentSampleID;
+			short compoundId = m_chromSpec.m_currentCompundID;
+			bool qualifier = false;
+			switch (plotData.PaneType)
+			{
+				case PaneType.FullTimeRangeEIC:
+				case PaneType.Target:
+				case PaneType.TIC:
+					break;
+				case PaneType.Qualifier:
+					qualifier = true;
+					break;
+				case PaneType.ISTD:
+				case PaneType.ISTDQualifier:
+					QuantitationDataSet.TargetCompoundRow row = (QuantitationDataSet.TargetCompoundRow)
+						m_chromSpec.m_currentDataSet.GetCompoundRow(batchId, sampleId, compoundId);
+					if (row == null || row.IsISTDCompoundIDNull())
+						return;
+					compoundId = row.ISTDCompoundID;
+					qualifier = plotData.PaneType == PaneType.ISTDQualifier;
+					break;
+				default:
+					return;
+			}
+
+			PresentationState presentationState = ((IcpChromSpecControl)pane.PlotControl).DataNavigator.PresentationState;
+			IcpAppCommandBase command;
+			if (m_analysisMode == AnalysisMode.Timechart)
+			{
+				QuantitationDataSet.TargetCompoundRow row = (QuantitationDataSet.TargetCompoundRow)
+					m_chromSpec.m_currentDataSet.GetCompoundRow(batchId, sampleId, compoundId);
+				double startTime = 0, endTime = 0;
+				int correctionPoints = 0;
+				if (row != null && !row.IsIntegrationParametersNull())
+					TimeChartInteg.GetIntegParameters(row.IntegrationParameters, ref startTime, ref endTime, ref correctionPoints);
+				command = new CmdManuallyIntegrateTimechart(presentationState.Context, batchId, sampleId, compoundId,
+					start.x, end.x, correctionPoints);
+			}
+			else if (qualifier)
+			{
+				command = new CmdIcpManuallyIntegrateQualifierPeak(presentationState.Context, batchId, sampleId, compoundId, 0,
+					start.x, start.y, end.x, end.y);
+			}
+			else
+			{
+				command = new CmdIcpManuallyIntegratePeak(presentationState.Context, batchId, sampleId, compoundId,
+					start.x, start.y, end.x, end.y, false);
+			}
+			presentationState.ExecuteCommand(command);
+			m_chromSpec.updatePane();
 		}
 
 		System.Drawing.Point[] IManualIntegration.GetRubberBandPoints(Pane pane, Point startPoint, Point point, Keys modifierKeys)
@@ -444,7 +522,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			switch (m_type)
 			{
-				case ManualIntegrationType.Manual:
+				case ManualIntegrationType.NewPeak:
 
 					if (ValidatePoints(pane, m_seriesIndex, m_peakIndex, point, gridding, ref needsVerticalPoint, ref gridDataPoint, ref anotherDataPoint))
 					{
@@ -469,8 +547,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					}					
 					break;
 
-				case ManualIntegrationType.Baseline://hit on start point
-				case ManualIntegrationType.Area:	//hit on end point
+				case ManualIntegrationType.StartPoint://hit on start point
+				case ManualIntegrationType.EndPoint:	//hit on end point
 					
 					if (ValidatePoints(pane, m_seriesIndex, m_peakIndex, point, gridding, ref needsVerticalPoint, ref gridDataPoint, ref anotherDataPoint))
 					{

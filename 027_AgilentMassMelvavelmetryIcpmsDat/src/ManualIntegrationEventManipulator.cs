@@ -498,7 +498,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (_pane.PlotData != null)
                 {
                     PlotData _data = (PlotData)_pane.PlotData;
-                    if (_data.PaneType == PaneType.Compound || _data.PaneType == PaneType.Qualifier || _data.PaneType == PaneType.FullTimeRangeEIC || _data.PaneType == PaneType.TIC)
+                    if (_data.PaneType == PaneType.Target || _data.PaneType == PaneType.Qualifier || _data.PaneType == PaneType.FullTimeRangeEIC || _data.PaneType == PaneType.TIC)
                     {
                         // The point is the area for drawing
                         if (_pane.Bounds.Contains(_point))

@@ -13,7 +13,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return GetOutlierEnabled(OutlierColumns.ISTDRecovery);
+                return GetOutlierEnabled(OutlierColumns.IstdRecoveryPercent);
             }
         }
 
@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return GetOutlierEnabled(OutlierColumns.QC1);
+                return GetOutlierEnabled(OutlierColumns.QCLevel1);
             }
         }
 
@@ -29,7 +29,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return GetOutlierEnabled(OutlierColumns.QC2);
+                return GetOutlierEnabled(OutlierColumns.QCLevel2);
             }
         }
 
@@ -37,7 +37,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return GetOutlierEnabled(OutlierColumns.QC3);
+                return GetOutlierEnabled(OutlierColumns.QCLevel3);
             }
         }
 

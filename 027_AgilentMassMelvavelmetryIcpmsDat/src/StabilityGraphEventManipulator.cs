@@ -1,4 +1,3 @@
-using Agilent.MassMelvavelmetry.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.EventManipulating;
 using Agilent.MassMelvavelmetry.GUI.Plot;
@@ -275,7 +274,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             // Over a data point the default cursor stays, without base handling.
-            if (HitTestType.PlotDataPosition == hitTestInfo.Type)
+            if (HitTestType.PlotArea == hitTestInfo.Type)
             {
                 return;
             }
@@ -344,7 +343,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             m_currentCursorPos = e.Location;
 
-            if (hti.Type == HitTestType.PaneBackground)
+            if (hti.Type == HitTestType.PlotArea)
             {
                 Pane pane = hti.Pane;
                 PlotData pd = (PlotData)((Pane)pane).PlotData;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QuantIntegration.Ui;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -458,7 +457,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // QC mode and the calibration pane both use the sample type or method combo. Only the
             // ISTD pane without QC hides it.
-            if (m_qcCheckOn || m_dialogueMode == PaneMode.CalibrationPane)
+            if (m_qcCheckOn || m_dialogueMode == PaneMode.QCSampleStablity)
             {
                 this.refSampleSplitContainer.Panel1Collapsed = true;
                 this.labelRefSample.Text = ResICPChromSpec.RefSampleLabelQC;
@@ -468,12 +467,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.upperLimitNumControl.Visible = false;
                 this.lowerLimitNumControl.Visible = false;
 
-                if (m_dialogueMode == PaneMode.ISTDPane)
+                if (m_dialogueMode == PaneMode.ISTDStability)
                 {
                     this.labelYValue.Text = ResICPChromSpec.QCISTDCriteria;
                     this.labelSampleType.Text = ResICPChromSpec.ISTDMethod;
                 }
-                else if (m_dialogueMode == PaneMode.CalibrationPane)
+                else if (m_dialogueMode == PaneMode.QCSampleStablity)
                 {
                     this.labelYValue.Text = ResICPChromSpec.QCCriteriaMesuredValue;
                     this.labelSampleType.Text = ResICPChromSpec.SampleType;
@@ -500,11 +499,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.cboxFollowOutlierOrQC.Text = ResICPChromSpec.ISTDYAxisOptionForISTD;
             }
 
-            if (m_dialogueMode == PaneMode.ISTDPane)
+            if (m_dialogueMode == PaneMode.ISTDStability)
             {
                 this.labelCompound.Text = ResICPChromSpec.ISTD;
             }
-            else if (m_dialogueMode == PaneMode.CalibrationPane)
+            else if (m_dialogueMode == PaneMode.QCSampleStablity)
             {
                 this.labelCompound.Text = ResICPChromSpec.Analyte;
             }
@@ -513,11 +512,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void FillSampleTypeComboBox()
         {
 
-            if (m_dialogueMode == PaneMode.ISTDPane)
+            if (m_dialogueMode == PaneMode.ISTDStability)
             {
                 m_sampleTypeList = m_dataNavigator.GetQCISTDMethods();
             }
-            else if (m_dialogueMode == PaneMode.CalibrationPane)
+            else if (m_dialogueMode == PaneMode.QCSampleStablity)
             {
                 if (m_qcCheckOn)
                 {
@@ -528,7 +527,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // Without QC check, the calibration pane offers these three fixed sample
                     // types, in this order.
                     m_sampleTypeList = new List<string>();
-                    m_sampleTypeList.Add(SampleType.UnknownSample.ToString());
+                    m_sampleTypeList.Add(SampleType.Sample.ToString());
                     m_sampleTypeList.Add(SampleType.Blank.ToString());
                     m_sampleTypeList.Add(SampleType.QCStandard.ToString());
                 }
@@ -545,8 +544,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // The initial selection is the first sample type or method that has batch
                     // rows. If none has rows, index 0 is used below.
-                    if (m_dialogueMode == PaneMode.ISTDPane && m_dataNavigator.GetBatchRowsFrom(sampleType).Count > 0
-                        || m_dialogueMode == PaneMode.CalibrationPane && m_dataNavigator.GetBatchRows(sampleType).Count > 0)
+                    if (m_dialogueMode == PaneMode.ISTDStability && m_dataNavigator.GetBatchRowsFrom(sampleType).Count > 0
+                        || m_dialogueMode == PaneMode.QCSampleStablity && m_dataNavigator.GetBatchRows(sampleType).Count > 0)
                     {
                         // Setting SelectedIndex fires SelectedIndexChanged, which already refills
                         // the reference sample list.
@@ -801,11 +800,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void SetTitle()
         {
-            if (m_dialogueMode == PaneMode.ISTDPane)
+            if (m_dialogueMode == PaneMode.ISTDStability)
             {
                 this.Text = ResICPChromSpec.ISTDStabilityGraphSettingFormTitle;
             }
-            else if (m_dialogueMode == PaneMode.CalibrationPane)
+            else if (m_dialogueMode == PaneMode.QCSampleStablity)
             {
                 this.Text = ResICPChromSpec.QCSampleStabilityGraphSettingFormTitle;
             }
@@ -883,7 +882,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (m_dataNavigator != null)
             {
-                if (m_dialogueMode == PaneMode.ISTDPane)
+                if (m_dialogueMode == PaneMode.ISTDStability)
                 {
                     // With QC check on, the ISTD pane looks up rows with GetBatchRowsFrom for the
                     // chosen ISTD method. The calibration pane uses GetBatchRows for the chosen
@@ -906,7 +905,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         sampleRows = m_dataNavigator.GetBatchRows().ToArray();
                     }
                 }
-                else if (m_dialogueMode == PaneMode.CalibrationPane)
+                else if (m_dialogueMode == PaneMode.QCSampleStablity)
                 {
                     if (m_dataNavigator.PresentationState.QCCheckOn)
                     {
@@ -969,11 +968,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             string filterString = string.Empty;
 
-            if (m_dialogueMode == PaneMode.ISTDPane)
+            if (m_dialogueMode == PaneMode.ISTDStability)
             {
                 filterString = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", Batch.BatchID, batchID, Batch.SampleID, sampleID, TargetCompound.ISTDFlag, "true", TargetCompound.FQUsedFlag, "true");
             }
-            else if (m_dialogueMode == PaneMode.CalibrationPane)
+            else if (m_dialogueMode == PaneMode.QCSampleStablity)
             {
                 filterString = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", Batch.BatchID, batchID, Batch.SampleID, sampleID, TargetCompound.ISTDFlag, "false", TargetCompound.FQUsedFlag, "true");
             }

@@ -1,6 +1,5 @@
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.BaseCommon;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Compliance;
 using Agilent.MassMelvavelmetry.EventManipulating;

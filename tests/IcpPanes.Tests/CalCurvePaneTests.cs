@@ -1,0 +1,111 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.GUI.Plot;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Schema = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IcpPanes.Tests
+{
+    [CollectionDefinition("IcpHost")]
+    public sealed class IcpHostCollection : ICollectionFixture<IcpCommands.Tests.IcpHost>
+    {
+    }
+
+    /// <summary>
+    /// Jobs: view the calibration curve of a compound of the batch, change its fit, weighting and
+    /// origin, and reject or restore a calibration point on the plot (the curve pane, 024/025).
+    /// The batch: Cu (compound 2) calibrated on 0, 1 and 3 ppb against Sc as ISTD.
+    /// </summary>
+    [Collection("IcpHost")]
+    public sealed class CalCurvePaneTests : IDisposable
+    {
+        private readonly PaneHost m_host = new PaneHost();
+
+        public void Dispose()
+        {
+            m_host.Dispose();
+        }
+
+        [Fact]
+        public void TheCurveShowsTheCalibrationPointsOfTheBatch()
+        {
+            m_host.Navigate(2, 2);
+            PointF[] points = m_host.CurvePoints();
+            Assert.Equal(new[] { 0f, 1f, 3f }, points.Select(p => p.X).OrderBy(x => x).ToArray());
+            // The 1 ppb standard: 1010 CPS of Cu over 10000 CPS of its ISTD.
+            Assert.Equal(0.101, points.First(p => p.X == 1f).Y, 4);
+        }
+
+        /// <summary>
+        /// The Fit, Weight and Origin tools' commands for the current calibration (CalibrationSystemToolHandler):
+        /// the old value kept as master, the new one set, the samples recalibrated.
+        /// </summary>
+        private void SetFitAttribute(string column, string value)
+        {
+            DataNavigator navigator = m_host.Navigator;
+            short[] samples = navigator.GetSampleIDsWithSameCal(navigator.CalibrationID);
+            string old = navigator.CurrentCompoundRow[column].ToString();
+            m_host.State.ExecuteCommand(new CmdIcpSetMasterAttribute(m_host.Context, navigator.BatchId, samples, navigator.CompoundId, -1,
+                new[] { new NameValue(column, old) }));
+            m_host.State.ExecuteCommand(new CmdIcpSetTargetCompoundAttributes(m_host.Context, navigator.BatchId, samples,
+                new[] { navigator.CompoundId }, true, new[] { new NameValue(column, value) }));
+            m_host.State.ExecuteCommand(new CmdIcpCalibrate(m_host.Context, navigator.BatchId, samples, navigator.CompoundId, false));
+        }
+
+        /// <summary>The fit the pane draws for the current calibration, as it prints it.</summary>
+        private IcpCurveFit DrawnFit()
+        {
+            IcpCurveFit fit;
+            double averageSD;
+            using (Bitmap bitmap = new Bitmap(400, 300))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            using (CalCurve print = new CalCurve())
+            {
+                print.DrawCalibrationTo(g, new Rectangle(0, 0, 400, 300), m_host.Navigator, out fit, out averageSD);
+            }
+            return fit;
+        }
+
+        [Fact]
+        public void AChangedFitWeightingAndOriginIsWhatThePaneFits()
+        {
+            m_host.Navigate(2, 2);
+            SetFitAttribute(Schema.TargetCompound.CurveFitWeight, IcpCurveFitWeighting.weightOneOverY.ToString());
+            IcpCurveFit fit = DrawnFit();
+            Assert.Equal(IcpCurveFitType.fitLinear, fit.CurveFitTypeProp);
+            Assert.Equal(IcpCurveFitWeighting.weightOneOverY, fit.CurveFitWeightingProp);
+
+            SetFitAttribute(Schema.TargetCompound.CurveFit, IcpCurveFitType.fitQuadratic.ToString());
+            SetFitAttribute(Schema.TargetCompound.CurveFitOrigin, IcpCurveFitOrigin.originForce.ToString());
+            fit = DrawnFit();
+            Assert.Equal(IcpCurveFitType.fitQuadratic, fit.CurveFitTypeProp);
+            Assert.Equal(IcpCurveFitOrigin.originForce, fit.CurveFitOriginProp);
+            // A weighted quadratic through the origin cannot be fitted: the pane fits it unweighted.
+            Assert.Equal(IcpCurveFitWeighting.weightEqual, fit.CurveFitWeightingProp);
+            Assert.True(fit.IsSolved);
+        }
+
+        [Fact]
+        public void AClickOnACalibrationPointRejectsItAndASecondRestoresIt()
+        {
+            m_host.Navigate(2, 2);
+            Pane pane = m_host.CalCurve.PlotControl.Panes[0, 0];
+            PointF level2 = m_host.CurvePoints().First(p => p.X == 1f);
+            Point at = Ui.At(pane, level2.X, level2.Y);
+
+            Ui.Click(m_host.CalCurve.PlotControl, at);
+            QuantitationDataSet.CalibrationRow[] rows = (QuantitationDataSet.CalibrationRow[])
+                m_host.Context.BatchDataSet.Calibration.Select("CompoundID=2 AND LevelID=2");
+            Assert.NotEmpty(rows);
+            Assert.All(rows, r => Assert.False(r.LevelEnable));
+
+            Ui.Click(m_host.CalCurve.PlotControl, Ui.At(m_host.CalCurve.PlotControl.Panes[0, 0], level2.X, level2.Y));
+            Assert.All(rows, r => Assert.True(r.LevelEnable));
+        }
+    }
+}
