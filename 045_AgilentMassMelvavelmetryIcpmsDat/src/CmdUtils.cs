@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
 	internal class CmdUtils
 	{

@@ -4,7 +4,7 @@ using Infragistics.Win.UltraWinGrid;
 using System.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl {
   /// <summary>
   /// used to filter sample display by sample tupe.
   /// </summary>

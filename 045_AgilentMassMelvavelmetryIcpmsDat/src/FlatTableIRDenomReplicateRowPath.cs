@@ -6,7 +6,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
    //--------------------------------------------------------------------------------
    // FlatTableIRDenomReplicateRowPath

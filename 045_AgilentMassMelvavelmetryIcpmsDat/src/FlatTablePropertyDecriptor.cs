@@ -9,7 +9,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Properties = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl {
   /// <summary>
   /// Property descriptor for flat group access.
   /// </summary>

@@ -13,7 +13,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
     /// <summary>
     /// Flat view of the batch table for isotope-ratio results: one grid row per sample, with the

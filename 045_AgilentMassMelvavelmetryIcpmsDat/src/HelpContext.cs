@@ -1,4 +1,4 @@
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
     /// <summary>
     /// Help topics of the isotope ratio auto review dialog.

@@ -4,11 +4,8 @@ using System.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
-using Agilent.MassMelvavelmetry.DataAnalysis.Configuration;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Application;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
 	/// <summary>
 	/// Timer-driven walk over samples or compounds in the grid, one step per tick, closing itself

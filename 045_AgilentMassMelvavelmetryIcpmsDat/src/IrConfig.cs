@@ -9,7 +9,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
     class IrConfig:GridConfigBase
     {
@@ -598,7 +598,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         column.PropertyDescriptor as FlatTablePropertyDescriptor;
                     // Groups without a flat-table descriptor, and level-type groups, are never
                     // shaded.
-                    if (propDesTemp == null || PropertyCategory.Level == propDesTemp.RowPathType)
+                    if (propDesTemp == null || RowPathType.Sample == propDesTemp.RowPathType)
                     {
                         continue;
                     }

@@ -9,6 +9,7 @@ using System.Xml;
 using System.Diagnostics;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Shared;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -17,7 +18,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
 using ToolTip = Infragistics.Win.ToolTip;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
   /// <summary>
   /// This is the IR worktable grid. All data edits go through navigator commands rather than direct
@@ -238,7 +239,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
       // Only the sample-by-compound tab moves to the first sample. An empty batch, or one already
       // on its first sample, causes no navigation.
-      if (m_tabKey != WorktableTabKey.SampleByCompoundTable)
+      if (m_tabKey != WorktableTabKey.IsotopeRatio)
       {
         return;
       }
@@ -388,7 +389,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     #region Constructor Destructor
 
     public IrGridControl()
-      : base(WorktableTabKey.SampleByCompoundTable)
+      : base(WorktableTabKey.IsotopeRatio)
     {
       InitializeComponent();
 
@@ -2172,7 +2173,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnRowCellActivate", CatEnter);
       try
       {
-        if (m_tabKey != WorktableTabKey.SampleByCompoundTable)
+        if (m_tabKey != WorktableTabKey.IsotopeRatio)
         {
           return;
         }
@@ -2725,7 +2726,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       // is updated on every event, so a repeated event for the same tab is a no-op.
       if (m_tabKey != e.WorktableTabKey)
       {
-        if (e.WorktableTabKey == WorktableTabKey.SampleByCompoundTable)
+        if (e.WorktableTabKey == WorktableTabKey.IsotopeRatio)
         {
           this.FindCompoundKey();
 
@@ -2734,7 +2735,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           // branch would only do the same work again.
           if (m_sortType == CompoundKeySortType.Custom)
           {
-            m_dataNavigator.CompoundKeySortType = CompoundKeySortType.Alphabetic;
+            m_dataNavigator.CompoundKeySortType = CompoundKeySortType.Analyte;
           }
           else if (!m_singleCompoundView && m_tableViewMode == IrTableViewMode.SampleByCompoundTable)
           {

@@ -6,11 +6,12 @@ using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl {
   /// <summary>
   /// Draw filter that recolors grid cells and headers to mark the navigator's selected sample,
   /// selected compound, their crossing, and duplicated values.

@@ -5,11 +5,10 @@ using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 {
 	#region IrFlatTableRowPath base
 	/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl {
 
     /// <summary>
     /// Trace levels come from the "IcpIRGridControl" switch.

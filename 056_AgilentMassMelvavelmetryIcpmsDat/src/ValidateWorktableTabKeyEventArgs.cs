@@ -25,8 +25,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             EnabledAnalysisMethodsXmlItems xmlItem;
-            // Only these four tabs have flags; every other tab name is reported invisible.
-            if (WorktableTabKey.CalibrationCurves.ToString() == tabKey)
+            // Only these seven tabs have flags; every other tab name is reported invisible. The
+            // worktable's tabs (059) follow the batch's analysis methods.
+            if (nameof(WorktableTabKey.FullQuant) == tabKey)
+            {
+                xmlItem = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
+            }
+            else if (nameof(WorktableTabKey.SemiQuant) == tabKey)
+            {
+                xmlItem = EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis;
+            }
+            else if (nameof(WorktableTabKey.IsotopeRatio) == tabKey)
+            {
+                xmlItem = EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis;
+            }
+            else if (WorktableTabKey.CalibrationCurves.ToString() == tabKey)
             {
                 xmlItem = EnabledAnalysisMethodsXmlItems.isEnabledCalibrationCurves;
             }

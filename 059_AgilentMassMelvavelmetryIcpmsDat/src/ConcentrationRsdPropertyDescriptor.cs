@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

@@ -8,11 +8,10 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Icpquantpresentation;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     public class EditUserColumnSettingsDialog : Form {

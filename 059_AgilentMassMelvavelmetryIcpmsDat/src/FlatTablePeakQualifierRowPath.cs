@@ -2,9 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 
-using Agilent.MassMelvavelmetry.Icpms.UIUtils;
-using Agilent.MassMelvavelmetry.DataAnalysis.IcpmsQuant;
-using Agilent.MassMelvavelmetry.DataAnalysis.QuantDataFramework;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

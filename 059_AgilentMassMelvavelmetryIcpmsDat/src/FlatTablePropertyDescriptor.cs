@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinGrid;
 using Icpms = Agilent.MassMelvavelmetry.Icpms;
 using QuantSchema = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SchemaConsts;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -9,23 +9,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.Data;
-using Agilent.MassMelvavelmetry.FX.Business;
-using Agilent.MassMelvavelmetry.FX.Common.Xml;
-using Agilent.MassMelvavelmetry.FX.Data.Configuration;
-using Agilent.MassMelvavelmetry.Icpms.Help;
-using Agilent.MassMelvavelmetry.Icpms.Plugin;
-using Agilent.MassMelvavelmetry.Icpms.SampleQueueWrapper;
-using Agilent.MassMelvavelmetry.Icpms.UserInterface;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.Filtering;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.Processing;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.Sorting;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.Comparers;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.UserPrivilege;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.Graphing;
-using Agilent.MassMelvavelmetry.Icpms.Utilities.ExceptionHandling;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Calculator;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Infragistics.UltraChart.Core;
 using Infragistics.UltraChart.Core.Layers;
@@ -271,14 +255,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Outlier colouring only applies while the normalized ISTD category is enabled;
             // otherwise the default colours are restored below.
-            if (e.GetCategoryEnabled(OutlierColumns.NormalizedIstdConc.ToString()))
+            if (e.GetCategoryEnabled(OutlierColumns.IstdRecoveryPercent.ToString()))
             {
                 QuantitationDataSet.TargetCompoundRow row = m_dataNavigator.CurrentCompoundRow;
                 Color backColor = Color.Empty;
                 Color foreColor = Color.Empty;
                 IcpOutlierDetector detector = IcpOutlierDetector.GetInstance((QuantitationDataSet)m_dataNavigator.PresentationState.Context.QuantitationDataSet);
                 Dictionary<OutlierColumns, IOutlier> dictionary = detector.GetDefinedOutliers();
-                string column = dictionary[OutlierColumns.NormalizedIstdConc].OutlierColumn;
+                string column = dictionary[OutlierColumns.IstdRecoveryPercent].OutlierColumn;
                 // The outlier column is given as "Table.Column"; only the part after the first dot
                 // is used to read the row.
                 string[] columns = column.Split('.');

@@ -6,12 +6,11 @@ using System.Text;
 using System.ComponentModel;
 
 using Infragistics.Win.UltraWinGrid;
+using DataView = System.Data.DataView;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Quantitative.Methods;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.Presentation;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

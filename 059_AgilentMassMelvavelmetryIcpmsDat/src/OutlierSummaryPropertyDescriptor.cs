@@ -3,9 +3,6 @@ using System.Data;
 using System.Text;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using iCore = Agilent.MassMelvavelmetry.iCore;
-using Agilent.MassMelvavelmetry.Icpms.QualitativeAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

@@ -3,8 +3,6 @@ using System.Data;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Icpms = Agilent.MassMelvavelmetry.Icpms;
-using iCore = Agilent.MassMelvavelmetry.iCore;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

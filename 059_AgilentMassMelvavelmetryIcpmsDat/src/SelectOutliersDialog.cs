@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter;
 using Infragistics.Win.UltraWinGrid;
-using Agilent.MassMelvavelmetry.Icpms.Common;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

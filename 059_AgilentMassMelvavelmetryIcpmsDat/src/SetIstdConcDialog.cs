@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

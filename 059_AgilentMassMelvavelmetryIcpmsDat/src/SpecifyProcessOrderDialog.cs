@@ -10,7 +10,6 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Quantitative = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 
-using iCore = Agilent.MassMelvavelmetry.iCore;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.CoreUI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
     /// <summary>

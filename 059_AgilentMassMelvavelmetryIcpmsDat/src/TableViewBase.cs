@@ -3,10 +3,7 @@ using System.Data;
 using System.ComponentModel;
 using System.Diagnostics;
 
-using Agilent.MassMelvavelmetry.DataAnalysis.QuantDataFramework;
-using Agilent.MassMelvavelmetry.DataAnalysis.IcpmsQuant;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.UIUtils;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 
 using Infragistics.Win.UltraWinGrid;

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using System.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Curve;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

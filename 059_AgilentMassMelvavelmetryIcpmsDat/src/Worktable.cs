@@ -9,13 +9,9 @@ using System.Text;
 
 using Agilent.MassMelvavelmetry.GUI;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Quantitation.Logic;
-using Agilent.MassMelvavelmetry.Quantitation;
-using Agilent.MassMelvavelmetry.UI.Framework;
-using Agilent.MassMelvavelmetry.Framework.Core;
-using Agilent.MassMelvavelmetry.Logic;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Concentration;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl;
 
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;

@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter;

@@ -70,16 +70,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <para>
         /// '控制表格'的各tab页共用这个表格控件
         /// <para>
-        /// 若此表格控件不是'控制表格'的控件, 设为 WorktableTabKey.None
+        /// 若此表格控件不是'控制表格'的控件, 设为 WorktableTabKey.FullQuant
         /// </para>
         /// <para>
         /// Worktable
         /// </para>
         /// </para>
         /// </summary>
-        private WorktableTabKey m_tabKey = WorktableTabKey.None;
+        private WorktableTabKey m_tabKey = WorktableTabKey.FullQuant;
 
-        private CompoundKeySortType m_sortType = CompoundKeySortType.SortByCompoundName;
+        private CompoundKeySortType m_sortType = CompoundKeySortType.Analyte;
 
         private Boolean m_resumeActiveRoMethodEditing;
         #endregion fileds
@@ -479,7 +479,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Another worktable tab owns the shared control, so the main worktable's default row
             // is not moved.
-            if (m_tabKey != WorktableTabKey.None)
+            if (m_tabKey != WorktableTabKey.FullQuant)
                 return;
 
             QuantDataSet.BatchRow batchRow = base._MoveToDefaultSampleRow();
@@ -714,13 +714,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         #endregion properties
 
         internal WorktableGridControl() :
-            base(WorktableTabKey.None)
+            base(WorktableTabKey.FullQuant)
         {
             InitializeComponent();
 
             this.DisplayLayout.Override.TipStyleCell = TipStyle.Hide;
 
-            m_tabKey = WorktableTabKey.None;
+            m_tabKey = WorktableTabKey.FullQuant;
 
             m_flagFilterManager = new FlagFilterManager();
             m_qcMessageManager = new QCMessageManager(this);
@@ -3112,16 +3112,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // This runs only on a switch from another tab back to the main worktable. The tab key
             // is recorded afterwards, so the comparison uses the previous tab.
-            if (m_tabKey != e.WorktableTabKey && e.WorktableTabKey == WorktableTabKey.None)
+            if (m_tabKey != e.WorktableTabKey && e.WorktableTabKey == WorktableTabKey.FullQuant)
             {
                 // 切换回 Worktable 页时，如 active analyte 不在显示范围中，则默认选为第一个
                 FindCompoundKey();
 
                 // A custom compound order is reset to name order when coming back, which raises
                 // its own sort-type change.
-                if (m_sortType == CompoundKeySortType.CustomSorted)
+                if (m_sortType == CompoundKeySortType.Custom)
                 {
-                    m_dataNavigator.CompoundKeySortType = CompoundKeySortType.SortByCompoundName;
+                    m_dataNavigator.CompoundKeySortType = CompoundKeySortType.Analyte;
                 }
                 else if (!m_singleCompoundView && m_tableViewMode == Icpms.DataAnalysis.TableViewMode.Flat)
                 {
@@ -3486,7 +3486,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The handler does nothing while another worktable tab is shown, because those
                 // tabs share this control.
-                if (m_tabKey != WorktableTabKey.None)
+                if (m_tabKey != WorktableTabKey.FullQuant)
                     return;
 
                 UltraGridRow row = ActiveRow;
@@ -3517,7 +3517,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // In the nested view with custom compound order, the order is
                             // recomputed for the newly current sample.
                             if (TableViewMode == Icpms.DataAnalysis.TableViewMode.Nested &&
-                                m_dataNavigator.CompoundKeySortType == CompoundKeySortType.CustomSorted)
+                                m_dataNavigator.CompoundKeySortType == CompoundKeySortType.Custom)
                             {
                                 m_dataNavigator.CompoundCustomSort(
                                     this.GetCustomSortedCompoundKeys(m_dataNavigator.CurrentBatchRow));
@@ -3611,7 +3611,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             m_dataNavigator.CompoundKey = new CompoundKey(trow);
 
                             if (TableViewMode == Icpms.DataAnalysis.TableViewMode.Nested &&
-                                m_dataNavigator.CompoundKeySortType == CompoundKeySortType.CustomSorted)
+                                m_dataNavigator.CompoundKeySortType == CompoundKeySortType.Custom)
                             {
                                 m_dataNavigator.CompoundCustomSort(
                                     this.GetCustomSortedCompoundKeys(m_dataNavigator.CurrentBatchRow));

@@ -7,7 +7,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using System.Diagnostics.CodeAnalysis;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// The class FlatTablePropertyDescriptor is derived from WorktablePropertyDescriptor.

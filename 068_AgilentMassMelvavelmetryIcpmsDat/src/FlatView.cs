@@ -8,7 +8,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using System.Diagnostics;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
 
     /// <summary>

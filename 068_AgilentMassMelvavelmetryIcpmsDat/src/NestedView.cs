@@ -8,15 +8,13 @@ using System.Data;
 using System.Diagnostics;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using DataView = System.Data.DataView;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Presentation;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.Presentation;
-using Agilent.MassMelvavelmetry.Resources;
 using System.Diagnostics.CodeAnalysis;
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
 	/// <summary>
 	/// The class NestedView.

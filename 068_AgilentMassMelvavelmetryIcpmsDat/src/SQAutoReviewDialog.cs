@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// Auto review dialog.

@@ -1,11 +1,10 @@
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Drawing;
     using System.Xml.Serialization;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ContextHelper;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
     using Infragistics.Win.UltraWinGrid;
@@ -133,7 +132,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// Set visible columns of each band as default
         /// </summary>
         internal void ReadVisibleColumns(bool readConfig) {
-            BatchAnalysisMode batchAnalysisMode = m_grid.DataNavigator.GetBatchAnalysisMode;
+            string batchAnalysisMode = m_grid.DataNavigator.GetBatchAnalysisMode;
             bool table = SQTableViewMode.Table == m_grid.TableViewMode;
             bool single = m_grid.SingleCompoundView;
             bool isNormalResultView = SQDisplayMode.Normal == m_grid.DisplayMode;

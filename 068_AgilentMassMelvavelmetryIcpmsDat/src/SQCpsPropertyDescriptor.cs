@@ -5,7 +5,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// Read-only computed column that shows SQCPS, replacing it with the over-range caption for

@@ -2,12 +2,11 @@ using System;
 using System.Text;
 using System.Data;
 using System.Diagnostics;
-using Agilent.MassMelvavelmetry.Icpms.Command;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// A row path within the view.

@@ -1,4 +1,4 @@
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     using System;
     using System.Collections.Generic;
@@ -53,7 +53,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary> auto review dialog</summary>
         private SQAutoReviewDialog m_autoReviewDlg = null;
         private WorktableTabKey m_tabKey;
-        private CompoundKeySortType m_sortType = CompoundKeySortType.GridOrder;
+        private CompoundKeySortType m_sortType = CompoundKeySortType.Analyte;
         private bool m_resumeActiveRoMethodEditing = false;
         #endregion
 
@@ -434,7 +434,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Only the Worktable tab moves to the first sample. An empty batch, or one already on
             // its first row, is left as it is.
-            if (this.m_tabKey != WorktableTabKey.Worktable)
+            if (this.m_tabKey != WorktableTabKey.SemiQuant)
             {
                 return;
             }
@@ -650,7 +650,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         #region constructor & destructor
 
         public SQGridControl()
-            : base(WorktableTabKey.Worktable)
+            : base(WorktableTabKey.SemiQuant)
         {
             InitializeComponent();
             
@@ -2497,7 +2497,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     string typeKey = newValue.ToString();
                     // The typed text is normalised to the restricted enum key form when possible,
                     // so the stored value and the category check use the same spelling.
-                    if (EnumUtils.ConvertToRestrictEnumKey(ref typeKey, typeof(SampleType)))
+                    if (Agilent.MassMelvavelmetry.Icpms.EnumUtils.ConvertToRestrictEnumKey(ref typeKey, typeof(SampleType)))
                     {
                         newValue = typeKey;
                     }
@@ -2636,7 +2636,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 // Navigation follows the grid only on the Worktable tab.
-                if (this.m_tabKey != WorktableTabKey.Worktable)
+                if (this.m_tabKey != WorktableTabKey.SemiQuant)
                 {
                     return;
                 }
@@ -2668,11 +2668,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             if (this.m_dataNavigator.SampleId != sampleId)
                             {
                                 this.m_dataNavigator.NavigateSample(sampleId);
-                                if (this.TableViewMode == Agilent.MassMelvavelmetry.Icpms.SQTableViewMode.Nested)
+                                if (this.TableViewMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQTableViewMode.Nested)
                                 {
                                     // In the nested view with custom compound sort, the compound
                                     // order is rebuilt for the newly selected sample.
-                                    if (this.m_dataNavigator.CompoundKeySortType == CompoundKeySortType.CustomSort)
+                                    if (this.m_dataNavigator.CompoundKeySortType == CompoundKeySortType.Custom)
                                     {
                                         m_dataNavigator.CompoundCustomSort(
                                             this.GetCustomSortedCompoundKeys(m_dataNavigator.CurrentBatchRow));
@@ -2773,9 +2773,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             if (!key.Equals(this.m_dataNavigator.CompoundKey))
                             {
                                 m_dataNavigator.CompoundKey = new CompoundKey(dataRow);
-                                if (this.TableViewMode == Agilent.MassMelvavelmetry.Icpms.SQTableViewMode.Nested)
+                                if (this.TableViewMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQTableViewMode.Nested)
                                 {
-                                    if (this.m_dataNavigator.CompoundKeySortType == CompoundKeySortType.CustomSort)
+                                    if (this.m_dataNavigator.CompoundKeySortType == CompoundKeySortType.Custom)
                                     {
                                         m_dataNavigator.CompoundCustomSort(
                                             this.GetCustomSortedCompoundKeys(m_dataNavigator.CurrentBatchRow));
@@ -3344,13 +3344,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnWorktableTabChange", CatEnter);
 			// Work is done only on entry to the Worktable tab from another tab.
 			if (this.m_tabKey != e.WorktableTabKey 
-                && e.WorktableTabKey == WorktableTabKey.Worktable )
+                && e.WorktableTabKey == WorktableTabKey.SemiQuant )
 			{
 				FindCompoundKey();
-                if (this.m_sortType == CompoundKeySortType.CustomSort)
+                if (this.m_sortType == CompoundKeySortType.Custom)
                 {
                     // Custom sort is reset to grid order on return to this tab.
-                    this.m_dataNavigator.CompoundKeySortType = CompoundKeySortType.GridOrder; //SwitchからこないようにGridOrderに変更
+                    this.m_dataNavigator.CompoundKeySortType = CompoundKeySortType.Analyte; //SwitchからこないようにGridOrderに変更
                 }
                 else if( (!this.m_singleCompoundView)  && this.m_tableViewMode == SQTableViewMode.Flat )
                 {

@@ -4,7 +4,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQFlagAndFilter;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl {
   /// <summary>
   /// Filter used to repaint grid's cell.
   /// </summary>

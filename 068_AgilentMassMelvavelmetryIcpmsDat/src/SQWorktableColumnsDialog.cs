@@ -7,8 +7,9 @@ using System.Globalization;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// Column chooser for the SQ grid. It limits the bands offered in the combo box according to
@@ -151,7 +152,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // The base ColumnsDialog resources are used so the localized title text matches the
             // shared dialog.
             System.ComponentModel.ComponentResourceManager resources = 
-                new System.ComponentModel.ComponentResourceManager(typeof(Agilent.MassMelvavelmetry.Icpms.ColumnsDialog));
+                new System.ComponentModel.ComponentResourceManager(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ColumnsDialog));
             string title = resources.GetString("$this.Text", CultureInfo.CurrentUICulture);
 
             // Description format

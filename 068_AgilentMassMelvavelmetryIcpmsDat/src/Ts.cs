@@ -1,6 +1,6 @@
 using System.Diagnostics;
 
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
 	/// <summary>
 	/// Summary description for ts.

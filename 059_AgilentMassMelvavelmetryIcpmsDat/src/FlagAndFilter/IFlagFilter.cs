@@ -5,7 +5,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.Utility;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter
 {

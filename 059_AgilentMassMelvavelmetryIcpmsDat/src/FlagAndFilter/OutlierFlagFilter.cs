@@ -73,12 +73,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter
                     m_flagBandName = SchemaConsts.RelationFkTargetCompoundPeak;
                     m_flagColumnName = "FinalAverageConcWrapper";
                     break;
-                case OutlierColumns.ISTDStabilityOutlier:
+                case OutlierColumns.IstdRecoveryPercent:
                     pair = value.Split('.');
                     m_flagBandName = TableNameToRelationName(pair[0]);
                     m_flagColumnName = "Stability";
                     break;
-                case OutlierColumns.FQCountRSDOutlier:
+                case OutlierColumns.CountRSD:
                     pair = value.Split('.');
                     m_flagBandName = TableNameToRelationName(pair[0]);
                     m_flagColumnName = "FinalAverageConcWrapper";

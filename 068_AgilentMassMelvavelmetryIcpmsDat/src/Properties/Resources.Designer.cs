@@ -1,4 +1,4 @@
-namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties {
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

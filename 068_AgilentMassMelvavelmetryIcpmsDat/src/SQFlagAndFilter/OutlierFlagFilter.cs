@@ -8,7 +8,6 @@ using System.Text;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Resources;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQFlagAndFilter
@@ -244,7 +243,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQFlagAndFilter
             if (null == outlierDetector)
                 return false;
 
-            Dictionary<OutlierColumns, IOutlier> outliers = outlierDetector.GetDefinedOutliers(OutlierCategories.SqQuantitation);
+            Dictionary<OutlierColumns, IOutlier> outliers = outlierDetector.GetDefinedOutliers(OutlierCategories.SemiQuant);
             if (!outliers.ContainsKey(m_column))
                 return false;
 
@@ -290,7 +289,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQFlagAndFilter
             if (null == outlierDetector)
                 return string.Empty;
 
-            Dictionary<OutlierColumns, IOutlier> outliers = outlierDetector.GetDefinedOutliers(OutlierCategories.SqQuantitation);
+            Dictionary<OutlierColumns, IOutlier> outliers = outlierDetector.GetDefinedOutliers(OutlierCategories.SemiQuant);
             if (!outliers.ContainsKey(m_column))
                 return string.Empty;
 

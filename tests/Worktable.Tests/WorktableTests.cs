@@ -1,0 +1,374 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using IcpAnalysis.Tests;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Worktable.Tests
+{
+    [CollectionDefinition("IcpHost")]
+    public sealed class IcpHostCollection : ICollectionFixture<IcpCommands.Tests.IcpHost>
+    {
+    }
+
+    /// <summary>
+    /// The worktable pane as the main window makes it (AnalysisForm: a Worktable joined to the
+    /// program's DataNavigator over its PresentationState), on the analyzed batch of IcpBatchFolder:
+    /// S1 blank, S2 and S3 standards, S4 the unknown whose ISTD recovery is flagged low, S5 a check.
+    /// </summary>
+    [Collection("IcpHost")]
+    public sealed class WorktableTests : IDisposable
+    {
+        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
+        private readonly AppCommandContext m_context = new AppCommandContext();
+        private readonly PresentationState m_state;
+        private readonly DataNavigator m_navigator;
+        private readonly Form m_form = new Form();
+        private readonly Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Worktable m_worktable;
+        private readonly List<Timer> m_timers = new List<Timer>();
+
+        public WorktableTests()
+        {
+            m_state = new PresentationState(m_context);
+            m_navigator = new DataNavigator(m_state);
+            m_worktable = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Worktable();
+            m_worktable.Dock = DockStyle.Fill;
+            m_form.ClientSize = new System.Drawing.Size(900, 500);
+            m_form.Controls.Add(m_worktable);
+            m_worktable.SetDataNavigator(m_navigator);
+            m_form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            m_timers.ForEach(t => t.Dispose());
+            m_form.Dispose();
+            m_navigator.Dispose();
+            m_state.Dispose();
+            m_context.Dispose();
+            BatchAnalysisContext.CloseBatch();
+            m_batch.Dispose();
+        }
+
+        private object Run(AppCommandBase command)
+        {
+            object result = m_state.ExecuteCommand(command);
+            Application.DoEvents();
+            return result;
+        }
+
+        /// <summary>The batch opened (OpenBatchHelper) and analyzed (UiStateImpl.ProcessBatch).</summary>
+        private void OpenAndAnalyze()
+        {
+            Open();
+            Run(new CmdIcpAnalyze(m_context, m_state.BatchId, -1, false, true));
+        }
+
+        private void Open()
+        {
+            Run(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            Run(new CmdNotifyBatchOpened(m_context));
+        }
+
+        private UltraGrid Grid
+        {
+            get { return (UltraGrid)m_worktable.GridControl; }
+        }
+
+        private List<UltraGridRow> ShownSampleRows()
+        {
+            return Grid.Rows.Cast<UltraGridRow>().Where(r => !r.Hidden && !r.IsFilteredOut).ToList();
+        }
+
+        private const string OutlierSummaryColumn = "_Outlier_Summary_";
+
+        private static short SampleIdOf(UltraGridRow row)
+        {
+            return ((QuantitationDataSet.BatchRow)((System.Data.DataRowView)row.ListObject).Row).SampleID;
+        }
+
+        private short[] ShownSampleIds()
+        {
+            return ShownSampleRows().Select(SampleIdOf).ToArray();
+        }
+
+        private UltraGridRow SampleRow(short sampleId)
+        {
+            return Grid.Rows.Cast<UltraGridRow>().First(r => SampleIdOf(r) == sampleId);
+        }
+
+        private QuantitationDataSet.BatchRow Sample(short sampleId)
+        {
+            return m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_state.BatchId, sampleId);
+        }
+
+        // Runs the action on the first form of the given kind once it is shown (modal dialogs and
+        // message boxes hold the test's call until they close).
+        private void WhenShown(Func<Form, bool> isIt, Action<Form> act)
+        {
+            Timer timer = new Timer();
+            m_timers.Add(timer);
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && isIt(f));
+                if (form != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next message box and gives back its text.</summary>
+        private Func<string> CloseMessageBox()
+        {
+            string text = null;
+            WhenShown(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                System.Reflection.FieldInfo field = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                text = field == null ? f.Text : (string)field.GetValue(f);
+                f.Close();
+            });
+            return () => text;
+        }
+
+        [Fact]
+        public void SamplesAreNavigatedSortedAndTheSortIsReset()
+        {
+            OpenAndAnalyze();
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+            Assert.Equal(1, m_navigator.SampleId);
+
+            // Worktable.NextSample / PrevSample: the grid's active row and the navigator follow.
+            m_worktable.NextSample();
+            Application.DoEvents();
+            Assert.Equal(2, m_navigator.SampleId);
+            Assert.True(m_worktable.HasPrevSample);
+            m_worktable.PrevSample();
+            Application.DoEvents();
+            Assert.Equal(1, m_navigator.SampleId);
+
+            // A click on the sample name header sorts the samples by name, descending on a second.
+            UltraGridBand band = Grid.DisplayLayout.Bands[0];
+            band.SortedColumns.Clear();
+            band.SortedColumns.Add(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.SampleName, true);
+            Application.DoEvents();
+            Assert.Equal(new short[] { 5, 4, 3, 2, 1 }, ShownSampleIds());
+            // View.ResetSort: back to the acquisition order.
+            m_worktable.WorktableResetSort();
+            Application.DoEvents();
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+        }
+
+        [Fact]
+        public void ASampleAttributeEditedInTheGridGoesThroughACommandAndIsUndone()
+        {
+            OpenAndAnalyze();
+            ShowDilutionColumn();
+            int commands = 0;
+            m_context.CommandEnd += (s, e) => commands++;
+            // The unknown's dilution typed into its cell.
+            SampleRow(4).Cells[DilutionPropertyDescriptor.ColName].Value = 10.0;
+            Application.DoEvents();
+            Assert.Equal(1, commands);
+            Assert.Equal(10.0, Sample(4).Dilution);
+            m_context.Undo();
+            Application.DoEvents();
+            Assert.NotEqual(10.0, Sample(4).IsDilutionNull() ? 1.0 : Sample(4).Dilution);
+        }
+
+        /// <summary>The batch's samples set to be semi-quantitated and isotope-ratioed too (the method's analysis methods).</summary>
+        private void EnableSemiQuantAndIsotopeRatio()
+        {
+            using (AppCommandContext maker = new AppCommandContext())
+            {
+                BatchDataSet ds = maker.BatchDataSet;
+                short batchId = ds.OpenBatchTable(m_batch.Folder, IcpBatchFolder.BatchFile, false);
+                foreach (QuantitationDataSet.BatchRow sample in ds.Batch)
+                {
+                    Dictionary<string, string> methods = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods);
+                    methods[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()] = "True";
+                    methods[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()] = "True";
+                    sample.EnabledAnalysisMethods = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(methods);
+                }
+                ds.SaveBatchTable(batchId);
+                ds.CloseBatchTable(batchId);
+            }
+        }
+
+        [Fact]
+        public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewed()
+        {
+            EnableSemiQuantAndIsotopeRatio();
+            // Not analyzed: semi-quantitation needs the instrument's response data.
+            Open();
+            // The Semi Quant tab of the pane: its own grid over the same batch.
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.SemiQuant);
+            Application.DoEvents();
+            Assert.Equal(WorktableTabKey.SemiQuant, m_worktable.CurrentWorktableTabKey);
+            Assert.Equal("SQGridControl", m_worktable.GridControl.GetType().Name);
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+            // View.AutoReviewSamples on the semi-quant grid.
+            m_worktable.StartAutoReview(false);
+            Assert.Equal(5, m_navigator.SampleId);
+            Assert.False(m_worktable.HasNextSample);
+
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.IsotopeRatio);
+            Application.DoEvents();
+            Assert.Equal("IrGridControl", m_worktable.GridControl.GetType().Name);
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+        }
+
+        [Fact]
+        public void SamplesAreFilteredByTypeAndByFlag()
+        {
+            OpenAndAnalyze();
+            // SystemTool.SampleType (SampleTypeFilterDialog): the calibration standards only, then
+            // every type again.
+            m_worktable.DisplayAllSampleTypes = false;
+            m_worktable.SetDisplaySampleType("CalStd", true);
+            m_worktable.RefreshSampleTypeFilter();
+            Application.DoEvents();
+            Assert.Equal(new short[] { 2, 3 }, ShownSampleIds());
+            m_worktable.DisplayAllSampleTypes = true;
+            m_worktable.RefreshSampleTypeFilter();
+            Application.DoEvents();
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+
+            // The batch checks QC, so the worktable flags the samples with QC messages: the
+            // calibration check, whose Cu reads 1 ppb against 1.08 to 1.32. Its summary cell
+            // carries the flag mark, the others none.
+            Assert.True(m_state.QCCheckOn);
+            Assert.Equal("", SampleRow(5).Cells[OutlierSummaryColumn].Value);
+            Assert.Equal(DBNull.Value, SampleRow(1).Cells[OutlierSummaryColumn].Value);
+
+            // Worktable.DisplayFQOutlier: the flagged samples only.
+            m_worktable.DisplayFQSamplesOnly(OutlierColumns.IstdRecoveryPercent.ToString());
+            Application.DoEvents();
+            Assert.True(m_worktable.FilterOutliers);
+            Assert.Equal(new short[] { 5 }, ShownSampleIds());
+
+            m_worktable.FilterOutliers = false;
+            Application.DoEvents();
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+        }
+
+        [Fact]
+        public void AutoReviewStepsThroughTheSamplesToTheLast()
+        {
+            OpenAndAnalyze();
+            List<short> visited = new List<short>();
+            m_navigator.NavigateChange += (s, e) =>
+            {
+                if (visited.Count == 0 || visited[visited.Count - 1] != m_navigator.SampleId)
+                    visited.Add(m_navigator.SampleId);
+            };
+            // View.AutoReviewSamples: the dialog steps a sample each tick and closes at the last.
+            m_worktable.StartAutoReview(false);
+            Assert.Equal(new short[] { 2, 3, 4, 5 }, visited);
+            Assert.False(m_worktable.HasNextSample);
+
+            // At the last sample there is nothing left to review: the code says so.
+            Func<string> message = CloseMessageBox();
+            m_worktable.StartAutoReview(false);
+            Assert.Contains("last sample", message());
+        }
+
+        [Fact]
+        public void CopiedCellsReachTheClipboard()
+        {
+            OpenAndAnalyze();
+            string column = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.SampleName;
+            SampleRow(1).Cells[column].Selected = true;
+            SampleRow(2).Cells[column].Selected = true;
+            m_worktable.GridControl.Copy();
+            Assert.Equal(new[] { "S1", "S2" }, Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c.Name == name)
+                    return c;
+                Control found = Find(c, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>View.Columns: the Dilution column of the samples added in the columns dialog.</summary>
+        private void ShowDilutionColumn()
+        {
+            WhenShown(f => f is ColumnsDialog, f =>
+            {
+                ListBox from = (ListBox)Find(f, "m_listBoxFrom");
+                from.SelectedIndex = from.Items.Cast<object>().ToList().FindIndex(o => o.ToString().StartsWith("Dilution"));
+                ((Button)Find(f, "m_buttonAdd")).PerformClick();
+                ((Button)Find(f, "m_buttonOk")).PerformClick();
+            });
+            // View.Columns with no column header clicked yet: the dialog opens on the samples.
+            m_worktable.WorktableControlBase.ShowColumnsDialog();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void AColumnAddedInTheColumnsDialogIsShown()
+        {
+            OpenAndAnalyze();
+            Assert.True(Grid.DisplayLayout.Bands[0].Columns[DilutionPropertyDescriptor.ColName].Hidden);
+            ShowDilutionColumn();
+            Assert.False(Grid.DisplayLayout.Bands[0].Columns[DilutionPropertyDescriptor.ColName].Hidden);
+        }
+
+        [Fact]
+        public void TheIstdStabilityGraphPlotsEachSamplesIstdAgainstTheFirst()
+        {
+            OpenAndAnalyze();
+            // Worktable.ShowIstdStabilityGraph: a window beside the worktable.
+            Assert.True(m_worktable.HasISTD);
+            m_worktable.ShowIstdStabilityGraph();
+            Application.DoEvents();
+            Form graph = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "IstdStabilityGraph");
+            Infragistics.Win.UltraWinChart.UltraChart chart = graph.Controls.OfType<Infragistics.Win.UltraWinChart.UltraChart>().Single();
+            System.Data.DataTable plotted = (System.Data.DataTable)chart.DataSource;
+            Assert.Equal(new[] { "S1.d", "S2.d", "S3.d", "S4.d", "S5.d" }, plotted.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray());
+            // The unknown's Sc reads half the blank's.
+            Assert.Equal(new[] { 1.0, 1.0, 1.0, 0.5, 1.0 }, plotted.Rows.Cast<System.Data.DataRow>().Select(r => Math.Round((double)r[1], 6)).ToArray());
+            graph.Close();
+        }
+
+        [Fact]
+        public void AValueThatIsNoNumberIsNotPastedAsDilution()
+        {
+            OpenAndAnalyze();
+            double dilution = Sample(4).IsDilutionNull() ? 1.0 : Sample(4).Dilution;
+            ShowDilutionColumn();
+            UltraGridCell cell = SampleRow(4).Cells[DilutionPropertyDescriptor.ColName];
+            Grid.ActiveCell = cell;
+            cell.Selected = true;
+
+            Clipboard.SetText("ten");
+            int commands = 0;
+            m_context.CommandEnd += (s, e) => commands++;
+            Func<string> message = CloseMessageBox();
+            m_worktable.GridControl.Paste();
+            // The code's own message; no command ran and the dilution stays.
+            Assert.Contains("not valid", message());
+            Assert.Equal(0, commands);
+            Assert.Equal(dilution, Sample(4).IsDilutionNull() ? 1.0 : Sample(4).Dilution);
+        }
+    }
+}
