@@ -210,42 +210,42 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch(category)
             {
-                case OutlierColumns.OutlierCountRSD:
+                case OutlierColumns.CountRSD:
                     if (row.IsMaximumCountRSDNull())
                     {
                         return DBNull.Value;
                     }
                     return row.MaximumCountRSD;
 
-                case OutlierColumns .OutlierISTDRecovery:
+                case OutlierColumns .IstdRecoveryPercent:
                     if (row.IsMaximumISTDRecoveryPercentNull())
                     {
                         return DBNull.Value;
                     }
                     return row.MaximumISTDRecoveryPercent;
 
-                case OutlierColumns.OutlierBlk:
+                case OutlierColumns.BlankConcCheck:
                     if(row.IsMaximumBlankConcCheckNull())
                     {
                         return DBNull.Value;
                     }
                     return row.MaximumBlankConcCheck;
 
-                case OutlierColumns.OutlierQCLevel1:
+                case OutlierColumns.QCLevel1:
                     if (row.IsMaximumQCLevel1Null())
                     {
                         return DBNull.Value;
                     }
                     return row.MaximumQCLevel1;
 
-                case OutlierColumns.OutlierQCLevel2:
+                case OutlierColumns.QCLevel2:
                     if (row.IsMaximumQCLevel2Null())
                     {
                         return DBNull.Value;
                     }
                     return row.MaximumQCLevel2;
 
-                case OutlierColumns.OutlierQCLevel3:
+                case OutlierColumns.QCLevel3:
                     if (row.IsMaximumQCLevel3Null())
                     {
                         return DBNull.Value;
@@ -293,20 +293,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             OutlierColumns category = OutlierConverter.GetInstance().GetOutlierColumnsFrom(row.OutlierType);
             switch(category)
             {
-                case OutlierColumns.OutlierQCLevel1:
-                case OutlierColumns.OutlierQCLevel2:
-                case OutlierColumns.OutlierQCLevel3:                
+                case OutlierColumns.QCLevel1:
+                case OutlierColumns.QCLevel2:
+                case OutlierColumns.QCLevel3:                
                     return true;
 
                 // Each category listed here has a maximum read in GetMaximumValue; the two lists
                 // must stay in step.
-                case OutlierColumns.OutlierCountRSD:
+                case OutlierColumns.CountRSD:
                     return true;
 
-                case OutlierColumns.OutlierISTDRecovery:
+                case OutlierColumns.IstdRecoveryPercent:
                     return true;
 
-                case OutlierColumns.OutlierBlk:
+                case OutlierColumns.BlankConcCheck:
                     return true;
 
                 default:

@@ -209,35 +209,35 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch(category)
             {
-                case OutlierColumns.OutlierCalibR:
+                case OutlierColumns.CurveFitR:
                     if (row.IsMinimumCurveFitRNull())
                     {
                         return DBNull.Value;
                     }
                     return row.MinimumCurveFitR;
 
-                case OutlierColumns.OutlierISTDRecovery:
+                case OutlierColumns.IstdRecoveryPercent:
                     if (row.IsMinimumISTDRecoveryPercentNull())
                     {
                         return DBNull.Value;
                     }
                     return row.MinimumISTDRecoveryPercent;
 
-                case OutlierColumns.OutlierQCLevel1:
+                case OutlierColumns.QCLevel1:
                     if (row.IsMinimumQCLevel1Null())
                     {
                         return DBNull.Value;
                     }
                     return row.MinimumQCLevel1;
 
-                case OutlierColumns.OutlierQCLevel2:
+                case OutlierColumns.QCLevel2:
                     if (row.IsMinimumQCLevel2Null())
                     {
                         return DBNull.Value;
                     }
                     return row.MinimumQCLevel2;
 
-                case OutlierColumns.OutlierQCLevel3:
+                case OutlierColumns.QCLevel3:
                     if (row.IsMinimumQCLevel3Null())
                     {
                         return DBNull.Value;
@@ -285,17 +285,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             OutlierColumns category = OutlierConverter.GetInstance().GetOutlierColumnsFrom(row.OutlierType);
             switch (category)
             {
-                case OutlierColumns.OutlierQCLevel1:
-                case OutlierColumns.OutlierQCLevel2:
-                case OutlierColumns.OutlierQCLevel3:
+                case OutlierColumns.QCLevel1:
+                case OutlierColumns.QCLevel2:
+                case OutlierColumns.QCLevel3:
                     return true;
 
                 // Each category listed here has a minimum read in GetMinimumValue; the two lists
                 // must stay in step.
-                case OutlierColumns.OutlierCalibR:
+                case OutlierColumns.CurveFitR:
                     return true;
 
-                case OutlierColumns.OutlierISTDRecovery:
+                case OutlierColumns.IstdRecoveryPercent:
                     return true;
 
                 default:

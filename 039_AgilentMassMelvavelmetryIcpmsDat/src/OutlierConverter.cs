@@ -237,41 +237,41 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // empty string.
             switch (outlierColumn)
             {
-                case OutlierColumns.FQDisplayMinimumCurveR:
+                case OutlierColumns.CurveFitR:
                     if (IsMin)
                         quantCol = TargetCompound.MinimumCurveFitR;
                     break;
-                case OutlierColumns.FQDisplayMaximumCountRsd:
+                case OutlierColumns.CountRSD:
                     if (IsMax)
                         quantCol = TargetCompound.MaximumCountRSD;
                     else if (IsRef)
                         quantCol = TargetCompound.CountRSDThresholdValue;
                     break;
-                case OutlierColumns.FQDisplayMinMaxISTDRecoveryPercent:
+                case OutlierColumns.IstdRecoveryPercent:
                     if (IsMin)
                         quantCol = TargetCompound.MinimumISTDRecoveryPercent;
                     else if (IsMax)
                         quantCol = TargetCompound.MaximumISTDRecoveryPercent;
                     break;
-                case OutlierColumns.FQDisplayMaximumBlankConcCheck:
+                case OutlierColumns.BlankConcCheck:
                     if (IsMax)
                         quantCol = TargetCompound.MaximumBlankConcCheck;
                     else if (IsRef)
                         quantCol = TargetCompound.BlankConcCheckLevel;
                     break;
-                case OutlierColumns.FQDisplayMaximumQc1:
+                case OutlierColumns.QCLevel1:
                     if (IsMax)
                         quantCol = TargetCompound.MaximumQCLevel1;
                     else if (IsMin)
                         quantCol = TargetCompound.MinimumQCLevel1;
                     break;
-                case OutlierColumns.FQDisplayMaximumQc2:
+                case OutlierColumns.QCLevel2:
                     if (IsMax)
                         quantCol = TargetCompound.MaximumQCLevel2;
                     else if (IsMin)
                         quantCol = TargetCompound.MinimumQCLevel2;
                     break;
-                case OutlierColumns.FQDisplayMaximumQc3:
+                case OutlierColumns.QCLevel3:
                     if (IsMax)
                         quantCol = TargetCompound.MaximumQCLevel3;
                     else if (IsMin)

@@ -196,16 +196,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             switch (category)
             {
                 // Handle QC Level 1-3 Concentration
-                case OutlierColumns.QCLevel1Concentration:
+                case OutlierColumns.QCLevel1:
                     return Resources.Caption_QCLevel1;
-                case OutlierColumns.QCLevel2Concentration:
+                case OutlierColumns.QCLevel2:
                     return Resources.Caption_QCLevel2;
 
-                case OutlierColumns.QCLevel3Concentration:
+                case OutlierColumns.QCLevel3:
                     return Resources.Caption_QCLevel3;
 
                 // Handle Blank Reference Concentration
-                case OutlierColumns.BlankReferenceConcentration:
+                case OutlierColumns.BlankConcCheck:
                     return (Resources.Caption_BlkRef);
 
                 //Handle Count RSD

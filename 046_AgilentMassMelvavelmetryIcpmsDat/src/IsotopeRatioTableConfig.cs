@@ -326,7 +326,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         internal void InitMassValueList()
             {
-            _InitMassValueList(ValueListSet);
+            _InitMassValueList(ValueLists);
             }
         /// <summary>
         /// Adds an empty drop-down list for each denominator MZ column that lacks one; lists that

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Gui.QuantUI;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
@@ -273,10 +272,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The binding context holds weak references, and currency managers already
                 // collected are skipped.
-                wr = (WeakReference)de.Value;
-                if (wr.IsAlive)
+                wr = de.Value as WeakReference;
+                if (wr == null || wr.IsAlive)
                 {
-                    currencyManager = wr.Target as CurrencyManager;
+                    currencyManager = (wr != null ? wr.Target : de.Value) as CurrencyManager;
                     if (currencyManager != null)
                     {
                         currencyManager.SuspendBinding();
@@ -296,10 +295,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Resume all controls databindings.
             foreach (DictionaryEntry de in this.BindingContext)
             {
-                wr = (WeakReference)de.Value;
-                if (wr.IsAlive)
+                wr = de.Value as WeakReference;
+                if (wr == null || wr.IsAlive)
                 {
-                    currencyManager = wr.Target as CurrencyManager;
+                    currencyManager = (wr != null ? wr.Target : de.Value) as CurrencyManager;
                     if (currencyManager != null)
                     {
                         currencyManager.ResumeBinding();

@@ -19,7 +19,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// Data view over the TargetCompound table that publishes its own column set through
     /// ITypedList, so grid columns come from m_properties rather than from the table schema.
     /// </summary>
-    internal class IsotopeRatioTableView : DataView, ITypedList, IList, ICollection, IEnumerable
+    internal class IsotopeRatioTableView : System.Data.DataView, ITypedList, IList, ICollection, IEnumerable
     {
         private const string CatBase = "IsotopeRatioTableView";
         private const string CatEnter = "[ENTER] IsotopeRatioTableView";

@@ -92,7 +92,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// compound that matches each analyte row. The band and group names both point at the QC sample
     /// table.
     /// </summary>
-    internal class RTPropertyDescriptor : System.ComponentModel.PropertyDescriptor
+    internal class RTPropertyDescriptor : QCParametersPropertyDescriptor
     {
         /// <summary>
         /// The descriptor name is the schema's MethodRetentionTime column name. The grid binds the
@@ -106,7 +106,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         #region member
-        internal string BandName
+        internal override string BandName
         {
             get
             {
@@ -114,7 +114,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        internal string ColumnName
+        internal override string ColumnName
         {
             get
             {
@@ -122,7 +122,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        internal string GroupName
+        internal override string GroupName
         {
             get
             {
@@ -130,7 +130,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        internal string GroupCaption
+        internal override string GroupCaption
         {
             get
             {
@@ -317,7 +317,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             // In the QC sample view, ShortName is always forced to a fixed width,
                             // even when forceall is false and the user has resized it.
-                            if (m_grid.QCTableViewMode == QCTableViewMode.QCSample
+                            if (m_grid.QCTableViewMode == QCTableViewMode.QCSmaple
                              && col.PropertyDescriptor.Name == QCSchema.QCSample.ShortName)
                             {
                                 col.Width = ShortNameColWidth;

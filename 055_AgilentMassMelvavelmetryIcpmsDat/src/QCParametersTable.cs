@@ -4,10 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.OleForms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.Icpms.Quantitative.Configuration;
-using Agilent.MassMelvavelmetry.Icpms.Quantitative.Schema;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
@@ -589,7 +586,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     private object[] GetSelectionsQCReportTemplates()
     {
       List<object> list = new List<object>();
-      string folderPath = CommonUtilities.ReportTemplatePath(ReportTemplateXmlItems.Menu);
+      string folderPath = CommonUtilities.ReportTemplatePath(ReportTemplateXmlItems.QCReportTemplate);
       if (!Directory.Exists(folderPath))
       {
         UiUtilities.ShowMessage(this, Resources.Msg_QCFolderNotFound, null, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -3,21 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.Icpms.Business.QuantMethods;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Command;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Command.ThreadedActions;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.StatusControl;
-using Agilent.MassMelvavelmetry.Icpms.Quantitation;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.MsMethodDataSet;
-using Agilent.MassMelvavelmetry.Icpms.MethodManager;
 using Action = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.Action;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -234,7 +234,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             get
             {
                 if (m_elementData == null)
-                    m_elementData = new IcpElemDatabase().ElementArray;
+                {
+                    IcpElemDatabase database = new IcpElemDatabase();
+                    database.Read();
+                    m_elementData = database.ElementArray;
+                }
                 return m_elementData;
             }
         }
@@ -537,6 +541,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             AddAssembly(assemblies, typeof(ICommand));
             AddAssembly(assemblies, typeof(Script.IScriptInterface));
             Dictionary<string, bool> signatures = new Dictionary<string, bool>();
+            // The assemblies the program references are loaded first, so that a script that runs
+            // before any command has been used (the /script switch) still finds every command.
+            System.Reflection.Assembly program = System.Reflection.Assembly.GetEntryAssembly();
+            if (program != null)
+            {
+                foreach (System.Reflection.AssemblyName name in program.GetReferencedAssemblies())
+                    System.Reflection.Assembly.Load(name);
+            }
             foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

@@ -153,7 +153,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// on that order.
         /// </summary>
         [DisplayTextResource("QCCriteriaComponents_LowerLimit")]           LowerLimit,
-        [DisplayTextResource("QCCriteriaComponents_UpperLimit")]           UpperLimit
+        [DisplayTextResource("QCCriteriaComponents_UpperLimit")]           UpperLimit,
+        // The terms of a criterion's formula that the QC parameters table shows (055).
+        [DisplayTextResource("QCCriteriaComponents_LocalConc")]            LocalConc,
+        [DisplayTextResource("QCCriteriaComponents_BlankConc")]            BlankConc
     }
 
     #endregion

@@ -68,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 				// The displayed values come from the method session's element for this atomic
 				// number, not from the row's own columns; the row only holds the key.
-				Quant.MethodSQElement element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
+				MethodSQElement element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
 					.GetMethodSQElement(row.SQAtomicNumber);
 
 				// No session element for this atomic number means the cell shows DBNull.
@@ -128,7 +128,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		/// <summary>
 		/// Get corresponding value by column name
 		/// </summary>
-		private object _GetValue(Quant.MethodSQElement element, SQMethodDataSet.SQElementInfoRow elmRow)
+		private object _GetValue(MethodSQElement element, SQMethodDataSet.SQElementInfoRow elmRow)
 		{
 			// Only these four columns map to a value; any other column name in the table shows
 			// DBNull.

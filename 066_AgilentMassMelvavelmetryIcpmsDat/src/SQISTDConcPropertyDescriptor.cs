@@ -74,7 +74,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // Concentration comes from the session ISTD for the row's atomic number; the row
                 // value is only used as the lookup key.
-                Quant.MethodSQISTD element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
+                MethodSQISTD element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
                     .GetMethodSQISTD(row.SQISTDAtomicNumber);
 
                 // A missing session ISTD shows as marker text, even though the column type is

@@ -75,7 +75,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 
                 // The unit is taken from the session ISTD keyed by the row's atomic number, not
                 // from the row's own unit field.
-                Quant.MethodSQISTD element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
+                MethodSQISTD element = SemiQMethodSetupSession.GetInstance(m_grid.PresentationState.Context)
                     .GetMethodSQISTD(row.SQISTDAtomicNumber);
 
                 // A missing session ISTD shows marker text in place of a unit.

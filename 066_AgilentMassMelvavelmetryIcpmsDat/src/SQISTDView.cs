@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Collections;
-using Agilent.MassMelvavelmetry.Icpms.CoreUtils;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQSchema;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Diagnostics;
 
 using Quant = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using QTable = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Table;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

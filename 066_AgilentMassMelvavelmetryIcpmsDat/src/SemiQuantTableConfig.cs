@@ -11,6 +11,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -138,22 +139,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // With readConfig false, fixed default column sets are used. Otherwise each band's
             // visible columns are read from the method table configuration for SemiQuantTable
             // mode.
-            string[] columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.MethodEditTaskMode.SemiQuantTable) : new string[] {
+            string[] columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.DataAnalysis.MethodEditTaskMode.SemiQuantTable) : new string[] {
                 SQElementInfo.SQAtomicNumber, SQElementInfo.SQElementName, SQElementInfo.SQFactorConcentration, SQElementInfo.SQFactorUnit};
             band.SetVisibleColumnNames(columns);
 
             band = BandConfigs[SchemaConsts.BatchTableName];
-            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.MethodEditTaskMode.SemiQuantTable) : new string[] {
+            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.DataAnalysis.MethodEditTaskMode.SemiQuantTable) : new string[] {
                 AdvancedTaskPropertyDescriptor.ColName, SQMethodGlobal.SQTuneStep};
             band.SetVisibleColumnNames(columns);
 
             band = BandConfigs[Consts.SQISTDGlobalTable];
-            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.MethodEditTaskMode.SemiQuantTable) : new string[] {
+            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.DataAnalysis.MethodEditTaskMode.SemiQuantTable) : new string[] {
                 SQISTDModePropertyDescriptor.ColName};
             band.SetVisibleColumnNames(columns);
 
             band = BandConfigs[Consts.RelationFkSQISTDGlobalSQISTDInfo];
-            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.MethodEditTaskMode.SemiQuantTable) : new string[] {
+            columns = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, Icpms.DataAnalysis.MethodEditTaskMode.SemiQuantTable) : new string[] {
                 SQISTDInfo.SQISTDAtomicNumber, SQISTDInfo.SQISTDName, SQISTDConcPropertyDescriptor.ColName, SQISTDInfo.SQISTDUnit};
             band.SetVisibleColumnNames(columns);
         }
@@ -342,7 +343,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (SQConcentrationUnits value in Enum.GetValues(typeof(SQConcentrationUnits)))
             {
                 // The Default member is left out, so the user can pick only concrete units.
-                if (value != SQConcentrationUnits.Default)
+                if (value != SQConcentrationUnits.AUTO)
                 {
                     ValueListItem item = new ValueListItem();
                     item.DataValue = value;

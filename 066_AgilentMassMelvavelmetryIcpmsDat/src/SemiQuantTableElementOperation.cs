@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.Session;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinGrid;
 
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.Session.Commands;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

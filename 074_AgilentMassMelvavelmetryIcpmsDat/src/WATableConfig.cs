@@ -3,7 +3,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using System.Collections.Generic;
     using System.Diagnostics;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
-    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodGridSchema;
+    using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema;
     using Infragistics.Win.UltraWinGrid;
 

@@ -13,10 +13,8 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Qualitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.CommandModel.Model;
-using Agilent.MassMelvavelmetry.DataAnalysis.Utilities;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WASchema;
 
 
@@ -174,13 +172,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             
             foreach (DictionaryEntry entry in this.BindingContext)
             {
-                // A BindingContext entry whose value is not a WeakReference would make weakRef
-                // null here.
+                // Mono's BindingContext holds the manager itself rather than a WeakReference.
                 WeakReference weakRef = entry.Value as WeakReference;
 
-                if (weakRef.IsAlive)
+                if (weakRef == null || weakRef.IsAlive)
                 {
-                    CurrencyManager mgr = weakRef.Target as CurrencyManager;
+                    CurrencyManager mgr = (weakRef != null ? weakRef.Target : entry.Value) as CurrencyManager;
 
                     if (mgr != null)
                     {
@@ -196,9 +193,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 WeakReference weakRef = entry.Value as WeakReference;
 
-                if (weakRef.IsAlive)
+                if (weakRef == null || weakRef.IsAlive)
                 {
-                    CurrencyManager mgr = weakRef.Target as CurrencyManager;
+                    CurrencyManager mgr = (weakRef != null ? weakRef.Target : entry.Value) as CurrencyManager;
 
                     if (mgr != null)
                     {

@@ -27,7 +27,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         PropertyDescriptorCollection m_properties;
 
         internal WATableView(WATableGridControl grid)
-            : base(grid, grid.WADataSet.Worklist)
+            : base(grid, grid.WADataSet.Tables[WADataSet.Consts.WorklistTableName])
         {
             m_properties = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
         }

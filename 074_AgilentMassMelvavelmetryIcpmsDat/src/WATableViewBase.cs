@@ -16,7 +16,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// <summary>
     /// Base view for the worklist actions table.
     /// </summary>
-    internal abstract class WATableViewBase : DataView, ITypedList
+    internal abstract class WATableViewBase : System.Data.DataView, ITypedList
     {
         #region Constants
 
@@ -88,12 +88,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             // Columns already sized keep their width unless forceall is set. This
                             // preserves widths across repeated calls.
-                            if (forceall || !column.WidthUpdated())
+                            if (forceall || !Grid.ColumnState.WidthUpdated(column))
                             {
 
                                 int size = MethodTableConfiguration.GetColumnWidth(column.PropertyDescriptor.Name);
                                 column.Width = size;
-                                column.SetWidthUpdated(true);
+                                Grid.ColumnState.SetWidthUpdated(column, true);
                             }
                         }
                     }
@@ -124,7 +124,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if (!column.Hidden)
                         {
-                            if (forceall || !column.WidthUpdated())
+                            if (forceall || !Grid.ColumnState.WidthUpdated(column))
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows, true);
 
@@ -136,7 +136,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     column.Width = PathColumn_MinSize;
                                 }
 
-                                column.SetWidthUpdated(true);
+                                Grid.ColumnState.SetWidthUpdated(column, true);
                             }
                         }
                     }

@@ -421,7 +421,8 @@ namespace Infragistics.Win.UltraWinGrid
             m_band.OnLayoutChanged();
         }
 
-        public IEnumerator GetEnumerator() { return m_groups.GetEnumerator(); }
+        // A snapshot: the code adds groups while it goes through them.
+        public IEnumerator GetEnumerator() { return m_groups.ToArray().GetEnumerator(); }
 
         internal void AddExisting(UltraGridGroup group)
         {
