@@ -624,11 +624,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach ( DictionaryEntry item in this.BindingContext )
             {
                 WeakReference reference = item.Value as WeakReference;
-                // Each BindingContext entry holds its manager as a WeakReference, and a collected
+                // Each BindingContext entry holds its manager as a WeakReference (Mono holds it
+                // directly), and a collected
                 // manager is skipped.
-                if ( reference.IsAlive )
+                if ( reference == null || reference.IsAlive )
                 {
-                    CurrencyManager bindingManager = reference.Target as CurrencyManager;
+                    CurrencyManager bindingManager = (reference != null ? reference.Target : item.Value) as CurrencyManager;
                     if ( bindingManager != null )
                     {
                         bindingManager.SuspendBinding();
@@ -645,9 +646,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach ( DictionaryEntry item in this.BindingContext )
             {
                 WeakReference reference = item.Value as WeakReference;
-                if ( reference.IsAlive )
+                if ( reference == null || reference.IsAlive )
                 {
-                    CurrencyManager bindingManager = reference.Target as CurrencyManager;
+                    CurrencyManager bindingManager = (reference != null ? reference.Target : item.Value) as CurrencyManager;
                     if ( bindingManager != null )
                     {
                         bindingManager.ResumeBinding();

@@ -4,10 +4,7 @@ using System.IO;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Commands;
-using Agilent.MassMelvavelmetry.Icp.UI.DataAnalysis;
 using System.Data;
-using Agilent.MassMelvavelmetry.UI;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Diagnostics;
 
-using Core.Command;
-using Core.Presentation;
 
 using Infragistics.Win.UltraWinGrid;
-using Quantitation;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -408,23 +405,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     case AnalysisKey.FQ:
                         analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.FullQuantAnalysis.ToString()];
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Full_Quant.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.FQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.QC:
                         analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()];
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QuickCal.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QCReportTemplate.ToString()];
                         break;
                     case AnalysisKey.SQ:
                         analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()];
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Survey_Scan.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.SQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.IR:
                         analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()];
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Interference_Rejection.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.IRReportTemplate.ToString()];
                         break;
                     case AnalysisKey.ID:
                         analysisMethodCell = analysisMethodRow.Cells[EnabledAnalysisMethodsXmlItems.IsotopeDilutionAnalysis.ToString()];
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Isotope_Dilution.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.IDReportTemplate.ToString()];
                         break;
                 }
 
@@ -496,23 +493,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 switch (m_analysisMethodGrid.CurerntAnalysisKey)
                 {
                     case AnalysisKey.FQ:
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Full_Quant.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.FQReportTemplate.ToString()];
                         batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.QC:
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QuickCal.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.QCReportTemplate.ToString()];
                         batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchQCReportTemplate.ToString()];
                         break;
                     case AnalysisKey.SQ:
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Survey_Scan.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.SQReportTemplate.ToString()];
                         batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()];
                         break;
                     case AnalysisKey.IR:
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Interference_Rejection.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.IRReportTemplate.ToString()];
                         batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()];
                         break;
                     case AnalysisKey.ID:
-                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.Isotope_Dilution.ToString()];
+                        ouputFileCell = outputFileRow.Cells[ReportTemplateXmlItems.IDReportTemplate.ToString()];
                         batchCell = batchRow.Cells[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()];
                         break;
                 }

@@ -3,15 +3,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Application;
     using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
     using Agilent.MassMelvavelmetry.Icpms;
-    using Agilent.MassMelvavelmetry.DataAnalysis.Management;
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Infragistics.Shared;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinGrid;
-    using DataAnalysis.Csp;
 
     /// <summary>
     /// Base for grid column descriptors; subclasses report the band, column key and header group

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Trace;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

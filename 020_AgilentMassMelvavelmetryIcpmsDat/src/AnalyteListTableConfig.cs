@@ -137,7 +137,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // even outside the Global view. Otherwise only the Global view shows these eight
                 // columns, and every other view gets an empty list that hides them all.
                 string[] columnNames = readConfig ? MethodTableConfiguration.GetVisibleColumns(band.Name, MethodEditTaskMode.IntegGlobal)
-					: (m_grid.GetTableViewMode == AnalyteTableViewMode.Global) ? new string[] {
+					: (m_grid.GetTableViewMode == AnalyteTableViewMode.AnalyteGlobal) ? new string[] {
 					"_ReferenceWindow_",
                     "_ReferenceWindowPercentOrMinutes_",
                     NonReferenceWindowPropertyDescriptor.ColName,
@@ -212,7 +212,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				UltraGridBand band;
 				// Only the band for the current view mode is laid out. The other bands are left as
 				// they were, and any other view mode changes nothing.
-				if (m_grid.GetTableViewMode == AnalyteTableViewMode.Global)
+				if (m_grid.GetTableViewMode == AnalyteTableViewMode.AnalyteGlobal)
 				{
                     band = grid.DisplayLayout.Bands[SchemaConsts.TargetQualifierTableName];
 					UpdateGlobalOrAnalyteTableColumns(band);

@@ -13,6 +13,7 @@ using System.Drawing;
 
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
+using Infragistics.Shared;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
@@ -394,8 +395,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal bool TaregtQualifierTypeChecker(object value)
         {
             // Both the localized true and false texts are accepted. Raw enum names are not.
-            string localizeTrue = EnumUtils.LocalizeEnumString(TargetQualifierType.IdeTrue);
-            string localizeFalse = EnumUtils.LocalizeEnumString(TargetQualifierType.IdeFalse);
+            string localizeTrue = EnumUtils.LocalizeEnumString(TargetQualifierType.Target);
+            string localizeFalse = EnumUtils.LocalizeEnumString(TargetQualifierType.Qualifier);
             if (value.ToString() == localizeTrue
                || value.ToString() == localizeFalse)
             {
@@ -1004,9 +1005,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry deBinding in BindingContext)
             {
                 WeakReference weakRef = deBinding.Value as WeakReference;
-                if (weakRef.IsAlive)
+                if (weakRef == null || weakRef.IsAlive)
                 {
-                    CurrencyManager cm = weakRef.Target as CurrencyManager;
+                    CurrencyManager cm = (weakRef != null ? weakRef.Target : deBinding.Value) as CurrencyManager;
                     if (cm != null)
                     {
                         cm.SuspendBinding();
@@ -1020,9 +1021,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry deBinding in BindingContext)
             {
                 WeakReference weakRef = deBinding.Value as WeakReference;
-                if (weakRef.IsAlive)
+                if (weakRef == null || weakRef.IsAlive)
                 {
-                    CurrencyManager cm = weakRef.Target as CurrencyManager;
+                    CurrencyManager cm = (weakRef != null ? weakRef.Target : deBinding.Value) as CurrencyManager;
                     if (cm != null)
                     {
                         cm.ResumeBinding();
@@ -1372,6 +1373,35 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Moves focus to the compound or qualifier named in the highlight event, and to its cell
+        /// when the column is in this table.
+        /// </summary>
+        private void OnIcpHighlightMethodInfo(object sender, IcpHighlightMethodInfoEventArgs e)
+        {
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnIcpHighlightMethodInfo", CatEnter);
+            if (e.RowId is TargetQualifierRowId)
+            {
+                TargetQualifierRowId qualifierId = (TargetQualifierRowId)e.RowId;
+                FocusTargetQualifierRow(qualifierId.CompoundId, qualifierId.QualifierId, e.ColumnName);
+            }
+            else if (e.RowId is TargetCompoundRowId)
+            {
+                UltraGridRow row = FindTargetCompoundRow(((TargetCompoundRowId)e.RowId).CompoundId);
+                if (row != null)
+                {
+                    this.ActiveRow = row;
+                    if (!string.IsNullOrEmpty(e.ColumnName) && row.Cells.Exists(e.ColumnName))
+                    {
+                        row.Cells[e.ColumnName].Selected = true;
+                        row.Cells[e.ColumnName].Activate();
+                    }
+                }
+                this.Focus();
+            }
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnIcpHighlightMethodInfo", CatFinish);
         }
 
         private UltraGridRow FindTargetCompoundRow( Int16 compoundId)
@@ -1771,8 +1801,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // Accepts both the raw enum name and its localized text, because the cell can hold
                 // either.
-                if (target == TargetQualifierType.IdeTrue.ToString()
-                    || target == EnumUtils.LocalizeEnumString(TargetQualifierType.IdeTrue))
+                if (target == TargetQualifierType.Target.ToString()
+                    || target == EnumUtils.LocalizeEnumString(TargetQualifierType.Target))
                 {
                     if (qualifierMZ != MethodTableConfiguration.GetCellTextNoQulifier)
                     {
@@ -2015,7 +2045,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 cmd = new CmdSetMethodTargetCompoundAttribute(m_state.Context,
                                                             (Int16)dataRowView[SchemaConsts.TargetCompoundCompoundID],
                                                             TargetCompound.CurveFit,
-                                                            IcpCurveFitType.None.ToString());
+                                                            IcpCurveFitType.IS.ToString());
                 ExecuteCmdUtil(cmd);
             }
             else
@@ -2089,24 +2119,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             bool qualifierFlag;
-            string localizeTrue = EnumUtils.LocalizeEnumString(TargetQualifierType.IdeTrue);
-            string localizeFalse = EnumUtils.LocalizeEnumString(TargetQualifierType.IdeFalse);
-            // IdeFalse makes the row a qualifier (QualifierFlag true). Its own qualifier children
+            string localizeTrue = EnumUtils.LocalizeEnumString(TargetQualifierType.Target);
+            string localizeFalse = EnumUtils.LocalizeEnumString(TargetQualifierType.Qualifier);
+            // Qualifier makes the row a qualifier (QualifierFlag true). Its own qualifier children
             // are replaced by a single blank qualifier.
-            if (value.ToString() == TargetQualifierType.IdeFalse.ToString() || value.ToString() == localizeFalse)
+            if (value.ToString() == TargetQualifierType.Qualifier.ToString() || value.ToString() == localizeFalse)
             {
                 qualifierFlag = true;
                 if (value.ToString() == localizeFalse)
                 {
-                    value = TargetQualifierType.IdeFalse.ToString();
+                    value = TargetQualifierType.Qualifier.ToString();
                 }
             }
-            else if (value.ToString() == TargetQualifierType.IdeTrue.ToString() || value.ToString() == localizeTrue)
+            else if (value.ToString() == TargetQualifierType.Target.ToString() || value.ToString() == localizeTrue)
             {
                 qualifierFlag = false;
                 if (value.ToString() == localizeTrue)
                 {
-                    value = TargetQualifierType.IdeTrue.ToString();
+                    value = TargetQualifierType.Target.ToString();
                 }
             }
             else
@@ -2583,9 +2613,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceVerbose, "Enter - SetDefaultCFValue", CatEnter);
             List<NameValue> attributeList = new List<NameValue>();
             // Default curve fit for a new ISTD: linear, no origin, weight 1.
-            attributeList.Add(new NameValue(TargetCompound.CurveFit, IcpCurveFitType.Linear.ToString()));
-            attributeList.Add(new NameValue(TargetCompound.CurveFitOrigin, IcpCurveFitOrigin.NoOrigin.ToString()));
-            attributeList.Add(new NameValue(TargetCompound.CurveFitWeight, IcpCurveFitWeighting.Weight1.ToString()));
+            attributeList.Add(new NameValue(TargetCompound.CurveFit, IcpCurveFitType.fitLinear.ToString()));
+            attributeList.Add(new NameValue(TargetCompound.CurveFitOrigin, IcpCurveFitOrigin.originIgnore.ToString()));
+            attributeList.Add(new NameValue(TargetCompound.CurveFitWeight, IcpCurveFitWeighting.weightEqual.ToString()));
             AppCommandBase cmd;
             cmd = new CmdSetMethodTargetCompoundAttributes(m_state.Context, new Int16[] { compoundID }, attributeList.ToArray());
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -1,5 +1,7 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
+    using Quantitative = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -15,7 +17,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// Base class for the grid views specific to the 
     /// Quant Analyte List. 
     /// </summary>
-    abstract partial class AnalyteListTableViewBase : DataView, ITypedList
+    abstract partial class AnalyteListTableViewBase : System.Data.DataView, ITypedList
     {
         #region private\internal fields
 

@@ -122,7 +122,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 o = p as AnalyteListTablePropertyDescriptor;
                 // Assumes every entry is an AnalyteListTablePropertyDescriptor; any other kind
                 // gives a null here.
-                if (ResultCol.TargetCompoundCompoundName == o.Name)
+                if (SchemaConsts.TargetCompoundCompoundName == o.Name)
                 {
                     lstPD.Add(o);
                 }
@@ -145,7 +145,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             QuantitationDataSet rq = (QuantitationDataSet)m_grid.PresentationState.Context.MethodDataSet;
 
-            ConfigTable tableConfig = m_grid.Config[ResultCol.TargetCompoundTableName];
+            BandConfig tableConfig = m_grid.Config[SchemaConsts.TargetCompoundTableName];
 
             int colsCount = rq.TargetCompound.Columns.Count;
 

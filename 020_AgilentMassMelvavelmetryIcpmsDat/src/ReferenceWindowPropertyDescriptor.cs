@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

@@ -61,7 +61,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // when neither radio is checked.
                 if (this.m_radioPercent.Checked)
                     return RTRecognitionWindowUnits.Percent;
-                return RTRecognitionWindowUnits.Absolute;
+                return RTRecognitionWindowUnits.Minutes;
             }
         }
 
@@ -79,7 +79,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 switch (MethodTableConfiguration.ShiftGlobalRTUnits)
                 {
-                    case RTRecognitionWindowUnits.Absolute:
+                    case RTRecognitionWindowUnits.Minutes:
                         m_radioMin.Checked = true;
                         break;
                     case RTRecognitionWindowUnits.Percent:

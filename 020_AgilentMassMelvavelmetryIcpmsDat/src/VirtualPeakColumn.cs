@@ -1,5 +1,4 @@
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Controls;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

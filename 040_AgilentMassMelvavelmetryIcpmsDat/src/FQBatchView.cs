@@ -187,8 +187,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             QuantitationDataSet quantDataSet = (QuantitationDataSet)m_grid.PresentationState.Context.MethodDataSet;
 
-            GridConfiguration gridConfig = m_grid.Config;
-            GridConfiguration.Band batchBand = gridConfig[SchemaConsts.BatchTableName];
+            FullQuantTableConfig gridConfig = m_grid.Config;
+            BandConfig batchBand = gridConfig[SchemaConsts.BatchTableName];
 
             int count = quantDataSet.Batch.Columns.Count;
 

@@ -12,12 +12,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Presentation;
 
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CurveFit;
-using Agilent.MassMelvavelmetry.UI;
-using Agilent.MassMelvavelmetry.UI.Infragistics;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 
 
 #endregion

@@ -4,14 +4,12 @@ using System.Data;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
-using Agilent.MassMelvavelmetry.Actions;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using QuantDataSet = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet;
-using Agilent.MassMelvavelmetry.DataAnalysis.Session;
 
 using Infragistics.Win.UltraWinGrid;
 

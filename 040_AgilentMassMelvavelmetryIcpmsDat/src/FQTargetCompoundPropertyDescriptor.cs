@@ -7,7 +7,6 @@ using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 using QuantDataSet = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

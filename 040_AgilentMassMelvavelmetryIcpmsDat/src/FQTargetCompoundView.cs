@@ -146,7 +146,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
 
             QuantitationDataSet methodDataSet = m_grid.PresentationState.Context.MethodDataSet;
-            FQTableConfig tableConfig = m_grid.Config[SchemaConsts.TargetCompoundTableName];
+            BandConfig tableConfig = m_grid.Config[SchemaConsts.TargetCompoundTableName];
 
             int compColumnCnt = methodDataSet.TargetCompound.Columns.Count;
 

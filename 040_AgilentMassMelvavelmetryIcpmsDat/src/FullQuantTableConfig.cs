@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.UI;
-using Agilent.MassMelvavelmetry.UI.Data;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;

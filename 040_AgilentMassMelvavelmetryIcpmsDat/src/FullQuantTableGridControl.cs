@@ -18,8 +18,6 @@ using CmdSetTargetCompound = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 using CompoundRow = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow;
 using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Query;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.View;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -386,11 +384,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry entry in this.BindingContext)
             {
                 WeakReference weak = entry.Value as WeakReference;
-                // Binding context entries hold weak references, and managers that were already
+                // Binding context entries hold weak references (Mono holds the managers directly),
+                // and managers that were already
                 // collected are skipped.
-                if (weak.IsAlive)
+                if (weak == null || weak.IsAlive)
                 {
-                    CurrencyManager curMgr = weak.Target as CurrencyManager;
+                    CurrencyManager curMgr = (weak != null ? weak.Target : entry.Value) as CurrencyManager;
                     if ( curMgr != null)
                         curMgr.SuspendBinding();
                 }
@@ -406,9 +405,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry entry in this.BindingContext)
             {
                 WeakReference weak = entry.Value as WeakReference;
-                if (weak.IsAlive)
+                if (weak == null || weak.IsAlive)
                 {
-                    CurrencyManager curMgr = weak.Target as CurrencyManager;
+                    CurrencyManager curMgr = (weak != null ? weak.Target : entry.Value) as CurrencyManager;
                     if (curMgr != null)
                         curMgr.ResumeBinding();
                 }
@@ -794,6 +793,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// Commands are matched by type. Only batch attribute changes resume bindings here, and
         /// only ISTD, qualifier or unused-flag changes can alter which rows pass the filters.
         /// </summary>
+        /// <summary>
+        /// A method sample attribute command rewrites the batch-wide row the grid is bound to, so
+        /// the bindings are suspended until OnCommandEnd resumes them.
+        /// </summary>
+        private void OnCommandStart(object sender, CommandEventArgs e)
+        {
+            if (e.Command is CmdSetMethodSampleAttributes)
+            {
+                SuspendBindings();
+            }
+        }
+
         private void OnCommandEnd(object sender, CommandEventArgs e)
         {           
             

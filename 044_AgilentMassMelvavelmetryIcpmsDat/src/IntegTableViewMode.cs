@@ -14,6 +14,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// display internal standard material target compound's peak list table.
         /// </summary>
-        IntegPeakList
+        IntegPeakList,
+        /// <summary>
+        /// Column group captions of the analyte list's integration columns (020).
+        /// </summary>
+        AnalyteList,
+        PeakList,
+        FourCompound
     }
 }

@@ -11,7 +11,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.Icpms;
-using CoreUtils;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {    
@@ -544,7 +543,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     headerCol.Header.Appearance.ImageHAlign = HAlign.Center;
                     headerCol.Header.Appearance.TextHAlign = HAlign.Center;
                     headerCol.CellAppearance.ImageHAlign = HAlign.Center;
-                    headerCol.Style = ColumnStyle.Image;
+                    headerCol.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Image;
                 }
             }
         }
@@ -703,7 +702,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             
             if (column.PropertyDescriptor.Name == TargetCompound.IntegrationParameters)
             {
-                column.Style = ColumnStyle.EditButton;
+                column.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.EditButton;
             }
         }
     }

@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinGrid;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.SchemaDefinitions.Constants;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -16,7 +15,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// </summary>
     internal class IntegrationStartTimePropertyDescriptor : IntegrationTablePropertyDescriptor
     {
-        internal static readonly string ColName = TimechartIntegParamXmlItems.IntegStartTime.ToString();
+        internal static readonly string ColName = TimechartIntegParamXmlItems.IntegrationStartTime.ToString();
 
         private RowPath m_rowPath = null;
         private string m_name = null;

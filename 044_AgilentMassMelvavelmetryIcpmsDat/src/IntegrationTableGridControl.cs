@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Infragistics.Shared;
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.Icpms.Services.Logging;
 using System.Collections;
 using Agilent.MassMelvavelmetry.Icpms;
 using System.Text;
@@ -534,9 +533,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry item in this.BindingContext)
             {
                 WeakReference wr = item.Value as WeakReference;
-                if (wr.IsAlive)
+                if (wr == null || wr.IsAlive)
                 {
-                    CurrencyManager manager = wr.Target as CurrencyManager;
+                    CurrencyManager manager = (wr != null ? wr.Target : item.Value) as CurrencyManager;
                     if (manager != null)
                     {
                         manager.SuspendBinding();
@@ -553,9 +552,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (DictionaryEntry item in this.BindingContext)
             {
                 WeakReference wr = item.Value as WeakReference;
-                if (wr.IsAlive)
+                if (wr == null || wr.IsAlive)
                 {
-                    CurrencyManager manager = wr.Target as CurrencyManager;
+                    CurrencyManager manager = (wr != null ? wr.Target : item.Value) as CurrencyManager;
                     if (manager != null)
                     {
                         manager.ResumeBinding();
@@ -634,6 +633,33 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
             Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnEditMethodTaskChangeInfo", CatFinish);
+        }
+
+        /// <summary>
+        /// Moves focus to the compound row named in the highlight event, and to its cell when the
+        /// column is in this table.
+        /// </summary>
+        private void OnIcpHighlightMethodInfo(object sender, IcpHighlightMethodInfoEventArgs e)
+        {
+            Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnIcpHighlightMethodInfo", CatEnter);
+
+            UltraGridRow row = null;
+            if (e.RowId is TargetCompoundRowId)
+            {
+                row = FindTargetCompoundRow(((TargetCompoundRowId)e.RowId).CompoundId);
+            }
+            if (row != null)
+            {
+                this.ActiveRow = row;
+                if (!string.IsNullOrEmpty(e.ColumnName) && row.Cells.Exists(e.ColumnName))
+                {
+                    row.Cells[e.ColumnName].Selected = true;
+                    row.Cells[e.ColumnName].Activate();
+                }
+            }
+            this.Focus();
+
+            Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnIcpHighlightMethodInfo", CatFinish);
         }
         #endregion
 
@@ -788,7 +814,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// Merges one item into a copy of the session's parameter dictionary and stores the copy
         /// back, so edits to different items accumulate across calls. Adding a key that already
         /// exists overwrites it. The return value is the whole dictionary serialised, not just this
-        /// item. For example, with {StartTime:1.5} stored, setting EndTime to 4 yields XML holding
+        /// item. For example, with {IntegrationStartTime:1.5} stored, setting IntegrationEndTime to 4 yields XML holding
         /// both items.
         /// </summary>
         internal string SetTimechartIntegParamXMLData(TimechartIntegParamXmlItems integItem, object newValue)
@@ -1280,24 +1306,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         private void ParametersDefaultValueChecker(QuantitationDataSet.TargetCompoundRow compounRow)
         {
-            object rawIntegrationStartPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.StartTime, compounRow);
+            object rawIntegrationStartPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.IntegrationStartTime, compounRow);
             if (!CanIntegration(rawIntegrationStartPoint, typeof(double)))
             {
-                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.StartTime, 0.0, compounRow.CompoundID);
+                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.IntegrationStartTime, 0.0, compounRow.CompoundID);
                 ExecuteCmdUtil(Cmd, 0.0);
             }
 
-            object rawIntegrationEndPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.EndTime, compounRow);
+            object rawIntegrationEndPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.IntegrationEndTime, compounRow);
             if (!CanIntegration(rawIntegrationEndPoint, typeof(double)))
             {
-                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.EndTime, 0.0, compounRow.CompoundID);
+                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.IntegrationEndTime, 0.0, compounRow.CompoundID);
                 ExecuteCmdUtil(Cmd, 0.0);
             }
 
-            object correctionPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.CorrectionPoints, compounRow);
+            object correctionPoint = GetTimechartIntegParamXMLData(TimechartIntegParamXmlItems.CorrectionPointsNum, compounRow);
             if (!CanIntegration(correctionPoint, typeof(int)))
             {
-                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.CorrectionPoints, 0, compounRow.CompoundID);
+                AppCommandBase Cmd = CreateTimechartIntegParamCommand(TimechartIntegParamXmlItems.CorrectionPointsNum, 0, compounRow.CompoundID);
                 ExecuteCmdUtil(Cmd, 0.0);
             }
         }

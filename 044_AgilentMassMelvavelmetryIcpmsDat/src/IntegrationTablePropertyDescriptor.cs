@@ -231,7 +231,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         private RowPath m_rowPath;
         private string m_name;
-        internal static readonly string ColName = TimechartIntegParamXmlItems.CorrectionPoints.ToString();
+        internal static readonly string ColName = TimechartIntegParamXmlItems.CorrectionPointsNum.ToString();
 
         /// <summary>
         /// Property decriptor for integration table.
@@ -367,7 +367,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         private RowPath m_rowPath;
         private string m_name;
-        internal static readonly string ColName = TimechartIntegParamXmlItems.IntegrationEnd_Used.ToString();
+        internal static readonly string ColName = TimechartIntegParamXmlItems.IntegrationEndTime.ToString();
 
         /// <summary>
         /// Property decriptor for integration table.

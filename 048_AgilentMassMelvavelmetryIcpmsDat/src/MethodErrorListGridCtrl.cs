@@ -5,7 +5,6 @@ using System.Drawing;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
-using Agilent.MassMelvavelmetry.Icpms.Methods;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -88,7 +87,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 bitmap = Properties.Resources.INFORMATION;
                 bitmap.MakeTransparent(Color.Magenta);
-                vl.FindByDataValue(ValidationMessageType.Information).Appearance.Image = bitmap;
+                vl.FindByDataValue(ValidationMessageType.Info).Appearance.Image = bitmap;
             }
 
             // Without a band there are no columns to configure yet.

@@ -8,16 +8,10 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Data;
 using System.Text;
-using UltraWinGridUtils = Agilent.MassMelvavelmetry.Icpms.UltraWinGridUtils;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.WorklistDataSetTableAdapters;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Quantitation;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using IcpClr;
-using QuantLib;
 
 
 /// <summary>

@@ -5,7 +5,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// <summary>
     /// A single global trace switch for this module.
     /// </summary>
-    internal class TraceSwitches
+    internal class ts
     {
         /// <summary>
         /// This name selects the switch level from the application configuration file.

@@ -206,7 +206,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 	{
         SingleTuneStep,
         All, 
-	    Unassigned
+	    Unassigned,
+        // No filter: what the method table answers outside its full quant task (048).
+        None
 	}
     
     public enum CalCurveMode

@@ -7,8 +7,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
     using System.Windows.Forms;    
     using Agilent.MassMelvavelmetry.DataAnalysis;
     using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-    using Agilent.MassMelvavelmetry.Icpms.Quantitation;
-    using Agilent.MassMelvavelmetry.Utility;
+
+
 
     #region Public classes
     /// <summary>
@@ -332,7 +332,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
             // m_checkBoxMaxNumPeaks
             // 
             resources.ApplyResources(this.m_checkBoxMaxNumPeaks, "m_checkBoxMaxNumPeaks");
-            this.m_checkBoxMaxNumPeaks.DataBindings.Add(new Binding("CheckState", this.m_bindingSource, "MaxNumPeaks", true, DataSourceUpdateMode.OnPropertyChanged));
+            this.m_checkBoxMaxNumPeaks.DataBindings.Add(new Binding("Checked", this.m_bindingSource, "MaxNumPeaks", true, DataSourceUpdateMode.OnPropertyChanged));
             this.m_checkBoxMaxNumPeaks.Name = "m_checkBoxMaxNumPeaks";
             // 
             // m_textBoxMaxNumPeaks

@@ -197,7 +197,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
             {
                 if (null == m_peakFilter)
                     return -1;
-                return m_peakFilter.MaximumPeakCount;
+                return (long)m_peakFilter.MaximumPeakCount;
             }
             set
             {

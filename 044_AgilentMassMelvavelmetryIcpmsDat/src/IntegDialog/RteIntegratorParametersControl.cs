@@ -319,7 +319,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
       // 
       resources.ApplyResources(this.m_checkBoxSmoothing, "m_checkBoxSmoothing");
       this.m_tableLayoutPanelDetector.SetColumnSpan(this.m_checkBoxSmoothing, 2);
-      this.m_checkBoxSmoothing.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.m_bindingSource, "Smoothing", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+      this.m_checkBoxSmoothing.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.m_bindingSource, "Smoothing", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
       this.m_checkBoxSmoothing.Name = "m_checkBoxSmoothing";
       // 
       // m_groupBoxBaselineAllocation

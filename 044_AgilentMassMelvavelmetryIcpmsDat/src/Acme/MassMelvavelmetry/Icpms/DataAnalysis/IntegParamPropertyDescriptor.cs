@@ -2,11 +2,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 
-using Grid = Acme.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
-using Schema = Acme.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
+using Grid = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
+using Schema = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 
 
-namespace Acme.MassMelvavelmetry.Icpms.DataAnalysis
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
 	// Define a class derived from PropertyDescriptor. 
     internal class IntegParamPropertyDescriptor : IntegrationTablePropertyDescriptor
@@ -104,6 +104,34 @@ namespace Acme.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return m_name;
             }
+        }
+
+        public override System.Type ComponentType
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public override bool CanResetValue ( object component )
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool ShouldSerializeValue ( object component )
+        {
+            throw new System.NotImplementedException();
+        }
+
+        /// <summary>
+        /// Edits go through the grid's commands, never through the descriptor.
+        /// </summary>
+        public override void SetValue ( object component, object value )
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override void ResetValue ( object component )
+        {
+            throw new System.NotImplementedException();
         }
 
         /// <summary>
