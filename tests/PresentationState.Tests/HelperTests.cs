@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -116,6 +117,103 @@ namespace PresentationTests
             Assert.Equal(2, SampleCount);
             Assert.True(OpenBatchHelper.ScriptDo(m_ui, m_folder, "test.batch.xml", true));
             Assert.Equal(0, SampleCount);
+        }
+
+        /// <summary>
+        /// Answers the first visible window that isIt accepts once it shows.
+        /// </summary>
+        private static System.Windows.Forms.Timer Answer(Func<Form, bool> isIt, Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Visible && isIt(form))
+                    {
+                        timer.Stop();
+                        act(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static Control[] All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
+        }
+
+        private static void Click(Form form, string text)
+        {
+            All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        }
+
+        [Fact]
+        public void ANewBatchIsNamedInItsDialogCreatedAndOpened()
+        {
+            string name = Path.Combine(Path.GetDirectoryName(m_folder), "Run2");
+            // The new batch dialog is WinForms' file dialog; its name box is the editable combo box.
+            using (Answer(f => f.Text == "New Batch", f =>
+            {
+                All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = name;
+                Click(f, "Open");
+            }))
+            {
+                Assert.True(NewBatchHelper.Do(m_ui));
+            }
+            Assert.True(m_state.HasBatch);
+            Assert.Equal(name + ".b", m_state.BatchDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            Assert.Equal("Run2.batch.xml", m_state.BatchFileName);
+            Assert.True(File.Exists(UiFileUtilities.GetBatchFilePath(name + ".b", "Run2.batch.xml")));
+        }
+
+        [Fact]
+        public void TheOpenDialogOpensTheBatchFileOfTheChosenFolderWrittenLast()
+        {
+            string folder = Path.Combine(Path.GetDirectoryName(m_folder), "Run3.b");
+            new CmdNewBatchFolder(m_context, folder, "old.batch.xml").Execute();
+            // A second batch file (with its companion files) written later than the first.
+            foreach (string file in Directory.GetFiles(UiFileUtilities.GetResultsFolder(folder), "old.*"))
+            {
+                File.Copy(file, Path.Combine(Path.GetDirectoryName(file), "new" + Path.GetFileName(file).Substring(3)));
+            }
+            File.SetLastWriteTimeUtc(UiFileUtilities.GetBatchFilePath(folder, "old.batch.xml"), new DateTime(2020, 1, 1));
+
+            // The folder name box of the batch folder dialog; the name gets the folder extension.
+            using (Answer(f => f.Controls.ContainsKey("folderName"), f =>
+            {
+                f.Controls["folderName"].Text = Path.Combine(Path.GetDirectoryName(folder), "Run3");
+                Click(f, "OK");
+            }))
+            {
+                Assert.True(OpenBatchHelper.Do(m_ui));
+            }
+            Assert.True(m_state.HasBatch);
+            Assert.Equal(folder, m_state.BatchDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            Assert.Equal("new.batch.xml", m_state.BatchFileName);
+        }
+
+        [Fact]
+        public void AddSamplesTakesTheSampleFoldersPickedInItsFolderDialog()
+        {
+            Assert.True(OpenBatchHelper.ScriptDo(m_ui, m_folder, "test.batch.xml", true));
+
+            // The add-samples dialog opens the sample folder dialog as it shows; two sample folders
+            // are named there, and the add-samples dialog is then confirmed.
+            using (Answer(f => f.Controls.ContainsKey("folders"), f =>
+            {
+                f.Controls["folderName"].Text = m_host.Sample("Blank.d") + ";" + m_host.Sample("Std1.d");
+                Click(f, "OK");
+                Answer(g => g is ImportSampleDialog, g => ((Button)g.Controls.Find("m_buttonOk", true)[0]).PerformClick());
+            }))
+            {
+                AddSamplesHelper.Do(m_ui);
+            }
+            Assert.Equal(2, SampleCount);
         }
 
         [Fact]

@@ -99,7 +99,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
         {
             set
             {
-                m_openFileName.lpstrInitialDir = Marshal.StringToCoTaskMemUni( value );
+                // A null folder (NewBatchHelper passes one when the data folder is missing) is a
+                // null pointer, as Marshal gives it on .NET; Mono's StringToCoTaskMemUni throws.
+                m_openFileName.lpstrInitialDir = null == value ? IntPtr.Zero : Marshal.StringToCoTaskMemUni( value );
             }
         }
 
