@@ -202,7 +202,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			//Clear previous integration if modified.
 			this.IcpClearTimechartManualIntegration();
 
-			IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)this.CompoundRow.MZ, DataUnit.Cps);
+			IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)this.CompoundRow.MZ, DataUnit.Seconds);
 			if (!this.CompoundRow.IsRetentionTimeNull())
 				origRT = this.CompoundRow.RetentionTime;
 			if (!this.CompoundRow.IsRightRetentionTimeDeltaNull())
@@ -271,7 +271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
         internal void IcpIntegrateTimeChart(QuantitationDataSet.TargetCompoundRow integratedRow, BatchDataSet integratedBatch)
         {
-            IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)integratedRow.MZ, DataUnit.Cps);
+            IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)integratedRow.MZ, DataUnit.Seconds);
             TimeChartInteg.Integrate(integratedRow, iTIC, integratedBatch);
         }
         

@@ -30,7 +30,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 			else
 			{
-				uv = m_dataAccess.GetChromatogram((int)elemRow.MZ, DataUnit.Intensity);
+				uv = m_dataAccess.GetChromatogram((int)elemRow.MZ, DataUnit.Seconds);
 			}
 
 			//delete the prev result

@@ -7,12 +7,7 @@ using System.Windows.Forms;
 
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using Agilent.MassMelvavelmetry.Icpms.Methods;
-using Agilent.MassMelvavelmetry.Icpms.Samples;
-using Agilent.MassMelvavelmetry.DataAccess.PolledIO;
-using Agilent.MassMelvavelmetry.DataHandling.Calibration;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.ComponentModel;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -311,6 +306,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Metafile  m_metafile;
         Graphics  m_graphics;
         Rectangle m_bounds;
+        Bitmap    m_bitmap;
+        static readonly bool s_canRecordMetafile = Type.GetType("Mono.Runtime") == null;
 
         /// <summary>
         /// If the metafile cannot be created after the file stream is opened, the constructor
@@ -331,6 +328,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 SizeF pixelsF = new SizeF(sizeInches.Width * g.DpiX, sizeInches.Height * g.DpiY);
                 Size pixels = new Size((int)Math.Round(pixelsF.Width), (int)Math.Round(pixelsF.Height));
                 m_bounds = new Rectangle(0, 0, pixels.Width, pixels.Height);
+                if (!s_canRecordMetafile)
+                {
+                    // Mono's System.Drawing records no metafile: a bitmap of the same size is
+                    // drawn and written to the file as PNG.
+                    m_bitmap = new Bitmap(Math.Max(1, pixels.Width), Math.Max(1, pixels.Height));
+                    m_graphics = Graphics.FromImage(m_bitmap);
+                    return;
+                }
 
                 // The HDC has to be released before the Graphics that owns it is disposed or used
                 // again. The finally block releases it even when the Metafile constructor throws.
@@ -365,6 +370,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_graphics.Dispose();
                 m_graphics = null;
+            }
+
+            if (m_bitmap != null)
+            {
+                m_bitmap.Save(m_stream, ImageFormat.Png);
+                m_bitmap.Dispose();
+                m_bitmap = null;
             }
 
             if (m_metafile != null)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -26,7 +27,31 @@ namespace IcpPanes.Tests
         internal readonly short BatchId;
 
         internal PaneHost()
+            : this(false)
         {
+        }
+
+        /// <summary>
+        /// timeResolved: the samples are time-resolved (TRA) runs of 24 cycles over the first minute,
+        /// where Cu rises to a peak at 30 s over a background of 10 counts and Sc stays at 100; each
+        /// compound is integrated over the whole run.
+        /// </summary>
+        internal PaneHost(bool timeResolved)
+        {
+            if (timeResolved)
+            {
+                double[] times = new double[24];
+                double[][] counts = new double[24][];
+                for (int i = 0; i < times.Length; i++)
+                {
+                    double t = times[i] = (i + 1) * 0.04;
+                    counts[i] = new[] { 100.0, 10 + 1000 * Math.Exp(-Math.Pow((t - 0.5) / 0.05, 2)) };
+                }
+                for (int i = 1; i <= 5; i++)
+                {
+                    new SampleData.SampleFolder(m_batch.Folder, "S" + i + ".d").WriteIcpData(times, counts);
+                }
+            }
             State = new PresentationState(Context);
             Navigator = new DataNavigator(State);
             Form.Text = "Calibration curve and spectrum panes";
@@ -36,12 +61,37 @@ namespace IcpPanes.Tests
             ChromSpec.Dock = DockStyle.Fill;
             Form.Controls.Add(ChromSpec);
             Form.Controls.Add(CalCurve);
-            CalCurve.SetDataNavigator(Navigator);
+            // On a time-resolved batch the curve pane stays unjoined: it knows no time-resolved
+            // analysis mode and throws on each navigation, before the chromatogram pane hears it.
+            if (!timeResolved)
+                CalCurve.SetDataNavigator(Navigator);
             ChromSpec.SetDataNavigator(Navigator);
             Form.Show();
             Application.DoEvents();
 
             BatchId = (short)State.ExecuteCommand(new CmdIcpOpenBatchTable(Context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            if (timeResolved)
+            {
+                // The time chart's integration window, in seconds.
+                Dictionary<string, string> window = new Dictionary<string, string>();
+                window.Add("IntegrationStartTime", "0");
+                window.Add("IntegrationEndTime", "60");
+                window.Add("CorrectionPointsNum", "0");
+                foreach (QuantitationDataSet.TargetCompoundRow row in Context.BatchDataSet.TargetCompound)
+                {
+                    row.IntegrationParameters = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(window);
+                    row.SumPeaksIntegWindow = false;
+                }
+                foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch)
+                {
+                    row.DataModeOfSample = "Chrom";
+                    row.AnalysisMode = "TimeResolved";
+                }
+                foreach (QuantitationDataSet.PeakRow row in Context.BatchDataSet.Peak)
+                {
+                    row.ManuallyIntegrated = false;
+                }
+            }
             State.ExecuteCommand(new CmdNotifyBatchOpened(Context));
             // A batch made from a method carries the method's sample defaults (MethodSetupSession),
             // among them the flag that the curve pane reads; an imported sample names its folder

@@ -35,6 +35,13 @@ namespace ReportGraphics.Tests
                 {
                     compound.ISTDCompoundID = 0;
                 }
+                // As a batch made from a method and its imported samples holds them (see IcpPanes'
+                // PaneHost): the analysis flag, and each sample folder relative to the batch folder.
+                foreach (QuantitationDataSet.BatchRow row in context.BatchDataSet.Batch)
+                {
+                    row.ExecuteAnalysisFlag = true;
+                    row.DataPathName = ".";
+                }
                 context.Execute(new CmdIcpAnalyze(context, batchId, -1, false, true));
                 foreach (QuantitationDataSet.CalibrationRow calibration in context.BatchDataSet.Calibration.Select("SampleID>1"))
                 {

@@ -119,6 +119,13 @@ namespace ReportGraphics.Tests
             {
                 Assert.True(Directory.Exists(Path.Combine(m_batch.Output, type.ToString())), type.ToString());
             }
+            // Each sample's spectrum and each analyte's calibration drawn into the file named for it
+            // (under Mono a PNG picture, as libgdiplus records no metafile).
+            foreach (XElement sample in Samples(doc))
+            {
+                Assert.True(new FileInfo(Path.Combine(m_batch.Output, (string)sample.Element("GraphicSpectrumTuneStep1"))).Length > 0);
+                Assert.True(new FileInfo(Path.Combine(m_batch.Output, (string)Analyte(sample, "Cu").Element("GraphicAnalyteCalibration"))).Length > 0);
+            }
             string log = File.ReadAllText(Path.Combine(m_batch.Output, "graphics.log"));
             Assert.Contains("Generating Peak Spectrum - BatchID=0, SampleID=5, CompoundID=0 TuneStep=1", log);
             Assert.Contains("Finish - Generate", log);
