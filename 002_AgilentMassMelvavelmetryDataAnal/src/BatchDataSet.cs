@@ -1325,7 +1325,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         // The window is centred on the method's retention time, not on the batch peak's. Only the
         // exact Absolute string selects absolute deltas; any other units value is treated as
         // percent.
-        if (methodCompoundRow.RetentionTimeDeltaUnits == RTRecognitionWindowUnits.Absolute.ToString())
+        if (methodCompoundRow.RetentionTimeDeltaUnits == RTRecognitionWindowUnits.Minutes.ToString())
         {
           leftWindowOffsetAbs = methodCompoundRow.LeftRetentionTimeDelta;
           rightWindowOffsetAbs = methodCompoundRow.RightRetentionTimeDelta;

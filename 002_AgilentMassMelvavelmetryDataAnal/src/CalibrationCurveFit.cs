@@ -142,9 +142,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     {
       if (!batchAttributes.QuantitateUsingCC)
       {
-        return CalibrationType.QC.ToString();
+        return CalibrationType.Class.ToString();
       }
-      return CalibrationType.CC.ToString();
+      return CalibrationType.CompoundLevel.ToString();
     }
 
     public string GetCalibrationType()
@@ -192,7 +192,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         CurveFitOrigin origin = (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), m_compoundRow.CurveFitOrigin);
         // For BlankResponseOffset, the intercept is fixed to the compound's offset, or 0 when it
         // is null.
-        if (CurveFitOrigin.BlankResponseOffset == origin)
+        if (CurveFitOrigin.originBlankOffset == origin)
         {
           double intercept = m_compoundRow.IsBlankResponseOffsetNull() ? 0 : m_compoundRow.BlankResponseOffset;
           m_curveFit.Fit(x.ToArray(), y.ToArray(), intercept, fitType, weighting);

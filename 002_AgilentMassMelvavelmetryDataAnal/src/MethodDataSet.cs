@@ -574,11 +574,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 					row.ISTDFlag = compound.IsISTD;
 					// ISTDFlag and CompoundType are set together here so they agree. The flag
 					// handler would also force ISTD when the flag is set.
-					row.CompoundType = compound.IsISTD ? CompoundType.ISTD.ToString() : CompoundType.Analyte.ToString();
+					row.CompoundType = compound.IsISTD ? CompoundType.ISTD.ToString() : CompoundType.Target.ToString();
 					row.TimeSegment = timeSegment.Index;
 					row.ScanType = compound.ProductIonMZs.Count > 0
 						? ScanType.MRM.ToString()
-						: ScanType.FullScan.ToString();
+						: ScanType.Ms1Scan.ToString();
 					row.SelectedMZ = compound.PrecursorIonMZ;
 					row.MZ = mz;
 					row.RetentionTime = rt;

@@ -309,18 +309,18 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         private static SampleType ParseSampleType(string sampleTypeName)
         {
             // The name must match an enum name exactly, with case, or Unknown is returned.
-            SampleType sampleType = SampleType.Unknown;
-            if (SampleType.Unknown.ToString() == sampleTypeName)
+            SampleType sampleType = SampleType.Sample;
+            if (SampleType.Sample.ToString() == sampleTypeName)
             {
-                sampleType = SampleType.Unknown;
+                sampleType = SampleType.Sample;
             }
             else if (SampleType.Sample.ToString() == sampleTypeName)
             {
                 sampleType = SampleType.Sample;
             }
-            else if (SampleType.Standard.ToString() == sampleTypeName)
+            else if (SampleType.Calibration.ToString() == sampleTypeName)
             {
-                sampleType = SampleType.Standard;
+                sampleType = SampleType.Calibration;
             }
             else if (SampleType.Blank.ToString() == sampleTypeName)
             {
@@ -330,17 +330,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             {
                 sampleType = SampleType.QC;
             }
-            else if (SampleType.QCCheckStd.ToString() == sampleTypeName)
+            else if (SampleType.QC.ToString() == sampleTypeName)
             {
-                sampleType = SampleType.QCCheckStd;
+                sampleType = SampleType.QC;
             }
             else if (SampleType.StdAddition.ToString() == sampleTypeName)
             {
                 sampleType = SampleType.StdAddition;
             }
-            else if (SampleType.ZeroCalibration.ToString() == sampleTypeName)
+            else if (SampleType.Calibration.ToString() == sampleTypeName)
             {
-                sampleType = SampleType.ZeroCalibration;
+                sampleType = SampleType.Calibration;
             }
             else if (SampleType.DoubleBlank.ToString() == sampleTypeName)
             {

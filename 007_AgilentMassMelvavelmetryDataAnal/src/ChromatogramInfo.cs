@@ -345,10 +345,10 @@ internal class ChromatogramInfo : DisposableBase
       // data source info
       chromDesc.DataSource = new AcqDataSource();
       chromDesc.DataSource.SourcePath = m_BaseDataAccessRef.DataFileName;
-      chromDesc.DataSource.DataSourceType = DataSourceType.eAcqDataSource;
+      chromDesc.DataSource.DataSourceType = DataSourceType.Acquired;
 
       // in the future even non-acq data sources may have a DeviceId
-      if (chromDesc.DataSource.DataSourceType == DataSourceType.eAcqDataSource)
+      if (chromDesc.DataSource.DataSourceType == DataSourceType.Acquired)
       {
         IAcqDataSource desc = chromDesc.DataSource as IAcqDataSource;
 

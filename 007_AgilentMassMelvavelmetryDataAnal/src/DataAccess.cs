@@ -273,7 +273,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 				{
 					ValidateFileOpen();
 					IRange massRangesOverallLimit = m_BaseDataAccess.MassRangesOverallLimit;
-					result = new DoubleParameterLimit(massRangesOverallLimit.Start, massRangesOverallLimit.End, LimitType.IsLimited, LimitType.IsLimited);
+					result = new DoubleParameterLimit(massRangesOverallLimit.Start, massRangesOverallLimit.End, LimitType.Inclusive, LimitType.Inclusive);
 				}
 				return result;
 			}

@@ -526,12 +526,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             IResultAttributes attribPeak = peak as IResultAttributes;
             // The cast assumes every peak implements IResultAttributes; otherwise attribPeak is
             // null and HasValue throws. Attributes that are absent leave the BDAPeak defaults.
-            if (attribPeak.HasValue(ResultAttribute.BaselineStart) == true)
-                bdaPeak.StartBaselineY = (double) attribPeak.Value(ResultAttribute.BaselineStart);
-            if (attribPeak.HasValue(ResultAttribute.BaselineEnd) == true)
-                bdaPeak.EndBaselineY = (double) attribPeak.Value(ResultAttribute.BaselineEnd);
-            if (attribPeak.HasValue(ResultAttribute.XPeakApex) == true)
-                bdaPeak.BasePeakMass = (double) attribPeak.Value(ResultAttribute.XPeakApex);
+            if (attribPeak.HasValue(ResultAttribute.StartBaselineY) == true)
+                bdaPeak.StartBaselineY = (double) attribPeak.Value(ResultAttribute.StartBaselineY);
+            if (attribPeak.HasValue(ResultAttribute.EndBaselineY) == true)
+                bdaPeak.EndBaselineY = (double) attribPeak.Value(ResultAttribute.EndBaselineY);
+            if (attribPeak.HasValue(ResultAttribute.BasePeakMz) == true)
+                bdaPeak.BasePeakMass = (double) attribPeak.Value(ResultAttribute.BasePeakMz);
             if (attribPeak.HasValue(ResultAttribute.ChargeState) == true)
                 bdaPeak.ChargeState = (int) attribPeak.Value(ResultAttribute.ChargeState);
 
@@ -565,12 +565,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 bdaPeak.CenterY = peak.MaxY;
                 bdaPeak.Height = peak.Height;
                 IResultAttributes attribPeak = peak as IResultAttributes;
-                if (attribPeak.HasValue(ResultAttribute.BaselineEnd) == true)
-                    bdaPeak.EndBaselineY = (double) attribPeak.Value(ResultAttribute.BaselineEnd);
-                if (attribPeak.HasValue(ResultAttribute.BaselineStart) == true)
-                    bdaPeak.StartBaselineY = (double) attribPeak.Value(ResultAttribute.BaselineStart);
-                if (attribPeak.HasValue(ResultAttribute.XPeakApex) == true)
-                    bdaPeak.BasePeakMass = (double) attribPeak.Value(ResultAttribute.XPeakApex);
+                if (attribPeak.HasValue(ResultAttribute.EndBaselineY) == true)
+                    bdaPeak.EndBaselineY = (double) attribPeak.Value(ResultAttribute.EndBaselineY);
+                if (attribPeak.HasValue(ResultAttribute.StartBaselineY) == true)
+                    bdaPeak.StartBaselineY = (double) attribPeak.Value(ResultAttribute.StartBaselineY);
+                if (attribPeak.HasValue(ResultAttribute.BasePeakMz) == true)
+                    bdaPeak.BasePeakMass = (double) attribPeak.Value(ResultAttribute.BasePeakMz);
                 if (attribPeak.HasValue(ResultAttribute.ChargeState) == true)
                     bdaPeak.ChargeState = (int) attribPeak.Value(ResultAttribute.ChargeState);
             }

@@ -390,7 +390,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     if (m_bMSSpectrum && backgroundSpecArrayToSubtract != null && backgroundSpecArrayToSubtract.Length > 0)
                     {
                         IPSetPeakSpectrumExtraction apseParams = new PSetPeakSpectrumExtraction();
-                        apseParams.MsBackgroundSource = BackgroundSourceType.DesignatedBackgroundObject;
+                        apseParams.MsBackgroundSource = BackgroundSourceType.DesignatedBackgroundSpectrum;
                         apseParams.MsMsBackgroundSource = BackgroundSourceType.None;
 
                         objectObjectArr = this.SubtractBackground(apseParams, null, null, null, objectObjectArr, backgroundSpecArrayToSubtract);
@@ -961,7 +961,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             //Default dataset properties
 
-            (specObject as IXYData).DefaultDrawingMode = DrawingMode.Points;
+            (specObject as IXYData).DefaultDrawingMode = DrawingMode.Point;
 
             specObject.XYStore.XSamplingType = XSamplingType.Uniform;
 
@@ -1268,9 +1268,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 #region // DataSource  
 
                 desc.DataSource.SourcePath = m_BaseDataAccessRef.DataFileName;
-                desc.DataSource.DataSourceType = DataSourceType.File;
+                desc.DataSource.DataSourceType = DataSourceType.Acquired;
 
-                if (desc.DataSource.DataSourceType == DataSourceType.File)
+                if (desc.DataSource.DataSourceType == DataSourceType.Acquired)
                 {
                     IAcqDataSource acqDataSource = desc.DataSource as IAcqDataSource;
 
@@ -1519,8 +1519,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // 1. Determine the Oth element of designated background spectrum only if DBO/designated background object chosen.
                     // Since objObject[] will be the same for this function call.
-                    if (apseParameters.MsBackgroundSource == BackgroundSourceType.DesignatedBackgroundObject ||
-                        apseParameters.MsMsBackgroundSource == BackgroundSourceType.DesignatedBackgroundObject)
+                    if (apseParameters.MsBackgroundSource == BackgroundSourceType.DesignatedBackgroundSpectrum ||
+                        apseParameters.MsMsBackgroundSource == BackgroundSourceType.DesignatedBackgroundSpectrum)
                     {
                         // 1a. Convert to IMassSpectrum type.
                         designatedBkgSpecArr = new MassSpectrum[designatedBackgndObjects.Length];
@@ -1535,7 +1535,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // 2. Set values of backgroundSourceRanges and backgroundPersRanges only when background is explicitly user-specified is found.
                     // If it is specified as a pers vs time, then the designatedBackgroundSpectrumArray will be DBO
                     if (apseParameters.MsBackgroundSource != BackgroundSourceType.None &&
-                        apseParameters.MsBackgroundSource != BackgroundSourceType.DesignatedBackgroundObject)
+                        apseParameters.MsBackgroundSource != BackgroundSourceType.DesignatedBackgroundSpectrum)
                     {
                         CalculateRangesForBackground(
                                     apseParameters.MsBackgroundSource,
@@ -1550,7 +1550,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
 
                     if (apseParameters.MsMsBackgroundSource != BackgroundSourceType.None &&
-                        apseParameters.MsMsBackgroundSource != BackgroundSourceType.DesignatedBackgroundObject)
+                        apseParameters.MsMsBackgroundSource != BackgroundSourceType.DesignatedBackgroundSpectrum)
                     {
                         // When the MS/MS source equals the MS source, the ranges already computed
                         // for slot 0 are copied into slot 1. This avoids computing the same
@@ -1644,7 +1644,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     if ( sourceBackgroundType != BackgroundSourceType.None && 
                         ((IXYLimits)((IFXData)spectrumObjects[index]).Limits).Count != 0 )
                     {
-                        if (sourceBackgroundType != BackgroundSourceType.DesignatedBackgroundObject)
+                        if (sourceBackgroundType != BackgroundSourceType.DesignatedBackgroundSpectrum)
                         {
                             // Create a request from actual spectrum and read background
                             IPSetExtractSpectrum psetExtracPeakSpectrum = BaseConverter.CreateSpectrumRequest(spectrumObjects[index]);
@@ -1815,28 +1815,28 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             //May have merged attributes, so get from peak itself!!!
             IResultAttributes resultAttributes = peak as IResultAttributes;
 
-            if (resultAttributes.HasValue(ResultAttribute.Peak_Start_Time))
+            if (resultAttributes.HasValue(ResultAttribute.StartX))
             {
-                newStart = (double)resultAttributes.Value(ResultAttribute.Peak_Start_Time);
+                newStart = (double)resultAttributes.Value(ResultAttribute.StartX);
             }
 
-            if (resultAttributes.HasValue(ResultAttribute.Peak_End_Time))
+            if (resultAttributes.HasValue(ResultAttribute.EndX))
             {
-                newEnd = (double)resultAttributes.Value(ResultAttribute.Peak_End_Time);
+                newEnd = (double)resultAttributes.Value(ResultAttribute.EndX);
             }
 
-            if (resultAttributes.HasValue(ResultAttribute.Background_Peak_End_Time))
+            if (resultAttributes.HasValue(ResultAttribute.Base1End))
             {
-                persStart = (double)resultAttributes.Value(ResultAttribute.Background_Peak_End_Time);
+                persStart = (double)resultAttributes.Value(ResultAttribute.Base1End);
             }
 
-            if (resultAttributes.HasValue(ResultAttribute.Background_Peak_Start_Time))
+            if (resultAttributes.HasValue(ResultAttribute.Base2Start))
             {
-                persEnd = (double)resultAttributes.Value(ResultAttribute.Background_Peak_Start_Time);
+                persEnd = (double)resultAttributes.Value(ResultAttribute.Base2Start);
             }
 
-            if (backgroundType == BackgroundSourceType.LeftSide || 
-                backgroundType == BackgroundSourceType.LeftAndRightSides)
+            if (backgroundType == BackgroundSourceType.PeakStart || 
+                backgroundType == BackgroundSourceType.PeakStartAndEnd)
             {
                 // Without both peak start and end times, the left window collapses to the single
                 // point peak.StartX.
@@ -1872,9 +1872,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     {
                         resultAttributes = previousPeak as IResultAttributes;
 
-                        if (resultAttributes.HasValue(ResultAttribute.Background_Peak_Start_Time))
+                        if (resultAttributes.HasValue(ResultAttribute.Base2Start))
                         {
-                            persEnd = (double)resultAttributes.Value(ResultAttribute.Background_Peak_Start_Time);
+                            persEnd = (double)resultAttributes.Value(ResultAttribute.Base2Start);
                         }
 
                         // A previous peak without the background time attribute falls back to its
@@ -1900,8 +1900,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
             }
 
-            if (backgroundType == BackgroundSourceType.RightSide || 
-                backgroundType == BackgroundSourceType.LeftAndRightSides)
+            if (backgroundType == BackgroundSourceType.PeakEnd || 
+                backgroundType == BackgroundSourceType.PeakStartAndEnd)
             {
                 // Without both background time attributes, the right window collapses to the
                 // single point peak.EndX.
@@ -1932,9 +1932,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     {
                         resultAttributes = nextPeak as IResultAttributes;
 
-                        if (resultAttributes.HasValue(ResultAttribute.Peak_Start_Time))
+                        if (resultAttributes.HasValue(ResultAttribute.StartX))
                         {
-                            newStart = (double)resultAttributes.Value(ResultAttribute.Peak_Start_Time);
+                            newStart = (double)resultAttributes.Value(ResultAttribute.StartX);
                         }
 
                         // A next peak without a Peak_Start_Time (newStart still negative) falls
@@ -2031,7 +2031,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Centroid data is drawn as points. Profile and all other modes are drawn as lines.
             if (msStorageMode == MSStorageMode.Centroid)
             {
-                return DrawingMode.Points;
+                return DrawingMode.Point;
             }
 
             return DrawingMode.Line;
@@ -2098,8 +2098,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             // A background array is required, with no null entries, only when MS or MS/MS uses
             // designated background objects. An empty array passes this check.
-            if (apseParameters.MsBackgroundSource == BackgroundSourceType.DesignatedBackgroundObject ||
-                apseParameters.MsMsBackgroundSource == BackgroundSourceType.DesignatedBackgroundObject)
+            if (apseParameters.MsBackgroundSource == BackgroundSourceType.DesignatedBackgroundSpectrum ||
+                apseParameters.MsMsBackgroundSource == BackgroundSourceType.DesignatedBackgroundSpectrum)
             {
                 if (backgroundSpectrumArr == null)
                 {

@@ -49,21 +49,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         ChangedDBSearchResults,
         ChangedSelectedDBHit,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        AddItem = ItemAdded,
-        Add = ItemAdded,
-        DeleteItem = ItemDeleted,
-        ChangeHighlight = ChangedHighlight,
-        ChangeHighlightState = ChangedHighlight,
-        SetHighlight = ChangedHighlight,
-        Highlight = ChangedHighlight,
-        ChangeMark = ChangedCheckMark,
-        ChangeDisplayState = ChangedExhibit,
-        SetDisplayState = ChangedExhibit,
-        ColorChanged = ChangedColor,
-        ChangeValidationState = ChangedValidationStatus,
-        ChangeAnchorState = ChangedAnchoredFlag,
-        Modify = ChangedDataObject,
+        // Members part 012 uses, numbered after the last value.
         InsertItem = 27,
         Replace = 28,
         Refresh = 29,
@@ -117,7 +103,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DialogButtons_Default")]
         Default = 4,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("DialogButtons_All")] All = OK | Cancel | Default,
     }
     /// <summary>
@@ -141,10 +127,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DataSourceType_Reference")]
         Reference = 2,
-        [DisplayTextResourceAttribute("DataSourceType_Acquired")]
-        eAcqDataSource = Acquired,
-        [DisplayTextResourceAttribute("DataSourceType_Acquired")]
-        File = Acquired,
     }
     /// <summary>
     /// Chromatographic units.
@@ -205,18 +187,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedTimeRange")]
         DesignatedTimeRange = 5,
-        [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedBackgroundSpectrum")]
-        DesignatedBackgroundObject = DesignatedBackgroundSpectrum,
-        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStart")]
-        LeftSide = PeakStart,
-        [DisplayTextResourceAttribute("BackgroundSourceType_PeakEnd")]
-        RightSide = PeakEnd,
-        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStartAndEnd")]
-        LeftAndRightSides = PeakStartAndEnd,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("BackgroundSourceType_None")] NotSubtracted = None,
-        [DisplayTextResourceAttribute("BackgroundSourceType_PeakStartAndEnd")] Averaged = PeakStartAndEnd,
-        [DisplayTextResourceAttribute("BackgroundSourceType_DesignatedTimeRange")] TimeRangesFromMethod = DesignatedTimeRange,
     }
     /// <summary>
     /// Rules for finding peak baseline heights (the tops of baseline segments).
@@ -234,8 +204,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("BaselinePreferenceType_Tangent")]
         Tangent = 1,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("BaselinePreferenceType_BaselineDrop")] Baseline = BaselineDrop,
     }
     /// <summary>
     /// Drawing styles for plots.
@@ -263,11 +231,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DrawingMode_Spikes")]
         ecmSpikes = 3,
-        [DisplayTextResourceAttribute("DrawingMode_Point")]
-        Points = Point,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("DrawingMode_Line")] Lines = Line,
-        [DisplayTextResourceAttribute("DrawingMode_Point")] ActualPoints = Point,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("DrawingMode_Steps")] Steps = 4,
     }
     /// <summary>
@@ -301,8 +265,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("AnnotationSymbol_Rectangle")]
         Rectangle = 4,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("AnnotationSymbol_Diamond")] DiamondUp = Diamond,
     }
     /// <summary>
     /// Standard abbreviations.
@@ -334,7 +296,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Masslist = 2,
         [DisplayTextResourceAttribute("AlgorithmType_FindByFormula")]
         FindByFormula = 3,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("AlgorithmType_AccurateMass")] AccurateMass = 4,
         [DisplayTextResourceAttribute("AlgorithmType_BinnedCpd")] BinnedCpd = 5,
         [DisplayTextResourceAttribute("AlgorithmType_SpectralPeak")] SpectralPeak = 6,
@@ -365,7 +327,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Checked = 1,
         [DisplayTextResourceAttribute("CheckMarkStatus_Unchecked")]
         Unchecked = 2,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("CheckMarkStatus_Partial")] Partial = 3,
     }
     /// <summary>
@@ -393,12 +355,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         AllResults = 1,
         [DisplayTextResourceAttribute("ContentToInclude_EntireDataFile")]
         EntireDataFile = 2,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ContentToInclude_AllResults")] CompleteTable = AllResults,
-        [DisplayTextResourceAttribute("ContentToInclude_AllResults")] ShowAllResults = AllResults,
-        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] HighlightedData = HighlightedResults,
-        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] HighlightedRow = HighlightedResults,
-        [DisplayTextResourceAttribute("ContentToInclude_HighlightedResults")] ShowHighlightedResults = HighlightedResults,
     }
     /// <summary>
     /// Locations in which a context menu can be requested.
@@ -421,12 +377,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// Values double each time. A new location must take the next unused power of two, 128.
         /// </summary>
         Plot = 64,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        DefaultMenuLocation = Unspecified,
-        Other = Unspecified,
-        Header = ColumnHeader,
-        NoItem = Background,
-        TreeNode = Node,
+        // Members part 012 uses, numbered after the last value.
         Cell = 128,
         LeftClickOnText = 256,
         PlotBottomLeft = 512,
@@ -541,8 +492,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         AnalysisCentric = 0,
         [DisplayTextResourceAttribute("DataView_DataCentric")]
         DataCentric = 1,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("DataView_AnalysisCentric")] FileBased = AnalysisCentric,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("DataView_TimeBased")] TimeBased = 2,
     }
     /// <summary>
@@ -560,8 +510,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         OldAutomatic = 1,
         [DisplayTextResourceAttribute("DeconvolutionIsotopeWidthType_Specified")]
         Specified = 2,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("DeconvolutionIsotopeWidthType_Specified")] userspecified = Specified,
     }
     /// <summary>
     /// Handler for changes of the display settings.

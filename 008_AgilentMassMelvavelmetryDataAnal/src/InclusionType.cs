@@ -22,7 +22,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		OnlyThese,
 		[DisplayTextResourceAttribute("InclusionType_AllButThese")]
 		AllButThese,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("InclusionType_OnlyThese")] Isolate = OnlyThese,
 		}
 	}

@@ -35,10 +35,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ItemGroup_ApplicationSettings")]
     ApplicationSettings,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ItemGroup_ApplicationSettings")] AppSettings = ApplicationSettings,
-        [DisplayTextResourceAttribute("ItemGroup_MethodSettings")] Method = MethodSettings,
-        [DisplayTextResourceAttribute("ItemGroup_MethodSettings")] MethodGroup = MethodSettings,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ItemGroup_Run")] Run = 8,
 		};
   /// <summary>
@@ -71,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// An instance of a setting.
     /// </summary>
 		Setting,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         DataFile = 6,
         Display = 7,
         Method = 8,

@@ -18,9 +18,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// Both items share the same position.
     /// </summary>
     Same,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        Precedes = Before,
-        Succeeds = After,
+        // Members part 012 uses, numbered after the last value.
         FirstDependsOnSecond = 3,
     };
   }

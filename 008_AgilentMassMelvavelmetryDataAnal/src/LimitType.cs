@@ -25,9 +25,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("LimitType_Exclusive")]
 		Exclusive,
-		[DisplayTextResourceAttribute("LimitType_Inclusive")]
-		IsLimited = Inclusive,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("LimitType_NoLimit")] None = NoLimit,
 		}
 	}

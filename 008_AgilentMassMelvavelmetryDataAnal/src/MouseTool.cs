@@ -27,10 +27,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("MouseTool_WalkSpectrum")]
     WalkSpectrum,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("MouseTool_PeakSelection")] SelectPeak = PeakSelection,
-        [DisplayTextResourceAttribute("MouseTool_WalkSpectrum")] WalkSpectra = WalkSpectrum,
-        [DisplayTextResourceAttribute("MouseTool_RangeSelection")] Zoom = RangeSelection,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("MouseTool_Highlight")] Highlight = 4,
         [DisplayTextResourceAttribute("MouseTool_Mark")] Mark = 5,
 		}

@@ -27,9 +27,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("NitrogenRule_EvenElectron")]
 		EvenElectron,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("NitrogenRule_EvenElectron")] EVEN = EvenElectron,
-        [DisplayTextResourceAttribute("NitrogenRule_OddElectron")] ODD = OddElectron,
-        [DisplayTextResourceAttribute("NitrogenRule_None")] EITHER = None,
 		};
 	}

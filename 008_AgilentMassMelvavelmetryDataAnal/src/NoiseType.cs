@@ -30,7 +30,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("NoiseType_RMS")]
 		RMS,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("NoiseType_NonUsp")] NonUsp = 4,
         [DisplayTextResourceAttribute("NoiseType_Asp_137")] Asp_137 = 5,
         [DisplayTextResourceAttribute("NoiseType_Asp_521")] Asp_521 = 6,

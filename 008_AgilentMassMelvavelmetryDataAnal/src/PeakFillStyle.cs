@@ -25,11 +25,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
 		[DisplayTextResourceAttribute("PeakFillStyle_Solid")]
 		Solid,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("PeakFillStyle_None")] NoColor = None,
-        [DisplayTextResourceAttribute("PeakFillStyle_None")] Clear = None,
-        [DisplayTextResourceAttribute("PeakFillStyle_Translucent")] TransparentColor = Translucent,
-        [DisplayTextResourceAttribute("PeakFillStyle_Translucent")] SemiTransparent = Translucent,
-        [DisplayTextResourceAttribute("PeakFillStyle_Solid")] SolidColor = Solid,
 		};
 	}

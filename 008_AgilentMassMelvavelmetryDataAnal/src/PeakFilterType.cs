@@ -41,44 +41,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		PeakAreaAbsThreshold		= 32,
 		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaPctThreshold")]
 		PeakAreaPctThreshold		= 64,
-    // other spellings callers use for the same filters
-		[DisplayTextResourceAttribute("PeakFilterType_Unspecified")]
-		None = Unspecified,
-		[DisplayTextResourceAttribute("PeakFilterType_MaximumCount")]
-		MaximumPeakCount = MaximumCount,
-		[DisplayTextResourceAttribute("PeakFilterType_MaximumCount")]
-		MaxPeakCountFlag = MaximumCount,
-		[DisplayTextResourceAttribute("PeakFilterType_SignalToNoiseThreshold")]
-		Snr = SignalToNoiseThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightAbsThreshold")]
-		AbsHeight = PeakHeightAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightAbsThreshold")]
-		HeightAbsFlag = PeakHeightAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightAbsThreshold")]
-		PeakHeightAbs = PeakHeightAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightAbsThreshold")]
-		PeakHeightAbsolute = PeakHeightAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightPctThreshold")]
-		RelHeight = PeakHeightPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightPctThreshold")]
-		HeightPct = PeakHeightPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightPctThreshold")]
-		HeightPctFlag = PeakHeightPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightPctThreshold")]
-		PeakHeightPct = PeakHeightPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakHeightPctThreshold")]
-		PeakHeightPercent = PeakHeightPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaAbsThreshold")]
-		AbsArea = PeakAreaAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaAbsThreshold")]
-		AreaAbsFlag = PeakAreaAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaAbsThreshold")]
-		PeakAreaAbsolute = PeakAreaAbsThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaPctThreshold")]
-		RelArea = PeakAreaPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaPctThreshold")]
-		AreaPctFlag = PeakAreaPctThreshold,
-		[DisplayTextResourceAttribute("PeakFilterType_PeakAreaPctThreshold")]
-		PeakAreaPercent = PeakAreaPctThreshold
     }
   	}

@@ -28,7 +28,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		Lines						= 2,
 		[DisplayTextResourceAttribute("PeakHighlightAnnotations_Bold")]
 		Bold						= 4,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("PeakHighlightAnnotations_Bold")] BoldSize = Bold,
 		}
 	}

@@ -27,9 +27,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("PeakSpectrumDataType_UV")]
 		UV,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("PeakSpectrumDataType_MS")] PeakMS = MS,
-        [DisplayTextResourceAttribute("PeakSpectrumDataType_MSMS")] PeakMSMS = MSMS,
-        [DisplayTextResourceAttribute("PeakSpectrumDataType_UV")] PeakUV = UV,
 		};
 	}

@@ -32,13 +32,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("PeakStatus_All")]
 		All	= PeakStatus.Accepted | PeakStatus.Inspect | PeakStatus.Rejected,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("PeakStatus_Accepted")] Acceptable = Accepted,
-        [DisplayTextResourceAttribute("PeakStatus_Accepted")] Nominal = Accepted,
-        [DisplayTextResourceAttribute("PeakStatus_Inspect")] Warning = Inspect,
-        [DisplayTextResourceAttribute("PeakStatus_Rejected")] Error = Rejected,
-        // Spellings the quant tools (part 078) use for a peak with nothing wrong.
-        [DisplayTextResourceAttribute("PeakStatus_Accepted")] Ok = Accepted,
-        [DisplayTextResourceAttribute("PeakStatus_Accepted")] Normal = Accepted,
 		};
 	}

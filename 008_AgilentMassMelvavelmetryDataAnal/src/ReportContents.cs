@@ -93,7 +93,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ReportContents_UVSpectrumGraphics")]
     UVSpectrumGraphics,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportContents_EntireTable")] EntireTable = 18,
         [DisplayTextResourceAttribute("ReportContents_AllRows")] AllRows = 19,
         [DisplayTextResourceAttribute("ReportContents_AllVisibleRows")] AllVisibleRows = 20,

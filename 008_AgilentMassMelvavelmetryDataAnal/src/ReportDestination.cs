@@ -60,15 +60,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ReportDestination_MzDataFile")]
     MzDataFile,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ReportDestination_PrintPreview")] Window = PrintPreview,
-        [DisplayTextResourceAttribute("ReportDestination_Print")] Printer = Print,
-        [DisplayTextResourceAttribute("ReportDestination_CSVFile")] csv = CSVFile,
-        [DisplayTextResourceAttribute("ReportDestination_XLSFile")] Excel = XLSFile,
-        [DisplayTextResourceAttribute("ReportDestination_XLSFile")] TableEditorExcelFile = XLSFile,
-        [DisplayTextResourceAttribute("ReportDestination_XMLFile")] TableEditorXMLFile = XMLFile,
-        [DisplayTextResourceAttribute("ReportDestination_CSVFile")] TableEditorTextFile = CSVFile,
-        [DisplayTextResourceAttribute("ReportDestination_MzDataFile")] asmz = MzDataFile,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportDestination_Text")] Text = 10,
         [DisplayTextResourceAttribute("ReportDestination_ASCII")] ASCII = 11,
         [DisplayTextResourceAttribute("ReportDestination_msp")] msp = 12,

@@ -29,10 +29,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		PageNumber		  = 2,
 		[DisplayTextResourceAttribute("ReportFooter_CustomText")]
 		CustomText		  = 4,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ReportFooter_Unspecified")] DefaultValue = Unspecified,
-        [DisplayTextResourceAttribute("ReportFooter_PageNumber")] DefaultFooter = PageNumber,
-        [DisplayTextResourceAttribute("ReportFooter_PageNumber")] PageNumberInFooter = PageNumber,
-        [DisplayTextResourceAttribute("ReportFooter_CustomText")] CustomFooter = CustomText,
 		}
 	}

@@ -48,7 +48,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 			AnalysisReport,
       [DisplayTextResourceAttribute("ReportStyleType_CompoundReport")]
 			CompoundReport,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportStyleType_ConformerLabel")] ConformerLabel = 10,
         [DisplayTextResourceAttribute("ReportStyleType_ConformerSummary")] ConformerSummary = 11,
         [DisplayTextResourceAttribute("ReportStyleType_ToxSummary")] ToxSummary = 12,

@@ -182,32 +182,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("ResultAttribute_TargetFormulaMass")] TargetFormulaMass, //display Target Formula Mass
         [DisplayTextResourceAttribute("ResultAttribute_TargetMolecularFormula")] TargetMolecularFormula, //display Target Formula
         [DisplayTextResourceAttribute("ResultAttribute_UniqueHitCount")] UniqueHitCount, //display Unique Hit Count
-        // Other spellings of attributes above, with their values (they add no numbers).
-        [DisplayTextResourceAttribute("ResultAttribute_StartBaselineY")] BaselineStart = StartBaselineY,
-        [DisplayTextResourceAttribute("ResultAttribute_EndBaselineY")] BaselineEnd = EndBaselineY,
-        [DisplayTextResourceAttribute("ResultAttribute_StartX")] Peak_Start_Time = StartX,
-        [DisplayTextResourceAttribute("ResultAttribute_EndX")] Peak_End_Time = EndX,
-        [DisplayTextResourceAttribute("ResultAttribute_BasePeakMz")] XPeakApex = BasePeakMz,
-        [DisplayTextResourceAttribute("ResultAttribute_Base2Start")] Background_Peak_Start_Time = Base2Start,
-        [DisplayTextResourceAttribute("ResultAttribute_Base1End")] Background_Peak_End_Time = Base1End,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ResultAttribute_Base1End")] Base1EndTime = Base1End,
-        [DisplayTextResourceAttribute("ResultAttribute_Base1Start")] Base1StartTime = Base1Start,
-        [DisplayTextResourceAttribute("ResultAttribute_Base2End")] Base2EndTime = Base2End,
-        [DisplayTextResourceAttribute("ResultAttribute_Base2Start")] Base2StartTime = Base2Start,
-        [DisplayTextResourceAttribute("ResultAttribute_StartX")] PeakStartTime = StartX,
-        [DisplayTextResourceAttribute("ResultAttribute_EndX")] PeakEndTime = EndX,
-        [DisplayTextResourceAttribute("ResultAttribute_StartX")] Time_At_Start = StartX,
-        [DisplayTextResourceAttribute("ResultAttribute_EndX")] Time_At_End = EndX,
-        [DisplayTextResourceAttribute("ResultAttribute_StartY")] PeakStartY = StartY,
-        [DisplayTextResourceAttribute("ResultAttribute_EndY")] PeakEndY = EndY,
-        [DisplayTextResourceAttribute("ResultAttribute_StartY")] IntegrationEventStartY = StartY,
-        [DisplayTextResourceAttribute("ResultAttribute_EndY")] IntegrationEventEndY = EndY,
-        [DisplayTextResourceAttribute("ResultAttribute_RetentionTime")] RetentionTimeValue = RetentionTime,
-        [DisplayTextResourceAttribute("ResultAttribute_Area")] PeakAreaAuto = Area,
-        [DisplayTextResourceAttribute("ResultAttribute_Mz")] MasstoChargeRatio = Mz,
-        [DisplayTextResourceAttribute("ResultAttribute_BaselineOffset")] PeakBaselineOffset = BaselineOffset,
-        [DisplayTextResourceAttribute("ResultAttribute_BaselineStandardDeviation")] PeakBaselineStandardDeviation = BaselineStdDev,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ResultAttribute_StartBaselineX")] StartBaselineX = 129,
         [DisplayTextResourceAttribute("ResultAttribute_EndBaselineX")] EndBaselineX = 130,
         [DisplayTextResourceAttribute("ResultAttribute_ChemicalFormulaMatchResult")] ChemicalFormulaMatchResult = 131,

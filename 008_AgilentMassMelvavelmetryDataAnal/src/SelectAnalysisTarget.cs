@@ -25,15 +25,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// key.
         /// </summary>
         [DisplayTextResourceAttribute("SelectAnalysisTarget_DeleteCompounds")] DeleteCompounds,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_Save")] SaveMethod = Save,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_ZenveDex")] PeakFind = ZenveDex,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_ClearResults")] PurgeResults = ClearResults,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_RunScript")] RunAction = RunScript,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_AutoMSMS")] AutoPeakFind = AutoMSMS,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_Chromatogram")] ContEICSearch = Chromatogram,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_ExtractChromatogram")] ExtractChrom = ExtractChromatogram,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_ExtractSpectrum")] ExtractSpect = ExtractSpectrum,
-        [DisplayTextResourceAttribute("SelectAnalysisTarget_DeleteCompounds")] DeleteWholeCompound = DeleteCompounds,
     };
 }

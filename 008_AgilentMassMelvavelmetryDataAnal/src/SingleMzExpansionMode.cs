@@ -13,17 +13,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] SymmetricMz, // display Mass;        Millidalton accuracy around a mass
         [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricPpm")]SymmetricPpm,// display Mass/Ppm;    Ppm accuracy around a mass
         [DisplayTextResourceAttribute("SingleMzExpansionMode_AsymmetricMz")] AsymmetricMz,// display Asymmetric Mass; Millidalton accuracy around a mass
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] FixedMz = SymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] Mz = SymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] CenterWidth = SymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] UserDefinedMzWidth = SymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricPpm")] RelativeMz = SymmetricPpm,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricPpm")] Ppm = SymmetricPpm,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricPpm")] UserDefinedPpmWidth = SymmetricPpm,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_AsymmetricMz")] Asymmetric = AsymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_AsymmetricMz")] Asym = AsymmetricMz,
-        [DisplayTextResourceAttribute("SingleMzExpansionMode_AsymmetricMz")] UserDefinedAsymmetric = AsymmetricMz,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("SingleMzExpansionMode_MzPlusOrMinusHalf")] MzPlusOrMinusHalf = 3,
     }
 }

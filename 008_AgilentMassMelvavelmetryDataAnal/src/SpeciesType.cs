@@ -21,8 +21,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("SpeciesType_Nmer")] Nmer,
         [DisplayTextResourceAttribute("SpeciesType_RadicalNmer")] RadicalNmer,
         [DisplayTextResourceAttribute("SpeciesType_NeutralLoss")] NeutralLoss,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("SpeciesType_Adduct")] PositiveIon = Adduct,
-        [DisplayTextResourceAttribute("SpeciesType_Deduct")] NegativeIon = Deduct,
     }
 }

@@ -12,9 +12,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_None")] None, //display None
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_Line")] Line, //display Line
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_LineAndLabel")] LineAndLabel, //display Line and Label
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("TimeSegmentAnnotation_Line")] Lines = Line,
-        [DisplayTextResourceAttribute("TimeSegmentAnnotation_LineAndLabel")] LinesWithLabels = LineAndLabel,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("TimeSegmentAnnotations_Number")] Number = 3,
     }
 }

@@ -16,11 +16,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("ValidationStatus_Normal")] Normal = 0x0000,
         [DisplayTextResourceAttribute("ValidationStatus_Modified")] Modified = 0x0001,
         [DisplayTextResourceAttribute("ValidationStatus_Invalid")] Invalid = 0x0002,
-        // Spellings part 012 uses: an alias takes the value of the member it names; the others are new, numbered after the last value.
-        [DisplayTextResourceAttribute("ValidationStatus_Modified")] Changed = Modified,
-        [DisplayTextResourceAttribute("ValidationStatus_Modified")] Dirty = Modified,
-        [DisplayTextResourceAttribute("ValidationStatus_Invalid")] Error = Invalid,
-        [DisplayTextResourceAttribute("ValidationStatus_Normal")] Valid = Normal,
+        // Members part 012 uses, numbered after the last value.
         [DisplayTextResourceAttribute("ValidationStatus_Warning")] Warning = 4,
     }
 }

@@ -406,7 +406,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Each check box and its text box follow one bit of PeakFilter. An unchecked filter
             // disables its text box and clears its icons so the disabled field shows no stale
             // marks.
-            if ((paramSet.PeakFilter & PeakFilterType.Snr) == PeakFilterType.Snr)
+            if ((paramSet.PeakFilter & PeakFilterType.SignalToNoiseThreshold) == PeakFilterType.SignalToNoiseThreshold)
             {
                 m_CheckBoxSnr.Checked = true;
                 m_TextSnr.Enabled = true;
@@ -417,7 +417,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_TextSnr.Enabled = false;
                 this.ClearIcons(m_TextSnr);
             }
-            if ((paramSet.PeakFilter & PeakFilterType.PeakHeightAbs) == PeakFilterType.PeakHeightAbs) 
+            if ((paramSet.PeakFilter & PeakFilterType.PeakHeightAbsThreshold) == PeakFilterType.PeakHeightAbsThreshold) 
             {
                 m_CheckBoxAbsPkHt.Checked = true;
                 m_TextAbsPkHt.Enabled = true;
@@ -428,7 +428,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_TextAbsPkHt.Enabled = false;
                 this.ClearIcons(m_TextAbsPkHt);
             }
-            if ((paramSet.PeakFilter & PeakFilterType.PeakHeightPct) == PeakFilterType.PeakHeightPct)
+            if ((paramSet.PeakFilter & PeakFilterType.PeakHeightPctThreshold) == PeakFilterType.PeakHeightPctThreshold)
             {
                 m_CheckBoxRelPkHt.Checked = true;
                 m_TextRelPkHt.Enabled = true;
@@ -439,7 +439,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_TextRelPkHt.Enabled = false;
                 this.ClearIcons(m_TextRelPkHt);
             }
-            if ((paramSet.PeakFilter & PeakFilterType.MaximumPeakCount) == PeakFilterType.MaximumPeakCount)
+            if ((paramSet.PeakFilter & PeakFilterType.MaximumCount) == PeakFilterType.MaximumCount)
             {
                 m_CheckBoxMaxPeaks.Checked = true;
                 m_TextMaxPeaks.Enabled = true;
@@ -545,10 +545,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Check boxes are compared first, then only the enabled text boxes. Disabled ones had
             // their icons cleared when they were disabled. The original value's
             // ExtendedValueString is passed so the change mark can show what it was.
-            ProceesCheckBox(m_CheckBoxSnr, PeakFilterType.Snr);
-            ProceesCheckBox(m_CheckBoxAbsPkHt, PeakFilterType.PeakHeightAbs);
-            ProceesCheckBox(m_CheckBoxRelPkHt, PeakFilterType.PeakHeightPct);            
-            ProceesCheckBox(m_CheckBoxMaxPeaks, PeakFilterType.MaximumPeakCount);
+            ProceesCheckBox(m_CheckBoxSnr, PeakFilterType.SignalToNoiseThreshold);
+            ProceesCheckBox(m_CheckBoxAbsPkHt, PeakFilterType.PeakHeightAbsThreshold);
+            ProceesCheckBox(m_CheckBoxRelPkHt, PeakFilterType.PeakHeightPctThreshold);            
+            ProceesCheckBox(m_CheckBoxMaxPeaks, PeakFilterType.MaximumCount);
 
             if (m_TextSnr.Enabled)
             {
@@ -623,12 +623,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 			{
 				// The bit is set or cleared alone, and the other filters keep their state. For
 				// example, Snr | PeakHeightAbs with Snr cleared leaves just PeakHeightAbs.
-				m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumPeakCount;
+				m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumCount;
 				m_TextMaxPeaks.Enabled = true;
 			}
 			else
 			{
-				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumPeakCount;
+				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumCount;
 				m_TextMaxPeaks.Enabled = false;
                 this.ClearIcons(m_TextMaxPeaks);
 			}
@@ -643,12 +643,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
 			if (m_CheckBoxRelPkHt.Checked)
 			{
-				m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightPct;
+				m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightPctThreshold;
 				m_TextRelPkHt.Enabled = true;
 			}
 			else
 			{
-				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightPct;
+				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightPctThreshold;
 				m_TextRelPkHt.Enabled = false;
                 this.ClearIcons(m_TextRelPkHt);
 			}
@@ -663,12 +663,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
 			if (m_CheckBoxAbsPkHt.Checked)
 			{
-				m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightAbs;
+				m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightAbsThreshold;
 				m_TextAbsPkHt.Enabled = true;
 			}
 			else
 			{
-				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightAbs;
+				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightAbsThreshold;
 				m_TextAbsPkHt.Enabled = false;
                 this.ClearIcons(m_TextAbsPkHt);
 			}
@@ -683,12 +683,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
 			if (m_CheckBoxSnr.Checked)
 			{
-				m_CurrentParamSet.PeakFilter |= PeakFilterType.Snr;
+				m_CurrentParamSet.PeakFilter |= PeakFilterType.SignalToNoiseThreshold;
 				m_TextSnr.Enabled = true;
 			}
 			else
 			{
-				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.Snr;
+				m_CurrentParamSet.PeakFilter &= ~PeakFilterType.SignalToNoiseThreshold;
 				m_TextSnr.Enabled = false;
                 this.ClearIcons(m_TextSnr);
 			}

@@ -418,8 +418,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // The array order is the combo item order, so combo index i stands for
             // m_BackgroundTypes[i]; index 1 is Averaged.
             m_BackgroundTypes= new BackgroundSourceType[2];
-			m_BackgroundTypes[0] = BackgroundSourceType.NotSubtracted ;
-			m_BackgroundTypes[1] = BackgroundSourceType.Averaged;
+			m_BackgroundTypes[0] = BackgroundSourceType.None ;
+			m_BackgroundTypes[1] = BackgroundSourceType.PeakStartAndEnd;
             
 			m_CmbBackground.Items.Clear();
 			for (int i= 0; i< m_BackgroundTypes.Length; i++)

@@ -328,8 +328,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         // Each m/z and match-result column is hidden under both its abbreviated
                         // name and its enum name, so it stays hidden whichever of the two the
                         // column is keyed by.
-                        this.m_PermenentlyHiddenColumnNames.Add(rad.AbbreviatedName(ResultAttribute.MasstoChargeRatio));
-                        this.m_PermenentlyHiddenColumnNames.Add(ResultAttribute.MasstoChargeRatio.ToString());
+                        this.m_PermenentlyHiddenColumnNames.Add(rad.AbbreviatedName(ResultAttribute.Mz));
+                        this.m_PermenentlyHiddenColumnNames.Add(ResultAttribute.Mz.ToString());
                         this.m_PermenentlyHiddenColumnNames.Add(rad.AbbreviatedName(ResultAttribute.MzMatchResult));
                         this.m_PermenentlyHiddenColumnNames.Add(ResultAttribute.MzMatchResult.ToString());
                         this.m_PermenentlyHiddenColumnNames.Add(rad.AbbreviatedName(ResultAttribute.DbeMatchResult));

@@ -636,9 +636,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // a style added here needs a matching branch there. Item order does not affect the
             // mapping.
             m_ComboPeakFillStyle.Items.Clear();
-            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.NoColor, true));
-            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.TransparentColor, true));
-            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.SolidColor, true));
+            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.None, true));
+            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.Translucent, true));
+            m_ComboPeakFillStyle.Items.Add(BaseUtilities.GetEnumString(PeakFillStyle.Solid, true));
         }
 
 
@@ -691,7 +691,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_ChkBoxLines.Checked = false;
             }
 
-            if ((psetChromAnnotation.PeakHighlightAnnotation & PeakHighlightAnnotations.BoldSize) == PeakHighlightAnnotations.BoldSize)
+            if ((psetChromAnnotation.PeakHighlightAnnotation & PeakHighlightAnnotations.Bold) == PeakHighlightAnnotations.Bold)
             {
                 m_ChkBoxBold.Checked = true;
             }
@@ -915,11 +915,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     m_RadioBtnNone.Checked = true;
                 }
-                else if (psetChromAnnotation.TimeSegmentAnnotation == TimeSegmentAnnotations.Lines)
+                else if (psetChromAnnotation.TimeSegmentAnnotation == TimeSegmentAnnotations.Line)
                 {
                     m_RadioBtnLine.Checked = true;
                 }
-                else if (psetChromAnnotation.TimeSegmentAnnotation == TimeSegmentAnnotations.LinesWithLabels)
+                else if (psetChromAnnotation.TimeSegmentAnnotation == TimeSegmentAnnotations.LineAndLabel)
                 {
                     m_RadioBtnLblLine.Checked = true;
                 }
@@ -1704,7 +1704,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // The three highlight boxes edit one flag value, so they are compared one flag at
                 // a time.
                 CheckForChangedPeakHighlightAnnotation(m_ChkBoxLines, PeakHighlightAnnotations.Lines);
-                CheckForChangedPeakHighlightAnnotation(m_ChkBoxBold, PeakHighlightAnnotations.BoldSize);
+                CheckForChangedPeakHighlightAnnotation(m_ChkBoxBold, PeakHighlightAnnotations.Bold);
 
                 //Line Definition
                 origParamName = BaseUtilities.GetEnumString(m_OriginalLineDefinition.ChromatogramLinePreference, DataValueType.None, StringType.None, StringCasing.Normal, true);
@@ -1969,7 +1969,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
                 // A radio's Click comes after it becomes checked, so the set and the radios agree
                 // when the icons are computed.
-                m_CurrentChromAnnotation.TimeSegmentAnnotation = TimeSegmentAnnotations.LinesWithLabels;
+                m_CurrentChromAnnotation.TimeSegmentAnnotation = TimeSegmentAnnotations.LineAndLabel;
                 CheckForChangesAndSetIcon();
                 ValidateCurrentParameterSet();
             }
@@ -1989,7 +1989,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             try
             {
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
-                m_CurrentChromAnnotation.TimeSegmentAnnotation = TimeSegmentAnnotations.Lines;
+                m_CurrentChromAnnotation.TimeSegmentAnnotation = TimeSegmentAnnotations.Line;
                 CheckForChangesAndSetIcon();
                 ValidateCurrentParameterSet();
             }
@@ -2032,7 +2032,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 if (m_ChkBoxBold.Checked == true)
                 {
                     // Setting a flag ORs it in and leaves the other bits as they were.
-                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation | PeakHighlightAnnotations.BoldSize;
+                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation | PeakHighlightAnnotations.Bold;
                 }
                 else
                 {
@@ -2070,7 +2070,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // Same masking as the Bold box. For example, Lines|BoldSize with Lines
                     // unchecked becomes BoldSize.
-                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation & (PeakHighlightAnnotations.Arrow | PeakHighlightAnnotations.BoldSize);
+                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation & (PeakHighlightAnnotations.Arrow | PeakHighlightAnnotations.Bold);
                 }
                 CheckForChangesAndSetIcon();
                 ValidateCurrentParameterSet();
@@ -2100,7 +2100,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // Same masking. For example, Arrow alone with Arrow unchecked becomes no flags
                     // at all.
-                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation & (PeakHighlightAnnotations.Lines | PeakHighlightAnnotations.BoldSize);
+                    m_CurrentChromAnnotation.PeakHighlightAnnotation = m_CurrentChromAnnotation.PeakHighlightAnnotation & (PeakHighlightAnnotations.Lines | PeakHighlightAnnotations.Bold);
                 }
                 CheckForChangesAndSetIcon();
                 ValidateCurrentParameterSet();
@@ -2243,12 +2243,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
 
                 // Assign Peak Fill Style
-                if (BaseUtilities.GetEnumString(PeakFillStyle.NoColor, true).Equals(m_ComboPeakFillStyle.SelectedItem))
-                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.NoColor;
-                else if (BaseUtilities.GetEnumString(PeakFillStyle.TransparentColor, true).Equals(m_ComboPeakFillStyle.SelectedItem))
-                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.TransparentColor;
-                else if (BaseUtilities.GetEnumString(PeakFillStyle.SolidColor, true).Equals(m_ComboPeakFillStyle.SelectedItem))
-                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.SolidColor;
+                if (BaseUtilities.GetEnumString(PeakFillStyle.None, true).Equals(m_ComboPeakFillStyle.SelectedItem))
+                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.None;
+                else if (BaseUtilities.GetEnumString(PeakFillStyle.Translucent, true).Equals(m_ComboPeakFillStyle.SelectedItem))
+                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.Translucent;
+                else if (BaseUtilities.GetEnumString(PeakFillStyle.Solid, true).Equals(m_ComboPeakFillStyle.SelectedItem))
+                    m_CurrentChromAnnotation.PeakFillStyle = PeakFillStyle.Solid;
 
                 //if current PSet is different from Original PSet => Show change icon
                 CheckForChangesAndSetIcon();

@@ -432,7 +432,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_TextRelArea.Text = m_CurrentParamSet[PSetChromPeakFilter.KeyPeakAreaPctThreshold].ValueString;
             }
 
-            PopulatePeakFilterRow(m_CurrentParamSet.PeakFilter, PeakFilterType.MaximumPeakCount,
+            PopulatePeakFilterRow(m_CurrentParamSet.PeakFilter, PeakFilterType.MaximumCount,
                 m_CheckBoxLimitMaxPeaks, m_TextMaxPeaks);
 
             // The max-peak count text is always filled, whatever filter types are allowed.
@@ -663,7 +663,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             ClearIcons(m_CheckBoxLimitMaxPeaks);
             ClearIcons(m_TextMaxPeaks);
 
-            ProcessChangeForCheckBox(PeakFilterType.MaximumPeakCount, m_CheckBoxLimitMaxPeaks);
+            ProcessChangeForCheckBox(PeakFilterType.MaximumCount, m_CheckBoxLimitMaxPeaks);
             if (m_TextMaxPeaks.Enabled)
             {
                 // The maximum peak count parameter must be an ILongParameter; otherwise the cast
@@ -880,9 +880,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 // Same sequence as the absolute-height box, for the maximum-peak-count bit.
                 if (m_CheckBoxLimitMaxPeaks.Checked)
-                    m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumPeakCount;
+                    m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumCount;
                 else
-                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumPeakCount;
+                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumCount;
 
                 PopulateUIControl();
                 CheckForChangesAndSetIcon();

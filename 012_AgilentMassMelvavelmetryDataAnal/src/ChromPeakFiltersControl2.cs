@@ -316,8 +316,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             m_TextAbs.Text = paramSet[PSetChromPeakFilter2.KeyPeakHeightAbsThreshold].ValueString;
             m_TextRel.Text = paramSet[PSetChromPeakFilter2.KeyPeakHeightPctThreshold].ValueString;
 
-            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.AbsHeight, m_CheckBoxAbs, m_TextAbs);
-            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.RelHeight, m_CheckBoxRel, m_TextRel);
+            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.PeakHeightAbsThreshold, m_CheckBoxAbs, m_TextAbs);
+            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.PeakHeightPctThreshold, m_CheckBoxRel, m_TextRel);
         }
         private void UpdateUIOnAreaSelection(PSetChromPeakFilter2 paramSet)
         {
@@ -334,8 +334,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             m_TextAbs.Text = paramSet[PSetChromPeakFilter2.KeyPeakAreaAbsThreshold].ValueString;
             m_TextRel.Text = paramSet[PSetChromPeakFilter2.KeyPeakAreaPctThreshold].ValueString;
 
-            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.AbsArea, m_CheckBoxAbs, m_TextAbs);
-            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.RelArea, m_CheckBoxRel, m_TextRel);
+            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.PeakAreaAbsThreshold, m_CheckBoxAbs, m_TextAbs);
+            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.PeakAreaPctThreshold, m_CheckBoxRel, m_TextRel);
         }
         #region " UI/Parameter validation/population methods "
         private void PopulateUIControl(PSetChromPeakFilter2 paramSet)
@@ -356,7 +356,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             // The max-peak-count row is independent of the Height/Area mode and is filled in both
             // cases.
-            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.MaximumPeakCount, m_CheckBoxLimitMaxPeaks, m_TextMaxPeaks);
+            PopulatePeakFilterRow(paramSet.PeakFilter, PeakFilterType.MaximumCount, m_CheckBoxLimitMaxPeaks, m_TextMaxPeaks);
             m_TextMaxPeaks.Text = paramSet[PSetChromPeakFilter2.KeyMaximumPeakCount].ValueString;
 
             EnableEventHandlers();
@@ -423,21 +423,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             string peakFilter = null;
 
-            if ((paramSet.PeakFilter & PeakFilterType.AbsHeight) == PeakFilterType.AbsHeight)
+            if ((paramSet.PeakFilter & PeakFilterType.PeakHeightAbsThreshold) == PeakFilterType.PeakHeightAbsThreshold)
             {
-                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.AbsHeight, true);
+                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.PeakHeightAbsThreshold, true);
             }
-            else if ((paramSet.PeakFilter & PeakFilterType.RelHeight) == PeakFilterType.RelHeight)
+            else if ((paramSet.PeakFilter & PeakFilterType.PeakHeightPctThreshold) == PeakFilterType.PeakHeightPctThreshold)
             {
-                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.RelHeight, true);
+                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.PeakHeightPctThreshold, true);
             }
-            else if ((paramSet.PeakFilter & PeakFilterType.AbsArea) == PeakFilterType.AbsArea)
+            else if ((paramSet.PeakFilter & PeakFilterType.PeakAreaAbsThreshold) == PeakFilterType.PeakAreaAbsThreshold)
             {
-                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.AbsArea, true);
+                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.PeakAreaAbsThreshold, true);
             }
-            else if ((paramSet.PeakFilter & PeakFilterType.RelArea) == PeakFilterType.RelArea)
+            else if ((paramSet.PeakFilter & PeakFilterType.PeakAreaPctThreshold) == PeakFilterType.PeakAreaPctThreshold)
             {
-                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.RelArea, true);
+                peakFilter = BaseUtilities.GetEnumString(PeakFilterType.PeakAreaPctThreshold, true);
             }
 
             return peakFilter;
@@ -450,30 +450,30 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         private bool IsPeakFilterChanged(PSetChromPeakFilter original, PSetChromPeakFilter current)
         {
-            if ((current.PeakFilter & PeakFilterType.AbsHeight) == PeakFilterType.AbsHeight)
+            if ((current.PeakFilter & PeakFilterType.PeakHeightAbsThreshold) == PeakFilterType.PeakHeightAbsThreshold)
             {
-                if ((original.PeakFilter & PeakFilterType.AbsHeight) != PeakFilterType.AbsHeight)
+                if ((original.PeakFilter & PeakFilterType.PeakHeightAbsThreshold) != PeakFilterType.PeakHeightAbsThreshold)
                 {
                     return true;
                 }
             }
-            else if ((current.PeakFilter & PeakFilterType.RelHeight) == PeakFilterType.RelHeight)
+            else if ((current.PeakFilter & PeakFilterType.PeakHeightPctThreshold) == PeakFilterType.PeakHeightPctThreshold)
             {
-                if ((original.PeakFilter & PeakFilterType.RelHeight) != PeakFilterType.RelHeight)
+                if ((original.PeakFilter & PeakFilterType.PeakHeightPctThreshold) != PeakFilterType.PeakHeightPctThreshold)
                 {
                     return true;
                 }
             }
-            else if ((current.PeakFilter & PeakFilterType.AbsArea) == PeakFilterType.AbsArea)
+            else if ((current.PeakFilter & PeakFilterType.PeakAreaAbsThreshold) == PeakFilterType.PeakAreaAbsThreshold)
             {
-                if ((original.PeakFilter & PeakFilterType.AbsArea) != PeakFilterType.AbsArea)
+                if ((original.PeakFilter & PeakFilterType.PeakAreaAbsThreshold) != PeakFilterType.PeakAreaAbsThreshold)
                 {
                     return true;
                 }
             }
             else
             {
-                if ((original.PeakFilter & PeakFilterType.RelArea) != PeakFilterType.RelArea)
+                if ((original.PeakFilter & PeakFilterType.PeakAreaPctThreshold) != PeakFilterType.PeakAreaPctThreshold)
                 {
                     return true;
                 }
@@ -545,15 +545,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // mode m_CheckBoxAbs compares AbsArea in both sets, whatever the Height bits hold.
             if (m_RadioBtnHeight.Checked == true)
             {
-                ProcessChangeForCheckBox(PeakFilterType.AbsHeight, m_CheckBoxAbs);
-                ProcessChangeForCheckBox(PeakFilterType.RelHeight, m_CheckBoxRel);
-                ProcessChangeForCheckBox(PeakFilterType.MaximumPeakCount, m_CheckBoxLimitMaxPeaks);
+                ProcessChangeForCheckBox(PeakFilterType.PeakHeightAbsThreshold, m_CheckBoxAbs);
+                ProcessChangeForCheckBox(PeakFilterType.PeakHeightPctThreshold, m_CheckBoxRel);
+                ProcessChangeForCheckBox(PeakFilterType.MaximumCount, m_CheckBoxLimitMaxPeaks);
             }
             else
             {
-                ProcessChangeForCheckBox(PeakFilterType.AbsArea, m_CheckBoxAbs);
-                ProcessChangeForCheckBox(PeakFilterType.RelArea, m_CheckBoxRel);
-                ProcessChangeForCheckBox(PeakFilterType.MaximumPeakCount, m_CheckBoxLimitMaxPeaks);
+                ProcessChangeForCheckBox(PeakFilterType.PeakAreaAbsThreshold, m_CheckBoxAbs);
+                ProcessChangeForCheckBox(PeakFilterType.PeakAreaPctThreshold, m_CheckBoxRel);
+                ProcessChangeForCheckBox(PeakFilterType.MaximumCount, m_CheckBoxLimitMaxPeaks);
             }
 
             if (m_TextAbs.Enabled == true)
@@ -610,12 +610,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (m_CheckBoxLimitMaxPeaks.Checked == true)
             {
                 // Only the MaximumPeakCount bit is touched. Other filter bits are preserved.
-                m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumPeakCount;
+                m_CurrentParamSet.PeakFilter |= PeakFilterType.MaximumCount;
                 m_TextMaxPeaks.Enabled = true;
             }
             else
             {
-                m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumPeakCount;
+                m_CurrentParamSet.PeakFilter &= ~PeakFilterType.MaximumCount;
                 m_TextMaxPeaks.Enabled = false;
                 // The box is disabled, so the change check below will skip it and its old icons
                 // must be cleared here.
@@ -634,12 +634,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_CheckBoxRel.Checked == true)
                 {
-                    m_CurrentParamSet.PeakFilter |= PeakFilterType.RelHeight;
+                    m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightPctThreshold;
                     m_TextRel.Enabled = true;
                 }
                 else
                 {
-                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.RelHeight;
+                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightPctThreshold;
                     m_TextRel.Enabled = false;
                     ClearIcons(m_TextRel);
                 }
@@ -649,12 +649,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_CheckBoxRel.Checked == true)
                 {
-                    m_CurrentParamSet.PeakFilter |= PeakFilterType.RelArea;
+                    m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakAreaPctThreshold;
                     m_TextRel.Enabled = true;
                 }
                 else
                 {
-                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.RelArea;
+                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakAreaPctThreshold;
                     m_TextRel.Enabled = false;
                     ClearIcons(m_TextRel);
                 }
@@ -671,12 +671,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_CheckBoxAbs.Checked == true)
                 {
-                    m_CurrentParamSet.PeakFilter |= PeakFilterType.AbsHeight;
+                    m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakHeightAbsThreshold;
                     m_TextAbs.Enabled = true;
                 }
                 else
                 {
-                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.AbsHeight;
+                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakHeightAbsThreshold;
                     m_TextAbs.Enabled = false;
                     ClearIcons(m_TextAbs);
                 }
@@ -686,12 +686,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_CheckBoxAbs.Checked == true)
                 {
-                    m_CurrentParamSet.PeakFilter |= PeakFilterType.AbsArea;
+                    m_CurrentParamSet.PeakFilter |= PeakFilterType.PeakAreaAbsThreshold;
                     m_TextAbs.Enabled = true;
                 }
                 else
                 {
-                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.AbsArea;
+                    m_CurrentParamSet.PeakFilter &= ~PeakFilterType.PeakAreaAbsThreshold;
                     m_TextAbs.Enabled = false;
                     ClearIcons(m_TextAbs);
                 }
@@ -716,13 +716,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 
                 // The check boxes show the Height bits saved in LastPeakFilter, which become the
                 // current Height bits below.
-                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.AbsHeight, m_CheckBoxAbs, m_TextAbs);
-                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.RelHeight, m_CheckBoxRel, m_TextRel);
+                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.PeakHeightAbsThreshold, m_CheckBoxAbs, m_TextAbs);
+                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.PeakHeightPctThreshold, m_CheckBoxRel, m_TextRel);
 
-                PeakFilterType leaveMaxPeakCount = PeakFilterType.AbsHeight | 
-                    PeakFilterType.RelHeight | 
-                    PeakFilterType.AbsArea | 
-                    PeakFilterType.RelArea;
+                PeakFilterType leaveMaxPeakCount = PeakFilterType.PeakHeightAbsThreshold | 
+                    PeakFilterType.PeakHeightPctThreshold | 
+                    PeakFilterType.PeakAreaAbsThreshold | 
+                    PeakFilterType.PeakAreaPctThreshold;
 
                 // This mask keeps every bit except the four thresholds, which carries
                 // MaximumPeakCount over into the saved set. For example, if PeakFilter is
@@ -736,7 +736,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // Continuing the example, PeakFilter becomes RelHeight|MaximumPeakCount and
                 // LastPeakFilter becomes AbsArea|MaximumPeakCount.
                 PeakFilterType temp = m_CurrentParamSet.PeakFilter;
-                PeakFilterType leaveMaxPeakCountClearHeight = PeakFilterType.AbsArea | PeakFilterType.RelArea;
+                PeakFilterType leaveMaxPeakCountClearHeight = PeakFilterType.PeakAreaAbsThreshold | PeakFilterType.PeakAreaPctThreshold;
                 m_CurrentParamSet.PeakFilter = m_CurrentParamSet.LastPeakFilter & ~leaveMaxPeakCountClearHeight;
                 m_CurrentParamSet.LastPeakFilter = temp;
 
@@ -763,13 +763,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 // The Area bits saved in LastPeakFilter decide the row states before the swap
                 // below.
-                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.AbsArea, m_CheckBoxAbs, m_TextAbs);
-                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.RelArea, m_CheckBoxRel, m_TextRel);
+                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.PeakAreaAbsThreshold, m_CheckBoxAbs, m_TextAbs);
+                PopulatePeakFilterRow(m_CurrentParamSet.LastPeakFilter, PeakFilterType.PeakAreaPctThreshold, m_CheckBoxRel, m_TextRel);
 
-                PeakFilterType leaveMaxPeakCount = PeakFilterType.AbsHeight | 
-                    PeakFilterType.RelHeight | 
-                    PeakFilterType.AbsArea | 
-                    PeakFilterType.RelArea;
+                PeakFilterType leaveMaxPeakCount = PeakFilterType.PeakHeightAbsThreshold | 
+                    PeakFilterType.PeakHeightPctThreshold | 
+                    PeakFilterType.PeakAreaAbsThreshold | 
+                    PeakFilterType.PeakAreaPctThreshold;
 
                 // Carries the non-threshold bits, such as MaximumPeakCount, into the saved set so
                 // they survive the swap.
@@ -779,7 +779,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 PeakFilterType temp = m_CurrentParamSet.PeakFilter;
                 // This mask holds the Height bits, so the restored filter keeps Area bits and
                 // MaximumPeakCount only.
-                PeakFilterType leaveMaxPeakCountClearHeight = PeakFilterType.AbsHeight | PeakFilterType.RelHeight;
+                PeakFilterType leaveMaxPeakCountClearHeight = PeakFilterType.PeakHeightAbsThreshold | PeakFilterType.PeakHeightPctThreshold;
                 m_CurrentParamSet.PeakFilter = m_CurrentParamSet.LastPeakFilter & ~leaveMaxPeakCountClearHeight;
                 m_CurrentParamSet.LastPeakFilter = temp;
 

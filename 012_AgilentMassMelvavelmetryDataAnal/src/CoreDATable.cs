@@ -1010,8 +1010,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_psetReportOptions = psetReportOptions;
                 m_psetReportCommand = psetReportCommand;
 
-                if (m_psetReportCommand.SelectedDestination == ReportDestination.Window ||
-                    m_psetReportCommand.SelectedDestination == ReportDestination.Printer)
+                if (m_psetReportCommand.SelectedDestination == ReportDestination.PrintPreview ||
+                    m_psetReportCommand.SelectedDestination == ReportDestination.Print)
                 {
                     try
                     {
@@ -1064,12 +1064,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                             pd.DocumentName = m_psetReportCommand.TableTitle;
 
-                            if (m_psetReportCommand.SelectedDestination == ReportDestination.Window)
+                            if (m_psetReportCommand.SelectedDestination == ReportDestination.PrintPreview)
                             {
                                 m_TableGrid.PrintPreview(m_TableGrid.DisplayLayout, pd, RowPropertyCategories.All); // Display Print Preview Dialog
                             }
                             // Print to the selected printer.
-                            else if (m_psetReportCommand.SelectedDestination == ReportDestination.Printer)
+                            else if (m_psetReportCommand.SelectedDestination == ReportDestination.Print)
                             {
                                 m_TableGrid.Print(m_TableGrid.DisplayLayout, pd, RowPropertyCategories.All);
                             }
@@ -1115,7 +1115,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 ChangePrintLayoutRowsBasedOn_RowIndex(e.PrintLayout, m_limitedRowIndices);
             }
-            else if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedData)
+            else if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedResults)
             {
                 //filter table
                 HidePrintLayoutRowsBasedOn_RowHighlightState(e.PrintLayout);
@@ -1155,11 +1155,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             e.DefaultLogicalPageLayoutInfo.PageFooterHeight = 40;
             e.DefaultLogicalPageLayoutInfo.PageFooterAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
 
-            if (m_psetReportOptions.FooterOption == ReportFooterOptions.DefaultFooter)
+            if (m_psetReportOptions.FooterOption == ReportFooterOptions.PageNumber)
             {
                 e.DefaultLogicalPageLayoutInfo.PageFooter = Properties.Resources.String_DefaultFooterText;
             }
-            else if (m_psetReportOptions.FooterOption == ReportFooterOptions.CustomFooter)
+            else if (m_psetReportOptions.FooterOption == ReportFooterOptions.CustomText)
             {
                 // The tab characters divide the footer into left, centre and right parts. Because
                 // the string always has two tabs, the length test never fails.
@@ -1197,7 +1197,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 ChangePrintLayoutRowsBasedOn_RowIndex(e.PrintLayout, m_limitedRowIndices);
             }
-            else if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedData)
+            else if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedResults)
             {
                 //filter table
                 HidePrintLayoutRowsBasedOn_RowHighlightState(e.PrintLayout);
@@ -1239,11 +1239,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             e.DefaultLogicalPageLayoutInfo.PageFooterHeight = 40;
             e.DefaultLogicalPageLayoutInfo.PageFooterAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
 
-            if (m_psetReportOptions.FooterOption == ReportFooterOptions.DefaultFooter)
+            if (m_psetReportOptions.FooterOption == ReportFooterOptions.PageNumber)
             {
                 e.DefaultLogicalPageLayoutInfo.PageFooter = Properties.Resources.String_DefaultFooterText;
             }
-            else if (m_psetReportOptions.FooterOption == ReportFooterOptions.CustomFooter)
+            else if (m_psetReportOptions.FooterOption == ReportFooterOptions.CustomText)
             {
                 string footer = m_psetReportOptions.CustomFooterText_Left + "\t" + m_psetReportOptions.CustomFooterText_Center + "\t" + m_psetReportOptions.CustomFooterText_Right;
                 if ((footer != null) && (footer.Length > 0))
@@ -1319,14 +1319,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 //Creates a file to write to it
                 FileInfo myFileInfo = CreateOrTruncateAndTestOurDestinationFile();
 
-                if (m_psetReportCommand.SelectedDestination == ReportDestination.TableEditorXMLFile ||
-                    m_psetReportCommand.SelectedDestination == ReportDestination.TableEditorTextFile)
+                if (m_psetReportCommand.SelectedDestination == ReportDestination.XMLFile ||
+                    m_psetReportCommand.SelectedDestination == ReportDestination.CSVFile)
                 {
                     string file_output = string.Empty;
-                    if (m_psetReportCommand.SelectedDestination == ReportDestination.TableEditorTextFile)
+                    if (m_psetReportCommand.SelectedDestination == ReportDestination.CSVFile)
                     {
                         file_output = VWriteTableToString_Text(m_psetReportCommand.TableTitle,
-                            m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedData,
+                            m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedResults,
                             true, m_psetReportCommand.Delimiter,
                             m_psetReportCommand.SelectedContents == ReportContents.ExportedData_SpectralPeak,
                             (int)m_psetReportCommand.DataItemID);
@@ -1334,7 +1334,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     else
                     {
                         file_output = VWriteTableToString_XML(m_psetReportCommand.TableTitle,
-                            m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedData,
+                            m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedResults,
                             m_psetReportCommand.SelectedContents == ReportContents.ExportedData_SpectralPeak,
                             (int)m_psetReportCommand.DataItemID);
                     }
@@ -1363,7 +1363,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         }
                     }
                 }
-                else if (m_psetReportCommand.SelectedDestination == ReportDestination.TableEditorExcelFile)
+                else if (m_psetReportCommand.SelectedDestination == ReportDestination.XLSFile)
                 {
                     try
                     {
@@ -1399,7 +1399,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         private void OnBeginExport(object sender, BeginExportEventArgs e)
         {
-            if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedData)
+            if (m_psetReportCommand.ResultsToInclude == ContentToInclude.HighlightedResults)
             {
                 //filter table
                 HidePrintLayoutRowsBasedOn_RowHighlightState(e.Layout);
@@ -2266,7 +2266,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     HeaderUIElement headerElement = childElement as HeaderUIElement;
                     int clickedBandIndex = headerElement.Header.Band.Index;
 
-                    return new UIDisplayTableContextMenuEventArgs(ContextMenuLocation.Header, dataItem, peakNums, clickedBandIndex, GetHiddenGridHeaders(clickedBandIndex), GetVisibleGridHeaders(clickedBandIndex), headerElement.Header.Caption);
+                    return new UIDisplayTableContextMenuEventArgs(ContextMenuLocation.ColumnHeader, dataItem, peakNums, clickedBandIndex, GetHiddenGridHeaders(clickedBandIndex), GetVisibleGridHeaders(clickedBandIndex), headerElement.Header.Caption);
                 }
             }
 

@@ -134,18 +134,18 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             }
             if ((end - start) <= 1)
             {
-                if (ItemOrder.Precedes == m_dataItems[start].IDataItem.Order(dataItem))
+                if (ItemOrder.Before == m_dataItems[start].IDataItem.Order(dataItem))
                 {
                     return start;
                 }
-                if (ItemOrder.Precedes == m_dataItems[end].IDataItem.Order(dataItem))
+                if (ItemOrder.Before == m_dataItems[end].IDataItem.Order(dataItem))
                 {
                     return end;
                 }
                 return -1;
             }
             int mid = (start + end) / 2;
-            if (ItemOrder.Succeeds == m_dataItems[mid].IDataItem.Order(dataItem))
+            if (ItemOrder.After == m_dataItems[mid].IDataItem.Order(dataItem))
             {
                 return GetInsertPosition(dataItem, mid, end);
             }
@@ -192,10 +192,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 switch (item1.IDataItem.Order(item2.IDataItem))
                 {
-                    case ItemOrder.Precedes:
+                    case ItemOrder.Before:
                         compare = 1;    // put item1 later
                         break;
-                    case ItemOrder.Succeeds:
+                    case ItemOrder.After:
                         compare = -1;   // put item1 earlier
                         break;
                     default:

@@ -74,7 +74,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                             ((null != ni) && (NormalizationModes.None != ni.NormalizationMode))
                               ? symbol.Height * ni.ScaleFactor : symbol.Height);
                         break;
-                    case AnnotationSymbol.DiamondUp:
+                    case AnnotationSymbol.Diamond:
                     case AnnotationSymbol.TriangleUp:
                     case AnnotationSymbol.TriangleDown:
                         DrawPolygon(graphics, pane, paneRect, symbol, x, y);
@@ -188,7 +188,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             Point[] points = null;
             switch (symbol.Symbol)
             {
-                case AnnotationSymbol.DiamondUp:
+                case AnnotationSymbol.Diamond:
                     points = new Point[4];
                     points[0] = new Point(x - MarkerSize, y);
                     points[1] = new Point(x, y - MarkerSize);

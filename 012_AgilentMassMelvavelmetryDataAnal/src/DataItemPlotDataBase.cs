@@ -276,10 +276,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             switch (plotPreferences.DrawingMode)
             {
-                case DrawingMode.Lines:
+                case DrawingMode.Line:
                     mode = PlotModes.Connected;
                     break;
-                case DrawingMode.Points:
+                case DrawingMode.Point:
                     mode = PlotModes.Point;
                     break;
                 case DrawingMode.Steps:
@@ -456,13 +456,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // the fill is invisible.
                 switch (options.PeakFillStyle)
                 {
-                    case PeakFillStyle.Clear:
+                    case PeakFillStyle.None:
                         alpha = 0;
                         break;
                     case PeakFillStyle.Solid:
                         alpha = 255;
                         break;
-                    case PeakFillStyle.SemiTransparent:
+                    case PeakFillStyle.Translucent:
                         alpha = 64;
                         break;
                     default:
@@ -481,13 +481,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // A status outside these three leaves fillColor as the caller passed it.
                     switch (status)
                     {
-                        case PeakStatus.Acceptable:
+                        case PeakStatus.Accepted:
                             fillColor = Color.FromArgb(alpha, Color.Green);
                             break;
-                        case PeakStatus.Warning:
+                        case PeakStatus.Inspect:
                             fillColor = Color.FromArgb(alpha, Color.Yellow);
                             break;
-                        case PeakStatus.Error:
+                        case PeakStatus.Rejected:
                             fillColor = Color.FromArgb(alpha, Color.Red);
                             break;
                     }

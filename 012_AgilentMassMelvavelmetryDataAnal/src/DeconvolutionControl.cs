@@ -459,7 +459,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             m_ComboIsotopeWidthType.SelectedItem = BaseUtilities.GetEnumString
                                                    (paramSet.IsotopeWidthType, true);
 
-            if (paramSet.IsotopeWidthType == DeconvolutionIsotopeWidthType.userspecified)
+            if (paramSet.IsotopeWidthType == DeconvolutionIsotopeWidthType.Specified)
                 {
                 m_TextIsotopeWidth.Enabled = true;
                 }
@@ -830,7 +830,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 // Only the user-specified type enables the width box. Otherwise the box's icons
                 // are cleared, so no stale mark stays on a disabled box.
-                if (m_CurrentParamSet.IsotopeWidthType == DeconvolutionIsotopeWidthType.userspecified)
+                if (m_CurrentParamSet.IsotopeWidthType == DeconvolutionIsotopeWidthType.Specified)
                     {
                     m_TextIsotopeWidth.Enabled = true;
                     }

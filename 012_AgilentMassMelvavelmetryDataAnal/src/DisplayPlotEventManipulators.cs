@@ -1012,8 +1012,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 IPeak pk = iPeakList[idxPk];
                 IResultAttributes attrs = (IResultAttributes)pk;
-                double startPoint = (double)attrs.Value(ResultAttribute.Time_At_Start);
-                double endPoint = (double)attrs.Value(ResultAttribute.Time_At_End);
+                double startPoint = (double)attrs.Value(ResultAttribute.StartX);
+                double endPoint = (double)attrs.Value(ResultAttribute.EndX);
                 // Only X is compared; the click height does not matter.
                 if (startPoint <= p_x && p_x <= endPoint)
                 {
@@ -1069,8 +1069,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 IPeak pk = iPeakList[idxPk];
                 IResultAttributes attrs = (IResultAttributes)pk;
-                double startPoint1 = (double)attrs.Value(ResultAttribute.Time_At_Start);
-                double endPoint1 = (double)attrs.Value(ResultAttribute.Time_At_End);
+                double startPoint1 = (double)attrs.Value(ResultAttribute.StartX);
+                double endPoint1 = (double)attrs.Value(ResultAttribute.EndX);
                 // A peak is inside when it overlaps the dragged X range at all, not only when
                 // fully inside it.
                 if (startPoint1 > endp ||

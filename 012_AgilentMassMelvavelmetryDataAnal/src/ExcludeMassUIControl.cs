@@ -318,9 +318,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // m_ComboSingleMzExpMode_SelectedIndexChanged, which maps the selected index back
                 // to a mode.
                 this.m_ComboSingleMzExpMode.Items.Clear();
-                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.UserDefinedMzWidth, true));
-                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.UserDefinedPpmWidth, true));
-                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.UserDefinedAsymmetric, true));
+                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.SymmetricMz, true));
+                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.SymmetricPpm, true));
+                this.m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString<SingleMzExpansionMode>(SingleMzExpansionMode.AsymmetricMz, true));
             }
             finally
             {
@@ -355,7 +355,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // In asymmetric mode the list stays empty, since the combo is hidden.
             this.m_ComboSingleWidth.Items.Clear();
-            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedMzWidth)
+            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
             {
                 // The m/z list holds doubles and the ppm list integers. Handlers parse the combo
                 // Text, so the item type does not matter there.
@@ -366,7 +366,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             1.0});
             }
 
-            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedPpmWidth)
+            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
             {
                 this.m_ComboSingleWidth.Items.AddRange(new object[] {
             10,
@@ -399,7 +399,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             this.m_ComboSingleMzExpMode.SelectedItem = BaseUtilities.GetEnumString<SingleMzExpansionMode>(paramSet.SingleMzExpansionMode, true);
 
             this.FillSingleMzWidthValues(paramSet);
-            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedMzWidth)
+            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
             {
                 // The width combo's Tag tells its handlers which parameter, m/z width or ppm
                 // width, they read and write, so it must follow the current mode.
@@ -407,13 +407,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 this.m_ComboSingleWidth.Text = (paramSet[PSetExcludeMass.KeySingleMzWidth] as DoubleParameter).ValueString;
                 ChangeVisible(false);
             }
-            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedPpmWidth)
+            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
             {
                 this.m_ComboSingleWidth.Tag = PSetExcludeMass.KeySinglePpmWidth;
                 this.m_ComboSingleWidth.Text = (paramSet[PSetExcludeMass.KeySinglePpmWidth] as DoubleParameter).ValueString;
                 ChangeVisible(false);
             }
-            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedAsymmetric)
+            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
             {
                 this.m_TextWidthLow.Text = (paramSet[PSetExcludeMass.KeyAsymmetricMzWidthLow] as DoubleParameter).ValueString;
                 this.m_TextWidthHigh.Text = (paramSet[PSetExcludeMass.KeyAsymmetricMzWidthHigh] as DoubleParameter).ValueString;
@@ -603,7 +603,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                             UITip = (m_OriginalParamSet[m_ComboSingleWidth.Tag as string] as DoubleParameter).ExtendedValueString;
                             UIControlUtilities.CheckForChangedParamAndSetIcon(m_CurrentParamSet, m_OriginalParamSet, m_ComboSingleWidth, m_ErrorProvider, m_ChangeProvider, m_WarningProvider, UITip, m_ToolTip);
                         }
-                        if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedAsymmetric)
+                        if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                         {
                             UITip = (m_OriginalParamSet[PSetExcludeMass.KeyAsymmetricMzWidthLow] as DoubleParameter).ExtendedValueString;
                             UIControlUtilities.CheckForChangedParamAndSetIcon(m_CurrentParamSet, m_OriginalParamSet, m_TextWidthLow, m_ErrorProvider, m_ChangeProvider, m_WarningProvider, UITip, m_ToolTip);
@@ -677,7 +677,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             switch (index)
             {
                 case 0:
-                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.UserDefinedMzWidth;
+                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.SymmetricMz;
                     FillSingleMzWidthValues(this.m_CurrentParamSet);
                     // The Tag is set before Text because the width handlers look up the parameter
                     // through this Tag. Setting Text to a listed value can raise
@@ -687,14 +687,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     ChangeVisible(false);
                     break;
                 case 1:
-                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.UserDefinedPpmWidth;
+                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.SymmetricPpm;
                     FillSingleMzWidthValues(this.m_CurrentParamSet);
                     this.m_ComboSingleWidth.Tag = PSetExcludeMass.KeySinglePpmWidth;
                     this.m_ComboSingleWidth.Text = (m_CurrentParamSet[PSetExcludeMass.KeySinglePpmWidth] as DoubleParameter).ValueString;
                     ChangeVisible(false);
                     break;
                 case 2:
-                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.UserDefinedAsymmetric;
+                    this.m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.AsymmetricMz;
                     this.m_TextWidthLow.Text = (m_CurrentParamSet[PSetExcludeMass.KeyAsymmetricMzWidthLow] as
                                                DoubleParameter).ValueString;
                     this.m_TextWidthHigh.Text = (m_CurrentParamSet[PSetExcludeMass.KeyAsymmetricMzWidthHigh] as
@@ -1019,30 +1019,30 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // A single m/z in the text becomes a range whose full width is twice the ±
                     // half-width, for example 340 at ±0.5 gives width 1.0. Explicit ranges such as
                     // 200-256 are handled by CreateRangeCollection.
-                    if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedMzWidth)
+                    if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
                     {
                         rangeColl =
                             UIControlUtilities.CreateRangeCollection(oldVal, m_CurrentParamSet.SingleMzWidth * 2, 
                                                                         m_CurrentParamSet.AsymmetricMzWidthLow, 
                                                                         m_CurrentParamSet.AsymmetricMzWidthHigh,
-                                                                        SingleMzExpansionMode.UserDefinedMzWidth);
+                                                                        SingleMzExpansionMode.SymmetricMz);
                     }
-                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedPpmWidth)
+                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
                     {
                         rangeColl =
                             UIControlUtilities.CreateRangeCollection(oldVal, m_CurrentParamSet.SinglePpmWidth * 2, 
                                                                         m_CurrentParamSet.AsymmetricMzWidthLow, 
                                                                         m_CurrentParamSet.AsymmetricMzWidthHigh,
-                                                                        SingleMzExpansionMode.UserDefinedPpmWidth);
+                                                                        SingleMzExpansionMode.SymmetricPpm);
                     }
-                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.UserDefinedAsymmetric)
+                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                     {
                         // Asymmetric mode passes no symmetric width. The low and high spans define
                         // the window instead.
                         rangeColl =
                             UIControlUtilities.CreateRangeCollection(oldVal, 0, m_CurrentParamSet.AsymmetricMzWidthLow, 
                                                                         m_CurrentParamSet.AsymmetricMzWidthHigh, 
-                                                                        SingleMzExpansionMode.UserDefinedAsymmetric);
+                                                                        SingleMzExpansionMode.AsymmetricMz);
                     }
                     // The new collection takes its unit, value type and precision from the current
                     // collection, so parsing text does not change them.

@@ -373,7 +373,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
          // Single selection is requested only for asmz with a specified destination. Every other
          // combination raises SingleSelectChange with false.
-         if (m_CurrentParamSet.SelectedDestination == ReportDestination.asmz)
+         if (m_CurrentParamSet.SelectedDestination == ReportDestination.MzDataFile)
          {
             m_RadioButtonEntireFile.Enabled = true;
             if (m_autogenerateFolder.Checked)
@@ -447,14 +447,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             return;
 
          m_ComboFileType.Items.Clear();
-         m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.csv, true));
-         m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.Excel, true));
+         m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.CSVFile, true));
+         m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.XLSFile, true));
          m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.ASCII, true));
 
          // Only put the asmz type in for spectral data without highlighted columns
          if ((m_dialogFlavor == ExportDialogFlavor.ExportSpectralData && m_CurrentParamSet.SelectedContents != ReportContents.HighlightedColumnsOfAllSpectra && m_CurrentParamSet.SelectedContents != ReportContents.HighlightedColumnsOfHighlightedSpectra))
          {
-            m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.asmz, true));
+            m_ComboFileType.Items.Add(BaseUtilities.GetEnumString(ReportDestination.MzDataFile, true));
          }
 
          // Only put the text file in if we have spectral or chromatograph data
@@ -510,7 +510,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                m_RadioButtonEntireFile.Visible = true;
                m_RadioButtonEntireFile.Enabled = true;
 
-               m_CurrentParamSet.SelectedDestination = ReportDestination.asmz;
+               m_CurrentParamSet.SelectedDestination = ReportDestination.MzDataFile;
                break;
             case ExportDialogFlavor.ExportChromatogramData:
                m_typeGroupBox.Visible = true;
@@ -642,7 +642,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // flavor it falls back to the complete table before the buttons are set.
             if (m_dialogFlavor != ExportDialogFlavor.ExportMZDataOnly && m_dialogFlavor != ExportDialogFlavor.ExportSpectralData)
             {
-               m_CurrentParamSet.ResultsToInclude = ContentToInclude.CompleteTable;
+               m_CurrentParamSet.ResultsToInclude = ContentToInclude.AllResults;
             }
          }
 
@@ -657,7 +657,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                m_RadioButtonAllResults.Checked = true;
                m_lastSelectedContentsText = m_RadioButtonAllResults.Text;
             }
-            else if (((m_CurrentParamSet[m_RadioButtonAllResults.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value == ContentToInclude.CompleteTable))
+            else if (((m_CurrentParamSet[m_RadioButtonAllResults.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value == ContentToInclude.AllResults))
             {
                m_RadioButtonAllResults.Checked = true;
                m_lastSelectedContentsText = m_RadioButtonAllResults.Text;
@@ -667,7 +667,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                m_RadioButtonEntireFile.Checked = true;
                m_lastSelectedContentsText = m_RadioButtonEntireFile.Text;
             }
-            else if (((m_CurrentParamSet[m_RadioButtonHighlightedResults.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value == ContentToInclude.HighlightedRow))
+            else if (((m_CurrentParamSet[m_RadioButtonHighlightedResults.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value == ContentToInclude.HighlightedResults))
             {
                m_RadioButtonHighlightedResults.Checked = true;
                m_lastSelectedContentsText = m_RadioButtonHighlightedResults.Text;
@@ -970,7 +970,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             case ReportDestination.Text:
                extension = String.Empty;
                break;
-            case ReportDestination.csv:
+            case ReportDestination.CSVFile:
                if (m_CurrentParamSet.SelectedContents == ReportContents.ASMZDataOnly)
                {
                   extension = String.Empty;
@@ -990,10 +990,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                   extension = ".txt";
                }
                break;
-            case ReportDestination.Excel:
+            case ReportDestination.XLSFile:
                extension = ".xls";
                break;
-            case ReportDestination.asmz:
+            case ReportDestination.MzDataFile:
                extension = ".mzdata.xml";
                break;
          }
@@ -1062,11 +1062,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                if (!m_CurrentParamSet.ResultsToInclude.Equals(m_OriginalParamSet.ResultsToInclude))
                {
                   string orgValue = String.Empty;
-                  if (m_OriginalParamSet.ResultsToInclude == ContentToInclude.CompleteTable)
+                  if (m_OriginalParamSet.ResultsToInclude == ContentToInclude.AllResults)
                   {
                      orgValue = m_RadioButtonAllResults.Text;
                   }
-                  else if (m_OriginalParamSet.ResultsToInclude == ContentToInclude.HighlightedRow)
+                  else if (m_OriginalParamSet.ResultsToInclude == ContentToInclude.HighlightedResults)
                   {
                      orgValue = m_RadioButtonHighlightedResults.Text;
                   }
@@ -1252,11 +1252,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                if (radioButton == m_RadioButtonHighlightedResults)
                {
-                  (m_CurrentParamSet[radioButton.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value = ContentToInclude.HighlightedRow;
+                  (m_CurrentParamSet[radioButton.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value = ContentToInclude.HighlightedResults;
                }
                else if (radioButton == m_RadioButtonAllResults)
                {
-                  (m_CurrentParamSet[radioButton.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value = ContentToInclude.CompleteTable;
+                  (m_CurrentParamSet[radioButton.Tag.ToString()] as IEnumParameter<ContentToInclude>).Value = ContentToInclude.AllResults;
                }
                else if (radioButton == m_RadioButtonEntireFile)
                {
@@ -1307,7 +1307,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                // For asmz the single-select state follows the destination choice, in the same way
                // as when the file type is changed.
-               if (m_CurrentParamSet.SelectedDestination == ReportDestination.asmz)
+               if (m_CurrentParamSet.SelectedDestination == ReportDestination.MzDataFile)
                {
                   EventHelper.FireEventSynchronously(SingleSelectChange, new object[] { !m_autogenerateFolder.Checked });
                }

@@ -80,8 +80,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // A closed-shell neutral has a whole DBE; its ion is even-electron unless the charge
                 // is a lone electron.
                 bool evenElectronIon = (Math.Abs(dbe - Math.Round(dbe)) < 1e-9) != (radical && charge != 0);
-                if ((parameters.NitrogenRule == NitrogenRule.EVEN && !evenElectronIon) ||
-                    (parameters.NitrogenRule == NitrogenRule.ODD && evenElectronIon))
+                if ((parameters.NitrogenRule == NitrogenRule.EvenElectron && !evenElectronIon) ||
+                    (parameters.NitrogenRule == NitrogenRule.OddElectron && evenElectronIon))
                 {
                     continue;
                 }

@@ -393,9 +393,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void FillNitrogenRuleCombo()
         {
             m_ComboNitrogenRule.Items.Clear();
-            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.EVEN, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
-            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.ODD, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
-            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.EITHER, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
+            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.EvenElectron, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
+            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.OddElectron, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
+            m_ComboNitrogenRule.Items.Add(BaseUtilities.GetEnumString(NitrogenRule.None, DataValueType.None, StringType.Default, StringCasing.TitleCase, true));
         }
 
         private void FillElementListTable(PSetFormulaCalculator paramSet)
@@ -748,13 +748,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             switch (val)
             {
                 case 0:
-                    m_CurrentParamSet.NitrogenRule = NitrogenRule.EVEN;
+                    m_CurrentParamSet.NitrogenRule = NitrogenRule.EvenElectron;
                     break;
                 case 1:
-                    m_CurrentParamSet.NitrogenRule = NitrogenRule.ODD;
+                    m_CurrentParamSet.NitrogenRule = NitrogenRule.OddElectron;
                     break;
                 case 2:
-                    m_CurrentParamSet.NitrogenRule = NitrogenRule.EITHER;
+                    m_CurrentParamSet.NitrogenRule = NitrogenRule.None;
                     break;
             }
 

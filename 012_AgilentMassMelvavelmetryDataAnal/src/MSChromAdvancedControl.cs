@@ -466,9 +466,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
                 m_ComboSingleMzExpMode.Items.Clear();
 
-                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.FixedMz, true));
-                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.RelativeMz, true));
-                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.Asymmetric, true));
+                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.SymmetricMz, true));
+                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.SymmetricPpm, true));
+                m_ComboSingleMzExpMode.Items.Add(BaseUtilities.GetEnumString(SingleMzExpansionMode.AsymmetricMz, true));
             }
             finally
             {
@@ -483,12 +483,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             m_ComboSingleWidth.Items.Clear();
 
-            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.FixedMz)
+            if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
             {
                 // These fixed widths are m/z values and are boxed as doubles.
                 this.m_ComboSingleWidth.Items.AddRange(new object[] { 0.1, 0.2, 0.5, 1.0 });
             }
-            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.RelativeMz)
+            else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
             {
                 // These relative widths are whole ppm values and are boxed as ints. In asymmetric
                 // mode the list is left empty.
@@ -950,7 +950,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             switch (modeIndex)
             {
                 case 0:
-                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.FixedMz;
+                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.SymmetricMz;
                     this.FillSingleMzWidthValues(m_CurrentParamSet);
                     // The width combo serves two parameters, and its Tag selects which one the
                     // validating handler, CheckValidation and CheckForChangesAndSetIcon read. The
@@ -960,14 +960,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     this.ChangeVisible(false);
                     break;
                 case 1:
-                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.RelativeMz;
+                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.SymmetricPpm;
                     this.FillSingleMzWidthValues(m_CurrentParamSet);
                     m_ComboSingleWidth.Tag = PSetExtractChrom.KeySinglePpmWidth;
                     m_ComboSingleWidth.Text = ((m_CurrentParamSet[PSetExtractChrom.KeySinglePpmWidth] as DoubleParameter)).ValueString;
                     this.ChangeVisible(false);
                     break;
                 case 2:
-                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.Asymmetric;
+                    m_CurrentParamSet.SingleMzExpansionMode = SingleMzExpansionMode.AsymmetricMz;
                     // The asymmetric boxes replace the width combo, so its item list is not
                     // refilled in this mode.
                     m_TextWidthLow.Text = (m_CurrentParamSet[PSetExtractChrom.KeyAsymmetricMzWidthLow] as DoubleParameter).ValueString;
@@ -1336,19 +1336,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 // The width combo's Tag is set here as well as in the mode handler, because
                 // handlers are detached and that handler does not run during population.
-                if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.FixedMz)
+                if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
                 {
                     m_ComboSingleWidth.Tag = PSetExtractChrom.KeySingleMzWidth;
                     m_ComboSingleWidth.Text = ((paramSet[PSetExtractChrom.KeySingleMzWidth] as DoubleParameter)).ValueString;
                     this.ChangeVisible(false);
                 }
-                else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.RelativeMz)
+                else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
                 {
                     m_ComboSingleWidth.Tag = PSetExtractChrom.KeySinglePpmWidth;
                     m_ComboSingleWidth.Text = ((paramSet[PSetExtractChrom.KeySinglePpmWidth] as DoubleParameter)).ValueString;
                     this.ChangeVisible(false);
                 }
-                else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.Asymmetric)
+                else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                 {
                     m_TextWidthLow.Text = (paramSet[PSetExtractChrom.KeyAsymmetricMzWidthLow] as DoubleParameter).ValueString;
                     m_TextWidthHigh.Text = (paramSet[PSetExtractChrom.KeyAsymmetricMzWidthHigh] as DoubleParameter).ValueString;
@@ -1425,7 +1425,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                     // The asymmetric boxes are compared only in asymmetric mode, where they are
                     // the visible inputs.
-                    if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.Asymmetric)
+                    if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                     {
                         string origSingleMzWidthLow = (m_OriginalParamSet[PSetExtractChrom.KeyAsymmetricMzWidthLow] as DoubleParameter).ExtendedValueString;
                         UIControlUtilities.CheckForChangedParamAndSetIcon(m_CurrentParamSet, m_OriginalParamSet,

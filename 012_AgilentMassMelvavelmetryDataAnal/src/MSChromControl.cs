@@ -553,7 +553,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                 // Creating range collection from each value.
                                 rangeCollA[i] = new RangeCollection();
                                 {
-                                    if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.CenterWidth)
+                                    if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
                                     {
                                         // The width passed is twice the stored SingleMzWidth: 0.5
                                         // gives a width of 1.0. The Ppm branch doubles
@@ -565,7 +565,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                         // Adding choices to mz of interest combo box.
                                         m_ComboMzOfInterest.Items.Add(BaseUtilities.FormatDouble(range.Center, pt, pd));
                                     }
-                                    else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.Ppm)
+                                    else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
                                     {
                                         double width = paramSet.SinglePpmWidth * 2;
                                         // Adding range to colection.
@@ -574,7 +574,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                         // Adding choices to mz of interest combo box.
                                         m_ComboMzOfInterest.Items.Add(BaseUtilities.FormatDouble(range.Center, pt, pd));
                                     }
-                                    else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.Asymmetric)
+                                    else if (paramSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                                     {
                                         double lowWidth = paramSet.AsymmetricMzWidthLow;
                                         double highWidth = paramSet.AsymmetricMzWidthHigh;
@@ -744,7 +744,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             switch (m_CurrentParamSet.SingleMzExpansionMode)
             {
-                case SingleMzExpansionMode.CenterWidth:
+                case SingleMzExpansionMode.SymmetricMz:
                     {
                         double wid = m_CurrentParamSet.SingleMzWidth * 2;
                         ICenterWidthRange range = new CenterWidthRange(center, wid);
@@ -752,7 +752,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     break;
 
-                case SingleMzExpansionMode.Ppm:
+                case SingleMzExpansionMode.SymmetricPpm:
                     {
                         double wid = m_CurrentParamSet.SinglePpmWidth * 2;
                         ICenterWidthPpmRange range = new CenterWidthPpmRange(center, wid);
@@ -760,7 +760,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     break;
 
-                case SingleMzExpansionMode.Asymmetric:
+                case SingleMzExpansionMode.AsymmetricMz:
                     {
                         double lowWid = m_CurrentParamSet.AsymmetricMzWidthLow;
                         double highWid = m_CurrentParamSet.AsymmetricMzWidthHigh;
@@ -1197,29 +1197,29 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // twice the stored width (0.5 becomes 1.0) and Asymmetric passes 0 with its low
                 // and high widths.
                 RangeCollection rangeColl = null;
-                if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.CenterWidth)
+                if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
                 {
                     rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                         (m_CurrentParamSet.SingleMzWidth * 2),
                         (m_CurrentParamSet.AsymmetricMzWidthLow),
                         (m_CurrentParamSet.AsymmetricMzWidthHigh),
-                        SingleMzExpansionMode.CenterWidth);
+                        SingleMzExpansionMode.SymmetricMz);
                 }
-                else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.Ppm)
+                else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
                 {
                     rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                         (m_CurrentParamSet.SinglePpmWidth * 2),
                         (m_CurrentParamSet.AsymmetricMzWidthLow),
                         (m_CurrentParamSet.AsymmetricMzWidthHigh),
-                        SingleMzExpansionMode.Ppm); 
+                        SingleMzExpansionMode.SymmetricPpm); 
                 }
-                else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.Asymmetric)
+                else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                 {
                     rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                         (0.0),
                         (m_CurrentParamSet.AsymmetricMzWidthLow),
                         (m_CurrentParamSet.AsymmetricMzWidthHigh), 
-                        SingleMzExpansionMode.Asymmetric);
+                        SingleMzExpansionMode.AsymmetricMz);
                 }
 
                 // The new collection takes the units and precision of the one it replaces, so
@@ -1587,29 +1587,29 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     // This switch allows for valdiation of mz ranges based on their type
                     // The range colection is left empty when String is equal to m_AnyStr
-                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.CenterWidth)
+                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricMz)
                     {
                         rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                             m_CurrentParamSet.SingleMzWidth * 2,
                             m_CurrentParamSet.AsymmetricMzWidthLow,
                             m_CurrentParamSet.AsymmetricMzWidthHigh, 
-                            SingleMzExpansionMode.CenterWidth);
+                            SingleMzExpansionMode.SymmetricMz);
                     }
-                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.Ppm)
+                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm)
                     {
                         rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                             m_CurrentParamSet.SinglePpmWidth * 2,
                             m_CurrentParamSet.AsymmetricMzWidthLow,
                             m_CurrentParamSet.AsymmetricMzWidthHigh, 
-                            SingleMzExpansionMode.Ppm);
+                            SingleMzExpansionMode.SymmetricPpm);
                     }
-                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.Asymmetric)
+                    else if (m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.AsymmetricMz)
                     {
                         rangeColl = UIControlUtilities.CreateRangeCollection(userString,
                             0.0,
                             m_CurrentParamSet.AsymmetricMzWidthLow,
                             m_CurrentParamSet.AsymmetricMzWidthHigh, 
-                            SingleMzExpansionMode.Asymmetric);
+                            SingleMzExpansionMode.AsymmetricMz);
                     }
 
                     rangeColl.InitializeUnitsAndPrecision(m_CurrentParamSet.MzOfInterestFilter.DataUnit, 
@@ -1873,17 +1873,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // before calling, because the indexer needs an element 0.
                 switch (m_CurrentParamSet.SingleMzExpansionMode)
                 {
-                    case SingleMzExpansionMode.CenterWidth:
+                    case SingleMzExpansionMode.SymmetricMz:
                         {
                             ICenterWidthRange range = rangeColl[0] as ICenterWidthRange;
                             return range.Center;
                         }
-                    case SingleMzExpansionMode.Ppm:
+                    case SingleMzExpansionMode.SymmetricPpm:
                         {
                             ICenterWidthPpmRange range = rangeColl[0] as ICenterWidthPpmRange;
                             return range.Center;
                         }
-                    case SingleMzExpansionMode.Asymmetric:
+                    case SingleMzExpansionMode.AsymmetricMz:
                         {
                             IAsymmetricRange range = rangeColl[0] as IAsymmetricRange;
                             return range.Center;
@@ -2861,7 +2861,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Converting string to range collection to check all values are center width (so to avoid 
             // using weird hyphens)
             RangeCollection rangeColl = UIControlUtilities.CreateRangeCollection(userString,
-                0, 0, 0, SingleMzExpansionMode.CenterWidth);
+                0, 0, 0, SingleMzExpansionMode.SymmetricMz);
             for (int i = 0; i < rangeColl.Count; i++)
             {
                 CenterWidthRange range = rangeColl[i] as CenterWidthRange;

@@ -204,7 +204,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         m_UltraExplorerWrapper.DisplayToolTipOnGroup(g);
                     }
                 }
-                else if (displayPref.ValidationStatus == ValidationStatus.Valid)
+                else if (displayPref.ValidationStatus == ValidationStatus.Normal)
                 {
                     //valid, so we need to get rid of any state indicator icon
                     item.Settings.AppearancesSmall.Appearance.Image = null;
@@ -228,7 +228,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 item.Tag = (object)dataItem; //this is important for identifying the selected item.
                 switch (action)
                 {
-                    case DataAction.AddItem:
+                    case DataAction.ItemAdded:
                         item.Text = displayPrefs.Description;
                         // ChangeHighlight must run before UpdateExpansion, because UpdateExpansion
                         // decides whether to collapse by checking the wrapper's CheckedItem, which
@@ -237,21 +237,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         UpdateExpansion(displayPrefs, ref item, false);
                         ChangeValidationState(displayPrefs, ref item);
                         break;
-                    case DataAction.ChangeHighlightState:
+                    case DataAction.ChangedHighlight:
                         ChangeHighlight(displayPrefs, ref item, initiatedHere);
                         UpdateExpansion(displayPrefs, ref item, false);
                         break;
                     case DataAction.ChangeRenderProperties:
                         item.Text = displayPrefs.Description;
                         break;
-                    case DataAction.ChangeValidationState:
+                    case DataAction.ChangedValidationStatus:
                         ChangeValidationState(displayPrefs, ref item);
                         // The item image is set first, so the later group-header pass sees the new
                         // state. Passing true keeps a highlighted item's group from being expanded
                         // by a validation change.
                         UpdateExpansion(displayPrefs, ref item, true);
                         break;
-                    case DataAction.DeleteItem:
+                    case DataAction.ItemDeleted:
                     case DataAction.InsertItem:
                     default:
                         break;
@@ -280,7 +280,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     //set the group state to warning
                     group.Settings.AppearancesSmall.HeaderAppearance.Image = Resources.changeicon;
                 }
-                else if (displayPref.ValidationStatus == ValidationStatus.Valid)
+                else if (displayPref.ValidationStatus == ValidationStatus.Normal)
                 {
                     //set the group state to valid
                     group.Settings.AppearancesSmall.HeaderAppearance.Image = null;
@@ -301,17 +301,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 IDisplayPreferences displayPrefs = dataItem.DisplayPreferences;
                 switch (action)
                 {
-                    case DataAction.AddItem:
+                    case DataAction.ItemAdded:
                         group.Text = displayPrefs.Description;
                         ChangeValidationState(displayPrefs, ref group);
                         break;
                     case DataAction.ChangeRenderProperties:
                         group.Text = displayPrefs.Description;
                         break;
-                    case DataAction.ChangeValidationState:
+                    case DataAction.ChangedValidationStatus:
                         ChangeValidationState(displayPrefs, ref group);
                         break;
-                    case DataAction.DeleteItem:
+                    case DataAction.ItemDeleted:
                     case DataAction.InsertItem:
                     default:
                         break;
@@ -348,13 +348,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 // The method-name display item is only stored, not shown. GetTitle reports its
                 // description.
-                if ((dataItem.ItemType == ItemType.Display) && (dataItem.ItemGroup == ItemGroup.MethodGroup))
+                if ((dataItem.ItemType == ItemType.Display) && (dataItem.ItemGroup == ItemGroup.MethodSettings))
                 {
                     //this is the method name.
                     m_MethodNameItem = dataItem;
                 }
                 //method items get added to the explorer bar.
-                else if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodGroup)
+                else if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodSettings)
                 {
                     // Precondition: the method-name item must have been added before any method
                     // item, since its ItemID is read here to tell top-level groups from entries.
@@ -362,7 +362,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     {
                         //we add to the top level groups collection if the parent id is the method.
                         UltraExplorerBarGroup group = m_UltraExplorerWrapper.AddGroupToExplorer(dataItem, m_UltraExplorerWrapper.Groups, description);
-                        UpdateState(DataAction.AddItem, dataItem, ref group);
+                        UpdateState(DataAction.ItemAdded, dataItem, ref group);
                     }
                     else  //it's for a group within a group, we have to find the correct group.
                     {
@@ -370,7 +370,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         // already exist. IndexOf returns -1 otherwise, and Groups[-1] then throws.
                         int idx = m_UltraExplorerWrapper.Groups.IndexOf(dataItem.ParentID.ToString());
                         UltraExplorerBarItem item = m_UltraExplorerWrapper.AddItemToExplorer(dataItem, m_UltraExplorerWrapper.Groups[idx].Items, description);
-                        UpdateState(DataAction.AddItem, dataItem, ref item, initiatedHere);
+                        UpdateState(DataAction.ItemAdded, dataItem, ref item, initiatedHere);
                     }
                 }
             }
@@ -396,12 +396,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
                 IDataItem dataItem = dataActionItem.DataItem;
-                if ((dataItem.ItemType == ItemType.Display) && (dataItem.ItemGroup == ItemGroup.MethodGroup))
+                if ((dataItem.ItemType == ItemType.Display) && (dataItem.ItemGroup == ItemGroup.MethodSettings))
                 {
                     //this is the method name.
                     m_MethodNameItem = dataItem;
                 }
-                if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodGroup)
+                if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodSettings)
                 {
                     // An ID is first looked up as an entry. Only if no entry matches is it looked
                     // up as a group, keyed by the ItemID string.
@@ -431,7 +431,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             try
             {
                 Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
-                if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodGroup)
+                if (dataItem.ItemType == ItemType.Method && dataItem.ItemGroup == ItemGroup.MethodSettings)
                 {
                     UltraExplorerBarItem item = m_UltraExplorerWrapper.GetItemByItemID(dataItem.ItemID);
 

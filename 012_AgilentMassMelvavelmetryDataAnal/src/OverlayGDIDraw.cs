@@ -23,11 +23,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("PaneMode_GroupBy")]
 		GroupBy,
-		/// <summary>
-		/// Spelling of Overlay that the plot controls read.
-		/// </summary>
-		[DisplayTextResourceAttribute("PaneMode_Overlay")]
-		Overlaid = Overlay,
 	};
 
 	/// <summary>

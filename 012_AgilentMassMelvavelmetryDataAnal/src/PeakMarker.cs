@@ -130,10 +130,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // attributes are supported.
             if (manualIntegration
                 && peak.Highlighted
-                && attributes.IsSupported(ResultAttribute.PeakStartTime)
-                && attributes.IsSupported(ResultAttribute.IntegrationEventStartY)
-                && attributes.IsSupported(ResultAttribute.PeakEndTime)
-                && attributes.IsSupported(ResultAttribute.IntegrationEventEndY)
+                && attributes.IsSupported(ResultAttribute.StartX)
+                && attributes.IsSupported(ResultAttribute.StartY)
+                && attributes.IsSupported(ResultAttribute.EndX)
+                && attributes.IsSupported(ResultAttribute.EndY)
                 )
             {
                 if (this.m_peakManualIntegration == null)
@@ -144,11 +144,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 this.m_manualIntegration = true;
 
                 IResultAttributes resultAttributes = peak as IResultAttributes;
-                this.m_peakManualIntegration.StartX = (double)(resultAttributes.Value(ResultAttribute.PeakStartTime));
-                this.m_peakManualIntegration.EndX = (double)(resultAttributes.Value(ResultAttribute.PeakEndTime));
+                this.m_peakManualIntegration.StartX = (double)(resultAttributes.Value(ResultAttribute.StartX));
+                this.m_peakManualIntegration.EndX = (double)(resultAttributes.Value(ResultAttribute.EndX));
 
-                double StartY = (double)(resultAttributes.Value(ResultAttribute.IntegrationEventStartY));
-                double EndY = (double)(resultAttributes.Value(ResultAttribute.IntegrationEventEndY));
+                double StartY = (double)(resultAttributes.Value(ResultAttribute.StartY));
+                double EndY = (double)(resultAttributes.Value(ResultAttribute.EndY));
 
                 // Normalised Y is (y - YOffset) * ScaleFactor. For example y = 150, offset 50,
                 // scale 0.5 gives 50. X values are never normalised.
@@ -200,17 +200,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Set up base region tick marks
             if (control.DrawBaselineStartEnd
                 && prefs.IdentifyPeakStartEnd
-                && attributes.IsSupported(ResultAttribute.PeakStartTime)
-                && attributes.IsSupported(ResultAttribute.PeakStartY)
-                && attributes.IsSupported(ResultAttribute.PeakEndTime)
-                && attributes.IsSupported(ResultAttribute.PeakEndY))
+                && attributes.IsSupported(ResultAttribute.StartX)
+                && attributes.IsSupported(ResultAttribute.StartY)
+                && attributes.IsSupported(ResultAttribute.EndX)
+                && attributes.IsSupported(ResultAttribute.EndY))
             {
                 this.m_peakRegion.DisplayTickMarks = true;
 
-                this.m_peakRegion.StartX = (double)(peakAttributes.Value(ResultAttribute.PeakStartTime));
-                this.m_peakRegion.EndX = (double)(peakAttributes.Value(ResultAttribute.PeakEndTime));
-                double StartY = (double)(peakAttributes.Value(ResultAttribute.PeakStartY));
-                double EndY = (double)(peakAttributes.Value(ResultAttribute.PeakEndY));
+                this.m_peakRegion.StartX = (double)(peakAttributes.Value(ResultAttribute.StartX));
+                this.m_peakRegion.EndX = (double)(peakAttributes.Value(ResultAttribute.EndX));
+                double StartY = (double)(peakAttributes.Value(ResultAttribute.StartY));
+                double EndY = (double)(peakAttributes.Value(ResultAttribute.EndY));
 
                 if (null != ni && ni.NormalizationMode != NormalizationModes.None)
                 {
@@ -231,10 +231,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // Set up base region boxes
             if (control.DrawBaseRegions
                 && prefs.IdentifyBaselineCalcPoints
-                && attributes.IsSupported(ResultAttribute.Base1StartTime)
-                && attributes.IsSupported(ResultAttribute.Base1EndTime)
-                && attributes.IsSupported(ResultAttribute.Base2StartTime)
-                && attributes.IsSupported(ResultAttribute.Base2EndTime))
+                && attributes.IsSupported(ResultAttribute.Base1Start)
+                && attributes.IsSupported(ResultAttribute.Base1End)
+                && attributes.IsSupported(ResultAttribute.Base2Start)
+                && attributes.IsSupported(ResultAttribute.Base2End))
             {
                 this.m_peakRegion.DisplayBoxes = true;
                 this.m_peakRegion.BoldTrace = true;
@@ -249,21 +249,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // Base times that have no value are drawn at 0.
                     double base1Start = 0, base1End = 0, base2Start = 0, base2End = 0;
-                    if (peakAttributes.HasValue(ResultAttribute.Base1StartTime))
+                    if (peakAttributes.HasValue(ResultAttribute.Base1Start))
                     {
-                        base1Start = (double)(peakAttributes.Value(ResultAttribute.Base1StartTime));
+                        base1Start = (double)(peakAttributes.Value(ResultAttribute.Base1Start));
                     }
-                    if (peakAttributes.HasValue(ResultAttribute.Base1EndTime))
+                    if (peakAttributes.HasValue(ResultAttribute.Base1End))
                     {
-                        base1End = (double)(peakAttributes.Value(ResultAttribute.Base1EndTime));
+                        base1End = (double)(peakAttributes.Value(ResultAttribute.Base1End));
                     }
-                    if (peakAttributes.HasValue(ResultAttribute.Base2StartTime))
+                    if (peakAttributes.HasValue(ResultAttribute.Base2Start))
                     {
-                        base2Start = (double)(peakAttributes.Value(ResultAttribute.Base2StartTime));
+                        base2Start = (double)(peakAttributes.Value(ResultAttribute.Base2Start));
                     }
-                    if (peakAttributes.HasValue(ResultAttribute.Base2EndTime))
+                    if (peakAttributes.HasValue(ResultAttribute.Base2End))
                     {
-                        base2End = (double)(peakAttributes.Value(ResultAttribute.Base2EndTime));
+                        base2End = (double)(peakAttributes.Value(ResultAttribute.Base2End));
                     }
 
                     this.m_peakRegion.Base1Start = base1Start;
@@ -288,13 +288,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 double BaselineOffset = 0;
                 double BaselineStandardDeviation = 0;
-                if (peakAttributes.HasValue(ResultAttribute.PeakBaselineOffset))
+                if (peakAttributes.HasValue(ResultAttribute.BaselineOffset))
                 {
-                    BaselineOffset = (double)(peakAttributes.Value(ResultAttribute.PeakBaselineOffset));
+                    BaselineOffset = (double)(peakAttributes.Value(ResultAttribute.BaselineOffset));
                 }
-                if (peakAttributes.HasValue(ResultAttribute.PeakBaselineStandardDeviation))
+                if (peakAttributes.HasValue(ResultAttribute.BaselineStdDev))
                 {
-                    BaselineStandardDeviation = (double)(peakAttributes.Value(ResultAttribute.PeakBaselineStandardDeviation));
+                    BaselineStandardDeviation = (double)(peakAttributes.Value(ResultAttribute.BaselineStdDev));
                 }
 
                 if (null != ni && ni.NormalizationMode != NormalizationModes.None)
@@ -326,15 +326,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     PeakStatus status = (PeakStatus)(peakAttributes.Value(ResultAttribute.PeakStatus));
                     switch (status)
                     {
-                        case PeakStatus.Nominal:
+                        case PeakStatus.Accepted:
                             this.m_peakRegion.Color = Color.Green;
                             break;
 
-                        case PeakStatus.Warning:
+                        case PeakStatus.Inspect:
                             this.m_peakRegion.Color = Color.Yellow;
                             break;
 
-                        case PeakStatus.Error:
+                        case PeakStatus.Rejected:
                             this.m_peakRegion.Color = Color.Red;
                             break;
                     }
@@ -375,12 +375,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 return; // No highlight on this peak (by definition)
             }
 
-            if (attributes.IsSupported(ResultAttribute.PeakStartTime)
-                && attributes.IsSupported(ResultAttribute.PeakStartY)
-                && attributes.IsSupported(ResultAttribute.PeakEndTime)
-                && attributes.IsSupported(ResultAttribute.PeakEndY)
-                && attributes.IsSupported(ResultAttribute.RetentionTimeValue)
-                && attributes.IsSupported(ResultAttribute.PeakAreaAuto)
+            if (attributes.IsSupported(ResultAttribute.StartX)
+                && attributes.IsSupported(ResultAttribute.StartY)
+                && attributes.IsSupported(ResultAttribute.EndX)
+                && attributes.IsSupported(ResultAttribute.EndY)
+                && attributes.IsSupported(ResultAttribute.RetentionTime)
+                && attributes.IsSupported(ResultAttribute.Area)
                 )
             {
                 this.m_peakHighlightVisible = true;
@@ -393,10 +393,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 IResultAttributes peakAttributes = peak as IResultAttributes;
 
-                this.m_peakHighlight.StartX = (double)(peakAttributes.Value(ResultAttribute.PeakStartTime));
-                this.m_peakHighlight.EndX = (double)(peakAttributes.Value(ResultAttribute.PeakEndTime));
-                double StartY = (double)(peakAttributes.Value(ResultAttribute.PeakStartY));
-                double EndY = (double)(peakAttributes.Value(ResultAttribute.PeakEndY));
+                this.m_peakHighlight.StartX = (double)(peakAttributes.Value(ResultAttribute.StartX));
+                this.m_peakHighlight.EndX = (double)(peakAttributes.Value(ResultAttribute.EndX));
+                double StartY = (double)(peakAttributes.Value(ResultAttribute.StartY));
+                double EndY = (double)(peakAttributes.Value(ResultAttribute.EndY));
 
                 this.m_peakHighlight.CenterX = peak.CenterX;
                 if (null != ni && ni.NormalizationMode != NormalizationModes.None)

@@ -295,7 +295,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             // Only the TimeRangesFromMethod source uses the time range box. For any other source
             // it is disabled and its marks are removed.
-            if (temp.Value == BackgroundSourceType.TimeRangesFromMethod)
+            if (temp.Value == BackgroundSourceType.DesignatedTimeRange)
             {
                 m_textTimeRange.Enabled = true;
                 SetAppropriateErrorProvideForControl(PSetPeakSpectrumExtraction.KeyDesignatedTimeRange);
@@ -835,19 +835,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_comboBoxUVBackground.Visible = false;
                 m_labelUVSpectraBackground.Visible = false;
 
-                if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.PeakMS)
+                if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.MS)
                 {
                     // For PeakMsSpectrum include "Subtract background spectrum from peak spectrum" parameter.
                     m_ComboBackground.Visible = true;
                     m_LabelBackground.Visible = true;
                 }
-                else if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.PeakMSMS)
+                else if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.MSMS)
                 {
                     // For Peak MS/MS Spectrum include "Subtract background spectrum from peak spectrum" parameter.
                     m_ComboMsMsBackground.Visible = true;
                     m_LabelMsMsBackground.Visible = true;
                 }
-                else if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.PeakUV)
+                else if ((m_PSets[0].CurrentPSet as PSetPeakSpectrumExtraction).PeakSpectrumType == PeakSpectrumDataType.UV)
                 {
                     // For Peak UV Spectrum include "Subtract background spectrum from peak spectrum" parameter.
                     m_comboBoxUVBackground.Visible = true;

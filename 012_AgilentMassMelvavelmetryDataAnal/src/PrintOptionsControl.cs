@@ -298,7 +298,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
                 else
                 {
-                    m_CurrentParamSet.SelectedDestination = ReportDestination.Printer;
+                    m_CurrentParamSet.SelectedDestination = ReportDestination.Print;
                 }
                 OnValueChange(sender);
             }

@@ -550,11 +550,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_ChkBoxSaveRpt.Checked = m_CurrentParamSet.SaveReport;
                 m_ChkBoxSeperateRptPerDataFile.Checked = m_CurrentParamSet.SeparateReportPerDataFile;
                 
-                if (m_CurrentParamSet.ContentToInclude == ContentToInclude.ShowAllResults)
+                if (m_CurrentParamSet.ContentToInclude == ContentToInclude.AllResults)
                 {
                     m_RadioBtnAllResults.Checked = true;
                 }
-                else if (m_CurrentParamSet.ContentToInclude == ContentToInclude.ShowHighlightedResults)
+                else if (m_CurrentParamSet.ContentToInclude == ContentToInclude.HighlightedResults)
                 {
                     m_RadioBtnHighLightedResults.Checked = true;
                 }
@@ -635,12 +635,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                            m_OriginalParamSet[PSetPrintQualReportOptions.KeyContentToInclude] as EnumParameter<ContentToInclude>;
 
 
-                if (originalContentToInclude.Value == ContentToInclude.ShowAllResults)
+                if (originalContentToInclude.Value == ContentToInclude.AllResults)
                 {
                     // The original choice is described by the label of its radio button.
                     backUppedData = m_RadioBtnAllResults.Text;
                 }
-                else if (originalContentToInclude.Value == ContentToInclude.ShowHighlightedResults)
+                else if (originalContentToInclude.Value == ContentToInclude.HighlightedResults)
                 {
                     backUppedData = m_RadioBtnHighLightedResults.Text;
                 }
@@ -1103,11 +1103,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 //if selected.
                 if (rdoBtnCtrl.Checked)
                 {
-                    m_CurrentParamSet.ContentToInclude = ContentToInclude.ShowAllResults;
+                    m_CurrentParamSet.ContentToInclude = ContentToInclude.AllResults;
                 }
                 else
                 {
-                    m_CurrentParamSet.ContentToInclude = ContentToInclude.ShowHighlightedResults;
+                    m_CurrentParamSet.ContentToInclude = ContentToInclude.HighlightedResults;
                 }
 
                 CheckForChangesAndSetIcon();

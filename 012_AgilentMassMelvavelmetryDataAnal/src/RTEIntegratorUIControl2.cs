@@ -699,7 +699,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 m_ComboBaselinePreference.Items.Clear();
                 // The index mapping here is Baseline = 0 and Tangent = 1.
-                m_ComboBaselinePreference.Items.Add(((BaselinePreferenceType)BaselinePreferenceType.Baseline).GetEnumString());
+                m_ComboBaselinePreference.Items.Add(((BaselinePreferenceType)BaselinePreferenceType.BaselineDrop).GetEnumString());
                 m_ComboBaselinePreference.Items.Add(((BaselinePreferenceType)BaselinePreferenceType.Tangent).GetEnumString());
 
             }
@@ -831,7 +831,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 switch (m_CurrentParamSet.BaselinePreference)
                 {
-                    case BaselinePreferenceType.Baseline:
+                    case BaselinePreferenceType.BaselineDrop:
                         m_ComboBaselinePreference.SelectedIndex = 0;
                         break;
                     case BaselinePreferenceType.Tangent:
@@ -1070,7 +1070,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         switch (selectedIndex)
                         {
                             case 0:
-                                m_CurrentParamSet.BaselinePreference = BaselinePreferenceType.Baseline;
+                                m_CurrentParamSet.BaselinePreference = BaselinePreferenceType.BaselineDrop;
                                 break;
 
                             case 1:

@@ -309,7 +309,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             double t0;
             IPSetTofCalStep step = psetTofCal["0"] as IPSetTofCalStep;
             TofCalibrationFormula formula = step.CalibrationFormula;
-            if (formula == TofCalibrationFormula.FullGeneric)
+            if (formula == TofCalibrationFormula.Traditional)
             {
                 a = step.GetCoefficient(0);
                 t0 = step.GetCoefficient(1);
@@ -331,7 +331,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             double t0;
             IPSetTofCalStep step = psetTofCal["0"] as IPSetTofCalStep;
             TofCalibrationFormula formula = step.CalibrationFormula;
-            if (formula == TofCalibrationFormula.FullGeneric)
+            if (formula == TofCalibrationFormula.Traditional)
             {
                 a = step.GetCoefficient(0);
                 t0 = step.GetCoefficient(1);
@@ -354,7 +354,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             IPSetTofCalStep step = psetTofCal["0"] as IPSetTofCalStep;
             TofCalibrationFormula formula = step.CalibrationFormula;
-            if (formula == TofCalibrationFormula.FullGeneric)
+            if (formula == TofCalibrationFormula.Traditional)
             {
                 // Coefficient 0 is A and coefficient 1 is t0, the same order SetLabelCoefficients
                 // and SetTextCoefficients read. Steps with another formula are left unchanged.

@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 					Text="Close Data File";	
 					break;
 
-				case SelectAnalysisTarget.SaveMethod:
+				case SelectAnalysisTarget.Save:
 					Text="Save Data File";
 					m_Btn.Text="&Save";
 					break;
@@ -227,42 +227,42 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 					m_Btn.Text="E&xit";
 					break;
 
-				case SelectAnalysisTarget.PeakFind:
+				case SelectAnalysisTarget.ZenveDex:
 					Text="Find Compounds";
 					m_Btn.Text="&Find";
 					break;
 
-				case SelectAnalysisTarget.RunAction:
+				case SelectAnalysisTarget.RunScript:
 					Text="Run Action";
 					m_Btn.Text="&Run";
 					break;
 
-				case SelectAnalysisTarget.PurgeResults:
+				case SelectAnalysisTarget.ClearResults:
 					Text="Clear Results";
 					m_Btn.Text="&Clear";
 					break;
 
-				case SelectAnalysisTarget.AutoPeakFind:
+				case SelectAnalysisTarget.AutoMSMS:
 					Text="Find Compounds";
 					m_Btn.Text="&Find";
 					break;
 
-				case SelectAnalysisTarget.ContEICSearch:
+				case SelectAnalysisTarget.Chromatogram:
 					Text="Find Compound Chromatogram";
 					m_Btn.Text="&Find";
 					break;
 				
-				case SelectAnalysisTarget.ExtractChrom:
+				case SelectAnalysisTarget.ExtractChromatogram:
 					Text="Extract Defined Chromatograms";
 					m_Btn.Text="&Extract";
 					break;
 				
-				case SelectAnalysisTarget.ExtractSpect:
+				case SelectAnalysisTarget.ExtractSpectrum:
 					Text="Extract Spectrum";
 					m_Btn.Text="&Extract";
 					break;
 
-				case SelectAnalysisTarget.DeleteWholeCompound:
+				case SelectAnalysisTarget.DeleteCompounds:
 					Text="Delete Compounds";
 					m_Btn.Text="&Delete";
 					break;

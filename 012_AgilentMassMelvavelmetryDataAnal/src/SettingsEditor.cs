@@ -132,15 +132,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 bool reinitializeImpact = false;
                 switch (dataAction)
                 {
-                    case DataAction.Add:
-                    case DataAction.Modify:
+                    case DataAction.ItemAdded:
+                    case DataAction.ChangedDataObject:
                     case DataAction.Replace:
                         reinitializeImpact = true;
                         // Add, Modify and Replace fall through to Refresh with reinitializeImpact
                         // set. This reloads parameter sets into the controls even when the same
                         // item is already shown.
                         goto case DataAction.Refresh;
-                    case DataAction.Highlight:
+                    case DataAction.ChangedHighlight:
                         if (dataItem.DisplayPreferences.Highlighted == false)
                         {
                             return;
@@ -898,7 +898,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // An added item is displayed only if it is already highlighted.
                 if (dataItem.DisplayPreferences.Highlighted == true)
                 {
-                    DisplayDataItem(dataItem, DataAction.Add);
+                    DisplayDataItem(dataItem, DataAction.ItemAdded);
                 }
             }
             catch (Exception ex)

@@ -267,11 +267,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private string GetItemDisplayString(ISpeciesDefinition def)
         {
             string str = "";
-            if (def.SpeciesType == SpeciesType.PositiveIon)
+            if (def.SpeciesType == SpeciesType.Adduct)
             {
                 str = "+" + ((IIonSpeciesDetails)def).ModifierFormula;
             }
-            else if (def.SpeciesType == SpeciesType.NegativeIon)
+            else if (def.SpeciesType == SpeciesType.Deduct)
             {
                 str = "-" + ((IIonSpeciesDetails)def).ModifierFormula;
             }
@@ -374,7 +374,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     for (int i = 0; i < m_CurrSpeciesList.Count; i++)
                     {
                         if (((IIonSpeciesDetails) def).ModifierFormula == ((IIonSpeciesDetails) m_CurrSpeciesList[i]).ModifierFormula
-                            && m_CurrSpeciesList[i].SpeciesType == SpeciesType.PositiveIon)
+                            && m_CurrSpeciesList[i].SpeciesType == SpeciesType.Adduct)
                         {
                             insertOK = true;
                             break;
@@ -480,7 +480,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     bool containsH = false;
                     for (int i = 0; i < m_CurrSpeciesList.Count; i++)
                     {
-                        if (m_CurrSpeciesList[i].SpeciesType == SpeciesType.PositiveIon 
+                        if (m_CurrSpeciesList[i].SpeciesType == SpeciesType.Adduct 
                             && ((IIonSpeciesDetails) m_CurrSpeciesList[i]).ModifierFormula == "H")
                         {
                             // An inactive H entry makes the result false immediately, whatever the
@@ -491,7 +491,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                             }
                             containsH = true;
                         }
-                        else if (m_CurrSpeciesList[i].SpeciesType == SpeciesType.PositiveIon
+                        else if (m_CurrSpeciesList[i].SpeciesType == SpeciesType.Adduct
                                  && ((IIonSpeciesDetails)m_CurrSpeciesList[i]).ModifierFormula == "Na" || ((IIonSpeciesDetails)m_CurrSpeciesList[i]).ModifierFormula == "K" ||((IIonSpeciesDetails)m_CurrSpeciesList[i]).ModifierFormula == "NH4")
                         {
                             if (m_CurrSpeciesList[i].Active)

@@ -147,7 +147,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             m_ComboBoxOrganizationMode.Parent = this;
             m_ComboBoxOrganizationMode.Dock = DockStyle.Top;
             m_ComboBoxOrganizationMode.Items.Add((BaseUtilities.GetEnumString(DataView.TimeBased, true)));
-            m_ComboBoxOrganizationMode.Items.Add((BaseUtilities.GetEnumString(DataView.FileBased, true)));
+            m_ComboBoxOrganizationMode.Items.Add((BaseUtilities.GetEnumString(DataView.AnalysisCentric, true)));
             // Index 0 is time-based, matching the initial m_OrganizationMode set below.
             m_ComboBoxOrganizationMode.SelectedIndex = 0;
             m_OrganizationMode = DataView.TimeBased;
@@ -253,11 +253,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
                 // This is a separate if, not an else branch: data-file items get their group icon
                 // whatever the spectrum and chromatogram branches did.
-                if (dataItem.ItemType == ItemType.DataFile && dataItem.ItemGroup == ItemGroup.AppSettings)
+                if (dataItem.ItemType == ItemType.DataFile && dataItem.ItemGroup == ItemGroup.ApplicationSettings)
                 {
                     treeNode.LeftImages.Add(Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.appsettingNode);
                 }
-                else if (dataItem.ItemType == ItemType.DataFile && dataItem.ItemGroup == ItemGroup.Method)
+                else if (dataItem.ItemType == ItemType.DataFile && dataItem.ItemGroup == ItemGroup.MethodSettings)
                 {
                     treeNode.LeftImages.Add(Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.methodNode);
                 }
@@ -567,20 +567,20 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 switch (action)
                 {
-                    case DataAction.AddItem:
+                    case DataAction.ItemAdded:
                         ChangeHighlightExhibit(treeNode, dataItem);
                         ChangeCheckMark(treeNode, dataItem);
                         treeNode.Text = dataItem.DisplayPreferences.Description;
                         SetLeftImageForNode(dataItem, ref treeNode);
                         ShowAnchorOnItemWhenAdded(dataItem, treeNode);
                         break;
-                    case DataAction.ChangeHighlight:
+                    case DataAction.ChangedHighlight:
                         ChangeHighlightExhibit(treeNode, dataItem);
                         break;
-                    case DataAction.ChangeDisplayState:
+                    case DataAction.ChangedExhibit:
                         ChangeHighlightExhibit(treeNode, dataItem);
                         break;
-                    case DataAction.ChangeMark:
+                    case DataAction.ChangedCheckMark:
                         ChangeCheckMark(treeNode, dataItem);
                         break;
                     case DataAction.EnableBackgroundSubtraction:
@@ -599,7 +599,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         break;
                     case DataAction.MetaDataReceived:
                         break;
-                    case DataAction.ColorChanged:
+                    case DataAction.ChangedColor:
                         break;
                     case DataAction.SetupBasedOnEIC:
                         break;
@@ -770,7 +770,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // The AddItem action is only queued here. It is applied to the node (appearance,
                 // check mark, text, icons) when UpdateNodeOnEvent runs for a visible node, for
                 // example on Resume.
-                m_State.AddItemActionToList(DataAction.AddItem);
+                m_State.AddItemActionToList(DataAction.ItemAdded);
                 treeNode.Tag = m_State;
                 // Records each item touched during a paused batch once. Resume revisits these keys
                 // to collapse subtrees that end up unchecked. Pause clears the set.
@@ -818,7 +818,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     UltraTreeNode changedNode = m_UltraTreeWrapper.GetNodeByItemID(dataItem.ItemID);
                     // Only a highlight change can require scrolling, so expansion is updated only
                     // for that action.
-                    if (dataActionItem.Action == DataAction.ChangeHighlight)
+                    if (dataActionItem.Action == DataAction.ChangedHighlight)
                     {
                         UpdateExpansion(changedNode, dataItem);
                     }
@@ -826,7 +826,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // ChangeAnchorState is not queued. It is drawn at once through
                     // ShowAnchorOnItemWhenUpdated, and every other action waits for the next
                     // refresh of the node.
-                    if (dataActionItem.Action != DataAction.ChangeAnchorState)
+                    if (dataActionItem.Action != DataAction.ChangedAnchoredFlag)
                     {
                         stateOfNode.AddItemActionToList(dataActionItem.Action);
                     }
@@ -1290,7 +1290,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         m_OrganizationMode = DataView.TimeBased;
                         break;
                 case 1:
-                        m_OrganizationMode = DataView.FileBased;
+                        m_OrganizationMode = DataView.AnalysisCentric;
                         break;
             }
 

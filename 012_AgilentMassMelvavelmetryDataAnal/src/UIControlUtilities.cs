@@ -246,7 +246,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public static void UpdateMassesOnExpansionModeChange(RangeCollection rangeColl, SingleMzExpansionMode mode,
             double singleMzWidth, double singlePpmWidth, double asymmHigh, double asymmLow)
         {
-            if (mode == SingleMzExpansionMode.Mz)
+            if (mode == SingleMzExpansionMode.SymmetricMz)
             {
                 for (int i = 0; i < rangeColl.Count; i++)
                 {
@@ -269,7 +269,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                 }
             }
-            else if (mode == SingleMzExpansionMode.Ppm)
+            else if (mode == SingleMzExpansionMode.SymmetricPpm)
             {
                 for (int i = 0; i < rangeColl.Count; i++)
                 {
@@ -291,7 +291,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                 }
             }
-            else if (mode == SingleMzExpansionMode.Asym)
+            else if (mode == SingleMzExpansionMode.AsymmetricMz)
             {
                 for (int i = 0; i < rangeColl.Count; i++)
                 {
@@ -369,19 +369,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         double dCenter = System.Convert.ToDouble(strMassValues[0]);
                         // A center-only segment with any mode other than Mz, Ppm or Asym is parsed
                         // but adds no range.
-                        if (expansionMode == SingleMzExpansionMode.Mz)
+                        if (expansionMode == SingleMzExpansionMode.SymmetricMz)
                         {
                             // Unlike UpdateMassesOnExpansionModeChange, the width here is used as
                             // given and not doubled.
                             ICenterWidthRange newcwpRange = new CenterWidthRange(dCenter, dWidth);
                             tempRangeColl.Add(newcwpRange);
                         }
-                        else if (expansionMode == SingleMzExpansionMode.Ppm)
+                        else if (expansionMode == SingleMzExpansionMode.SymmetricPpm)
                         {
                             ICenterWidthPpmRange newcwpRange = new CenterWidthPpmRange(dCenter, dWidth);
                             tempRangeColl.Add(newcwpRange);
                         }
-                        else if (expansionMode == SingleMzExpansionMode.Asym)
+                        else if (expansionMode == SingleMzExpansionMode.AsymmetricMz)
                         {
                             IAsymmetricRange newasymRange = new AsymmetricRange(dCenter, widthLow, widthHigh);
                             tempRangeColl.Add(newasymRange);
@@ -1464,14 +1464,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             LimitType minLimit = (currentPSet[key] as DoubleParameter).MinimumLimitType;
             LimitType maxLimit = (currentPSet[key] as DoubleParameter).MaximumLimitType;
             //For Minimum
-            if (minLimit != LimitType.None && upDownCtrl.Value < (decimal)doubMin && lastGoodValue < (doubMin + increment))
+            if (minLimit != LimitType.NoLimit && upDownCtrl.Value < (decimal)doubMin && lastGoodValue < (doubMin + increment))
             {
                 upDownCtrl.Value = (decimal)doubMin;
                 return true;
             }
 
             //For Maximum
-            if (maxLimit != LimitType.None && upDownCtrl.Value > (decimal)doubMax && lastGoodValue > (doubMax - increment))
+            if (maxLimit != LimitType.NoLimit && upDownCtrl.Value > (decimal)doubMax && lastGoodValue > (doubMax - increment))
             {
                 upDownCtrl.Value = (decimal)doubMax;
                 return true;
@@ -1508,14 +1508,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             LimitType minLimit = (currentPSet[key] as LongParameter).MinimumLimitType;
             LimitType maxLimit = (currentPSet[key] as LongParameter).MaximumLimitType;
             //For Minimum
-            if (minLimit != LimitType.None && upDownCtrl.Value < longMin && lastGoodValue < (longMin + increment))
+            if (minLimit != LimitType.NoLimit && upDownCtrl.Value < longMin && lastGoodValue < (longMin + increment))
             {
                 upDownCtrl.Value = longMin;
                 return true;
             }
 
             //For Maximum
-            if (maxLimit != LimitType.None && upDownCtrl.Value > longMax && lastGoodValue > (longMax - increment))
+            if (maxLimit != LimitType.NoLimit && upDownCtrl.Value > longMax && lastGoodValue > (longMax - increment))
             {
                 upDownCtrl.Value = longMax;
                 return true;

@@ -242,13 +242,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         static MouseTool EmToTool(IEventManipulator em)
         {
             if (em is SelectPeakEventManipulator)
-                return MouseTool.SelectPeak;
+                return MouseTool.PeakSelection;
             else if (em is WalkSpectraEventManipulator)
-                return MouseTool.WalkSpectra;
+                return MouseTool.WalkSpectrum;
             else if (em is DAPlotManuanIntegrationEventManipulator)
                 return MouseTool.ManualIntegration;
             else
-                return MouseTool.Zoom;
+                return MouseTool.RangeSelection;
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
@@ -534,7 +534,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             // In overlaid mode, the title takes the line colour of the top series so it matches
             // its trace.
-            if (PaneMode.Overlaid == this.PaneMode)
+            if (PaneMode.Overlay == this.PaneMode)
             {
                 ILineDefinition lineDefinition = null == ipp ? null : ipp.LineDefinition;
                 pane.Title.Color = null == lineDefinition ? this.ForeColor : lineDefinition.Color;
@@ -652,7 +652,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             //itemId of the new highlighted item so we can scroll to it when we resume processing
             //queued events.
             //
-            if (DataAction.SetHighlight == dataActionItem.Action && pause && item.DisplayPreferences.Highlighted)
+            if (DataAction.ChangedHighlight == dataActionItem.Action && pause && item.DisplayPreferences.Highlighted)
             {
                 this.m_highlightedItemIdsWhilePaused.Add(item.ItemID);
                 return;
@@ -713,7 +713,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 System.Diagnostics.Trace.WriteLine( "ChangeDisplayState - " + dataItem.ItemID, CatVerbose );
             }
-            m_dataItemPaneMap.UpdateItem( DataAction.SetDisplayState, dataItem, false, !pause );
+            m_dataItemPaneMap.UpdateItem( DataAction.ChangedExhibit, dataItem, false, !pause );
             if(!pause)
                 m_dataItemPaneMap.UpdatePanes();
         }
@@ -1010,7 +1010,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             double end = double.MinValue;
 
 
-            if (null != this.PaneMode && this.PaneMode == PaneMode.Overlaid)
+            if (null != this.PaneMode && this.PaneMode == PaneMode.Overlay)
             {
                 if (xrange)
                 {
@@ -1134,7 +1134,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // Leaving or re-entering a tool while in Zoom mode clears all peak selections first.
             // Reading MouseTool may push a default manipulator as a side effect.
-            if (this.MouseTool == MouseTool.Zoom)
+            if (this.MouseTool == MouseTool.RangeSelection)
             {
                 // Clear peak selections
                 //
@@ -1156,7 +1156,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 default:
                     break;
 
-                case MouseTool.Zoom:
+                case MouseTool.RangeSelection:
                     // The bottom manipulator is never popped. Switching tools unwinds everything
                     // above it and then pushes the new tool. Nothing is done if that tool is
                     // already on top.
@@ -1174,7 +1174,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     break;
 
-                case MouseTool.WalkSpectra:
+                case MouseTool.WalkSpectrum:
                     if (null == EventContext.Top as WalkSpectraEventManipulator)
                     {
                         while (1 < EventContext.StackCount)
@@ -1183,7 +1183,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     break;
 
-                case MouseTool.SelectPeak:
+                case MouseTool.PeakSelection:
                     if (null == EventContext.Top as SelectPeakEventManipulator)
                     {
                         while (1 < EventContext.StackCount)
@@ -1807,7 +1807,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 m_dataItemPaneMap.UpdatePanes();
 
-                if (null != this.PaneMode && this.PaneMode == PaneMode.Overlaid)
+                if (null != this.PaneMode && this.PaneMode == PaneMode.Overlay)
                     m_dataItemPaneMap.UpdateTopPlots();
                 else
                 {
@@ -1831,7 +1831,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             this.ZoomHistory.Clear();
 
             // Raises the event with true in overlaid mode and false otherwise.
-            OnChangeOverlaidModeEvent(new UIGraphicsOverlaidModeEventArgs(null != this.PaneMode && this.PaneMode == PaneMode.Overlaid ? 1 != 0 : 0 != 0));
+            OnChangeOverlaidModeEvent(new UIGraphicsOverlaidModeEventArgs(null != this.PaneMode && this.PaneMode == PaneMode.Overlay ? 1 != 0 : 0 != 0));
         }
         protected override void DisposePane(Pane pane)
         {
@@ -1870,7 +1870,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                     // A single-point series drawn as actual points would otherwise be invisible. A
                     // 4x4 square is drawn at the point, clipped to the plot area.
-                    if (DrawingMode.ActualPoints == dataItem.IPlotPreferences.DrawingMode &&
+                    if (DrawingMode.Point == dataItem.IPlotPreferences.DrawingMode &&
                         1 == dataItem.IFXData.Count)
                     {
                         double x = dataItem.IFXStore.GetX(0);
@@ -2067,7 +2067,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             HitTestInfo hti = HitTest(cp);
 
-            ContextMenuLocation area = ContextMenuLocation.Other;
+            ContextMenuLocation area = ContextMenuLocation.Unspecified;
 
             IDataItem dataItem = null;
             // Peak numbers are always sent empty from here.
@@ -2123,7 +2123,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         }
                     }
                     // In overlaid mode with no visible items, the menu is suppressed entirely.
-                    if( PaneMode.Overlaid == this.PaneMode && 0 == m_dataItemPaneMap.VisibleItemCount )
+                    if( PaneMode.Overlay == this.PaneMode && 0 == m_dataItemPaneMap.VisibleItemCount )
                         return;
                 }
 

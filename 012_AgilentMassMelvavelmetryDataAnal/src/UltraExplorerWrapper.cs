@@ -256,12 +256,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     ItemUIElement itemUIElement = e.Element as ItemUIElement;
                     //get the item contained in the ui element
                     IDataItem itemTag = itemUIElement.Item.Tag as IDataItem;
-                    if (itemTag.DisplayPreferences.ValidationStatus == ValidationStatus.Error)
+                    if (itemTag.DisplayPreferences.ValidationStatus == ValidationStatus.Invalid)
                     {
                         //Set tooltip for the control
                         UIControlUtilities.SetToolTip(m_ToolTip, this, Agilent.MassMelvavelmetry.DataAnalysis.treeview.treeviewcontrol.treeresource.ErrorTooltip);
                     }
-                    else if (itemTag.DisplayPreferences.ValidationStatus == ValidationStatus.Changed)
+                    else if (itemTag.DisplayPreferences.ValidationStatus == ValidationStatus.Modified)
                     {
                         //Set tooltip for the control
                         UIControlUtilities.SetToolTip(m_ToolTip, this, Agilent.MassMelvavelmetry.DataAnalysis.treeview.treeviewcontrol.treeresource.ChangeTooltip);
@@ -300,7 +300,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 for (int j = 0; j < group.Items.Count; j++)
                 {
                     IDataItem item = group.Items[j].Tag as IDataItem;
-                    if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Error)
+                    if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Invalid)
                     {
                         foundError = true;
                     }
@@ -320,7 +320,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     for (int j = 0; j < group.Items.Count; j++)
                     {
                         IDataItem item = group.Items[j].Tag as IDataItem;
-                        if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Changed)
+                        if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Modified)
                         {
                             foundChange = true;
 
@@ -427,7 +427,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         else
                         {
                             // Right-clicking empty space gives the default menu with no data item.
-                            UIDisplayContextMenuEventArgs EventArg = new UIDisplayContextMenuEventArgs(ContextMenuLocation.DefaultMenuLocation, null, null);
+                            UIDisplayContextMenuEventArgs EventArg = new UIDisplayContextMenuEventArgs(ContextMenuLocation.Unspecified, null, null);
                             EventHelper.FireEventSynchronously(m_ShowContextMenuEvent, m_MethodExplorerControlInst, EventArg);
                         }
                     }
@@ -458,7 +458,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 for (int j = 0; j < group.Items.Count; j++)
                 {
                     IDataItem item = group.Items[j].Tag as IDataItem;
-                    if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Error)
+                    if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Invalid)
                     {
                         foundError = true;
                     }
@@ -482,7 +482,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     for (int i = 0; i < group.Items.Count; i++)
                     {
                         IDataItem item = group.Items[i].Tag as IDataItem;
-                        if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Changed)
+                        if (item.DisplayPreferences.ValidationStatus == ValidationStatus.Modified)
                         {
                             foundChanged = true;
                             

@@ -570,12 +570,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 NodeSelectableAreaUIElement nodeSelectableElement =
                     e.Element as NodeSelectableAreaUIElement;
                 StateOfNode stateOfNode = GetStateOfNode(nodeSelectableElement.Node.Key);
-                if (ValidationStatus.Error == stateOfNode.DataItem.DisplayPreferences.ValidationStatus)
+                if (ValidationStatus.Invalid == stateOfNode.DataItem.DisplayPreferences.ValidationStatus)
                 {
                     m_ToolTip.SetToolTip(this, treeresource.ErrorTooltip);
                     m_ToolTip.Active = true;
                 }
-                else if (ValidationStatus.Dirty == stateOfNode.DataItem.DisplayPreferences.ValidationStatus)
+                else if (ValidationStatus.Modified == stateOfNode.DataItem.DisplayPreferences.ValidationStatus)
                 {
                     m_ToolTip.SetToolTip(this, treeresource.ChangeTooltip);
                     m_ToolTip.Active = true;
@@ -635,13 +635,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                             updateHighlightEventArgs = new UIUpdateHighlightEventArgs(clickedStateOfNode.DataItem.ItemID);
                             EventHelper.FireEventSynchronously(m_ChangeHighlightEvent, new object[] { m_TreeViewUIControlInst, updateHighlightEventArgs });
                             UIDisplayContextMenuEventArgs displayContextMenuEventArgs;
-                            displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.TreeNode, clickedStateOfNode.DataItem, null);
+                            displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.Node, clickedStateOfNode.DataItem, null);
                             EventHelper.FireEventSynchronously(m_ShowContextMenuEvent, new object[] { m_TreeViewUIControlInst, displayContextMenuEventArgs });
                         }
                         else
                         {
                             UIDisplayContextMenuEventArgs displayContextMenuEventArgs;
-                            displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.TreeNode, clickedStateOfNode.DataItem, null);
+                            displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.Node, clickedStateOfNode.DataItem, null);
                             EventHelper.FireEventSynchronously(m_ShowContextMenuEvent, new object[] { m_TreeViewUIControlInst, displayContextMenuEventArgs });
 
                         }
@@ -649,7 +649,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     else
                     {
                         UIDisplayContextMenuEventArgs displayContextMenuEventArgs;
-                        displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.NoItem, null, null);
+                        displayContextMenuEventArgs = new UIDisplayContextMenuEventArgs(ContextMenuLocation.Background, null, null);
                         EventHelper.FireEventSynchronously(m_ShowContextMenuEvent, new object[] { m_TreeViewUIControlInst, displayContextMenuEventArgs });
                     }
                 }

@@ -240,8 +240,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void SetDisplayLabels()
         {
             this.m_RadioBtnNoFooter.Text = BaseUtilities.GetEnumString(ReportFooterOptions.NoFooter, true);
-            this.m_RadioBtnPgNoInFooter.Text = BaseUtilities.GetEnumString(ReportFooterOptions.PageNumberInFooter, true);
-            this.m_RadioBtnCustFooter.Text = BaseUtilities.GetEnumString(ReportFooterOptions.CustomFooter, true);
+            this.m_RadioBtnPgNoInFooter.Text = BaseUtilities.GetEnumString(ReportFooterOptions.PageNumber, true);
+            this.m_RadioBtnCustFooter.Text = BaseUtilities.GetEnumString(ReportFooterOptions.CustomText, true);
 
             // The checkbox caption comes from the parameter's display name, so the original set
             // must already be assigned.
@@ -318,16 +318,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // DefaultValue leaves the footer buttons as they were. Any value not listed
                     // falls back to the no-footer button.
-                    case ReportFooterOptions.DefaultValue:
+                    case ReportFooterOptions.Unspecified:
                         // do nothing.
                         break;
                     case ReportFooterOptions.NoFooter:
                         m_RadioBtnNoFooter.Checked = true;
                         break;
-                    case ReportFooterOptions.PageNumberInFooter:
+                    case ReportFooterOptions.PageNumber:
                         m_RadioBtnPgNoInFooter.Checked = true;
                         break;
-                    case ReportFooterOptions.CustomFooter:
+                    case ReportFooterOptions.CustomText:
                         m_RadioBtnCustFooter.Checked = true;
                         this.m_TxtLeftCustFooter.Enabled = true;
                         this.m_TxtCenterCustFooter.Enabled = true;
@@ -783,11 +783,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
                 else if (m_RadioBtnPgNoInFooter.Checked == true)
                 {
-                    m_CurrentParamSet.FooterOption = ReportFooterOptions.PageNumberInFooter;
+                    m_CurrentParamSet.FooterOption = ReportFooterOptions.PageNumber;
                 }
                 else if (m_RadioBtnCustFooter.Checked == true)
                 {
-                    m_CurrentParamSet.FooterOption = ReportFooterOptions.CustomFooter;
+                    m_CurrentParamSet.FooterOption = ReportFooterOptions.CustomText;
                     this.m_TxtLeftCustFooter.Enabled = true;
                     this.m_TxtRightCustFooter.Enabled = true;
                     this.m_TxtCenterCustFooter.Enabled = true;

@@ -298,7 +298,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 rdBtn1.Checked = true;
             else if (inclusionType == InclusionType.Exclude)
                 rdBtn2.Checked = true;
-            else if (inclusionType == InclusionType.Isolate)
+            else if (inclusionType == InclusionType.OnlyThese)
                 rdBtn3.Checked = true;
         }
 
@@ -464,7 +464,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // Each button click writes its choice into the current set, then refreshes the change
             // icons before validating, so error icons are drawn last.
-            m_CurrResults.NoMassCpds = InclusionType.Isolate;
+            m_CurrResults.NoMassCpds = InclusionType.OnlyThese;
             CheckForChangesAndSetIcon();
             ValidateCurrentParameterSet();
         }
@@ -485,7 +485,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         private void m_RdBtnIncludeOnlyThese1_Click(object sender, EventArgs e)
         {
-            m_CurrResults.NoIsotopeCpds = InclusionType.Isolate;
+            m_CurrResults.NoIsotopeCpds = InclusionType.OnlyThese;
             CheckForChangesAndSetIcon();
             ValidateCurrentParameterSet();
         }

@@ -407,8 +407,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         internal bool CompoundTypeChecker(object value)
         {
-            string localizeTrue = EnumUtils.LocalizeEnumString(CompoundType.TargetCompound);
-            string localizeFalse = EnumUtils.LocalizeEnumString(CompoundType.IsotopeStandard);
+            string localizeTrue = EnumUtils.LocalizeEnumString(CompoundType.Target);
+            string localizeFalse = EnumUtils.LocalizeEnumString(CompoundType.ISTD);
             if (value.ToString() == localizeTrue || value.ToString() == localizeFalse)
             {
                 return true;
@@ -1991,24 +1991,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            string localizeTrue = EnumUtils.LocalizeEnumString(CompoundType.TargetCompound);
-            string localizeFalse = EnumUtils.LocalizeEnumString(CompoundType.IsotopeStandard);
+            string localizeTrue = EnumUtils.LocalizeEnumString(CompoundType.Target);
+            string localizeFalse = EnumUtils.LocalizeEnumString(CompoundType.ISTD);
             bool isISTD;
             // Accepts the enum name or its localized text, and always stores the enum name.
-            if (value.ToString() == CompoundType.TargetCompound.ToString() || value.ToString() == localizeTrue)
+            if (value.ToString() == CompoundType.Target.ToString() || value.ToString() == localizeTrue)
             {
                 isISTD = false;
                 if (value.ToString() == localizeTrue)
                 {
-                    value = CompoundType.TargetCompound.ToString();
+                    value = CompoundType.Target.ToString();
                 }
             }
-            else if (value.ToString() == CompoundType.IsotopeStandard.ToString() || value.ToString() == localizeFalse)
+            else if (value.ToString() == CompoundType.ISTD.ToString() || value.ToString() == localizeFalse)
             {
                 isISTD = true;
                 if (value.ToString() == localizeFalse)
                 {
-                    value = CompoundType.IsotopeStandard.ToString();
+                    value = CompoundType.ISTD.ToString();
                 }
             }
             else

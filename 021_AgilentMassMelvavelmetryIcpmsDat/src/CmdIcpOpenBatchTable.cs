@@ -116,7 +116,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             BatchAttributes attr = Context.BatchDataSet.BatchFiles[batchId].BatchAttributes;
             // Outlier flags are recomputed only for batches that already hold results; new or
             // unprocessed batches skip this work.
-            if ((BatchState.Processed.ToString() == attr.BatchState.ToString()) || (BatchState.Outdated.ToString() == attr.BatchState.ToString()))
+            if ((BatchState.DataAnalyzed.ToString() == attr.BatchState.ToString()) || (BatchState.ActiveAnalysis.ToString() == attr.BatchState.ToString()))
             {
                 // The global SQ parameters stay open only for UpdateAll, and the finally block
                 // closes them even when UpdateAll throws.

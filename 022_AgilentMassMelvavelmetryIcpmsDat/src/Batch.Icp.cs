@@ -1551,7 +1551,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             Int16 sampleId = sampleRow.SampleID;
 
             // Add sample
-            SampleType sampleType = SampleType.Unknown;
+            SampleType sampleType = SampleType.Sample;
             Sample smpl;
             bool isUserDefType = false;
             try

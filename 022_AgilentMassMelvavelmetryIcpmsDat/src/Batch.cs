@@ -2257,7 +2257,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     // recreated.
                     if (sampleIsNull)
                     {
-                        curSampleType = SampleType.Unknown.ToString();
+                        curSampleType = SampleType.Sample.ToString();
                     }
                     else
                     {

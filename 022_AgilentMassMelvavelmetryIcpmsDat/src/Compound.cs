@@ -1240,7 +1240,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			else if (
 				!this.IsISTD &&
 				!(this.CompoundRow.IsCurveFitStatusNull()) &&
-				!(this.CompoundRow.CurveFitStatus == CurveFitStatus.CurveFitOk.ToString())
+				!(this.CompoundRow.CurveFitStatus == CurveFitStatus.Success.ToString())
 				)
 			{
 				
@@ -1257,7 +1257,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
 		string GetCurveFitErrorMessage(string curveFitStatusString)
 		{
-			CurveFitStatus curveFitStatus = CurveFitStatus.CurveFitOk;
+			CurveFitStatus curveFitStatus = CurveFitStatus.Success;
 			try
 			{
 				curveFitStatus = (CurveFitStatus)Enum.Parse(typeof(CurveFitStatus), curveFitStatusString);
@@ -1271,7 +1271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			String curveFitError = null;
 			switch (curveFitStatus)
 			{
-				case CurveFitStatus.CurveFitNotConverged:
+				case CurveFitStatus.NotConverged:
 					curveFitError = Resources.Msg_CurveFitNotConverged;
 					break;
 				case CurveFitStatus.NotEnoughDataPoints:
@@ -2024,7 +2024,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			// does not have the offset set to calibrated blank IR ratios
 			if (this.IsISTD ||
 				!Enum.IsDefined(typeof(CurveFitOrigin), this.compoundRow.CurveFitOrigin) ||
-				CurveFitOrigin.Blank != (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), this.compoundRow.CurveFitOrigin))
+				CurveFitOrigin.originBlankOffset != (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), this.compoundRow.CurveFitOrigin))
 			{
 				return;
 			}

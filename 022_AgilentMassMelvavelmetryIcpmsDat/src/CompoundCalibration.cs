@@ -853,7 +853,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 // With deleteQCsAndCCsOnly set, a row is removed only if it is neither a
                 // standard-category type nor CAL. Both calibration kinds are kept, and everything
                 // else is dropped.
-                if (!deleteQCsAndCCsOnly || (!IsCalibType(row.CalibrationType, this.Compound.Sample.Batch.BatchQCDataSetWrapper) && (row.CalibrationType != CalibrationType.CAL.ToString())))
+                if (!deleteQCsAndCCsOnly || (!IsCalibType(row.CalibrationType, this.Compound.Sample.Batch.BatchQCDataSetWrapper) && (row.CalibrationType != CalibrationType.StandardCurve.ToString())))
                 {
                     calibrationDataTable.RemoveCalibrationRow(row);
                 }
@@ -882,7 +882,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 calRow.LevelResponse = 0;
                 calRow.LevelResponseFactor = 0;
                 calRow.LevelAverageCounter = 1;
-                calRow.CalibrationType = CalibrationType.CAL.ToString();
+                calRow.CalibrationType = CalibrationType.StandardCurve.ToString();
             }
         }
 

@@ -747,7 +747,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             }
 
             CurveFitStatus curveFitStatus = quantEngine.GetCurveFitStatus;
-            if (curveFitStatus == CurveFitStatus.Ok)
+            if (curveFitStatus == CurveFitStatus.Success)
             {
                 // R² is stored only when the engine reports Ok.
                 compoundRow.CurveFitR2 = quantEngine.Rho;
@@ -763,7 +763,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     // Apply Over Range logic
                     if (double.MaxValue == primaryHitPeakRow.CalculatedConcentration)
                     {
-                        curveFitStatus = CurveFitStatus.ErrOverRange;
+                        curveFitStatus = CurveFitStatus.ResponseOutOfCalRange;
                     }
                     // Apply Under Range logic
                     else if (double.MinValue == primaryHitPeakRow.CalculatedConcentration)
@@ -777,7 +777,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                         }
                         else
                         {
-                            curveFitStatus = CurveFitStatus.ErrOverRange;
+                            curveFitStatus = CurveFitStatus.ResponseOutOfCalRange;
                         }
                     }
                     // Adjust Negative concentrations
@@ -796,7 +796,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
             // Workaround for ChemStation bug - Need to clear all compound
             // level concentrations if Curve fit status is not Okay
-            if (curveFitStatus != CurveFitStatus.Ok)
+            if (curveFitStatus != CurveFitStatus.Success)
             {
                 // Any status other than Ok clears the calculated and final concentration of every
                 // peak on the row.

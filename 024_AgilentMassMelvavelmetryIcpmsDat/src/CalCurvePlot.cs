@@ -2180,7 +2180,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                     {
-                        if (icpCurveFit.CurveFitStatus == CurveFitStatus.CurveFitNotConverged)
+                        if (icpCurveFit.CurveFitStatus == CurveFitStatus.NotConverged)
                         {
                             m_paneCollection[rowNumber, columNumber].Title.Text = firstPartOfTitle +
                                 LocalizableResIcpCalCurve.CurveFitStatusDescriptionNotConverged;
@@ -2200,7 +2200,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                                 
                         }
-                        else if (icpCurveFit.CurveFitStatus == CurveFitStatus.ResponseOutOfRange)
+                        else if (icpCurveFit.CurveFitStatus == CurveFitStatus.ResponseOutOfCalRange)
                         {
                             m_paneCollection[rowNumber, columNumber].Title.Text = firstPartOfTitle +
                             LocalizableResIcpCalCurve.CurveFitStatusDescriptionResponseOutOfRange;

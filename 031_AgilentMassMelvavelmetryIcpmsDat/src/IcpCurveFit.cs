@@ -61,9 +61,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_r = 0.0;
             m_r2 = 0.0;
             m_curveFit = new CurveFit();
-            m_fitOrigin = CurveFitOrigin.notAlways;
-            m_fitType = CurveFitType.linearCurveFit;
-            m_baseFitType = CurveFitType.linearCurveFit;
+            m_fitOrigin = CurveFitOrigin.originIgnore;
+            m_fitType = CurveFitType.fitLinear;
+            m_baseFitType = CurveFitType.fitLinear;
             m_fitWeighting = CurveFitWeighting.weightEqual;
             m_fitStatus = CurveFitStatus.notCalculated;
             m_blankOffset = 0.0;
@@ -80,7 +80,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_UseBase = false;
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
@@ -91,13 +91,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // previous fit as solved.
             m_IsSolved = false;
 
-            if (fitOrigin == CurveFitOrigin.blankCurveFit || fitOrigin == CurveFitOrigin.include)
+            if (fitOrigin == CurveFitOrigin.originBlankOffset || fitOrigin == CurveFitOrigin.originInclude)
             {
                 m_fitStatus = CurveFitStatus.illegalData;
                 return;
             }
 
-            if ((fitType != CurveFitType.linearCurveFit) && (fitType != CurveFitType.quadraticCurveFit))
+            if ((fitType != CurveFitType.fitLinear) && (fitType != CurveFitType.fitQuadratic))
             {
                 throw new NotImplementedException();
             }
@@ -110,7 +110,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_fitOrigin = fitOrigin;
             m_fitType = fitType;
             // Weighting is fixed to 1/SD² here, whatever the caller's default.
-            m_fitWeighting = CurveFitWeighting.estSD2;
+            m_fitWeighting = CurveFitWeighting.weightOneOverSDSquared;
 
             FitImpl(amounts, responses, SD);
 
@@ -151,7 +151,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_UseBase = false;
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
@@ -159,7 +159,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             m_IsSolved = false;
 
-            if ((fitType != CurveFitType.linearCurveFit) && (fitType != CurveFitType.quadraticCurveFit))
+            if ((fitType != CurveFitType.fitLinear) && (fitType != CurveFitType.fitQuadratic))
             {
                 throw new NotImplementedException();
             }
@@ -168,8 +168,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_blankOffset = averageBlankOffset;
 
             m_fitType = fitType;
-            m_fitOrigin = CurveFitOrigin.blankCurveFit;
-            m_fitWeighting =  CurveFitWeighting.estSD2;
+            m_fitOrigin = CurveFitOrigin.originBlankOffset;
+            m_fitWeighting =  CurveFitWeighting.weightOneOverSDSquared;
 
             FitImpl(amounts, responses, SD);
 
@@ -191,7 +191,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_UseBase = false;
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
@@ -209,7 +209,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // R is computed here only for linear fits, because the R getter only returns it in
             // that case.
-            if (m_IsBaseSolved && (m_baseFitType == CurveFitType.linearCurveFit))
+            if (m_IsBaseSolved && (m_baseFitType == CurveFitType.fitLinear))
             {
                 int i;
                 double[] x = new double[points.Count];
@@ -257,7 +257,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_UseBase = false;
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
@@ -276,7 +276,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_blankOffset = averageBlankOffset;
 
             m_fitType = fitType;
-            m_fitOrigin = CurveFitOrigin.blankCurveFit;
+            m_fitOrigin = CurveFitOrigin.originBlankOffset;
             m_fitWeighting = fitWeighting;
 
             FitImpl(amounts, responses, weight);
@@ -296,7 +296,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 m_UseBase = false;
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
@@ -311,7 +311,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             m_IsBaseSolved = m_curveFit.IsSolved;
 
-            if (m_IsBaseSolved && (m_baseFitType == CurveFitType.linearCurveFit))
+            if (m_IsBaseSolved && (m_baseFitType == CurveFitType.fitLinear))
             {
                 CalculateR(amounts, responses, false, 0.0);
             }
@@ -368,7 +368,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // C exists only for second-order fits. A solved linear fit throws with the fit
                     // type named in the message.
-                    if (CurveFitType.quadraticCurveFit == m_fitType || CurveFitType.force2ndOrderCurveFit == m_fitType)
+                    if (CurveFitType.fitQuadratic == m_fitType || CurveFitType.fitSecondOrderLog == m_fitType)
                     {
                         return modelC;
                     }
@@ -392,7 +392,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if (m_UseBase)
                 {
-                    if (m_IsBaseSolved && (m_baseFitType == CurveFitType.linearCurveFit))
+                    if (m_IsBaseSolved && (m_baseFitType == CurveFitType.fitLinear))
                     {
                         return m_r;
                     }
@@ -400,7 +400,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     throw new ArgumentException(Resources.ErrMsg_RNotDefined);
                 }
 
-                if (m_IsSolved && (m_fitType == CurveFitType.linearCurveFit))
+                if (m_IsSolved && (m_fitType == CurveFitType.fitLinear))
                 {
                     return m_r;
                 }
@@ -420,7 +420,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return m_curveFit.R2;
                 }
 
-                if (m_IsSolved && (m_fitType == CurveFitType.linearCurveFit))
+                if (m_IsSolved && (m_fitType == CurveFitType.fitLinear))
                 {
                     return m_r2;
                 }
@@ -499,9 +499,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
              
                 switch (m_fitType)  // only for linear
                 {
-                    case CurveFitType.linearCurveFit:
-                    case CurveFitType.avgResponseFactors:
-                        if (CurveFitOrigin.always == m_fitOrigin)
+                    case CurveFitType.fitLinear:
+                    case CurveFitType.fitAverageOfResponseFactors:
+                        if (CurveFitOrigin.originForce == m_fitOrigin)
                         {
                             return String.Format("x = {0} * y", newA.ToString(formatA));
                         }
@@ -574,8 +574,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch (curveFitType)
             {
-                case CurveFitType.linearCurveFit:
-                    if (CurveFitOrigin.always == originType)
+                case CurveFitType.fitLinear:
+                    if (CurveFitOrigin.originForce == originType)
                     {
                         // Linear through the origin: x = y/a. For example, y = 100 and a = 50 give
                         // 2.
@@ -587,8 +587,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case CurveFitType.quadraticCurveFit:
-                    if (CurveFitOrigin.always == originType)
+                case CurveFitType.fitQuadratic:
+                    if (CurveFitOrigin.originForce == originType)
                     {
                         // Forcing through the origin drops the constant term, so c is taken as 0.
                         amount = FindBestQuadraticRoot(a, b, 0, response);
@@ -734,7 +734,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // B is undefined only for a linear fit forced through the origin and for average
             // response factors.
-            return !(((CurveFitOrigin.always == m_fitOrigin) && (m_fitType == CurveFitType.linearCurveFit)) || (CurveFitType.avgResponseFactors == m_fitType));
+            return !(((CurveFitOrigin.originForce == m_fitOrigin) && (m_fitType == CurveFitType.fitLinear)) || (CurveFitType.fitAverageOfResponseFactors == m_fitType));
         }
 
         public bool IsDefinedC()
@@ -746,8 +746,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // C is defined for second-order fits that are not forced through the origin, and for a
             // power fit with a blank offset.
-            return (((CurveFitType.quadraticCurveFit == m_fitType) || (CurveFitType.force2ndOrderCurveFit == m_fitType)) && (CurveFitOrigin.always != m_fitOrigin))
-                || ((CurveFitType.powerCurveFit == m_fitType) && (m_fitOrigin == CurveFitOrigin.blankCurveFit));
+            return (((CurveFitType.fitQuadratic == m_fitType) || (CurveFitType.fitSecondOrderLog == m_fitType)) && (CurveFitOrigin.originForce != m_fitOrigin))
+                || ((CurveFitType.fitPower == m_fitType) && (m_fitOrigin == CurveFitOrigin.originBlankOffset));
         }
 
         public String GetFitTypeString()
@@ -792,9 +792,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // 1/x and 1/x² weights need every amount above 0, and 1/y and 1/y² weights need every
             // response above 0. Otherwise a weight would be infinite or negative.
-            if ((fitType == CurveFitType.linearCurveFit) && (fitOrigin == CurveFitOrigin.notAlways))
+            if ((fitType == CurveFitType.fitLinear) && (fitOrigin == CurveFitOrigin.originIgnore))
             {
-                if ((fitWeighting == CurveFitWeighting.weightOverX2) || (fitWeighting == CurveFitWeighting.weightOverX))
+                if ((fitWeighting == CurveFitWeighting.weightOneOverXSquared) || (fitWeighting == CurveFitWeighting.weightOneOverX))
                 {
                     for (int i = 0; i < x.Length; i++)
                     {
@@ -805,7 +805,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     return true;
                 }
-                else if ((fitWeighting == CurveFitWeighting.weightOverY2) || (fitWeighting == CurveFitWeighting.weightOverY))
+                else if ((fitWeighting == CurveFitWeighting.weightOneOverYSquared) || (fitWeighting == CurveFitWeighting.weightOneOverY))
                 {
                     for (int i = 0; i < y.Length; i++)
                     {
@@ -841,7 +841,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             CurveFitWeighting fitWeighting = ConvetToCurveFitWeighting(icpWt);
             CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr);
 
-            if ((fitType == CurveFitType.linearCurveFit) && (fitOrigin == CurveFitOrigin.notAlways))
+            if ((fitType == CurveFitType.fitLinear) && (fitOrigin == CurveFitOrigin.originIgnore))
             {
                 for (int i = 0; i < SD.Length; i++)
                 {
@@ -896,13 +896,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
            {
                 // Through the origin the zero-amount response is 0, so only the 3 × SD term is
                 // used.
-                if (m_curveFit.CurveFitOrigin == CurveFitOrigin.always)
+                if (m_curveFit.CurveFitOrigin == CurveFitOrigin.originForce)
                 {
                     responseValue = BlankSD * 3;
                 }
-                else if (m_curveFit.CurveFitOrigin == CurveFitOrigin.notAlways || m_curveFit.CurveFitOrigin == CurveFitOrigin.blankCurveFit)
+                else if (m_curveFit.CurveFitOrigin == CurveFitOrigin.originIgnore || m_curveFit.CurveFitOrigin == CurveFitOrigin.originBlankOffset)
                 {
-                    if (m_curveFit.CurveFitType == CurveFitType.linearCurveFit)
+                    if (m_curveFit.CurveFitType == CurveFitType.fitLinear)
                    {
                         responseValue = BlankSD * 3 + m_curveFit.B;
                    }
@@ -922,13 +922,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_curveFit.IsDefinedC() ? m_curveFit.C : 0);
            }
 
-           if (m_fitOrigin == CurveFitOrigin.always)
+           if (m_fitOrigin == CurveFitOrigin.originForce)
             {
                 responseValue = BlankSD * 3;
             }
-            else if (m_fitOrigin == CurveFitOrigin.notAlways || m_fitOrigin == CurveFitOrigin.blankCurveFit)
+            else if (m_fitOrigin == CurveFitOrigin.originIgnore || m_fitOrigin == CurveFitOrigin.originBlankOffset)
             {
-                if (m_fitType == CurveFitType.linearCurveFit)
+                if (m_fitType == CurveFitType.fitLinear)
                 {
                     responseValue = BlankSD * 3 + B;
                 }
@@ -975,7 +975,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             // A blank-offset fit needs a real offset. The sentinel means none was supplied.
-            if ((m_blankOffset == Invalid) && (CurveFitOrigin.blankCurveFit == m_fitOrigin))
+            if ((m_blankOffset == Invalid) && (CurveFitOrigin.originBlankOffset == m_fitOrigin))
             {
                 throw new ArgumentException(Resources.Msg_NoBlankOffset);
             }
@@ -983,16 +983,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (!FillDataPoints(amounts, responses, SD))
             {
                 m_IsSolved = false;
-                m_fitStatus = CurveFitStatus.notEnoughData;
+                m_fitStatus = CurveFitStatus.NotEnoughDataPoints;
                 return;
             }
 
-            if (m_fitType == CurveFitType.linearCurveFit)
+            if (m_fitType == CurveFitType.fitLinear)
             {
                 CalculateLinearFit();
             }
 
-            if (m_fitType == CurveFitType.quadraticCurveFit)
+            if (m_fitType == CurveFitType.fitQuadratic)
             {
                 CalculateQuadraticFit();
             }
@@ -1068,7 +1068,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             for (int i = 0; i < m_DataLength; i++)
             {
-                if (CurveFitOrigin.blankCurveFit == this.m_fitOrigin)
+                if (CurveFitOrigin.originBlankOffset == this.m_fitOrigin)
                 {
                     SigXY = SigXY + m_x[i] * (m_y[i] - m_blankOffset) * m_w[i];
                     SigX2 = SigX2 + m_x[i] * m_x[i] * m_w[i];
@@ -1089,11 +1089,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Blank offset or forced origin: the slope through the origin of the shifted data, A =
             // Σwxy / Σwx². For example, x = 1, 2 with y = 2, 4 gives 10/5 = 2. B is then the
             // offset itself, or 0.
-            if ((CurveFitOrigin.blankCurveFit == m_fitOrigin) || (CurveFitOrigin.always == m_fitOrigin))
+            if ((CurveFitOrigin.originBlankOffset == m_fitOrigin) || (CurveFitOrigin.originForce == m_fitOrigin))
             {
                 modelA = SigXY / SigX2;
 
-                if (CurveFitOrigin.blankCurveFit == m_fitOrigin)
+                if (CurveFitOrigin.originBlankOffset == m_fitOrigin)
                 {
                     modelB = m_blankOffset;
                 }
@@ -1114,7 +1114,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             m_IsSolved = true;
-            m_fitStatus = CurveFitStatus.success;
+            m_fitStatus = CurveFitStatus.Success;
         }
 
         /// <summary>
@@ -1140,7 +1140,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             for (int i = 0; i < m_DataLength; i++)
             {
-                if (CurveFitOrigin.blankCurveFit == m_fitOrigin)
+                if (CurveFitOrigin.originBlankOffset == m_fitOrigin)
                 {
                     SigXXYY = SigXXYY + m_x[i] * m_x[i] * m_x[i] * m_x[i] * m_w[i];
                     SigXXY = SigXXY + m_x[i] * m_x[i] * m_x[i] * m_w[i];
@@ -1162,7 +1162,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
 
-            if ((CurveFitOrigin.blankCurveFit == m_fitOrigin) || (CurveFitOrigin.always == m_fitOrigin))
+            if ((CurveFitOrigin.originBlankOffset == m_fitOrigin) || (CurveFitOrigin.originForce == m_fitOrigin))
             {
                 // No constant term: this solves the 2×2 normal equations for A (x²) and B (x)
                 // directly.
@@ -1186,7 +1186,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             this.m_IsSolved = true;
-            this.m_fitStatus = CurveFitStatus.success;
+            this.m_fitStatus = CurveFitStatus.Success;
         }
 
         /// <summary>
@@ -1214,14 +1214,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 isSufficient = true;
             }
 
-            if ((m_fitType == CurveFitType.linearCurveFit) && (CurveFitOrigin.notAlways == m_fitOrigin) && (m_DataLength < 2))
+            if ((m_fitType == CurveFitType.fitLinear) && (CurveFitOrigin.originIgnore == m_fitOrigin) && (m_DataLength < 2))
             {
                 isSufficient = true;
             }
 
-            if (m_fitType == CurveFitType.quadraticCurveFit)
+            if (m_fitType == CurveFitType.fitQuadratic)
             {
-                if (CurveFitOrigin.notAlways == m_fitOrigin)
+                if (CurveFitOrigin.originIgnore == m_fitOrigin)
                 {
                     if (m_DataLength < 3)
                     {
@@ -1299,16 +1299,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         case CurveFitWeighting.weightEqual:
                             m_w[i] = 1.0;
                             break;
-                        case CurveFitWeighting.weightOverX:
+                        case CurveFitWeighting.weightOneOverX:
                             m_w[i] = 1.0 / amounts[i];
                             break;
-                        case CurveFitWeighting.weightOverY:
+                        case CurveFitWeighting.weightOneOverY:
                             m_w[i] = 1.0 / responses[i];
                             break;
-                        case CurveFitWeighting.weightOverX2:
+                        case CurveFitWeighting.weightOneOverXSquared:
                             m_w[i] = 1.0 / (amounts[i] * amounts[i]);
                             break;
-                        case CurveFitWeighting.estSD2:
+                        case CurveFitWeighting.weightOneOverSDSquared:
                             m_w[i] = 1.0 / (SD[i] * SD[i]);
                             break;
                     }
@@ -1535,8 +1535,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             double response = 0.0;
             switch  (m_fitType)
             {
-                case CurveFitType.linearCurveFit:
-                    if (CurveFitOrigin.always == m_fitOrigin)
+                case CurveFitType.fitLinear:
+                    if (CurveFitOrigin.originForce == m_fitOrigin)
                     {
                         response = amount * modelA;
                     }
@@ -1546,8 +1546,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     break;
 
-                case CurveFitType.quadraticCurveFit:
-                    if (CurveFitOrigin.always == m_fitOrigin)
+                case CurveFitType.fitQuadratic:
+                    if (CurveFitOrigin.originForce == m_fitOrigin)
                     {
                         response = amount * amount * modelA + amount * modelB;
                     }
@@ -1595,8 +1595,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 switch (m_curveFit.CurveFitType)
                 {
-                    case CurveFitType.linearCurveFit:
-                        if (CurveFitOrigin.always == m_curveFit.CurveFitOrigin)
+                    case CurveFitType.fitLinear:
+                        if (CurveFitOrigin.originForce == m_curveFit.CurveFitOrigin)
                         {
                             return String.Format("y = {0} * x", m_curveFit.A.ToString(formatA));
                         }
@@ -1607,8 +1607,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 FormatParam(m_curveFit.B, formatB));
                         }
 
-                    case CurveFitType.quadraticCurveFit:
-                        if (CurveFitOrigin.always == m_curveFit.CurveFitOrigin)
+                    case CurveFitType.fitQuadratic:
+                        if (CurveFitOrigin.originForce == m_curveFit.CurveFitOrigin)
                         {
                             return String.Format("y = {0} * x ^ 2 {1} * x",
                                 m_curveFit.A.ToString(formatA),
@@ -1632,8 +1632,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             switch (m_fitType)
             {
-                case CurveFitType.linearCurveFit:
-                    if (CurveFitOrigin.always == m_fitOrigin)
+                case CurveFitType.fitLinear:
+                    if (CurveFitOrigin.originForce == m_fitOrigin)
                     {
                         return String.Format("y = {0} * x", modelA.ToString(formatA));
                     }
@@ -1644,8 +1644,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             FormatParam( modelB, formatB));
                     }
 
-                case CurveFitType.quadraticCurveFit:
-                    if (CurveFitOrigin.always == m_fitOrigin)
+                case CurveFitType.fitQuadratic:
+                    if (CurveFitOrigin.originForce == m_fitOrigin)
                     {
                         return String.Format("y = {0} * x ^ 2 {1} * x",
                             modelA.ToString(formatA),
@@ -1815,32 +1815,32 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             CurveFitWeighting weighting = ConvetToCurveFitWeighting(icpWeighting);
             CurveFitOrigin origin = ConvetToCurveFitOrigin(icpOrigin);
 
-            if (CurveFitOrigin.include == origin)
+            if (CurveFitOrigin.originInclude == origin)
             {
                 if (weighting == CurveFitWeighting.weightLog)
                     ret = Resources.Msg_CantIncludeOriginWithLogWeight;
-                else if (weighting == CurveFitWeighting.estSD2)
+                else if (weighting == CurveFitWeighting.weightOneOverSDSquared)
                     ret = Resources.Msg_CantIncludeOriginWithSD2Weight;
 
-                if (CurveFitType.force1stOrderCurveFit == fitType)
+                if (CurveFitType.fitFirstOrderLog == fitType)
                     ret = Resources.Msg_CantIncludeOriginWithLogFit;
-                else if (CurveFitType.force2ndOrderCurveFit == fitType)
+                else if (CurveFitType.fitSecondOrderLog == fitType)
                     ret = Resources.Msg_CantIncludeOriginWith2ndOrderLogFit;
             }
-            else if (CurveFitOrigin.always == origin)
+            else if (CurveFitOrigin.originForce == origin)
             {
-                if (CurveFitType.force1stOrderCurveFit == fitType)
+                if (CurveFitType.fitFirstOrderLog == fitType)
                     ret = Resources.Msg_CantForceOriginWithLogFit;
-                else if (CurveFitType.force2ndOrderCurveFit == fitType)
+                else if (CurveFitType.fitSecondOrderLog == fitType)
                     ret = Resources.Msg_CantForceOriginWith2ndOrderLogFit;
             }
-            else if (CurveFitOrigin.blankCurveFit == origin)
+            else if (CurveFitOrigin.originBlankOffset == origin)
             {
-                if (CurveFitType.avgResponseFactors == fitType) 
+                if (CurveFitType.fitAverageOfResponseFactors == fitType) 
                     ret = Resources.Msg_CantUseBlankOffsetWithAvgRespFactors;
-                else if (CurveFitType.force1stOrderCurveFit == fitType)
+                else if (CurveFitType.fitFirstOrderLog == fitType)
                     ret = Resources.Msg_CantUseBlankOffsetWithLogFit;
-                else if (CurveFitType.force2ndOrderCurveFit == fitType)
+                else if (CurveFitType.fitSecondOrderLog == fitType)
                     ret = Resources.Msg_CantUseBlankOffsetWith2ndOrderLogFit;
             }
 

@@ -240,7 +240,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // highlighted here; m_initialize is cleared afterwards, limiting this to one paint.
             if (m_initialize)
             {
-                _EditMethodTaskChangeInfo(MethodEditTaskMode.AnalysisMethodGroup);
+                _EditMethodTaskChangeInfo(MethodEditTaskMode.AnalysisMethod);
             }
         }
         #endregion
@@ -298,22 +298,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string r = string.Empty;
             switch (mode)
             {
-                case MethodEditTaskMode.FullQuant:
+                case MethodEditTaskMode.FullQuantParameters:
                     r = "Method.FullQuant";
                     break;
-                case MethodEditTaskMode.IntegrationParameterSetup:
+                case MethodEditTaskMode.IntegrationParameters:
                     r = "Method.IntegrationParametersSetup";
                     break;
                 case MethodEditTaskMode.AnalyteList:
                     r = "Method.AnalyteList";
                     break;
-                case MethodEditTaskMode.AnalysisMethodGroup:
+                case MethodEditTaskMode.AnalysisMethod:
                     r = "Method.AnalysisMethod";
                     break;
                 case MethodEditTaskMode.QCParameters:
                     r = "Method.QCParameters";
                     break;
-                case MethodEditTaskMode.SemiQuant:
+                case MethodEditTaskMode.SemiQuantParams:
                     r = "Method.SemiQuant";
                     break;
                 case MethodEditTaskMode.IsotopeRatio:
@@ -322,7 +322,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case MethodEditTaskMode.IsotopeDilution:
                     r = "Method.IsotopeDilution";
                     break;
-                case MethodEditTaskMode.FullQuantOutlier:
+                case MethodEditTaskMode.QuantFQOutlierParams:
                     r = "Method.FullQuantOutlier";
                     break;
                 case MethodEditTaskMode.WorklistActions:

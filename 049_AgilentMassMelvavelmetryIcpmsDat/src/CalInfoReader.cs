@@ -88,7 +88,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 				// A single element with any weighting other than None enables weighting for the
 				// whole calibration.
-				if ( mi.CFWeight != CurveFitWeighting.None.ToString())
+				if ( mi.CFWeight != CurveFitWeighting.weightEqual.ToString())
 				{
 					m_weight = true;
 				}

@@ -166,8 +166,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (!compoundRow.IsCompoundTypeNull())
                     {
-                        if ((compoundRow.CompoundType == CompoundType.Internal_Standard.ToString() && !compoundRow.ISTDFlag)
-                        || (compoundRow.CompoundType != CompoundType.Internal_Standard.ToString() && compoundRow.ISTDFlag))
+                        if ((compoundRow.CompoundType == CompoundType.ISTD.ToString() && !compoundRow.ISTDFlag)
+                        || (compoundRow.CompoundType != CompoundType.ISTD.ToString() && compoundRow.ISTDFlag))
                         {
                             throw new ApplicationCommandException(ExceptionMessages.ErrMsg_ISTDFlagInconsistent + "\r\n" + IcpMethodValidator.CaeateRowIDStr(compoundRow));
                         }

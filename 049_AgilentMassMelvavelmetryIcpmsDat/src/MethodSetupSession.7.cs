@@ -26,7 +26,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             List<NameValue> targetCompoundDefaultlist = new List<NameValue>();
             targetCompoundDefaultlist.Add(new NameValue("AccuracyMaximumPercentDeviation", 20));
-            targetCompoundDefaultlist.Add(new NameValue("CompoundType", CompoundType.Analyte.ToString()));
+            targetCompoundDefaultlist.Add(new NameValue("CompoundType", CompoundType.Target.ToString()));
             targetCompoundDefaultlist.Add(new NameValue("CurveFit", IcpCurveFit.GetDefaultCurveFitType().ToString()));
             targetCompoundDefaultlist.Add(new NameValue("CurveFitOrigin", IcpCurveFit.GetDefaultFitOriginType().ToString()));
             targetCompoundDefaultlist.Add(new NameValue("CurveFitWeight", IcpCurveFit.GetDefaultFitWeightType().ToString()));

@@ -41,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			// Configuration keeps only a boolean, so any fit type other than FitPage reads back as
 			// Zoom.
 			m_fitType		= UIConfiguration.ExportGraphicsFitToPage
-								? PrintPlotFitType.FitPage
+								? PrintPlotFitType.FitToPage
 								: PrintPlotFitType.Zoom;
 			m_zoom			= UIConfiguration.ExportGraphicsScale;
 			// Width and height are stored separately and rebuilt into one SizeF here.
@@ -62,7 +62,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			UIConfiguration.ExportGraphicsAllPanes		= m_allPanes;
 			// Any fit type other than FitPage is stored as false and comes back as Zoom on the
 			// next read.
-			UIConfiguration.ExportGraphicsFitToPage		= PrintPlotFitType.FitPage == m_fitType;
+			UIConfiguration.ExportGraphicsFitToPage		= PrintPlotFitType.FitToPage == m_fitType;
 			UIConfiguration.ExportGraphicsScale			= m_zoom;
 			UIConfiguration.ExportGraphicsPageWidth		= m_pageSize.Width;
 			UIConfiguration.ExportGraphicsPageHeight	= m_pageSize.Height;

@@ -217,7 +217,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			
 			switch ( parameters.FitType )
 			{
-				case PrintPlotFitType.FitPage:
+				case PrintPlotFitType.FitToPage:
 					opt.Flags |= 0x0008;	// "Fit to page" check button as checked.
 					break;
 				case PrintPlotFitType.Zoom:
@@ -245,7 +245,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				parameters.AllPanes		= 0 == ( 0x0004 & opt.Flags );
 				parameters.FitType		= 0 == ( 0x0008 & opt.Flags ) 
 											? PrintPlotFitType.Zoom 
-											: PrintPlotFitType.FitPage;
+											: PrintPlotFitType.FitToPage;
 				parameters.Zoom			= opt.scale;
 				parameters.PageSize		= new SizeF( opt.width, opt.height );
 				// nFilterIndex is 1-based into list; 0 means no filter was chosen, and EMF is

@@ -389,19 +389,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // wins, in the order area absolute, area percent, height absolute, height percent. For
             // example, PeakAreaPercent | PeakHeightAbsolute stores PeakAreaPctThreshold. If no
             // flag matches, the value stays 0.
-            if (PeakFilterType.PeakAreaAbsolute == (peakFilter & PeakFilterType.PeakAreaAbsolute))
+            if (PeakFilterType.PeakAreaAbsThreshold == (peakFilter & PeakFilterType.PeakAreaAbsThreshold))
             {
                 peakFilterThresholdValue = peakFilterParam.PeakAreaAbsThreshold;
             }
-            else if (PeakFilterType.PeakAreaPercent == (peakFilter & PeakFilterType.PeakAreaPercent))
+            else if (PeakFilterType.PeakAreaPctThreshold == (peakFilter & PeakFilterType.PeakAreaPctThreshold))
             {
                 peakFilterThresholdValue = peakFilterParam.PeakAreaPctThreshold;
             }
-            else if (PeakFilterType.PeakHeightAbsolute == (peakFilter & PeakFilterType.PeakHeightAbsolute))
+            else if (PeakFilterType.PeakHeightAbsThreshold == (peakFilter & PeakFilterType.PeakHeightAbsThreshold))
             {
                 peakFilterThresholdValue = peakFilterParam.PeakHeightAbsThreshold;
             }
-            else if (PeakFilterType.PeakHeightPercent == (peakFilter & PeakFilterType.PeakHeightPercent))
+            else if (PeakFilterType.PeakHeightPctThreshold == (peakFilter & PeakFilterType.PeakHeightPctThreshold))
             {
                 peakFilterThresholdValue = peakFilterParam.PeakHeightPctThreshold;
             }

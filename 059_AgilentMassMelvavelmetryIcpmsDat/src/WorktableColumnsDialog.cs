@@ -173,7 +173,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // example "Columns ( Batch )".
             string baseCaption = res.GetString("$this.Text", System.Threading.Thread.CurrentThread.CurrentUICulture);
             StringBuilder builder = new StringBuilder(baseCaption);
-            builder.AppendFormat(" ( {0} )", EnumUtils.LocalizeEnumString(WorktableTabKey.Batch));
+            builder.AppendFormat(" ( {0} )", EnumUtils.LocalizeEnumString(WorktableTabKey.FullQuant));
             this.Text = builder.ToString();
         }
         #endregion

@@ -299,7 +299,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal void ReadVisibleColumns(bool readConfig)
         {
             string mode = m_grid.DataNavigator.GetBatchAnalysisMode;
-            bool isFlatTable = TableViewMode.FlatTable == m_grid.TableViewMode;
+            bool isFlatTable = TableViewMode.Flat == m_grid.TableViewMode;
             bool isSingleCompoundMode = m_grid.SingleCompoundView;
             bool isFlatTableLinearMode = (DisplayMode.Concentration == m_grid.DisplayMode);
             bool isFlatTableBatchMode = (DisplayMode.Response == m_grid.DisplayMode);
@@ -691,7 +691,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             // No saved order when entered with the Flat Table mode. Such needs new sort process
-            if (((WorktableGridControl)grid).TableViewMode == TableViewMode.FlatTable)
+            if (((WorktableGridControl)grid).TableViewMode == TableViewMode.Flat)
             {
                 // create Dictionary by Band
                 Dictionary<string, List<UltraGridColumn>> bandColumnListDic = new Dictionary<string, List<UltraGridColumn>>();
@@ -743,7 +743,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             //Reads the configuration for the current pane from the current grid
             ReadFromGrid(m_grid);
 
-            bool isFlatTable = TableViewMode.FlatTable == m_grid.TableViewMode;
+            bool isFlatTable = TableViewMode.Flat == m_grid.TableViewMode;
             bool isFlatTableLinearMode = (DisplayMode.Concentration == m_grid.DisplayMode);
             bool isFlatTableBatchMode = (DisplayMode.Response == m_grid.DisplayMode);
             bool isFlatTableSummary = (DisplayMode.Summary == m_grid.DisplayMode);
@@ -778,7 +778,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         // Flat-table columns report width directly. Row-layout bands report the
                         // actual cell size instead.
-                        int width = ( this.m_grid.TableViewMode == TableViewMode.FlatTable ) ? column.Width : column.RowLayoutColumnInfo.ActualCellSize.Width;
+                        int width = ( this.m_grid.TableViewMode == TableViewMode.Flat ) ? column.Width : column.RowLayoutColumnInfo.ActualCellSize.Width;
                         // Widths are stored by property name, so columns that share a name
                         // overwrite each other's saved width.
                         WorktableConfiguration.SetColumnWidth(GetPropertyName(column.PropertyDescriptor), width);
@@ -864,7 +864,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         protected override void UpdateColumns(UltraGrid grid)
         {
-            if (((WorktableGridControl)grid).TableViewMode == TableViewMode.FlatTable)
+            if (((WorktableGridControl)grid).TableViewMode == TableViewMode.Flat)
             {
                 //No Relations for FlatTableView, so use the Batch band
                 UltraGridBand dvBand = grid.DisplayLayout.Bands[SchemaConsts.BatchTableName];

@@ -25,17 +25,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		TableMax = 4,
         CompoundMax = 5, 
         CalibrationMax = 6, 
-        // The main window's names (018) and the View.Layout tools' names (079) for the same layouts.
+        // The main window's names (018) for the same layouts.
         FlatBottom = TableTop,
         Worktable = TableMax,
         ChromSpec = CompoundMax,
         CalCurve = CalibrationMax,
-        Layout1 = TableTop,
-        Layout2 = TableLeft,
-        Layout3 = TableRight,
-        TableOnly = TableMax,
-        ChromSpecOnly = CompoundMax,
-        CalCurveOnly = CalibrationMax,
 
     }
 
@@ -66,7 +60,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		Vertical,
 		// The full-quant worktable's views (059).
 		Nested,
-		FlatTable,
 		DetailView,
 		SelectedPeptides
 	}
@@ -127,11 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         ISTD = 1,
         TuneMass = 2,
         Custom = 3,
-        Mass = 4,
-        // The View menu's names (079 ViewToolHandler).
-        AnalyteName = Analyte,
-        InternalStandardName = ISTD,
-        NominalMass = Mass
+        Mass = 4
     }
 
     public enum IrTableViewMode
@@ -175,9 +164,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		FlaggedOnly,
 		Duplicated,
 		InlierSample,
-		InverseFilter,
-		// The Worktable menu's name (079 WorktableToolHandler).
-		HighAndLow = HighLow
+		InverseFilter
 	}
 
     public enum SQOutlierFilterType
@@ -304,8 +291,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_PeakChromatogramWindow")] PeakChromatogramWindow,
         [DisplayTextResource("MethodEditTaskMode_Report")] Report,
         [DisplayTextResource("MethodEditTaskMode_Import")] Import,
-        // The method editor's tasks (048 QuantMethodCtrl sets them; its task pane names some of them
-        // by a second name, which stands for the same task).
+        // The method editor's tasks (048 QuantMethodCtrl sets them, its task pane follows them).
         [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] AnalysisMethod,
         [DisplayTextResource("MethodEditTaskMode_AnalyteList")] AnalyteList,
         [DisplayTextResource("MethodEditTaskMode_FullQuantParameters")] FullQuantParameters,
@@ -316,11 +302,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_IsotopeRatio")] IsotopeRatio,
         [DisplayTextResource("MethodEditTaskMode_TargetCompoundList")] TargetCompoundList,
         [DisplayTextResource("MethodEditTaskMode_IsotopeDilution")] IsotopeDilution,
-        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] AnalysisMethodGroup = AnalysisMethod,
-        [DisplayTextResource("MethodEditTaskMode_FullQuantParameters")] FullQuant = FullQuantParameters,
-        [DisplayTextResource("MethodEditTaskMode_IntegrationParameters")] IntegrationParameterSetup = IntegrationParameters,
-        [DisplayTextResource("MethodEditTaskMode_SemiQuantParams")] SemiQuant = SemiQuantParams,
-        [DisplayTextResource("MethodEditTaskMode_QuantFQOutlierParams")] FullQuantOutlier = QuantFQOutlierParams,
         // States the method tables follow, and task names their column settings are stored under.
         [DisplayTextResource("MethodEditTaskMode_NewMethodWizardEditMethod")] NewMethodWizardEditMethod,
         [DisplayTextResource("MethodEditTaskMode_Chrom")] Chrom,
@@ -341,17 +322,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_SemiQuantTable")] SemiQuantTable,
         [DisplayTextResource("MethodEditTaskMode_ImportWorklist")] ImportWorklist,
         [DisplayTextResource("MethodEditTaskMode_OpenResDataFile")] OpenResDataFile,
-        // The Method menu's names for the method editor's tasks (079 MethodToolHandler, NewMethodHelper).
-        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] MethodBegin = AnalysisMethod,
-        [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] MethodInfo = AnalysisMethod,
-        [DisplayTextResource("MethodEditTaskMode_AnalyteList")] EditAnalyteList = AnalyteList,
-        [DisplayTextResource("MethodEditTaskMode_IntegrationParameters")] SetupIntegParam = IntegrationParameters,
-        [DisplayTextResource("MethodEditTaskMode_SemiQuantParams")] SemiQuantParameters = SemiQuantParams,
-        [DisplayTextResource("MethodEditTaskMode_IsotopeRatio")] IsotopeRatioParameters = IsotopeRatio,
-        [DisplayTextResource("MethodEditTaskMode_IsotopeDilution")] SetupIsotopeDilutionParameters = IsotopeDilution,
-        [DisplayTextResource("MethodEditTaskMode_QCParameters")] SetupQCParameters = QCParameters,
-        [DisplayTextResource("MethodEditTaskMode_QuantFQOutlierParams")] SetupOutlierRejection = QuantFQOutlierParams,
-        [DisplayTextResource("MethodEditTaskMode_WorklistActions")] SetupMethodWorklist = WorklistActions,
+        // The Method menu's automatic optimization task (079 MethodToolHandler).
         [DisplayTextResource("MethodEditTaskMode_AutomaticOptimization")] AutomaticOptimization,
         // No method table (073), and the task set after starting to edit from a sample (018).
         [DisplayTextResource("MethodEditTaskMode_None")] None,
@@ -392,21 +363,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Target,
         [DisplayTextResource("WorktableTabKey_VoidTechnicalStandard")]
         VoidTechnicalStandard,
-        // The tool handlers' names for the worktable's tabs (079): the full-quant sample table,
-        // whose calibrations the calibration pane shows, the semi-quant results, the isotope-ratio
-        // table and the isotope-dilution (element abundance) table.
+        // The main window's name for the full-quant tab (018).
         [DisplayTextResource("WorktableTabKey_Batch")]
         Batch = FullQuant,
-        [DisplayTextResource("WorktableTabKey_FullQuant")]
-        SampleTable = FullQuant,
-        [DisplayTextResource("WorktableTabKey_FullQuant")]
-        CalCurve = FullQuant,
-        [DisplayTextResource("WorktableTabKey_SemiQuant")]
-        Results = SemiQuant,
-        [DisplayTextResource("WorktableTabKey_IsotopeRatio")]
-        IsotopeTable = IsotopeRatio,
-        [DisplayTextResource("WorktableTabKey_IsotopeDilution")]
-        ElementAbundance = IsotopeDilution,
     }
     public enum ChromSpecDisplayedGraph
     {

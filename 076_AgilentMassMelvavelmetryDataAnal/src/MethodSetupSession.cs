@@ -300,7 +300,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         row.MZ = ions[0].Key;
                         row.RetentionTime = peak.CenterX;
                         MethodDataSet.InitTargetCompoundRow(row);
-                        row.ScanType = ScanType.FullScan.ToString();
+                        row.ScanType = ScanType.Ms1Scan.ToString();
                         row.SelectedMZ = row.MZ;
                         method.TargetCompound.AddTargetCompoundRow(row);
                         for (short q = 1; q < ions.Count && q <= 3 && ions[q].Value > 0.0; q++)

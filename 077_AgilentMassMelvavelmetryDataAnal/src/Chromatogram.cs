@@ -187,7 +187,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             this.numberFormat = numberFormat;
             // The m/z format is read once at construction and is used for every number in the
             // title.
-            this.mzFormat = numberFormat.GetFormat(NumericColumnCategory.Mz);
+            this.mzFormat = numberFormat.GetFormat(NumericColumnCategory.MZ);
         }
         #endregion constructors
 

@@ -9,8 +9,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         OneDigitAfterDecimalPoint,
         RetentionTime,
         Response,
-        MZ,
-        Mz = MZ
+        MZ
     }
 
     /// <summary>

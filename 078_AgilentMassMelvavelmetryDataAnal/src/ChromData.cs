@@ -578,7 +578,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             // The chromatogram and EIC filters use the same PSetChromPeakFilter object that is
             // placed in the finder parameters. Changing ChromPeakFilter also changes what the
             // finder uses.
-            peakFilterParams.PeakFilter = PeakFilterType.HeightPct;
+            peakFilterParams.PeakFilter = PeakFilterType.PeakHeightPctThreshold;
             param.PeakFilterParameters = peakFilterParams;
 
             this.chromPeakFinderParams = param;
@@ -593,7 +593,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
         {
             FindPeaksMSParameters param = new FindPeaksMSParameters();
             IPSetPeakFilter peakFilterParams = new PSetMSPeakFilter();
-            peakFilterParams.PeakFilter = PeakFilterType.HeightPct;
+            peakFilterParams.PeakFilter = PeakFilterType.PeakHeightPctThreshold;
             peakFilterParams.PeakHeightPctThreshold = cpParams.SpectrumPeakThreshold;
             // This is int.MaxValue after PerceiveComponents, which means no cap.
             peakFilterParams.MaximumPeakCount = cpParams.MaxSpectrumPeaksPerChromPeak;
@@ -614,7 +614,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             FindPeaksMsMsChromParameters param = new FindPeaksMsMsChromParameters();
             IPSetPeakFilter peakFilterParams = new PSetChromPeakFilter();
             peakFilterParams.PeakHeightPctThreshold = cpParams.EICPeakThreshold;
-            peakFilterParams.PeakFilter = PeakFilterType.HeightPct;
+            peakFilterParams.PeakFilter = PeakFilterType.PeakHeightPctThreshold;
             param.PeakFilterParameters = peakFilterParams;
 
             this.eicPeakFinderParams = param;
@@ -750,7 +750,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
                         IonPeak ion = comp.GetIonByIndex(j);
                         // Error flags are printed only for ions whose status is not Ok. An Ok ion
                         // gets an empty Flags column.
-                        string errStr = (PeakStatus.Ok == ion.Status)
+                        string errStr = (PeakStatus.Accepted == ion.Status)
                                         ? string.Empty
                                         : ion.ErrorFlags.ToString();
                         

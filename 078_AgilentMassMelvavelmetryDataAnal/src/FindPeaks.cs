@@ -81,7 +81,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools
             {
                 maxHeight = Math.Max(maxHeight, p.MaxY);
             }
-            if (filter != null && (filter.PeakFilter & PeakFilterType.HeightPct) != 0)
+            if (filter != null && (filter.PeakFilter & PeakFilterType.PeakHeightPctThreshold) != 0)
             {
                 found.RemoveAll(delegate(DetectedPeak p) { return p.MaxY < maxHeight * filter.PeakHeightPctThreshold / 100.0; });
             }

@@ -155,7 +155,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools {
             // Only MS/MS chromatogram peaks carry status and error flags; other peaks get Normal
             // and NoProblem.
             IMsMsChromPeak msMsChromPeak = eicPeak as IMsMsChromPeak;
-            this.peakStatus = (msMsChromPeak == null) ? PeakStatus.Normal : msMsChromPeak.PeakStatus;
+            this.peakStatus = (msMsChromPeak == null) ? PeakStatus.Accepted : msMsChromPeak.PeakStatus;
             this.peakErrorFlags = (msMsChromPeak == null) ? PeakErrorFlags.NoProblem : msMsChromPeak.PeakError;
         }
         #endregion

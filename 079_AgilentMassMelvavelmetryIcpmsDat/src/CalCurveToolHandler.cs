@@ -110,7 +110,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // TWELVEモード [CalCurve.TwelveDisplayMode]
                 case "CalCurve.TwelveDisplayMode":
-                    ToolUtils.SetCheckToolState(toolState, uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve,
+                    ToolUtils.SetCheckToolState(toolState, uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant,
                                                 uiState.CalCurvePane.TwelveDisplayMode);
                     break;
 
@@ -125,7 +125,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // while the tool is disabled.
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.CalCurvePane.TwelveDisplayMode &&
-                                                uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve,
+                                                uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant,
                                                 uiState.CalCurvePane.ShowCalibrationTable);
                     break;
 
@@ -140,7 +140,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // the enabled state, the tooltip and the action always agree on page versus
                     // element stepping.
                     if (uiState.CalCurvePane.TwelveDisplayMode
-                            && uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve)
+                            && uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
                     {
                         toolState.Enabled = !uiState.IsCommandRunning
                                             && !uiState.EditingMethod
@@ -165,7 +165,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // 次のエレメント [CalCurve.NextCompound]
                 case "CalCurve.NextCompound":
                     if (uiState.CalCurvePane.TwelveDisplayMode
-                            && uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve)
+                            && uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
                     {
                         toolState.Enabled = !uiState.IsCommandRunning
                                             && !uiState.EditingMethod
@@ -199,7 +199,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     // Visibility is set before SetCFForeColor, which returns early for hidden
                     // tools.
-                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve;
+                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant;
                     ToolUtils.SetSeparatorToolState(toolState);
                     SetCFForeColor(toolState, uiState);
                     break;
@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         && !uiState.CalCurvePane.TwelveDisplayMode
                                         && !uiState.CalCurvePane.IsISTDCompound;
 
-                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve;
+                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant;
                     SetCFForeColor(toolState, uiState);
                     break;
 
@@ -230,7 +230,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         && !uiState.CalCurvePane.TwelveDisplayMode
                                         && !uiState.CalCurvePane.IsISTDCompound;
 
-                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve;
+                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant;
                     SetCFForeColor(toolState, uiState);
                     break;
 
@@ -251,7 +251,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     // The ISTD label is also hidden when the Special_OtherThanQuant menu is valid,
                     // which matches the visibility rule for CalCurve.ApplyISTDChangeTo.
-                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve && !ToolUtils.IsValidMenu(uiState, AnalysisMode.Special_OtherThanQuant);
+                    toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant && !ToolUtils.IsValidMenu(uiState, AnalysisMode.Special_OtherThanQuant);
                     ToolUtils.SetSeparatorToolState(toolState);
                     SetIstdForeColor(toolState, uiState);
                     break;
@@ -263,7 +263,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // 計算式情報[CalCurve.CurveFitInfo]
                 case "CalCurve.CurveFitInfo":
                     ToolUtils.SetCheckToolState(toolState,
-                                                !uiState.EditingMethod && uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve,
+                                                !uiState.EditingMethod && uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant,
                                                 uiState.CalCurvePane.CurveFitInfo);
                     break;
 
@@ -428,7 +428,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // This condition must stay identical to the one in SetState. Otherwise
                             // the button could be enabled by HasPrevCompound and then call
                             // PrevTwelveCompound, or the reverse.
-                            if (uiState.CalCurvePane.TwelveDisplayMode && uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve)
+                            if (uiState.CalCurvePane.TwelveDisplayMode && uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
                             {
                                 uiState.PrevTwelveCompound();
                             }
@@ -455,7 +455,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // This condition must stay identical to the one in SetState, so that
                             // HasNextTwelveCompound and HasNextCompound guard the call that
                             // actually runs.
-                            if (uiState.CalCurvePane.TwelveDisplayMode && uiState.CurrentWorktableTabKey == WorktableTabKey.CalCurve)
+                            if (uiState.CalCurvePane.TwelveDisplayMode && uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
                             {
                                 uiState.NextTwelveCompound();
                             }

@@ -95,7 +95,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString() ?
                   uiState.EditMethodState.IsOpenStandardData :
                   false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList &&
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList &&
                   uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString();
                ToolUtils.SetSeparatorToolState(toolState);
                break;
@@ -137,9 +137,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             case ToolsData.Method_NewCompound:
                toolState.Enabled = uiState.EditingMethod ?
-                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList : 
+                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList : 
                   false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList;
                break;
 
             case ToolsData.Method_MethodIntegrateTimechart:
@@ -148,7 +148,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                // CanTimechartApply. Every other task only requires standard data to be open.
                // Outside time-resolved editing the tool is disabled.
                toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.TimeResolvedAnalysis.ToString() ?
-                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList ?
+                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList ?
                      uiState.MethodTablePane.CanTimechartApply :
                      uiState.EditMethodState.IsOpenStandardData :
                   false;
@@ -158,13 +158,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                // Loading the list from acquisition is offered for every mode except Quant, and
                // only shown in the analyte list task.
                toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString() : false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList && uiState.EditingMethod &&
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList && uiState.EditingMethod &&
                   uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString();
                break;
 
             case ToolsData.Method_LoadListFromAcqData:
                toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString() : false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList && uiState.EditingMethod &&
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList && uiState.EditingMethod &&
                   uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString();
                ToolUtils.SetSeparatorToolState(toolState);
                break;
@@ -196,7 +196,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             case ToolsData.Method_ImportQCParameters:
                toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant ) ? uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) : false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SetupQCParameters;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.QCParameters;
                ToolUtils.SetSeparatorToolState( toolState );
                break;
 
@@ -256,7 +256,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             case ToolsData.Method_AddStandardElement:
                toolState.Enabled = uiState.EditingMethod;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SemiQuantParameters;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SemiQuantParams;
                ToolUtils.SetSeparatorToolState( toolState );
                break;
 
@@ -268,7 +268,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                toolState.Enabled = uiState.EditingMethod ? 
                   uiState.MethodTablePane.CanRemoveSQElement : 
                   false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SemiQuantParameters;               
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.SemiQuantParams;               
                break;
 
             case ToolsData.Method_RemoveSQISTD:
@@ -297,7 +297,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             case ToolsData.Method_RemoveElement:                              
                toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.CanRemoveElement : false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList;
                break;
 
             case ToolsData.Method_AddLevels:
@@ -339,21 +339,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             case ToolsData.Method_AddElementForIR:
                toolState.Enabled = uiState.EditingMethod ?
-                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters :
+                  uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio :
                   false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio;
                ToolUtils.SetSeparatorToolState(toolState);
                break;
 
             case ToolsData.Method_RemoveElementForIR:
-               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters ?
+               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio ?
                   uiState.MethodTablePane.CanRemoveElementForIR :
                   false;
-               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters;
+               toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio;
                break;
 
             case ToolsData.Method_AddNumeratorRow:
-               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters ?
+               toolState.Enabled = uiState.EditingMethod && uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio ?
                   uiState.MethodTablePane.CanAddNumeratorRow :
                   false;
                break;
@@ -366,12 +366,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             case ToolsData.Method_AddDenominators5:
                // The context entry and the five fixed counts share one rule: editing in the
                // isotope ratio task.
-               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio : false;
                break;
 
             case ToolsData.Method_LockNumeratorColumns:
                ToolUtils.SetCheckToolState(toolState,
-                  uiState.EditingMethod ? uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatioParameters : false,
+                  uiState.EditingMethod ? uiState.MethodTablePane.TaskMode == MethodEditTaskMode.IsotopeRatio : false,
                   uiState.MethodTablePane.LockNumeratorColumns);
                break;
          }
@@ -421,7 +421,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                // After the edit commands run, the task is reset to MethodBegin, even if MethodEdit
                // returned early.
                MethodEdit(uiState);
-               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.MethodBegin;
+               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalysisMethod;
                break;
 
             case ToolsData.Method_Save:
@@ -475,15 +475,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             case ToolsData.Method_QCParameters:
                // Moving to QC parameters is refused when the analyte list is currently shown and
                // fails validation.
-               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SetupQCParameters, uiState))
+               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.QCParameters, uiState))
                   break;
-               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupQCParameters;
+               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.QCParameters;
                break;
 
             case ToolsData.Method_FullQuantOutlier:
-               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SetupOutlierRejection, uiState))
+               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.QuantFQOutlierParams, uiState))
                   break;
-               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupOutlierRejection;
+               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.QuantFQOutlierParams;
                break;
 
             case ToolsData.Method_NewCalibrationLevel:
@@ -519,9 +519,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   if (OpenStandardDataFileHelper.Do(uiState))
                   {
                      if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString())
-                        uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupIntegParam;
+                        uiState.MethodTablePane.TaskMode = MethodEditTaskMode.IntegrationParameters;
                      else if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.TimeResolvedAnalysis.ToString())
-                        uiState.MethodTablePane.TaskMode = MethodEditTaskMode.EditAnalyteList;
+                        uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalyteList;
                   }
                }
                catch (Exception ex) { if (!ToolUtils.CheckException(uiState, ex)) throw; }
@@ -629,13 +629,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                {
                   // The task switch is done under a wait cursor because the pane may rebuild its
                   // table when the mode changes.
-                  uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupIsotopeDilutionParameters;
+                  uiState.MethodTablePane.TaskMode = MethodEditTaskMode.IsotopeDilution;
                }
                break;
 
             case ToolsData.Method_WorklistActions:
-               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SetupMethodWorklist, uiState)) break;
-               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupMethodWorklist;
+               if (!ChangeTaskModeChecker(true, MethodEditTaskMode.WorklistActions, uiState)) break;
+               uiState.MethodTablePane.TaskMode = MethodEditTaskMode.WorklistActions;
                break;
 
             case ToolsData.Method_LockAnalyteColumns:
@@ -810,8 +810,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       /// </summary>
       private bool ChangeTaskModeChecker(bool askUser, MethodEditTaskMode newTask, IUiState uiState)
       {
-         if (uiState.MethodTablePane.TaskMode == MethodEditTaskMode.EditAnalyteList &&
-             !uiState.MethodErrorListPane.ValidateAnalyteListChecker(true, MethodEditTaskMode.SetupQCParameters))
+         if (uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList &&
+             !uiState.MethodErrorListPane.ValidateAnalyteListChecker(true, MethodEditTaskMode.QCParameters))
             return false;
 
          return true;
@@ -830,18 +830,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          }
          switch( curretnMode )
          {
-            case MethodEditTaskMode.MethodBegin:
+            case MethodEditTaskMode.AnalysisMethod:
                toolState.Enabled = false;
                break;
 
-            case MethodEditTaskMode.EditAnalyteList:
+            case MethodEditTaskMode.AnalyteList:
             case MethodEditTaskMode.FullQuantParameters:
-            case MethodEditTaskMode.SemiQuantParameters:
-            case MethodEditTaskMode.IsotopeRatioParameters:
+            case MethodEditTaskMode.SemiQuantParams:
+            case MethodEditTaskMode.IsotopeRatio:
                toolState.Enabled = true;
                break;
 
-            case MethodEditTaskMode.SetupIntegParam:
+            case MethodEditTaskMode.IntegrationParameters:
                toolState.Enabled = true;
                break;
 
@@ -865,7 +865,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          }
          switch (curretnMode)
          {
-            case MethodEditTaskMode.MethodBegin:
+            case MethodEditTaskMode.AnalysisMethod:
                // From the start, Next needs at least one later step: a checked Quant, SemiQuant or
                // IsotopeRatio method, or integration setup.
                toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode( EnabledAnalysisMethodsXmlItems.FullQuantAnalysis ) ||
@@ -874,13 +874,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   IsIntegSetupEnabled( uiState );
                break;
 
-            case MethodEditTaskMode.EditAnalyteList:
+            case MethodEditTaskMode.AnalyteList:
                // Enabled without checking Quant here, because the analyte list task is reached
                // only on the Quant path.
                toolState.Enabled = true;
                break;
 
-            case MethodEditTaskMode.SetupIntegParam:
+            case MethodEditTaskMode.IntegrationParameters:
                toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis) ||
                   uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis) ||
                   uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
@@ -891,11 +891,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
                break;
 
-            case MethodEditTaskMode.SemiQuantParameters:
+            case MethodEditTaskMode.SemiQuantParams:
                toolState.Enabled = uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis);
                break;
 
-            case MethodEditTaskMode.IsotopeRatioParameters:
+            case MethodEditTaskMode.IsotopeRatio:
                toolState.Enabled = false;
                break;
 
@@ -913,9 +913,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       {
          switch (task)
          {
-            case MethodEditTaskMode.SetupQCParameters:
-            case MethodEditTaskMode.SetupOutlierRejection:
-            case MethodEditTaskMode.SetupMethodWorklist:
+            case MethodEditTaskMode.QCParameters:
+            case MethodEditTaskMode.QuantFQOutlierParams:
+            case MethodEditTaskMode.WorklistActions:
                return true;
          }
          return false;
@@ -930,11 +930,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       {
          switch (uiState.MethodTablePane.TaskMode)
          {
-            case MethodEditTaskMode.SetupIntegParam:
+            case MethodEditTaskMode.IntegrationParameters:
                GoAnalysisMethodTask( uiState );
                break;
 
-            case MethodEditTaskMode.EditAnalyteList:
+            case MethodEditTaskMode.AnalyteList:
                if (IsIntegSetupEnabled(uiState))
                {
                   GoIntegrationParametersTask(uiState);
@@ -947,7 +947,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                GoAnalyteListTask(uiState);
                break;
 
-            case MethodEditTaskMode.SemiQuantParameters:
+            case MethodEditTaskMode.SemiQuantParams:
                if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoFullQuantParametersTask(uiState);
@@ -961,7 +961,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                GoAnalysisMethodTask(uiState);
                break;
 
-            case MethodEditTaskMode.IsotopeRatioParameters:
+            case MethodEditTaskMode.IsotopeRatio:
                if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis))
                {
                   GoSemiQuantParametersTask(uiState);
@@ -1014,7 +1014,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       {
          switch (uiState.MethodTablePane.TaskMode)
          {
-            case MethodEditTaskMode.MethodBegin:
+            case MethodEditTaskMode.AnalysisMethod:
                // Integration setup comes first when Quant is allowed and standard data is open.
                // Otherwise the first checked method decides the next task.
                if (IsIntegSetupEnabled(uiState)) 
@@ -1039,7 +1039,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                }
                break;
 
-            case MethodEditTaskMode.SetupIntegParam:
+            case MethodEditTaskMode.IntegrationParameters:
                if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.FullQuantAnalysis))
                {
                   GoAnalyteListTask(uiState);
@@ -1057,7 +1057,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                }
                break;
 
-            case MethodEditTaskMode.EditAnalyteList:
+            case MethodEditTaskMode.AnalyteList:
                GoFullQuantParametersTask(uiState);
                break;
 
@@ -1074,14 +1074,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                }
                break;
 
-            case MethodEditTaskMode.SemiQuantParameters:
+            case MethodEditTaskMode.SemiQuantParams:
                if (uiState.MethodTablePane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis))
                {
                   GoIsotopeRatioParametersTask(uiState);
                }
                break;
 
-            case MethodEditTaskMode.IsotopeRatioParameters:
+            case MethodEditTaskMode.IsotopeRatio:
                //do nothing
                break;
          }
@@ -1098,9 +1098,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
       private void GoAnalysisMethodTask(IUiState uiState)
       {
-         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.MethodBegin, uiState))
+         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.AnalysisMethod, uiState))
             return;
-         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.MethodBegin;
+         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalysisMethod;
       }
 
       /// <summary>
@@ -1109,14 +1109,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       /// </summary>
       private void GoAnalyteListTask(IUiState uiState)
       {
-         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.EditAnalyteList;
+         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalyteList;
       }
 
       private void GoIntegrationParametersTask(IUiState uiState)
       {
-         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SetupIntegParam, uiState))
+         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.IntegrationParameters, uiState))
             return;
-         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SetupIntegParam;
+         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.IntegrationParameters;
       }
 
       private void GoFullQuantParametersTask(IUiState uiState)
@@ -1128,16 +1128,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
       private void GoSemiQuantParametersTask(IUiState uiState)
       {
-         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SemiQuantParameters, uiState))
+         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SemiQuantParams, uiState))
             return;
-         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SemiQuantParameters;
+         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.SemiQuantParams;
       }
 
       private void GoIsotopeRatioParametersTask(IUiState uiSate)
       {
-         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.IsotopeRatioParameters, uiSate))
+         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.IsotopeRatio, uiSate))
             return;
-         uiSate.MethodTablePane.TaskMode = MethodEditTaskMode.IsotopeRatioParameters;
+         uiSate.MethodTablePane.TaskMode = MethodEditTaskMode.IsotopeRatio;
       }
 
       /// <summary>
@@ -1146,12 +1146,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       /// </summary>
       private bool GoQCParametersTask(IUiState uiSate)
       {
-         if (uiSate.MethodTablePane.TaskMode == MethodEditTaskMode.SetupQCParameters)
+         if (uiSate.MethodTablePane.TaskMode == MethodEditTaskMode.QCParameters)
             return true; // no need to switch tasks
 
-         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.SetupQCParameters, uiSate))
+         if (!ChangeTaskModeChecker(true, MethodEditTaskMode.QCParameters, uiSate))
             return false;
-         uiSate.MethodTablePane.TaskMode = MethodEditTaskMode.SetupQCParameters;
+         uiSate.MethodTablePane.TaskMode = MethodEditTaskMode.QCParameters;
          return true;
       }
 
@@ -1161,7 +1161,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       /// </summary>
       private static void SetupAnalysisParamState(IUiState uiState, IToolState toolState, MethodEditTaskMode curretnMode )
       {
-         if (curretnMode != MethodEditTaskMode.EditAnalyteList)
+         if (curretnMode != MethodEditTaskMode.AnalyteList)
          {
             // make it Invisilble
             toolState.Enabled = false;
@@ -1231,7 +1231,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                      if (!uiState.MethodTablePane.CheckedAnalysisMode(method))
                         continue;
 
-                     methodsChecked.Add(1, MethodEditTaskMode.SemiQuantParameters);
+                     methodsChecked.Add(1, MethodEditTaskMode.SemiQuantParams);
                      break;
                   }
             }

@@ -102,11 +102,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             //
             // Change the Task mode to Method info.
-            if (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.MethodInfo)
+            if (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AnalysisMethod)
             {
                 // Assigned only when the mode differs, so an active method-info view is left as it
                 // is.
-                uiState.MethodTablePane.TaskMode = MethodEditTaskMode.MethodInfo;
+                uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalysisMethod;
             }
             // Runs on both paths, so answering Yes while already editing also creates the method
             // from the current batch. In that case the sample import is skipped.

@@ -216,9 +216,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // while no command or acquisition processing is running.
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.EditingMethod
-                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.SampleTable)
-                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeTable)
-                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.ElementAbundance))
+                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
+                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeRatio)
+                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeDilution))
                                                 && !uiState.IsCommandRunning
                                                 && !uiState.IsProcessFromAcqRunning,
                                                 uiState.WorktablePane.MultiCompound);
@@ -227,8 +227,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "View.SimpleConc":
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.EditingMethod
-                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.SampleTable)
-                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeTable))
+                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
+                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeRatio))
                                                 && !uiState.IsCommandRunning
                                                 && !uiState.IsProcessFromAcqRunning,
                                                 uiState.WorktablePane.SimpleConcMode);
@@ -237,8 +237,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "View.SimpleCount":
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.EditingMethod
-                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.SampleTable)
-                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeTable))
+                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
+                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeRatio))
                                                 && !uiState.IsCommandRunning
                                                 && !uiState.IsProcessFromAcqRunning,
                                                 uiState.WorktablePane.SimpleCountMode);
@@ -247,8 +247,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "View.Detail":
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.EditingMethod
-                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.SampleTable)
-                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeTable))
+                                                && ((uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
+                                                    || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeRatio))
                                                 && !uiState.IsCommandRunning
                                                 && !uiState.IsProcessFromAcqRunning,
                                                 uiState.WorktablePane.DetailMode);
@@ -260,7 +260,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     ToolUtils.SetCheckToolState(toolState,
                                                 !uiState.EditingMethod
                                                 && (uiState.CurrentWorktableTabKey
-                                                    == WorktableTabKey.SampleTable)
+                                                    == WorktableTabKey.FullQuant)
                                                   ? uiState.WorktablePane.CanGroupByStyle
                                                   : false,
                                                 uiState.WorktablePane.GroupByStyle);
@@ -319,8 +319,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case "View.DoConcMode":
                 case "View.DoCountMode":
                     toolState.Enabled = !uiState.EditingMethod
-                                        && ((uiState.CurrentWorktableTabKey == WorktableTabKey.SampleTable)
-                                            || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeTable))
+                                        && ((uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
+                                            || (uiState.CurrentWorktableTabKey == WorktableTabKey.IsotopeRatio))
                                         && !uiState.IsCommandRunning
                                         && !uiState.IsProcessFromAcqRunning;
                     break;
@@ -330,15 +330,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.ArrangeCompoundsBy.Analytes":
-                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.AnalyteName);
+                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.Analyte);
                     break;
 
                 case "View.ArrangeCompoundsBy.Istd":
-                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.InternalStandardName);
+                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.ISTD);
                     break;
 
                 case "View.ArrangeCompoundsBy.Mass":
-                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.NominalMass);
+                    SetStateArrangeCompoundsBy(uiState, toolState, CompoundKeySortType.Mass);
                     break;
 
                 case "View.ArrangeCompoundsBy.TuneMass":
@@ -526,15 +526,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 #region Layout Views
 
                 case "View.Layout.Layout1":
-                    uiState.MainFrame.Layout((int)WindowLayout.Layout1);
+                    uiState.MainFrame.Layout((int)WindowLayout.TableTop);
                     break;
 
                 case "View.Layout.Layout2":
-                    uiState.MainFrame.Layout((int)WindowLayout.Layout2);
+                    uiState.MainFrame.Layout((int)WindowLayout.TableLeft);
                     break;
 
                 case "View.Layout.Layout3":
-                    uiState.MainFrame.Layout((int)WindowLayout.Layout3);
+                    uiState.MainFrame.Layout((int)WindowLayout.TableRight);
                     break;
 
                 case "View.Layout.TableOnly":
@@ -717,15 +717,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.ArrangeCompoundsBy.Analytes":
-                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.AnalyteName;
+                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.Analyte;
                     break;
 
                 case "View.ArrangeCompoundsBy.Istd":
-                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.InternalStandardName;
+                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.ISTD;
                     break;
 
                 case "View.ArrangeCompoundsBy.Mass":
-                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.NominalMass;
+                    uiState.WorktablePane.CompoundKeySortType = CompoundKeySortType.Mass;
                     break;
 
                 case "View.ArrangeCompoundsBy.TuneMass":
@@ -995,7 +995,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             switch (layoutName)
             {
                 case "View.Layout.Layout1":
-                    if (curLayout == WindowLayout.Layout1)
+                    if (curLayout == WindowLayout.TableTop)
                     {
                         checkState.Checked = true;
                         return;
@@ -1003,7 +1003,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.Layout.Layout2":
-                    if (curLayout == WindowLayout.Layout2)
+                    if (curLayout == WindowLayout.TableLeft)
                     {
                         checkState.Checked = true;
                         return;
@@ -1011,7 +1011,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.Layout.Layout3":
-                    if (curLayout == WindowLayout.Layout3)
+                    if (curLayout == WindowLayout.TableRight)
                     {
                         checkState.Checked = true;
                         return;
@@ -1019,7 +1019,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.Layout.TableOnly":
-                    if (curLayout == WindowLayout.TableOnly)
+                    if (curLayout == WindowLayout.TableMax)
                     {
                         checkState.Checked = true;
                         return;
@@ -1028,7 +1028,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 case "View.Layout.CompoundInfoOnly":
                     // The CompoundInfoOnly button corresponds to the ChromSpecOnly layout value.
-                    if (curLayout == WindowLayout.ChromSpecOnly)
+                    if (curLayout == WindowLayout.CompoundMax)
                     {
                         checkState.Checked = true;
                         return;
@@ -1036,7 +1036,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     break;
 
                 case "View.Layout.CalibrationOnly":
-                    if (curLayout == WindowLayout.CalCurveOnly)
+                    if (curLayout == WindowLayout.CalibrationMax)
                     {
                         checkState.Checked = true;
                         return;

@@ -82,7 +82,7 @@ public class WorktableToolHandler : IToolHandler
                 break;
 
             case "Worktable.Label.ISTD":
-                toolState.Enabled = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Batch &&
+                toolState.Enabled = ( uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant &&
                                       uiState.HasIstd && !uiState.EditingMethod );
                 break;
 
@@ -98,11 +98,11 @@ public class WorktableToolHandler : IToolHandler
                 // only on the tab, so the tool stays shown yet greyed there.
                 toolState.Enabled = uiState.HasBatch &&
                                     !uiState.EditingMethod &&
-                                    uiState.CurrentWorktableTabKey == WorktableTabKey.Batch &&
+                                    uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant &&
                                    !uiState.QCCheckOn;
                 // Visibility ignores batch and editing state, so on the Batch tab the tool is
                 // always shown even when disabled.
-                toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Batch );
+                toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant );
                 break;
 
             case "Worktable.FilterOutliersHighLow":
@@ -151,8 +151,8 @@ public class WorktableToolHandler : IToolHandler
                 // exactly one of the two groups is visible at a time.
                 toolState.Enabled = uiState.HasBatch
                                     && !uiState.EditingMethod
-                                    && ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results );
-                toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results );
+                                    && ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant );
+                toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant );
                 break;
 
             case "Worktable.FilterSQOutliersDetect":
@@ -222,7 +222,7 @@ public class WorktableToolHandler : IToolHandler
                 // detail mode, any running command or processing from acquisition.
                 ToolUtils.SetCheckToolState( toolState,
                                              uiState.EditingMethod == false &&
-                                             uiState.CurrentWorktableTabKey == WorktableTabKey.Batch  &&
+                                             uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant  &&
                                              uiState.IsCommandRunning == false &&
                                              uiState.IsProcessFromAcqRunning == false &&
                                              uiState.WorktablePane.DetailMode == false,
@@ -294,7 +294,7 @@ public class WorktableToolHandler : IToolHandler
             case "Worktable.FilterOutliersHighLow":
                 // Choosing the filter that is already active switches filtering off; see
                 // ExecuteFilterOutliers.
-                ExecuteFilterOutliers( uiState, OutlierFilterType.HighAndLow );
+                ExecuteFilterOutliers( uiState, OutlierFilterType.HighLow );
                 break;
             case "Worktable.FilterOutliersHigh":
                 ExecuteFilterOutliers( uiState, OutlierFilterType.High );
@@ -414,9 +414,9 @@ public class WorktableToolHandler : IToolHandler
         // Set Enabled property of each tool
         toolState.Enabled = ( uiState.HasBatch &&
                               !uiState.EditingMethod &&
-                              uiState.CurrentWorktableTabKey == WorktableTabKey.Batch &&
+                              uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant &&
                               uiState.QCCheckOn == false );
-        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Batch );
+        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant );
 
         // Set Checked property of each checked tool
         ICheckToolState checkToolState = toolState as ICheckToolState;
@@ -447,7 +447,7 @@ public class WorktableToolHandler : IToolHandler
                 {
                     if ( low )
                     {
-                        checkToolState.Checked = ( OutlierFilterType.HighAndLow == type );
+                        checkToolState.Checked = ( OutlierFilterType.HighLow == type );
                     }
                     else
                     {
@@ -508,9 +508,9 @@ public class WorktableToolHandler : IToolHandler
         // Set Enabled property of each tool
         toolState.Enabled = ( uiState.HasBatch &&
                               !uiState.EditingMethod &&
-                              uiState.CurrentWorktableTabKey == WorktableTabKey.Batch &&
+                              uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant &&
                               uiState.QCCheckOn == false );
-        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Batch );
+        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant );
 
         // Set Checked property of each checked tool
         ICheckToolState checkToolState = toolState as ICheckToolState;
@@ -546,7 +546,7 @@ public class WorktableToolHandler : IToolHandler
 
         if ( checkToolState.Checked )
         {
-            ExecuteFilterOutliers( uiState, OutlierFilterType.HighAndLow );
+            ExecuteFilterOutliers( uiState, OutlierFilterType.HighLow );
         }
         else
         {
@@ -565,8 +565,8 @@ public class WorktableToolHandler : IToolHandler
         // Set Enabled property of each tool
         toolState.Enabled = ( uiState.HasBatch
                               && !uiState.EditingMethod
-                              && ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results ) );
-        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results );
+                              && ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant ) );
+        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant );
         ICheckToolState checkToolState = toolState as ICheckToolState;
         if ( checkToolState == null )
         {
@@ -633,8 +633,8 @@ public class WorktableToolHandler : IToolHandler
         // Set Enabled property of each tool
         toolState.Enabled = ( uiState.HasBatch
                               && !uiState.EditingMethod
-                              && ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results ) );
-        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.Results );
+                              && ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant ) );
+        toolState.Visible = ( uiState.CurrentWorktableTabKey == WorktableTabKey.SemiQuant );
         ICheckToolState checkToolState = toolState as ICheckToolState;
         if ( checkToolState == null )
         {
@@ -680,7 +680,7 @@ public class WorktableToolHandler : IToolHandler
         // Set Enabled property of each tool
         toolState.Enabled = ( uiState.HasBatch &&
                               !uiState.EditingMethod &&
-                              uiState.CurrentWorktableTabKey == WorktableTabKey.Batch &&
+                              uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant &&
                                uiState.HasIstd );
         ITextBoxToolState textBox = toolState as ITextBoxToolState;
         if ( textBox == null )

@@ -887,7 +887,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public bool UsesLinearCurveFit(short compoundId)
         {
             CheckCurrentCompoundId(compoundId);
-            return m_cpndentry.curvefit_type == CurveFitType.Linear || (CurveFitType.LinearThroughZero == m_cpndentry.curvefit_type);
+            return m_cpndentry.curvefit_type == CurveFitType.fitLinear || (CurveFitType.LinearThroughZero == m_cpndentry.curvefit_type);
         }
 
         public double GetUserDefinedScalar(short compoundId, ushort iIndex1Based)

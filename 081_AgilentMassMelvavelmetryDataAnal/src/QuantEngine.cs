@@ -951,7 +951,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
             else
             {
-                calibPlotData.m_curveFitStatus = CurveFitStatus.Unsolved;
+                calibPlotData.m_curveFitStatus = CurveFitStatus.notCalculated;
                 calibPlotData.rho = 0.0;
                 calibPlotData.equation = null;
             }

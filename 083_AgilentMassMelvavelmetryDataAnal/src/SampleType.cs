@@ -33,13 +33,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       ResponseCheck,
       [DisplayTextResource("SampleType_Std_Addition")]
       StdAddition,
-      [DisplayTextResource("SampleType_Sample")]
-      Unknown = Sample,
-      [DisplayTextResource("SampleType_Calibration")]
-      Standard = Calibration,
-      [DisplayTextResource("SampleType_Calibration")]
-      ZeroCalibration = Calibration,
-      [DisplayTextResource("SampleType_QC")]
-      QCCheckStd = QC,
    } 
 }

@@ -32,7 +32,5 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       DAD_SIM,
       [DisplayTextResource("ScanType_DAD_MRM")]
       DAD_MRM,
-      [DisplayTextResource("ScanType_Ms1Scan")]
-      FullScan = Ms1Scan,
    }
 }

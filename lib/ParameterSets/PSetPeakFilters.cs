@@ -17,7 +17,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// <summary>No filter switched on; thresholds of 0 counts and 5 %, at most 100 peaks.</summary>
         protected PSetPeakFilterBase()
         {
-            SetParameter(KeyPeakFilter, new EnumParameter<PeakFilterType>("Peak filters", PeakFilterType.None));
+            SetParameter(KeyPeakFilter, new EnumParameter<PeakFilterType>("Peak filters", PeakFilterType.Unspecified));
             SetParameter(KeyPeakHeightAbsThreshold, new DoubleParameter("Absolute height", 0.0, ParameterSetValues.AtLeast(0.0, LimitType.Inclusive)));
             SetParameter(KeyPeakHeightPctThreshold, new DoubleParameter("Relative height (%)", 5.0, ParameterSetValues.Between(0.0, 100.0)));
             SetParameter(KeyMaximumPeakCount, new LongParameter("Maximum number of peaks", 100, ParameterSetValues.AtLeast(1)));

@@ -1,8 +1,7 @@
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
     /// <summary>
-    /// Calibration curve model. The callers spell the models several ways; each spelling is an
-    /// alias with the same value, and Enum.Parse reads any of them back.
+    /// Calibration curve model.
     /// </summary>
     public enum CurveFitType
     {
@@ -13,13 +12,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         fitSecondOrderLog,
         fitAverageOfResponseFactors,
 
-        linearCurveFit = fitLinear,
-        Linear = fitLinear,
-        quadraticCurveFit = fitQuadratic,
-        powerCurveFit = fitPower,
-        force1stOrderCurveFit = fitFirstOrderLog,
-        force2ndOrderCurveFit = fitSecondOrderLog,
-        avgResponseFactors = fitAverageOfResponseFactors,
         // y = a * x: the response-factor line through zero.
         LinearThroughZero = fitAverageOfResponseFactors
     }
@@ -34,13 +26,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         originBlankOffset,
         originInclude,
 
-        notAlways = originIgnore,
-        always = originForce,
-        blankCurveFit = originBlankOffset,
-        BlankResponseOffset = originBlankOffset,
-        UserDefinedOffset = originBlankOffset,
-        Blank = originBlankOffset,
-        include = originInclude
+        UserDefinedOffset = originBlankOffset
     }
 
     /// <summary>
@@ -54,14 +40,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         weightOneOverSDSquared,
         weightOneOverXSquared,
         weightOneOverYSquared,
-        weightLog,
-
-        None = weightEqual,
-        weightOverX = weightOneOverX,
-        weightOverY = weightOneOverY,
-        estSD2 = weightOneOverSDSquared,
-        weightOverX2 = weightOneOverXSquared,
-        weightOverY2 = weightOneOverYSquared
+        weightLog
     }
 
     /// <summary>
@@ -77,15 +56,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         ResponseOutOfCalRange,
         illegalData,
         notCalculated,
-        IncompleteCalibrationData,
-
-        success = Success,
-        Ok = Success,
-        CurveFitOk = Success,
-        notEnoughData = NotEnoughDataPoints,
-        CurveFitNotConverged = NotConverged,
-        ResponseOutOfRange = ResponseOutOfCalRange,
-        ErrOverRange = ResponseOutOfCalRange,
-        Unsolved = notCalculated
+        IncompleteCalibrationData
     }
 }

@@ -70,7 +70,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         internal static IPSetPeakFilter PeakFilter(string filterTypes, double thresholdValue, int maximumCount)
         {
             PSetChromPeakFilter filter = new PSetChromPeakFilter();
-            PeakFilterType type = PeakFilterType.None;
+            PeakFilterType type = PeakFilterType.Unspecified;
             if (!string.IsNullOrEmpty(filterTypes))
             {
                 try

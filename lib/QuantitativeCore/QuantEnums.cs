@@ -1,14 +1,12 @@
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
     /// <summary>
-    /// Unit of a retention-time window: a time span (Absolute is the same choice) or a percentage.
+    /// Unit of a retention-time window: a time span or a percentage.
     /// </summary>
     public enum RTRecognitionWindowUnits
     {
         Minutes,
-        Percent,
-
-        Absolute = Minutes
+        Percent
     }
 
     /// <summary>
@@ -28,17 +26,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     public enum CompoundType
     {
         Target,
-        ISTD,
-
-        TargetCompound = Target,
-        Analyte = Target,
-        IsotopeStandard = ISTD,
-        Internal_Standard = ISTD
+        ISTD
     }
 
     /// <summary>
-    /// Kind of a calibration row. StandardCurve (CAL, Substance) is a standard level; CompoundLevel
-    /// (CC) and Class (QC) name the calibration chosen per compound level or per class.
+    /// Kind of a calibration row. StandardCurve (Substance) is a standard level; CompoundLevel and
+    /// Class name the calibration chosen per compound level or per class.
     /// </summary>
     public enum CalibrationType
     {
@@ -49,10 +42,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         Class,
         Unknown,
 
-        CAL = StandardCurve,
-        Substance = StandardCurve,
-        CC = CompoundLevel,
-        QC = Class
+        Substance = StandardCurve
     }
 
     /// <summary>

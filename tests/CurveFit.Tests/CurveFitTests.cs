@@ -83,7 +83,7 @@ namespace Quant.CurveFitting.Tests
                 var fit = new CurveFit();
                 CurveFitOrigin origin = CurveFitOrigin.UserDefinedOffset;
                 fit.Fit(Amounts, Responses(x => 1000 * Math.Pow(x, 0.9) + 50.5), 50.5, CurveFitType.fitPower, CurveFitWeighting.weightEqual);
-                Assert.Equal(CurveFitStatus.Ok, fit.CurveFitStatus);
+                Assert.Equal(CurveFitStatus.Success, fit.CurveFitStatus);
 
                 // QuantEngine.qcomp_DetermineAmount: amount from the response through the inverse fit.
                 double a = fit.A;

@@ -190,9 +190,9 @@ namespace DataAnalysisUI.Tests
             int within5ppm = formulas.Rows.Count;
 
             // [M-H]- of a closed-shell molecule is even-electron: an odd-electron rule drops it.
-            entry.NitrogenRule = NitrogenRule.ODD;
+            entry.NitrogenRule = NitrogenRule.OddElectron;
             Assert.DoesNotContain("C6H12O6", Formulas(entry));
-            entry.NitrogenRule = NitrogenRule.EVEN;
+            entry.NitrogenRule = NitrogenRule.EvenElectron;
             Assert.Contains("C6H12O6", Formulas(entry));
 
             // An error of 0.05 m/z takes in more formulas than 5 ppm; the result count cuts them to the closest.

@@ -91,7 +91,7 @@ namespace ParameterSets.Tests
         public void PeakFilterAcceptsCombinedFlagsButNotUndefinedOnes()
         {
             PSetChromPeakFilter filter = new PSetChromPeakFilter();
-            filter.PeakFilter = PeakFilterType.HeightPctFlag | PeakFilterType.MaxPeakCountFlag;
+            filter.PeakFilter = PeakFilterType.PeakHeightPctThreshold | PeakFilterType.MaximumCount;
             Assert.True(filter.Validate());
 
             filter.PeakFilter = (PeakFilterType)1024;

@@ -208,7 +208,7 @@ namespace Worktable.Tests
         }
 
         [Fact]
-        public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewed()
+        public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewedAndTheFullQuantTabComesBack()
         {
             EnableSemiQuantAndIsotopeRatio();
             // Not analyzed: semi-quantitation needs the instrument's response data.
@@ -228,6 +228,12 @@ namespace Worktable.Tests
             Application.DoEvents();
             Assert.Equal("IrGridControl", m_worktable.GridControl.GetType().Name);
             Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+
+            // Back to the Full Quant tab by its key (FQBatchReport does so before its report).
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.FullQuant);
+            Application.DoEvents();
+            Assert.Equal(WorktableTabKey.FullQuant, m_worktable.CurrentWorktableTabKey);
+            Assert.Equal("WorktableGridControl", m_worktable.GridControl.GetType().Name);
         }
 
         [Fact]

@@ -3,18 +3,13 @@ using System;
 namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 {
   /// <summary>
-  /// Processing state of a batch, stored with the batch. The ICP spellings name the same states:
-  /// Processed for results that are complete, Outdated for results from an analysis that has
-  /// started again (or did not end).
+  /// Processing state of a batch, stored with the batch.
   /// </summary>
   public enum BatchState
   {
     ResultsNotProcessed,
     ActiveAnalysis,
-    DataAnalyzed,
-
-    Processed = DataAnalyzed,
-    Outdated = ActiveAnalysis
+    DataAnalyzed
   }
 
   /// <summary>

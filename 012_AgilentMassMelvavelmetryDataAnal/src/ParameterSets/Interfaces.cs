@@ -33,8 +33,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Traditional = 2,
         FourTerm = 3,
         Polynomial = 4,
-        /// <summary>The traditional formula with both its coefficients (A, t0) free.</summary>
-        FullGeneric = Traditional,
     }
 
     /// <summary>One step of a TOF mass calibration (a parameter "0", "1" ... of an IPSetTofCalibration).</summary>

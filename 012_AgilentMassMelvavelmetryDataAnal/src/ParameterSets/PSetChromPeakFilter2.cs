@@ -15,7 +15,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// <summary>Height filters, none switched on on either side.</summary>
         public PSetChromPeakFilter2()
         {
-            SetParameter(KeyLastPeakFilter, new EnumParameter<PeakFilterType>("Other peak filters", PeakFilterType.None));
+            SetParameter(KeyLastPeakFilter, new EnumParameter<PeakFilterType>("Other peak filters", PeakFilterType.Unspecified));
         }
 
         public PSetChromPeakFilter2(PSetChromPeakFilter2 source)

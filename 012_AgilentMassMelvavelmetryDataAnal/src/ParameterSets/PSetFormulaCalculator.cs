@@ -33,7 +33,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             SetParameter(KeyChargeState, new LongParameter("Charge state", 1, PSetValues.Between(-10L, 10L)));
             SetParameter(KeyPosChargeCarrier, new StringParameter("Positive charge carrier", "H"));
             SetParameter(KeyNegChargeCarrier, new StringParameter("Negative charge carrier", "H"));
-            SetParameter(KeyNitrogenRule, new EnumParameter<NitrogenRule>("Nitrogen rule", NitrogenRule.EITHER));
+            SetParameter(KeyNitrogenRule, new EnumParameter<NitrogenRule>("Nitrogen rule", NitrogenRule.None));
             SetParameter(KeyElementLimits, new ElementLimitListParameter("Element limits", PSetValues.ListOf<IElementLimit>(
                 new ElementLimit("C", 0, 50),
                 new ElementLimit("H", 0, 100),

@@ -139,13 +139,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
             attributes.Add(new NameValue(TargetCompound.PeakFilterThreshold, type.ToString()));
 
             double thresholdValue = 0;
-            if (PeakFilterType.PeakAreaAbsolute == (type & PeakFilterType.PeakAreaAbsolute))
+            if (PeakFilterType.PeakAreaAbsThreshold == (type & PeakFilterType.PeakAreaAbsThreshold))
                 thresholdValue = filter.PeakAreaAbsThreshold;
-            else if (PeakFilterType.PeakAreaPercent == (type & PeakFilterType.PeakAreaPercent))
+            else if (PeakFilterType.PeakAreaPctThreshold == (type & PeakFilterType.PeakAreaPctThreshold))
                 thresholdValue = filter.PeakAreaPctThreshold;
-            else if (PeakFilterType.PeakHeightAbsolute == (type & PeakFilterType.PeakHeightAbsolute))
+            else if (PeakFilterType.PeakHeightAbsThreshold == (type & PeakFilterType.PeakHeightAbsThreshold))
                 thresholdValue = filter.PeakHeightAbsThreshold;
-            else if (PeakFilterType.PeakHeightPercent == (type & PeakFilterType.PeakHeightPercent))
+            else if (PeakFilterType.PeakHeightPctThreshold == (type & PeakFilterType.PeakHeightPctThreshold))
                 thresholdValue = filter.PeakHeightPctThreshold;
             attributes.Add(new NameValue(TargetCompound.PeakFilterThresholdValue, thresholdValue));
             attributes.Add(new NameValue(TargetCompound.ThresholdNumberOfPeaks, (int)filter.MaximumPeakCount));

@@ -47,7 +47,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
         {
             if (null == m_peakFilter)
                 return false;
-            return PeakFilterType.None != (type & m_peakFilter.PeakFilter);
+            return PeakFilterType.Unspecified != (type & m_peakFilter.PeakFilter);
         }
 
         /// <summary>
@@ -63,18 +63,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
             {
                 if (OnlyOneThreshold)
                 {
-                    if (   PeakFilterType.AreaAbsFlag == type
-                        || PeakFilterType.AreaPctFlag == type
-                        || PeakFilterType.HeightAbsFlag == type
-                        || PeakFilterType.HeightPctFlag == type)
+                    if (   PeakFilterType.PeakAreaAbsThreshold == type
+                        || PeakFilterType.PeakAreaPctThreshold == type
+                        || PeakFilterType.PeakHeightAbsThreshold == type
+                        || PeakFilterType.PeakHeightPctThreshold == type)
                     {
                         // For example, with AreaAbs and MaxPeakCount set, turning on HeightPct
                         // leaves MaxPeakCount and HeightPct.
                         m_peakFilter.PeakFilter
-                            &= ~(PeakFilterType.AreaAbsFlag
-                                | PeakFilterType.AreaPctFlag
-                                | PeakFilterType.HeightAbsFlag
-                                | PeakFilterType.HeightPctFlag);
+                            &= ~(PeakFilterType.PeakAreaAbsThreshold
+                                | PeakFilterType.PeakAreaPctThreshold
+                                | PeakFilterType.PeakHeightAbsThreshold
+                                | PeakFilterType.PeakHeightPctThreshold);
                     }
                 }
                 m_peakFilter.PeakFilter |= type;
@@ -88,8 +88,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
         #region "Public Properties"
         public bool AreaAbsolute
         {
-            get { return GetFlag(PeakFilterType.AreaAbsFlag); }
-            set { SetFlag(PeakFilterType.AreaAbsFlag, value); }
+            get { return GetFlag(PeakFilterType.PeakAreaAbsThreshold); }
+            set { SetFlag(PeakFilterType.PeakAreaAbsThreshold, value); }
         }
 
         /// <summary>
@@ -110,14 +110,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
                     return;
                 m_peakFilter.PeakAreaAbsThreshold = value;
                 if (AutoChangeType)
-                    SetFlag(PeakFilterType.AreaAbsFlag, true);
+                    SetFlag(PeakFilterType.PeakAreaAbsThreshold, true);
             }
         }
 
         public bool AreaPercent
         {
-            get { return GetFlag(PeakFilterType.AreaPctFlag); }
-            set { SetFlag(PeakFilterType.AreaPctFlag, value); }
+            get { return GetFlag(PeakFilterType.PeakAreaPctThreshold); }
+            set { SetFlag(PeakFilterType.PeakAreaPctThreshold, value); }
         }
 
         public double AreaPercentValue
@@ -134,14 +134,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
                     return;
                 m_peakFilter.PeakAreaPctThreshold = value;
                 if (AutoChangeType)
-                    SetFlag(PeakFilterType.AreaPctFlag, true);
+                    SetFlag(PeakFilterType.PeakAreaPctThreshold, true);
             }
         }
 
         public bool HeightAbsolute
         {
-            get { return GetFlag(PeakFilterType.HeightAbsFlag); }
-            set { SetFlag(PeakFilterType.HeightAbsFlag, value); }
+            get { return GetFlag(PeakFilterType.PeakHeightAbsThreshold); }
+            set { SetFlag(PeakFilterType.PeakHeightAbsThreshold, value); }
         }
 
         public double HeightAbsoluteValue
@@ -158,14 +158,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
                     return;
                 m_peakFilter.PeakHeightAbsThreshold = value;
                 if (AutoChangeType)
-                    SetFlag(PeakFilterType.HeightAbsFlag, true);
+                    SetFlag(PeakFilterType.PeakHeightAbsThreshold, true);
             }
         }
 
         public bool HeightPercent
         {
-            get { return GetFlag(PeakFilterType.HeightPctFlag); }
-            set { SetFlag(PeakFilterType.HeightPctFlag, value); }
+            get { return GetFlag(PeakFilterType.PeakHeightPctThreshold); }
+            set { SetFlag(PeakFilterType.PeakHeightPctThreshold, value); }
         }
 
         public double HeightPercentValue
@@ -182,14 +182,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
                     return;
                 m_peakFilter.PeakHeightPctThreshold = value;
                 if (AutoChangeType)
-                    SetFlag(PeakFilterType.HeightPctFlag, true);
+                    SetFlag(PeakFilterType.PeakHeightPctThreshold, true);
             }
         }
 
         public bool MaxNumPeaks
         {
-            get { return GetFlag(PeakFilterType.MaxPeakCountFlag); }
-            set { SetFlag(PeakFilterType.MaxPeakCountFlag, value); }
+            get { return GetFlag(PeakFilterType.MaximumCount); }
+            set { SetFlag(PeakFilterType.MaximumCount, value); }
         }
         public long MaxNumPeaksValue
         {
@@ -205,7 +205,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IntegDialog
                     return;
                 m_peakFilter.MaximumPeakCount = value;
                 if (AutoChangeType)
-                    SetFlag(PeakFilterType.MaxPeakCountFlag, true);
+                    SetFlag(PeakFilterType.MaximumCount, true);
             }
         }
         #endregion

@@ -1,14 +1,13 @@
 namespace Agilent.MassMelvavelmetry.Icpms
 {
     /// <summary>
-    /// How an exported or printed plot is fitted: zoomed or fitted to a page. Page and FitPage are
-    /// other spellings of FitToPage. Nothing iterates this enum.
+    /// How an exported or printed plot is fitted: zoomed or fitted to a page. Page is another
+    /// spelling of FitToPage. Nothing iterates this enum.
     /// </summary>
     public enum PrintPlotFitType
     {
         Zoom,
         FitToPage,
-        Page = FitToPage,
-        FitPage = FitToPage
+        Page = FitToPage
     }
 }
