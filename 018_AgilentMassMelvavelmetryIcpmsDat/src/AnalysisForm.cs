@@ -13,11 +13,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using Agilent.MassMelvavelmetry.Icpms;
-using Agilent.MassMelvavelmetry.Icpms.Configuration;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.TuneApp.Data;
-using Agilent.MassMelvavelmetry.Icpms.Processor;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -1548,7 +1544,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         uiState.WorktablePane.SpecifyProcessOrder = false;
         // Calibration Curve
         CalCurveConfiguration.ApplyChangeToCurretnCal = false;
-        CalCurveConfiguration.ApplyISTDChangeScope = ISTDScope.OnlyCurrentSample.ToString();
+        CalCurveConfiguration.ApplyISTDChangeScope = ISTDScope.Sample.ToString();
       }
       finally
       {
@@ -2856,7 +2852,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     public void UpdateCalCurveTitle()
     {
       string prefix = Resources.PaneCaption_CalibrationCurve;
-      if (this.DataNavigator.CurrentTab == WorktableTabKey.SQFactor) prefix = Resources.PaneCaption_SQFactor;
+      if (this.DataNavigator.CurrentTab == WorktableTabKey.SemiQuant) prefix = Resources.PaneCaption_SQFactor;
       StringBuilder sb = new StringBuilder(prefix);
       UpdateTitleCallBack _callback = _UpdateCalCurveTitle;
       int element = m_dataNavigator.CurrentCompoundIndex;

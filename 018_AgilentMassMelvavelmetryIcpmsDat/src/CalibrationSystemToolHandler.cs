@@ -156,7 +156,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					foreach (IcpCurveFitType curveFitType in CalCurveConfiguration.GetAvailableCurveFitTypes())
 					{
 						// Quadratic is not offered in standard addition mode.
-						if ((curveFitType != IcpCurveFitType.Quadratic) || (!m_dataNavigator.IsStandardAdditionMode))
+						if ((curveFitType != IcpCurveFitType.fitQuadratic) || (!m_dataNavigator.IsStandardAdditionMode))
 						{
 							crvCombo.AddItem(curveFitType, curveFitType.LocalizeEnumString());
 						}
@@ -207,7 +207,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					foreach (IcpCurveFitOrigin curveFitOrigin in CalCurveConfiguration.GetAvailableCurveFitOrigins())
 					{
 						// NotForced is not offered in standard addition mode.
-						if ((curveFitOrigin != IcpCurveFitOrigin.NotForced) || (!m_dataNavigator.IsStandardAdditionMode))
+						if ((curveFitOrigin != IcpCurveFitOrigin.originIgnore) || (!m_dataNavigator.IsStandardAdditionMode))
 						{
 							crvCombo.AddItem(curveFitOrigin, curveFitOrigin.LocalizeEnumString());
 						}
@@ -256,7 +256,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					bool exceptRelative = (m_dataNavigator.GetBatchAnalysisMode != AnalysisMode.Quantitative.ToString());
 					foreach (IcpCurveFitWeighting curveFitWeighting in CalCurveConfiguration.GetAvailableCurveFitWeightings())
 					{
-						if ((curveFitWeighting != IcpCurveFitWeighting.Relative) || (!exceptRelative))
+						if ((curveFitWeighting != IcpCurveFitWeighting.weightOneOverSDSquared) || (!exceptRelative))
 						{
 							crvCombo.AddItem(curveFitWeighting, curveFitWeighting.LocalizeEnumString());
 						}
@@ -390,7 +390,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 					// With no ISTD row, a compound whose ISTD m/z holds the virtual marker selects
 					// the VIS entry for itself.
-					if (currentCompoundRow != null && currentCompoundRow.IsISTDMZNull() == false && currentCompoundRow.ISTDMZ == VirtualISTD.V.ToString())
+					if (currentCompoundRow != null && currentCompoundRow.IsISTDMZNull() == false && currentCompoundRow.ISTDMZ == VirtualISTD.VIS.ToString())
 					{
 						crvCombo.SelectedItem = CompoundKey.CreateVISCompoundKey(currentCompoundRow);
 						exist = true;
@@ -555,7 +555,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					// valid compound, in twelve-display mode, or when the compound is itself an
 					// ISTD.
 					toolState.Enabled = !uiState.EditingMethod && uiState.IsCurrentTargetCompoundValid && !uiState.CalCurvePane.TwelveDisplayMode && !uiState.CalCurvePane.IsISTDCompound;
-					toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.Calibration;
+					toolState.Visible = uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant;
 					// This must follow the Visible assignment, because the colour is left
 					// unchanged for a hidden tool.
 					SetCFForeColor(toolState, uiState);
@@ -631,7 +631,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				;
 
 			// The ISTD combo is hidden in Isotopic analysis mode.
-			toolState.Visible = (uiState.CurrentWorktableTabKey == WorktableTabKey.Calibration
+			toolState.Visible = (uiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant
 			                     && !IsValidMenu(uiState, AnalysisMode.Isotopic));
 
 			SetIstdForeColor(toolState, uiState);
@@ -664,7 +664,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			string applyScope = CalCurveConfiguration.ApplyISTDChangeScope;
 
 			if ((uiState.IsCurrentSampleCalibCategory == true)
-				&& (applyScope == ISTDScope.CurrentSample.ToString())
+				&& (applyScope == ISTDScope.Sample.ToString())
 				)
 			{
 				return false;	//Calibration Sample은 current sample scope를 적용할 수 없다.
@@ -678,7 +678,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			string applyScope = CalCurveConfiguration.ApplyISTDChangeScope;
 		
 			if ((uiState.IsExistCustomISTDCrntSample == true)
-				&& (applyScope == ISTDScope.CurrentCalibration.ToString())
+				&& (applyScope == ISTDScope.Cal.ToString())
 				)
 			{
 				return false;	//현재 Sample에 custom ISTD가 존재하는 상태에서는 Current Calib scope를 적용할 수 없다.
@@ -776,11 +776,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				// Calibration and sample scopes get different colours. Any other scope keeps the
 				// normal text colour.
-				if (istdScope == ISTDScope.CurrentCalibration.ToString())
+				if (istdScope == ISTDScope.Cal.ToString())
 				{
 					appliedColor = s_appliedCalColor;
 				}
-				else if (istdScope == ISTDScope.CurrentSample.ToString())
+				else if (istdScope == ISTDScope.Sample.ToString())
 				{
 					appliedColor = s_appliedSmplColor;
 				}
@@ -920,7 +920,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			if (key.IsVISCompoundKey)
 			{
-				istdMZ = VirtualISTD.V.ToString();
+				istdMZ = VirtualISTD.VIS.ToString();
 			}
 			else
 			{
@@ -928,7 +928,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}			
 
 			//ISTD change scope
-			bool isCurrentCalibration = CalCurveConfiguration.ApplyISTDChangeScope == ISTDScope.CurrentCalibration.ToString();
+			bool isCurrentCalibration = CalCurveConfiguration.ApplyISTDChangeScope == ISTDScope.Cal.ToString();
 			string istdScope = string.Empty;
 
             // Save Istd information to MASTER.
@@ -964,7 +964,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // Any scope other than current calibration is refused for a calibration sample,
                 // and the combo is restored.
-                if (istdScope != ISTDScope.CurrentCalibration.ToString())
+                if (istdScope != ISTDScope.Cal.ToString())
                 {
                     QuantitationDataSet.BatchRow batchRow = m_dataNavigator.CurrentBatchRow;
 
@@ -999,7 +999,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // A previous ISTD that was virtual is stored with a null compound ID and only the
                 // virtual marker as its m/z.
-                if (istdMassIndex == VirtualISTD.V.ToString())
+                if (istdMassIndex == VirtualISTD.VIS.ToString())
                 {
                     param.Add(new NameValue(TargetCompound.ISTDCompoundID, null));
                 }
@@ -1157,8 +1157,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // own stored counterpart, not against the current row.
                     if (isFit)
                     {
-                        if (newValue == IcpCurveFitType.Quadratic.ToString()
-                            && targetCompoundRow.CurveFitOrigin == IcpCurveFitOrigin.ForceThroughZero.ToString())
+                        if (newValue == IcpCurveFitType.fitQuadratic.ToString()
+                            && targetCompoundRow.CurveFitOrigin == IcpCurveFitOrigin.originForce.ToString())
                         {
                             count2++;
                             isMismatch = true;
@@ -1166,8 +1166,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                     {
-                        if (targetCompoundRow.CurveFit == IcpCurveFitType.Quadratic.ToString()
-                            && newValue == IcpCurveFitOrigin.ForceThroughZero.ToString())
+                        if (targetCompoundRow.CurveFit == IcpCurveFitType.fitQuadratic.ToString()
+                            && newValue == IcpCurveFitOrigin.originForce.ToString())
                         {
                             count1++;
                             isMismatch = true;
@@ -1189,33 +1189,33 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // comes first, otherwise the fit type comes first.
                         s = isFit
                                 ? string.Format(Resources.Msg_MissmatchedCFandCO,
-                                                IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString(),
-                                                IcpCurveFitType.Quadratic.LocalizeEnumString())
+                                                IcpCurveFitOrigin.originForce.LocalizeEnumString(),
+                                                IcpCurveFitType.fitQuadratic.LocalizeEnumString())
                                 : string.Format(Resources.Msg_MissmatchedCFandCO,
-                                                IcpCurveFitType.Quadratic.LocalizeEnumString(),
-                                                IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString());
+                                                IcpCurveFitType.fitQuadratic.LocalizeEnumString(),
+                                                IcpCurveFitOrigin.originForce.LocalizeEnumString());
                     }
                     else
                     {
                         s = isFit
                                 ? string.Format(Resources.Msg_MissmatchedCFandCOApplyAll,
-                                                IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString(),
-                                                IcpCurveFitType.Quadratic.LocalizeEnumString())
+                                                IcpCurveFitOrigin.originForce.LocalizeEnumString(),
+                                                IcpCurveFitType.fitQuadratic.LocalizeEnumString())
                                 : string.Format(Resources.Msg_MissmatchedCFandCOApplyAll,
-                                                IcpCurveFitType.Quadratic.LocalizeEnumString(),
-                                                IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString());
+                                                IcpCurveFitType.fitQuadratic.LocalizeEnumString(),
+                                                IcpCurveFitOrigin.originForce.LocalizeEnumString());
                     }
                 }
             }
-            else if (curveFit == IcpCurveFitType.Quadratic && origin == IcpCurveFitOrigin.ForceThroughZero)
+            else if (curveFit == IcpCurveFitType.fitQuadratic && origin == IcpCurveFitOrigin.originForce)
             {
                 s = isFit
                         ? string.Format(Resources.Msg_MissmatchedCFandCO,
-                                        IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString(),
-                                        IcpCurveFitType.Quadratic.LocalizeEnumString())
+                                        IcpCurveFitOrigin.originForce.LocalizeEnumString(),
+                                        IcpCurveFitType.fitQuadratic.LocalizeEnumString())
                         : string.Format(Resources.Msg_MissmatchedCFandCO,
-                                        IcpCurveFitType.Quadratic.LocalizeEnumString(),
-                                        IcpCurveFitOrigin.ForceThroughZero.LocalizeEnumString());
+                                        IcpCurveFitType.fitQuadratic.LocalizeEnumString(),
+                                        IcpCurveFitOrigin.originForce.LocalizeEnumString());
             }
 
             if (!string.IsNullOrEmpty(s))

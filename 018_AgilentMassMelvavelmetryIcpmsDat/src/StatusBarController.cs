@@ -234,7 +234,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       StringBuilder text = new StringBuilder();
       PlotControl control = sender as PlotControl;
       HitTestInfo info = (control != null) ? control.HitTest(e.Location) : null;
-      if ((info != null) && (HitTestType.CanvasArea == info.Type) && (info.Pane != null))
+      if ((info != null) && (HitTestType.PlotArea == info.Type) && (info.Pane != null))
       {
         System.Drawing.Point point = info.Pane.ControlPointToPanePoint(e.Location);
         double x, y;

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
-using Agilent.MassMelvavelmetry.FormsControls.DataNavigator.MulticheckList;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
@@ -469,7 +468,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             // The NotTune entry with -1 is always added last, after the
                             // navigator's filters.
-                            TuneStepFilterInfo info = new TuneStepFilterInfo(TuneStepFilterType.NotTune, -1);
+                            TuneStepFilterInfo info = new TuneStepFilterInfo(TuneStepFilterType.Unassigned, -1);
                             comboTool.AddItem(info, info.ToString());
                         }
                         comboTool.SelectedItem = m_dataNavigator.TuneStepFilter;

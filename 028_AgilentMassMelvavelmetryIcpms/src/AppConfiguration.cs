@@ -304,6 +304,11 @@ namespace Agilent.MassMelvavelmetry.Icpms {
                 mutex.WaitOne();
 
                 if (ConfigurationUserLevel.PerUserRoaming == m_userLevel) {
+                    // Mono's SaveAs writes over an existing file without cutting it to the new
+                    // length, so the old file goes first.
+                    if (File.Exists(m_originalPath)) {
+                        File.Delete(m_originalPath);
+                    }
                     m_config.SaveAs(m_originalPath, ConfigurationSaveMode.Minimal);
                 } else {
                     m_config.Save();

@@ -14,8 +14,6 @@ using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Compliance;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.IcpQuant.Data;
-using Agilent.MassMelvavelmetry.DataAnalysis.UI;
 using Agilent.MassMelvavelmetry.Icpms;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -275,7 +273,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         //
         // Generic loading window.
-        public class _SplashScreenWindow : SplashScreenDialog
+        public class _SplashScreenWindow : SplashScreenWindowBase
         {
             public _SplashScreenWindow()
             {
@@ -433,6 +431,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_form = new AnalysisForm(m_dataNavigator);
                     m_form.Icon = Resources.IcpDeskTop;
                     m_form.Closed += new EventHandler(OnMainFormClosed);
+                    // Errors reported from other threads are posted to this thread through a
+                    // control whose handle exists at once, also when the form is never shown.
+                    m_syncInvoker = new Control();
+                    m_syncInvoker.CreateControl();
 
                     UiStateImpl uistate = new UiStateImpl(m_form);
                     m_form.UiState = uistate;
@@ -559,6 +561,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                     }
                 }
+            }
+
+            // Closing the main window ends the message loop.
+            private void OnMainFormClosed(object sender, EventArgs e)
+            {
+                ExitThread();
+            }
+
+            // The last script ends the loop from its completion callback on another thread; the
+            // loop is ended on its own thread (Mono quits only the calling thread's loop).
+            protected override void ExitThreadCore()
+            {
+                if (m_syncInvoker != null && m_syncInvoker.InvokeRequired)
+                {
+                    m_syncInvoker.BeginInvoke(new MethodInvoker(base.ExitThreadCore));
+                    return;
+                }
+                base.ExitThreadCore();
             }
 
             internal void HandleException(Exception ex, bool exit)

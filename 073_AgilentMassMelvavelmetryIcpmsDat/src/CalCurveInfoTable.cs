@@ -6,11 +6,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 
 using Infragistics.Win.UltraWinGrid;
-using Agilent.MassMelvavelmetry.Diagnostics;
 using Agilent.MassMelvavelmetry.GUI;
-using Agilent.MassMelvavelmetry.UI;
-using Agilent.MassMelvavelmetry.Icpms.QuantDa;
-using Agilent.MassMelvavelmetry.Icpms.UI;
 
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis

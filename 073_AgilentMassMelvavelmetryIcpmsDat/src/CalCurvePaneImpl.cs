@@ -1,9 +1,6 @@
 using System.Data.SqlTypes;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.Quant;
-using Agilent.MassMelvavelmetry.UI;
-using Agilent.Quant.Icpms.Data;
 
 
 

@@ -289,20 +289,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         bool IChromSpecPane.ISTDStabMode
         {
-            get { return Pane.PaneMode == PaneMode.ISTDStabMode; }
-            set { Pane.PaneMode = PaneMode.ISTDStabMode;  }
+            get { return Pane.PaneMode == PaneMode.ISTDStability; }
+            set { Pane.PaneMode = PaneMode.ISTDStability;  }
         }
 
         bool IChromSpecPane.QCStabMode
         {
-            get { return Pane.PaneMode == PaneMode.StabMode; }
-            set { Pane.PaneMode = PaneMode.StabMode; }
+            get { return Pane.PaneMode == PaneMode.QCSampleStablity; }
+            set { Pane.PaneMode = PaneMode.QCSampleStablity; }
         }
 
         bool IChromSpecPane.ChromSpecMode
         {
-            get { return Pane.PaneMode == PaneMode.ChromSpecMode; }
-            set { Pane.PaneMode = PaneMode.ChromSpecMode; }
+            get { return Pane.PaneMode == PaneMode.ChromSpec; }
+            set { Pane.PaneMode = PaneMode.ChromSpec; }
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         bool IChromSpecPane.IsStabilityDisplay
         {
-            get { return Pane.DisplayedGraph == ChromSpecDisplayedGraph.StabGraph; }
+            get { return Pane.DisplayedGraph == ChromSpecDisplayedGraph.Stability; }
         }
 
         bool IChromSpecPane.IsSpectrumDisplay

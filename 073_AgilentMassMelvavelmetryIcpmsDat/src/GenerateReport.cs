@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Security;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.GUI.Dialogs;
-using Agilent.MassMelvavelmetry.GUI.Plotting;
-using Agilent.MassMelvavelmetry.Icpms.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
@@ -134,7 +131,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 				// Only the printer is given; the template and file name stay null.
 				report.Add(null, null, printer);
-				Agilent.MassMelvavelmetry.Icpms.Quantitative.FQBatchReport.Do(this.m_uiState);
+				Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FQBatchReport.Do(this.m_uiState);
 				}
 			catch (Exception ex)
 				{

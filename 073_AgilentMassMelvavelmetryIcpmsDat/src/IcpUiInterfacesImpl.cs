@@ -5,10 +5,7 @@ using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.AcqMethodQuantV2;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.CalCurve;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.IntegrationStandard;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
@@ -38,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         bool IMethodValidationMessage.IsInfo
         {
-            get { return ValidationMessageType.Information == m_message.MessageType; }
+            get { return ValidationMessageType.Info == m_message.MessageType; }
         }
 
         bool IMethodValidationMessage.IsWarning
@@ -851,7 +848,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf( ts.TraceInfo, "OnApplyMethodToSample", CatFinish );
         }
 
-        private void OnApplyMethodEnded( object sender, MethodEventArgs e )
+        private void OnApplyMethodEnded( object sender, ApplyMethodEventArgs e )
         {
             Trace.WriteLineIf( ts.TraceInfo, "OnApplyMethodEnded", CatEnter );
             // #3167 ほかのスレッドからでコントロールを操作するのはまずい。
@@ -908,7 +905,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 base.OnCancel( e );
                 if ( !Canceling )
                 {
-                    Batch batch = BatchAnalysisContext.GetActiveBatch();
+                    Batch batch = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext.GetActiveBatch();
                     if ( batch != null )
                     {
                         UseWaitCursor = true;

@@ -2,10 +2,6 @@ using System;
 
 using Infragistics.Win.UltraWinDock;
 using Agilent.MassMelvavelmetry.GUI.Plot;
-using Agilent.MassMelvavelmetry.Diagnostics;
-using Agilent.MassMelvavelmetry.Icpms.UI;
-using Agilent.MassMelvavelmetry.Icpms.QuantDa;
-using Agilent.MassMelvavelmetry.Icpms.QuantDa.Data;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {

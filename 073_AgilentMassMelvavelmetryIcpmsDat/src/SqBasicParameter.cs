@@ -137,7 +137,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             Process.Start(file);
           }
           catch(Exception exception) {
-            m_uiState.ShowExceptionMessage(exception);
+            ((IUiState)m_uiState).ShowExceptionMessage(exception);
           }
         }
       }
@@ -159,7 +159,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
           Process.Start(file);
         }
         catch (Exception exception) {
-          m_uiState.ShowExceptionMessage(exception);
+          ((IUiState)m_uiState).ShowExceptionMessage(exception);
         }
       }
     }
@@ -178,7 +178,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
           Process.Start(file);
         }
         catch (Exception exception) {
-          m_uiState.ShowExceptionMessage(exception);
+          ((IUiState)m_uiState).ShowExceptionMessage(exception);
         }
       }
     }
@@ -306,7 +306,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         // The tool is disposed as soon as Show returns, and only then is the file opened.
         using (SelectedExportTool selectedExportTool = new SelectedExportTool(selectedGrid)) {
           selectedExportTool.SetParameters(m_uiState, file);
-          selectedExportTool.Show(m_uiState.MainFrame);
+          selectedExportTool.Show(((IUiState)m_uiState).MainFrame);
         }
         try {
           SelectedExportExcelFileOpenHelper.Do(m_uiState, file);
@@ -320,7 +320,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             typeof(UIException)}); //BugFix #19867
           if (knownExceptions != null && knownExceptions.Length > 0)
           {
-            m_uiState.ShowExceptionMessage(exception);
+            ((IUiState)m_uiState).ShowExceptionMessage(exception);
           }
           throw;
         }
@@ -337,13 +337,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
       if (selectedGrid != null) {
         using (SelectedExportTool selectedExportTool = new SelectedExportTool(selectedGrid)) {
           selectedExportTool.SetParameters(m_uiState, file, delimiter);
-          selectedExportTool.Show(m_uiState.MainFrame);
+          selectedExportTool.Show(((IUiState)m_uiState).MainFrame);
         }
         try {
           Process.Start(file);
         }
         catch (Exception exception) {
-          m_uiState.ShowExceptionMessage(exception);
+          ((IUiState)m_uiState).ShowExceptionMessage(exception);
         }
       }
     }

@@ -665,7 +665,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             try
             {
-                Trace.WriteLineIf(this.ts.TraceVerbose, "Enter - _AnalyzeImpl", UiStateImpl.CatEnter);
+                Trace.WriteLineIf(ts.TraceVerbose, "Enter - _AnalyzeImpl", UiStateImpl.CatEnter);
             
                 IUiState uiState = (IUiState)this;
                 if (uiState.WorktablePane.DetailMode)
@@ -697,7 +697,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if (e != null)
                         {
-                            Trace.WriteLineIf(this.ts.TraceError, e.Message, UiStateImpl.CatError);
+                            Trace.WriteLineIf(ts.TraceError, e.Message, UiStateImpl.CatError);
                             Type[] expected = {
                                                     typeof(System.Security.SecurityException), 
                                                     typeof(ApplicationCommandException)
@@ -738,13 +738,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 catch (Exception ex)
                 {
-                    Trace.WriteLineIf(this.ts.TraceError, ex.Message, UiStateImpl.CatError);
+                    Trace.WriteLineIf(ts.TraceError, ex.Message, UiStateImpl.CatError);
                 }
                 return true;
             }
             finally
             {
-                Trace.WriteLineIf(this.ts.TraceVerbose, "Finish - _AnalyzeImpl", UiStateImpl.CatFinish);
+                Trace.WriteLineIf(ts.TraceVerbose, "Finish - _AnalyzeImpl", UiStateImpl.CatFinish);
             }
         }
 
@@ -795,7 +795,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Trace.WriteLineIf(this.ts.TraceError, e, "Script Error");
+                Trace.WriteLineIf(ts.TraceError, e, "Script Error");
                 m_mainForm.PresentationState.ShowExceptionMessage(e);
             }
         }
@@ -922,7 +922,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         private object _ExecuteCommand(Type commandType, params object[] parameters)
         {
-            Trace.WriteLineIf(this.ts.TraceInfo, "ExecuteCommand", CatEnter);
+            Trace.WriteLineIf(ts.TraceInfo, "ExecuteCommand", CatEnter);
             PresentationState ps = m_mainForm.PresentationState;
             try
             {
@@ -935,12 +935,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Trace.WriteLineIf(this.ts.TraceError, e, CatError);
+                Trace.WriteLineIf(ts.TraceError, e, CatError);
                 throw;
             }
             finally
             {
-                Trace.WriteLineIf(this.ts.TraceInfo, "ExecuteCommand", CatFinish);
+                Trace.WriteLineIf(ts.TraceInfo, "ExecuteCommand", CatFinish);
             }
         }
 
@@ -950,7 +950,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         object IUiState.ExecuteCommandWithProgressDialog(Type commandType, params object[] parameters)
         {
-            Trace.WriteLineIf(this.ts.TraceInfo, "ExecuteCommandWithProgressDialog", CatEnter);
+            Trace.WriteLineIf(ts.TraceInfo, "ExecuteCommandWithProgressDialog", CatEnter);
             PresentationState ps = m_mainForm.PresentationState;
             try
             {
@@ -963,7 +963,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Trace.WriteLineIf(this.ts.TraceError, e, CatError);
+                Trace.WriteLineIf(ts.TraceError, e, CatError);
                 throw;
             }
         }
@@ -998,7 +998,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public IAsyncResult BeginRunScript(Stream stream, AsyncCallback callback, object asyncState)
         {
-            Trace.WriteLineIf(this.ts.TraceInfo, "BeginRunScript", CatEnter);
+            Trace.WriteLineIf(ts.TraceInfo, "BeginRunScript", CatEnter);
             try
             {
                 using (StreamReader sr = new StreamReader(stream))
@@ -1015,30 +1015,30 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Trace.WriteLineIf(this.ts.TraceError, e, CatError);
+                Trace.WriteLineIf(ts.TraceError, e, CatError);
                 throw;
             }
             finally
             {
-                Trace.WriteLineIf(this.ts.TraceInfo, "BeginRunScript", CatFinish);
+                Trace.WriteLineIf(ts.TraceInfo, "BeginRunScript", CatFinish);
             }
         }
 
         public object EndRunScript(IAsyncResult result)
         {
-            Trace.WriteLineIf(this.ts.TraceInfo, "EndRunScript", CatEnter);
+            Trace.WriteLineIf(ts.TraceInfo, "EndRunScript", CatEnter);
             try
             {
                 return m_mainForm.PresentationState.EndRunScript(result);
             }
             catch (Exception e)
             {
-                Trace.WriteLineIf(this.ts.TraceError, e, CatError);
+                Trace.WriteLineIf(ts.TraceError, e, CatError);
                 throw;
             }
             finally
             {
-                Trace.WriteLineIf(this.ts.TraceInfo, "EndRunScript", CatFinish);
+                Trace.WriteLineIf(ts.TraceInfo, "EndRunScript", CatFinish);
             }
         }
 

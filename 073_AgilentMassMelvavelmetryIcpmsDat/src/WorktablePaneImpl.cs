@@ -98,11 +98,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				// tab key throws.
 				switch (GetWorktablePane().CurrentWorktableTabKey)
 				{
-					case WorktableTabKey.ICPMSConcData:
+					case WorktableTabKey.FullQuant:
 						return (GetWorktablePane().DisplayMode == DisplayMode.MultiCompound);
-					case WorktableTabKey.SemiQuantitatedData:
+					case WorktableTabKey.SemiQuant:
 						return (GetWorktablePane().SQDisplayMode == SQDisplayMode.MultiCompound);
-					case WorktableTabKey.RepetitionInconsistents:
+					case WorktableTabKey.IsotopeRatio:
 						return (GetWorktablePane().IrDisplayMode == IrDisplayMode.MultiCompound);
 					default:
 						throw new NotImplementedException("NOT implement MultiCompound");
@@ -118,15 +118,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					switch (GetWorktablePane().CurrentWorktableTabKey)
 					{
-						case WorktableTabKey.ICPMSConcData:
+						case WorktableTabKey.FullQuant:
 							GetWorktablePane().DisplayMode = DisplayMode.MultiCompound;
 							break;
-						case WorktableTabKey.SemiQuantitatedData:
+						case WorktableTabKey.SemiQuant:
 							GetWorktablePane().SQDisplayMode = SQDisplayMode.MultiCompound;
 							break;
 						// The repetition tab is left unchanged here even though its getter can
 						// report multi-compound. Assigning on this tab does nothing.
-						case WorktableTabKey.RepetitionInconsistents:
+						case WorktableTabKey.IsotopeRatio:
 							break;
 						default:
 							throw new NotImplementedException("NOT implement MultiCompound");
@@ -141,11 +141,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				switch (GetWorktablePane().CurrentWorktableTabKey)
 				{
-					case WorktableTabKey.ICPMSConcData:
-						return (GetWorktablePane().DisplayMode == DisplayMode.Detailed);
-					case WorktableTabKey.SemiQuantitatedData:
-						return (GetWorktablePane().SQDisplayMode == SQDisplayMode.Detailed);
-					case WorktableTabKey.RepetitionInconsistents:
+					case WorktableTabKey.FullQuant:
+						return (GetWorktablePane().DisplayMode == DisplayMode.Detail);
+					case WorktableTabKey.SemiQuant:
+						return (GetWorktablePane().SQDisplayMode == SQDisplayMode.Detail);
+					case WorktableTabKey.IsotopeRatio:
 						return false;
 					default:
 						throw new NotImplementedException("NOT implement MultiCompound");
@@ -159,15 +159,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					switch (GetWorktablePane().CurrentWorktableTabKey)
 					{
-						case WorktableTabKey.ICPMSConcData:
-							GetWorktablePane().DisplayMode = DisplayMode.Detailed;
+						case WorktableTabKey.FullQuant:
+							GetWorktablePane().DisplayMode = DisplayMode.Detail;
 							break;
-						case WorktableTabKey.SemiQuantitatedData:
-							GetWorktablePane().SQDisplayMode = SQDisplayMode.Detailed;
+						case WorktableTabKey.SemiQuant:
+							GetWorktablePane().SQDisplayMode = SQDisplayMode.Detail;
 							break;
 						// The repetition tab has no detailed mode. The getter returns false and
 						// the setter does nothing.
-						case WorktableTabKey.RepetitionInconsistents:
+						case WorktableTabKey.IsotopeRatio:
 							break;
 						default:
 							throw new NotImplementedException("NOT implement MultiCompound");
@@ -182,11 +182,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				switch (GetWorktablePane().CurrentWorktableTabKey)
 				{
-					case WorktableTabKey.ICPMSConcData:
+					case WorktableTabKey.FullQuant:
 						return (GetWorktablePane().DisplayMode == DisplayMode.SimpleCount);
-					case WorktableTabKey.SemiQuantitatedData:
+					case WorktableTabKey.SemiQuant:
 						return (GetWorktablePane().SQDisplayMode == SQDisplayMode.SimpleCount);
-					case WorktableTabKey.RepetitionInconsistents:
+					case WorktableTabKey.IsotopeRatio:
 						return false;
 					default:
 						throw new NotImplementedException("NOT implement MultiCompound");
@@ -199,13 +199,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					switch (GetWorktablePane().CurrentWorktableTabKey)
 					{
-						case WorktableTabKey.ICPMSConcData:
+						case WorktableTabKey.FullQuant:
 							GetWorktablePane().DisplayMode = DisplayMode.SimpleCount;
 							break;
-						case WorktableTabKey.SemiQuantitatedData:
+						case WorktableTabKey.SemiQuant:
 							GetWorktablePane().SQDisplayMode = SQDisplayMode.SimpleCount;
 							break;
-						case WorktableTabKey.RepetitionInconsistents:
+						case WorktableTabKey.IsotopeRatio:
 							break;
 						default:
 							throw new NotImplementedException("NOT implement MultiCompound");
@@ -220,11 +220,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				switch (GetWorktablePane().CurrentWorktableTabKey)
 				{
-					case WorktableTabKey.ICPMSConcData:
+					case WorktableTabKey.FullQuant:
 						return (GetWorktablePane().DisplayMode == DisplayMode.SimpleConc);
-					case WorktableTabKey.SemiQuantitatedData:
+					case WorktableTabKey.SemiQuant:
 						return (GetWorktablePane().SQDisplayMode == SQDisplayMode.SimpleConc);
-					case WorktableTabKey.RepetitionInconsistents:
+					case WorktableTabKey.IsotopeRatio:
 						return false;
 					default:
 						throw new NotImplementedException("NOT implement MultiCompound");
@@ -237,13 +237,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					switch (GetWorktablePane().CurrentWorktableTabKey)
 					{
-						case WorktableTabKey.ICPMSConcData:
+						case WorktableTabKey.FullQuant:
 							GetWorktablePane().DisplayMode = DisplayMode.SimpleConc;
 							break;
-						case WorktableTabKey.SemiQuantitatedData:
+						case WorktableTabKey.SemiQuant:
 							GetWorktablePane().SQDisplayMode = SQDisplayMode.SimpleConc;
 							break;
-						case WorktableTabKey.RepetitionInconsistents:
+						case WorktableTabKey.IsotopeRatio:
 							break;
 						default:
 							throw new NotImplementedException("NOT implement MultiCompound");

@@ -1,0 +1,131 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
+using Agilent.MassMelvavelmetry.Utilities;
+
+namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
+{
+    /// <summary>
+    /// The start of IcpQuantAnalysis.exe: parses the command line and runs the steps CommandLine
+    /// lists, with the command context as their sender, then its cleanup steps.
+    /// </summary>
+    static class Program
+    {
+        private static bool s_abnormalExit = false;
+
+        [STAThread]
+        static int Main(string[] args)
+        {
+            // The trace configuration must load before anything else runs.
+            try
+            {
+                Trace.WriteLineIf(ts.TraceInfo, "IcpQuantAnalysis.Main: " + DateTime.Now);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex.Message);
+                return CommandLine.ErrorCode;
+            }
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            AppConfiguration.Initialize(typeof(Program).Assembly.Location);
+            System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseTime = TimeSpan.Zero;
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AppDomainUnhandledExceptionHandler);
+            Application.ThreadException += new ThreadExceptionEventHandler(ThreadExceptionHandler);
+
+            try
+            {
+                CommandLine commandLine = new CommandLine();
+                try
+                {
+                    new CommandLineParser().Parse(args, commandLine);
+                }
+                catch (CommandLineException ex)
+                {
+                    // The switches are not set when parsing fails: a silent run is told by its
+                    // argument, and gets the message on standard error only.
+                    Console.Error.WriteLine(ex.Message);
+                    if (!Array.Exists(args, delegate(string arg) { return string.Equals(arg, "/silent", StringComparison.OrdinalIgnoreCase) || string.Equals(arg, "-silent", StringComparison.OrdinalIgnoreCase); }))
+                    {
+                        UiUtilities.ShowMessage(null, ex.Message, null, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    return CommandLine.ErrorCode;
+                }
+                if (!string.IsNullOrEmpty(commandLine.Culture))
+                {
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(commandLine.Culture);
+                }
+
+                using (AppCommandContext context = new AppCommandContext())
+                {
+                    try
+                    {
+                        foreach (EventHandler step in commandLine.GetProcessList(context))
+                        {
+                            step(context, EventArgs.Empty);
+                        }
+                    }
+                    finally
+                    {
+                        foreach (EventHandler step in commandLine.GetCleanupList(context))
+                        {
+                            step(context, EventArgs.Empty);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                if (MemoryTraceListener.IsActive() && !s_abnormalExit && ErrorReportConfig.DumpLogOnNormalExit)
+                {
+                    MemoryTraceListener.DumpCompressedLog();
+                }
+                AppConfiguration.Cleanup(true);
+            }
+            return CommandLine.ExitCode;
+        }
+
+        private static void AppDomainUnhandledExceptionHandler(object sender, UnhandledExceptionEventArgs e)
+        {
+            if (e.IsTerminating || !(e.ExceptionObject is ThreadAbortException))
+            {
+                HandleException((Exception)e.ExceptionObject);
+            }
+        }
+
+        private static void ThreadExceptionHandler(object sender, ThreadExceptionEventArgs e)
+        {
+            HandleException(e.Exception);
+        }
+
+        private static void HandleException(Exception ex)
+        {
+            s_abnormalExit = true;
+            Trace.WriteLineIf(ts.TraceError, ex);
+            if (MemoryTraceListener.IsActive())
+            {
+                MemoryTraceListener.DumpCompressedLog();
+            }
+            if (ErrorReportConfig.ErrorReportingEnabled)
+            {
+                string appId = "IcpQuantAnalysis";
+                ErrorReporting.ErrorReporter reporter = new ErrorReporting.ErrorReporter(appId + ":" + ErrorReportConfig.EmailAddress, appId, ex);
+                if (MemoryTraceListener.IsActive())
+                {
+                    reporter.AddAttachment(MemoryTraceListener.LastWrittenCompressedLogFile);
+                }
+                using (ErrorReporting.ErrorReporterForm form = new ErrorReporting.ErrorReporterForm(reporter))
+                {
+                    form.ShowDialog();
+                }
+            }
+            Application.Exit();
+        }
+    }
+}
