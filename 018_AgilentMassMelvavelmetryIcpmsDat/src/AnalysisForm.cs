@@ -2864,7 +2864,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         this.BeginInvoke(_callback, sb.ToString());
         return;
       }
-      if (UiState.CalCurvePane.TwelveDisplayMode && UiState.CurrentWorktableTabKey == WorktableTabKey.Batch)
+      if (UiState.CalCurvePane.TwelveDisplayMode && UiState.CurrentWorktableTabKey == WorktableTabKey.FullQuant)
       {
         int maxPage = m_dataNavigator.TotalCalPage;
         sb.AppendFormat(Resources.PaneCaption_CalCurvePageSuffix, page, maxPage);
@@ -3392,7 +3392,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
       // Load window layout
       if (m_notConfigFile)
-        m_windowLayout = WindowLayout.FlatBottom;
+        m_windowLayout = WindowLayout.TableTop;
       else
       {
         // An unknown or missing layout name falls back to Custom.
@@ -3579,12 +3579,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         bool methodMode = this.PresentationState.EditingMethod;
         switch ((WindowLayout)pattern)
         {
-          case WindowLayout.FlatBottom:
+          case WindowLayout.TableTop:
             ResetLayout();
             if (methodMode)
-              m_methodWindowLayout = WindowLayout.FlatBottom;
+              m_methodWindowLayout = WindowLayout.TableTop;
             else
-              m_windowLayout = WindowLayout.FlatBottom;
+              m_windowLayout = WindowLayout.TableTop;
             break;
           case WindowLayout.TableLeft:
             LayoutPanes(false, false);
@@ -3650,22 +3650,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       switch (paneKey)
       {
         case "WorktablePane":
-          m_windowLayout = WindowLayout.Worktable;
+          m_windowLayout = WindowLayout.TableMax;
           break;
         case "MethodTablePane":
-          m_methodWindowLayout = WindowLayout.Worktable;
+          m_methodWindowLayout = WindowLayout.TableMax;
           break;
         case "CalCurvePane":
           if (PresentationState.EditingMethod)
-            m_methodWindowLayout = WindowLayout.CalCurve;
+            m_methodWindowLayout = WindowLayout.CalibrationMax;
           else
-            m_windowLayout = WindowLayout.CalCurve;
+            m_windowLayout = WindowLayout.CalibrationMax;
           break;
         case "ChromSpecPane":
           if (PresentationState.EditingMethod)
-            m_methodWindowLayout = WindowLayout.ChromSpec;
+            m_methodWindowLayout = WindowLayout.CompoundMax;
           else
-            m_windowLayout = WindowLayout.ChromSpec;
+            m_windowLayout = WindowLayout.CompoundMax;
           break;
       }
     }
@@ -3815,7 +3815,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
       if (m_notMethodConfigFile)
       {
-        m_methodWindowLayout = WindowLayout.FlatBottom;
+        m_methodWindowLayout = WindowLayout.TableTop;
       }
       else
       {

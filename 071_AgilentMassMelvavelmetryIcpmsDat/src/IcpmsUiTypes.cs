@@ -25,11 +25,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		TableMax = 4,
         CompoundMax = 5, 
         CalibrationMax = 6, 
-        // The main window's names (018) for the same layouts.
-        FlatBottom = TableTop,
-        Worktable = TableMax,
-        ChromSpec = CompoundMax,
-        CalCurve = CalibrationMax,
 
     }
 
@@ -363,9 +358,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Target,
         [DisplayTextResource("WorktableTabKey_VoidTechnicalStandard")]
         VoidTechnicalStandard,
-        // The main window's name for the full-quant tab (018).
-        [DisplayTextResource("WorktableTabKey_Batch")]
-        Batch = FullQuant,
     }
     public enum ChromSpecDisplayedGraph
     {
