@@ -28,7 +28,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private ToolbarsManagerBase m_toolbarsMgr;
         private FQOutlierConfig m_config;
         private FQOutlierDataSet m_dataSet;
-        private bool m_suspendBindings;
         private bool m_cellEditError;
         private string m_selectedHeaderColumn;
 
@@ -140,11 +139,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_toolbarsMgr.ToolExecuting += new CancelEventHandler(OnToolExecuting);
                 }
             }
-        }
-
-        internal bool IsSuspendBindings
-        {
-            get { return m_suspendBindings; }
         }
 
         #endregion Properties
@@ -379,7 +373,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         private void OnCommandEnd(object sender, CommandEventArgs e)
         {
-            if (m_suspendBindings)
+            if (IsSuspendBindings)
             {
                 ResumeBindings();
             }
@@ -387,32 +381,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 Invalidate();
             }
-        }
-
-        private void SuspendBindings()
-        {
-            if (m_suspendBindings)
-                return;
-            m_suspendBindings = true;
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.SuspendBinding();
-            }
-        }
-
-        private void ResumeBindings()
-        {
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.ResumeBinding();
-            }
-            m_suspendBindings = false;
         }
 
         #endregion Commands and bindings

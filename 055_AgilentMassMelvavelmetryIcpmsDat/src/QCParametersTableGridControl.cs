@@ -31,7 +31,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private QCSampleKey m_qcSampleKey;
         private bool m_applyGlobalSamples;
         private bool m_lockSampleColumns;
-        private bool m_suspendBindings;
         private bool m_cellEditError;
         private string m_selectedHeaderColumn;
 
@@ -159,11 +158,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get { return m_lockSampleColumns; }
             set { m_lockSampleColumns = value; }
-        }
-
-        internal bool IsSuspendBindings
-        {
-            get { return m_suspendBindings; }
         }
 
         internal string SelectedHeaderColumn
@@ -694,7 +688,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         private void OnCommandEnd(object sender, CommandEventArgs e)
         {
-            if (m_suspendBindings)
+            if (IsSuspendBindings)
                 ResumeBindings();
             if (IsDisposed)
                 return;
@@ -725,32 +719,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return row;
             }
             return null;
-        }
-
-        private void SuspendBindings()
-        {
-            if (m_suspendBindings)
-                return;
-            m_suspendBindings = true;
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.SuspendBinding();
-            }
-        }
-
-        private void ResumeBindings()
-        {
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.ResumeBinding();
-            }
-            m_suspendBindings = false;
         }
 
         #endregion Commands and bindings

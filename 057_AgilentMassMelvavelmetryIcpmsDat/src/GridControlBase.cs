@@ -25,6 +25,48 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         #endregion Constants
 
+        #region Bindings
+
+        private bool m_suspendBindings;
+
+        /// <summary>The grid's bindings are held back (SuspendBindings) while a command changes its data.</summary>
+        public bool IsSuspendBindings
+        {
+            get { return m_suspendBindings; }
+        }
+
+        /// <summary>
+        /// Holds back every currency manager of the grid's binding context. The context holds its
+        /// managers behind weak references on .NET and directly under Mono.
+        /// </summary>
+        protected void SuspendBindings()
+        {
+            if (m_suspendBindings)
+                return;
+            m_suspendBindings = true;
+            foreach (System.Collections.DictionaryEntry entry in this.BindingContext)
+            {
+                WeakReference weakRef = entry.Value as WeakReference;
+                System.Windows.Forms.CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as System.Windows.Forms.CurrencyManager;
+                if (mgr != null)
+                    mgr.SuspendBinding();
+            }
+        }
+
+        protected void ResumeBindings()
+        {
+            foreach (System.Collections.DictionaryEntry entry in this.BindingContext)
+            {
+                WeakReference weakRef = entry.Value as WeakReference;
+                System.Windows.Forms.CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as System.Windows.Forms.CurrencyManager;
+                if (mgr != null)
+                    mgr.ResumeBinding();
+            }
+            m_suspendBindings = false;
+        }
+
+        #endregion Bindings
+
         #region Overrides
 
         /// <summary>

@@ -28,7 +28,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private SQMethodDataSet m_dataSet;
         private SQViewMode m_viewMode = SQViewMode.SQElement;
         private bool m_showAdvancedTask;
-        private bool m_suspendBindings;
         private string m_selectedHeaderColumn;
 
         public SemiQuantTableGridControl()
@@ -147,11 +146,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal string SelectedHeaderColumn
         {
             get { return m_selectedHeaderColumn; }
-        }
-
-        internal bool IsSuspendBindings
-        {
-            get { return m_suspendBindings; }
         }
 
         #endregion Properties
@@ -459,39 +453,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>The rows are read from the method setup session, so they are built again after each command.</summary>
         private void OnCommandEnd(object sender, CommandEventArgs e)
         {
-            if (m_suspendBindings)
+            if (IsSuspendBindings)
                 ResumeBindings();
             SQTableViewBase view = this.DataSource as SQTableViewBase;
             if (view != null && !IsDisposed && m_state != null && SemiQMethodSetupSession.IsActive(m_state.Context))
             {
                 view.OnCommandEnd();
             }
-        }
-
-        private void SuspendBindings()
-        {
-            if (m_suspendBindings)
-                return;
-            m_suspendBindings = true;
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.SuspendBinding();
-            }
-        }
-
-        private void ResumeBindings()
-        {
-            foreach (DictionaryEntry entry in this.BindingContext)
-            {
-                WeakReference weakRef = entry.Value as WeakReference;
-                CurrencyManager mgr = (weakRef == null ? entry.Value : (weakRef.IsAlive ? weakRef.Target : null)) as CurrencyManager;
-                if (mgr != null)
-                    mgr.ResumeBinding();
-            }
-            m_suspendBindings = false;
         }
 
         #endregion Commands and bindings
