@@ -1486,21 +1486,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // ratio, and chromatogram only when that option is on.
             if ( dataModeValue == DataModeOfSample.IntegratedData.ToString() )
             {
-                values.Add( new Value( AnalysisMode.TargetCompoundAnalysis ) );
+                values.Add( new Value( AnalysisMode.Spectrum ) );
             }
             else if ( dataModeValue== DataModeOfSample.PeakData.ToString() )
             {
-                values.Add( new Value( AnalysisMode.IsotopeRatioAnalysis ) );
+                values.Add( new Value( AnalysisMode.Timechart ) );
                 if ( m_state.ChromOptionOn )
                 {
-                    values.Add( new Value( AnalysisMode.ChromatogramAnalysis ) );
+                    values.Add( new Value( AnalysisMode.Chromatogram ) );
                 }
             }
             else if ( string.IsNullOrEmpty(dataModeValue) )
             {
                 foreach ( AnalysisMode mode in Enum.GetValues( typeof( AnalysisMode ) ) )
                 {
-                    if ( ( mode != AnalysisMode.ChromatogramAnalysis ) ||
+                    if ( ( mode != AnalysisMode.Chromatogram ) ||
                         m_state.ChromOptionOn )
                     {
                         values.Add( new Value( mode ) );
@@ -1511,7 +1511,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 foreach ( AnalysisMode mode in Enum.GetValues( typeof( AnalysisMode ) ) )
                 {
-                    if ( ( mode != AnalysisMode.ChromatogramAnalysis ) ||
+                    if ( ( mode != AnalysisMode.Chromatogram ) ||
                         m_state.ChromOptionOn )
                     {
                         values.Add( new Value( mode ) );

@@ -155,14 +155,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 band = BandConfigs[SchemaConsts.TargetCompoundTableName];
                 if (m_grid.GetTableViewMode == AnalyteTableViewMode.AnalyteTargetCompound)
 				{
-					if (analysisMode == AnalysisMode.Quantitation.ToString())
+					if (analysisMode == AnalysisMode.Chromatogram.ToString())
 						columnNames = new string[] { TargetCompound.MethodRetentionTime, TargetCompound.MZ, TargetCompound.CompoundName, 
 							TargetCompound.CompoundType, "TargetQualifier", TargetCompound.LeftRetentionTimeDelta, TargetCompound.RightRetentionTimeDelta,
 							TargetCompound.RetentionTimeDeltaUnits, "QualifierMZ", "ChildRelativeResponse", TargetCompound.IntegrationParameters,
                             TargetCompound.SumPeaksIntegWindow };
-					else if (analysisMode == AnalysisMode.QualitativeScreening.ToString())
+					else if (analysisMode == AnalysisMode.Spectrum.ToString())
 						columnNames = new string[] { TargetCompound.TuneStep, TargetCompound.MZ, TargetCompound.CompoundName, TargetCompound.CompoundType };
-					else if (analysisMode == AnalysisMode.TimechartIntegrator.ToString())
+					else if (analysisMode == AnalysisMode.Timechart.ToString())
 						columnNames = new string[] { TargetCompound.MZ, TargetCompound.CompoundName, TargetCompound.CompoundType, TimechartIntegParamXmlItems.Baseline.ToString(),
                             TimechartIntegParamXmlItems.Threshold.ToString(), TimechartIntegParamXmlItems.AreaThreshold.ToString(), VirtualPeakColumn.VTargetResponse.ToString() };
 					else
@@ -225,7 +225,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					UpdateGlobalOrAnalyteTableColumns(band);
                     // Only Quantitation uses two header lines for the compound band; every other
                     // mode uses one.
-                    if (m_grid.GetCurrentAnalysisMode == AnalysisMode.Quantitation.ToString())
+                    if (m_grid.GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                         band.ColHeaderLines = 2;
                     else
                         band.ColHeaderLines = 1;
@@ -281,7 +281,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					// The captions must be rewritten before the column caption is read from the
 					// band config below. If that order is reversed, Quantitation mode would show
 					// the previous captions until the next update.
-					if (m_grid.GetCurrentAnalysisMode == AnalysisMode.Quantitation.ToString())
+					if (m_grid.GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                     {
                         _SetChromCompoundTypeCaption();
                         _SetChromIntParamsCaption();
@@ -355,7 +355,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				// Only the TimechartIntegrator layout of the target compound view fixes the group
 				// order: compound columns first, then integration, then peak columns. Groups with
 				// other keys keep their positions.
-				if (m_grid.GetTableViewMode == AnalyteTableViewMode.AnalyteTargetCompound &&  m_grid.GetCurrentAnalysisMode == AnalysisMode.TimechartIntegrator.ToString())
+				if (m_grid.GetTableViewMode == AnalyteTableViewMode.AnalyteTargetCompound &&  m_grid.GetCurrentAnalysisMode == AnalysisMode.Timechart.ToString())
 				{
 					foreach (UltraGridGroup tempug in band.Groups)
 					{
@@ -600,7 +600,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					return;
                 // The caption is looked up under the Quantitation mode name, not a table name,
                 // which gives the mode-specific text.
-                targetBandConfig[TargetCompound.CompoundType].Caption = MethodTableConfiguration.GetColumnCaption(AnalysisMode.Quantitation.ToString(), TargetCompound.CompoundType);
+                targetBandConfig[TargetCompound.CompoundType].Caption = MethodTableConfiguration.GetColumnCaption(AnalysisMode.Chromatogram.ToString(), TargetCompound.CompoundType);
 			}
 
 			///<summary>
@@ -615,7 +615,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					return;
                 // The integration parameters caption is looked up under the Quantitation mode
                 // name, like the compound type caption.
-                targetBandConfig[TargetCompound.IntegrationParameters].Caption = MethodTableConfiguration.GetColumnCaption(AnalysisMode.Quantitation.ToString(), TargetCompound.IntegrationParameters);
+                targetBandConfig[TargetCompound.IntegrationParameters].Caption = MethodTableConfiguration.GetColumnCaption(AnalysisMode.Chromatogram.ToString(), TargetCompound.IntegrationParameters);
 			}
 		}
 }

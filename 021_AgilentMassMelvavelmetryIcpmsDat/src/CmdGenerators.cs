@@ -607,7 +607,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     outputMsg = Resources.Msg_TempFailFail;
                 }
                 else if (( !OptionUtils.IsChromatoInstalled() ) &&
-                            (AnalysisMode.Chromato.ToString()==MethodSetupSession.GetAnalysisModeofBatch(tmpBatchXmlFullPath)))
+                            (AnalysisMode.Chromatogram.ToString()==MethodSetupSession.GetAnalysisModeofBatch(tmpBatchXmlFullPath)))
                 {
                     outputMsg = string.Format(Resources.Msg_CannotImportBatchChrom, m_batchFileFullPath);
                 }

@@ -84,7 +84,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             try
             {
-                bool isChromato = activeBatch.GetAnalysisMode() == Icpms.DataAnalysis.AnalysisMode.Chrom.ToString();
+                bool isChromato = activeBatch.GetAnalysisMode() == Icpms.DataAnalysis.AnalysisMode.Chromatogram.ToString();
                 if (activeBatch.DoFQ)
                 {
                     // Chromatography batches take the shared Analyze path and every other mode

@@ -98,7 +98,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 batch_path = Path.Combine(batch_path, fileName);
                 // in case of chromato but current is elementsd
 
-                if (Icpms.DataAnalysis.MethodSetupSession.GetAnalysisModeofBatch(batch_path) == AnalysisMode.Chrom.ToString())
+                if (Icpms.DataAnalysis.MethodSetupSession.GetAnalysisModeofBatch(batch_path) == AnalysisMode.Chromatogram.ToString())
                 {
                     // Throwing before OpenBatchTable means a chromatography batch is never loaded
                     // into the batch data set on an install that lacks the option.

@@ -74,7 +74,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Batch activeBatch = BatchAnalysisContext.GetActiveBatch();
             // The batch's analysis mode chooses between the shared and the ICP-specific
             // quantitation, as it does for a full analyze.
-            if (activeBatch.GetAnalysisMode() == Icpms.DataAnalysis.AnalysisMode.Chrom.ToString())
+            if (activeBatch.GetAnalysisMode() == Icpms.DataAnalysis.AnalysisMode.Chromatogram.ToString())
             {
                 activeBatch.Quantitate(compoundRowId.SampleId, compoundRowId.CompoundId);
             }

@@ -99,13 +99,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             batchId = tmpcontext.BatchDataSet.NewBatchTable(dataPath, fileName, false);
             var batch = tmpcontext.BatchDataSet.Batch.NewBatchRow();
             batch.BatchID = batchId;	
-            // SampleID 0 holds the batch-level row, typed as calibration and quantitative
-            // analysis.
+            // SampleID 0 holds the batch-level row, typed as calibration, in the spectrum
+            // analysis mode that the spectrum and calibration panes read.
             batch.SampleID = 0;
             MethodSetupSession.IcpInitBatchRow(batch);
             batch.SampleType = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.SampleType.Calibration.ToString();
             batch.SetDataModeOfSampleNull();
-            batch.AnalysisMode = AnalysisMode.Quant.ToString();
+            batch.AnalysisMode = AnalysisMode.Spectrum.ToString();
             batch.AcqDateTime = DateTime.Now;
             // These paths are relative to the batch folder, so the folder can be moved without
             // breaking them.

@@ -225,7 +225,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                                 _SetSampleTypeInfluencedCange(batchRow, newSampleType, oldSampleType);
 
                                 // Blank sample type will influence target compound response.
-                                if (batchRow.AnalysisMode == AnalysisMode.Spectra.ToString() &&
+                                if (batchRow.AnalysisMode == AnalysisMode.Spectrum.ToString() &&
                                     (newSampleType == SampleType.Blank.ToString() || oldSampleType == SampleType.Blank.ToString())
                                     )
                                 {

@@ -2469,7 +2469,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                             m_procRangeInfo.RequestIntegrate = true;
                         }
                     }
-                    else if (!validProposedValue && !batchRow.IsAnalysisModeNull() && batchRow.AnalysisMode == AnalysisMode.Time.ToString())
+                    else if (!validProposedValue && !batchRow.IsAnalysisModeNull() && batchRow.AnalysisMode == AnalysisMode.Timechart.ToString())
                     {
                         m_procRangeInfo.RequestIntegrate = true;
                     }

@@ -40,7 +40,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             pane.AxisY.Extent = pane.AxisY.Title.Font.Height * 5 + 8;
             pane.AxisY.Title.Text = ResICPChromSpec.Count;
 			DataUnit chromXValueUnit;
-            if (m_chromSpec.m_analysisMode == AnalysisMode.Time)
+            if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
 			{
 				chromXValueUnit = DataUnit.Second;
 				pane.AxisX.Title.Text = ResICPChromSpec.TimeChartAxisXTitle;
@@ -62,7 +62,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             double axisX_maxValue = 0;
             bool flag = true;
 
-            if (m_chromSpec.m_analysisMode == AnalysisMode.Time)
+            if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
                 plotData.KindOfXData = KindOfXData.Seconds;
             else
                 plotData.KindOfXData = KindOfXData.Minutes;

@@ -442,7 +442,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Only Lcms shows target compound columns by default. Every other mode starts with
             // none visible.
-            string[] defaultColumns = (currentAnalysisMode == AnalysisMode.Lcms.ToString())
+            string[] defaultColumns = (currentAnalysisMode == AnalysisMode.LCMS.ToString())
                 ? new string[] { TargetCompound.MZ, TargetCompound.IntegrationParameters }
                 : new string[] {};
 
@@ -608,7 +608,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         captionBuilder.Replace("$(MZ)", mzText);
                         groupCaption = captionBuilder.ToString();
                     }
-                    else if (analysisMode == AnalysisMode.Lcms.ToString()
+                    else if (analysisMode == AnalysisMode.LCMS.ToString()
                         || colDescr.GroupName == "IntegrationGroup"
                         || colDescr.GroupName == PeakCountPropertyDescriptor.GroupKey)
                     {

@@ -418,7 +418,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet)batchDataset).Batch.Select();
             // Flags are saved only for ion-chromatogram batches. For any other mode, the method
             // returns without saving.
-            if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.IonChromatogram.ToString())
+            if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.Chromatogram.ToString())
             {
                 return;
             }
@@ -475,7 +475,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.CalibrationRow[] calibRows;
 
             QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet)batchDataset).Batch.Select();
-            if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.IonChromatogram.ToString())
+            if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.Chromatogram.ToString())
             {
                 return;
             }

@@ -92,15 +92,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // DataModeOfSample is supplied only when the row has none, so an existing mode is
                 // never overwritten.
                 batchRowDefaultlist.Add(new NameValue("DataModeOfSample", DataModeOfSample.MassSpectrum.ToString()));
-                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.EltSpectrum.ToString()));
+                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.Spectrum.ToString()));
             }
             else if (row.DataModeOfSample == DataModeOfSample.MassSpectrum.ToString())
             {
-                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.EltSpectrum.ToString()));
+                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.Spectrum.ToString()));
             }
             else
             {
-                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.TimeResolved.ToString()));
+                batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.Timechart.ToString()));
             }
 
             batchRowDefaultlist.Add(new NameValue("SampleName", ""));
@@ -167,7 +167,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private string GetDefaultIntegParameters(string anMode)
         {
             string intParams = null;
-            if (anMode == AnalysisMode.TimeResolved.ToString())
+            if (anMode == AnalysisMode.Timechart.ToString())
             {
                 Dictionary<string, string> itemDictionary = new Dictionary<string, string>();
                 // Time-resolved parameters are three flags, each stored as "0".

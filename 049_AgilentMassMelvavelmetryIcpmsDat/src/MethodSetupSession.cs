@@ -491,8 +491,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else if (isSpectrum)
                         {
-                            if (batchWideMethodRow.AnalysisMode == AnalysisMode.TimeResolved.ToString() ||
-                                batchWideMethodRow.AnalysisMode == AnalysisMode.Chromatography.ToString())
+                            if (batchWideMethodRow.AnalysisMode == AnalysisMode.Timechart.ToString() ||
+                                batchWideMethodRow.AnalysisMode == AnalysisMode.Chromatogram.ToString())
                             {
                                 batchWideMethodRow.AnalysisMode = AnalysisMode.Spectrum.ToString();
                             }

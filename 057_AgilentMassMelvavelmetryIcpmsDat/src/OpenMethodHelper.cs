@@ -347,14 +347,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     return (selectedMethodAnalysisMode == AnalysisMode.IcpOnly.ToString());
                 }
-                else if (currentAnalysisMode == AnalysisMode.IcpChrom.ToString() 
-                    ||   currentAnalysisMode == AnalysisMode.Chrom.ToString())
+                else if (currentAnalysisMode == AnalysisMode.Chromatogram.ToString() 
+                    ||   currentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                 {                    
                     // An IcpChrom method without the chromatography option installed throws rather
                     // than returning false, so the caller gets a specific message instead of the
                     // general mismatch warning.
                     if ((OptionUtils.IsChromatoInstalled() == false)
-                        && (selectedMethodAnalysisMode == AnalysisMode.IcpChrom.ToString()))
+                        && (selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString()))
                     {                        
                         throw new UIException(
                                 String.Format(
@@ -365,8 +365,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     );
                     }
                     
-                    return (selectedMethodAnalysisMode == AnalysisMode.IcpChrom.ToString() 
-                            ||selectedMethodAnalysisMode == AnalysisMode.Chrom.ToString());                
+                    return (selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString() 
+                            ||selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString());                
                 }
                 else
                 {

@@ -127,7 +127,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 QuantitationDataSet.BatchRow[] sqRow = m_sqStdList.StdRowArray;
                 sampRow.SQStdRefDataFileName = GetStdFilesStr(sqRow);
-                m_sqCorFactor = sqfCorrector.ComputeCoefficient(sqRow, m_analysisMode == AnalysisMode.TimeResolved.ToString(), m_sqCorElements, sqTuneStep);
+                m_sqCorFactor = sqfCorrector.ComputeCoefficient(sqRow, m_analysisMode == AnalysisMode.Timechart.ToString(), m_sqCorElements, sqTuneStep);
                 // for display, only the first std sample is highlighted
                 if (sqRow != null && sqRow.Length > 0)
                 {
@@ -140,7 +140,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // newest standard based on the time chronograph
                 QuantitationDataSet.BatchRow sqRow = m_sqStdList.GetLatestStdBatchRow(sampleID);
                 sampRow.SQStdRefDataFileName = GetStdFilesStr(sqRow);
-                m_sqCorFactor = sqfCorrector.ComputeCoefficient(sqRow, m_analysisMode == AnalysisMode.TimeResolved.ToString(), m_sqCorElements, sqTuneStep);
+                m_sqCorFactor = sqfCorrector.ComputeCoefficient(sqRow, m_analysisMode == AnalysisMode.Timechart.ToString(), m_sqCorElements, sqTuneStep);
                 // for display, only the first std sample is highlighted
                 if (sqRow != null)
                 {
@@ -168,14 +168,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     QuantitationDataSet.BatchRow[] istdRow = m_istdList.StdRowArray;
                     sampRow.SQISTDRefDataFileName = GetStdFilesStr(istdRow);
-                    m_istdCorFactor = sqiCorrector.ComputeCoefficient(istdRow, currSampRow, m_analysisMode == AnalysisMode.TimeResolved.ToString(), m_sqISTDElements, sqTuneStep);
+                    m_istdCorFactor = sqiCorrector.ComputeCoefficient(istdRow, currSampRow, m_analysisMode == AnalysisMode.Timechart.ToString(), m_sqISTDElements, sqTuneStep);
                 }
                 else
                 {
                     // newest standard based on the time chronograph
                     QuantitationDataSet.BatchRow istdRow = m_istdList.GetLatestStdBatchRow(sampleID);
                     sampRow.SQISTDRefDataFileName = GetStdFilesStr(istdRow);
-                    m_istdCorFactor = sqiCorrector.ComputeCoefficient(istdRow, currSampRow, m_analysisMode == AnalysisMode.TimeResolved.ToString(), m_sqISTDElements, sqTuneStep);
+                    m_istdCorFactor = sqiCorrector.ComputeCoefficient(istdRow, currSampRow, m_analysisMode == AnalysisMode.Timechart.ToString(), m_sqISTDElements, sqTuneStep);
                 }
             }
             else // singleElement
@@ -186,7 +186,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 SqIstdCorrector sqiCorrector = new SqIstdCorrector(m_glbParams.SqInfoObj, m_elemDatabase);
                 // In single-element mode the ISTD factor comes from the current sample and this
                 // sample's SQ correction factor, so the SQ factor must be computed first.
-                m_istdCorFactor = sqiCorrector.ComputeCoefficient(currSampRow, m_sqCorFactor, m_analysisMode == AnalysisMode.TimeResolved.ToString(), m_sqISTDElements, sqTuneStep);
+                m_istdCorFactor = sqiCorrector.ComputeCoefficient(currSampRow, m_sqCorFactor, m_analysisMode == AnalysisMode.Timechart.ToString(), m_sqISTDElements, sqTuneStep);
             }
 
             // prepare batch CPS

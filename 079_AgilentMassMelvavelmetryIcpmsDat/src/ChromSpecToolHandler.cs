@@ -521,7 +521,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// </summary>
     private static bool IsTRAValidMenu(IUiState uiState)
     {
-      return (ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling) || ToolUtils.IsValidMenu(uiState, AnalysisMode.TimeResolved));
+      return (ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling) || ToolUtils.IsValidMenu(uiState, AnalysisMode.Timechart));
     }
     /// <summary>
     /// False only while a method is being edited with several charts shown.

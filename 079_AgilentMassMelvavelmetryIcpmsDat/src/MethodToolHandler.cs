@@ -147,7 +147,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                // In time-resolved mode the analyte list task defers to the pane's
                // CanTimechartApply. Every other task only requires standard data to be open.
                // Outside time-resolved editing the tool is disabled.
-               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.TimeResolvedAnalysis.ToString() ?
+               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Timechart.ToString() ?
                   uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList ?
                      uiState.MethodTablePane.CanTimechartApply :
                      uiState.EditMethodState.IsOpenStandardData :
@@ -520,7 +520,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   {
                      if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString())
                         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.IntegrationParameters;
-                     else if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.TimeResolvedAnalysis.ToString())
+                     else if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Timechart.ToString())
                         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalyteList;
                   }
                }

@@ -231,7 +231,7 @@ namespace IcpCommands.Tests
             using (AppCommandContext context = new AppCommandContext())
             {
                 short batchId = NewBatch(context, batchFolder);
-                context.BatchDataSet.Batch.FindByBatchIDSampleID(batchId, 0).AnalysisMode = AnalysisMode.Chrom.ToString();
+                context.BatchDataSet.Batch.FindByBatchIDSampleID(batchId, 0).AnalysisMode = AnalysisMode.Chromatogram.ToString();
                 new CmdIcpSaveBatchTable(context, batchId).Execute();
                 new CmdIcpCloseBatchTable(context, batchId).Execute();
 

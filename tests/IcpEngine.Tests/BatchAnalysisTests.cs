@@ -33,7 +33,7 @@ namespace IcpEngine.Tests
             sample.SampleName = "S" + sampleId;
             sample.SampleType = type;
             sample.DataModeOfSample = "MassSpectrum";
-            sample.AnalysisMode = "EltSpectrum";
+            sample.AnalysisMode = "Spectrum";
             sample.CalibrationExecutionOrder = "ByLevel";
             sample.CalibrationMethod = "External";
             sample.BkgndSubtractionMode = "Point";

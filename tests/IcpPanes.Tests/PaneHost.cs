@@ -85,7 +85,7 @@ namespace IcpPanes.Tests
                 foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch)
                 {
                     row.DataModeOfSample = "Chrom";
-                    row.AnalysisMode = "TimeResolved";
+                    row.AnalysisMode = "Timechart";
                 }
                 foreach (QuantitationDataSet.PeakRow row in Context.BatchDataSet.Peak)
                 {

@@ -36,8 +36,7 @@ namespace IcpmsDefinitions.Tests
 
         /// <summary>
         /// A mode written under one spelling is read under another: the sample builder writes Tdc,
-        /// the merges compare PULSE and Pulse; the batch default writes TimeResolved, the grids
-        /// compare Timechart.
+        /// the merges compare PULSE and Pulse.
         /// </summary>
         [Fact]
         public void SpellingsOfOneModeMatch()
@@ -45,14 +44,13 @@ namespace IcpmsDefinitions.Tests
             string stored = DetectorMode.Tdc.ToString();
             Assert.Equal(DetectorMode.PULSE.ToString(), stored);
             Assert.Equal(DetectorMode.Pulse, (DetectorMode)Enum.Parse(typeof(DetectorMode), stored, true));
-            Assert.Equal(AnalysisMode.Timechart.ToString(), AnalysisMode.TimeResolved.ToString());
-            Assert.NotEqual(AnalysisMode.Timechart, AnalysisMode.Chromatogram);
         }
 
         /// <summary>
         /// These enums are iterated with Enum.GetValues into dictionaries keyed by name, drop-down
         /// lists and XML elements (EditMethodState, the method tools, the worklist and full quant
-        /// grids, restoring the master method), so each value has exactly one name.
+        /// grids, restoring the master method), so each value has exactly one name. The analysis
+        /// mode is stored by name and compared with the names the configuration writes.
         /// </summary>
         [Fact]
         public void IteratedEnumsHaveOneNamePerValue()
@@ -64,7 +62,7 @@ namespace IcpmsDefinitions.Tests
                 typeof(CustomActionXmlItems), typeof(MasterCalParam), typeof(MasterCurveFitFactor),
                 typeof(MasterISTD), typeof(MinConc), typeof(CalibrationMethod),
                 typeof(ConcentrationUnits), typeof(InterferenceCorrection), typeof(QCAction),
-                typeof(ChromRetentionTimeUpdate), typeof(ChromQualifierRatioUpdate)
+                typeof(ChromRetentionTimeUpdate), typeof(ChromQualifierRatioUpdate), typeof(AnalysisMode)
             };
             foreach (Type type in iterated)
             {

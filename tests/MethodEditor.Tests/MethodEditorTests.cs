@@ -131,7 +131,7 @@ namespace MethodEditor.Tests
         {
             AnalysisMethodTable table = EditMethodIn(new AnalysisMethodTable(), (t, s) => t.SetPresentationState(s));
             UltraGridRow method = (UltraGridRow)Assert.Single(Grid(table, "m_analysisMethodGrid").Rows);
-            Assert.Equal("Quant", method.Cells["AnalysisMode"].Text);
+            Assert.Equal("Spectrum", method.Cells["AnalysisMode"].Text);
             Assert.Equal(true, method.Cells["FullQuantAnalysis"].Value);
             Assert.Equal(false, method.Cells["SemiQuantAnalysis"].Value);
             Assert.Equal("<No file>", ((UltraGridRow)Assert.Single(Grid(table, "m_reportTemplateGrid").Rows)).Cells["FQReportTemplate"].Text);

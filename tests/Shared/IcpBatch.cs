@@ -47,7 +47,7 @@ namespace IcpEngine.Tests
             sample.SampleName = "S" + sampleId;
             sample.SampleType = sampleType;
             sample.DataModeOfSample = "MassSpectrum";
-            sample.AnalysisMode = "EltSpectrum";
+            sample.AnalysisMode = "Spectrum";
             sample.CalibrationExecutionOrder = "ByLevel";
             sample.CalibrationMethod = "External";
             sample.BkgndSubtractionMode = "Point";

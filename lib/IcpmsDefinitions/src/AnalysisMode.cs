@@ -4,33 +4,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// Analysis mode of a batch, a method or a displayed plot. The batch and method tables store
-    /// the member name (ToString) in their AnalysisMode column and read it back with Enum.Parse.
-    /// Spellings that callers use for one mode are aliases of one value (the batch writes
-    /// EltSpectrum or TimeResolved, the grids and validators read Spectrum or Timechart), so a
-    /// mode stored under one spelling matches every other spelling of it.
+    /// the member name (ToString) in their AnalysisMode column and read it back with Enum.Parse,
+    /// so each mode has one name: the spectrum pane and the configuration read Spectrum,
+    /// Chromatogram and Timechart.
     /// </summary>
     [DisplayTextResourceAssembly(DefinitionsResources.BaseName)]
     public enum AnalysisMode
     {
         [DisplayTextResource("AnalysisMode_Spectrum")] Spectrum,
-        [DisplayTextResource("AnalysisMode_Spectrum")] EltSpectrum = Spectrum,
-        [DisplayTextResource("AnalysisMode_Spectrum")] Spectra = Spectrum,
-        [DisplayTextResource("AnalysisMode_Spectrum")] QualitativeScreening = Spectrum,
-        [DisplayTextResource("AnalysisMode_Spectrum")] TargetCompoundAnalysis = Spectrum,
         [DisplayTextResource("AnalysisMode_Chromatogram")] Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] Chrom = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] Chromato = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] Chromatography = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] ChromatogramAnalysis = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] IcpChrom = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] IonChromatogram = Chromatogram,
-        [DisplayTextResource("AnalysisMode_Chromatogram")] Quantitation = Chromatogram,
         [DisplayTextResource("AnalysisMode_Timechart")] Timechart,
-        [DisplayTextResource("AnalysisMode_Timechart")] TimeResolved = Timechart,
-        [DisplayTextResource("AnalysisMode_Timechart")] Time = Timechart,
-        [DisplayTextResource("AnalysisMode_Timechart")] TimeResolvedAnalysis = Timechart,
-        [DisplayTextResource("AnalysisMode_Timechart")] TimechartIntegrator = Timechart,
-        [DisplayTextResource("AnalysisMode_Timechart")] IsotopeRatioAnalysis = Timechart,
         [DisplayTextResource("AnalysisMode_Quant")] Quant,
         [DisplayTextResource("AnalysisMode_Quantitative")] Quantitative,
         [DisplayTextResource("AnalysisMode_Concentration")] Concentration,
@@ -70,7 +53,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_Isotope")] Isotope,
         [DisplayTextResource("AnalysisMode_Isotopic")] Isotopic,
         [DisplayTextResource("AnalysisMode_LCMS")] LCMS,
-        [DisplayTextResource("AnalysisMode_LCMS")] Lcms = LCMS,
         [DisplayTextResource("AnalysisMode_Low")] Low,
         [DisplayTextResource("AnalysisMode_MS")] MS,
         [DisplayTextResource("AnalysisMode_MSMS")] MSMS,
