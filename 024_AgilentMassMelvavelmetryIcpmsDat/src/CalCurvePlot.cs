@@ -1079,11 +1079,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     IcpCurveFit icpCurveFit = new IcpCurveFit();
 
-                    if (analysisMode == AnalysisMode.ICPMS)
+                    if (analysisMode == AnalysisMode.Chromatogram)
                     {
                         yAxisUnitString = LocalizableResIcpCalCurve.AxisYTitleCount;
                     }
-                    else if (analysisMode == AnalysisMode.CPS)
+                    else if (analysisMode == AnalysisMode.Timechart)
                     {
                         yAxisUnitString = LocalizableResIcpCalCurve.AxisYTitleCPS;
                     }
@@ -1093,8 +1093,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                     {
-                        // Only ICPMS, CPS and Spectrum have a Y axis title. Any other mode aborts
-                        // the whole redraw with an exception.
+                        // Only the batch modes Chromatogram, Timechart and Spectrum have a Y axis
+                        // title. Any other mode aborts the whole redraw with an exception.
                         throw new UIException("Unknown analysis mode was detected in CalCurePlot.");
                     }
 

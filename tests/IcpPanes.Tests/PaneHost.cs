@@ -61,10 +61,7 @@ namespace IcpPanes.Tests
             ChromSpec.Dock = DockStyle.Fill;
             Form.Controls.Add(ChromSpec);
             Form.Controls.Add(CalCurve);
-            // On a time-resolved batch the curve pane stays unjoined: it knows no time-resolved
-            // analysis mode and throws on each navigation, before the chromatogram pane hears it.
-            if (!timeResolved)
-                CalCurve.SetDataNavigator(Navigator);
+            CalCurve.SetDataNavigator(Navigator);
             ChromSpec.SetDataNavigator(Navigator);
             Form.Show();
             Application.DoEvents();

@@ -7,7 +7,8 @@ namespace IcpPanes.Tests
 {
     /// <summary>
     /// Job: integrate the peak of a time-resolved sample by hand on the chromatogram pane (027), in
-    /// its peak-detect pane (the second row; its x axis in seconds).
+    /// its peak-detect pane (the second row; its x axis in seconds), beside the curve pane (024)
+    /// that follows the same time-resolved batch.
     /// </summary>
     [Collection("IcpHost")]
     public sealed class TimeChartPaneTests : IDisposable
