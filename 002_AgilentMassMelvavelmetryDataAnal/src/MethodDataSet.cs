@@ -255,7 +255,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 						// Turn off expensive column constraint checking in the appCommand schema.
 						// We will re-enable constraint checking after data load is complete.
 						this.EnforceConstraints = false;
-						// The file holds the method sample row: it takes the place of the one InitNew made.
+						// The file holds the method sample row: it takes the place of the one InitNew
+						// made. A file written by SaveAs holds none: the row is made again.
 						Batch.RemoveBatchRow(sampleRow);
 
 						using (FileStream s = new FileStream(fileName, FileMode.Open, FileAccess.Read))
@@ -266,6 +267,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 							}
 						}
 						sampleRow = Batch.FindByBatchIDSampleID(BatchID, SampleID);
+						if (sampleRow == null)
+						{
+							sampleRow = Batch.NewBatchRow();
+							sampleRow[SchemaConsts.BatchBatchID] = BatchID;
+							sampleRow[SchemaConsts.BatchSampleID] = SampleID;
+							Batch.AddBatchRow(sampleRow);
+						}
 
 						methodFilePath = fileName;
 						dirty = false;

@@ -39,10 +39,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             SuspendLayout();
             m_batchGrid.Name = "m_batchGrid";
             m_batchGrid.Dock = DockStyle.Top;
-            m_batchGrid.Height = 80;
+            m_batchGrid.Height = 60;
             m_istdGrid.Name = "m_istdGrid";
             m_istdGrid.Dock = DockStyle.Bottom;
-            m_istdGrid.Height = 160;
+            m_istdGrid.Height = 80;
             m_targetCompoundGrid.Name = "m_targetCompoundGrid";
             m_targetCompoundGrid.Dock = DockStyle.Fill;
             m_targetCompoundGrid.BeforeSelectChange += new BeforeSelectChangeEventHandler(m_targetCompoundGrid.OnInformMethodNavigateChange);

@@ -264,7 +264,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // On the first call the item's unhighlighted back colour is captured so it can be
                 // restored later.
-                m_defaultBackColor = state.BackColor;
+                // A task without an item in the list (InternalStdSetup, which OpenMethodHelper
+                // sets) highlights none.
+                if (item != null)
+                    m_defaultBackColor = state.BackColor;
                 ExplorerBarItemState exitState = new ExplorerBarItemState();
                 // The Exit item, when present, is made bold once at startup.
                 UltraExplorerBarItem exitItem = this.GetItemByKey("Method.Exit");
@@ -274,14 +277,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     exitState.TextBold = true;
                 }
             }
-            state.BackColor = this.TaskHightLightColor;
-            state.TextBold = true;
+            if (item != null)
+            {
+                state.BackColor = this.TaskHightLightColor;
+                state.TextBold = true;
+            }
             // After the first call the same state object is moved to the old item, so the new item
             // is set first and the old one reset next; changing this order would reset the wrong
             // item.
-            if (!m_initialize)
+            item = m_initialize ? null : this.GetItemByKey(ExpItemKeyFactoryFrom(m_mode));
+            if (item != null)
             {
-                item = this.GetItemByKey(ExpItemKeyFactoryFrom(m_mode));
                 state.Item = item;
                 state.BackColor = m_defaultBackColor;
                 state.TextBold = false;

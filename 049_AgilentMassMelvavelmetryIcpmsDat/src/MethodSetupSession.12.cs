@@ -22,20 +22,33 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// The method of a batch file: its method sample (or its first sample) is loaded as it is
-        /// from a sample. A batch not open in the context is opened read-only and closed again.
+        /// from a sample. A batch not open in the context is read in a context of its own, as the
+        /// semi-quant session reads it, and its method is handed to the batch open here as
+        /// IcpLoadMethod hands a method file: opened beside that batch, it would be taken for it.
         /// </summary>
         public void ImportMethodFromBatchFile(string dataPath, string batchFileName)
         {
-            BatchDataSet batchDataSet = context.BatchDataSet;
             short batchId = -1;
+            short openBatchId = -1;
             foreach (BatchFile batchFile in context.BatchFiles)
             {
                 if (batchFile.DataPath == dataPath && batchFile.FileName == batchFileName)
                 {
                     batchId = batchFile.ID;
                 }
+                else if (openBatchId < 0)
+                {
+                    openBatchId = batchFile.ID;
+                }
             }
             bool opened = batchId < 0;
+            AppCommandContext sourceContext = context;
+            if (opened && openBatchId >= 0)
+            {
+                sourceContext = new AppCommandContext();
+                sourceContext.NumberFormat = context.NumberFormat;
+            }
+            BatchDataSet batchDataSet = sourceContext.BatchDataSet;
             if (opened)
             {
                 batchId = batchDataSet.OpenBatchTable(dataPath, batchFileName, true);
@@ -55,7 +68,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 short sampleId = methodRow.SampleID;
                 List<QuantitationDataSet.CalibrationRow> calibRows = new List<QuantitationDataSet.CalibrationRow>();
                 CopyCalibRows(batchDataSet, batchId, sampleId, ref calibRows);
-                context.MethodDataSet.ImportFromSample(batchId, sampleId);
+                if (sourceContext == context)
+                {
+                    context.MethodDataSet.ImportFromSample(batchId, sampleId);
+                }
+                else
+                {
+                    QuantitationDataSet.BatchRow openRow = ((QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(string.Format("BatchID={0}", openBatchId)))[0];
+                    CreateTemporaryRows(openRow);
+                    m_calibCache = null;
+                    m_elemCache = null;
+                    m_qualCache = null;
+                    m_irdenomCache = null;
+                    CopyChildRows(batchDataSet, context.BatchDataSet, methodRow,
+                        context.BatchDataSet.Batch.FindByBatchIDSampleID(openBatchId, SampleID), true, false, MethodQCDataSetWrapper);
+                    context.MethodDataSet.ImportFromSample(openBatchId, SampleID);
+                    RemoveTemporaryRows(openRow);
+                }
                 ImportMethodFromBatchSample(batchDataSet, batchId, sampleId);
                 AddDummyQualifier();
                 foreach (QuantitationDataSet.CalibrationRow calibrationRow in calibRows)
@@ -68,6 +97,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (opened)
                 {
                     batchDataSet.CloseBatchTable(batchId);
+                }
+                if (sourceContext != context)
+                {
+                    sourceContext.Dispose();
                 }
             }
         }

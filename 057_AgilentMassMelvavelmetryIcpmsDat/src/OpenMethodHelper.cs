@@ -341,11 +341,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     currentAnalysisMode = m_uiState.GetAnalysisMode;
                 }                
 
-                // IcpOnly matches only IcpOnly. IcpChrom and Chrom accept each other's methods, so
-                // a Chrom method opens under IcpChrom.
-                if (currentAnalysisMode == AnalysisMode.IcpOnly.ToString())
+                // A spectrum batch takes only spectrum methods, a chromatography batch only
+                // chromatography methods.
+                if (currentAnalysisMode == AnalysisMode.Spectrum.ToString())
                 {
-                    return (selectedMethodAnalysisMode == AnalysisMode.IcpOnly.ToString());
+                    return (selectedMethodAnalysisMode == AnalysisMode.Spectrum.ToString());
                 }
                 else if (currentAnalysisMode == AnalysisMode.Chromatogram.ToString() 
                     ||   currentAnalysisMode == AnalysisMode.Chromatogram.ToString())

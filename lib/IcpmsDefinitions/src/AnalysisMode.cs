@@ -46,7 +46,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_IRM")] IRM,
         [DisplayTextResource("AnalysisMode_ISIS")] ISIS,
         [DisplayTextResource("AnalysisMode_ISTD")] ISTD,
-        [DisplayTextResource("AnalysisMode_IcpOnly")] IcpOnly,
         [DisplayTextResource("AnalysisMode_IntensityRatio")] IntensityRatio,
         [DisplayTextResource("AnalysisMode_Internal")] Internal,
         [DisplayTextResource("AnalysisMode_InternalStandardAnalysisMode")] InternalStandardAnalysisMode,
