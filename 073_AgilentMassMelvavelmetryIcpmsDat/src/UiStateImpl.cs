@@ -563,9 +563,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         void IUiState.Undo()
         {
+            m_mainForm.CommandContext.Undo();
         }
         void IUiState.Redo()
         {
+            m_mainForm.CommandContext.Redo();
         }
         #endregion //Data recovery logic
 

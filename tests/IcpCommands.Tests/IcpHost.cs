@@ -24,6 +24,7 @@ namespace IcpCommands.Tests
         private readonly string m_samples;
         private readonly string m_hostKey;
         private readonly string m_oldRegistryPath = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+        private static string s_registry;
 
         public IcpHost()
         {
@@ -40,7 +41,11 @@ namespace IcpCommands.Tests
                     "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
             }
 
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            // Mono reads MONO_REGISTRY_PATH once a process: a later host of the same process keeps
+            // the folder its registry values go to.
+            if (s_registry == null)
+                s_registry = Path.Combine(Root, "registry");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", s_registry);
             string host = Path.Combine(Root, "host");
             Directory.CreateDirectory(Path.Combine(host, "ICPEXE"));
             m_hostKey = (string)typeof(IcpGenIst).GetField("ChemStationKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);

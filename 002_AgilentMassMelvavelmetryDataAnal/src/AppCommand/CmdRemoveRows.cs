@@ -99,12 +99,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         dataset.BeginChange();
         try
         {
+          // Each row is added with its values at once: values set on a row not yet in its table
+          // reach the table's column handlers, which look the row up in the table.
           for (int i = 0; i < rows.Count; i++)
           {
-            DataRow row = rows[i].Table.NewRow();
-            row.ItemArray = values[i];
-            rows[i].Table.Rows.Add(row);
-            rows[i] = row;
+            rows[i] = rows[i].Table.Rows.Add(values[i]);
           }
         }
         finally

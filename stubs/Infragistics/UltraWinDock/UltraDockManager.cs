@@ -419,7 +419,14 @@ namespace Infragistics.Win.UltraWinDock
         private Control BuildPane(DockablePaneBase pane)
         {
             DockableGroupPane group = pane as DockableGroupPane;
-            if (group != null) return BuildGroup(group);
+            if (group != null)
+            {
+                // A group inside an area keeps the size it is shown at, as its panes do: the
+                // saved layout shares the space by it.
+                Control built = BuildGroup(group);
+                built.SizeChanged += delegate { if (!m_building && built.Width > 0 && built.Height > 0) group.SizeSilently = built.Size; };
+                return built;
+            }
             DockableControlPane controlPane = (DockableControlPane)pane;
             PaneFrame frame = new PaneFrame(this, controlPane);
             m_frames[controlPane] = frame;
@@ -676,7 +683,16 @@ namespace Infragistics.Win.UltraWinDock
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) ClearHost();
+            if (disposing)
+            {
+                ClearHost();
+                // The panes' controls go with the manager, shown or closed, as they go with the
+                // dock windows that hold them: their Dispose keeps what the user left.
+                foreach (DockableControlPane pane in m_controlPanes)
+                {
+                    if (pane.Control != null) pane.Control.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
     }

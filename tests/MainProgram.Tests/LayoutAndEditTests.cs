@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using IcpAnalysis.Tests;
+using IcpCommands.Tests;
+using Xunit;
+
+namespace MainProgram.Tests
+{
+    /// <summary>
+    /// The window layout and the worktable's view that a user leaves, kept in the user config and
+    /// shown again at the next start of IcpQuantAnalysis.exe; undo of the main window's commands.
+    /// The program runs of this class and of MainProgramTests take turns (xunit's collection of
+    /// MainProgramTests): the acquisition host's registry is one for the test process.
+    /// </summary>
+    [Collection("Test collection for MainProgram.Tests.MainProgramTests")]
+    public sealed class LayoutAndEditTests : IClassFixture<IcpHost>
+    {
+        private static readonly string Bin = Path.GetDirectoryName(typeof(LayoutAndEditTests).Assembly.Location);
+
+        private readonly IcpHost m_host;
+
+        public LayoutAndEditTests(IcpHost host)
+        {
+            m_host = host;
+        }
+
+        /// <summary>
+        /// Runs the program on the batch with a script that clicks the tools of the View menu (their
+        /// handler, as the window calls it) and then closes the window as the user does, once the
+        /// script has ended and the window takes input again.
+        /// </summary>
+        private void RunWithWindow(string folder, string config, string statements)
+        {
+            string script = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".ischx");
+            File.WriteAllText(script,
+                "//!<script>\n" +
+                "//!<reference>" + Path.Combine(Bin, "QuantIcpTools.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(Bin, "IcpToolsBase.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(Bin, "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UiDefinitions.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(Bin, "Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.DataSet.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(Bin, "IcpAppCmd.dll") + "</reference>\n" +
+                "//!<reference>System.Data.dll</reference>\n//!<reference>System.Xml.dll</reference>\n" +
+                "//!</script>\n" +
+                "Agilent.MassMelvavelmetry.Icpms.IToolHandler view = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ViewToolHandler();\n" +
+                "UIState.SynchronizeInvoke.Invoke(new Action(delegate { " + statements + " }), null);\n" +
+                "new System.Threading.Thread(delegate() { try { while (true) { System.Threading.Thread.Sleep(500);" +
+                " UIState.SynchronizeInvoke.Invoke(new Action(UIState.CloseMainForm), null); } } catch (Exception) { } }) { IsBackground = true }.Start();\n");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "IcpQuantAnalysis.exe") + "\" test.b \"/script=" + script + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardError = true;
+            start.WorkingDirectory = folder;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
+            using (Process program = Process.Start(start))
+            {
+                string errors = program.StandardError.ReadToEnd();
+                Assert.True(program.WaitForExit(120000), "the program did not end");
+                Assert.True(0 == program.ExitCode, errors);
+            }
+        }
+
+        /// <summary>The batch as its method leaves it (MainProgramTests): each sample to be analyzed.</summary>
+        private static void Prepare(IcpBatchFolder batch)
+        {
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                short id = context.BatchDataSet.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, false);
+                foreach (QuantitationDataSet.BatchRow row in context.BatchDataSet.Batch)
+                {
+                    row.ExecuteAnalysisFlag = true;
+                    row.DataPathName = ".";
+                }
+                context.BatchDataSet.SaveBatchTable(id);
+                context.BatchDataSet.CloseBatchTable(id);
+            }
+        }
+
+        [Fact]
+        public void TheLayoutAndTableViewLeftAreShownAtTheNextStart()
+        {
+            using (IcpBatchFolder batch = new IcpBatchFolder())
+            {
+                Prepare(batch);
+                string config = Path.Combine(batch.Root, "config");
+                RunWithWindow(batch.Root, config,
+                    "view.Execute(UIState.GetTool(\"View.Layout.Layout2\"), UIState);" +
+                    " view.Execute(UIState.GetTool(\"View.LockSampleColumns\"), UIState);");
+                string shown = Path.Combine(batch.Root, "shown.txt");
+                RunWithWindow(batch.Root, config,
+                    "System.IO.File.WriteAllText(@\"" + shown + "\", UIState.WindowLayout + \" \" + UIState.WorktablePane.LockSampleColumns);");
+                Assert.Equal("TableLeft False", File.ReadAllText(shown));
+            }
+        }
+
+        [Fact]
+        public void EditUndoPutsTheRemovedSamplesBack()
+        {
+            using (IcpBatchFolder batch = new IcpBatchFolder())
+            {
+                Prepare(batch);
+                string shown = Path.Combine(batch.Root, "shown.txt");
+                // The samples removed as the worktable removes them, then Edit > Undo; saved, so that the
+                // window closes without asking.
+                RunWithWindow(batch.Root, Path.Combine(batch.Root, "config"),
+                    "try { Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples remove = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples(State.Context);" +
+                    " remove.RemoveSample(UIState.CurrentBatchId, 1); remove.RemoveSample(UIState.CurrentBatchId, 4); State.ExecuteCommand(remove);" +
+                    " new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.EditToolHandler().Execute(UIState.GetTool(\"Edit.Undo\"), UIState);" +
+                    " System.IO.File.WriteAllText(@\"" + shown + "\", State.Context.BatchDataSet.Batch.Rows.Count + \" \" + UIState.CanRedo);" +
+                    " IcpSaveBatchTable(UIState.CurrentBatchId); }" +
+                    " catch (Exception e) { System.IO.File.WriteAllText(@\"" + shown + "\", e.ToString()); }");
+                Assert.Equal("5 True", File.ReadAllText(shown));
+            }
+        }
+    }
+}
