@@ -559,10 +559,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
         BatchFile batchFile = batchFiles[ batchId ];
         batchFile.Save( this, batchId );
-
-        // Saved is raised while the lock is still held.
-        CommandContext.OnBatchFileSaved( new BatchEventArgs( batchId ) );
       }
+
+      // Saved is raised outside the lock, as Opened is: its handlers run on the window thread,
+      // which takes the lock to read the batch files.
+      CommandContext.OnBatchFileSaved( new BatchEventArgs( batchId ) );
     }
 
     /// <summary>
@@ -594,9 +595,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         // QuantResults is appended to dataPath unconditionally.
         string quantResultsDir = Path.Combine( dataPath, BatchDataSet.QuantResultsDir );
         batchFile.SaveAs( this, batchId, quantResultsDir, fileName );
-
-        CommandContext.OnBatchFileSaved( new BatchEventArgs( batchId ) );
       }
+
+      CommandContext.OnBatchFileSaved( new BatchEventArgs( batchId ) );
     }
 
 

@@ -2087,7 +2087,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else
                         {
-                            char[] separator = new char[] { '\\' };
+                            char[] separator = new char[] { '\\', Path.DirectorySeparatorChar };
                             string[] strArray = files[i].Split(separator);
                             string path = Path.GetFileNameWithoutExtension(files[i]);
                             // Outside acquisition, the name kept in the batch comes from the file

@@ -119,7 +119,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         string fileFullName = fileList[i];
                         // The last path segment is the bare file name. It is both shown in the
                         // list and compared with the typed name.
-                        string[] fileName = fileFullName.Split('\\');
+                        string[] fileName = fileFullName.Split('\\', Path.DirectorySeparatorChar);
                         FileInfo fI = new FileInfo(fileList[i]);
                         // add to my list
                         existingFiles.Add(fileName[fileName.Length - 1]);

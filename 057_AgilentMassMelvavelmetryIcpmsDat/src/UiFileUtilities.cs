@@ -381,8 +381,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string results = GetResultsFolder(batchFolder);
             string searchPattern = "*." + BatchFileExtension;
 
-            // Directory.GetFiles throws if the results folder does not exist. Only file names are
-            // kept, so callers rebuild full paths with GetBatchFilePath.
+            // A folder without a results folder holds no batch file. Only file names are kept, so
+            // callers rebuild full paths with GetBatchFilePath.
+            if (!Directory.Exists(results))
+            {
+                return outList.ToArray();
+            }
             foreach (string p in Directory.GetFiles(results, searchPattern))
             {
                 outList.Add(Path.GetFileName(p));

@@ -12,14 +12,10 @@ namespace MainProgram.Tests
     /// <summary>
     /// The window layout and the worktable's view that a user leaves, kept in the user config and
     /// shown again at the next start of IcpQuantAnalysis.exe; undo of the main window's commands.
-    /// The program runs of this class and of MainProgramTests take turns (xunit's collection of
-    /// MainProgramTests): the acquisition host's registry is one for the test process.
     /// </summary>
-    [Collection("Test collection for MainProgram.Tests.MainProgramTests")]
-    public sealed class LayoutAndEditTests : IClassFixture<IcpHost>
+    [Collection(ProgramRun.Collection)]
+    public sealed class LayoutAndEditTests
     {
-        private static readonly string Bin = Path.GetDirectoryName(typeof(LayoutAndEditTests).Assembly.Location);
-
         private readonly IcpHost m_host;
 
         public LayoutAndEditTests(IcpHost host)
@@ -37,45 +33,19 @@ namespace MainProgram.Tests
             string script = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".ischx");
             File.WriteAllText(script,
                 "//!<script>\n" +
-                "//!<reference>" + Path.Combine(Bin, "QuantIcpTools.dll") + "</reference>\n" +
-                "//!<reference>" + Path.Combine(Bin, "IcpToolsBase.dll") + "</reference>\n" +
-                "//!<reference>" + Path.Combine(Bin, "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UiDefinitions.dll") + "</reference>\n" +
-                "//!<reference>" + Path.Combine(Bin, "Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.DataSet.dll") + "</reference>\n" +
-                "//!<reference>" + Path.Combine(Bin, "IcpAppCmd.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(ProgramRun.Bin, "QuantIcpTools.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(ProgramRun.Bin, "IcpToolsBase.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(ProgramRun.Bin, "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UiDefinitions.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(ProgramRun.Bin, "Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.DataSet.dll") + "</reference>\n" +
+                "//!<reference>" + Path.Combine(ProgramRun.Bin, "IcpAppCmd.dll") + "</reference>\n" +
                 "//!<reference>System.Data.dll</reference>\n//!<reference>System.Xml.dll</reference>\n" +
                 "//!</script>\n" +
                 "Agilent.MassMelvavelmetry.Icpms.IToolHandler view = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ViewToolHandler();\n" +
                 "UIState.SynchronizeInvoke.Invoke(new Action(delegate { " + statements + " }), null);\n" +
                 "new System.Threading.Thread(delegate() { try { while (true) { System.Threading.Thread.Sleep(500);" +
                 " UIState.SynchronizeInvoke.Invoke(new Action(UIState.CloseMainForm), null); } } catch (Exception) { } }) { IsBackground = true }.Start();\n");
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "IcpQuantAnalysis.exe") + "\" test.b \"/script=" + script + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardError = true;
-            start.WorkingDirectory = folder;
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
-            using (Process program = Process.Start(start))
-            {
-                string errors = program.StandardError.ReadToEnd();
-                Assert.True(program.WaitForExit(120000), "the program did not end");
-                Assert.True(0 == program.ExitCode, errors);
-            }
-        }
-
-        /// <summary>The batch as its method leaves it (MainProgramTests): each sample to be analyzed.</summary>
-        private static void Prepare(IcpBatchFolder batch)
-        {
-            using (AppCommandContext context = new AppCommandContext())
-            {
-                short id = context.BatchDataSet.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, false);
-                foreach (QuantitationDataSet.BatchRow row in context.BatchDataSet.Batch)
-                {
-                    row.ExecuteAnalysisFlag = true;
-                    row.DataPathName = ".";
-                }
-                context.BatchDataSet.SaveBatchTable(id);
-                context.BatchDataSet.CloseBatchTable(id);
-            }
+            string errors;
+            Assert.True(0 == ProgramRun.Run(folder, config, out errors, "test.b", "/script=" + script), errors);
         }
 
         [Fact]
@@ -83,7 +53,7 @@ namespace MainProgram.Tests
         {
             using (IcpBatchFolder batch = new IcpBatchFolder())
             {
-                Prepare(batch);
+                ProgramRun.Prepare(batch);
                 string config = Path.Combine(batch.Root, "config");
                 RunWithWindow(batch.Root, config,
                     "view.Execute(UIState.GetTool(\"View.Layout.Layout2\"), UIState);" +
@@ -100,7 +70,7 @@ namespace MainProgram.Tests
         {
             using (IcpBatchFolder batch = new IcpBatchFolder())
             {
-                Prepare(batch);
+                ProgramRun.Prepare(batch);
                 string shown = Path.Combine(batch.Root, "shown.txt");
                 // The samples removed as the worktable removes them, then Edit > Undo; saved, so that the
                 // window closes without asking.

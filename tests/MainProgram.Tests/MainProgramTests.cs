@@ -14,10 +14,9 @@ namespace MainProgram.Tests
     /// IcpQuantAnalysis.exe started as a user starts it (mono, under the test's X display), on the
     /// acquisition host of IcpHost (registry, ICPGEN.IST, element database).
     /// </summary>
-    public sealed class MainProgramTests : IClassFixture<IcpHost>
+    [Collection(ProgramRun.Collection)]
+    public sealed class MainProgramTests
     {
-        private static readonly string Bin = Path.GetDirectoryName(typeof(MainProgramTests).Assembly.Location);
-
         private readonly IcpHost m_host;
 
         public MainProgramTests(IcpHost host)
@@ -25,25 +24,9 @@ namespace MainProgram.Tests
             m_host = host;
         }
 
-        /// <summary>Runs the program with the arguments; its exit code, and its error output.</summary>
         private int Run(string folder, out string errors, params string[] args)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "IcpQuantAnalysis.exe") + "\" " +
-                string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
-            start.UseShellExecute = false;
-            start.RedirectStandardError = true;
-            start.RedirectStandardOutput = true;
-            start.WorkingDirectory = folder;
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            // The roaming user settings (window layout, recent batches) of the test's own user.
-            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(m_host.Root, "config");
-            using (Process program = Process.Start(start))
-            {
-                program.StandardOutput.ReadToEndAsync();
-                errors = program.StandardError.ReadToEnd();
-                Assert.True(program.WaitForExit(180000), "the program did not end");
-                return program.ExitCode;
-            }
+            return ProgramRun.Run(folder, Path.Combine(m_host.Root, "config"), out errors, args);
         }
 
         [Fact]
@@ -51,20 +34,7 @@ namespace MainProgram.Tests
         {
             using (IcpBatchFolder batch = new IcpBatchFolder())
             {
-                // The batch as its method leaves it: every sample to be analyzed, its data folder
-                // beside the batch.
-                using (AppCommandContext context = new AppCommandContext())
-                {
-                    BatchDataSet data = context.BatchDataSet;
-                    short id = data.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, false);
-                    foreach (QuantitationDataSet.BatchRow row in data.Batch)
-                    {
-                        row.ExecuteAnalysisFlag = true;
-                        row.DataPathName = ".";
-                    }
-                    data.SaveBatchTable(id);
-                    data.CloseBatchTable(id);
-                }
+                ProgramRun.Prepare(batch);
                 string analyze = Path.Combine(batch.Root, "analyze.ischx");
                 File.WriteAllText(analyze, "QuantIcpAnalyze((short)0, (short)-1, false, true);\n");
                 string save = Path.Combine(batch.Root, "save.ischx");
@@ -84,7 +54,7 @@ namespace MainProgram.Tests
                     context.BatchDataSet.CloseBatchTable(id);
                 }
                 // The command log beside the program holds the commands the scripts ran.
-                string log = File.ReadAllText(Path.Combine(Bin, "quantcommand.log"));
+                string log = File.ReadAllText(Path.Combine(ProgramRun.Bin, "quantcommand.log"));
                 Assert.Contains("QuantIcpAnalyze(", log);
                 Assert.Contains("IcpSaveBatchTable(", log);
             }

@@ -51,11 +51,12 @@ namespace QuantIcpToolsTests
         /// The main window's UI state for the tool handlers: the recent batches and the toolbars
         /// manager; the batch members come from the presentation state's UI-state stand-in.
         /// </summary>
-        private sealed class MainWindowState : RealProxy
+        internal sealed class MainWindowState : RealProxy
         {
             private readonly IUiState m_inner;
             internal string[] RecentBatches = new string[0];
             internal IToolbarsManager Toolbars;
+            internal IWorktablePane Worktable;
 
             internal MainWindowState(IUiState inner)
                 : base(typeof(IUiState))
@@ -79,6 +80,9 @@ namespace QuantIcpToolsTests
                         break;
                     case "get_ToolbarsManager":
                         result = Toolbars;
+                        break;
+                    case "get_WorktablePane":
+                        result = Worktable;
                         break;
                     default:
                         try

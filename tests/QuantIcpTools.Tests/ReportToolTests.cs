@@ -57,6 +57,7 @@ namespace QuantIcpToolsTests
 
             m_state = new PresentationState(m_context);
             m_navigator = new DataNavigator(m_state);
+            ToolDefinitionTests.ForgetToolStates();
             m_form = new AnalysisForm(m_navigator);
             UiStateImpl ui = new UiStateImpl(m_form);
             m_form.UiState = ui;

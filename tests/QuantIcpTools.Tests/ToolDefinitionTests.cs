@@ -110,6 +110,18 @@ namespace QuantIcpToolsTests
             Assert.Empty(missing);
         }
 
+        /// <summary>
+        /// The program has one toolbars manager, and the tool states that the managers share keep
+        /// the first (ToolbarsManagerBase.GetToolState): a test's new window forgets them, as a new
+        /// program starts without them.
+        /// </summary>
+        internal static void ForgetToolStates()
+        {
+            foreach (FieldInfo field in typeof(ToolbarsManagerBase).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                if (field.FieldType.Name.EndsWith("ToolState", StringComparison.Ordinal))
+                    field.SetValue(null, null);
+        }
+
         /// <summary>A toolbars manager with the main window's UI state, as the main window's own.</summary>
         internal sealed class Manager : ToolbarsManagerBase
         {
@@ -128,6 +140,7 @@ namespace QuantIcpToolsTests
         /// </summary>
         internal static Manager Load(Form window, params Control[] panes)
         {
+            ForgetToolStates();
             Manager manager = new Manager();
             manager.AddPane("Main", window);
             string[] ids = { "WorktablePane", "ChromSpecPane", "CalCurvePane", "MethodTablePane", "MethodTasksPane", "MethodErrorListPane" };
