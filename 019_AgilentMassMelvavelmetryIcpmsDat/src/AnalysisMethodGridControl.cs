@@ -1484,11 +1484,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 batchRow.DataModeOfSample;
             // Integrated data allows only target-compound analysis; peak data allows isotope
             // ratio, and chromatogram only when that option is on.
-            if ( dataModeValue == DataModeOfSample.IntegratedData.ToString() )
+            if ( dataModeValue == DataModeOfSample.Spectrum.ToString() )
             {
                 values.Add( new Value( AnalysisMode.Spectrum ) );
             }
-            else if ( dataModeValue== DataModeOfSample.PeakData.ToString() )
+            else if ( dataModeValue== DataModeOfSample.TimeResolved.ToString() )
             {
                 values.Add( new Value( AnalysisMode.Timechart ) );
                 if ( m_state.ChromOptionOn )

@@ -1774,7 +1774,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
 
             // Only the Chrom mode counts as time-resolved; any other value, spectrum included,
             // counts as not time-resolved.
-            if (sampleRow.DataModeOfSample == DataModeOfSample.Chrom.ToString())
+            if (sampleRow.DataModeOfSample == DataModeOfSample.TimeResolved.ToString())
             {
                 return true;
             }

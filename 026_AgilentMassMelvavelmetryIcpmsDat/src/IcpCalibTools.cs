@@ -2942,8 +2942,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private bool IsTimeChart(short sampleID)
         {
             QuantitationDataSet.BatchRow sample = this.m_quant.GetSampleRow(m_batchID, sampleID);
-            // Returns true only for the Time_chart data mode.
-            return (sample.DataModeOfSample == DataModeOfSample.Time_chart.ToString()) ? true : false;
+            // Returns true only for the time-resolved data mode.
+            return (sample.DataModeOfSample == DataModeOfSample.TimeResolved.ToString()) ? true : false;
         }
 
         private bool IsCalib(short sampleID)

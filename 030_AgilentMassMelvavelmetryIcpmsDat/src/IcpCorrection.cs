@@ -1476,7 +1476,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.BatchRow[] batchRows =
                 (QuantitationDataSet.BatchRow[])m_quant.Batch.Select(
                 string.Format("BatchID={0}", m_batchID));
-            return batchRows[0].DataModeOfSample == DataModeOfSample.TimeChart.ToString();
+            return batchRows[0].DataModeOfSample == DataModeOfSample.TimeResolved.ToString();
         }
 
         /// <summary>

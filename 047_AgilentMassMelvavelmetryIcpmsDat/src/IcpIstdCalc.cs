@@ -998,7 +998,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		private bool IsTimeChart(short sampleID)
 		{
             QuantitationDataSet.BatchRow batchRow = m_quant.GetSampleRow(m_batchID, sampleID);
-            if (batchRow.DataModeOfSample == DataModeOfSample.Time.ToString())
+            if (batchRow.DataModeOfSample == DataModeOfSample.TimeResolved.ToString())
             {
                 return true;
             }

@@ -86,9 +86,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (m_dataAccess.MeasurementType == MeasurementType.SampleData)
             {
-                m_DataMode = DataModeOfSample.Sample.ToString();
+                m_DataMode = DataModeOfSample.Spectrum.ToString();
             }
-            else { m_DataMode = DataModeOfSample.Blank.ToString(); }
+            else { m_DataMode = DataModeOfSample.TimeResolved.ToString(); }
             m_massInfo.Clear();
             Dictionary<double, string> elemNameCollection;
             // A step whose element names cannot be read (ApplicationException) is skipped; other
@@ -119,7 +119,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_massInfo.Add(mI);
                 }
                 // Blank data reads only the first tune step that succeeds.
-                if (m_DataMode == DataModeOfSample.Blank.ToString()) break;
+                if (m_DataMode == DataModeOfSample.TimeResolved.ToString()) break;
             }
         }
         private void CloseData()

@@ -91,10 +91,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // DataModeOfSample is supplied only when the row has none, so an existing mode is
                 // never overwritten.
-                batchRowDefaultlist.Add(new NameValue("DataModeOfSample", DataModeOfSample.MassSpectrum.ToString()));
+                batchRowDefaultlist.Add(new NameValue("DataModeOfSample", DataModeOfSample.Spectrum.ToString()));
                 batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.Spectrum.ToString()));
             }
-            else if (row.DataModeOfSample == DataModeOfSample.MassSpectrum.ToString())
+            else if (row.DataModeOfSample == DataModeOfSample.Spectrum.ToString())
             {
                 batchRowDefaultlist.Add(new NameValue("AnalysisMode", AnalysisMode.Spectrum.ToString()));
             }

@@ -175,11 +175,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string samplePath = Path.Combine(batch, t);
                 samplePath = Path.GetFullPath(samplePath);
                 string dataModeOfSample = m_uiState.GetDataModeOfSampleFrom(samplePath);
-                if (dataModeOfSample == DataModeOfSample.Acquisition.ToString())
+                if (dataModeOfSample == DataModeOfSample.Spectrum.ToString())
                 {
                     acqMode.Add(samplePath);
                 }
-                else if (dataModeOfSample == DataModeOfSample.Lt_O_in_S.ToString())
+                else if (dataModeOfSample == DataModeOfSample.TimeResolved.ToString())
                 {
                     ltOinSMode.Add(samplePath);
                 }
@@ -197,11 +197,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     m_uiState.ShowMessage(Resources.Msg_ImportAppropriateMode, null,
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    if (dataModeOfSampleInBatch == DataModeOfSample.Acquisition.ToString())
+                    if (dataModeOfSampleInBatch == DataModeOfSample.Spectrum.ToString())
                     {
                         m_samplePathesToAdd.AddRange(acqMode.ToArray());
                     }
-                    else if (dataModeOfSampleInBatch == DataModeOfSample.Lt_O_in_S.ToString())
+                    else if (dataModeOfSampleInBatch == DataModeOfSample.TimeResolved.ToString())
                     {
                         m_samplePathesToAdd.AddRange(ltOinSMode.ToArray());
                     }
@@ -228,7 +228,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // Samples of a single mode are accepted only when the batch has no mode yet or
                 // already has that same mode; otherwise the whole import is refused.
-                if (!hasDataModeOfSample || dataModeOfSampleInBatch == DataModeOfSample.Acquisition.ToString())
+                if (!hasDataModeOfSample || dataModeOfSampleInBatch == DataModeOfSample.Spectrum.ToString())
                 {
                     m_samplePathesToAdd.AddRange(acqMode.ToArray());
                 }
@@ -241,7 +241,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (ltOinSMode.Count != 0)
             {
-                if (!hasDataModeOfSample || dataModeOfSampleInBatch == DataModeOfSample.Lt_O_in_S.ToString())
+                if (!hasDataModeOfSample || dataModeOfSampleInBatch == DataModeOfSample.TimeResolved.ToString())
                 {
                     m_samplePathesToAdd.AddRange(ltOinSMode.ToArray());
                 }

@@ -378,11 +378,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     String dataMode = m_uiState.GetDataModeOfSampleFrom(item);
                     // Paths whose mode is neither value are dropped silently.
-                    if (dataMode == DataModeOfSample.SinglePointProcessing.ToString())
+                    if (dataMode == DataModeOfSample.Spectrum.ToString())
                     {
                         dataModeTokensOfSinglePoint.Add(item);
                     }
-                    else if (dataMode == DataModeOfSample.MultiPointProcessing.ToString())
+                    else if (dataMode == DataModeOfSample.TimeResolved.ToString())
                     {
                         dataModeTokensOfMultiPoint.Add(item);
                     }
@@ -399,11 +399,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (batchHasDataMode)
                     {
                         UiUtilities.ShowMessage(this, Resources.Msg_ImportAppropriateMode, null, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        if (dataModeInUi == DataModeOfSample.SinglePointProcessing.ToString())
+                        if (dataModeInUi == DataModeOfSample.Spectrum.ToString())
                         {
                             dataModeMatchedTokens.AddRange(dataModeTokensOfSinglePoint.ToArray());
                         }
-                        else if (dataModeInUi == DataModeOfSample.MultiPointProcessing.ToString())
+                        else if (dataModeInUi == DataModeOfSample.TimeResolved.ToString())
                         {
                             dataModeMatchedTokens.AddRange(dataModeTokensOfMultiPoint.ToArray());
                         }
@@ -415,22 +415,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (result == DialogResult.Yes)
                         {
                             dataModeMatchedTokens.AddRange(dataModeTokensOfSinglePoint.ToArray());
-                            m_importedDataMode = DataModeOfSample.SinglePointProcessing.ToString();;
+                            m_importedDataMode = DataModeOfSample.Spectrum.ToString();;
                         }
                         else if (result == DialogResult.No)
                         {
                             dataModeMatchedTokens.AddRange(dataModeTokensOfMultiPoint.ToArray());
-                            m_importedDataMode = DataModeOfSample.MultiPointProcessing.ToString();
+                            m_importedDataMode = DataModeOfSample.TimeResolved.ToString();
                         }
                     }
                 }
                 else if (dataModeTokensOfSinglePoint.Count != 0)
                 {
                     //1 type in batch 
-                    if ((!batchHasDataMode) || (dataModeInUi == DataModeOfSample.SinglePointProcessing.ToString()))
+                    if ((!batchHasDataMode) || (dataModeInUi == DataModeOfSample.Spectrum.ToString()))
                     {
                         dataModeMatchedTokens.AddRange(dataModeTokensOfSinglePoint.ToArray());
-                        m_importedDataMode = DataModeOfSample.SinglePointProcessing.ToString();
+                        m_importedDataMode = DataModeOfSample.Spectrum.ToString();
                     }
                     else
                     {
@@ -440,10 +440,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 else if(dataModeTokensOfMultiPoint.Count != 0)
                 {
                     //1 type in batch
-                    if ((!batchHasDataMode) || (dataModeInUi == DataModeOfSample.MultiPointProcessing.ToString()))
+                    if ((!batchHasDataMode) || (dataModeInUi == DataModeOfSample.TimeResolved.ToString()))
                     {
                         dataModeMatchedTokens.AddRange(dataModeTokensOfMultiPoint.ToArray());
-                        m_importedDataMode = DataModeOfSample.MultiPointProcessing.ToString();
+                        m_importedDataMode = DataModeOfSample.TimeResolved.ToString();
                     }
                     else
                     {

@@ -81,7 +81,7 @@ namespace IcpPanes.Tests
                 }
                 foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch)
                 {
-                    row.DataModeOfSample = "Chrom";
+                    row.DataModeOfSample = "TimeResolved";
                     row.AnalysisMode = "Timechart";
                 }
                 foreach (QuantitationDataSet.PeakRow row in Context.BatchDataSet.Peak)

@@ -50,7 +50,7 @@ namespace IcpmsDefinitions.Tests
         /// These enums are iterated with Enum.GetValues into dictionaries keyed by name, drop-down
         /// lists and XML elements (EditMethodState, the method tools, the worklist and full quant
         /// grids, restoring the master method), so each value has exactly one name. The analysis
-        /// mode is stored by name and compared with the names the configuration writes.
+        /// and data modes are stored by name and compared with the names others write.
         /// </summary>
         [Fact]
         public void IteratedEnumsHaveOneNamePerValue()
@@ -62,7 +62,7 @@ namespace IcpmsDefinitions.Tests
                 typeof(CustomActionXmlItems), typeof(MasterCalParam), typeof(MasterCurveFitFactor),
                 typeof(MasterISTD), typeof(MinConc), typeof(CalibrationMethod),
                 typeof(ConcentrationUnits), typeof(InterferenceCorrection), typeof(QCAction),
-                typeof(ChromRetentionTimeUpdate), typeof(ChromQualifierRatioUpdate), typeof(AnalysisMode)
+                typeof(ChromRetentionTimeUpdate), typeof(ChromQualifierRatioUpdate), typeof(AnalysisMode), typeof(DataModeOfSample)
             };
             foreach (Type type in iterated)
             {

@@ -33,7 +33,7 @@ namespace MainProgram.Tests
         /// <summary>The batch as its method leaves it, its data mode as the method's defaults write it.</summary>
         private static void Prepare(IcpBatchFolder batch)
         {
-            ProgramRun.Prepare(batch, row => row.DataModeOfSample = DataModeOfSample.MassSpectrum.ToString());
+            ProgramRun.Prepare(batch, row => row.DataModeOfSample = DataModeOfSample.Spectrum.ToString());
         }
 
         [Fact]

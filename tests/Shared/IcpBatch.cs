@@ -46,7 +46,7 @@ namespace IcpEngine.Tests
             sample.SampleID = sampleId;
             sample.SampleName = "S" + sampleId;
             sample.SampleType = sampleType;
-            sample.DataModeOfSample = "MassSpectrum";
+            sample.DataModeOfSample = "Spectrum";
             sample.AnalysisMode = "Spectrum";
             sample.CalibrationExecutionOrder = "ByLevel";
             sample.CalibrationMethod = "External";
