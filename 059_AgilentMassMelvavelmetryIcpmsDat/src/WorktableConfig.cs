@@ -1419,10 +1419,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             foreach (UltraGridColumn column in m_grid.DisplayLayout.Bands[SchemaConsts.BatchTableName].Columns)
             {
-                PropertyDescriptor propertyDescriptor = column.PropertyDescriptor;
-                if (propertyDescriptor != null)
+                // The nested view's batch columns are the table's own (no worktable descriptor):
+                // only the flat view has concentration columns to caption.
+                WorktablePropertyDescriptor worktableProperty = column.PropertyDescriptor as WorktablePropertyDescriptor;
+                if (worktableProperty != null)
                 {
-                    WorktablePropertyDescriptor worktableProperty = (WorktablePropertyDescriptor)propertyDescriptor;
                     if (worktableProperty.ColumnName == "FinalAverageConcWrapper")
                     {
                         // Only the first FinalAverageConcWrapper column met supplies the caption

@@ -237,6 +237,17 @@ namespace Worktable.Tests
         }
 
         [Fact]
+        public void TheDetailViewShowsEachSampleWithItsCompoundsBelowIt()
+        {
+            OpenAndAnalyze();
+            // View.Detail: the full-quant grid in its nested view.
+            m_worktable.DisplayMode = DisplayMode.Detail;
+            Application.DoEvents();
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+            Assert.Equal(2, SampleRow(4).ChildBands[0].Rows.Count);
+        }
+
+        [Fact]
         public void SamplesAreFilteredByTypeAndByFlag()
         {
             OpenAndAnalyze();
