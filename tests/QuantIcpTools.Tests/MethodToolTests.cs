@@ -26,65 +26,37 @@ namespace QuantIcpToolsTests
         private readonly string m_root;
         private readonly string m_folder;
         private readonly string m_other;
-        private readonly AppCommandContext m_context = new AppCommandContext();
-        private readonly PresentationState m_state;
-        private readonly DataNavigator m_navigator;
-        private readonly AnalysisForm m_form;
-        private readonly IUiState m_ui;
+        private readonly MainWindow m_window;
         private readonly List<string> m_messages = new List<string>();
 
         public MethodToolTests(IcpHost host)
         {
             m_host = host;
-            if (AppConfiguration.GetLocalConfiguration() == null)
-                AppConfiguration.Initialize(typeof(MethodToolTests).Assembly.Location);
             m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
             m_folder = NewBatch("Batch.b", "fitLinear");
             m_other = NewBatch("Other.b", "fitQuadratic");
-
-            m_state = new PresentationState(m_context);
-            m_navigator = new DataNavigator(m_state);
-            ToolDefinitionTests.ForgetToolStates();
-            m_form = new AnalysisForm(m_navigator);
-            UiStateImpl ui = new UiStateImpl(m_form);
-            m_form.UiState = ui;
-            m_ui = ui;
-            m_form.InitTools("QuantIcpTools");
-            m_form.Show();
-            OpenBatchHelper.Do(m_ui, m_folder, "test.batch.xml");
+            m_window = new MainWindow(m_folder);
         }
 
-        /// <summary>A batch of the host's samples, each compound fitted with the curve fit given; made before the window opens one.</summary>
+        /// <summary>A batch of the host's samples, each compound fitted with the curve fit given.</summary>
         private string NewBatch(string name, string curveFit)
         {
-            string folder = Path.Combine(m_root, name);
-            using (AppCommandContext maker = new AppCommandContext())
+            return MainWindow.NewBatch(m_host, Path.Combine(m_root, name), batch =>
             {
-                new CmdNewBatchFolder(maker, folder, "test.batch.xml").Execute();
-                short id = (short)new CmdIcpOpenBatchTable(maker, folder, "test.batch.xml", false).Execute();
-                new CmdImportSamplesFromBatch(maker, new[] { m_host.Sample("Blank.d"), m_host.Sample("Std1.d"), m_host.Sample("Unk.d") }, id).Execute();
-                foreach (QuantitationDataSet.TargetCompoundRow row in maker.BatchDataSet.TargetCompound)
+                foreach (QuantitationDataSet.TargetCompoundRow row in batch.TargetCompound)
                     row.CurveFit = curveFit;
-                new CmdIcpSaveBatchTable(maker, id).Execute();
-                new CmdIcpCloseBatchTable(maker, id).Execute();
-            }
-            BatchAnalysisContext.CloseBatch();
-            return folder;
+            });
         }
 
         public void Dispose()
         {
-            m_form.Dispose();
-            m_navigator.Dispose();
-            m_state.Dispose();
-            m_context.Dispose();
-            BatchAnalysisContext.CloseBatch();
+            m_window.Dispose();
         }
 
         /// <summary>Clicks the tool; each message box it shows is kept and answered with the next button.</summary>
         private void Click(string id, params string[] answers)
         {
-            Answering(() => m_form.ToolbarsManager.Execute(m_form.ToolbarsManager.GetTool(id)), answers);
+            Answering(() => m_window.Form.ToolbarsManager.Execute(m_window.Form.ToolbarsManager.GetTool(id)), answers);
         }
 
         /// <summary>
@@ -123,38 +95,38 @@ namespace QuantIcpToolsTests
 
         private string[] CurveFitsOf(string compound)
         {
-            return m_context.BatchDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>()
+            return m_window.Context.BatchDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>()
                 .Where(r => r.SampleID >= 0 && r.CompoundName == compound).Select(r => r.CurveFit).ToArray();
         }
 
         private string[] MethodCompounds()
         {
-            return m_context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Select(r => r.CompoundName).ToArray();
+            return m_window.Context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Select(r => r.CompoundName).ToArray();
         }
 
         [Fact]
         public void AMethodIsEditedFromTheCurrentSampleValidatedAndAppliedToTheBatch()
         {
-            Assert.True(m_ui.HasBatch);
+            Assert.True(m_window.Ui.HasBatch);
             Click("Method.Edit");
-            Assert.True(m_ui.EditingMethod);
-            Assert.Equal(MethodEditTaskMode.AnalysisMethod, m_ui.MethodTablePane.TaskMode);
+            Assert.True(m_window.Ui.EditingMethod);
+            Assert.Equal(MethodEditTaskMode.AnalysisMethod, m_window.Ui.MethodTablePane.TaskMode);
             Assert.Equal(new[] { "Fe", "Cu" }, MethodCompounds());
             // The method tasks pane shows its groups by their captions.
             Assert.Equal(new[] { "Basic Method Setup Tasks", "Advanced Tasks", "Method Setup Tasks" },
-                Find<MethodTasksControl>(m_form).Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>().Select(g => g.Text).ToArray());
+                Find<MethodTasksControl>(m_window.Form).Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>().Select(g => g.Text).ToArray());
 
             Click("Method.FullQuant");
-            Assert.Equal(MethodEditTaskMode.FullQuantParameters, m_ui.MethodTablePane.TaskMode);
-            short cu = m_context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Single(r => r.CompoundName == "Cu").CompoundID;
-            m_ui.ExecuteCommand(typeof(CmdSetMethodTargetCompoundAttributes), new[] { cu }, new[] { new NameValue("CurveFit", "fitQuadratic") });
+            Assert.Equal(MethodEditTaskMode.FullQuantParameters, m_window.Ui.MethodTablePane.TaskMode);
+            short cu = m_window.Context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Single(r => r.CompoundName == "Cu").CompoundID;
+            m_window.Ui.ExecuteCommand(typeof(CmdSetMethodTargetCompoundAttributes), new[] { cu }, new[] { new NameValue("CurveFit", "fitQuadratic") });
 
             Click("Method.Validate", "OK");
             Assert.Equal(new[] { "The method has no validation messages." }, m_messages);
 
             // Exit asks to save; saving applies the method to every sample of the batch.
             Click("Method.Exit", "Yes");
-            Assert.False(m_ui.EditingMethod);
+            Assert.False(m_window.Ui.EditingMethod);
             Assert.Equal(new[] { "fitQuadratic", "fitQuadratic", "fitQuadratic" }, CurveFitsOf("Cu"));
         }
 
@@ -167,19 +139,19 @@ namespace QuantIcpToolsTests
         [Fact]
         public void AMethodIsImportedFromAnotherBatchAndAppliedToTheOpenBatch()
         {
-            short batchId = m_ui.CurrentBatchId;
-            Answering(() => Assert.True(OpenMethodHelper.Do(m_ui, true, m_other, "test.batch.xml")));
+            short batchId = m_window.Ui.CurrentBatchId;
+            Answering(() => Assert.True(OpenMethodHelper.Do(m_window.Ui, true, m_other, "test.batch.xml")));
             Assert.Empty(m_messages);
-            Assert.False(m_ui.EditingMethod);
-            Assert.True(m_ui.HasBatch);
-            Assert.Equal(batchId, m_ui.CurrentBatchId);
+            Assert.False(m_window.Ui.EditingMethod);
+            Assert.True(m_window.Ui.HasBatch);
+            Assert.Equal(batchId, m_window.Ui.CurrentBatchId);
             Assert.Equal(new[] { "fitQuadratic", "fitQuadratic", "fitQuadratic" }, CurveFitsOf("Cu"));
 
             // The copy of the method that CmdImportStdFromBatch saves and reads back.
             Click("Method.Edit");
             string copy = Path.Combine(m_root, "copy.xml");
-            m_context.MethodDataSet.SaveAs(copy);
-            m_context.MethodDataSet.ImportFromFile(copy);
+            m_window.Context.MethodDataSet.SaveAs(copy);
+            m_window.Context.MethodDataSet.ImportFromFile(copy);
             Assert.Equal(new[] { "Fe", "Cu" }, MethodCompounds());
         }
 

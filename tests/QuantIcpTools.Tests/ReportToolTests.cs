@@ -26,54 +26,24 @@ namespace QuantIcpToolsTests
     {
         private readonly string m_root;
         private readonly string m_folder;
-        private readonly AppCommandContext m_context = new AppCommandContext();
-        private readonly PresentationState m_state;
-        private readonly DataNavigator m_navigator;
-        private readonly AnalysisForm m_form;
-        private readonly IUiState m_ui;
+        private readonly MainWindow m_window;
         private readonly List<string> m_messages = new List<string>();
 
         public ReportToolTests(IcpHost host)
         {
-            if (AppConfiguration.GetLocalConfiguration() == null)
-                AppConfiguration.Initialize(typeof(ReportToolTests).Assembly.Location);
             m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            m_folder = Path.Combine(m_root, "Batch.b");
-            using (AppCommandContext maker = new AppCommandContext())
+            m_folder = MainWindow.NewBatch(host, Path.Combine(m_root, "Batch.b"), batch =>
             {
-                new CmdNewBatchFolder(maker, m_folder, "test.batch.xml").Execute();
-                short id = (short)new CmdIcpOpenBatchTable(maker, m_folder, "test.batch.xml", false).Execute();
-                new CmdImportSamplesFromBatch(maker, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, id).Execute();
-                // Spectra, each sample in the batch's one calibration, as the analysis leaves them.
-                foreach (QuantitationDataSet.BatchRow row in maker.BatchDataSet.Batch)
-                {
-                    row.AnalysisMode = "Spectrum";
+                // Each sample in the batch's one calibration, as the analysis leaves them.
+                foreach (QuantitationDataSet.BatchRow row in batch.Batch)
                     row.CalibrationID = 0;
-                }
-                new CmdIcpSaveBatchTable(maker, id).Execute();
-                new CmdIcpCloseBatchTable(maker, id).Execute();
-            }
-            BatchAnalysisContext.CloseBatch();
-
-            m_state = new PresentationState(m_context);
-            m_navigator = new DataNavigator(m_state);
-            ToolDefinitionTests.ForgetToolStates();
-            m_form = new AnalysisForm(m_navigator);
-            UiStateImpl ui = new UiStateImpl(m_form);
-            m_form.UiState = ui;
-            m_ui = ui;
-            m_form.InitTools("QuantIcpTools");
-            m_form.Show();
-            OpenBatchHelper.Do(m_ui, m_folder, "test.batch.xml");
+            });
+            m_window = new MainWindow(m_folder);
         }
 
         public void Dispose()
         {
-            m_form.Dispose();
-            m_navigator.Dispose();
-            m_state.Dispose();
-            m_context.Dispose();
-            BatchAnalysisContext.CloseBatch();
+            m_window.Dispose();
         }
 
         /// <summary>
@@ -117,7 +87,7 @@ namespace QuantIcpToolsTests
             timer.Start();
             try
             {
-                m_form.ToolbarsManager.Execute(m_form.ToolbarsManager.GetTool(id));
+                m_window.Form.ToolbarsManager.Execute(m_window.Form.ToolbarsManager.GetTool(id));
                 Application.DoEvents();
             }
             finally
@@ -150,9 +120,9 @@ namespace QuantIcpToolsTests
                 // Saved, then applied to the batch through the method of its current sample.
                 Assert.Empty(m_messages);
                 Assert.Equal("25", (string)XDocument.Load(saved).Root.Element("SqGlobalInfo").Element("MinimumPeak"));
-                Assert.False(m_ui.IsSQBasicParametersDialogShown);
-                Assert.False(m_ui.EditingMethod);
-                Assert.Equal(3, m_context.BatchDataSet.Batch.Count);
+                Assert.False(m_window.Ui.IsSQBasicParametersDialogShown);
+                Assert.False(m_window.Ui.EditingMethod);
+                Assert.Equal(3, m_window.Context.BatchDataSet.Batch.Count);
             }
             finally
             {
@@ -215,7 +185,7 @@ namespace QuantIcpToolsTests
         public void TheWorktableIsExportedAsCommaSeparatedTextFromTheFileMenu()
         {
             string file = Path.Combine(m_root, "table.csv");
-            m_form.DockManager.ControlPanes["WorktablePane"].Activate();
+            m_window.Form.DockManager.ControlPanes["WorktablePane"].Activate();
             // The save dialog: the file name typed and the second file type (comma separated).
             Click("File.Export.Table", "DialogForm", dialog =>
             {
