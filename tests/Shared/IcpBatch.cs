@@ -36,10 +36,10 @@ namespace IcpEngine.Tests
         /// A spectrum sample of the analyzed batch: 45Sc as ISTD (recovery limits 70 to 130 %) and 63Cu
         /// against it, fitted linearly over the calibration levels levelConcs (levels 1, 2, ...; the ISTD at
         /// 1 ppb in each); a standard names its level, a blank and an unknown pass null. Its data folder
-        /// is "S{id}.d".
+        /// is "S{id}.d". Without scCps the sample holds 63Cu alone, calibrated on its own response.
         /// </summary>
         public static void AddCalibratedSample(QuantitationDataSet ds, short batchId, short sampleId, string sampleType,
-                                               string level, double scCps, double cuCps, double[] levelConcs)
+                                               string level, double? scCps, double cuCps, double[] levelConcs)
         {
             QuantitationDataSet.BatchRow sample = ds.Batch.NewBatchRow();
             sample.BatchID = batchId;
@@ -60,12 +60,14 @@ namespace IcpEngine.Tests
                 sample.LevelName = level;
             ds.Batch.AddBatchRow(sample);
 
-            AddCalibratedCompound(ds, batchId, sampleId, 1, "Sc", 45, true, scCps, levelConcs);
-            AddCalibratedCompound(ds, batchId, sampleId, 2, "Cu", 63, false, cuCps, levelConcs);
+            if (scCps.HasValue)
+                AddCalibratedCompound(ds, batchId, sampleId, 1, "Sc", 45, true, scCps.Value, levelConcs);
+            AddCalibratedCompound(ds, batchId, sampleId, 2, "Cu", 63, false, cuCps, levelConcs, scCps.HasValue);
         }
 
         private static void AddCalibratedCompound(QuantitationDataSet ds, short batchId, short sampleId, short compoundId,
-                                                  string name, int mz, bool istd, double cps, double[] levelConcs)
+                                                  string name, int mz, bool istd, double cps, double[] levelConcs,
+                                                  bool againstIstd = false)
         {
             QuantitationDataSet.TargetCompoundRow compound = ds.TargetCompound.NewTargetCompoundRow();
             compound.BatchID = batchId;
@@ -86,6 +88,10 @@ namespace IcpEngine.Tests
                 compound.ISTDMZ = "";
                 compound.MinimumISTDRecoveryPercent = 70.0;
                 compound.MaximumISTDRecoveryPercent = 130.0;
+            }
+            else if (!againstIstd)
+            {
+                compound.ISTDMZ = "";
             }
             else
             {
