@@ -41,27 +41,37 @@ namespace IcpCommands.Tests
                     "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
             }
 
+            m_hostKey = Install(Root, DefaultQC());
+        }
+
+        /// <summary>
+        /// The install below root that the registry names (ICPEXE/icpgen.ist, the QC configuration
+        /// folder with qc as its default.qc.xml, the element database and the default semi-quant
+        /// parameters); the registry key written, which Uninstall removes.
+        /// </summary>
+        internal static string Install(string root, QCConfigDataSet qc)
+        {
             // Mono reads MONO_REGISTRY_PATH once a process: a later host of the same process keeps
             // the folder its registry values go to.
             if (s_registry == null)
-                s_registry = Path.Combine(Root, "registry");
+                s_registry = Path.Combine(root, "registry");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", s_registry);
-            string host = Path.Combine(Root, "host");
+            string host = Path.Combine(root, "host");
             Directory.CreateDirectory(Path.Combine(host, "ICPEXE"));
-            m_hostKey = (string)typeof(IcpGenIst).GetField("ChemStationKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(m_hostKey))
+            string hostKey = (string)typeof(IcpGenIst).GetField("ChemStationKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(hostKey))
             {
                 key.SetValue("Path", host);
             }
-            string qcFolder = Path.Combine(Root, "qc");
+            string qcFolder = Path.Combine(root, "qc");
             Directory.CreateDirectory(Path.Combine(qcFolder, "standard"));
             IcpGenIst genIst = new IcpGenIst(Path.Combine(Path.Combine(host, "ICPEXE"), "icpgen.ist"));
             genIst.SetPCS1String("_QCMDPATH$", qcFolder);
             genIst.SetPCS1String("_QCMDFILE$", "standard");
-            DefaultQC().WriteXml(Path.Combine(Path.Combine(qcFolder, "standard"), "default.qc.xml"));
+            qc.WriteXml(Path.Combine(Path.Combine(qcFolder, "standard"), "default.qc.xml"));
             // Its element database: number, symbol, name, ten mass/abundance pairs, two
             // potentials, melting and boiling point.
-            string library = Path.Combine(Root, "lib");
+            string library = Path.Combine(root, "lib");
             Directory.CreateDirectory(library);
             genIst.SetPCS1String("_LIBPATH$", library);
             genIst.SetPCS1String("_TUNEPATH$", library);
@@ -79,8 +89,16 @@ namespace IcpCommands.Tests
             File.WriteAllLines(Path.Combine(library, "element.db"), elements);
             // Its default semi-quant basic parameters (tune folder).
             File.WriteAllText(Path.Combine(library, "defaultHeGas.sqd.xml"),
-                "<IcpSQGlobDataSet DataVersion=\"3\"><SqGlobalInfo><GlobalInfoID>0</GlobalInfoID><Title>He</Title></SqGlobalInfo>" +
+                "<IcpSQGlobDataSet DataVersion=\"3\"><SqGlobalInfo><GlobalInfoID>0</GlobalInfoID><Title>He</Title><MinimumPeak>0</MinimumPeak></SqGlobalInfo>" +
                 "<ElemParam><GlobalInfoID>0</GlobalInfoID><ElemParamID>1</ElemParamID><AtomicNumber>29</AtomicNumber><ReportedMass>63,65,63</ReportedMass></ElemParam></IcpSQGlobDataSet>");
+            return hostKey;
+        }
+
+        /// <summary>Removes the registry key of Install and gives the process its registry folder back.</summary>
+        internal static void Uninstall(string hostKey, string oldRegistryPath)
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(hostKey.Substring(0, hostKey.IndexOf('\\')));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", oldRegistryPath);
         }
 
         /// <summary>The folder of acquired sample i (0 blank, 1 and 2 standards, 3 unknown).</summary>
@@ -111,8 +129,7 @@ namespace IcpCommands.Tests
 
         public void Dispose()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(m_hostKey.Substring(0, m_hostKey.IndexOf('\\')));
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", m_oldRegistryPath);
+            Uninstall(m_hostKey, m_oldRegistryPath);
             Directory.Delete(Root, true);
         }
     }
