@@ -4,7 +4,6 @@ using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using IcpAnalysis.Tests;
-using IcpCommands.Tests;
 using Xunit;
 
 namespace MainProgram.Tests
@@ -12,17 +11,11 @@ namespace MainProgram.Tests
     /// <summary>
     /// The window layout and the worktable's view that a user leaves, kept in the user config and
     /// shown again at the next start of IcpQuantAnalysis.exe; undo of the main window's commands.
+    /// The program runs on the collection's acquisition host.
     /// </summary>
     [Collection(ProgramRun.Collection)]
     public sealed class LayoutAndEditTests
     {
-        private readonly IcpHost m_host;
-
-        public LayoutAndEditTests(IcpHost host)
-        {
-            m_host = host;
-        }
-
         /// <summary>
         /// Runs the program on the batch with a script that clicks the tools of the View menu (their
         /// handler, as the window calls it) and then closes the window as the user does, once the
