@@ -347,8 +347,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     return (selectedMethodAnalysisMode == AnalysisMode.Spectrum.ToString());
                 }
-                else if (currentAnalysisMode == AnalysisMode.Chromatogram.ToString() 
-                    ||   currentAnalysisMode == AnalysisMode.Chromatogram.ToString())
+                else if (currentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                 {                    
                     // An IcpChrom method without the chromatography option installed throws rather
                     // than returning false, so the caller gets a specific message instead of the
@@ -365,8 +364,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     );
                     }
                     
-                    return (selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString() 
-                            ||selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString());                
+                    return (selectedMethodAnalysisMode == AnalysisMode.Chromatogram.ToString());                
                 }
                 else
                 {
