@@ -1988,7 +1988,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// Decides what Remove acts on and fills delRows with it. Selected rows are used first,
         /// otherwise the rows of selected cells, otherwise the navigator's current sample. Basic
-        /// sample types are left out of rows and cells. A row appears once for each selected cell,
+        /// sample types are left out of all three. A row appears once for each selected cell,
         /// so it can be listed more than once.
         /// </summary>
         private bool _CanRemoveSample(List<QCConfigDataSet.QCSampleRow> delRows)
@@ -2022,7 +2022,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 else if ((this.m_navigator.GroupID >= 0) && (this.m_navigator.SampleID >= 0))
                 {
                     QCConfigDataSet.QCSampleRow item = this.QCConfigDataSet.QCSample.FindByQCSampleIDGroupID(this.m_navigator.SampleID, this.m_navigator.GroupID);
-                    if (item != null)
+                    if ((item != null) && !this.IsBasicSampleType(item))
                     {
                         delRows.Add(item);
                     }

@@ -185,7 +185,7 @@ namespace QCConfig.Tests
         }
 
         [Fact]
-        public void AddedSampleTakesTheCategoryAndReferenceOfTheEditDialogAndRemoveTakesItAway()
+        public void AddedSampleTakesTheCategoryAndReferenceOfTheEditDialogAndRemoveTakesItAwayButLeavesABasicType()
         {
             using (QCConfigEditor editor = Open(m_file))
             {
@@ -217,6 +217,13 @@ namespace QCConfig.Tests
                 uiState.RemoveQCSample();
                 Assert.Null(Read(m_file).QCSample.FindByQCSampleIDGroupID(5, 0));
                 Assert.DoesNotContain("New", VisibleShortNames(editor));
+
+                // A basic sample type stays, as the active row with no cell selected too.
+                Grid(editor).ActiveRow = Grid(editor).Rows.Cast<UltraGridRow>().First(r => r.Cells["ShortName"].Value.ToString() == "CalBlk");
+                Assert.Equal(0, Grid(editor).Selected.Rows.Count + Grid(editor).Selected.Cells.Count);
+                Assert.False(uiState.CanRemoveQCSample);
+                uiState.RemoveQCSample();
+                Assert.Contains("CalBlk", VisibleShortNames(editor));
             }
         }
 
