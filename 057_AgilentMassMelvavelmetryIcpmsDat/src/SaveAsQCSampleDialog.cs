@@ -115,7 +115,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         // The last path segment is the folder name, e.g. "D:\QC\Run1" gives
                         // "Run1".
-                        string[] exBatch = existingBatches[i].Split('\\');//get the file name
+                        string[] exBatch = existingBatches[i].Split('\\', Path.DirectorySeparatorChar);//get the file name
 
                         DirectoryInfo directoryInfo = new DirectoryInfo(existingBatches[i]);
                         this.existingFiles.Add(exBatch[exBatch.Length - 1]);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.Icpms.CommandLineParse;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -231,15 +230,26 @@ namespace QCConfig.Tests
         public void SaveAsWritesTheEditedFileAndItsRuntypeIniAndLeavesTheOpenedFileAsItWas()
         {
             string saved = Path.Combine(m_root, "QC2.QCC", "default.qc.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(saved));
             using (QCConfigEditor editor = Open(m_file))
             {
                 IQCConfigUIState uiState = UiState(editor);
                 uiState.QCSampleTitle = "Edited run";
-                StringBuilder errors = new StringBuilder();
-                uiState.ValidateSavedData(errors);
-                Assert.Equal(0, errors.Length);
 
-                uiState.SaveQCSampleAs(saved);
+                // The dialog lists the folders beside the open one by name; saving onto one of
+                // them asks before it is overwritten.
+                string[] listed = null;
+                bool asked = false;
+                WhenShown(f => f is SaveAsQCSampleDialog, dialog =>
+                {
+                    listed = dialog.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t).ToArray();
+                    dialog.Controls.OfType<Infragistics.Win.UltraWinEditors.UltraTextEditor>().Single().Text = "QC2";
+                    WhenShown(f => f.GetType().Name == "MessageBoxForm", box => { asked = true; ClickButton(box, "OK"); });
+                    ClickButton(dialog, "Save");
+                });
+                Assert.True(SaveQCSampleAsHelper.Do(uiState));
+                Assert.Equal(new[] { "QC1.QCC", "QC2.QCC" }, listed);
+                Assert.True(asked);
 
                 Assert.False(uiState.IsQCSampleDirty);
                 Assert.Equal(saved, uiState.QCSampleFileName);
