@@ -171,7 +171,7 @@ namespace QCConfig.Tests
             {
                 // The title names the QC folder.
                 Assert.Equal(new[] { "ISTD", "CalBlk", "CCV", "Sample", "Spike" }, VisibleShortNames(editor));
-                Assert.EndsWith(" - QC1.QCC", editor.Text);
+                Assert.Equal("QC Configuration - QC1.QCC", editor.Text);
                 Assert.Equal("QC run", UiState(editor).QCSampleTitle);
                 Assert.False(UiState(editor).IsQCSampleDirty);
             }
