@@ -120,16 +120,44 @@ namespace SampleData
         }
 
         /// <summary>
-        /// The acquisition's worklist entry (AcqData/Worklist.xml): a sample of that name acquired with
-        /// Methods/tune.m, which the table builders head their tables with.
+        /// The acquisition's worklist entry (AcqData/Worklist.xml): a completed run of a sample of that
+        /// name, type and calibration level (none if null) acquired with Methods/tune.m, which the
+        /// table builders head their tables with.
         /// </summary>
-        internal SampleFolder WriteWorklist(string sampleName)
+        internal SampleFolder WriteWorklist(string sampleName, string sampleType = "Sample", string level = null)
         {
             System.IO.File.WriteAllText(File("Worklist.xml"),
                 "<Worklist><WorklistInfo><Params><AcqMethodPath>Methods</AcqMethodPath></Params><JobDataList><JobData><SampleInfo>" +
-                "<Name>" + sampleName + "</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>Sample</SampleType><AcqTime>2024-05-06T10:00:00</AcqTime>" +
+                "<Name>" + sampleName + "</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>" + sampleType + "</SampleType>" +
+                (level == null ? "" : "<CalibLevelName>" + level + "</CalibLevelName>") +
+                "<AcqTime>2024-05-06T10:00:00</AcqTime><RunCompletedFlag>-1</RunCompletedFlag>" +
                 "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
             return this;
+        }
+
+        /// <summary>
+        /// The acquired samples of the acquisition host's install (stubs/IcpHost/host/Data holds what
+        /// this writes there): a blank (CalBlk, level 1), two standards (CalStd, levels 2 and 3) and
+        /// two unknowns, three scans each of the same Fe/Cu counts. From the repository root:
+        ///   echo 'class W { static void Main(string[] a) { SampleData.SampleFolder.WriteHostSamples(a[0]); } }' > /tmp/w.cs
+        ///   mcs -out:/tmp/w.exe tests/Shared/SampleFolder.cs /tmp/w.cs &amp;&amp; mono /tmp/w.exe stubs/IcpHost/host/Data
+        /// </summary>
+        internal static void WriteHostSamples(string folder)
+        {
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            string[] types = { "CalBlk", "CalStd", "CalStd", "Sample", "Sample" };
+            string[] levels = { "1", "2", "3", null, null };
+            double[][] counts = { new double[] { 50, 20 }, new double[] { 1050, 520 }, new double[] { 2050, 1020 },
+                                  new double[] { 1550, 270 }, new double[] { 550, 770 } };
+            for (int i = 0; i < names.Length; i++)
+            {
+                new SampleFolder(folder, names[i] + ".d").WriteIcpData(Times, new[] { counts[i], counts[i], counts[i] })
+                    .WriteWorklist(names[i], types[i], levels[i]);
+            }
+            foreach (string file in Directory.GetFiles(folder, "*.x*", SearchOption.AllDirectories))
+            {
+                System.IO.File.WriteAllText(file, "<!-- Stands in for a file of a sample that the acquisition host acquired. -->" + System.IO.File.ReadAllText(file));
+            }
         }
 
         /// <summary>

@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Stands in for the acquisition host's installer: puts its install (host/ beside this script) in a
+# working folder (the argument, else bin/IcpHost), with the absolute folders in ICPEXE/icpgen.ist,
+# and writes the registry value Path that names it into a Mono registry of the folder's own (Mono
+# keeps the registry as files below MONO_REGISTRY_PATH). Prints the environment line to use, e.g.
+#   env "$(bash stubs/IcpHost/install.sh)" MONO_IOMAP=all xvfb-run -a mono bin/IcpQuantAnalysis.exe
+# Files already in the working folder stay as they are, except icpgen.ist and the registry value.
+set -eu
+here=$(cd "$(dirname "$0")" && pwd)
+dir=${1:-$here/../../bin/IcpHost}
+mkdir -p "$dir/host"
+dir=$(cd "$dir" && pwd)
+host=$dir/host
+cp -rn "$here/host/." "$host"
+sed 's#^\(_[A-Z]*PATH\$=\)#\1'"$host"'/#' "$here/host/ICPEXE/icpgen.ist" > "$host/ICPEXE/icpgen.ist"
+sed -n 's#^_[A-Z]*PATH\$=##p' "$host/ICPEXE/icpgen.ist" | while read -r folder; do mkdir -p "$folder"; done
+mkdir -p "$host/scripts"
+key="$dir/registry/LocalMachine/software/agilent technologies/icp-ms chemstation/currentversion"
+mkdir -p "$key"
+printf '<values>\n<value name="Path"\ntype="string">%s</value>\n</values>\n' "$host" > "$key/values.xml"
+echo "MONO_REGISTRY_PATH=$dir/registry"
