@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -10,9 +11,8 @@ namespace IcpCommands.Tests
     /// <summary>
     /// What the acquisition host leaves on the machine for the main program: the acquired sample
     /// folders (Blank.d, Std1.d, Std2.d, Unk.d, each with its worklist), and the install that the
-    /// registry names, whose ICPEXE/icpgen.ist gives the folders of the default QC configuration,
-    /// the element database and the default semi-quant parameters. Mono keeps the registry under
-    /// MONO_REGISTRY_PATH, here this fixture's own folder; it is made once for the test class.
+    /// registry names (stubs/IcpHost). Mono keeps the registry under MONO_REGISTRY_PATH, here this
+    /// fixture's own folder; it is made once for the test class.
     /// </summary>
     public sealed class IcpHost : IDisposable
     {
@@ -31,66 +31,36 @@ namespace IcpCommands.Tests
             m_samples = Path.Combine(Root, "acquired");
             for (int i = 0; i < SampleNames.Length; i++)
             {
-                // The acquisition's worklist of each sample: its name, type, level and time.
-                SampleFolder sample = new SampleFolder(m_samples, SampleNames[i]).WriteIcpData();
-                File.WriteAllText(sample.File("Worklist.xml"),
-                    "<Worklist><WorklistInfo><JobDataList><JobData><SampleInfo>" +
-                    "<Name>" + Path.GetFileNameWithoutExtension(SampleNames[i]) + "</Name><SampleType>" + SampleTypes[i] + "</SampleType>" +
-                    (Levels[i] == null ? "" : "<CalibLevelName>" + Levels[i] + "</CalibLevelName>") +
-                    "<AcqTime>2024-05-06T10:0" + i + ":00</AcqTime><RunCompletedFlag>-1</RunCompletedFlag>" +
-                    "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
+                new SampleFolder(m_samples, SampleNames[i]).WriteIcpData().WriteWorklist(Path.GetFileNameWithoutExtension(SampleNames[i]), SampleTypes[i], Levels[i]);
             }
 
-            m_hostKey = Install(Root, DefaultQC());
+            m_hostKey = Install(Root);
         }
 
         /// <summary>
-        /// The install below root that the registry names (ICPEXE/icpgen.ist, the QC configuration
-        /// folder with qc as its default.qc.xml, the element database and the default semi-quant
-        /// parameters); the registry key written, which Uninstall removes.
+        /// The acquisition host's install of stubs/IcpHost as its install.sh puts it below root:
+        /// root/host with ICPEXE/icpgen.ist, the default QC configuration, the element database and
+        /// the default semi-quant parameters, which the registry value Path names; the registry key
+        /// written, which Uninstall removes.
         /// </summary>
-        internal static string Install(string root, QCConfigDataSet qc)
+        internal static string Install(string root)
         {
             // Mono reads MONO_REGISTRY_PATH once a process: a later host of the same process keeps
             // the folder its registry values go to.
             if (s_registry == null)
                 s_registry = Path.Combine(root, "registry");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", s_registry);
-            string host = Path.Combine(root, "host");
-            Directory.CreateDirectory(Path.Combine(host, "ICPEXE"));
+            string script = Path.Combine(Path.GetDirectoryName(typeof(IcpHost).Assembly.Location), "..", "stubs", "IcpHost", "install.sh");
+            using (Process install = Process.Start(new ProcessStartInfo("bash", "\"" + script + "\" \"" + root + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                install.StandardOutput.ReadToEnd();
+                install.WaitForExit();
+            }
             string hostKey = (string)typeof(IcpGenIst).GetField("ChemStationKey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(hostKey))
             {
-                key.SetValue("Path", host);
+                key.SetValue("Path", Path.Combine(root, "host"));
             }
-            string qcFolder = Path.Combine(root, "qc");
-            Directory.CreateDirectory(Path.Combine(qcFolder, "standard"));
-            IcpGenIst genIst = new IcpGenIst(Path.Combine(Path.Combine(host, "ICPEXE"), "icpgen.ist"));
-            genIst.SetPCS1String("_QCMDPATH$", qcFolder);
-            genIst.SetPCS1String("_QCMDFILE$", "standard");
-            qc.WriteXml(Path.Combine(Path.Combine(qcFolder, "standard"), "default.qc.xml"));
-            // Its element database: number, symbol, name, ten mass/abundance pairs, two
-            // potentials, melting and boiling point.
-            string library = Path.Combine(root, "lib");
-            Directory.CreateDirectory(library);
-            genIst.SetPCS1String("_LIBPATH$", library);
-            genIst.SetPCS1String("_TUNEPATH$", library);
-            string[] symbols = { "H", "He", "Li", "Be", "B", "C", "N", "O", "F", "Ne", "Na", "Mg", "Al", "Si", "P", "S", "Cl",
-                                 "Ar", "K", "Ca", "Sc", "Ti", "V", "Cr", "Mn", "Fe", "Co", "Ni", "Cu" };
-            string[] elements = new string[symbols.Length];
-            for (int z = 1; z <= symbols.Length; z++)
-            {
-                string isotopes = z == 26 ? "54,5.8,56,91.72,57,2.2,58,0.28,,,,"
-                                : z == 29 ? "63,69.17,65,30.83,,,,,,,,"
-                                : z == 21 ? "45,100,,,,,,,,,,"
-                                : (2 * z + (z > 21 ? 4 : 0)) + ",100,,,,,,,,,,";
-                elements[z - 1] = z + "," + symbols[z - 1] + "," + symbols[z - 1] + "," + isotopes + ",,,,,,,,,7.0,,1000,2000";
-            }
-            File.WriteAllLines(Path.Combine(library, "element.db"), elements);
-            // Its default semi-quant basic parameters (tune folder).
-            File.WriteAllText(Path.Combine(library, "defaultHeGas.sqd.xml"),
-                "<IcpSQGlobDataSet DataVersion=\"3\"><SqGlobalInfo><GlobalInfoID>0</GlobalInfoID><Title>He</Title><MinimumPeak>0</MinimumPeak></SqGlobalInfo>" +
-                "<ElemParam><GlobalInfoID>0</GlobalInfoID><ElemParamID>1</ElemParamID><AtomicNumber>29</AtomicNumber><ReportedMass>63,65,63</ReportedMass></ElemParam></IcpSQGlobDataSet>");
             return hostKey;
         }
 
@@ -105,26 +75,6 @@ namespace IcpCommands.Tests
         public string Sample(int i)
         {
             return Path.Combine(m_samples, SampleNames[i]);
-        }
-
-        /// <summary>A QC configuration whose CalBlk and CalStd sample types are calibration samples.</summary>
-        private static QCConfigDataSet DefaultQC()
-        {
-            QCConfigDataSet qc = new QCConfigDataSet();
-            QCConfigDataSet.QCGroupRow group = qc.QCGroup.NewQCGroupRow();
-            group.GroupID = 0;
-            group.GroupName = "";
-            qc.QCGroup.AddQCGroupRow(group);
-            foreach (string type in new[] { "CalBlk", "CalStd" })
-            {
-                QCConfigDataSet.QCSampleRow row = qc.QCSample.NewQCSampleRow();
-                row.GroupID = 0;
-                row.QCSampleID = (short)qc.QCSample.Count;
-                row.ShortName = type;
-                row.Category = QCCategory.Calib.ToString();
-                qc.QCSample.AddQCSampleRow(row);
-            }
-            return qc;
         }
 
         public void Dispose()

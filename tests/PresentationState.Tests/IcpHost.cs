@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using SampleData;
 using Xunit;
 
@@ -37,13 +36,7 @@ namespace PresentationTests
                 new SampleFolder(Samples, name).WriteIcpData().WriteWorklist(Path.GetFileNameWithoutExtension(name));
             }
 
-            // The host's install, its QC configuration without samples.
-            QCConfigDataSet qc = new QCConfigDataSet();
-            QCConfigDataSet.QCGroupRow group = qc.QCGroup.NewQCGroupRow();
-            group.GroupID = 0;
-            group.GroupName = "";
-            qc.QCGroup.AddQCGroupRow(group);
-            m_hostKey = IcpCommands.Tests.IcpHost.Install(Root, qc);
+            m_hostKey = IcpCommands.Tests.IcpHost.Install(Root);
         }
 
         internal string Sample(string name)

@@ -38,7 +38,7 @@ namespace ReportGraphics.Tests
         {
             // The install's default semi-quant parameters with the minimum peak that opening an
             // analyzed batch reads.
-            string sq = Path.Combine(Path.Combine(host.Root, "lib"), "defaultHeGas.sqd.xml");
+            string sq = Path.Combine(host.Root, "host", "lib", "defaultHeGas.sqd.xml");
             File.WriteAllText(sq, File.ReadAllText(sq).Replace("<Title>He</Title>", "<Title>He</Title><MinimumPeak>10</MinimumPeak>"));
             m_batch = new AnalyzedBatch();
         }
