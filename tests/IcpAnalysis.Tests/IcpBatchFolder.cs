@@ -65,15 +65,19 @@ namespace IcpAnalysis.Tests
                     QCConfigDataSet.QCSampleRow row = qc.QCSample.NewQCSampleRow();
                     row.GroupID = 0;
                     row.QCSampleID = id++;
-                    row.ShortName = type.ToString();
+                    row.ShortName = row.FullName = type.ToString();
+                    row.Suffix = type == SampleType.CalBlk ? "CB" : "CS";
                     row.Category = QCCategory.Calib.ToString();
+                    row.CountAsSample = false;
                     qc.QCSample.AddQCSampleRow(row);
                 }
                 QCConfigDataSet.QCSampleRow check = qc.QCSample.NewQCSampleRow();
                 check.GroupID = 0;
                 check.QCSampleID = id;
-                check.ShortName = SampleType.CalVrfy.ToString();
+                check.ShortName = check.FullName = SampleType.CalVrfy.ToString();
+                check.Suffix = "CV";
                 check.Category = QCCategory.CalibCheck.ToString();
+                check.CountAsSample = false;
                 check.MainMeasuredValue = MeasValue.Conc.ToString();
                 check.MainLowerReferenceValue = RefValue.NinetyPer.ToString();
                 check.MainUpperReferenceValue = RefValue.HundredTenPer.ToString();

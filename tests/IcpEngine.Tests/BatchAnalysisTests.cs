@@ -45,8 +45,10 @@ namespace IcpEngine.Tests
                 QCConfigDataSet.QCSampleRow calStd = qc.QCSample.NewQCSampleRow();
                 calStd.GroupID = 0;
                 calStd.QCSampleID = 0;
-                calStd.ShortName = "CalStd";
+                calStd.ShortName = calStd.FullName = "CalStd";
+                calStd.Suffix = "CS";
                 calStd.Category = "Calib";
+                calStd.CountAsSample = false;
                 qc.QCSample.AddQCSampleRow(calStd);
                 qc.WriteXml(QCDataSetWrapper.GetQCXmlFullPathfromBatchFullPath(ds.BatchFiles[batchId].BatchFilePath));
 
