@@ -162,8 +162,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         #endregion
 
         /// <summary>
-        /// The sample data must be at hand before it is read; no older data format is known to
-        /// this part, so nothing is translated.
+        /// The sample data must be at hand before it is read. A sample folder whose AcqData holds no
+        /// scan data, or scan data older than the instrument's own data file (the .ms file in the
+        /// folder), gets its AcqData made again from that file (051's translator), and, when
+        /// AcqData holds no worklist, the worklist entry of the sample from what the instrument
+        /// keeps beside its data.
         /// </summary>
         private static void CheckAndTranslateData(string dataPath)
         {
@@ -175,6 +178,54 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 throw new ApplicationCommandException(ExceptionMessages.Err_Msg_OpenDataAccessFailed);
             }
+            string[] dataFiles = Directory.Exists(dataPath) ? Directory.GetFiles(dataPath, "*.ms") : new string[0];
+            if (dataFiles.Length == 0)
+            {
+                dataFiles = Directory.Exists(dataPath) ? Directory.GetFiles(dataPath, "*.MS") : new string[0];
+            }
+            string scans = Path.Combine(Path.Combine(dataPath, "AcqData"), "MSScan.bin");
+            if (dataFiles.Length == 0
+                || (File.Exists(scans) && File.GetLastWriteTimeUtc(scans) >= File.GetLastWriteTimeUtc(dataFiles[0])))
+            {
+                return;
+            }
+            new IcpmsTranslator().DoTranslation(dataPath, dataPath);
+            string worklist = Path.Combine(Path.Combine(dataPath, "AcqData"), "Worklist.xml");
+            if (!File.Exists(worklist))
+            {
+                WriteWorklistOfData(dataFiles[0], worklist);
+            }
+        }
+
+        /// <summary>
+        /// The worklist entry of an acquired sample as its instrument keeps it: the sample name and
+        /// acquisition time of the data file's header, the sample type whose run type number the
+        /// header holds (runtype.ini beside the current QC configuration, as its editor writes it;
+        /// a number it does not know gives an empty type, read as Sample), and the calibration
+        /// level of lvlinfo.icp.
+        /// </summary>
+        private static void WriteWorklistOfData(string dataFile, string worklist)
+        {
+            CSHeaderRec header;
+            using (IcpmsReader reader = new IcpmsReader(dataFile))
+            {
+                header = reader.HeaderRec;
+            }
+            DateTime time;
+            if (!DateTime.TryParse(header.date_time, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out time))
+            {
+                time = File.GetLastWriteTime(dataFile);
+            }
+            string qcFile = QCDataSetWrapper.GetCurrentQCConfigFile();
+            string type = qcFile == null ? string.Empty
+                : new RuntypeIni(Path.Combine(Path.GetDirectoryName(qcFile), "runtype.ini")).GetRuntypeNameMatched(header.file_type);
+            int level = new IcpDataAdditionalInfoAccess(Path.GetDirectoryName(dataFile)).CalLevel;
+            File.WriteAllText(worklist,
+                "<Worklist><WorklistInfo><JobDataList><JobData><SampleInfo><Name>" + System.Security.SecurityElement.Escape(header.data_name) +
+                "</Name><SampleType>" + System.Security.SecurityElement.Escape(type) + "</SampleType>" +
+                (level > 0 ? "<CalibLevelName>" + level + "</CalibLevelName>" : string.Empty) +
+                "<AcqTime>" + time.ToString("s", System.Globalization.CultureInfo.InvariantCulture) +
+                "</AcqTime></SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
         }
 
         /// <summary>Adds the missing levels 1..levelCount of the compound.</summary>
