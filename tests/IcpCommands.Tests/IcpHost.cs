@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -32,13 +33,8 @@ namespace IcpCommands.Tests
             for (int i = 0; i < SampleNames.Length; i++)
             {
                 // The acquisition's worklist of each sample: its name, type, level and time.
-                SampleFolder sample = new SampleFolder(m_samples, SampleNames[i]).WriteIcpData();
-                File.WriteAllText(sample.File("Worklist.xml"),
-                    "<Worklist><WorklistInfo><JobDataList><JobData><SampleInfo>" +
-                    "<Name>" + Path.GetFileNameWithoutExtension(SampleNames[i]) + "</Name><SampleType>" + SampleTypes[i] + "</SampleType>" +
-                    (Levels[i] == null ? "" : "<CalibLevelName>" + Levels[i] + "</CalibLevelName>") +
-                    "<AcqTime>2024-05-06T10:0" + i + ":00</AcqTime><RunCompletedFlag>-1</RunCompletedFlag>" +
-                    "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
+                new SampleFolder(m_samples, SampleNames[i]).WriteIcpData()
+                    .WriteWorklist(Path.GetFileNameWithoutExtension(SampleNames[i]), SampleTypes[i], Levels[i], i);
             }
 
             m_hostKey = Install(Root, DefaultQC());
@@ -46,8 +42,9 @@ namespace IcpCommands.Tests
 
         /// <summary>
         /// The install below root that the registry names (ICPEXE/icpgen.ist, the QC configuration
-        /// folder with qc as its default.qc.xml, the element database and the default semi-quant
-        /// parameters); the registry key written, which Uninstall removes.
+        /// folder with qc as its default.qc.xml and the runtype.ini its editor saves beside it, the
+        /// element database and the default semi-quant parameters); the registry key written, which
+        /// Uninstall removes.
         /// </summary>
         internal static string Install(string root, QCConfigDataSet qc)
         {
@@ -69,6 +66,11 @@ namespace IcpCommands.Tests
             genIst.SetPCS1String("_QCMDPATH$", qcFolder);
             genIst.SetPCS1String("_QCMDFILE$", "standard");
             qc.WriteXml(Path.Combine(Path.Combine(qcFolder, "standard"), "default.qc.xml"));
+            int basicNo = 110, calibNo = 303, blankNo = 410;
+            List<SampleRuntypeItem> runTypes = new List<SampleRuntypeItem>();
+            foreach (QCConfigDataSet.QCSampleRow row in qc.QCSample)
+                runTypes.Add(new SampleRuntypeItem(row.QCSampleID, row.ShortName, row.Category, false, "", ref basicNo, ref calibNo, ref blankNo));
+            new RuntypeIni(Path.Combine(Path.Combine(qcFolder, "standard"), "runtype.ini")).CreateRuntypeIni(runTypes);
             // Its element database: number, symbol, name, ten mass/abundance pairs, two
             // potentials, melting and boiling point.
             string library = Path.Combine(root, "lib");
@@ -108,7 +110,7 @@ namespace IcpCommands.Tests
         }
 
         /// <summary>A QC configuration whose CalBlk and CalStd sample types are calibration samples.</summary>
-        private static QCConfigDataSet DefaultQC()
+        internal static QCConfigDataSet DefaultQC()
         {
             QCConfigDataSet qc = new QCConfigDataSet();
             QCConfigDataSet.QCGroupRow group = qc.QCGroup.NewQCGroupRow();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using SampleData;
 using Xunit;
 
@@ -8,7 +7,8 @@ namespace PresentationTests
 {
     /// <summary>
     /// A temp folder with what a batch needs from the acquisition host: ICP sample folders of the
-    /// sample type Sample, and the host's install (IcpCommands.Tests.IcpHost.Install).
+    /// sample type Sample, and the host's install (IcpCommands.Tests.IcpHost.Install) whose QC
+    /// configuration knows the calibration blank and standard.
     /// </summary>
     public sealed class IcpHost : IDisposable
     {
@@ -37,13 +37,8 @@ namespace PresentationTests
                 new SampleFolder(Samples, name).WriteIcpData().WriteWorklist(Path.GetFileNameWithoutExtension(name));
             }
 
-            // The host's install, its QC configuration without samples.
-            QCConfigDataSet qc = new QCConfigDataSet();
-            QCConfigDataSet.QCGroupRow group = qc.QCGroup.NewQCGroupRow();
-            group.GroupID = 0;
-            group.GroupName = "";
-            qc.QCGroup.AddQCGroupRow(group);
-            m_hostKey = IcpCommands.Tests.IcpHost.Install(Root, qc);
+            // The host's install, its QC configuration with the calibration blank and standard.
+            m_hostKey = IcpCommands.Tests.IcpHost.Install(Root, IcpCommands.Tests.IcpHost.DefaultQC());
         }
 
         internal string Sample(string name)

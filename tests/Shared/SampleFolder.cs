@@ -17,6 +17,8 @@ namespace SampleData
         private static readonly double[][] Counts = { new double[] { 100, 10 }, new double[] { 200, 20 }, new double[] { 300, 30 } };
 
         private readonly string m_root;
+        private double[] m_times;
+        private double[][] m_counts;
         internal readonly string Path;
         internal readonly string AcqData;
 
@@ -73,10 +75,15 @@ namespace SampleData
 
         /// <summary>
         /// The same ICP-MS sample with one scan (cycle) at each of the times (min, within the first
-        /// minute), counts[i] holding the Fe and Cu counts of scan i.
+        /// minute), counts[i] holding the Fe and Cu counts of scan i. As the acquisition leaves it,
+        /// the instrument's own data file data.ms (a sample of the type Sample, named as the folder)
+        /// stands beside AcqData, which was made later.
         /// </summary>
         internal SampleFolder WriteIcpData(double[] times, double[][] counts)
         {
+            m_times = times;
+            m_counts = counts;
+            WriteInstrumentData(System.IO.Path.GetFileNameWithoutExtension(Path), 101, 0);
             System.IO.File.WriteAllText(File("Contents.xml"),
                 "<Contents><AcquiredTime>2024-05-06T10:00:00</AcquiredTime><MeasurementType>1</MeasurementType></Contents>");
             System.IO.File.WriteAllText(File("Devices.xml"),
@@ -120,16 +127,100 @@ namespace SampleData
         }
 
         /// <summary>
-        /// The acquisition's worklist entry (AcqData/Worklist.xml): a sample of that name acquired with
-        /// Methods/tune.m, which the table builders head their tables with.
+        /// The acquisition's worklist entry (AcqData/Worklist.xml): a sample of that name, type and
+        /// calibration level (none without), acquired with Methods/tune.m (which the table builders
+        /// head their tables with) at 10:00 plus minute on 2024-05-06. The instrument keeps the same
+        /// entry beside its data: name, run type number (runtype.ini's: Sample 101, CalBlk 301,
+        /// CalStd 302) and time in the header of data.ms, the level in lvlinfo.icp.
         /// </summary>
-        internal SampleFolder WriteWorklist(string sampleName)
+        internal SampleFolder WriteWorklist(string sampleName, string sampleType = "Sample", string level = null, int minute = 0)
         {
+            string time = new DateTime(2024, 5, 6, 10, minute, 0).ToString("s");
             System.IO.File.WriteAllText(File("Worklist.xml"),
                 "<Worklist><WorklistInfo><Params><AcqMethodPath>Methods</AcqMethodPath></Params><JobDataList><JobData><SampleInfo>" +
-                "<Name>" + sampleName + "</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>Sample</SampleType><AcqTime>2024-05-06T10:00:00</AcqTime>" +
+                "<Name>" + sampleName + "</Name><AcqMethod>Methods/tune.m</AcqMethod><SampleType>" + sampleType + "</SampleType>" +
+                (level == null ? "" : "<CalibLevelName>" + level + "</CalibLevelName>") + "<AcqTime>" + time + "</AcqTime>" +
                 "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
+            WriteInstrumentData(sampleName, sampleType == "CalBlk" ? 301 : sampleType == "CalStd" ? 302 : 101, minute);
+            if (level != null)
+                System.IO.File.WriteAllText(System.IO.Path.Combine(Path, "lvlinfo.icp"), "[LevelInfo]\r\nLevel=" + level + "\r\n");
             return this;
+        }
+
+        /// <summary>
+        /// data.ms as 051's IcpmsReader reads it: the 512-byte header (sample name, the run type
+        /// number as the file type, acquisition time), the ion records of Fe and Cu (pulse), one
+        /// directory record and one spectrum record (nominal mass, accumulation time, count of
+        /// each point) per scan. Offsets count 2-byte words from 1. The file is dated at its
+        /// acquisition, before AcqData.
+        /// </summary>
+        private void WriteInstrumentData(string sampleName, int runType, int minute)
+        {
+            string[] ions = { "Fe", "Cu" };
+            DateTime time = new DateTime(2024, 5, 6, 10, minute, 0);
+            int dirPosition = 512 + 24 * ions.Length;
+            int dataPosition = dirPosition + 20 * m_times.Length;
+            string file = System.IO.Path.Combine(Path, "data.ms");
+            using (BinaryWriter w = new BinaryWriter(System.IO.File.Create(file)))
+            {
+                // file number and version, sample name, other information, operator, time, model,
+                // inlet, method
+                string[] texts = { "1", "ICP-MS DATA 3201", sampleName, "", "", time.ToString("s"), "", "", "tune.m" };
+                int[] lengths = { 3, 19, 61, 61, 29, 29, 9, 9, 19 };
+                for (int t = 0; t < texts.Length; t++)
+                {
+                    WriteText(w, texts[t], lengths[t]);
+                }
+                w.Write(runType);
+                w.Write(new byte[8]);                                   // sequence index, vial, replicate, entry type
+                w.Write(dirPosition / 2 + 1);
+                w.Write(dataPosition / 2 + 1);
+                w.Write(new byte[10]);                                  // run table, normalisation, extra records
+                w.Write(m_times.Length);
+                w.Write(m_times[0]);
+                w.Write(m_times[m_times.Length - 1]);
+                w.Write(new byte[8]);                                   // maximum and minimum signal
+                w.Write((short)ions.Length);
+                w.Write(512 / 2 + 1);
+                w.Write(new byte[10]);                                  // multiplier, auto dilution
+                WriteText(w, "", 33);
+                w.Write(new byte[512 - w.BaseStream.Position]);
+                for (int p = 0; p < ions.Length; p++)
+                {
+                    w.Write((short)Masses[p]);
+                    WriteText(w, ions[p], 9);
+                    w.Write(new byte[10]);                              // abundance, repeats, deviation
+                    w.Write((short)1);                                  // pulse
+                }
+                for (int i = 0; i < m_times.Length; i++)
+                {
+                    w.Write((dataPosition + (34 + 10 * Masses.Length) * i) / 2 + 1);
+                    w.Write(m_times[i]);
+                    w.Write(new byte[8]);
+                }
+                for (int i = 0; i < m_times.Length; i++)
+                {
+                    w.Write((short)(17 + 5 * Masses.Length));           // words of the record
+                    w.Write(m_times[i]);
+                    w.Write(new byte[6]);
+                    w.Write((short)Masses.Length);
+                    w.Write(new byte[6]);                               // base peak
+                    for (int p = 0; p < Masses.Length; p++)
+                    {
+                        w.Write((ushort)Masses[p]);
+                        w.Write(p == 0 ? 0.1f : 0.2f);
+                        w.Write((float)m_counts[i][p]);
+                    }
+                    w.Write(new byte[10]);                              // extension
+                }
+            }
+            System.IO.File.SetLastWriteTimeUtc(file, time);
+        }
+
+        private static void WriteText(BinaryWriter w, string text, int length)
+        {
+            w.Write((byte)text.Length);
+            w.Write(System.Text.Encoding.ASCII.GetBytes(text.PadRight(length, '\0')));
         }
 
         /// <summary>
