@@ -40,13 +40,19 @@ namespace QuantIcpToolsTests
         /// </summary>
         internal static string NewBatch(IcpHost host, string folder, Action<QuantitationDataSet> change)
         {
+            return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, change);
+        }
+
+        /// <summary>The same batch of the sample folders given.</summary>
+        internal static string NewBatch(string folder, string[] samples, Action<QuantitationDataSet> change)
+        {
             if (AppConfiguration.GetLocalConfiguration() == null)
                 AppConfiguration.Initialize(typeof(MainWindow).Assembly.Location);
             using (AppCommandContext maker = new AppCommandContext())
             {
                 new CmdNewBatchFolder(maker, folder, "test.batch.xml").Execute();
                 short id = (short)new CmdIcpOpenBatchTable(maker, folder, "test.batch.xml", false).Execute();
-                new CmdImportSamplesFromBatch(maker, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, id).Execute();
+                new CmdImportSamplesFromBatch(maker, samples, id).Execute();
                 change(maker.BatchDataSet);
                 new CmdIcpSaveBatchTable(maker, id).Execute();
                 new CmdIcpCloseBatchTable(maker, id).Execute();

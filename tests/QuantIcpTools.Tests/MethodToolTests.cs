@@ -8,6 +8,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using PresentationTests;
+using SampleData;
 using Xunit;
 using MethodEditTaskMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodEditTaskMode;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
@@ -33,19 +34,31 @@ namespace QuantIcpToolsTests
         {
             m_host = host;
             m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            m_folder = NewBatch("Batch.b", "fitLinear");
-            m_other = NewBatch("Other.b", "fitQuadratic");
+            m_folder = NewBatch("Batch.b", "fitLinear", new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") });
+            // The other batch: a calibration blank and two standards as the acquisition left them.
+            string acquired = Path.Combine(m_root, "acquired");
+            m_other = NewBatch("Other.b", "fitQuadratic", new[]
+            {
+                Standard(acquired, "Blank", "CalBlk", "1", 10), Standard(acquired, "Std1", "CalStd", "2", 1010), Standard(acquired, "Std2", "CalStd", "3", 3010)
+            });
             m_window = new MainWindow(m_folder);
         }
 
-        /// <summary>A batch of the host's samples, each compound fitted with the curve fit given.</summary>
-        private string NewBatch(string name, string curveFit)
+        /// <summary>A batch of the samples, each compound fitted with the curve fit given.</summary>
+        private string NewBatch(string name, string curveFit, string[] samples)
         {
-            return MainWindow.NewBatch(m_host, Path.Combine(m_root, name), batch =>
+            return MainWindow.NewBatch(Path.Combine(m_root, name), samples, batch =>
             {
                 foreach (QuantitationDataSet.TargetCompoundRow row in batch.TargetCompound)
                     row.CurveFit = curveFit;
             });
+        }
+
+        /// <summary>An acquired sample of that type and level whose Fe reads 500 and Cu the counts per second given.</summary>
+        private static string Standard(string folder, string name, string type, string level, double cuCps)
+        {
+            double[][] counts = { new[] { 50.0, cuCps * 0.2 }, new[] { 50.0, cuCps * 0.2 } };
+            return new SampleFolder(folder, name + ".d").WriteIcpData(new[] { 0.1, 0.2 }, counts).WriteWorklist(name, type, level, int.Parse(level)).Path;
         }
 
         public void Dispose()
@@ -60,8 +73,8 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// Runs the action; each message box it shows is kept and answered with the next button,
-        /// any other dialog is kept by its title and cancelled.
+        /// Runs the action; each message box it shows is kept and answered with the next button, a
+        /// folder dialog with the next folder, any other dialog is kept by its title and cancelled.
         /// </summary>
         private void Answering(Action action, params string[] answers)
         {
@@ -72,8 +85,14 @@ namespace QuantIcpToolsTests
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
                 {
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Control folder = form.Controls.Find("folderName", true).FirstOrDefault();
                     m_messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                    string answer = text != null && buttons.Count > 0 ? buttons.Dequeue() : "Cancel";
+                    string answer = (text != null || folder != null) && buttons.Count > 0 ? buttons.Dequeue() : "Cancel";
+                    if (folder != null && answer != "Cancel")
+                    {
+                        folder.Text = answer;
+                        answer = "OK";
+                    }
                     Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
                     if (button != null)
                         button.PerformClick();
@@ -153,6 +172,32 @@ namespace QuantIcpToolsTests
             m_window.Context.MethodDataSet.SaveAs(copy);
             m_window.Context.MethodDataSet.ImportFromFile(copy);
             Assert.Equal(new[] { "Fe", "Cu" }, MethodCompounds());
+        }
+
+        /// <summary>
+        /// Method > Open > Method and Standard Data while editing the method, with the other batch
+        /// picked in the folder dialog, then Method > Exit with save: the other batch's standards
+        /// are copied in, each folder's data made again from the instrument's data file (the copy's
+        /// AcqData is deleted), and added with the type and level their acquisition gave them.
+        /// </summary>
+        [Fact]
+        public void TheStandardsOfAnotherBatchComeWithItsMethodWithTheirTypesLevelsAndCounts()
+        {
+            Click("Method.Edit");
+            Click("Method.Open.MethodAndStandardData", m_other);
+            Click("Method.Exit", "Yes");
+            Assert.Equal(new[] { "Open Method and Standard Data", "The method has changed. Save it?" }, m_messages);
+            Assert.Equal(new[] { "fitQuadratic", "fitQuadratic", "fitQuadratic", "fitQuadratic", "fitQuadratic", "fitQuadratic" }, CurveFitsOf("Cu"));
+
+            QuantitationDataSet.BatchRow[] standards = m_window.Context.BatchDataSet.Batch.Cast<QuantitationDataSet.BatchRow>()
+                .Where(r => r.SampleType != "Sample").OrderBy(r => r.SampleID).ToArray();
+            Assert.Equal(new[] { "Blank CalBlk 1", "Std1 CalStd 2", "Std2 CalStd 3" },
+                standards.Select(r => r.SampleName + " " + r.SampleType + " " + r.LevelName).ToArray());
+            // Their counts as the batch reads them from each sample's data (AddSample's GetCps).
+            foreach (QuantitationDataSet.BatchRow row in standards)
+                BatchAnalysisContext.GetActiveBatch().GetSample(row.SampleID).GetCps();
+            Assert.Equal(new[] { 10.0, 1010.0, 3010.0 }, standards.Select(r => Math.Round(m_window.Context.BatchDataSet.Peak
+                .FindByBatchIDSampleIDCompoundIDPeakID(r.BatchID, r.SampleID, 1, 0).CPS, 3)).ToArray());
         }
 
         private static T Find<T>(Control parent) where T : Control
