@@ -106,6 +106,28 @@ namespace IcpCommands.Tests
             }
         }
 
+        /// <summary>
+        /// A sample folder whose AcqData holds the acquisition's worklist but no scan data is added
+        /// with its AcqData made from the instrument's data file beside it, and keeps the worklist.
+        /// </summary>
+        [Fact]
+        public void ASampleWhoseAcqDataHoldsNoScanDataIsAddedFromTheInstrumentsDataWithItsWorklist()
+        {
+            SampleData.SampleFolder sample = new SampleData.SampleFolder(Path.Combine(m_root, "acquired"), "Old.d")
+                .WriteIcpData().WriteWorklist("Old", "CalStd", "2");
+            File.Delete(sample.File("MSScan.bin"));
+            string batchFolder = Path.Combine(m_root, "Batch");
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                short batchId = NewBatch(context, batchFolder);
+                new CmdImportSamplesFromBatch(context, new[] { sample.Path }, batchId).Execute();
+                QuantitationDataSet.BatchRow row = SampleRows(context, batchId)[0];
+                Assert.Equal("Old CalStd 2 tune.m", row.SampleName + " " + row.SampleType + " " + row.LevelName + " " + row.AcqMethodFileName);
+                Assert.Equal(2, row.GetTargetCompoundRows().Length);
+                Assert.True(File.Exists(Path.Combine(Path.Combine(Path.Combine(batchFolder, row.DataFileName), "AcqData"), "MSScan.bin")));
+            }
+        }
+
         /// <summary>A batch of the four samples, opened in the context (NewBatchHelper, AddSamplesHelper).</summary>
         private short BatchOfFourSamples(AppCommandContext context, string folder)
         {
