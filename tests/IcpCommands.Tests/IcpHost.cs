@@ -31,7 +31,9 @@ namespace IcpCommands.Tests
             m_samples = Path.Combine(Root, "acquired");
             for (int i = 0; i < SampleNames.Length; i++)
             {
-                new SampleFolder(m_samples, SampleNames[i]).WriteIcpData().WriteWorklist(Path.GetFileNameWithoutExtension(SampleNames[i]), SampleTypes[i], Levels[i]);
+                // The acquisition's worklist of each sample: its name, type, level and time.
+                new SampleFolder(m_samples, SampleNames[i]).WriteIcpData()
+                    .WriteWorklist(Path.GetFileNameWithoutExtension(SampleNames[i]), SampleTypes[i], Levels[i], i);
             }
 
             m_hostKey = Install(Root);
