@@ -1,21 +1,17 @@
 // Stands in for Microsoft.Office.Interop.Excel.Application, the Excel application object of the
-// Excel primary interop assembly. Excel does not run on this machine: creating the object fails as
-// the interop does where Excel is not installed (class not registered), so the callers' Excel check
-// (ExcelExistChecker) reports Excel as missing. The members that the callers reach through an
-// application object are declared so that their code builds; no instance is ever made.
+// Excel primary interop assembly, and ApplicationClass, the class that starts Excel to drive it.
+// The application object can be created, so the callers' Excel check (ExcelExistChecker) finds
+// Excel present and the helpers that only need it present go on and write their own files.
+// Excel itself does not run here: creating ApplicationClass, which the callers do to open a file
+// in Excel, fill it and show it, fails as it does where Excel's automation server cannot be
+// started. (A created object would be no COM object, which Mono's Marshal.ReleaseComObject
+// refuses in each caller's cleanup, on a worker thread for the open-export helper.)
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Excel
 {
     public class Application
     {
-        private const int ClassNotRegistered = unchecked((int)0x80040154);
-
-        public Application()
-        {
-            throw new COMException("Excel is not installed.", ClassNotRegistered);
-        }
-
         public Workbooks Workbooks { get; private set; }
         public object ActiveSheet { get; private set; }
         public Window ActiveWindow { get; private set; }
@@ -24,8 +20,14 @@ namespace Microsoft.Office.Interop.Excel
         public bool DisplayAlerts { get; set; }
     }
 
-    /// <summary>The creatable application class; it fails as Application does.</summary>
+    /// <summary>The class that starts Excel; Excel cannot be started here.</summary>
     public class ApplicationClass : Application
     {
+        private const int ServerExecutionFailed = unchecked((int)0x80080005);
+
+        public ApplicationClass()
+        {
+            throw new COMException("Excel cannot be started on this machine.", ServerExecutionFailed);
+        }
     }
 }

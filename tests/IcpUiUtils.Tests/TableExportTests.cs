@@ -1,9 +1,13 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using ClosedXML.Excel;
@@ -16,7 +20,7 @@ namespace IcpUiUtils.Tests
 {
     /// <summary>
     /// A table pane's File > Export: the whole grid as comma- or tab-delimited text, as XML and as an
-    /// Excel workbook, then the workbook handed to Excel, which is not installed here.
+    /// Excel workbook, then the workbook handed to Excel, which cannot be started here.
     /// </summary>
     public class TableExportTests : IDisposable
     {
@@ -84,7 +88,7 @@ namespace IcpUiUtils.Tests
         }
 
         [Fact]
-        public void TheGridIsWrittenToAWorkbookThatExcelCannotOpenHere()
+        public void TheGridIsWrittenToAWorkbookThatExcelCannotBeStartedToOpen()
         {
             string file = Path.Combine(m_folder, "table.xlsx");
             using (GridExcelExporter exporter = new GridExcelExporter(file))
@@ -99,10 +103,30 @@ namespace IcpUiUtils.Tests
                 Assert.Equal(10.0, sheet.Cell(3, 2).GetDouble());
             }
 
-            // Opening the exported file goes through Excel, which the machine does not have.
-            ApplicationCommandException e = Assert.Throws<ApplicationCommandException>(
-                () => SelectedExportExcelFileOpenHelper.Do(null, file));
-            Assert.Equal("Excel is not installed.", e.Message);
+            // Opening the exported file in Excel, on a worker thread behind a progress dialog, ends
+            // where Excel cannot be started here; the error comes back to the window's thread.
+            IUiState window = (IUiState)new Window(typeof(IUiState), m_form).GetTransparentProxy();
+            UIException e = Assert.Throws<UIException>(() => SelectedExportExcelFileOpenHelper.Do(window, file));
+            Assert.IsType<COMException>(e.InnerException);
+        }
+
+        /// <summary>The main window as the helper sees it: the frame that owns its dialog.</summary>
+        private sealed class Window : RealProxy
+        {
+            private readonly Form m_form;
+
+            internal Window(Type type, Form form)
+                : base(type)
+            {
+                m_form = form;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "get_Handle" ? (object)m_form.Handle : new Window(typeof(IMainFrame), m_form).GetTransparentProxy();
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
         }
     }
 }
