@@ -1025,7 +1025,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                         if (templateFile.ToUpper().EndsWith(extension)) {
                             string temp     = templateFile.Substring(0, templateFile.Length - extension.Length);
                             
-                            string[] tempArray = temp.Split(new char[] { '\\' });
+                            string[] tempArray = temp.Split(new char[] { '\\', Path.DirectorySeparatorChar });
                             reportFile = reportPrefix + "_" + tempArray[tempArray.Length - 1] + ".xlsx";
                         }
                     }
