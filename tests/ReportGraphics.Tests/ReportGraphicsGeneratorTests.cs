@@ -4,6 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -15,6 +16,8 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using FileMessaging.Tests;
 using IcpAnalysis.Tests;
 using IcpCommands.Tests;
+using Microsoft.Win32;
+using ClosedXML.Excel;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -189,10 +192,17 @@ namespace ReportGraphics.Tests
         }
 
         [Fact]
-        public void QueuedReport_TheQueueServiceRunsTheGeneratorOnTheOpenBatch()
+        public void QueuedReport_TheQueueServiceRunsTheGeneratorAndTheSpreadsheetOnTheOpenBatch()
         {
             string queueRoot = Path.Combine(m_batch.Batch.Root, "queue");
             QueueFolders.Use(queueRoot);
+            // Excel as the report task finds it: the Excel stand-in, registered for the service.
+            string clsid = "{93d8f4f2-e908-4c83-a945-963d086cf310}";
+            Registry.SetValue(Registry.ClassesRoot.Name + @"\Excel.Sheet\CLSID", "", clsid);
+            Registry.SetValue(Registry.ClassesRoot.Name + @"\CLSID\" + clsid + @"\LocalServer32", "", Path.Combine(Bin, "ExcelReportProcess.exe"));
+            string template = Path.Combine(Path.Combine(m_batch.Batch.Root, "Templates"), "Summary.xltx");
+            Directory.CreateDirectory(Path.GetDirectoryName(template));
+            File.WriteAllText(template, "");
             string host = Path.Combine(Bin, "FileMessaging.TestHost.exe");
             ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + host + "\" \"" + queueRoot + "\"");
             psi.UseShellExecute = false;
@@ -214,21 +224,37 @@ namespace ReportGraphics.Tests
                         SampleIDs = new short[] { 1, 2, 3, 4, 5 },
                         BatchFolder = m_batch.Batch.Folder,
                         ReportFolder = Path.Combine(m_batch.Batch.Root, "Reports"),
-                        Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, m_batch.Batch.Root + "\\Templates\\Summary.xltx" } },
+                        Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, template } },
                     };
 
                     SequenceReportManager.DoCreateBatchReport(info);
 
-                    string taskFile = WaitForFinishedTaskFile();
-                    string log = Path.Combine(QueuedTaskConfiguration.LogDirectory, Path.GetFileNameWithoutExtension(taskFile) + ".error.log");
                     // The graphics task, first of the report, ran the generator; the spreadsheet
-                    // task after it fails where Excel cannot be started, and that ends the report.
-                    Assert.EndsWith(".error", taskFile);
-                    string error = File.ReadAllText(log);
-                    Assert.Contains("ExcelReportTask.Process", error);
-                    Assert.DoesNotContain("ReportGraphicsTask.Process", error);
-                    XDocument results = XDocument.Load(Path.Combine(Path.Combine(info.ReportFolder, "REPORTDATA_AllSamples"), "report.results.xml"));
-                    Assert.Equal(5, Samples(results).Length);
+                    // task after it wrote the workbook of the generator's results.
+                    string taskFile = WaitForFinishedTaskFile();
+                    Assert.True(taskFile.EndsWith(".done"), taskFile);
+                    using (XLWorkbook workbook = new XLWorkbook(Path.Combine(info.ReportFolder, "AllSamples_Summary.xlsx")))
+                    {
+                        IXLTable samples = workbook.Worksheet("Sample").Table("Sample");
+                        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, samples.DataRange.Rows().Select(r => r.Field("SampleID").GetString()));
+                        IXLTable analytes = workbook.Worksheet("Analyte").Table("Analyte");
+                        // The unknown's Cu corrected by its ISTD.
+                        IXLTableRow unknownCu = analytes.DataRange.Rows().Single(r => r.Field("SampleID").GetString() == "4" && r.Field("AnalyteName").GetString() == "Cu");
+                        Assert.Equal(2.0, unknownCu.Field("Concentration").GetDouble(), 6);
+                    }
+                    // Options and status are gone with the results the report was made of.
+                    Assert.Equal(new[] { "AllSamples_Summary.xlsx" }, Directory.GetFiles(info.ReportFolder).Select(Path.GetFileName));
+
+                    // Without its results the spreadsheet answers with an error, which ends the task.
+                    ExcelReportTask again = new ExcelReportTask
+                    {
+                        TemplateFilePath = template,
+                        DestinationFilePath = Path.Combine(info.ReportFolder, "Again.xlsx"),
+                        ResultFilePath = Path.Combine(m_batch.Output, "report.results.xml"),
+                    };
+                    TargetInvocationException e = Assert.Throws<TargetInvocationException>(() => again.Process());
+                    Assert.EndsWith("File not found: " + again.ResultFilePath, e.InnerException.Message);
+                    Assert.Contains("<Status>Error</Status>", File.ReadAllText(Path.Combine(info.ReportFolder, "Again.ReportStatus.xml")));
                 }
                 finally
                 {
@@ -237,6 +263,8 @@ namespace ReportGraphics.Tests
                     {
                         service.Kill();
                     }
+                    Registry.ClassesRoot.DeleteSubKeyTree("Excel.Sheet");
+                    Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + clsid);
                 }
             }
         }
