@@ -8,8 +8,9 @@ using Xunit;
 namespace IcpAnalysis.Tests
 {
     /// <summary>
-    /// Job: tabulate the spectrum and the TRA data of a sample of the batch, with the parameters the
-    /// Tabulate tool helpers pass (the sample's folder, CSV, the table beside the data).
+    /// Job: tabulate the spectrum extracted at a time of a sample's time-resolved data, with the
+    /// parameters the Tabulate tool helper passes (the sample's folder, the table beside the data);
+    /// the tools themselves are clicked in QuantIcpTools.Tests' TabulateToolTests.
     /// </summary>
     [Collection("IcpHost")]
     public sealed class TabulateTests : IDisposable
@@ -29,7 +30,7 @@ namespace IcpAnalysis.Tests
         }
 
         [Fact]
-        public void TheSpectrumAndTheTimeResolvedCountsOfASample_AreTabulatedFromItsData()
+        public void TheSpectrumExtractedAtATimeOfASample_IsTabulatedFromItsData()
         {
             string sample = Path.Combine(m_batch.Folder, "S4.d");
 
@@ -42,15 +43,6 @@ namespace IcpAnalysis.Tests
             string[] lines = spectrum.Split('\n');
             Assert.Equal(2000.0, Number(Array.Find(lines, l => l.StartsWith("56,Fe,")).Split(',')[2]), 3);
             Assert.Equal(100.0, Number(Array.Find(lines, l => l.StartsWith("63,Cu,")).Split(',')[2]), 3);
-
-            // TabulateTRAToolHelper: CPS, CSV, with header.
-            string traFile = (string)m_context.Execute(new CmdTabulateTRA(m_context, sample, false, true, true,
-                Path.Combine(sample, "S4.csv")));
-            lines = File.ReadAllText(traFile).Split(new[] { "\r\n" }, StringSplitOptions.None);
-            int head = Array.FindIndex(lines, l => l.EndsWith(",Fe56,Cu63"));
-            // Time (s), Fe and Cu CPS of the first and the last cycle
-            Assert.Equal(new[] { 6.0, 1000.0, 50.0 }, Array.ConvertAll(lines[head + 1].Split(','), Number));
-            Assert.Equal(new[] { 18.0, 3000.0, 150.0 }, Array.ConvertAll(lines[head + 3].Split(','), Number));
         }
     }
 }

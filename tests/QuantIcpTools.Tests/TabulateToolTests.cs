@@ -1,0 +1,71 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Agilent.MassMelvavelmetry;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using PresentationTests;
+using Xunit;
+
+namespace QuantIcpToolsTests
+{
+    /// <summary>
+    /// ChromSpec > Tabulate of the main window on the current sample of a batch of the host's
+    /// samples, clicked through the window's toolbars manager: the table goes beside the sample's
+    /// data, then the helper opens it in Excel, which cannot be started here (Mono has no ProgID
+    /// activation), and ends with that error.
+    /// </summary>
+    [Collection(IcpHost.Collection)]
+    public sealed class TabulateToolTests
+    {
+        private readonly IcpHost m_host;
+
+        public TabulateToolTests(IcpHost host)
+        {
+            m_host = host;
+        }
+
+        /// <summary>
+        /// Clicks the tool on a new batch that change sets up; the lines of the one file of the
+        /// extension written in the current sample's data folder.
+        /// </summary>
+        private string[] Tabulate(string tool, Action<QuantitationDataSet> change, string extension)
+        {
+            string folder = MainWindow.NewBatch(m_host, Path.Combine(Path.Combine(m_host.Root, Guid.NewGuid().ToString("N")), "Batch.b"), change);
+            using (MainWindow window = new MainWindow(folder))
+            {
+                UIException e = Assert.Throws<UIException>(() => window.Form.ToolbarsManager.Execute(window.Form.ToolbarsManager.GetTool(tool)));
+                Assert.IsType<NotImplementedException>(e.InnerException);
+                return File.ReadAllLines(Directory.GetFiles(window.Ui.CurrentDataPath, "*" + extension).Single());
+            }
+        }
+
+        [Fact]
+        public void TheAverageSpectrumByMassOfASpectrumSampleIsTabulatedAsTabSeparatedText()
+        {
+            string[] lines = Tabulate("ChromSpec.TabAvgSpecMass", batch => { }, ".tsv");
+
+            // Mass, element, CPS: the first scan's 100 Fe and 10 Cu counts over 0.1 and 0.2 s.
+            Func<string, double> cps = mass => double.Parse(lines.Single(l => l.StartsWith(mass + "\t")).Split('\t')[2], CultureInfo.InvariantCulture);
+            Assert.Equal(1000.0, cps("56\tFe"), 3);
+            Assert.Equal(50.0, cps("63\tCu"), 3);
+        }
+
+        [Fact]
+        public void TheCountsPerSecondOfATimeResolvedSampleAreTabulatedAsCommaSeparatedText()
+        {
+            string[] lines = Tabulate("ChromSpec.TabCpsDataToCsv", batch =>
+            {
+                foreach (QuantitationDataSet.BatchRow row in batch.Batch)
+                {
+                    row.AnalysisMode = "Timechart";
+                    row.DataModeOfSample = "TimeResolved";
+                }
+            }, ".csv");
+
+            // Time (s), Fe and Cu CPS of each cycle.
+            int head = Array.FindIndex(lines, l => l.EndsWith(",Fe56,Cu63"));
+            Assert.Equal(new[] { "6.000,1000.00,50.00", "12.000,2000.00,100.00", "18.000,3000.00,150.00" }, lines.Skip(head + 1).Take(3));
+        }
+    }
+}
