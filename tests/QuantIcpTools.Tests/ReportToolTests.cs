@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -178,6 +179,8 @@ namespace QuantIcpToolsTests
                 Assert.Equal(new[] { "ReportGraphicsTask", "ExcelReportTask" }, tasks.Select(t => t.Attribute("type").Value.Split(',')[0].Split('.').Last()));
                 Assert.True(File.Exists(Path.Combine(Path.Combine(m_folder, "QuantResults"), Path.GetFileName((string)tasks[0].Attribute("BatchFile")))));
                 Assert.Equal(template, (string)tasks[1].Attribute("TemplateFilePath"));
+                // In the report folder, named for the sample or the batch and the template.
+                Assert.Matches("^" + Regex.Escape(reports) + @"\\[^\\/]+_Summary\.xlsx$", (string)tasks[1].Attribute("DestinationFilePath"));
             }
         }
 
