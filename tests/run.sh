@@ -7,6 +7,8 @@ export MONO_IOMAP=all
 dotnet build IcpSuite.sln -nologo -v:q -clp:ErrorsOnly || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p tests/results
+# Mono's file dialogs open in the desktop folder until they have a last folder of their own.
+mkdir -p "$HOME/Desktop"
 rm -f tests/results/*.xml
 # One X server for all test assemblies.
 xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '

@@ -20,4 +20,12 @@ key=$(sed -n 's/.*ChemStationKey = "\(.*\)";/\1/p' "$here"/../../043_*/src/IcpGe
 key="$dir/registry/LocalMachine/$key"
 mkdir -p "$key"
 printf '<values>\n<value name="Path"\ntype="string">%s</value>\n</values>\n' "$host" > "$key/values.xml"
+# Excel as the report task finds it (HKCR Excel.Sheet's class and its LocalServer32): the report
+# process stand-in that the build puts in bin/.
+classes="$dir/registry/ClassesRoot"
+excel={93d8f4f2-e908-4c83-a945-963d086cf310}
+mkdir -p "$classes/excel.sheet/clsid" "$classes/clsid/$excel/localserver32"
+printf '<values>\n<value name=""\ntype="string">%s</value>\n</values>\n' "$excel" > "$classes/excel.sheet/clsid/values.xml"
+printf '<values>\n<value name=""\ntype="string">%s</value>\n</values>\n' "$(cd "$here/../.." && pwd)/bin/ExcelReportProcess.exe" \
+  > "$classes/clsid/$excel/localserver32/values.xml"
 echo "MONO_REGISTRY_PATH=$dir/registry"
