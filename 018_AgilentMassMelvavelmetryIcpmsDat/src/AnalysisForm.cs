@@ -192,12 +192,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         case 22:
           if (IsProcRunning) break;
           IUiState state = m_uiState;
-          // The reply compares mode strings against the enum names. 111 means Off, 112 means On,
-          // and any other text, including an empty string, gives 113.
+          // The reply compares mode strings against the enum names. 111 means Spectrum, 112 means
+          // TimeResolved, and any other text, including an empty string, gives 113.
           string mode = state.DataModeOfSampleInBatch;
-          if (mode == DataModeOfSample.Off.ToString())
+          if (mode == DataModeOfSample.Spectrum.ToString())
             m.Result = (IntPtr)111;
-          else if (mode == DataModeOfSample.On.ToString())
+          else if (mode == DataModeOfSample.TimeResolved.ToString())
             m.Result = (IntPtr)112;
           else
             m.Result = (IntPtr)113;

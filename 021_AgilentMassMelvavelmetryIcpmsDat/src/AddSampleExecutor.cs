@@ -115,17 +115,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 row[c.ColumnName] = m_rowStorage[c.ColumnName];
                             }
                         }
-                        // Keeps AnalysisMode consistent with the restored data mode. Concentration
-                        // data cannot stay in IntensityRatio or SemiQuant mode, and intensity data
+                        // Keeps AnalysisMode consistent with the restored data mode. Spectrum data
+                        // cannot stay in IntensityRatio or SemiQuant mode, and time-resolved data
                         // cannot stay in Concentration mode.
                         if (!row.IsDataModeOfSampleNull()) {
-                            if (row.DataModeOfSample == DataModeOfSample.Concentration.ToString()) {
+                            if (row.DataModeOfSample == DataModeOfSample.Spectrum.ToString()) {
                                 if (row.AnalysisMode == AnalysisMode.IntensityRatio.ToString() ||
                                     row.AnalysisMode == AnalysisMode.SemiQuant.ToString()) {
                                     row.AnalysisMode = AnalysisMode.Concentration.ToString();
                                 }
                             }
-                            if (row.DataModeOfSample == DataModeOfSample.Intensity.ToString()) {
+                            if (row.DataModeOfSample == DataModeOfSample.TimeResolved.ToString()) {
                                 if (row.AnalysisMode == AnalysisMode.Concentration.ToString()) {
                                     row.AnalysisMode= AnalysisMode.SemiQuant.ToString();
                                 }
@@ -266,8 +266,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             foreach (QuantitationDataSet.BatchRow row in orgSamples) {
                 // get cps
-                if (DataModeOfSample.Concentration.ToString() == row.DataModeOfSample) {
-                    // CPS values are loaded only for samples acquired in Concentration data mode.
+                if (DataModeOfSample.Spectrum.ToString() == row.DataModeOfSample) {
+                    // CPS values are loaded only for samples acquired in spectrum data mode.
                     BatchAnalysisContext.GetActiveBatch().GetSample(row.SampleID).GetCps();
                 }
                 GetSampleAdditionalInfo(batch, batchId, row);

@@ -130,9 +130,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			// import data
 			foreach (QuantitationDataSet.BatchRow sampleRow in importedRows)
 			{
-				// Reads CPS only for samples whose data mode is the Cps name. Other modes are not
-				// loaded here.
-				if( sampleRow.DataModeOfSample == DataModeOfSample.Cps.ToString() )
+				// Reads CPS only for spectrum samples. Time-resolved samples are not loaded here.
+				if( sampleRow.DataModeOfSample == DataModeOfSample.Spectrum.ToString() )
 					BatchAnalysisContext.GetActiveBatch().GetSample(sampleRow.SampleID).GetCps();
 			}
 			return null;

@@ -118,7 +118,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (!m_TuneSteps.Contains(i)) m_TuneSteps.Add(i);
                     m_massInfo.Add(mI);
                 }
-                // Blank data reads only the first tune step that succeeds.
+                // Time-resolved data reads only the first tune step that succeeds.
                 if (m_DataMode == DataModeOfSample.TimeResolved.ToString()) break;
             }
         }

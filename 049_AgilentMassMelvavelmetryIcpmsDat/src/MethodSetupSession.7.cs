@@ -80,8 +80,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Default values for a batch row. The analysis mode depends on the row's DataModeOfSample:
-        /// null gives MassSpectrum and EltSpectrum, MassSpectrum gives EltSpectrum, and any other
-        /// value gives TimeResolved.
+        /// null gives the Spectrum data and analysis modes, Spectrum gives the Spectrum analysis
+        /// mode, and any other value gives Timechart.
         /// </summary>
         public static NameValue[] GetBatchRowDefault(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow row)
         {

@@ -168,8 +168,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_samplePathesToAdd = new List<string>();
             List<string> acqMode = new List<string>();
             List<string> ltOinSMode = new List<string>();
-            // Each sample is sorted by data mode. A sample whose mode is neither Acquisition nor
-            // Lt_O_in_S goes into neither list and is dropped without a message.
+            // Each sample is sorted by data mode. A sample whose mode is neither Spectrum nor
+            // TimeResolved goes into neither list and is dropped without a message.
             foreach (string t in samplesToAdd)
             {
                 string samplePath = Path.Combine(batch, t);

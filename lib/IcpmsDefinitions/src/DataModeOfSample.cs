@@ -12,11 +12,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         [DisplayTextResource("DataModeOfSample_Spectrum")] Spectrum,
         [DisplayTextResource("DataModeOfSample_TimeResolved")] TimeResolved,
-        [DisplayTextResource("DataModeOfSample_Concentration")] Concentration,
-        [DisplayTextResource("DataModeOfSample_Cps")] Cps,
-        [DisplayTextResource("DataModeOfSample_Intensity")] Intensity,
-        [DisplayTextResource("DataModeOfSample_Off")] Off,
-        [DisplayTextResource("DataModeOfSample_On")] On,
         [DisplayTextResource("DataModeOfSample_Raw")] Raw
     }
 }
