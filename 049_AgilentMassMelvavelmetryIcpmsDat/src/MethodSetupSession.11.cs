@@ -220,19 +220,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// The sample whose calibration rows stand for the batch: the first sample holding
-        /// calibration rows, else the method sample.
+        /// calibration rows, else the first sample of the batch, as the calibration links its
+        /// first calibration to (026 CalibExecutionInfo); the method sample only when the batch
+        /// has no sample.
         /// </summary>
         private static short GetCalibStorageSample(QuantitationDataSet dataSet, short batchId)
         {
-            DataRow[] rows = dataSet.Calibration.Select(string.Format("BatchID={0}", batchId), "SampleID");
-            foreach (QuantitationDataSet.CalibrationRow row in rows)
+            string filter = string.Format("BatchID={0} AND SampleID<>{1}", batchId, SampleID);
+            DataRow[] rows = dataSet.Calibration.Select(filter, "SampleID");
+            if (rows.Length == 0)
             {
-                if (row.SampleID != SampleID)
-                {
-                    return row.SampleID;
-                }
+                rows = dataSet.Batch.Select(filter, "SampleID");
             }
-            return SampleID;
+            return rows.Length > 0 ? (short)rows[0]["SampleID"] : SampleID;
         }
 
         /// <summary>Adds the semi-quant masses as compounds flagged for semi-quant; returns the ids added.</summary>
@@ -364,14 +364,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        /// <summary>Calibration rows still without an id (0 or null) take their level as id.</summary>
+        /// <summary>
+        /// Calibration rows still without an id take 0, the batch's first calibration, as the
+        /// copies of the method's rows do; the calibration numbers them further (026
+        /// CalibExecutionInfo.MakeCalibRows).
+        /// </summary>
         public void FillCalibId(QuantitationDataSet dataSet, short batchId)
         {
             foreach (QuantitationDataSet.CalibrationRow row in dataSet.Calibration.Select(string.Format("BatchID={0}", batchId)))
             {
-                if (row.IsCalibrationIDNull() || row.CalibrationID == 0)
+                if (row.IsCalibrationIDNull())
                 {
-                    row.CalibrationID = row.LevelID;
+                    row.CalibrationID = 0;
                 }
             }
         }
