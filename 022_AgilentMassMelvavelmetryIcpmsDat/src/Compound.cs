@@ -1754,9 +1754,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 		static internal void ClearQuantitationResults(QuantitationDataSet.TargetCompoundRow compoundRow)
 		{
 			bool isNonMRMBatch = false;
-			// In ICPMS5E mode peak rows are kept; in every other mode all peak and peak-qualifier
+			// In the spectrum mode peak rows are kept, as they hold the counts read from the data
+			// files when the samples were added; in every other mode all peak and peak-qualifier
 			// rows of the compound are removed.
-			if (BatchAnalysisContext.GetActiveBatch().GetAnalysisMode() == AnalysisMode.ICPMS5E.ToString())
+			if (BatchAnalysisContext.GetActiveBatch().GetAnalysisMode() == AnalysisMode.Spectrum.ToString())
 				isNonMRMBatch = true; //Let MRM cached peaks stay, but delete cached semiq data ( ICPMSSemiQDet.dll.
 
 			if (!isNonMRMBatch)

@@ -41,7 +41,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("AnalysisMode_FIDE")] FIDE,
         [DisplayTextResource("AnalysisMode_Gc")] Gc,
         [DisplayTextResource("AnalysisMode_High")] High,
-        [DisplayTextResource("AnalysisMode_ICPMS5E")] ICPMS5E,
         [DisplayTextResource("AnalysisMode_IRM")] IRM,
         [DisplayTextResource("AnalysisMode_ISIS")] ISIS,
         [DisplayTextResource("AnalysisMode_ISTD")] ISTD,
