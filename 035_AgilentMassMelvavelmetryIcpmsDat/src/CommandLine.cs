@@ -435,6 +435,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // control whose handle exists at once, also when the form is never shown.
                     m_syncInvoker = new Control();
                     m_syncInvoker.CreateControl();
+                    // The window gets its handle at once too, also in a silent run that never
+                    // shows it, so the presentation state calls the window's handlers of a
+                    // script's commands on this thread (PresentationState.FireEvent).
+                    IntPtr formHandle = m_form.Handle;
 
                     UiStateImpl uistate = new UiStateImpl(m_form);
                     m_form.UiState = uistate;

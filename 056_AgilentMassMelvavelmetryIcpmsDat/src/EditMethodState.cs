@@ -944,8 +944,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private QuantitationDataSet.BatchRow MethodOneBatchRow//Requirement No.15 Task.320
         {
             // The session is looked up on every access, so consecutive reads may return different
-            // rows if the session changes between them.
-            get { return MethodSetupSession.GetInstance(this.m_state.Context).BatchWideMethodRow; }
+            // rows if the session changes between them. Null once the session has ended: a script
+            // ends it on its own thread while the window still updates its tools.
+            get
+            {
+                AppCommandContext context = this.m_state.Context;
+                return MethodSetupSession.IsActive(context) ? MethodSetupSession.GetInstance(context).BatchWideMethodRow : null;
+            }
         }
 
         private void OnCommandEnd(object sender, CommandEventArgs e)
