@@ -17,6 +17,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     static class Program
     {
         private static bool s_abnormalExit = false;
+        private static bool s_silent = false;
 
         [STAThread]
         static int Main(string[] args)
@@ -57,6 +58,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     return CommandLine.ErrorCode;
                 }
+                s_silent = commandLine.Silent;
                 if (!string.IsNullOrEmpty(commandLine.Culture))
                 {
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(commandLine.Culture);
@@ -112,7 +114,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 MemoryTraceListener.DumpCompressedLog();
             }
-            if (ErrorReportConfig.ErrorReportingEnabled)
+            if (s_silent)
+            {
+                // A silent run shows no window: the error goes to standard error and the run
+                // ends as failed while running (CommandLine's silent failure code).
+                Console.Error.WriteLine(Properties.Resources.ErrMsg_Error, ex.Message);
+                CommandLine.ExitCode = CommandLine.ErrorCode - 1;
+            }
+            else if (ErrorReportConfig.ErrorReportingEnabled)
             {
                 string appId = "IcpQuantAnalysis";
                 ErrorReporting.ErrorReporter reporter = new ErrorReporting.ErrorReporter(appId + ":" + ErrorReportConfig.EmailAddress, appId, ex);
