@@ -31,17 +31,24 @@ namespace IcpCommands.Tests
             m_samples = Path.Combine(Root, "acquired");
             for (int i = 0; i < SampleNames.Length; i++)
             {
-                // The acquisition's worklist of each sample: its name, type, level and time.
-                SampleFolder sample = new SampleFolder(m_samples, SampleNames[i]).WriteIcpData();
-                File.WriteAllText(sample.File("Worklist.xml"),
-                    "<Worklist><WorklistInfo><JobDataList><JobData><SampleInfo>" +
-                    "<Name>" + Path.GetFileNameWithoutExtension(SampleNames[i]) + "</Name><SampleType>" + SampleTypes[i] + "</SampleType>" +
-                    (Levels[i] == null ? "" : "<CalibLevelName>" + Levels[i] + "</CalibLevelName>") +
-                    "<AcqTime>2024-05-06T10:0" + i + ":00</AcqTime><RunCompletedFlag>-1</RunCompletedFlag>" +
-                    "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
+                WriteWorklist(new SampleFolder(m_samples, SampleNames[i]).WriteIcpData(), SampleTypes[i], Levels[i], i);
             }
 
             m_hostKey = Install(Root, DefaultQC());
+        }
+
+        /// <summary>
+        /// The acquisition's worklist of the sample: its name (the folder's), type, calibration
+        /// level (null: none) and time (10:0minute).
+        /// </summary>
+        internal static void WriteWorklist(SampleFolder sample, string type, string level, int minute)
+        {
+            File.WriteAllText(sample.File("Worklist.xml"),
+                "<Worklist><WorklistInfo><JobDataList><JobData><SampleInfo>" +
+                "<Name>" + Path.GetFileNameWithoutExtension(sample.Path) + "</Name><SampleType>" + type + "</SampleType>" +
+                (level == null ? "" : "<CalibLevelName>" + level + "</CalibLevelName>") +
+                "<AcqTime>2024-05-06T10:0" + minute + ":00</AcqTime><RunCompletedFlag>-1</RunCompletedFlag>" +
+                "</SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
         }
 
         /// <summary>

@@ -2,10 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using IcpAnalysis.Tests;
 using IcpCommands.Tests;
+using SampleData;
 using Xunit;
 
 namespace MainProgram.Tests
@@ -57,6 +59,60 @@ namespace MainProgram.Tests
                 string log = File.ReadAllText(Path.Combine(ProgramRun.Bin, "quantcommand.log"));
                 Assert.Contains("QuantIcpAnalyze(", log);
                 Assert.Contains("IcpSaveBatchTable(", log);
+            }
+        }
+
+        /// <summary>
+        /// A user's analysis as the command log records it, replayed by a silent script from the
+        /// program's start: New Batch, Add Samples of the acquired blank, standards and unknowns,
+        /// Edit Method from the current sample with the analyte list loaded from acquired data and
+        /// levels 1 to 3 at 0, 1 and 2 ppb, Exit with save, Analyze Batch, Save Batch. Each
+        /// unknown's Fe and Cu lie on the straight line through the counts of the calibration.
+        /// </summary>
+        [Fact]
+        public void AUsersAnalysisReplayedFromTheCommandLogGivesTheConcentrationsOfALinearFit()
+        {
+            string root = Path.Combine(m_host.Root, Guid.NewGuid().ToString("N"));
+            string acquired = Path.Combine(root, "acquired");
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            string[] types = { "CalBlk", "CalStd", "CalStd", "Sample", "Sample" };
+            double[][] counts = { new[] { 50.0, 20 }, new[] { 1050.0, 520 }, new[] { 2050.0, 1020 }, new[] { 1550.0, 270 }, new[] { 550.0, 770 } };
+            for (int i = 0; i < names.Length; i++)
+                IcpHost.WriteWorklist(new SampleFolder(acquired, names[i] + ".d").WriteIcpData(new[] { 0.1, 0.2 }, new[] { counts[i], counts[i] }),
+                    types[i], i < 3 ? (i + 1).ToString() : null, i);
+
+            string batch = Path.Combine(root, "run.b");
+            StringBuilder steps = new StringBuilder();
+            steps.AppendFormat("NewBatchFolder(\"{0}\", \"run.batch.xml\");\nIcpOpenBatchTable(\"{0}\", \"run.batch.xml\", false, false);\nNotifyBatchOpened();\n", batch);
+            steps.AppendFormat("ImportSamplesFromBatch(new string[] {{ \"{0}\" }}, (short)0, false);\nNotifyImportAccomplish();\n",
+                string.Join("\", \"", Array.ConvertAll(names, n => Path.Combine(acquired, n + ".d"))));
+            steps.AppendFormat("IcpStartMethodEditing();\nIcpImportMethodFromSample((short)0, (short)1);\n" +
+                "ImportAnalyteFromSample(\"{0}\", (short)0, new int[] {{ 1, 2, 3, 4, 5, 6 }});\n", Path.Combine(batch, "Blank_acquired.D"));
+            for (int compound = 0; compound < 2; compound++)
+                for (int level = 1; level <= 3; level++)
+                    steps.AppendFormat("QuantSetMethodCalibrationAttribute((short){0}, (short){1}, \"LevelConcentration\", \"{2}\");\n", compound, level, level - 1);
+            steps.Append("IcpApplyMethodToAllSamples((short)0);\nQuantMethodClear();\nIcpEndMethodEditing();\n" +
+                "QuantIcpAnalyze((short)0, (short)-1, false, false);\nIcpSaveBatchTable((short)0);\n");
+            string script = Path.Combine(root, "steps.ischx");
+            File.WriteAllText(script, steps.ToString());
+
+            string errors;
+            Assert.True(0 == Run(root, out errors, "/script=" + script, "/silent"), errors);
+
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                short id = context.BatchDataSet.OpenBatchTable(batch, "run.batch.xml", true);
+                foreach (QuantitationDataSet.TargetCompoundRow row in context.BatchDataSet.TargetCompound)
+                {
+                    int sample = Array.IndexOf(names, context.BatchDataSet.Batch.FindByBatchIDSampleID(id, row.SampleID).SampleName);
+                    int element = row.CompoundName == "Fe" ? 0 : 1;
+                    // The least-squares line of the counts over the levels 0, 1 and 2 ppb.
+                    double slope = (counts[2][element] - counts[0][element]) / 2;
+                    double intercept = (counts[0][element] + counts[1][element] + counts[2][element]) / 3 - slope;
+                    Assert.Equal((counts[sample][element] - intercept) / slope,
+                        context.BatchDataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(id, row.SampleID, row.CompoundID, 0).CalculatedConcentration, 3);
+                }
+                context.BatchDataSet.CloseBatchTable(id);
             }
         }
 
