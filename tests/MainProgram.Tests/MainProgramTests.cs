@@ -96,8 +96,15 @@ namespace MainProgram.Tests
             string script = Path.Combine(root, "steps.ischx");
             File.WriteAllText(script, steps.ToString());
 
-            string errors;
-            Assert.True(0 == Run(root, out errors, "/script=" + script, "/silent"), errors);
+            // Twice, as a user replays steps after a run: the second run restores the window
+            // layout that the first saved, and the window updates its tools while the script runs.
+            for (int run = 0; run < 2; run++)
+            {
+                if (Directory.Exists(batch))
+                    Directory.Delete(batch, true);
+                string errors;
+                Assert.True(0 == Run(root, out errors, "/script=" + script, "/silent"), errors);
+            }
 
             using (AppCommandContext context = new AppCommandContext())
             {
