@@ -81,7 +81,8 @@ namespace IcpAnalysis.Tests
 
             // AnalyzeToolHandler.ClearResults
             m_context.Execute(new CmdIcpClearResults(m_context));
-            Assert.Null(Cu(4));
+            // A spectrum batch keeps the counts of its peaks, read when its samples were added.
+            Assert.Equal(1005.0, Cu(4).CPS, 6);
             Assert.True(unknownCu.IsAverageConcentrationNull());
             Assert.True(Sc(4).IsOutlierISTDRecoveryPercentNull());
             Assert.True(check.IsQCFailedFlagNull());
