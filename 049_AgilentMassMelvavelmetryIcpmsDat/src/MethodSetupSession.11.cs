@@ -220,9 +220,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// The sample whose calibration rows stand for the batch: the first sample holding
-        /// calibration rows, else the first sample of the batch, as the calibration links its
-        /// first calibration to (026 CalibExecutionInfo); the method sample only when the batch
-        /// has no sample.
+        /// calibration rows, else the first sample of the batch, the one that the calibration
+        /// links its first calibration to (026 CalibExecutionInfo.FindSampleIDForCalibID); the
+        /// method sample only when the batch has no sample.
         /// </summary>
         private static short GetCalibStorageSample(QuantitationDataSet dataSet, short batchId)
         {
