@@ -2313,11 +2313,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
     /// <summary>
     /// Swaps to the method layout when editing starts. The batch layout is saved first. During a
-    /// method import the swap is skipped and the current layout is kept.
+    /// method import the swap is skipped and the current layout is kept, and so it is in a window
+    /// never shown (a silent run), which still holds the designer's layout with the method tasks
+    /// pane: no batch layout of the user's.
     /// </summary>
     void OnMethodEditingStarted(object sender, EventArgs e)
     {
-      if (m_procImportMethodRunnig || m_procImportMethodAndStdRunning || m_procImportMethodFromCalRunning || m_procImportStdRunning)
+      if (!Visible || m_procImportMethodRunnig || m_procImportMethodAndStdRunning || m_procImportMethodFromCalRunning || m_procImportStdRunning)
         return;
       SaveBatchDockState();
 
@@ -2359,9 +2361,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// <summary>
     /// The method layout is saved only when editing did not come from an import, matching the
     /// skipped swap on start. The method panes are then disposed and the batch layout is reloaded.
+    /// A window never shown swapped nothing on start and keeps its layout.
     /// </summary>
     void OnMethodEditingEnding(object sender, EventArgs e)
     {
+      if (!Visible)
+        return;
       if (!m_procImportMethodRunnig && !m_procImportMethodAndStdRunning && !m_procImportMethodFromCalRunning && !m_procImportStdRunning)
       {
         SaveMethodDockState();
