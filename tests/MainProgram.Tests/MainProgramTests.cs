@@ -96,8 +96,9 @@ namespace MainProgram.Tests
             string script = Path.Combine(root, "steps.ischx");
             File.WriteAllText(script, steps.ToString());
 
-            // Twice, as a user replays steps after a run: the second run restores the window
-            // layout that the first saved, and the window updates its tools while the script runs.
+            // Twice, as a user replays steps after a run, and the window updates its tools while
+            // the script runs. The window is never shown: the next start's batch layout holds no
+            // pane of the method editor.
             for (int run = 0; run < 2; run++)
             {
                 if (Directory.Exists(batch))
@@ -105,6 +106,8 @@ namespace MainProgram.Tests
                 string errors;
                 Assert.True(0 == Run(root, out errors, "/script=" + script, "/silent"), errors);
             }
+            foreach (string layout in Directory.GetFiles(Path.Combine(m_host.Root, "config"), "layout.*.config", SearchOption.AllDirectories))
+                Assert.True(Path.GetFileName(layout).StartsWith("layout.method.") || !File.ReadAllText(layout).Contains("MethodTasksPane"), layout);
 
             using (AppCommandContext context = new AppCommandContext())
             {
