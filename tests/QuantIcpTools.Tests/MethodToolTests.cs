@@ -11,7 +11,6 @@ using PresentationTests;
 using SampleData;
 using Xunit;
 using MethodEditTaskMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodEditTaskMode;
-using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 
 namespace QuantIcpToolsTests
 {
@@ -50,14 +49,17 @@ namespace QuantIcpToolsTests
             return MainWindow.NewBatch(Path.Combine(m_root, name), samples, batch =>
             {
                 foreach (QuantitationDataSet.TargetCompoundRow row in batch.TargetCompound)
+                {
                     row.CurveFit = curveFit;
+                    row.CurveFitOrigin = "originForce";
+                }
             });
         }
 
-        /// <summary>An acquired sample of that type and level whose Fe reads 500 and Cu the counts per second given.</summary>
+        /// <summary>An acquired sample of that type and level whose Cu reads the counts per second given, Fe twice as many.</summary>
         private static string Standard(string folder, string name, string type, string level, double cuCps)
         {
-            double[][] counts = { new[] { 50.0, cuCps * 0.2 }, new[] { 50.0, cuCps * 0.2 } };
+            double[][] counts = { new[] { cuCps * 0.2, cuCps * 0.2 }, new[] { cuCps * 0.2, cuCps * 0.2 } };
             return new SampleFolder(folder, name + ".d").WriteIcpData(new[] { 0.1, 0.2 }, counts).WriteWorklist(name, type, level, int.Parse(level)).Path;
         }
 
@@ -74,7 +76,8 @@ namespace QuantIcpToolsTests
 
         /// <summary>
         /// Runs the action; each message box it shows is kept and answered with the next button, a
-        /// folder dialog with the next folder, any other dialog is kept by its title and cancelled.
+        /// folder dialog with the next folder, any other dialog but a progress dialog is kept by its
+        /// title and cancelled.
         /// </summary>
         private void Answering(Action action, params string[] answers)
         {
@@ -82,7 +85,7 @@ namespace QuantIcpToolsTests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ProgressDialogBase)).ToArray())
                 {
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Control folder = form.Controls.Find("folderName", true).FirstOrDefault();
@@ -175,14 +178,33 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// Method > Open > Method and Standard Data while editing the method, with the other batch
-        /// picked in the folder dialog, then Method > Exit with save: the other batch's standards
-        /// are copied in, each folder's data made again from the instrument's data file (the copy's
-        /// AcqData is deleted), and added with the type and level their acquisition gave them.
+        /// The other batch analyzed as a user analyzes it: Method > Edit, the analyte list loaded
+        /// from its acquired data, levels 1 to 3 at 0, 1 and 2 ppb, Exit with save, Analyze Batch,
+        /// saved on opening the batch of the unknowns. There, Method > Open > Method and Standard
+        /// Data while editing the method, with the other batch picked in the folder dialog, then
+        /// Method > Exit with save: the other batch's standards are copied in, each folder's data
+        /// made again from the instrument's data file (the copy's AcqData is deleted), and added
+        /// with the type and level their acquisition gave them; analyzed, the batch has the other
+        /// batch's calibration.
         /// </summary>
         [Fact]
-        public void TheStandardsOfAnotherBatchComeWithItsMethodWithTheirTypesLevelsAndCounts()
+        public void TheStandardsOfAnotherBatchComeWithItsMethodWithTheirTypesLevelsCountsAndCalibration()
         {
+            Assert.True(OpenBatchHelper.Do(m_window.Ui, m_other, "test.batch.xml"));
+            Click("Method.Edit");
+            Click("Method.AnalyteList");
+            Click("Method.LoadListFromAcqData", Path.Combine(m_other, "Blank_acquired.D"));
+            foreach (short compound in new short[] { 0, 1 })
+                for (short level = 1; level <= 3; level++)
+                    m_window.Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)(level - 1));
+            Click("Method.Exit", "Yes");
+            Click("Analyze.AnalyzeBatch");
+            // Through zero and the standards' counts per second (Fe 2020 and 6020, Cu 1010 and 3010).
+            string[] calibration = { "Fe: y = 990.0000 * x ^ 2  + 1030.0000 * x", "Cu: y = 495.0000 * x ^ 2  + 515.0000 * x" };
+            Assert.Equal(calibration, Curves());
+            Answering(() => Assert.True(OpenBatchHelper.Do(m_window.Ui, m_folder, "test.batch.xml")), "Yes");
+            m_messages.Clear();
+
             Click("Method.Edit");
             Click("Method.Open.MethodAndStandardData", m_other);
             Click("Method.Exit", "Yes");
@@ -193,11 +215,20 @@ namespace QuantIcpToolsTests
                 .Where(r => r.SampleType != "Sample").OrderBy(r => r.SampleID).ToArray();
             Assert.Equal(new[] { "Blank CalBlk 1", "Std1 CalStd 2", "Std2 CalStd 3" },
                 standards.Select(r => r.SampleName + " " + r.SampleType + " " + r.LevelName).ToArray());
-            // Their counts as the batch reads them from each sample's data (AddSample's GetCps).
-            foreach (QuantitationDataSet.BatchRow row in standards)
-                BatchAnalysisContext.GetActiveBatch().GetSample(row.SampleID).GetCps();
+            // Their counts, read from each sample's data as it was added (AddSample's GetCps).
             Assert.Equal(new[] { 10.0, 1010.0, 3010.0 }, standards.Select(r => Math.Round(m_window.Context.BatchDataSet.Peak
                 .FindByBatchIDSampleIDCompoundIDPeakID(r.BatchID, r.SampleID, 1, 0).CPS, 3)).ToArray());
+
+            // The unknowns, acquired after the standards, are quantified by the same curves.
+            Click("Analyze.AnalyzeBatch");
+            Assert.Equal(calibration, Curves());
+        }
+
+        /// <summary>Each compound's calibration curve in the samples of the open batch, once each.</summary>
+        private string[] Curves()
+        {
+            return m_window.Context.BatchDataSet.TargetCompound.Select("SampleID>=0").Cast<QuantitationDataSet.TargetCompoundRow>()
+                .Select(r => r.CompoundName + ": " + (r.IsCurveFitFormulaNull() ? "" : r.CurveFitFormula)).Distinct().ToArray();
         }
 
         private static T Find<T>(Control parent) where T : Control
