@@ -278,7 +278,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		string IEditMethodState.GetAnalysisModeFrom(string batchFile)
 			{
 			EditMethodState editMethodState = EditMethodState;
-			return editMethodState.GetAnalysisModeFrom(batchFile);
+			// Outside method editing (Method > Import Method, which starts editing afterwards) the
+			// presentation state reads the batch file.
+			return editMethodState == null ? this.m_uiState.MainForm.PresentationState.GetAnalysisModeFrom(batchFile)
+				: editMethodState.GetAnalysisModeFrom(batchFile);
 			}
 		}
 	}
