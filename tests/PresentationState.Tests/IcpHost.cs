@@ -7,7 +7,8 @@ namespace PresentationTests
 {
     /// <summary>
     /// A temp folder with what a batch needs from the acquisition host: ICP sample folders of the
-    /// sample type Sample, acquired at 10:30 (after standards of 10:01 to 10:03), and the host's install (IcpCommands.Tests.IcpHost.Install).
+    /// sample type Sample, acquired at 10:30 (after standards of 10:01 to 10:03), and the host's
+    /// install (IcpCommands.Tests.IcpHost.Install).
     /// </summary>
     public sealed class IcpHost : IDisposable
     {

@@ -181,8 +181,8 @@ namespace QuantIcpToolsTests
         /// The other batch analyzed as a user analyzes it: Method > Edit, the analyte list loaded
         /// from its acquired data, levels 1 to 3 at 0, 1 and 2 ppb, Exit with save, Analyze Batch,
         /// saved on opening the batch of the unknowns. There, Method > Open > Method and Standard
-        /// Data while editing the method, with the other batch picked in the folder dialog, then
-        /// Method > Exit with save: the other batch's standards are copied in, each folder's data
+        /// Data (the Method menu is shut while a method is edited; the import starts the editing),
+        /// with the other batch picked in the folder dialog, then Method > Exit with save: the other batch's standards are copied in, each folder's data
         /// made again from the instrument's data file (the copy's AcqData is deleted), and added
         /// with the type and level their acquisition gave them; analyzed, the batch has the other
         /// batch's calibration.
@@ -205,7 +205,6 @@ namespace QuantIcpToolsTests
             Answering(() => Assert.True(OpenBatchHelper.Do(m_window.Ui, m_folder, "test.batch.xml")), "Yes");
             m_messages.Clear();
 
-            Click("Method.Edit");
             Click("Method.Open.MethodAndStandardData", m_other);
             Click("Method.Exit", "Yes");
             Assert.Equal(new[] { "Open Method and Standard Data", "The method has changed. Save it?" }, m_messages);
