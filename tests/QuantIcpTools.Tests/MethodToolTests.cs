@@ -182,10 +182,10 @@ namespace QuantIcpToolsTests
         /// from its acquired data, levels 1 to 3 at 0, 1 and 2 ppb, Exit with save, Analyze Batch,
         /// saved on opening the batch of the unknowns. There, Method > Open > Method and Standard
         /// Data (the Method menu is shut while a method is edited; the import starts the editing),
-        /// with the other batch picked in the folder dialog, then Method > Exit with save: the other batch's standards are copied in, each folder's data
-        /// made again from the instrument's data file (the copy's AcqData is deleted), and added
-        /// with the type and level their acquisition gave them; analyzed, the batch has the other
-        /// batch's calibration.
+        /// with the other batch picked in the folder dialog, then Method > Exit with save: the other
+        /// batch's standards are copied in, each folder's data made again from the instrument's
+        /// data file (the copy's AcqData is deleted), and added with the type and level their
+        /// acquisition gave them; analyzed, the batch has the other batch's calibration.
         /// </summary>
         [Fact]
         public void TheStandardsOfAnotherBatchComeWithItsMethodWithTheirTypesLevelsCountsAndCalibration()
