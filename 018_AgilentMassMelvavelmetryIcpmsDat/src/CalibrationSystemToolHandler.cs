@@ -252,8 +252,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				if (crvCombo.ItemCount == 0)
 				{
 					// Relative weighting is offered only when the batch analysis mode is
-					// Quantitative.
-					bool exceptRelative = (m_dataNavigator.GetBatchAnalysisMode != AnalysisMode.Quantitative.ToString());
+					// Spectrum.
+					bool exceptRelative = (m_dataNavigator.GetBatchAnalysisMode != AnalysisMode.Spectrum.ToString());
 					foreach (IcpCurveFitWeighting curveFitWeighting in CalCurveConfiguration.GetAvailableCurveFitWeightings())
 					{
 						if ((curveFitWeighting != IcpCurveFitWeighting.weightOneOverSDSquared) || (!exceptRelative))

@@ -160,10 +160,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 uiState.HasBatch &&
                 (!uiState.EditingMethod) &&
                 uiState.ChromSpecPane.IsSpectrumDisplay &&
-                (IsValidMenu(uiState, AnalysisMode.QuantSingleCompound)) &&
+                (IsValidMenu(uiState, AnalysisMode.Spectrum)) &&
                 (0 < uiState.ChromSpecPane.ChromTuneStep);
             // Visibility depends only on spectrum display. Enabling also needs a batch, no method
-            // editing, single-compound mode and a tune step above zero.
+            // editing, spectrum mode and a tune step above zero.
             toolState.Visible = uiState.ChromSpecPane.IsSpectrumDisplay;
             IComboBoxToolState combo = toolState as IComboBoxToolState;
             if (combo != null)

@@ -349,11 +349,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             switch (toolState.Id)
             {
                 case "SystemTool.TuneStep":
-                    // Tune-step filtering is offered only in Acquisition mode, compared by the
+                    // Tune-step filtering is offered only in Spectrum mode, compared by the
                     // enum's name string.
                     toolState.Enabled = uiState.HasBatch &&
                         !uiState.EditingMethod &&
-                        uiState.GetAnalysisMode == AnalysisMode.Acquisition.ToString();
+                        uiState.GetAnalysisMode == AnalysisMode.Spectrum.ToString();
                     break;
                 // Sample type shows a single summary item, All or Filtered. The real choice is
                 // made in the dialog.

@@ -248,7 +248,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void ChangeSpectrumForm_Shown(object sender, EventArgs e)
         {
             //Close window if no batch opened
-            if (!m_dataNavigator.PresentationState.HasBatch || (m_chromSpec.m_analysisMode != AnalysisMode.CompleteMassQuant))
+            if (!m_dataNavigator.PresentationState.HasBatch || (m_chromSpec.m_analysisMode != AnalysisMode.Spectrum))
             {
                 // The navigator is read here, so SetDataNavigator must precede showing the form.
                 this.Hide();
@@ -329,9 +329,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             //when user doesn't open a batch file.
             if (m_dataNavigator == null || m_dataNavigator.PresentationState == null || !m_dataNavigator.PresentationState.HasBatch
-                || (m_chromSpec.m_analysisMode != AnalysisMode.CompleteMassQuant) || m_chromSpec.m_dataFileList.Count < 1)
+                || (m_chromSpec.m_analysisMode != AnalysisMode.Spectrum) || m_chromSpec.m_dataFileList.Count < 1)
             {
-                // Nothing changes without a batch, outside CompleteMassQuant mode, or with an
+                // Nothing changes without a batch, outside Spectrum mode, or with an
                 // empty list. Entry 0 is always read as the current sample.
                 return;
             }

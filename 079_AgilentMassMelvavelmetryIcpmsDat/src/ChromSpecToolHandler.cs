@@ -123,7 +123,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         // else allows it.
         case ChromSpecToolIds.Label.TuneStep:
           toolState.Enabled = uiState.HasBatch && !uiState.EditingMethod
-                                  && uiState.ChromSpecPane.IsSpectrumDisplay && ToolUtils.IsValidMenu(uiState, AnalysisMode.Quantitative)
+                                  && uiState.ChromSpecPane.IsSpectrumDisplay && ToolUtils.IsValidMenu(uiState, AnalysisMode.Spectrum)
                                   && uiState.ChromSpecPane.ChromTuneStep > 0;
           toolState.Visible = uiState.ChromSpecPane.IsSpectrumDisplay;
           ToolUtils.SetSeparatorToolState(toolState);
@@ -153,7 +153,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         case ChromSpecToolIds.SubtractData:
           ToolUtils.SetCheckToolState(toolState,
-            !uiState.EditingMethod && ToolUtils.IsValidMenu(uiState, AnalysisMode.Quantitative)
+            !uiState.EditingMethod && ToolUtils.IsValidMenu(uiState, AnalysisMode.Spectrum)
                         && uiState.ChromSpecPane.IsSpectrumDisplay,
             uiState.ChromSpecPane.SubtractData);
           toolState.Visible = uiState.ChromSpecPane.IsSpectrumDisplay;
@@ -162,7 +162,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         case ChromSpecToolIds.ChangeSpectrum:
           toolState.Enabled = uiState.HasBatch && !uiState.EditingMethod
-                     && ToolUtils.IsValidMenu(uiState, AnalysisMode.Quantitative)
+                     && ToolUtils.IsValidMenu(uiState, AnalysisMode.Spectrum)
                      && uiState.ChromSpecPane.IsSpectrumDisplay && (!uiState.IsAcquisition);
           toolState.Visible = uiState.ChromSpecPane.IsSpectrumDisplay;
           break;
@@ -189,8 +189,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           toolState.Visible = uiState.ChromSpecPane.IsSpectrumDisplay;
           break;
 
-        // IsTRAValidMenu accepts either Profiling or TimeResolved mode, whereas Chromatogram,
-        // Qualifiers and FollowPeakShape below require Profiling alone.
+        // IsTRAValidMenu accepts either Chromatogram or Timechart mode, whereas Chromatogram,
+        // Qualifiers and FollowPeakShape below require Chromatogram alone.
         case ChromSpecToolIds.ChromatoMode:
           toolState.Enabled = IsTRAValidMenu(uiState) && uiState.ChromSpecPane.IsTRADisplay;
           toolState.Visible = uiState.ChromSpecPane.IsTRADisplay;
@@ -202,25 +202,25 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             pane.ShowTIC);
           toolState.Visible = uiState.ChromSpecPane.IsTRADisplay;
           break;
-        // Hidden as well as disabled during automatic optimization or outside Profiling mode. It
+        // Hidden as well as disabled during automatic optimization or outside Chromatogram mode. It
         // reads MethodTablePane, so that pane must be set too.
         case ChromSpecToolIds.Chromatogram:
           ToolUtils.SetCheckToolState(toolState,
-            ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling) && (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
+            ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram) && (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
               && uiState.ChromSpecPane.IsTRADisplay,
             pane.ShowChromatogram);
           toolState.Visible = uiState.ChromSpecPane.IsTRADisplay
                     && ((uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
-                       && ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling));
+                       && ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram));
           break;
         case ChromSpecToolIds.Qualifiers:
           ToolUtils.SetCheckToolState(toolState,
-              ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling) && (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
+              ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram) && (uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
                 && uiState.ChromSpecPane.IsTRADisplay,
             pane.ShowQualifiers);
           toolState.Visible = uiState.ChromSpecPane.IsTRADisplay
                    && ((uiState.MethodTablePane.TaskMode != MethodEditTaskMode.AutomaticOptimization)
-                     && ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling));
+                     && ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram));
 
           break;
         case ChromSpecToolIds.PeakLabels:
@@ -258,11 +258,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           break;
         case ChromSpecToolIds.FollowPeakShape:
           ToolUtils.SetCheckToolState(toolState,
-            !uiState.EditingMethod && ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling)
+            !uiState.EditingMethod && ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram)
                            && uiState.ChromSpecPane.CanFollowPeakShape && uiState.ChromSpecPane.IsTRADisplay,
             pane.FollowPeakShape);
           toolState.Visible = uiState.ChromSpecPane.IsTRADisplay
-                    && ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling);
+                    && ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram);
           break;
         // While a method is being edited, changing the chart also needs several charts. Otherwise
         // the multiple-chart condition does not apply.
@@ -517,11 +517,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
     #region utilities
     /// <summary>
-    /// True when the current menu is valid for either Profiling or TimeResolved analysis.
+    /// True when the current menu is valid for either Chromatogram or Timechart analysis.
     /// </summary>
     private static bool IsTRAValidMenu(IUiState uiState)
     {
-      return (ToolUtils.IsValidMenu(uiState, AnalysisMode.Profiling) || ToolUtils.IsValidMenu(uiState, AnalysisMode.Timechart));
+      return (ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram) || ToolUtils.IsValidMenu(uiState, AnalysisMode.Timechart));
     }
     /// <summary>
     /// False only while a method is being edited with several charts shown.

@@ -78,7 +78,7 @@ public class WorktableToolHandler : IToolHandler
                 // exactly that name for the tune step label to enable.
                 toolState.Enabled = uiState.HasBatch &&
                                     !uiState.EditingMethod &&
-                                    uiState.GetAnalysisMode == System.Enum.GetName(typeof(AnalysisMode), AnalysisMode.Discrete);
+                                    uiState.GetAnalysisMode == System.Enum.GetName(typeof(AnalysisMode), AnalysisMode.Spectrum);
                 break;
 
             case "Worktable.Label.ISTD":
