@@ -443,10 +443,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void ChangeChartForm_Shown(object sender, EventArgs e)
         {
             // && binds tighter than ||. The form hides when there is no batch, or when the mode is
-            // neither AddingPeaks nor EditingGroup. StoreParameters still runs after the hide.
+            // neither Chromatogram nor Timechart. StoreParameters still runs after the hide.
             if (!m_dataNavigator.PresentationState.HasBatch ||
-                m_chromSpec.m_analysisMode != AnalysisMode.AddingPeaks &&
-                m_chromSpec.m_analysisMode != AnalysisMode.EditingGroup)
+                m_chromSpec.m_analysisMode != AnalysisMode.Chromatogram &&
+                m_chromSpec.m_analysisMode != AnalysisMode.Timechart)
             {
                 this.Hide();
             }
@@ -560,13 +560,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal void UpdateFileListOfChemSpec()
         {
             // Return without touching the file list when there is no batch, when the mode is
-            // neither AddingPeaks nor EditingGroup, or when the list is empty. Every later branch
+            // neither Chromatogram nor Timechart, or when the list is empty. Every later branch
             // reads entry 0.
             if (m_dataNavigator == null ||
                 m_dataNavigator.PresentationState == null ||
                 !m_dataNavigator.PresentationState.HasBatch ||
-                (m_chromSpec.m_analysisMode != AnalysisMode.AddingPeaks &&
-                m_chromSpec.m_analysisMode != AnalysisMode.EditingGroup ||
+                (m_chromSpec.m_analysisMode != AnalysisMode.Chromatogram &&
+                m_chromSpec.m_analysisMode != AnalysisMode.Timechart ||
                  m_chromSpec.m_dataFileList.Count < 1))
             {
                 return;

@@ -183,10 +183,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			short sampleID = m_chromSpec.m_currentSampleID;
 			short compoundID = m_chromSpec.m_currentCompundID;
 			short peakID = -1;
-			// In GC mode the peak ID starts at 0, so a compound with no primary hit still gets a
-			// line for peak 0. In any other mode it stays -1 and the method returns unless a
+			// In Timechart mode the peak ID starts at 0, so a compound with no primary hit still
+			// gets a line for peak 0. In any other mode it stays -1 and the method returns unless a
 			// primary hit is set.
-			if (m_chromSpec.m_analysisMode == AnalysisMode.Gc)
+			if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
 			{
 			    peakID = 0;
 			}
@@ -627,13 +627,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				double timeLeft = Double.NaN;
 				double timeRight = Double.NaN;
                 double  dataUnit = Double.NaN;
-				// Times are scaled by 1 in ICP mode and by 60 in GC mode. Any other mode leaves
-				// the factor as NaN, which makes the window NaN and stops the draw.
-				if (m_chromSpec.m_analysisMode == AnalysisMode.Icp)
+				// Times are scaled by 1 in Chromatogram mode (minutes) and by 60 in Timechart mode
+				// (seconds). Any other mode leaves the factor as NaN, which makes the window NaN and
+				// stops the draw.
+				if (m_chromSpec.m_analysisMode == AnalysisMode.Chromatogram)
 				{
 					dataUnit = 1;
 				}
-				else if (m_chromSpec.m_analysisMode == AnalysisMode.Gc)
+				else if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
 				{
 					dataUnit = 60;
 				}
@@ -658,7 +659,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 
                     // Percent deltas are a share of rt. For example, rt 10, left 5% and right 10%
-                    // give a window of 9.5 to 11 (times 1 in ICP mode). Minute deltas are added as
+                    // give a window of 9.5 to 11 (times 1 in Chromatogram mode). Minute deltas are added as
                     // they are: rt 10 with deltas of 0.5 gives 9.5 to 10.5.
                     if (unit == "Percent")
                     {

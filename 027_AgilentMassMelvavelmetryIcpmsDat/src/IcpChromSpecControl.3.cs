@@ -210,13 +210,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					break;
 				}
-				// This is the factor for integration start and end times: 60 in Scan mode, 1 in
-				// Screen mode and 0 in any other mode. A Scan start of 1.5 becomes 90. Retention
-				// time is converted by dataUnit instead, below.
+				// This is the factor for integration start and end times: 60 in Timechart mode, 1
+				// in Chromatogram mode and 0 in any other mode. A Timechart start of 1.5 becomes 90.
+				// Retention time is converted by dataUnit instead, below.
 				double num2 = 0.0;
-				if (!(m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Screen))
+				if (!(m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Chromatogram))
 				{
-					if (m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Scan)
+					if (m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart)
 					{
 						num2 = 60.0;
 					}
@@ -290,11 +290,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 						peakPostionText = CreatePeakLabelForTargetCompound(peakRow, num5, dataUnit);
 					}
 					System.Drawing.Color alternateFillColor;
-					// In Screen mode, the primary hit is colored by its manual-integration flag.
+					// In Chromatogram mode, the primary hit is colored by its manual-integration flag.
 					// Full-range EIC panes and summed-window compounds use the accepted color for
 					// every peak, and other peaks get the alternate color. With FillPeaks off,
 					// every case becomes transparent.
-					if (m_chromSpec.m_analysisMode == AnalysisMode.Screen)
+					if (m_chromSpec.m_analysisMode == AnalysisMode.Chromatogram)
 					{
 						if (peakRow.PeakID == targetPeakID)
 						{
@@ -321,7 +321,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.AlternatePeakFillColor : System.Drawing.Color.Transparent);
 						}
 					}
-					else if (m_chromSpec.m_analysisMode == AnalysisMode.Scan)
+					else if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
 					{
 						if (!peakRow.IsManuallyIntegratedNull() && peakRow.ManuallyIntegrated)
 						{

@@ -247,12 +247,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else if (sample_loop_count == 0 && painType == PaneType.SpectrumAtSpecifiedRT)
                         {
-                            if (m_chromSpec.m_analysisMode == AnalysisMode.DoubleDimension)
+                            if (m_chromSpec.m_analysisMode == AnalysisMode.Chromatogram)
                             {
                                 outSpectrum = iiicpaccess.GetAverageSpectrum(startRT, endRT, DataUnit.Minutes);
 
                             }
-                            else if (m_chromSpec.m_analysisMode == AnalysisMode.RapidDimension)
+                            else if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
                             {
                                 outSpectrum = iiicpaccess.GetAverageSpectrum(startRT, endRT, DataUnit.Seconds);
                             }
@@ -859,11 +859,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (painType == PaneType.SpectrumAtSpecifiedRT)
             {
                 String measureRT = String.Empty;
-                if (m_chromSpec.m_analysisMode == AnalysisMode.DoubleDimension)
+                if (m_chromSpec.m_analysisMode == AnalysisMode.Chromatogram)
                 {
                     measureRT = time.ToString(UIConfiguration.SignificantNumber) + ResICPChromSpec.MinutesShort;
                 }
-                else if (m_chromSpec.m_analysisMode == AnalysisMode.RapidDimension)
+                else if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
                 {
                     measureRT = time.ToString(UIConfiguration.SignificantNumber) + ResICPChromSpec.SecondsShort;
                 }
