@@ -1482,8 +1482,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             List<object> values = new List<object>();
             string dataModeValue=batchRow.IsDataModeOfSampleNull()?string.Empty:
                 batchRow.DataModeOfSample;
-            // Integrated data allows only target-compound analysis; peak data allows isotope
-            // ratio, and chromatogram only when that option is on.
+            // Spectrum data allows only the Spectrum mode; time-resolved data allows Timechart,
+            // and Chromatogram only when that option is on.
             if ( dataModeValue == DataModeOfSample.Spectrum.ToString() )
             {
                 values.Add( new Value( AnalysisMode.Spectrum ) );

@@ -30,7 +30,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			InitializeComponent();
 
 			// Runs before SetPresentationState, so analysisMode is still null here and the
-			// non-Spatial layout is applied first.
+			// non-Chromatogram layout is applied first.
 			SetUpControls();
 
 			(this.m_analyteGlobalGrid ).SetDefaultBehavior();
@@ -269,7 +269,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				SuspendLayout();
                 // This compares against the enum's string form. A null or any other value takes
                 // the else branch.
-                if (analysisMode == AnalysisMode.Spatial.ToString())
+                if (analysisMode == AnalysisMode.Chromatogram.ToString())
                 {
                     int nbScans = 0;
                     int globalHeaderHeight = 0;
@@ -299,7 +299,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     m_analyteTargetCompoundGrid.Location = new Point(0, m_analyteGlobalGrid.Size.Height);
 
-                    // In Spatial mode the target grid gets three quarters of the width. Integer
+                    // In Chromatogram mode the target grid gets three quarters of the width. Integer
                     // division puts any remainder in the peak list: a width of 1001 gives 750 and
                     // 251.
                     m_analyteTargetCompoundGrid.Size = new Size(Size.Width * 3 / 4, Size.Height - m_analyteGlobalGrid.Size.Height);
@@ -308,11 +308,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     m_analytePeakListGrid.Size = new Size(Size.Width - m_analyteTargetCompoundGrid.Size.Width, Size.Height - m_analyteGlobalGrid.Size.Height);
                 }
-                else // Quant or unknown mode
+                else // any other or unknown mode
                 {
                     m_analyteGlobalGrid.Location = new Point(0, 0);
 
-                    // Outside Spatial mode the global grid has zero height, so the target grid
+                    // Outside Chromatogram mode the global grid has zero height, so the target grid
                     // fills the whole control. The peak list grid is not moved or resized in this
                     // branch.
                     m_analyteGlobalGrid.Size = new Size(Size.Width, 0);

@@ -154,7 +154,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         productId = "ContextMenu.MethodTable.IntegrationParametersTimachart";
                     }
-                    else if(m_methodState.GetAnalysisMode == AnalysisMode.MS.ToString())
+                    else if(m_methodState.GetAnalysisMode == AnalysisMode.Chromatogram.ToString())
                     {
                         if (!isRowSelector)
                         {
@@ -1216,10 +1216,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // Open standard data
                     this.OpenStdData();
-                    // In LCMS the default row is highlighted after the data is open. While
+                    // In Timechart the default row is highlighted after the data is open. While
                     // reviewing standard data this is deferred through BeginInvoke, because the
                     // reload itself is deferred the same way.
-                    if (this.GetCurrentAnalysisMode == AnalysisMode.LCMS.ToString())
+                    if (this.GetCurrentAnalysisMode == AnalysisMode.Timechart.ToString())
                     {
                         if (m_currentTaskMode == MethodEditTaskMode.StandardDataReviewing)
                         {
@@ -1773,15 +1773,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private bool IsAnalyteListEditable(UltraGridCell cell)
         {
-            // Outside MS mode every remaining cell is editable.
-            if (GetCurrentAnalysisMode != AnalysisMode.MS.ToString())
+            // Outside Chromatogram mode every remaining cell is editable.
+            if (GetCurrentAnalysisMode != AnalysisMode.Chromatogram.ToString())
             {
                 return true;
             }
 
             string columnName = cell.Column.PropertyDescriptor.Name;
 
-            // In MS mode, relative response and uncertainty can be edited only on a target row
+            // In Chromatogram mode, relative response and uncertainty can be edited only on a target row
             // that has a real qualifier m/z selected.
             if (columnName == "ChildRelativeResponse" || columnName == "ChildUncertainty")
             {
@@ -3100,13 +3100,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             List<NameValue> list = new List<NameValue>();
-            // Defaults for a new analyte: m/z 2, tune step 1, used in the list. MS mode also
+            // Defaults for a new analyte: m/z 2, tune step 1, used in the list. Chromatogram mode also
             // excludes results below the minimum concentration.
             list.Add(new NameValue(TargetCompound.MZ, 2));
             list.Add(new NameValue(TargetCompound.TuneStep, 1)); 
             list.Add(new NameValue(TargetCompound.FQUsedFlag, true));
 
-            if (GetCurrentAnalysisMode == AnalysisMode.MS.ToString())
+            if (GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
             {
                 list.Add(new NameValue(TargetCompound.MinimumConcentrationToReport, MinConc.ExcludeBelow.ToString()));
             }
@@ -3198,9 +3198,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     filename, m_state.BatchId);
                 ExecuteCmdUtil(cmdImportAnalyte);
             }
-            // In LCMS every visible compound is integrated once after the import, and then the
+            // In Timechart every visible compound is integrated once after the import, and then the
             // default row is highlighted.
-            if (this.GetCurrentAnalysisMode == AnalysisMode.LCMS.ToString())
+            if (this.GetCurrentAnalysisMode == AnalysisMode.Timechart.ToString())
             {
                 List<Int16> datacompoundIDs = new List<short>();
                 foreach (UltraGridRow row in this.Rows)
@@ -3299,7 +3299,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 ExecuteCmdUtil(cmdImportAnalyte);
             }
 
-            if (this.GetCurrentAnalysisMode == AnalysisMode.LCMS.ToString())
+            if (this.GetCurrentAnalysisMode == AnalysisMode.Timechart.ToString())
             {
                 List<Int16> datacompoundIDs = new List<short>();
                 foreach (UltraGridRow row in this.Rows)
@@ -3349,7 +3349,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         break;
                     }
                     // The order in which indicators are set gives the sort priority: retention
-                    // time, m/z, name here; defaultSortColumns for non-MS compound bands.
+                    // time, m/z, name here; defaultSortColumns for the other modes.
                     if (SchemaConsts.TargetQualifierTableName == band.Key)
                     {
                         if (band.Columns.Exists(TargetCompound.MethodRetentionTime))
@@ -3365,7 +3365,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             band.Columns[TargetCompound.CompoundName].SortIndicator = SortIndicator.Ascending;
                         }
                     }
-                    else if (GetCurrentAnalysisMode == AnalysisMode.MS.ToString())
+                    else if (GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                     {
                         if (band.Columns.Exists(TargetCompound.MethodRetentionTime))
                         {
@@ -4370,7 +4370,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     currentView.LargeDataSetChangeEnd();
                 }
             }
-            else if(this.GetCurrentAnalysisMode == AnalysisMode.MS.ToString())
+            else if(this.GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
             {
                 AnalyteGlobalView globalGrid = DataSource as AnalyteGlobalView;
                 if (globalGrid != null)

@@ -105,7 +105,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // Analysis modes are compared as enum names in string form, so a mode string must
                 // match the enum member name exactly.
-                if (analysisMode == AnalysisMode.Standard.ToString() || analysisMode == AnalysisMode.ISIS.ToString())
+                if (analysisMode == AnalysisMode.Spectrum.ToString() || analysisMode == AnalysisMode.Timechart.ToString())
                 {
                     defaultCols = new string[] {Batch.CalibrationTitle,
                                                 Batch.CalibrationMethod,
@@ -114,7 +114,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 VirtualISTDCorrectionPropertyDescriptor.ColName,
 											    Batch.VISFit};
                 }
-                else if (analysisMode == AnalysisMode.CIS.ToString())
+                else if (analysisMode == AnalysisMode.Chromatogram.ToString())
                 {
                     defaultCols = new string[]{Batch.CalibrationTitle,
                                                FixIstdConcPropertyDescriptor.ColName,
@@ -136,7 +136,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // view. Every other view, ISTD included, gets the short list with the VIS flag.
             if (m_grid.GetTableViewMode == FQTableViewMode.FQTargetCompound)
             {
-                if (analysisMode == AnalysisMode.Standard.ToString())
+                if (analysisMode == AnalysisMode.Spectrum.ToString())
                 {
                     defaultCols = new string[] {TargetCompound.TuneStep,
                                                 TargetCompound.MZ,
@@ -153,7 +153,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 TargetCompound.ReferenceBlank,
                     };
                 }
-                else if (analysisMode == AnalysisMode.ISIS.ToString())
+                else if (analysisMode == AnalysisMode.Timechart.ToString())
                 {
                     defaultCols = new string[] {TargetCompound.MZ,
                                                 TargetCompound.CompoundName,
@@ -169,7 +169,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 TargetCompound.ReferenceBlank
                     };
                 }
-                else if (analysisMode == AnalysisMode.CIS.ToString())
+                else if (analysisMode == AnalysisMode.Chromatogram.ToString())
                 {
                     defaultCols = new string[]{TargetCompound.MZ,
                                                TargetCompound.CompoundName,
@@ -193,7 +193,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                if (analysisMode == AnalysisMode.Standard.ToString())
+                if (analysisMode == AnalysisMode.Spectrum.ToString())
                 {
                     defaultCols = new string[] {TargetCompound.TuneStep,
                                                 TargetCompound.MZ,
@@ -202,7 +202,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 											    TargetCompound.ConcentrationUnits
                     };
                 }
-                else if (analysisMode == AnalysisMode.ISIS.ToString())
+                else if (analysisMode == AnalysisMode.Timechart.ToString())
                 {
                     defaultCols = new string[] {TargetCompound.MZ,
                                                 TargetCompound.CompoundName,
@@ -210,7 +210,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 TargetCompound.ConcentrationUnits
                     };
                 }
-                else if (analysisMode == AnalysisMode.CIS.ToString())
+                else if (analysisMode == AnalysisMode.Chromatogram.ToString())
                 {
                     defaultCols = new string[]{TargetCompound.MethodRetentionTime,
                                                TargetCompound.MZ,

@@ -219,9 +219,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // No method state is attached yet, so no view can be chosen.
             if ( mode == String.Empty )
                 return;
-            if (mode == AnalysisMode.Concentration.ToString())
+            if (mode == AnalysisMode.Chromatogram.ToString())
             {
-                // A flat old view must be replaced, because Concentration mode needs the
+                // A flat old view must be replaced, because Chromatogram mode needs the
                 // hierarchical view.
                 if (oldView == null || (oldView != null && oldView.IsFlat || reset))
                     view = new FQChromatoView(this);
@@ -244,7 +244,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.SetupFilters();
             }
 
-            if (mode == AnalysisMode.Concentration.ToString())
+            if (mode == AnalysisMode.Chromatogram.ToString())
             {
                 this.DisplayLayout.ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle.MultiBand;
                 this.DisplayLayout.ViewStyleBand = Infragistics.Win.UltraWinGrid.ViewStyleBand.Vertical;
@@ -282,7 +282,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         delegate void SetAsyncBatchViewModeCallBack(bool reset);
 
         /// <summary>
-        /// Same steps as SetViewMode for Concentration mode, without checking the analysis mode
+        /// Same steps as SetViewMode for Chromatogram mode, without checking the analysis mode
         /// again.
         /// </summary>
         void _SetChromViewMode(bool reset)
@@ -1925,7 +1925,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Restores the default sort. The qualifier band sorts by retention time, m/z and name;
-        /// other bands use the same order in Concentration mode and the defaultSortColumns order
+        /// other bands use the same order in Chromatogram mode and the defaultSortColumns order
         /// otherwise. The loop stops at the batch band.
         /// </summary>
         public override void ResetSort()
@@ -1946,7 +1946,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         band.Columns[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.CompoundName].SortIndicator = SortIndicator.Ascending;
                     continue;
                 }
-                if (GetCurrentAnalysisMode == AnalysisMode.Concentration.ToString() )
+                if (GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString() )
                 {
                     if (band.Columns.Exists(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.MethodRetentionTime))
                         band.Columns[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.MethodRetentionTime].SortIndicator = SortIndicator.Ascending;
@@ -3332,7 +3332,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (m_mode != FQTableViewMode.FQBatch)
             {
                 string mode = GetCurrentAnalysisMode;
-                if (mode == AnalysisMode.Concentration.ToString())
+                if (mode == AnalysisMode.Chromatogram.ToString())
                 {
                     if (m_currentTask == MethodEditTaskMode.DataProcessing)
                         SetAsyncChromViewMode(resetCompounds);

@@ -141,9 +141,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             state = new ExplorerBarItemState();
             item = this.GetItemByKey("Method.IntegrationParametersSetup");
             state.Item = item;
-            // The integration-parameters item is visible, with a separator, only in internal
-            // standard mode.
-            state.Visible = analysisMode == AnalysisMode.InternalStandardAnalysisMode.ToString();
+            // The integration-parameters item is visible, with a separator, only in Chromatogram
+            // mode.
+            state.Visible = analysisMode == AnalysisMode.Chromatogram.ToString();
             if (state.Visible)
             {
                 if (!state.AddSeparator)

@@ -521,11 +521,11 @@ public class QuantMethodCtrl : System.Windows.Forms.UserControl
     {
         // The analysis mode is compared by its enum name as a string. Any mode other than these
         // two leaves the current task unchanged.
-        if (m_methodState.GetAnalysisMode == AnalysisMode.Semiquantitative.ToString())
+        if (m_methodState.GetAnalysisMode == AnalysisMode.Chromatogram.ToString())
         {
             this.MethodEditTaskMode = MethodEditTaskMode.IntegrationParameters;
         }
-        else if (m_methodState.GetAnalysisMode == AnalysisMode.Quantitative.ToString())
+        else if (m_methodState.GetAnalysisMode == AnalysisMode.Timechart.ToString())
         {
             this.MethodEditTaskMode = MethodEditTaskMode.AnalyteList;
         }

@@ -24,7 +24,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			QT.TargetCompoundRow elemRow = dataSet.GetCompoundRow(batchId, sampleId, compoundId);
 
 			//integrate
-			if (batchWideMethodRow.AnalysisMode == AnalysisMode.ExternalCalibration.ToString())
+			if (batchWideMethodRow.AnalysisMode == AnalysisMode.Chromatogram.ToString())
 			{
 				uv = m_dataAccess.GetChromatogram((int)elemRow.MZ, DataUnit.MassChromatographic);
 			}
@@ -48,7 +48,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			IChromPeakList peaks;
 
-			if (batchWideMethodRow.AnalysisMode == AnalysisMode.ExternalCalibration.ToString())
+			if (batchWideMethodRow.AnalysisMode == AnalysisMode.Chromatogram.ToString())
 			{
 				peaks = Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.IntegratorFactory.GetIntegrator(elemRow).FindPeaks(uv);
 				// PeakIDs are numbered from 0 in the order FindPeaks returns the peaks.
@@ -72,7 +72,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					peakId++;
 				}
 			}
-			else if (batchWideMethodRow.AnalysisMode == AnalysisMode.Internal.ToString())
+			else if (batchWideMethodRow.AnalysisMode == AnalysisMode.Timechart.ToString())
 			{
 				TimeChartInteg.Integrate(elemRow, uv, dataSet);
 			}
@@ -103,13 +103,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			CreateTemporaryRows(batches[0]);
 
 			//MODE TC Option
-			if (batchWideMethodRow.AnalysisMode == AnalysisMode.Internal.ToString())
+			if (batchWideMethodRow.AnalysisMode == AnalysisMode.Timechart.ToString())
 			{
 				analysisModeIsTc = true;
 			}
 
 
-			// In Internal mode the RT-only option does nothing and returns before any rows are
+			// In Timechart mode the RT-only option does nothing and returns before any rows are
 			// touched.
 			if (rtAndIntegOnly)
 			{
@@ -358,7 +358,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 								if (analysisModeIsTc)
 								{
-									// In Internal mode the peak time is divided by 60, so 90
+									// In Timechart mode the peak time is divided by 60, so 90
 									// becomes 1.5, before it is stored as the method time.
 									mcRow.MethodRetentionTime = peakRow.RetentionTime / 60.0;
 								}
@@ -550,7 +550,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				elemRow.SetIntegrationParametersNull();
 			}
 
-			if (analysisMode == AnalysisMode.ExternalCalibration.ToString())
+			if (analysisMode == AnalysisMode.Chromatogram.ToString())
 			{
 				//reset VIS flag.
 				if (!elemRow.IsVISFlagNull() && elemRow.VISFlag)
@@ -568,9 +568,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 		private void FixCalibrationRowForAnalysisMode(QT.CalibrationRow calibRow, string analysisMode)
 		{
-			if (analysisMode == AnalysisMode.ExternalCalibration.ToString())
+			if (analysisMode == AnalysisMode.Chromatogram.ToString())
 			{
-				// A level concentration of -1.0 is reset to 0 in external calibration. Other
+				// A level concentration of -1.0 is reset to 0 in Chromatogram mode. Other
 				// values are left unchanged.
 				if (!calibRow.IsLevelConcentrationNull() && calibRow.LevelConcentration == -1.0)
 				{
@@ -611,7 +611,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			double right = 0;
 
 			// -1 is the "no ratio" marker. It is returned when there is no chromatogram object,
-			// when the mode is not external calibration, when no stored peak lies in the window,
+			// when the mode is not Chromatogram, when no stored peak lies in the window,
 			// or when the divisor is zero.
 			double relativeResponse = -1;
 			QT.TargetCompoundRow qualifierDef =
@@ -625,7 +625,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				return relativeResponse;
 			}
-			if (batchWideMethodRow.AnalysisMode != AnalysisMode.ExternalCalibration.ToString())
+			if (batchWideMethodRow.AnalysisMode != AnalysisMode.Chromatogram.ToString())
 			{
 				return relativeResponse;
 			}

@@ -102,7 +102,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     appCommand.Do();
                 }
                 TargetCompoundRow batchElemRow = null;
-                if (analysisMode == AnalysisMode.Standard.ToString())
+                if (analysisMode == AnalysisMode.Chromatogram.ToString())
                 {
 
                     if (methodElemRow.IsCompoundNameNull())
@@ -237,7 +237,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     maxCalibId = ApplyCalibMethod(methodElemRow, row);
 
                     // Apply Qualifier Method
-                    if (analysisMode == AnalysisMode.Standard.ToString())
+                    if (analysisMode == AnalysisMode.Chromatogram.ToString())
                     {
                         // Dictionary.Add throws if the same CompoundID is processed twice in one
                         // call.
@@ -270,7 +270,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         batchElemRow);
 
                     // Apply Qualifier Method
-                    if (analysisMode == AnalysisMode.Standard.ToString())
+                    if (analysisMode == AnalysisMode.Chromatogram.ToString())
                     {
                         qualRowOperation.Add(batchElemRow.CompoundID, ApplyQualifierMethod(methodElemRow, batchElemRow));
                     }
@@ -362,7 +362,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         void SetTimeReferenceFlag(TargetCompoundRow targetRow, string analysisMode)
         {
-            if (targetRow == null || analysisMode != AnalysisMode.Standard.ToString())
+            if (targetRow == null || analysisMode != AnalysisMode.Chromatogram.ToString())
                 return;
 
             if (!targetRow.IsISTDFlagNull() && targetRow.ISTDFlag)

@@ -156,10 +156,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             try
             {
-                // The lookup runs only in QuantComp mode and only while bindings are not
+                // The lookup runs only in Chromatogram mode and only while bindings are not
                 // suspended. In every other case the cell shows 0 rather than DBNull, so the
                 // column never shows a blank while data is being reloaded.
-                if (m_grid != null && !m_grid.IsSuspendBindings && m_grid.GetCurrentAnalysisMode == AnalysisMode.QuantComp.ToString())
+                if (m_grid != null && !m_grid.IsSuspendBindings && m_grid.GetCurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                 {
                     System.Data.DataRowView rowView = component as System.Data.DataRowView;
                     // When the component is not a DataRowView over an AnalyteRow, the cast yields

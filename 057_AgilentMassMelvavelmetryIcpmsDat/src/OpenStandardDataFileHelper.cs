@@ -278,15 +278,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 //CmdOpenIntegStandardData
                 m_uiState.ExecuteCommand(typeof(CmdOpenIntegStandardData), (object)m_standardDataFile);
 
-                // In elemental mode, default attributes must be written before integration. The
+                // In Chromatogram mode, default attributes must be written before integration. The
                 // method-data-set pass then runs after the full integration.
-                if (AnalysisMode.ElementalMode.ToString() == m_uiState.EditMethodState.CurrentAnalysisMode)
+                if (AnalysisMode.Chromatogram.ToString() == m_uiState.EditMethodState.CurrentAnalysisMode)
                 {
                     //SI Quantitation mode, we need to integrate with default parameters when open new batch data
                     IntegrateWithDefaultParam();
                     IntegrateForMethodDataSet(); 
                 }
-                else if (AnalysisMode.SinglParticle.ToString() == m_uiState.EditMethodState.CurrentAnalysisMode)
+                else if (AnalysisMode.Timechart.ToString() == m_uiState.EditMethodState.CurrentAnalysisMode)
                 {
                     //Timechart Quantitation mode, we need to integrate for the method data set when open new batch data
                     IntegrateForMethodDataSet();

@@ -80,9 +80,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case ToolsData.Method_OpenStandardDataFile:
-               // A standard data file can only be opened once an analysis mode other than None has
-               // been chosen.
-               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.None.ToString() : false;
+               // A standard data file can only be opened once the method has an analysis mode (an
+               // unset mode reads as empty).
+               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != string.Empty : false;
                break;
 
             case ToolsData.Method_IntegrationParametersSetup:
@@ -90,29 +90,29 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case ToolsData.Method_ApplyIntegStdData:
-               // Applies only to Quant methods with standard data open. Visibility also requires
+               // Applies only to Chromatogram methods with standard data open. Visibility also requires
                // the analyte list task, so the button is hidden in the other tasks.
-               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString() ?
+               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString() ?
                   uiState.EditMethodState.IsOpenStandardData :
                   false;
                toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList &&
-                  uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString();
+                  uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString();
                ToolUtils.SetSeparatorToolState(toolState);
                break;
 
             case ToolsData.Method_UpdateRtInteg:
                // The conditional operator binds looser than the && chain, so this reads as
-               // (editing && Quant && standard data open) ? CanUpdateRTandIP : false.
-               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString() &&
+               // (editing && Chromatogram && standard data open) ? CanUpdateRTandIP : false.
+               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString() &&
                   uiState.EditMethodState.IsOpenStandardData ? uiState.MethodTablePane.CanUpdateRTandIP : false;
-               toolState.Visible = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString();
+               toolState.Visible = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString();
                break;
 
             case ToolsData.Method_ShiftRetentionTimes:
-               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString() ?
+               toolState.Enabled = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString() ?
                   uiState.MethodTablePane.CanShiftGlobalRT :
                   false;
-               toolState.Visible = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString();
+               toolState.Visible = uiState.EditingMethod && uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString();
                break;
 
             case ToolsData.Method_GlobalsSetup:
@@ -155,17 +155,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                break;
 
             case ToolsData.Method_LoadListFromAcqMethod:
-               // Loading the list from acquisition is offered for every mode except Quant, and
+               // Loading the list from acquisition is offered for every mode except Chromatogram, and
                // only shown in the analyte list task.
-               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString() : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Chromatogram.ToString() : false;
                toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList && uiState.EditingMethod &&
-                  uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString();
+                  uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Chromatogram.ToString();
                break;
 
             case ToolsData.Method_LoadListFromAcqData:
-               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString() : false;
+               toolState.Enabled = uiState.EditingMethod ? uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Chromatogram.ToString() : false;
                toolState.Visible = uiState.MethodTablePane.TaskMode == MethodEditTaskMode.AnalyteList && uiState.EditingMethod &&
-                  uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Quant.ToString();
+                  uiState.EditMethodState.CurrentAnalysisMode != AnalysisMode.Chromatogram.ToString();
                ToolUtils.SetSeparatorToolState(toolState);
                break;
 
@@ -513,12 +513,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             case ToolsData.Method_OpenStandardDataFile:
                try
                {
-                  // After standard data opens, the task jumps to integration setup for Quant and
+                  // After standard data opens, the task jumps to integration setup for Chromatogram and
                   // to the analyte list for time-resolved analysis. In any other mode, or if the
                   // helper returns false, the task stays unchanged.
                   if (OpenStandardDataFileHelper.Do(uiState))
                   {
-                     if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Quant.ToString())
+                     if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Chromatogram.ToString())
                         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.IntegrationParameters;
                      else if (uiState.EditMethodState.CurrentAnalysisMode == AnalysisMode.Timechart.ToString())
                         uiState.MethodTablePane.TaskMode = MethodEditTaskMode.AnalyteList;
@@ -1015,7 +1015,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          switch (uiState.MethodTablePane.TaskMode)
          {
             case MethodEditTaskMode.AnalysisMethod:
-               // Integration setup comes first when Quant is allowed and standard data is open.
+               // Integration setup comes first in Chromatogram mode with standard data open.
                // Otherwise the first checked method decides the next task.
                if (IsIntegSetupEnabled(uiState)) 
                { 
@@ -1088,11 +1088,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       }
 
       /// <summary>
-      /// Integration setup needs Quant to be a valid menu and standard data to be open.
+      /// Integration setup needs Chromatogram to be the valid menu and standard data to be open.
       /// </summary>
       private static bool IsIntegSetupEnabled(IUiState uiState)
       {
-         return ToolUtils.IsValidMenu(uiState, AnalysisMode.Quant) &&
+         return ToolUtils.IsValidMenu(uiState, AnalysisMode.Chromatogram) &&
             uiState.EditMethodState.IsOpenStandardData;
       }
 
