@@ -116,18 +116,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                         }
                         // Keeps AnalysisMode consistent with the restored data mode. Spectrum data
-                        // cannot stay in IntensityRatio or SemiQuant mode, and time-resolved data
-                        // cannot stay in Concentration mode.
+                        // cannot stay in Chromatogram or Timechart mode, and time-resolved data
+                        // cannot stay in Spectrum mode.
                         if (!row.IsDataModeOfSampleNull()) {
                             if (row.DataModeOfSample == DataModeOfSample.Spectrum.ToString()) {
-                                if (row.AnalysisMode == AnalysisMode.IntensityRatio.ToString() ||
-                                    row.AnalysisMode == AnalysisMode.SemiQuant.ToString()) {
-                                    row.AnalysisMode = AnalysisMode.Concentration.ToString();
+                                if (row.AnalysisMode == AnalysisMode.Chromatogram.ToString() ||
+                                    row.AnalysisMode == AnalysisMode.Timechart.ToString()) {
+                                    row.AnalysisMode = AnalysisMode.Spectrum.ToString();
                                 }
                             }
                             if (row.DataModeOfSample == DataModeOfSample.TimeResolved.ToString()) {
-                                if (row.AnalysisMode == AnalysisMode.Concentration.ToString()) {
-                                    row.AnalysisMode= AnalysisMode.SemiQuant.ToString();
+                                if (row.AnalysisMode == AnalysisMode.Spectrum.ToString()) {
+                                    row.AnalysisMode= AnalysisMode.Timechart.ToString();
                                 }
                             }
                         }
@@ -280,7 +280,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             QuantitationDataSet.BatchRow row2 = MethodSetupSession.GetInstance(Context).BatchWideMethodRow;
             if (null != duplicatedMasses && !row2.IsAnalysisModeNull() 
-                    && row2.AnalysisMode == AnalysisMode.Concentration.ToString()) {
+                    && row2.AnalysisMode == AnalysisMode.Spectrum.ToString()) {
                 SemiQMethodSetupSession.GetInstance(Context).CopyCpsOfDuplicatedMass(duplicatedMasses, batchId);
             }
 

@@ -75,8 +75,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             BatchAnalysisContext.ValidateActiveBatch(m_batchId);
             Batch batch_ = BatchAnalysisContext.GetActiveBatch();
 
-            // MSMS batches use the generic Calibrate family; all other modes use IcpCalibrate.
-            bool isUVBatch = batch_.GetAnalysisMode() == AnalysisMode.MSMS.ToString();
+            // Chromatography batches use the generic Calibrate family; all other modes use IcpCalibrate.
+            bool isUVBatch = batch_.GetAnalysisMode() == AnalysisMode.Chromatogram.ToString();
 
             if (isUVBatch)
             {

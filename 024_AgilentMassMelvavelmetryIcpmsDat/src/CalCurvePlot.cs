@@ -156,7 +156,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_graphis = this.CreateGraphics();
             m_sqfGraphList = new List<SQFactorLegendInfo>();
             m_sqFactorGraphInfo = new SQFactorGraphInfo();
-            m_analysisModeForDrawCalibrationCurve = AnalysisMode.CPS;
+            m_analysisModeForDrawCalibrationCurve = AnalysisMode.Timechart;
         }
 
         #endregion Constructors

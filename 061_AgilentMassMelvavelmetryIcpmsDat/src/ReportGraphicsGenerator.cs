@@ -392,7 +392,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// The set and order of graphics depend on the mode: Quant draws all six kinds, Timechart
+        /// The set and order of graphics depend on the mode: Chromatogram draws all six kinds, Timechart
         /// leaves out the qualifier and both-peak chromatograms, Spectrum draws only spectra and
         /// calibrations, and any other mode draws nothing. Cancellation is checked before each kind
         /// starts.
@@ -400,7 +400,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void GenerateGraphics(string outputPath, Source source, AnalysisMode analysisMode)
         {
             // get Batch Analysis mode
-            if (analysisMode == AnalysisMode.Quant)
+            if (analysisMode == AnalysisMode.Chromatogram)
             {
                 if (false == m_parameters.SkipGraphics(ResultGraphicsType.SampleTIC))
                 {
@@ -2125,7 +2125,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // Replicate.
                             string strConditionPeak;
                             QuantitationDataSet.PeakRow[] peakRows;
-                            // Spectrum counts the non-rejected peaks as replicates; Quant and
+                            // Spectrum counts the non-rejected peaks as replicates; Chromatogram and
                             // Timechart always report 1; any other mode leaves the column unset.
                             switch (analysisMode)
                             {
@@ -2146,7 +2146,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         analyteRows[0].Replicate = peakRows.Length;
                                     }
                                     break;
-                                case AnalysisMode.Quant:
+                                case AnalysisMode.Chromatogram:
                                     analyteRows[0].Replicate = 1;
                                     break;
                                 case AnalysisMode.Timechart:
@@ -2154,13 +2154,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     break;
                             }
                             // Timechart parses the integration parameters into the time-chart fields;
-                            // Quant stores the parameter text as it is.
+                            // Chromatogram stores the parameter text as it is.
                             if (analysisMode == AnalysisMode.Timechart && false == targetCompoundRow.IsIntegrationParametersNull())
                             {
                                 WriteIntegrationParameters(targetCompoundRow, analyteRows[0]);
                             }
                             // get chrom tuning parameters
-                            if (analysisMode == AnalysisMode.Quant && false == targetCompoundRow.IsIntegrationParametersNull())
+                            if (analysisMode == AnalysisMode.Chromatogram && false == targetCompoundRow.IsIntegrationParametersNull())
                             {
                                 string tuneParams = targetCompoundRow.IntegrationParameters;
                                 if (false == string.IsNullOrEmpty(tuneParams))
