@@ -45,11 +45,11 @@ namespace IcpAnalysis.Tests
         public void TheStandardsPeaksAreIntegrated_AndItsAnalytesImportedIntoTheMethodAtTheirRetentionTimes()
         {
             short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
-            // OpenMethodHelper: the method of a sample, set to external calibration on chromatograms
-            // in the method table.
+            // OpenMethodHelper: the method of a sample, set to the chromatogram analysis mode in
+            // the method table.
             m_context.Execute(new CmdIcpStartMethodEditing(m_context));
             m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
-            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "ExternalCalibration"));
+            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "Chromatogram"));
 
             // OpenStandardDataFileHelper: open the standard, integrate each of its masses.
             m_context.Execute(new CmdOpenIntegStandardData(m_context, WriteStandard()));

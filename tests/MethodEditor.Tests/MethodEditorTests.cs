@@ -213,7 +213,7 @@ namespace MethodEditor.Tests
         public void TheIntegrationTableShowsTheStandardsCompoundsAndTheIntegrationDialogSetsACompoundsParameters()
         {
             IntegrationParametersTable table = EditMethodIn(new IntegrationParametersTable(), (t, s) => t.SetPresentationState(s));
-            m_state.ExecuteCommand(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "ExternalCalibration"));
+            m_state.ExecuteCommand(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "Chromatogram"));
             // OpenStandardDataFileHelper: a chromatographic standard (Cu elutes at 0.5 min) opened
             // and its masses integrated.
             double[] times = new double[24];
