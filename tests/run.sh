@@ -10,10 +10,11 @@ mkdir -p tests/results
 # Mono's file dialogs open in the desktop folder until they have a last folder of their own.
 mkdir -p "$HOME/Desktop"
 rm -f tests/results/*.xml
-# One X server for all test assemblies.
+# One X server for all test assemblies; an assembly that hangs is stopped after 15 minutes and
+# counts as failed.
 xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '
   for dll in bin/*.Tests.dll; do
-    mono "$0" "$dll" -noshadow -nologo -xml "tests/results/$(basename "$dll" .dll).xml"
+    timeout -k 30 900 mono "$0" "$dll" -noshadow -nologo -xml "tests/results/$(basename "$dll" .dll).xml"
   done' "$runner"
 passed=0; failed=0; rc=0
 for dll in bin/*.Tests.dll; do

@@ -795,10 +795,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 try
                 {
-                    // Closing must happen on the UI thread, so _Close is marshalled with the
-                    // form's BeginInvoke; if that fails the failure is only traced and the dialog
-                    // stays open.
-                    DialogResult = DialogResult.OK;
+                    // Closing, and setting the result that raises the close events, must happen
+                    // on the UI thread, so _Close is marshalled with the form's BeginInvoke; if
+                    // that fails the failure is only traced and the dialog stays open.
                     EventHandler eh = new EventHandler( _Close );
                     BeginInvoke( eh, null, null );
                 }
@@ -811,8 +810,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Invoked on the UI thread through BeginInvoke from AsyncCallback; sets OK again before
-        /// closing so ShowDialog returns OK.
+        /// Invoked on the UI thread through BeginInvoke from AsyncCallback; sets OK before closing
+        /// so ShowDialog returns OK.
         /// </summary>
         private void
         _Close( object sender, EventArgs e )
