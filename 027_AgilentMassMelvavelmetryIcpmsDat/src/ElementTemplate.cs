@@ -203,7 +203,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Every running icpinfo process is killed before a new one starts, including ones this
             // class did not start, so only one instance is ever talked to.
-            Process[] procArr = Process.GetProcesses();
+            Process[] procArr = Process.GetProcessesByName("icpinfo");
             foreach (Process proc in procArr)
             {               
                 if (proc.ProcessName == "icpinfo")
@@ -454,7 +454,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             //it seems local "using" to start and close the process can cause strange phenomena
             //and error may happen randomly. that's why ".Start() and .Close()" are employed explicitely
-            Process[] procArr = Process.GetProcesses();
+            Process[] procArr = Process.GetProcessesByName("icpinfo");
             // Disposing kills every running icpinfo process by name. It does not use
             // m_processForIcpInfo and does not clear it.
             foreach (Process proc in procArr)

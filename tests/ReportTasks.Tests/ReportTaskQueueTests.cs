@@ -146,6 +146,10 @@ namespace ReportTasks.Tests
             if (taskFile.EndsWith(".error"))
             {
                 string log = Path.Combine(QueuedTaskConfiguration.LogDirectory, Path.GetFileNameWithoutExtension(taskFile) + ".error.log");
+                // The log is written after the task file has its .error name.
+                Stopwatch sw = Stopwatch.StartNew();
+                while (sw.Elapsed < TimeSpan.FromSeconds(10) && !(File.Exists(log) && File.ReadAllText(log).Contains("ReportGraphicsTask.Process")))
+                    Thread.Sleep(200);
                 Assert.Contains("ReportGraphicsTask.Process", File.ReadAllText(log));
             }
         }
