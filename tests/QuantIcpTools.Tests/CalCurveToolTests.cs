@@ -1,69 +1,53 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinToolbars;
 using PresentationTests;
 using Xunit;
-using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 
 namespace QuantIcpToolsTests
 {
     /// <summary>
-    /// The calibration pane's tools of the main window on an analyzed batch (IcpBatchFolder: Cu
-    /// calibrated on 0, 1 and 3 ppb against Sc), analyzed with Analyze Batch and shown for the
-    /// unknown's Cu in the active calibration pane.
+    /// The calibration pane's tools of the main window on a batch of an acquired calibration blank,
+    /// two standards and an unknown, analyzed as a user analyzes it (MainWindow.Analyze: Cu
+    /// calibrated on 0, 1 and 2 ppb) and its Cu curve shown in the active calibration pane.
     /// </summary>
     [Collection(IcpHost.Collection)]
     public sealed class CalCurveToolTests : IDisposable
     {
-        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
         private readonly MainWindow m_window;
 
         public CalCurveToolTests(IcpHost host)
         {
-            // As a batch made from a method holds its samples (see IcpPanes' PaneHost).
-            using (AppCommandContext maker = new AppCommandContext())
-            {
-                short id = (short)new CmdIcpOpenBatchTable(maker, m_batch.Folder, IcpBatchFolder.BatchFile, false).Execute();
-                foreach (QuantitationDataSet.BatchRow row in maker.BatchDataSet.Batch)
-                {
-                    row.ExecuteAnalysisFlag = true;
-                    row.DataPathName = ".";
-                }
-                new CmdIcpSaveBatchTable(maker, id).Execute();
-                new CmdIcpCloseBatchTable(maker, id).Execute();
-            }
-            BatchAnalysisContext.CloseBatch();
-            m_window = new MainWindow(m_batch.Folder);
-            Click("Analyze.AnalyzeBatch");
-            m_window.Navigator.NavigateCompound(4, 2);
+            string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
+            string[] samples = MainWindow.Standards(Path.Combine(root, "acquired")).Concat(new[] { host.Sample("Unk.d") }).ToArray();
+            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples, batch => { }));
+            m_window.Analyze();
             m_window.Form.DockManager.ControlPanes["CalCurvePane"].Activate();
+            // One curve, not the twelve-curve display, stepped on from Fe to Cu.
+            if (m_window.Ui.CalCurvePane.TwelveDisplayMode)
+                m_window.Click("CalCurve.TwelveDisplayMode");
+            m_window.Click("CalCurve.NextCompound");
+            // Ending the method editing made the plot's panes anew: the user clicks the curve to
+            // make its pane the active one.
+            PlotControl plot = m_window.Form.CalCurvePane.PlotControl;
+            Rectangle curve = plot.Panes[0, 0].Bounds;
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(plot, new object[] { new MouseEventArgs(MouseButtons.Left, 1, curve.X + curve.Width / 2, curve.Y + curve.Height / 2, 0) });
             Application.DoEvents();
         }
 
         public void Dispose()
         {
             m_window.Dispose();
-            m_batch.Dispose();
-        }
-
-        private void Click(string id)
-        {
-            m_window.Form.ToolbarsManager.Execute(m_window.Form.ToolbarsManager.GetTool(id));
-            Application.DoEvents();
-            m_window.Form.ToolbarsManager.UpdateToolbarsStates();
-        }
-
-        private static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>
@@ -72,12 +56,8 @@ namespace QuantIcpToolsTests
         /// </summary>
         private bool ClickButton(string id)
         {
-            ToolStripButton button = All(m_window.Form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>())
-                .Single(b => b.Tag is ToolBase && ((ToolBase)b.Tag).Key == id);
-            button.PerformClick();
-            Application.DoEvents();
-            m_window.Form.ToolbarsManager.UpdateToolbarsStates();
-            return button.Checked;
+            m_window.Answering(m_window.Tool(id).PerformClick, null);
+            return ((ToolStripButton)m_window.Tool(id)).Checked;
         }
 
         [Fact]
@@ -92,40 +72,20 @@ namespace QuantIcpToolsTests
         public void PrintPreviewShowsTheCurveOfTheActivePane()
         {
             string shown = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (UltraPrintPreviewDialog dialog in Application.OpenForms.OfType<UltraPrintPreviewDialog>().Where(f => f.Visible).ToArray())
-                {
-                    shown = dialog.Document.GetType().Name;
-                    dialog.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                Click("File.PrintPreview");
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            m_window.Click("File.PrintPreview", dialog => shown = ((UltraPrintPreviewDialog)dialog).Document.GetType().Name);
             Assert.Equal("PlotPrintDocument", shown);
         }
 
         [Fact]
         public void TheFitToolRefitsTheCalibrationQuadratic()
         {
-            // The fit is changed on one curve, not in the twelve-curve display.
-            if (m_window.Ui.CalCurvePane.TwelveDisplayMode)
-                Click("CalCurve.TwelveDisplayMode");
             IComboBoxToolState fit = (IComboBoxToolState)m_window.Form.ToolbarsManager.GetTool("SystemTool.Fit");
             Assert.Equal(IcpCurveFitType.fitLinear, fit.SelectedItem);
             fit.SelectedItem = IcpCurveFitType.fitQuadratic;
-            Click("SystemTool.Fit");
+            m_window.Click("SystemTool.Fit");
 
             // Every sample of the calibration, and the curve drawn for it as the pane prints it.
-            Assert.All(m_window.Context.BatchDataSet.TargetCompound.Select("CompoundID=2"),
+            Assert.All(m_window.Context.BatchDataSet.TargetCompound.Select("CompoundID=1"),
                 r => Assert.Equal("fitQuadratic", ((QuantitationDataSet.TargetCompoundRow)r).CurveFit));
             IcpCurveFit drawn;
             double averageSD;

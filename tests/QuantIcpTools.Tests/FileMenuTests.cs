@@ -18,7 +18,9 @@ namespace QuantIcpToolsTests
 {
     /// <summary>
     /// The batch jobs of the File menu, clicked in the menu of the main window's tool definitions
-    /// over the real presentation state, their dialogs answered as a user answers them.
+    /// over the real presentation state, their dialogs answered as a user answers them; the menu
+    /// lists the recent batches when it opens, and a click on one opens it through the File tool
+    /// handler.
     /// </summary>
     [Collection(IcpHost.Collection)]
     public sealed class FileMenuTests : IDisposable
@@ -29,7 +31,7 @@ namespace QuantIcpToolsTests
         private readonly PresentationState m_state;
         private readonly DataNavigator m_navigator;
         private readonly UiState m_uiState;
-        private readonly FileToolTests.MainWindowState m_main;
+        private readonly MainWindowState m_main;
         private readonly Form m_window = new Form();
         private readonly ToolDefinitionTests.Manager m_manager;
 
@@ -39,7 +41,7 @@ namespace QuantIcpToolsTests
             m_folder = Path.Combine(m_root, "run.b");
             m_state = new PresentationState(m_context);
             m_navigator = new DataNavigator(m_state);
-            m_main = new FileToolTests.MainWindowState(UiState.Create(m_state, out m_uiState));
+            m_main = new MainWindowState(UiState.Create(m_state, out m_uiState));
             m_main.Worktable = (IWorktablePane)new NoPane().GetTransparentProxy();
             new CmdNewBatchFolder(m_context, m_folder, "run.batch.xml").Execute();
             // The panes are closed: only the main window's own menu bar and toolbars are shown.
@@ -61,6 +63,63 @@ namespace QuantIcpToolsTests
             BatchAnalysisContext.CloseBatch();
         }
 
+        /// <summary>
+        /// The main window's UI state for the tool handlers: the recent batches and the toolbars
+        /// manager; the batch members come from the presentation state's UI-state stand-in.
+        /// </summary>
+        internal sealed class MainWindowState : RealProxy
+        {
+            private readonly IUiState m_inner;
+            internal string[] RecentBatches = new string[0];
+            internal IToolbarsManager Toolbars;
+            internal IWorktablePane Worktable;
+
+            internal MainWindowState(IUiState inner)
+                : base(typeof(IUiState))
+            {
+                m_inner = inner;
+            }
+
+            internal IUiState UiState
+            {
+                get { return (IUiState)GetTransparentProxy(); }
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object result;
+                switch (call.MethodName)
+                {
+                    case "get_RecentBatches":
+                        result = RecentBatches;
+                        break;
+                    case "get_ToolbarsManager":
+                        result = Toolbars;
+                        break;
+                    case "get_WorktablePane":
+                        result = Worktable;
+                        break;
+                    default:
+                        try
+                        {
+                            result = ((MethodInfo)call.MethodBase).Invoke(m_inner, call.Args);
+                        }
+                        catch (TargetInvocationException e)
+                        {
+                            // Other states the tools ask for read as their defaults (no method
+                            // editing permission, no panes).
+                            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                            if (!(e.InnerException is NotSupportedException) || !call.MethodName.StartsWith("get_", StringComparison.Ordinal))
+                                return new ReturnMessage(e.InnerException, call);
+                            result = type.IsValueType ? Activator.CreateInstance(type) : null;
+                        }
+                        break;
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
         /// <summary>The worktable pane, closed here: what the File tools tell it does nothing.</summary>
         private sealed class NoPane : RealProxy
         {
@@ -78,16 +137,23 @@ namespace QuantIcpToolsTests
             }
         }
 
-        /// <summary>Clicks the tool of the File menu, which the window refreshes when idle.</summary>
-        private void Click(string key)
+        /// <summary>Opens the File menu of the window's menu bar and returns its items.</summary>
+        private ToolStripItem[] OpenFileMenu()
         {
+            // The window refreshes its tools when idle; the File tool then asks to fill the menu.
             m_manager.UpdateToolbarsStates();
             ToolStripMenuItem file = (ToolStripMenuItem)m_window.MainMenuStrip.Items[0];
             file.ShowDropDown();
             Application.DoEvents();
-            ToolStripItem item = file.DropDownItems.Cast<ToolStripItem>().Single(i => i.Tag is ToolBase && ((ToolBase)i.Tag).Key == key);
+            return file.DropDownItems.Cast<ToolStripItem>().ToArray();
+        }
+
+        /// <summary>Clicks the tool of the File menu.</summary>
+        private void Click(string key)
+        {
+            ToolStripItem item = OpenFileMenu().Single(i => i.Tag is ToolBase && ((ToolBase)i.Tag).Key == key);
             Assert.True(item.Enabled, key);
-            file.HideDropDown();
+            ((ToolStripMenuItem)m_window.MainMenuStrip.Items[0]).HideDropDown();
             item.PerformClick();
         }
 
@@ -176,6 +242,33 @@ namespace QuantIcpToolsTests
             Assert.True(refused);
             Assert.Equal("run.batch.xml", m_state.BatchFileName);
             Assert.Equal(new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc), File.GetLastWriteTimeUtc(other));
+        }
+
+        [Fact]
+        public void ARecentBatchIsOpenedFromTheFileMenu()
+        {
+            string recent = Path.Combine(m_folder, "run.batch.xml");
+            string gone = Path.Combine(m_root, "Gone.b", "gone.batch.xml");
+            m_main.RecentBatches = new[] { recent, gone };
+            ToolStripItem[] items = OpenFileMenu();
+            string[] keys = items.Select(i => i.Tag is ToolBase ? ((ToolBase)i.Tag).Key : null).ToArray();
+            // The recent batches come before Exit, after a separator, newest first.
+            Assert.Equal("File.Exit", keys.Last());
+            Assert.Equal(new[] { "File.RecentBatches." + recent, "File.RecentBatches." + gone },
+                keys.Where(k => k != null && k.StartsWith("File.RecentBatches.", StringComparison.Ordinal)).ToArray());
+            Assert.StartsWith("&1: ", items[Array.IndexOf(keys, "File.RecentBatches." + recent)].Text);
+
+            // A batch that is no longer there: the handler says so and opens nothing.
+            m_uiState.Answers.Enqueue(DialogResult.OK);
+            items[Array.IndexOf(keys, "File.RecentBatches." + gone)].PerformClick();
+            Assert.Contains("gone.batch.xml", m_uiState.Messages.Single());
+            Assert.False(m_state.HasBatch);
+
+            items = OpenFileMenu();
+            keys = items.Select(i => i.Tag is ToolBase ? ((ToolBase)i.Tag).Key : null).ToArray();
+            items[Array.IndexOf(keys, "File.RecentBatches." + recent)].PerformClick();
+            Assert.True(m_state.HasBatch);
+            Assert.Equal("run.batch.xml", m_state.BatchFileName);
         }
 
         [Fact]

@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Infragistics.Win.UltraWinToolbars;
 using PresentationTests;
+using SampleData;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 
 namespace QuantIcpToolsTests
@@ -19,6 +26,8 @@ namespace QuantIcpToolsTests
         internal readonly DataNavigator Navigator;
         internal readonly AnalysisForm Form;
         internal readonly IUiState Ui;
+        /// <summary>The texts of the message boxes and the titles of the dialogs that Answering answered.</summary>
+        internal readonly List<string> Messages = new List<string>();
 
         internal MainWindow(string folder)
         {
@@ -35,12 +44,39 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// A batch test.batch.xml of the host's blank, standard and unknown in the folder, made
-        /// before a window opens it (NewBatchHelper, AddSamplesHelper); change sets its rows.
+        /// A batch test.batch.xml of the host's blank, standard and unknown in a new folder Batch.b,
+        /// made before a window opens it (NewBatchHelper, AddSamplesHelper); change sets its rows.
         /// </summary>
-        internal static string NewBatch(IcpHost host, string folder, Action<QuantitationDataSet> change)
+        internal static string NewBatch(IcpHost host, Action<QuantitationDataSet> change)
         {
+            string folder = Path.Combine(host.Root, Guid.NewGuid().ToString("N"), "Batch.b");
             return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, change);
+        }
+
+        /// <summary>Each sample of the batch acquired time-resolved, and shown as a time chart.</summary>
+        internal static void TimeResolved(QuantitationDataSet batch)
+        {
+            foreach (QuantitationDataSet.BatchRow row in batch.Batch)
+            {
+                row.AnalysisMode = "Timechart";
+                row.DataModeOfSample = "TimeResolved";
+            }
+        }
+
+        /// <summary>
+        /// A calibration blank and two standards (levels 1 to 3) acquired in the folder, each with
+        /// the worklist entry of its type and level: Cu reads 10, 1010 and 3010 counts per
+        /// second, Fe twice as many.
+        /// </summary>
+        internal static string[] Standards(string folder)
+        {
+            return new[] { Standard(folder, "Blank", "CalBlk", "1", 10), Standard(folder, "Std1", "CalStd", "2", 1010), Standard(folder, "Std2", "CalStd", "3", 3010) };
+        }
+
+        private static string Standard(string folder, string name, string type, string level, double cuCps)
+        {
+            double[][] counts = { new[] { cuCps * 0.2, cuCps * 0.2 }, new[] { cuCps * 0.2, cuCps * 0.2 } };
+            return new SampleFolder(folder, name + ".d").WriteIcpData(new[] { 0.1, 0.2 }, counts).WriteWorklist(name, type, level, int.Parse(level)).Path;
         }
 
         /// <summary>The same batch of the sample folders given.</summary>
@@ -59,6 +95,126 @@ namespace QuantIcpToolsTests
             }
             BatchAnalysisContext.CloseBatch();
             return folder;
+        }
+
+        /// <summary>
+        /// The open batch analyzed as a user analyzes it: Method > Edit, the analyte list loaded
+        /// from the current sample's acquired data, levels 1 to 3 of each compound at 0, 1 and
+        /// 2 ppb, Exit with save, Analyze Batch.
+        /// </summary>
+        internal void Analyze()
+        {
+            string data = Ui.CurrentDataPath;
+            Click("Method.Edit");
+            Click("Method.AnalyteList");
+            Click("Method.LoadListFromAcqData", data);
+            foreach (short compound in new short[] { 0, 1 })
+                for (short level = 1; level <= 3; level++)
+                    Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)(level - 1));
+            Click("Method.Exit", "Yes");
+            Click("Analyze.AnalyzeBatch");
+        }
+
+        /// <summary>Clicks the tool through the window's toolbars manager, answering as Answering does; the window then refreshes its tools.</summary>
+        internal void Click(string id, params string[] answers)
+        {
+            Click(id, null, answers);
+        }
+
+        internal void Click(string id, Action<Form> fill, params string[] answers)
+        {
+            Answering(() => Form.ToolbarsManager.Execute(Form.ToolbarsManager.GetTool(id)), fill, answers);
+            Form.ToolbarsManager.UpdateToolbarsStates();
+        }
+
+        /// <summary>
+        /// Runs the action. Each message box it shows is kept and answered with the next button, a
+        /// folder dialog with the next folder. Any other dialog but a progress dialog is handed to
+        /// fill once the timer's tick has returned (a message box the dialog shows runs a loop of
+        /// its own, in which the timer must tick again), and closed if still open, an error of fill
+        /// kept; without fill it is kept by its title and cancelled.
+        /// </summary>
+        internal void Answering(Action action, Action<Form> fill, params string[] answers)
+        {
+            Queue<string> buttons = new Queue<string>(answers);
+            HashSet<Form> answered = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ProgressDialogBase) && answered.Add(f)).ToArray())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Control folder = form.Controls.Find("folderName", true).FirstOrDefault();
+                    if (text == null && folder == null && fill != null)
+                    {
+                        form.BeginInvoke(new Action(delegate
+                        {
+                            try
+                            {
+                                fill(form);
+                            }
+                            catch (Exception e)
+                            {
+                                Messages.Add(e.ToString());
+                            }
+                            if (form.Visible)
+                                form.Close();
+                        }));
+                        continue;
+                    }
+                    Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
+                    string answer = (text != null || folder != null) && buttons.Count > 0 ? buttons.Dequeue() : "Cancel";
+                    if (folder != null && answer != "Cancel")
+                    {
+                        folder.Text = answer;
+                        answer = "OK";
+                    }
+                    if (!Click(form, answer))
+                        form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>Clicks the form's button of the text; false when it has none.</summary>
+        internal static bool Click(Form form, string text)
+        {
+            Button button = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            if (button != null)
+                button.PerformClick();
+            return button != null;
+        }
+
+        internal static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>
+        /// The tool's item on the window's toolbars, its state refreshed; an item of a drop-down
+        /// menu once the menu is opened.
+        /// </summary>
+        internal ToolStripItem Tool(string id, string menu = null)
+        {
+            Form.ToolbarsManager.UpdateToolbarsStates();
+            if (menu != null)
+                ((ToolStripDropDownItem)Tool(menu)).ShowDropDown();
+            return All(Form).OfType<ToolStrip>().SelectMany(s => Items(s.Items))
+                .First(i => i.Tag is ToolBase && ((ToolBase)i.Tag).Key == id);
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? Items(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
         }
 
         public void Dispose()

@@ -28,73 +28,17 @@ namespace QuantIcpToolsTests
         private readonly string m_root;
         private readonly string m_folder;
         private readonly MainWindow m_window;
-        private readonly List<string> m_messages = new List<string>();
 
         public ReportToolTests(IcpHost host)
         {
-            m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            m_folder = MainWindow.NewBatch(host, Path.Combine(m_root, "Batch.b"), batch =>
-            {
-                // Each sample in the batch's one calibration, as the analysis leaves them.
-                foreach (QuantitationDataSet.BatchRow row in batch.Batch)
-                    row.CalibrationID = 0;
-            });
+            m_folder = MainWindow.NewBatch(host, batch => { });
+            m_root = Path.GetDirectoryName(m_folder);
             m_window = new MainWindow(m_folder);
         }
 
         public void Dispose()
         {
             m_window.Dispose();
-        }
-
-        /// <summary>
-        /// Clicks the tool; the dialog of the given type that it shows is handed to fill (a dialog
-        /// still open after it is cancelled), and each message box is kept and answered with OK.
-        /// </summary>
-        private void Click(string id, string dialog, Action<Form> fill)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
-                {
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        m_messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                        form.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "OK").PerformClick();
-                    }
-                    else if (form.GetType().Name == dialog && form.Tag == null)
-                    {
-                        form.Tag = dialog;
-                        Form shown = form;
-                        // Filled once the timer's tick has returned: a message box the dialog
-                        // shows runs a loop of its own, in which the timer must tick again.
-                        form.BeginInvoke(new Action(delegate
-                        {
-                            try
-                            {
-                                fill(shown);
-                            }
-                            catch (Exception e)
-                            {
-                                m_messages.Add(e.ToString());
-                            }
-                            if (shown.Visible)
-                                shown.Close();
-                        }));
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                m_window.Form.ToolbarsManager.Execute(m_window.Form.ToolbarsManager.GetTool(id));
-                Application.DoEvents();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
         }
 
         private static T Field<T>(Form form, string name)
@@ -109,7 +53,7 @@ namespace QuantIcpToolsTests
             string saved = Path.Combine(Path.GetDirectoryName(SQConfiguration.DefaultSQHeSettingFilePath), SQConfiguration.SQDefaultHeFileName);
             try
             {
-                Click("Global.SQBasicParameters", "SQBasicParametersDialog", dialog =>
+                m_window.Click("Global.SQBasicParameters", dialog =>
                 {
                     Control minimumPeak = Field<Control>(dialog, "m_textMinPeak");
                     minimumPeak.Focus();
@@ -119,7 +63,7 @@ namespace QuantIcpToolsTests
                 });
 
                 // Saved, then applied to the batch through the method of its current sample.
-                Assert.Empty(m_messages);
+                Assert.Empty(m_window.Messages);
                 Assert.Equal("25", (string)XDocument.Load(saved).Root.Element("SqGlobalInfo").Element("MinimumPeak"));
                 Assert.False(m_window.Ui.IsSQBasicParametersDialogShown);
                 Assert.False(m_window.Ui.EditingMethod);
@@ -134,6 +78,8 @@ namespace QuantIcpToolsTests
         [Fact]
         public void SampleAndBatchReportsAreQueuedWithATemplateAndRefusedWithoutOne()
         {
+            m_window.Analyze();
+            m_window.Messages.Clear();
             string template = Path.Combine(m_root, "Summary.xltx");
             File.WriteAllText(template, "");
             string reports = Path.Combine(m_root, "Reports");
@@ -160,12 +106,12 @@ namespace QuantIcpToolsTests
                 };
 
                 // The method sets no report template: the dialog says so and queues nothing.
-                Click("Report.Generate", "GenerateReportDialog", d => fill(d, false));
-                Assert.Single(m_messages);
+                m_window.Click("Report.Generate", d => fill(d, false));
+                Assert.Single(m_window.Messages);
                 Assert.False(Directory.Exists(QueuedTaskConfiguration.WatchDirectory) && Directory.GetFiles(QueuedTaskConfiguration.WatchDirectory).Length > 0);
 
-                Click("Report.Generate", "GenerateReportDialog", d => fill(d, true));
-                Assert.True(1 == m_messages.Count, string.Join("\n", m_messages));
+                m_window.Click("Report.Generate", d => fill(d, true));
+                Assert.True(1 == m_window.Messages.Count, string.Join("\n", m_window.Messages));
             }
 
             // One task file a sample and one for the batch, each the graphics task of its
@@ -190,7 +136,7 @@ namespace QuantIcpToolsTests
             string file = Path.Combine(m_root, "table.csv");
             m_window.Form.DockManager.ControlPanes["WorktablePane"].Activate();
             // The save dialog: the file name typed and the second file type (comma separated).
-            Click("File.Export.Table", "DialogForm", dialog =>
+            m_window.Click("File.Export.Table", dialog =>
             {
                 FieldInfo owner = dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType));
                 FileDialog save = (FileDialog)owner.GetValue(dialog);

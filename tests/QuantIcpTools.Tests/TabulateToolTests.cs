@@ -31,10 +31,9 @@ namespace QuantIcpToolsTests
         /// </summary>
         private string[] Tabulate(string tool, Action<QuantitationDataSet> change, string extension)
         {
-            string folder = MainWindow.NewBatch(m_host, Path.Combine(Path.Combine(m_host.Root, Guid.NewGuid().ToString("N")), "Batch.b"), change);
-            using (MainWindow window = new MainWindow(folder))
+            using (MainWindow window = new MainWindow(MainWindow.NewBatch(m_host, change)))
             {
-                UIException e = Assert.Throws<UIException>(() => window.Form.ToolbarsManager.Execute(window.Form.ToolbarsManager.GetTool(tool)));
+                UIException e = Assert.Throws<UIException>(() => window.Click(tool));
                 Assert.IsType<NotImplementedException>(e.InnerException);
                 return File.ReadAllLines(Directory.GetFiles(window.Ui.CurrentDataPath, "*" + extension).Single());
             }
@@ -54,14 +53,7 @@ namespace QuantIcpToolsTests
         [Fact]
         public void TheCountsPerSecondOfATimeResolvedSampleAreTabulatedAsCommaSeparatedText()
         {
-            string[] lines = Tabulate("ChromSpec.TabCpsDataToCsv", batch =>
-            {
-                foreach (QuantitationDataSet.BatchRow row in batch.Batch)
-                {
-                    row.AnalysisMode = "Timechart";
-                    row.DataModeOfSample = "TimeResolved";
-                }
-            }, ".csv");
+            string[] lines = Tabulate("ChromSpec.TabCpsDataToCsv", MainWindow.TimeResolved, ".csv");
 
             // Time (s), Fe and Cu CPS of each cycle.
             int head = Array.FindIndex(lines, l => l.EndsWith(",Fe56,Cu63"));
