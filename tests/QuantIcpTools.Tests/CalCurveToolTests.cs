@@ -32,10 +32,10 @@ namespace QuantIcpToolsTests
             m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples, batch => { }));
             m_window.Analyze();
             m_window.Form.DockManager.ControlPanes["CalCurvePane"].Activate();
-            // One curve, not the twelve-curve display, stepped on from Fe to Cu.
+            // One curve, not the twelve-curve display: the unknown's Cu.
             if (m_window.Ui.CalCurvePane.TwelveDisplayMode)
                 m_window.Click("CalCurve.TwelveDisplayMode");
-            m_window.Click("CalCurve.NextCompound");
+            m_window.Navigator.NavigateCompound(4, 1);
             // Ending the method editing made the plot's panes anew: the user clicks the curve to
             // make its pane the active one.
             PlotControl plot = m_window.Form.CalCurvePane.PlotControl;
@@ -84,7 +84,9 @@ namespace QuantIcpToolsTests
             fit.SelectedItem = IcpCurveFitType.fitQuadratic;
             m_window.Click("SystemTool.Fit");
 
-            // Every sample of the calibration, and the curve drawn for it as the pane prints it.
+            // The unknown's Cu stays shown, every sample of the calibration is refitted, and so is
+            // the curve drawn for it as the pane prints it.
+            Assert.Equal(new[] { 4, 1 }, new[] { (int)m_window.Ui.CurrentSampleId, (int)m_window.Ui.CurrentCompoundId });
             Assert.All(m_window.Context.BatchDataSet.TargetCompound.Select("CompoundID=1"),
                 r => Assert.Equal("fitQuadratic", ((QuantitationDataSet.TargetCompoundRow)r).CurveFit));
             IcpCurveFit drawn;

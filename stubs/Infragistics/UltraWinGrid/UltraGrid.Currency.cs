@@ -1,5 +1,6 @@
 // Stand-in for the Infragistics UltraGrid control (currency side): with SyncWithCurrencyManager, as in the
-// control, the grid's active row follows the current item of its data source's CurrencyManager, so that after
+// control, the grid's active row and the current item of its data source's CurrencyManager follow each other, so
+// that a row activated in the grid stays current when the bound list is reset, and after
 // binding (or after the bound list is reset) the row at the manager's position, at first the first row, is active.
 // A manager still without a position when its list has items is moved to the first item, as .NET's does (Mono's
 // stays at -1).
@@ -57,6 +58,14 @@ namespace Infragistics.Win.UltraWinGrid
             if (manager == null || manager.IsBindingSuspended) return;
             if (manager.Position < 0 && manager.Count > 0) manager.Position = 0;
             if (m_activeRow == null) OnCurrencyManagerCurrentChanged(manager, EventArgs.Empty);
+        }
+
+        /// <summary>The manager's current item follows the row activated in the grid, when the row is one of its list.</summary>
+        private void MoveCurrencyManagerTo(UltraGridRow row)
+        {
+            if (row == null || m_currencyManager == null || m_currencyManager.IsBindingSuspended) return;
+            int position = m_currencyManager.List.IndexOf(row.ListObject);
+            if (position >= 0 && position != m_currencyManager.Position) m_currencyManager.Position = position;
         }
 
         private void OnCurrencyManagerCurrentChanged(object sender, EventArgs e)

@@ -243,6 +243,7 @@ namespace Infragistics.Win.UltraWinGrid
                 m_activeCell = null;
             }
             m_activeRow = newActiveRow;
+            MoveCurrencyManagerTo(newActiveRow);
             if (newActiveRow != null && scrollIntoView) ScrollRowIntoView(newActiveRow);
             OnLayoutChanged();
             if (newActiveRow != null) OnAfterRowActivate(EventArgs.Empty);
