@@ -357,6 +357,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_plot.MultiPaneMode = false;
             m_plot.PanesInitialization(m_plot.Panes);
 
+            // As on a navigation: the pane takes the navigator's current compound.
+            m_plot.m_panePropertyDic.Clear();
             InitCurrentCurve();
             m_plot.Panes[0, 0].DrawTo(g, rect.Left, rect.Top, rect.Width, rect.Height);
         }

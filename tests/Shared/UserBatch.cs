@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+
+namespace SampleData
+{
+    /// <summary>
+    /// A batch made from acquired sample folders by the commands that the main program's tools run,
+    /// the steps its command log records: File > New Batch, Add Samples, Method > Edit from the
+    /// first sample with the analyte list loaded from its acquired data, the calibration levels
+    /// 1, 2, ... of every compound at the concentrations given, Method > Exit with save (the method
+    /// applied to the batch), Analyze Batch and Save Batch.
+    /// </summary>
+    internal static class UserBatch
+    {
+        internal static void Make(string folder, string file, string[] samples, params double[] levels)
+        {
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                context.Execute(new CmdNewBatchFolder(context, folder, file));
+                short id = (short)context.Execute(new CmdIcpOpenBatchTable(context, folder, file, false));
+                context.Execute(new CmdImportSamplesFromBatch(context, samples, id));
+                context.Execute(new CmdIcpStartMethodEditing(context));
+                context.Execute(new CmdIcpImportMethodFromSample(context, id, 1));
+                QuantitationDataSet.BatchRow first = context.BatchDataSet.Batch.FindByBatchIDSampleID(id, 1);
+                context.Execute(new CmdImportAnalyteFromSample(context, Path.Combine(folder, first.DataFileName), id, new[] { 1, 2, 3, 4, 5, 6 }));
+                foreach (QuantitationDataSet.TargetCompoundRow compound in context.MethodDataSet.TargetCompound.Select())
+                    for (short level = 1; level <= levels.Length; level++)
+                        context.Execute(new CmdSetMethodCalibrationAttribute(context, compound.CompoundID, level, "LevelConcentration", levels[level - 1]));
+                context.Execute(new CmdIcpApplyMethodToAllSamples(context, id));
+                context.Execute(new CmdMethodClear(context));
+                context.Execute(new CmdIcpEndMethodEditing(context));
+                context.Execute(new CmdIcpAnalyze(context, id, -1, false, false));
+                context.Execute(new CmdIcpSaveBatchTable(context, id));
+                context.Execute(new CmdIcpCloseBatchTable(context, id));
+            }
+            BatchAnalysisContext.CloseBatch();
+        }
+    }
+}
