@@ -1,69 +1,45 @@
 using System;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
-using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+using SampleData;
 
 namespace ReportGraphics.Tests
 {
     /// <summary>
-    /// The batch folder of IcpBatchFolder analyzed and saved through the ICP commands (021), as
-    /// the Analyze menu and Save do, and the batch's results copied under a report name into its
-    /// QuantResults folder, where the report dialog leaves the file the generator reads. Its
-    /// compounds are numbered from 0, as the method setup numbers them (45Sc 0, 63Cu 2): the
-    /// report positions the navigator on a sample through compound 0. After the analysis the
-    /// calibration rows stay with the first sample alone, the one sample where the method setup
-    /// keeps a calibration (GetCalibStorageSample).
+    /// A batch made as the user makes it (UserBatch) from the acquired sample folders Blank,
+    /// Std1, Std2 (levels 1 to 3 at 0, 1 and 2 ppb), Unk1 and Unk2 (SampleFolder.WriteHostSamples),
+    /// and its results copied under a report name into its QuantResults folder, where the report
+    /// dialog leaves the file the generator reads.
     /// </summary>
     internal sealed class AnalyzedBatch : IDisposable
     {
+        internal const string BatchFile = "user.batch.xml";
         internal const string ReportFile = "S-999report.report.xml";
 
-        internal readonly IcpBatchFolder Batch = new IcpBatchFolder();
+        internal readonly string Root = Path.Combine(Path.GetTempPath(), "ReportGraphics_" + Guid.NewGuid().ToString("N"));
+        internal readonly string Folder;
 
         internal AnalyzedBatch()
         {
-            using (AppCommandContext context = new AppCommandContext())
-            {
-                short batchId = (short)context.Execute(new CmdIcpOpenBatchTable(context, Batch.Folder, IcpBatchFolder.BatchFile, false));
-                foreach (QuantitationDataSet.TargetCompoundRow compound in context.BatchDataSet.TargetCompound.Select("CompoundID=1"))
-                {
-                    compound.CompoundID = 0;
-                }
-                foreach (QuantitationDataSet.TargetCompoundRow compound in context.BatchDataSet.TargetCompound.Select("ISTDCompoundID=1"))
-                {
-                    compound.ISTDCompoundID = 0;
-                }
-                // As a batch made from a method and its imported samples holds them (see IcpPanes'
-                // PaneHost): the analysis flag, and each sample folder relative to the batch folder.
-                foreach (QuantitationDataSet.BatchRow row in context.BatchDataSet.Batch)
-                {
-                    row.ExecuteAnalysisFlag = true;
-                    row.DataPathName = ".";
-                }
-                context.Execute(new CmdIcpAnalyze(context, batchId, -1, false, true));
-                foreach (QuantitationDataSet.CalibrationRow calibration in context.BatchDataSet.Calibration.Select("SampleID>1"))
-                {
-                    calibration.Delete();
-                }
-                context.Execute(new CmdIcpSaveBatchTable(context, batchId));
-                context.Execute(new CmdIcpCloseBatchTable(context, batchId));
-            }
-            BatchAnalysisContext.CloseBatch();
-            string results = Path.Combine(Batch.Folder, BatchDataSet.QuantResultsDir);
-            File.Copy(Path.Combine(results, IcpBatchFolder.BatchFile), Path.Combine(results, ReportFile));
-            File.Copy(Path.Combine(results, IcpBatchFolder.BatchFile.Replace(".batch.xml", ".qc.xml")), Path.Combine(results, ReportFile.Replace(".report.xml", ".qc.xml")));
+            Folder = Path.Combine(Root, "user.b");
+            string acquired = Path.Combine(Root, "acquired");
+            Directory.CreateDirectory(acquired);
+            SampleFolder.WriteHostSamples(acquired);
+            string[] samples = Array.ConvertAll(new[] { "Blank", "Std1", "Std2", "Unk1", "Unk2" }, n => Path.Combine(acquired, n + ".d"));
+            UserBatch.Make(Folder, BatchFile, samples, 0, 1, 2);
+            string results = Path.Combine(Folder, BatchDataSet.QuantResultsDir);
+            File.Copy(Path.Combine(results, BatchFile), Path.Combine(results, ReportFile));
+            File.Copy(Path.Combine(results, BatchFile.Replace(".batch.xml", ".qc.xml")), Path.Combine(results, ReportFile.Replace(".report.xml", ".qc.xml")));
         }
 
         internal string Output
         {
-            get { return Path.Combine(Batch.Root, "REPORTDATA_AllSamples"); }
+            get { return Path.Combine(Root, "REPORTDATA_AllSamples"); }
         }
 
         public void Dispose()
         {
-            Batch.Dispose();
+            Directory.Delete(Root, true);
         }
     }
 }

@@ -14,7 +14,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using FileMessaging.Tests;
-using IcpAnalysis.Tests;
 using IcpCommands.Tests;
 using Microsoft.Win32;
 using ClosedXML.Excel;
@@ -26,8 +25,8 @@ namespace ReportGraphics.Tests
 {
     /// <summary>
     /// The report graphics generator IcpReportGraphicsGenerator.exe (062), run as a program of
-    /// its own under Mono on a batch analyzed through the ICP commands: by hand from the command
-    /// line, and as the report task that the analysis window queues and the queue service runs.
+    /// its own under Mono on a batch made as the user makes it (AnalyzedBatch): by hand from the
+    /// command line, and as the report task that the analysis window queues and the queue service runs.
     /// The install (IcpHost) is found through the registry that MONO_REGISTRY_PATH names, which
     /// the programs started here inherit.
     /// </summary>
@@ -79,7 +78,7 @@ namespace ReportGraphics.Tests
 
         private string ReportArguments(string output, string more)
         {
-            return "-NoLogo -BP=\"" + m_batch.Batch.Folder + "\" -BF=\"" + AnalyzedBatch.ReportFile + "\" -OP=\"" + output + "\" " + more;
+            return "-NoLogo -BP=\"" + m_batch.Folder + "\" -BF=\"" + AnalyzedBatch.ReportFile + "\" -OP=\"" + output + "\" " + more;
         }
 
         private static XElement[] Samples(XDocument results)
@@ -106,49 +105,50 @@ namespace ReportGraphics.Tests
             XDocument doc = XDocument.Load(results);
             doc.Validate(schemas, (s, e) => { throw e.Exception; });
 
-            Assert.Equal(IcpBatchFolder.BatchFile, (string)doc.Root.Attribute("AnalysisFileName"));
+            Assert.Equal(AnalyzedBatch.BatchFile, (string)doc.Root.Attribute("AnalysisFileName"));
             Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Samples(doc).Select(s => (string)s.Element("SampleID")));
             XElement unknown = Samples(doc)[3];
             Assert.Equal("Sample", (string)unknown.Element("SampleType"));
-            // The unknown's Cu corrected by its ISTD, whose recovery is below its limit.
-            Assert.Equal(2.0, double.Parse((string)Analyte(unknown, "Cu").Element("Concentration")), 6);
-            Assert.Equal("Low", (string)Analyte(unknown, "Sc").Element("OutlierISTDRecoveryPercent"));
-            // A spectrum batch: one spectrum per sample and tune step, one calibration per analyte
-            // that is no ISTD, each named in the results under its folder.
+            Assert.Equal(1.5, double.Parse((string)Analyte(unknown, "Fe").Element("Concentration")), 6);
+            Assert.Equal(0.5, double.Parse((string)Analyte(unknown, "Cu").Element("Concentration")), 6);
+            // A spectrum batch: one spectrum per sample and tune step, one calibration per analyte,
+            // each named in the results under its folder.
             Assert.Equal("SampleSpectrum/SampleSpectrum.0.4.0.1.emf", (string)unknown.Element("GraphicSpectrumTuneStep1"));
-            Assert.Equal("AnalyteCalibration/AnalyteCalibration.0.4.2.emf", (string)Analyte(unknown, "Cu").Element("GraphicAnalyteCalibration"));
-            Assert.Null(Analyte(unknown, "Sc").Element("GraphicAnalyteCalibration"));
+            Assert.Equal("AnalyteCalibration/AnalyteCalibration.0.4.1.emf", (string)Analyte(unknown, "Cu").Element("GraphicAnalyteCalibration"));
             foreach (ResultGraphicsType type in Enum.GetValues(typeof(ResultGraphicsType)))
             {
                 Assert.True(Directory.Exists(Path.Combine(m_batch.Output, type.ToString())), type.ToString());
             }
             // Each sample's spectrum and each analyte's calibration drawn into the file named for it
-            // (under Mono a PNG picture, as libgdiplus records no metafile).
+            // (under Mono a PNG picture, as libgdiplus records no metafile), Fe's and Cu's curves apart.
             foreach (XElement sample in Samples(doc))
             {
                 Assert.True(new FileInfo(Path.Combine(m_batch.Output, (string)sample.Element("GraphicSpectrumTuneStep1"))).Length > 0);
-                Assert.True(new FileInfo(Path.Combine(m_batch.Output, (string)Analyte(sample, "Cu").Element("GraphicAnalyteCalibration"))).Length > 0);
+                byte[][] pictures = new[] { "Fe", "Cu" }.Select(a => File.ReadAllBytes(Path.Combine(m_batch.Output, (string)Analyte(sample, a).Element("GraphicAnalyteCalibration")))).ToArray();
+                Assert.True(pictures[1].Length > 0);
+                Assert.NotEqual(pictures[0], pictures[1]);
             }
             string log = File.ReadAllText(Path.Combine(m_batch.Output, "graphics.log"));
             Assert.Contains("Generating Peak Spectrum - BatchID=0, SampleID=5, CompoundID=0 TuneStep=1", log);
             Assert.Contains("Finish - Generate", log);
             Assert.DoesNotContain("[Error]", log);
             // The copy the batch was opened from is gone.
-            Assert.False(File.Exists(Path.Combine(Path.Combine(m_batch.Batch.Folder, "QuantResults"), AnalyzedBatch.ReportFile.Replace(".report.xml", ".batch.xml"))));
+            Assert.False(File.Exists(Path.Combine(Path.Combine(m_batch.Folder, "QuantResults"), AnalyzedBatch.ReportFile.Replace(".report.xml", ".batch.xml"))));
         }
 
         [Fact]
         public void OneSample_WithASettingsFile_ReportsThatSampleWithTheCalibrationOfItsBatch()
         {
-            string output = Path.Combine(m_batch.Batch.Root, "REPORTDATA_S4");
+            string output = Path.Combine(m_batch.Root, "REPORTDATA_S4");
 
             Run run = Generator(ReportArguments(output, "-SD=4 -SF=\"" + Path.Combine(Bin, "IcpReportGraphicsGenerator.exe.config") + "\""));
 
             Assert.True(0 == run.ExitCode, run.Out + run.Error);
             XElement sample = Samples(XDocument.Load(Path.Combine(output, "report.results.xml"))).Single();
             Assert.Equal("4", (string)sample.Element("SampleID"));
-            // The calibration kept with the first sample, its three levels.
-            Assert.Equal(new[] { "1", "2", "3" }, Analyte(sample, "Cu").Elements("Calibration").Select(c => (string)c.Element("LevelID")));
+            // The calibration kept with the first sample, its standards.
+            Assert.Equal(new[] { "Blank_acquired.D", "Std1_acquired.D", "Std2_acquired.D" },
+                Analyte(sample, "Cu").Elements("Calibration").Select(c => (string)c.Element("CalibrationSTDFileName")).Where(f => f != null));
         }
 
         [Theory]
@@ -181,7 +181,7 @@ namespace ReportGraphics.Tests
             public short BatchID { get; internal set; }
             public short[] SampleIDs { get; internal set; }
             public string BatchFolder { get; internal set; }
-            public string BatchFileName { get { return IcpBatchFolder.BatchFile; } }
+            public string BatchFileName { get { return AnalyzedBatch.BatchFile; } }
             public string ReportFolder { get; internal set; }
             public short[] SelectedSampleIDs { get { return SampleIDs; } }
             internal Dictionary<ReportTemplateXmlItems, string> Templates;
@@ -194,13 +194,13 @@ namespace ReportGraphics.Tests
         [Fact]
         public void QueuedReport_TheQueueServiceRunsTheGeneratorAndTheSpreadsheetOnTheOpenBatch()
         {
-            string queueRoot = Path.Combine(m_batch.Batch.Root, "queue");
+            string queueRoot = Path.Combine(m_batch.Root, "queue");
             QueueFolders.Use(queueRoot);
             // Excel as the report task finds it: the Excel stand-in, registered for the service.
             string clsid = "{93d8f4f2-e908-4c83-a945-963d086cf310}";
             Registry.SetValue(Registry.ClassesRoot.Name + @"\Excel.Sheet\CLSID", "", clsid);
             Registry.SetValue(Registry.ClassesRoot.Name + @"\CLSID\" + clsid + @"\LocalServer32", "", Path.Combine(Bin, "ExcelReportProcess.exe"));
-            string template = Path.Combine(Path.Combine(m_batch.Batch.Root, "Templates"), "Summary.xltx");
+            string template = Path.Combine(Path.Combine(m_batch.Root, "Templates"), "Summary.xltx");
             Directory.CreateDirectory(Path.GetDirectoryName(template));
             File.WriteAllText(template, "");
             string host = Path.Combine(Bin, "FileMessaging.TestHost.exe");
@@ -220,10 +220,10 @@ namespace ReportGraphics.Tests
                     ReportInfo info = new ReportInfo
                     {
                         Context = context,
-                        BatchID = (short)context.Execute(new CmdIcpOpenBatchTable(context, m_batch.Batch.Folder, IcpBatchFolder.BatchFile, true)),
+                        BatchID = (short)context.Execute(new CmdIcpOpenBatchTable(context, m_batch.Folder, AnalyzedBatch.BatchFile, true)),
                         SampleIDs = new short[] { 1, 2, 3, 4, 5 },
-                        BatchFolder = m_batch.Batch.Folder,
-                        ReportFolder = Path.Combine(m_batch.Batch.Root, "Reports"),
+                        BatchFolder = m_batch.Folder,
+                        ReportFolder = Path.Combine(m_batch.Root, "Reports"),
                         Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, template } },
                     };
 
@@ -238,9 +238,8 @@ namespace ReportGraphics.Tests
                         IXLTable samples = workbook.Worksheet("Sample").Table("Sample");
                         Assert.Equal(new[] { "1", "2", "3", "4", "5" }, samples.DataRange.Rows().Select(r => r.Field("SampleID").GetString()));
                         IXLTable analytes = workbook.Worksheet("Analyte").Table("Analyte");
-                        // The unknown's Cu corrected by its ISTD.
-                        IXLTableRow unknownCu = analytes.DataRange.Rows().Single(r => r.Field("SampleID").GetString() == "4" && r.Field("AnalyteName").GetString() == "Cu");
-                        Assert.Equal(2.0, unknownCu.Field("Concentration").GetDouble(), 6);
+                        IXLTableRow unknownFe = analytes.DataRange.Rows().Single(r => r.Field("SampleID").GetString() == "4" && r.Field("AnalyteName").GetString() == "Fe");
+                        Assert.Equal(1.5, unknownFe.Field("Concentration").GetDouble(), 6);
                     }
                     // Options and status are gone with the results the report was made of.
                     Assert.Equal(new[] { "AllSamples_Summary.xlsx" }, Directory.GetFiles(info.ReportFolder).Select(Path.GetFileName));
