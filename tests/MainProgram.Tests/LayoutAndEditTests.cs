@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
+using IcpCommands.Tests;
 using Xunit;
 
 namespace MainProgram.Tests
@@ -16,6 +16,13 @@ namespace MainProgram.Tests
     [Collection(ProgramRun.Collection)]
     public sealed class LayoutAndEditTests
     {
+        private readonly IcpHost m_host;
+
+        public LayoutAndEditTests(IcpHost host)
+        {
+            m_host = host;
+        }
+
         /// <summary>
         /// Runs the program on the batch with a script that clicks the tools of the View menu (their
         /// handler, as the window calls it) and then closes the window as the user does, once the
@@ -44,38 +51,32 @@ namespace MainProgram.Tests
         [Fact]
         public void TheLayoutAndTableViewLeftAreShownAtTheNextStart()
         {
-            using (IcpBatchFolder batch = new IcpBatchFolder())
-            {
-                ProgramRun.Prepare(batch);
-                string config = Path.Combine(batch.Root, "config");
-                RunWithWindow(batch.Root, config,
-                    "view.Execute(UIState.GetTool(\"View.Layout.Layout2\"), UIState);" +
-                    " view.Execute(UIState.GetTool(\"View.LockSampleColumns\"), UIState);");
-                string shown = Path.Combine(batch.Root, "shown.txt");
-                RunWithWindow(batch.Root, config,
-                    "System.IO.File.WriteAllText(@\"" + shown + "\", UIState.WindowLayout + \" \" + UIState.WorktablePane.LockSampleColumns);");
-                Assert.Equal("TableLeft False", File.ReadAllText(shown));
-            }
+            string root = ProgramRun.MakeBatch(m_host);
+            string config = Path.Combine(root, "config");
+            RunWithWindow(root, config,
+                "view.Execute(UIState.GetTool(\"View.Layout.Layout2\"), UIState);" +
+                " view.Execute(UIState.GetTool(\"View.LockSampleColumns\"), UIState);");
+            string shown = Path.Combine(root, "shown.txt");
+            RunWithWindow(root, config,
+                "System.IO.File.WriteAllText(@\"" + shown + "\", UIState.WindowLayout + \" \" + UIState.WorktablePane.LockSampleColumns);");
+            Assert.Equal("TableLeft False", File.ReadAllText(shown));
         }
 
         [Fact]
         public void EditUndoPutsTheRemovedSamplesBack()
         {
-            using (IcpBatchFolder batch = new IcpBatchFolder())
-            {
-                ProgramRun.Prepare(batch);
-                string shown = Path.Combine(batch.Root, "shown.txt");
-                // The samples removed as the worktable removes them, then Edit > Undo; saved, so that the
-                // window closes without asking.
-                RunWithWindow(batch.Root, Path.Combine(batch.Root, "config"),
-                    "try { Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples remove = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples(State.Context);" +
-                    " remove.RemoveSample(UIState.CurrentBatchId, 1); remove.RemoveSample(UIState.CurrentBatchId, 4); State.ExecuteCommand(remove);" +
-                    " new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.EditToolHandler().Execute(UIState.GetTool(\"Edit.Undo\"), UIState);" +
-                    " System.IO.File.WriteAllText(@\"" + shown + "\", State.Context.BatchDataSet.Batch.Rows.Count + \" \" + UIState.CanRedo);" +
-                    " IcpSaveBatchTable(UIState.CurrentBatchId); }" +
-                    " catch (Exception e) { System.IO.File.WriteAllText(@\"" + shown + "\", e.ToString()); }");
-                Assert.Equal("5 True", File.ReadAllText(shown));
-            }
+            string root = ProgramRun.MakeBatch(m_host);
+            string shown = Path.Combine(root, "shown.txt");
+            // The samples removed as the worktable removes them, then Edit > Undo; saved, so that the
+            // window closes without asking.
+            RunWithWindow(root, Path.Combine(root, "config"),
+                "try { Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples remove = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CmdRemoveSamples(State.Context);" +
+                " remove.RemoveSample(UIState.CurrentBatchId, 1); remove.RemoveSample(UIState.CurrentBatchId, 4); State.ExecuteCommand(remove);" +
+                " new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.EditToolHandler().Execute(UIState.GetTool(\"Edit.Undo\"), UIState);" +
+                " System.IO.File.WriteAllText(@\"" + shown + "\", State.Context.BatchDataSet.Batch.Rows.Count + \" \" + UIState.CanRedo);" +
+                " IcpSaveBatchTable(UIState.CurrentBatchId); }" +
+                " catch (Exception e) { System.IO.File.WriteAllText(@\"" + shown + "\", e.ToString()); }");
+            Assert.Equal("5 True", File.ReadAllText(shown));
         }
     }
 }

@@ -2,10 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
 using IcpCommands.Tests;
 using SampleData;
 using Xunit;
@@ -34,32 +32,34 @@ namespace MainProgram.Tests
         [Fact]
         public void ABatchGivenAsArgumentIsAnalyzedBySilentScriptsAndTheProgramEnds()
         {
-            using (IcpBatchFolder batch = new IcpBatchFolder())
+            // The batch made by the user's steps up to Method > Exit, and saved.
+            string root;
+            string[] samples = ProgramRun.Acquire(m_host, out root);
+            string make = Path.Combine(root, "make.ischx");
+            File.WriteAllText(make, ProgramRun.Steps(Path.Combine(root, "test.b"), samples, 0, 1, 2) + "IcpSaveBatchTable((short)0);\n");
+            string errors;
+            Assert.True(0 == Run(root, out errors, "/script=" + make, "/silent"), errors);
+            string analyze = Path.Combine(root, "analyze.ischx");
+            File.WriteAllText(analyze, "QuantIcpAnalyze((short)0, (short)-1, false, true);\n");
+            string save = Path.Combine(root, "save.ischx");
+            File.WriteAllText(save, "IcpSaveBatchTable((short)0);\n");
+
+            // The batch is named relative to the working folder: an absolute path here starts
+            // with '/', which the command line takes for a switch.
+            Assert.True(0 == Run(root, out errors, "test.b", "/script=" + analyze, "/script=" + save, "/silent"), errors);
+
+            // The unknown Unk1's Cu (SampleFolder.WriteHostSamples): 0.5 ppb, saved.
+            using (AppCommandContext context = new AppCommandContext())
             {
-                ProgramRun.Prepare(batch);
-                string analyze = Path.Combine(batch.Root, "analyze.ischx");
-                File.WriteAllText(analyze, "QuantIcpAnalyze((short)0, (short)-1, false, true);\n");
-                string save = Path.Combine(batch.Root, "save.ischx");
-                File.WriteAllText(save, "IcpSaveBatchTable((short)0);\n");
-
-                // The batch is named relative to the working folder: an absolute path here starts
-                // with '/', which the command line takes for a switch.
-                string errors;
-                Assert.True(0 == Run(batch.Root, out errors, "test.b", "/script=" + analyze, "/script=" + save, "/silent"), errors);
-
-                // The unknown's Cu, corrected by its ISTD (IcpBatchFolder): 2 ppb, saved.
-                using (AppCommandContext context = new AppCommandContext())
-                {
-                    short id = context.BatchDataSet.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, true);
-                    QuantitationDataSet.PeakRow cu = context.BatchDataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(id, 4, 2, 0);
-                    Assert.Equal(2.0, cu.CalculatedConcentration, 3);
-                    context.BatchDataSet.CloseBatchTable(id);
-                }
-                // The command log beside the program holds the commands the scripts ran.
-                string log = File.ReadAllText(Path.Combine(ProgramRun.Bin, "quantcommand.log"));
-                Assert.Contains("QuantIcpAnalyze(", log);
-                Assert.Contains("IcpSaveBatchTable(", log);
+                short id = context.BatchDataSet.OpenBatchTable(Path.Combine(root, "test.b"), "test.batch.xml", true);
+                QuantitationDataSet.PeakRow cu = context.BatchDataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(id, 4, 1, 0);
+                Assert.Equal(0.5, cu.CalculatedConcentration, 3);
+                context.BatchDataSet.CloseBatchTable(id);
             }
+            // The command log beside the program holds the commands the scripts ran.
+            string log = File.ReadAllText(Path.Combine(ProgramRun.Bin, "quantcommand.log"));
+            Assert.Contains("QuantIcpAnalyze(", log);
+            Assert.Contains("IcpSaveBatchTable(", log);
         }
 
         /// <summary>
@@ -72,29 +72,13 @@ namespace MainProgram.Tests
         [Fact]
         public void AUsersAnalysisReplayedFromTheCommandLogGivesTheConcentrationsOfALinearFit()
         {
-            string root = Path.Combine(m_host.Root, Guid.NewGuid().ToString("N"));
-            string acquired = Path.Combine(root, "acquired");
-            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
-            string[] types = { "CalBlk", "CalStd", "CalStd", "Sample", "Sample" };
+            string root;
+            string[] samples = ProgramRun.Acquire(m_host, out root);
+            string[] names = Array.ConvertAll(samples, Path.GetFileNameWithoutExtension);
             double[][] counts = { new[] { 50.0, 20 }, new[] { 1050.0, 520 }, new[] { 2050.0, 1020 }, new[] { 1550.0, 270 }, new[] { 550.0, 770 } };
-            for (int i = 0; i < names.Length; i++)
-                new SampleFolder(acquired, names[i] + ".d").WriteIcpData(new[] { 0.1, 0.2 }, new[] { counts[i], counts[i] })
-                    .WriteWorklist(names[i], types[i], i < 3 ? (i + 1).ToString() : null, i);
-
             string batch = Path.Combine(root, "run.b");
-            StringBuilder steps = new StringBuilder();
-            steps.AppendFormat("NewBatchFolder(\"{0}\", \"run.batch.xml\");\nIcpOpenBatchTable(\"{0}\", \"run.batch.xml\", false, false);\nNotifyBatchOpened();\n", batch);
-            steps.AppendFormat("ImportSamplesFromBatch(new string[] {{ \"{0}\" }}, (short)0, false);\nNotifyImportAccomplish();\n",
-                string.Join("\", \"", Array.ConvertAll(names, n => Path.Combine(acquired, n + ".d"))));
-            steps.AppendFormat("IcpStartMethodEditing();\nIcpImportMethodFromSample((short)0, (short)1);\n" +
-                "ImportAnalyteFromSample(\"{0}\", (short)0, new int[] {{ 1, 2, 3, 4, 5, 6 }});\n", Path.Combine(batch, "Blank_acquired.D"));
-            for (int compound = 0; compound < 2; compound++)
-                for (int level = 1; level <= 3; level++)
-                    steps.AppendFormat("QuantSetMethodCalibrationAttribute((short){0}, (short){1}, \"LevelConcentration\", \"{2}\");\n", compound, level, level - 1);
-            steps.Append("IcpApplyMethodToAllSamples((short)0);\nQuantMethodClear();\nIcpEndMethodEditing();\n" +
-                "QuantIcpAnalyze((short)0, (short)-1, false, false);\nIcpSaveBatchTable((short)0);\n");
             string script = Path.Combine(root, "steps.ischx");
-            File.WriteAllText(script, steps.ToString());
+            File.WriteAllText(script, ProgramRun.Steps(batch, samples, 0, 1, 2) + "QuantIcpAnalyze((short)0, (short)-1, false, false);\nIcpSaveBatchTable((short)0);\n");
 
             // Twice, as a user replays steps after a run, and the window updates its tools while
             // the script runs. The window is never shown: the next start's batch layout holds no
@@ -111,7 +95,7 @@ namespace MainProgram.Tests
 
             using (AppCommandContext context = new AppCommandContext())
             {
-                short id = context.BatchDataSet.OpenBatchTable(batch, "run.batch.xml", true);
+                short id = context.BatchDataSet.OpenBatchTable(batch, "test.batch.xml", true);
                 foreach (QuantitationDataSet.TargetCompoundRow row in context.BatchDataSet.TargetCompound)
                 {
                     int sample = Array.IndexOf(names, context.BatchDataSet.Batch.FindByBatchIDSampleID(id, row.SampleID).SampleName);

@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading.Tasks;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using IcpAnalysis.Tests;
 using IcpCommands.Tests;
+using SampleData;
 using Xunit;
 
 namespace MainProgram.Tests
@@ -52,22 +52,48 @@ namespace MainProgram.Tests
             }
         }
 
-        /// <summary>The batch as its method leaves it: every sample to be analyzed, its data folder beside the batch.</summary>
-        internal static void Prepare(IcpBatchFolder batch, Action<QuantitationDataSet.BatchRow> more = null)
+        /// <summary>
+        /// A folder of its own below the host's, with the host's acquired samples in it
+        /// (SampleFolder.WriteHostSamples: Blank, Std1, Std2, Unk1 and Unk2, Fe and Cu); their folders.
+        /// </summary>
+        internal static string[] Acquire(IcpHost host, out string root)
         {
-            using (AppCommandContext context = new AppCommandContext())
-            {
-                short id = context.BatchDataSet.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, false);
-                foreach (QuantitationDataSet.BatchRow row in context.BatchDataSet.Batch)
-                {
-                    row.ExecuteAnalysisFlag = true;
-                    row.DataPathName = ".";
-                    if (more != null)
-                        more(row);
-                }
-                context.BatchDataSet.SaveBatchTable(id);
-                context.BatchDataSet.CloseBatchTable(id);
-            }
+            root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
+            string acquired = Path.Combine(root, "acquired");
+            SampleFolder.WriteHostSamples(acquired);
+            return Array.ConvertAll(new[] { "Blank", "Std1", "Std2", "Unk1", "Unk2" }, n => Path.Combine(acquired, n + ".d"));
+        }
+
+        /// <summary>
+        /// The batch root/test.b made from the host's acquired samples by the user's commands
+        /// (UserBatch): calibrated at 0, 1 and 2 ppb and analyzed; root.
+        /// </summary>
+        internal static string MakeBatch(IcpHost host)
+        {
+            string root;
+            string[] samples = Acquire(host, out root);
+            UserBatch.Make(Path.Combine(root, "test.b"), "test.batch.xml", samples, 0, 1, 2);
+            return root;
+        }
+
+        /// <summary>
+        /// A user's steps as the command log records them, for a script: File > New Batch at batch
+        /// (its file test.batch.xml), Add Samples of the acquired samples, Method > Edit
+        /// from the first sample with the analyte list loaded from its acquired data, the levels 1,
+        /// 2, ... of Fe and Cu at the concentrations given, Exit with save.
+        /// </summary>
+        internal static string Steps(string batch, string[] samples, params double[] levels)
+        {
+            StringBuilder steps = new StringBuilder();
+            steps.AppendFormat("NewBatchFolder(\"{0}\", \"test.batch.xml\");\nIcpOpenBatchTable(\"{0}\", \"test.batch.xml\", false, false);\nNotifyBatchOpened();\n", batch);
+            steps.AppendFormat("ImportSamplesFromBatch(new string[] {{ \"{0}\" }}, (short)0, false);\nNotifyImportAccomplish();\n", string.Join("\", \"", samples));
+            steps.AppendFormat("IcpStartMethodEditing();\nIcpImportMethodFromSample((short)0, (short)1);\n" +
+                "ImportAnalyteFromSample(\"{0}\", (short)0, new int[] {{ 1, 2, 3, 4, 5, 6 }});\n",
+                Path.Combine(batch, Path.GetFileNameWithoutExtension(samples[0]) + "_acquired.D"));
+            for (int compound = 0; compound < 2; compound++)
+                for (int level = 1; level <= levels.Length; level++)
+                    steps.AppendFormat("QuantSetMethodCalibrationAttribute((short){0}, (short){1}, \"LevelConcentration\", \"{2}\");\n", compound, level, levels[level - 1]);
+            return steps.Append("IcpApplyMethodToAllSamples((short)0);\nQuantMethodClear();\nIcpEndMethodEditing();\n").ToString();
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
 using IcpCommands.Tests;
 using Microsoft.CSharp;
 using Xunit;
@@ -30,60 +29,51 @@ namespace MainProgram.Tests
             return ProgramRun.Run(folder, Path.Combine(m_host.Root, "config"), out errors, args);
         }
 
-        /// <summary>The batch as its method leaves it, its data mode as the method's defaults write it.</summary>
-        private static void Prepare(IcpBatchFolder batch)
-        {
-            ProgramRun.Prepare(batch, row => row.DataModeOfSample = DataModeOfSample.Spectrum.ToString());
-        }
-
         [Fact]
         public void AScriptOfTheToolsMenuRunsInTheWindow()
         {
-            using (IcpBatchFolder batch = new IcpBatchFolder())
-            {
-                Prepare(batch);
-                string batchFile = Path.Combine(batch.Folder, "QuantResults", IcpBatchFolder.BatchFile);
-                DateTime saved = File.GetLastWriteTimeUtc(batchFile);
-                // The acquisition host's scripts folder holds the script the Tools menu lists.
-                string scripts = Path.Combine(m_host.Root, "host", "scripts");
-                Directory.CreateDirectory(scripts);
-                string save = Path.Combine(scripts, "save.ischx");
-                File.WriteAllText(save, "//!<script><name>Save</name></script>\nIcpSaveBatchTable((short)0);\n");
+            string root = ProgramRun.MakeBatch(m_host);
+            string batchFile = Path.Combine(root, "test.b", "QuantResults", "test.batch.xml");
+            DateTime saved = File.GetLastWriteTimeUtc(batchFile);
+            // The acquisition host's scripts folder holds the script the Tools menu lists.
+            string scripts = Path.Combine(m_host.Root, "host", "scripts");
+            Directory.CreateDirectory(scripts);
+            string save = Path.Combine(scripts, "save.ischx");
+            File.WriteAllText(save, "//!<script><name>Save</name></script>\nIcpSaveBatchTable((short)0);\n");
 
-                // The user's part: once the window takes input, Tools > Scripts > Save is clicked;
-                // once the batch is saved and the window takes input again, it is closed.
-                string user = Path.Combine(batch.Root, "user.ischx");
-                File.WriteAllText(user,
-                    "//!<script><reference>System.Windows.Forms.dll</reference></script>\n" +
-                    "System.Windows.Forms.Form window = (System.Windows.Forms.Form)UIState.SynchronizeInvoke;\n" +
-                    "Func<System.Windows.Forms.ToolStripItemCollection, string, System.Windows.Forms.ToolStripMenuItem> find = null;\n" +
-                    "find = delegate(System.Windows.Forms.ToolStripItemCollection items, string key) {\n" +
-                    "  foreach (object item in items) {\n" +
-                    "    System.Windows.Forms.ToolStripMenuItem menu = item as System.Windows.Forms.ToolStripMenuItem;\n" +
-                    "    if (menu == null) continue;\n" +
-                    "    System.Reflection.PropertyInfo id = menu.Tag == null ? null : menu.Tag.GetType().GetProperty(\"Key\");\n" +
-                    "    if (id != null && key.Equals(id.GetValue(menu.Tag, null))) return menu;\n" +
-                    "    System.Windows.Forms.ToolStripMenuItem inner = find(menu.DropDownItems, key);\n" +
-                    "    if (inner != null) return inner;\n" +
-                    "  }\n" +
-                    "  return null; };\n" +
-                    "Func<bool> ready = delegate { return window.Enabled; };\n" +
-                    "new System.Threading.Thread(delegate() {\n" +
-                    "  while (!(bool)window.Invoke(ready)) System.Threading.Thread.Sleep(200);\n" +
-                    "  window.Invoke(new Action(delegate {\n" +
-                    "    find(window.MainMenuStrip.Items, \"Tools\").ShowDropDown();\n" +
-                    "    find(window.MainMenuStrip.Items, \"Tools.Actions\").ShowDropDown();\n" +
-                    "    find(window.MainMenuStrip.Items, @\"Tools.Actions." + save + "\").PerformClick(); }));\n" +
-                    "  while (System.IO.File.GetLastWriteTimeUtc(@\"" + batchFile + "\").Ticks == " + saved.Ticks + "L || !(bool)window.Invoke(ready))\n" +
-                    "    System.Threading.Thread.Sleep(200);\n" +
-                    "  window.Invoke(new Action(UIState.CloseMainForm));\n" +
-                    "}) { IsBackground = true }.Start();\n");
+            // The user's part: once the window takes input, Tools > Scripts > Save is clicked;
+            // once the batch is saved and the window takes input again, it is closed.
+            string user = Path.Combine(root, "user.ischx");
+            File.WriteAllText(user,
+                "//!<script><reference>System.Windows.Forms.dll</reference></script>\n" +
+                "System.Windows.Forms.Form window = (System.Windows.Forms.Form)UIState.SynchronizeInvoke;\n" +
+                "Func<System.Windows.Forms.ToolStripItemCollection, string, System.Windows.Forms.ToolStripMenuItem> find = null;\n" +
+                "find = delegate(System.Windows.Forms.ToolStripItemCollection items, string key) {\n" +
+                "  foreach (object item in items) {\n" +
+                "    System.Windows.Forms.ToolStripMenuItem menu = item as System.Windows.Forms.ToolStripMenuItem;\n" +
+                "    if (menu == null) continue;\n" +
+                "    System.Reflection.PropertyInfo id = menu.Tag == null ? null : menu.Tag.GetType().GetProperty(\"Key\");\n" +
+                "    if (id != null && key.Equals(id.GetValue(menu.Tag, null))) return menu;\n" +
+                "    System.Windows.Forms.ToolStripMenuItem inner = find(menu.DropDownItems, key);\n" +
+                "    if (inner != null) return inner;\n" +
+                "  }\n" +
+                "  return null; };\n" +
+                "Func<bool> ready = delegate { return window.Enabled; };\n" +
+                "new System.Threading.Thread(delegate() {\n" +
+                "  while (!(bool)window.Invoke(ready)) System.Threading.Thread.Sleep(200);\n" +
+                "  window.Invoke(new Action(delegate {\n" +
+                "    find(window.MainMenuStrip.Items, \"Tools\").ShowDropDown();\n" +
+                "    find(window.MainMenuStrip.Items, \"Tools.Actions\").ShowDropDown();\n" +
+                "    find(window.MainMenuStrip.Items, @\"Tools.Actions." + save + "\").PerformClick(); }));\n" +
+                "  while (System.IO.File.GetLastWriteTimeUtc(@\"" + batchFile + "\").Ticks == " + saved.Ticks + "L || !(bool)window.Invoke(ready))\n" +
+                "    System.Threading.Thread.Sleep(200);\n" +
+                "  window.Invoke(new Action(UIState.CloseMainForm));\n" +
+                "}) { IsBackground = true }.Start();\n");
 
-                string errors;
-                int code = Run(batch.Root, out errors, "test.b", "/script=" + user);
-                Assert.True(0 == code, code + ": " + errors);
-                Assert.NotEqual(saved, File.GetLastWriteTimeUtc(batchFile));
-            }
+            string errors;
+            int code = Run(root, out errors, "test.b", "/script=" + user);
+            Assert.True(0 == code, code + ": " + errors);
+            Assert.NotEqual(saved, File.GetLastWriteTimeUtc(batchFile));
         }
 
         [Fact]
@@ -108,15 +98,12 @@ namespace MainProgram.Tests
             Assert.False(built.Errors.HasErrors);
             try
             {
-                using (IcpBatchFolder batch = new IcpBatchFolder())
-                {
-                    Prepare(batch);
-                    string script = Path.Combine(batch.Root, "none.ischx");
-                    File.WriteAllText(script, "// nothing to do\n");
-                    string errors;
-                    int code = Run(batch.Root, out errors, "test.b", "/script=" + script, "/silent");
-                    Assert.True(0 == code, code + ": " + errors);
-                }
+                string root = ProgramRun.MakeBatch(m_host);
+                string script = Path.Combine(root, "none.ischx");
+                File.WriteAllText(script, "// nothing to do\n");
+                string errors;
+                int code = Run(root, out errors, "test.b", "/script=" + script, "/silent");
+                Assert.True(0 == code, code + ": " + errors);
             }
             finally
             {
@@ -135,25 +122,22 @@ namespace MainProgram.Tests
         [Fact]
         public void SamplesOfAnotherBatchAreAddedToTheBatchsOwn()
         {
-            using (IcpBatchFolder batch = new IcpBatchFolder())
-            using (IcpBatchFolder other = new IcpBatchFolder())
-            {
-                Prepare(batch);
-                string script = Path.Combine(batch.Root, "add.ischx");
-                File.WriteAllText(script, "ImportSamplesFromBatch(new string[] { @\"" + Path.Combine(other.Folder, "S4.d") + "\" }, (short)0);\n" +
-                    "IcpSaveBatchTable((short)0);\n");
-                string errors;
-                int code = Run(batch.Root, out errors, "test.b", "/script=" + script, "/silent");
-                Assert.True(0 == code, code + ": " + errors);
+            string root = ProgramRun.MakeBatch(m_host);
+            string other = Path.Combine(ProgramRun.MakeBatch(m_host), "test.b");
+            string script = Path.Combine(root, "add.ischx");
+            File.WriteAllText(script, "ImportSamplesFromBatch(new string[] { @\"" + Path.Combine(other, "Unk1_acquired.D") + "\" }, (short)0);\n" +
+                "IcpSaveBatchTable((short)0);\n");
+            string errors;
+            int code = Run(root, out errors, "test.b", "/script=" + script, "/silent");
+            Assert.True(0 == code, code + ": " + errors);
 
-                using (AppCommandContext context = new AppCommandContext())
-                {
-                    short id = context.BatchDataSet.OpenBatchTable(batch.Folder, IcpBatchFolder.BatchFile, true);
-                    Assert.Equal(6, context.BatchDataSet.Batch.Count);
-                    context.BatchDataSet.CloseBatchTable(id);
-                }
-                Assert.True(Directory.Exists(Path.Combine(batch.Folder, "S4_test.D")));
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                short id = context.BatchDataSet.OpenBatchTable(Path.Combine(root, "test.b"), "test.batch.xml", true);
+                Assert.Equal(6, context.BatchDataSet.Batch.Count);
+                context.BatchDataSet.CloseBatchTable(id);
             }
+            Assert.True(Directory.Exists(Path.Combine(root, "test.b", "Unk1_acquired_test.D")));
         }
     }
 }
