@@ -19,7 +19,7 @@ namespace IcpPanes.Tests
     /// <summary>
     /// Jobs: view the calibration curve of a compound of the batch, change its fit, weighting and
     /// origin, and reject or restore a calibration point on the plot (the curve pane, 024/025).
-    /// The batch: Cu (compound 2) calibrated on 0, 1 and 3 ppb against Sc as ISTD.
+    /// The batch: Fe (compound 0, the first of the twelve-curve view) calibrated on 0, 1 and 2 ppb.
     /// </summary>
     [Collection("IcpHost")]
     public sealed class CalCurvePaneTests : IDisposable
@@ -34,11 +34,11 @@ namespace IcpPanes.Tests
         [Fact]
         public void TheCurveShowsTheCalibrationPointsOfTheBatch()
         {
-            m_host.Navigate(2, 2);
+            m_host.Navigate(2, 0);
             PointF[] points = m_host.CurvePoints();
-            Assert.Equal(new[] { 0f, 1f, 3f }, points.Select(p => p.X).OrderBy(x => x).ToArray());
-            // The 1 ppb standard: 1010 CPS of Cu over 10000 CPS of its ISTD.
-            Assert.Equal(0.101, points.First(p => p.X == 1f).Y, 4);
+            Assert.Equal(new[] { 0f, 1f, 2f }, points.Select(p => p.X).OrderBy(x => x).ToArray());
+            // The 1 ppb standard: 1050 counts of Fe in 0.1 s.
+            Assert.Equal(10500, points.First(p => p.X == 1f).Y, 4);
         }
 
         /// <summary>
@@ -74,7 +74,9 @@ namespace IcpPanes.Tests
         [Fact]
         public void AChangedFitWeightingAndOriginIsWhatThePaneFits()
         {
-            m_host.Navigate(2, 2);
+            m_host.Navigate(2, 0);
+            // The method's blank offset is fitted unweighted: the origin ignored first.
+            SetFitAttribute(Schema.TargetCompound.CurveFitOrigin, IcpCurveFitOrigin.originIgnore.ToString());
             SetFitAttribute(Schema.TargetCompound.CurveFitWeight, IcpCurveFitWeighting.weightOneOverY.ToString());
             IcpCurveFit fit = DrawnFit();
             Assert.Equal(IcpCurveFitType.fitLinear, fit.CurveFitTypeProp);
@@ -93,14 +95,14 @@ namespace IcpPanes.Tests
         [Fact]
         public void AClickOnACalibrationPointRejectsItAndASecondRestoresIt()
         {
-            m_host.Navigate(2, 2);
+            m_host.Navigate(2, 0);
             Pane pane = m_host.CalCurve.PlotControl.Panes[0, 0];
             PointF level2 = m_host.CurvePoints().First(p => p.X == 1f);
             Point at = Ui.At(pane, level2.X, level2.Y);
 
             Ui.Click(m_host.CalCurve.PlotControl, at);
             QuantitationDataSet.CalibrationRow[] rows = (QuantitationDataSet.CalibrationRow[])
-                m_host.Context.BatchDataSet.Calibration.Select("CompoundID=2 AND LevelID=2");
+                m_host.Context.BatchDataSet.Calibration.Select("CompoundID=0 AND LevelID=2");
             Assert.NotEmpty(rows);
             Assert.All(rows, r => Assert.False(r.LevelEnable));
 

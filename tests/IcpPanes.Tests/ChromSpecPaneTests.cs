@@ -41,19 +41,19 @@ namespace IcpPanes.Tests
         [Fact]
         public void TheSpectrumOfTheChosenSampleIsShown()
         {
-            m_host.Navigate(4, 2);
+            m_host.Navigate(4, 1);
             Pane pane = m_host.ChromSpec.PlotControl.Panes[0, 0];
             List<KeyValuePair<double, double>> points = Points(pane);
-            // The sample's Fe and Cu, averaged over its three scans: 200 and 20 counts.
+            // The unknown's Fe and Cu: 1550 and 270 counts in each of its three scans.
             Assert.Equal(new[] { 56.0, 63.0 }, points.Select(p => p.Key).OrderBy(x => x).ToArray());
             Assert.True(points.First(p => p.Key == 56.0).Value > points.First(p => p.Key == 63.0).Value);
-            Assert.Contains("S4.d", pane.Title.Text);
+            Assert.Contains("Unk1", pane.Title.Text);
         }
 
         [Fact]
         public void ACommentClickedOnThePaneIsShownThere()
         {
-            m_host.Navigate(4, 2);
+            m_host.Navigate(4, 1);
             m_host.ChromSpec.AnnotationMode = true;
             Control plot = m_host.ChromSpec.PlotControl;
             Pane pane = m_host.ChromSpec.PlotControl.Panes[0, 0];

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
+using SampleData;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 
 namespace IcpPanes.Tests
@@ -13,11 +14,14 @@ namespace IcpPanes.Tests
     /// <summary>
     /// The panes as the main window holds them: a calibration-curve pane and a chromatogram/spectrum
     /// pane on a form, given the presentation state and data navigator (AnalysisForm: SetDataNavigator)
-    /// of the batch of IcpBatchFolder, opened and analyzed through the ICP commands.
+    /// of a batch made from acquired sample folders (UserBatch): Blank, Std1 and Std2 at 0, 1 and
+    /// 2 ppb, Unk1 and Unk2 (SampleFolder.WriteHostSamples), opened and analyzed through the ICP commands.
     /// </summary>
     internal sealed class PaneHost : IDisposable
     {
-        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
+        private const string BatchFile = "user.batch.xml";
+        private static readonly string[] Names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+        private readonly string m_root = Path.Combine(Path.GetTempPath(), "IcpPanes_" + Guid.NewGuid().ToString("N"));
         internal readonly AppCommandContext Context = new AppCommandContext();
         internal readonly PresentationState State;
         internal readonly DataNavigator Navigator;
@@ -33,12 +37,16 @@ namespace IcpPanes.Tests
 
         /// <summary>
         /// timeResolved: the samples are time-resolved (TRA) runs of 24 cycles over the first minute,
-        /// where Cu rises to a peak at 30 s over a background of 10 counts and Sc stays at 100; each
+        /// where Cu rises to a peak at 30 s over a background of 10 counts and Fe stays at 100; each
         /// compound is integrated over the whole run.
         /// </summary>
         internal PaneHost(bool timeResolved)
         {
-            if (timeResolved)
+            string acquired = Path.Combine(m_root, "acquired"), folder = Path.Combine(m_root, "user.b");
+            Directory.CreateDirectory(acquired);
+            if (!timeResolved)
+                SampleFolder.WriteHostSamples(acquired);
+            else
             {
                 double[] times = new double[24];
                 double[][] counts = new double[24][];
@@ -47,11 +55,10 @@ namespace IcpPanes.Tests
                     double t = times[i] = (i + 1) * 0.04;
                     counts[i] = new[] { 100.0, 10 + 1000 * Math.Exp(-Math.Pow((t - 0.5) / 0.05, 2)) };
                 }
-                for (int i = 1; i <= 5; i++)
-                {
-                    new SampleData.SampleFolder(m_batch.Folder, "S" + i + ".d").WriteIcpData(times, counts);
-                }
+                for (int i = 0; i < Names.Length; i++)
+                    new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(times, counts).WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i);
             }
+            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), 0, 1, 2);
             State = new PresentationState(Context);
             Navigator = new DataNavigator(State);
             Form.Text = "Calibration curve and spectrum panes";
@@ -66,7 +73,7 @@ namespace IcpPanes.Tests
             Form.Show();
             Application.DoEvents();
 
-            BatchId = (short)State.ExecuteCommand(new CmdIcpOpenBatchTable(Context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            BatchId = (short)State.ExecuteCommand(new CmdIcpOpenBatchTable(Context, folder, BatchFile, false));
             if (timeResolved)
             {
                 // The time chart's integration window, in seconds.
@@ -90,14 +97,6 @@ namespace IcpPanes.Tests
                 }
             }
             State.ExecuteCommand(new CmdNotifyBatchOpened(Context));
-            // A batch made from a method carries the method's sample defaults (MethodSetupSession),
-            // among them the flag that the curve pane reads; an imported sample names its folder
-            // relative to the batch folder (Worklist), which the spectrum pane checks.
-            foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch)
-            {
-                row.ExecuteAnalysisFlag = true;
-                row.DataPathName = ".";
-            }
             State.ExecuteCommand(new CmdIcpAnalyze(Context, BatchId, -1, false, true));
             Application.DoEvents();
         }
@@ -105,7 +104,8 @@ namespace IcpPanes.Tests
         /// <summary>Shows the compound of the sample in both panes, as a click in the worktable does.</summary>
         internal void Navigate(short sampleId, short compoundId)
         {
-            Navigator.NavigateCompound(sampleId, compoundId);
+            Navigator.CompoundKey = new CompoundKey(Compound(sampleId, compoundId));
+            Navigator.NavigateSample(sampleId);
             Application.DoEvents();
         }
 
@@ -138,7 +138,7 @@ namespace IcpPanes.Tests
             State.Dispose();
             BatchAnalysisContext.CloseBatch();
             Context.Dispose();
-            m_batch.Dispose();
+            Directory.Delete(m_root, true);
         }
     }
 }
