@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using IcpAnalysis.Tests;
+using SampleData;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
@@ -20,13 +21,17 @@ namespace Worktable.Tests
 
     /// <summary>
     /// The worktable pane as the main window makes it (AnalysisForm: a Worktable joined to the
-    /// program's DataNavigator over its PresentationState), on the analyzed batch of IcpBatchFolder:
-    /// S1 blank, S2 and S3 standards, S4 the unknown whose ISTD recovery is flagged low, S5 a check.
+    /// program's DataNavigator over its PresentationState), on a batch made from acquired sample
+    /// folders (UserBatch): Blank, Std1 and Std2 at 0, 1 and 2 ppb, the unknowns Unk1 and Unk2, of
+    /// Fe and Cu (SampleFolder.WriteHostSamples).
     /// </summary>
     [Collection("IcpHost")]
     public sealed class WorktableTests : IDisposable
     {
-        private readonly IcpBatchFolder m_batch = new IcpBatchFolder();
+        private readonly string m_root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Worktable_" + Guid.NewGuid().ToString("N"));
+        private string m_folder;
+        private string m_file = "user.batch.xml";
+        private IcpBatchFolder m_readyMade;
         private readonly AppCommandContext m_context = new AppCommandContext();
         private readonly PresentationState m_state;
         private readonly DataNavigator m_navigator;
@@ -36,6 +41,11 @@ namespace Worktable.Tests
 
         public WorktableTests()
         {
+            string acquired = System.IO.Path.Combine(m_root, "acquired");
+            System.IO.Directory.CreateDirectory(acquired);
+            SampleFolder.WriteHostSamples(acquired);
+            m_folder = System.IO.Path.Combine(m_root, "user.b");
+            UserBatch.Make(m_folder, m_file, Array.ConvertAll(new[] { "Blank", "Std1", "Std2", "Unk1", "Unk2" }, n => System.IO.Path.Combine(acquired, n + ".d")), 0, 1, 2);
             m_state = new PresentationState(m_context);
             m_navigator = new DataNavigator(m_state);
             m_worktable = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Worktable();
@@ -55,7 +65,21 @@ namespace Worktable.Tests
             m_state.Dispose();
             m_context.Dispose();
             BatchAnalysisContext.CloseBatch();
-            m_batch.Dispose();
+            System.IO.Directory.Delete(m_root, true);
+            if (m_readyMade != null)
+                m_readyMade.Dispose();
+        }
+
+        /// <summary>
+        /// The ready-made batch of IcpBatchFolder (S1 blank, S2 and S3 standards, S4 the unknown
+        /// whose ISTD recovery is flagged low, S5 a QC check), for what the acquired samples lack:
+        /// an ISTD, a QC check sample and semi-quant results of a method without the calibration range check.
+        /// </summary>
+        private void UseReadyMadeBatch()
+        {
+            m_readyMade = new IcpBatchFolder();
+            m_folder = m_readyMade.Folder;
+            m_file = IcpBatchFolder.BatchFile;
         }
 
         private object Run(AppCommandBase command)
@@ -74,7 +98,7 @@ namespace Worktable.Tests
 
         private void Open()
         {
-            Run(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            Run(new CmdIcpOpenBatchTable(m_context, m_folder, m_file, false));
             Run(new CmdNotifyBatchOpened(m_context));
         }
 
@@ -194,7 +218,7 @@ namespace Worktable.Tests
             using (AppCommandContext maker = new AppCommandContext())
             {
                 BatchDataSet ds = maker.BatchDataSet;
-                short batchId = ds.OpenBatchTable(m_batch.Folder, IcpBatchFolder.BatchFile, false);
+                short batchId = ds.OpenBatchTable(m_folder, m_file, false);
                 foreach (QuantitationDataSet.BatchRow sample in ds.Batch)
                 {
                     Dictionary<string, string> methods = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods);
@@ -210,6 +234,7 @@ namespace Worktable.Tests
         [Fact]
         public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewedAndTheFullQuantTabComesBack()
         {
+            UseReadyMadeBatch();
             EnableSemiQuantAndIsotopeRatio();
             // Not analyzed: semi-quantitation needs the instrument's response data.
             Open();
@@ -250,6 +275,7 @@ namespace Worktable.Tests
         [Fact]
         public void SamplesAreFilteredByTypeAndByFlag()
         {
+            UseReadyMadeBatch();
             OpenAndAnalyze();
             // SystemTool.SampleType (SampleTypeFilterDialog): the calibration standards only, then
             // every type again.
@@ -310,7 +336,7 @@ namespace Worktable.Tests
             SampleRow(1).Cells[column].Selected = true;
             SampleRow(2).Cells[column].Selected = true;
             m_worktable.GridControl.Copy();
-            Assert.Equal(new[] { "S1", "S2" }, Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Equal(new[] { "Blank", "Std1" }, Clipboard.GetText().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         private static Control Find(Control parent, string name)
@@ -353,6 +379,7 @@ namespace Worktable.Tests
         [Fact]
         public void TheIstdStabilityGraphPlotsEachSamplesIstdAgainstTheFirst()
         {
+            UseReadyMadeBatch();
             OpenAndAnalyze();
             // Worktable.ShowIstdStabilityGraph: a window beside the worktable.
             Assert.True(m_worktable.HasISTD);
