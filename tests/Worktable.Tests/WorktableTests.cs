@@ -73,7 +73,7 @@ namespace Worktable.Tests
         /// <summary>
         /// The ready-made batch of IcpBatchFolder (S1 blank, S2 and S3 standards, S4 the unknown
         /// whose ISTD recovery is flagged low, S5 a QC check), for what the acquired samples lack:
-        /// an ISTD, a QC check sample and semi-quant results of a method without the calibration range check.
+        /// an ISTD and a QC check sample.
         /// </summary>
         private void UseReadyMadeBatch()
         {
@@ -234,9 +234,7 @@ namespace Worktable.Tests
         [Fact]
         public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewedAndTheFullQuantTabComesBack()
         {
-            UseReadyMadeBatch();
             EnableSemiQuantAndIsotopeRatio();
-            // Not analyzed: semi-quantitation needs the instrument's response data.
             Open();
             // The Semi Quant tab of the pane: its own grid over the same batch.
             m_worktable.ChangeWorktableTabTo(WorktableTabKey.SemiQuant);

@@ -153,7 +153,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SQFlagAndFilter
 			m_list.Clear();
 
 			IcpOutlierDetector icpOutlierDetector = IcpOutlierDetector.GetInstance(state.Context.QuantitationDataSet);
-			Dictionary<OutlierColumns, IOutlier> qualFlagDict = icpOutlierDetector.GetDefinedOutliers(OutlierCategories.Calibration);
+			Dictionary<OutlierColumns, IOutlier> qualFlagDict = icpOutlierDetector.GetDefinedOutliers(OutlierCategories.SemiQuant);
 
 			// just quality flags for now
 			foreach (IOutlier ol in qualFlagDict.Values)
