@@ -12,7 +12,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis;
 
 namespace CalculatorPanels
 {
-    internal static class Program
+    public static class Program
     {
         [STAThread]
         private static void Main()
@@ -45,7 +45,7 @@ namespace CalculatorPanels
         /// The entries a calculator panel keeps, in order with the last on top, each under its usage
         /// key, and the last result.
         /// </summary>
-        private class EntryStack : ParameterSet, IPsetStackAndResults
+        public class EntryStack : ParameterSet, IPsetStackAndResults
         {
             private readonly List<string> m_Order = new List<string>();
             private int m_Added;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Xunit;
+using EntryStack = CalculatorPanels.Program.EntryStack;
 
 // The panels and the settings dialog build WinForms controls; Mono's X11 driver is not safe for
 // controls built on several threads at once.
@@ -11,83 +12,9 @@ using Xunit;
 
 namespace DataAnalysisUI.Tests
 {
+    /// <summary>The calculator panels with the stack of entries that the example CalculatorPanels hands them.</summary>
     public class CalculatorTests
     {
-        /// <summary>
-        /// The stack of calculator entries the host hands to a calculator panel: entries in order,
-        /// the last on top, each under its usage key, with the last result.
-        /// </summary>
-        private class EntryStack : ParameterSet, IPsetStackAndResults
-        {
-            private readonly List<string> m_Order = new List<string>();
-            private int m_Added;
-
-            public ICalculatorResults Result { get; set; }
-            public int MAX_PSET_COUNT { get; set; }
-
-            public int AddPset(IParameterSet paramSet)
-            {
-                paramSet.UsageKey = "Entry" + (m_Added++);
-                SetParameter(paramSet.UsageKey, paramSet);
-                m_Order.Add(paramSet.UsageKey);
-                return m_Order.Count - 1;
-            }
-
-            public IParameterSet this[int orderIndex]
-            {
-                get { return (IParameterSet)GetParameter(m_Order[orderIndex]); }
-            }
-
-            public void MoveOnTop(int orderIndex)
-            {
-                string key = m_Order[orderIndex];
-                m_Order.RemoveAt(orderIndex);
-                m_Order.Add(key);
-            }
-
-            public string GetUsageKeyForOrderIndex(int orderIndex)
-            {
-                return m_Order[orderIndex];
-            }
-
-            public string[] GetAllUsageKeys()
-            {
-                return m_Order.ToArray();
-            }
-
-            public void RemoveByIndex(int orderIndex)
-            {
-                RemoveParameter(m_Order[orderIndex]);
-                m_Order.RemoveAt(orderIndex);
-            }
-
-            public void ClearAll()
-            {
-                ClearParameters();
-                m_Order.Clear();
-            }
-
-            IPsetStackAndResults IPsetStackAndResults.Clone()
-            {
-                return (IPsetStackAndResults)MakeClone();
-            }
-
-            public bool Equals(IPsetStackAndResults other)
-            {
-                return ReferenceEquals(this, other);
-            }
-
-            protected override IParameter MakeClone()
-            {
-                EntryStack clone = new EntryStack();
-                foreach (string key in m_Order)
-                {
-                    clone.AddPset((IParameterSet)((IParameterSet)GetParameter(key)).Clone());
-                }
-                return clone;
-            }
-        }
-
         private static DataTable Calculate(IUIToolDisplay panel, EntryStack stack)
         {
             panel.ParameterSets = new[] { new PSetReferences { OriginalPSet = stack, CurrentPSet = stack } };
