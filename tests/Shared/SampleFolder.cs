@@ -13,12 +13,15 @@ namespace SampleData
     internal sealed class SampleFolder : IDisposable
     {
         private static readonly double[] Times = { 0.1, 0.2, 0.3 };
-        private static readonly double[] Masses = { 56.0, 63.0 };
+        private static readonly double[] DefaultMasses = { 56.0, 63.0 };
+        private static readonly System.Collections.Generic.Dictionary<double, string> Elements =
+            new System.Collections.Generic.Dictionary<double, string> { { 45.0, "Sc" }, { 56.0, "Fe" }, { 63.0, "Cu" } };
         private static readonly double[][] Counts = { new double[] { 100, 10 }, new double[] { 200, 20 }, new double[] { 300, 30 } };
 
         private readonly string m_root;
         private double[] m_times;
         private double[][] m_counts;
+        private double[] m_masses = DefaultMasses;
         internal readonly string Path;
         internal readonly string AcqData;
 
@@ -77,12 +80,15 @@ namespace SampleData
         /// The same ICP-MS sample with one scan (cycle) at each of the times (min, within the first
         /// minute), counts[i] holding the Fe and Cu counts of scan i. As the acquisition leaves it,
         /// the instrument's own data file data.ms (a sample of the type Sample, named as the folder)
-        /// stands beside AcqData, which was made later.
+        /// stands beside AcqData, which was made later. The masses (of Sc, Fe or Cu), when given,
+        /// take the place of Fe's and Cu's, counts[i] holding their counts in that order.
         /// </summary>
-        internal SampleFolder WriteIcpData(double[] times, double[][] counts)
+        internal SampleFolder WriteIcpData(double[] times, double[][] counts, params double[] masses)
         {
             m_times = times;
             m_counts = counts;
+            if (masses.Length > 0)
+                m_masses = masses;
             WriteInstrumentData(System.IO.Path.GetFileNameWithoutExtension(Path), 101, 0);
             System.IO.File.WriteAllText(File("Contents.xml"),
                 "<Contents><AcquiredTime>2024-05-06T10:00:00</AcquiredTime><MeasurementType>1</MeasurementType></Contents>");
@@ -93,11 +99,11 @@ namespace SampleData
                 "<EndTime>1</EndTime><NumberOfScans>" + times.Length + "</NumberOfScans></TimeSegment></MSTimeSegments>");
             System.IO.File.WriteAllText(File("MSTS_XSpecific.xml"),
                 "<MSTS_XSpecificList><MSTS_XSpecific><TimeSegmentID>1</TimeSegmentID><Masses>" +
-                "<MSTS_XSpecific_Masses><XValue>56</XValue><Name>Fe</Name><AccumulationTime>0.1</AccumulationTime></MSTS_XSpecific_Masses>" +
-                "<MSTS_XSpecific_Masses><XValue>63</XValue><Name>Cu</Name><AccumulationTime>0.2</AccumulationTime></MSTS_XSpecific_Masses>" +
+                string.Concat(Array.ConvertAll(m_masses, m => "<MSTS_XSpecific_Masses><XValue>" + m + "</XValue><Name>" + Elements[m] +
+                    "</Name><AccumulationTime>" + (m == m_masses[0] ? "0.1" : "0.2") + "</AccumulationTime></MSTS_XSpecific_Masses>")) +
                 "</Masses></MSTS_XSpecific></MSTS_XSpecificList>");
 
-            double[] tics = Array.ConvertAll(counts, c => c[0] + c[1]);
+            double[] tics = Array.ConvertAll(counts, c => System.Linq.Enumerable.Sum(c));
             int[] cycles = new int[times.Length];
             for (int i = 0; i < cycles.Length; i++)
             {
@@ -105,9 +111,9 @@ namespace SampleData
             }
             WriteScans(3, 8, 6, 1024, times, cycles, tics, (w, i) =>
             {
-                foreach (double mass in Masses) w.Write(mass);
+                foreach (double mass in m_masses) w.Write(mass);
                 foreach (double count in counts[i]) w.Write(count);
-                return Masses.Length;
+                return m_masses.Length;
             });
 
             using (BinaryWriter xSpecific = new BinaryWriter(System.IO.File.Create(File("MSScan_XSpecific.bin"))))
@@ -115,9 +121,9 @@ namespace SampleData
                 xSpecific.Write(0x113);
                 for (int s = 0; s < times.Length; s++)
                 {
-                    for (int p = 0; p < Masses.Length; p++)
+                    for (int p = 0; p < m_masses.Length; p++)
                     {
-                        xSpecific.Write(Masses[p]);
+                        xSpecific.Write(m_masses[p]);
                         xSpecific.Write(1);                       // IonDetectorMode.Pulse
                         xSpecific.Write(p == 0 ? 0.1f : 0.2f);    // accumulation time
                     }
@@ -181,7 +187,7 @@ namespace SampleData
         /// </summary>
         private void WriteInstrumentData(string sampleName, int runType, int minute)
         {
-            string[] ions = { "Fe", "Cu" };
+            string[] ions = Array.ConvertAll(m_masses, m => Elements[m]);
             DateTime time = new DateTime(2024, 5, 6, 10, minute, 0);
             int dirPosition = 512 + 24 * ions.Length;
             int dataPosition = dirPosition + 20 * m_times.Length;
@@ -212,27 +218,27 @@ namespace SampleData
                 w.Write(new byte[512 - w.BaseStream.Position]);
                 for (int p = 0; p < ions.Length; p++)
                 {
-                    w.Write((short)Masses[p]);
+                    w.Write((short)m_masses[p]);
                     WriteText(w, ions[p], 9);
                     w.Write(new byte[10]);                              // abundance, repeats, deviation
                     w.Write((short)1);                                  // pulse
                 }
                 for (int i = 0; i < m_times.Length; i++)
                 {
-                    w.Write((dataPosition + (34 + 10 * Masses.Length) * i) / 2 + 1);
+                    w.Write((dataPosition + (34 + 10 * m_masses.Length) * i) / 2 + 1);
                     w.Write(m_times[i]);
                     w.Write(new byte[8]);
                 }
                 for (int i = 0; i < m_times.Length; i++)
                 {
-                    w.Write((short)(17 + 5 * Masses.Length));           // words of the record
+                    w.Write((short)(17 + 5 * m_masses.Length));         // words of the record
                     w.Write(m_times[i]);
                     w.Write(new byte[6]);
-                    w.Write((short)Masses.Length);
+                    w.Write((short)m_masses.Length);
                     w.Write(new byte[6]);                               // base peak
-                    for (int p = 0; p < Masses.Length; p++)
+                    for (int p = 0; p < m_masses.Length; p++)
                     {
-                        w.Write((ushort)Masses[p]);
+                        w.Write((ushort)m_masses[p]);
                         w.Write(p == 0 ? 0.1f : 0.2f);
                         w.Write((float)m_counts[i][p]);
                     }

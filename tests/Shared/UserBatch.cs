@@ -11,11 +11,18 @@ namespace SampleData
     /// the steps its command log records: File > New Batch, Add Samples, Method > Edit from the
     /// first sample with the analyte list loaded from its acquired data, the calibration levels
     /// 1, 2, ... of every compound at the concentrations given, Method > Exit with save (the method
-    /// applied to the batch), Analyze Batch and Save Batch.
+    /// applied to the batch), Analyze Batch and Save Batch. With an ISTD named, the method editor
+    /// makes that analyte the ISTD before it is applied: its Type set to ISTD in the Analyte List,
+    /// and its m/z picked as the ISTD of each other analyte in the Full Quant table.
     /// </summary>
     internal static class UserBatch
     {
         internal static void Make(string folder, string file, string[] samples, params double[] levels)
+        {
+            Make(folder, file, samples, null, levels);
+        }
+
+        internal static void Make(string folder, string file, string[] samples, string istd, params double[] levels)
         {
             using (AppCommandContext context = new AppCommandContext())
             {
@@ -29,6 +36,8 @@ namespace SampleData
                 foreach (QuantitationDataSet.TargetCompoundRow compound in context.MethodDataSet.TargetCompound.Select())
                     for (short level = 1; level <= levels.Length; level++)
                         context.Execute(new CmdSetMethodCalibrationAttribute(context, compound.CompoundID, level, "LevelConcentration", levels[level - 1]));
+                if (istd != null)
+                    MakeIstd(context, istd);
                 context.Execute(new CmdIcpApplyMethodToAllSamples(context, id));
                 context.Execute(new CmdMethodClear(context));
                 context.Execute(new CmdIcpEndMethodEditing(context));
@@ -37,6 +46,31 @@ namespace SampleData
                 context.Execute(new CmdIcpCloseBatchTable(context, id));
             }
             BatchAnalysisContext.CloseBatch();
+        }
+
+        // The commands of AnalyteListTableGridControl.ChangeCompoundType (with SetDefaultCFValue and
+        // SetDefaultISTDLevelConcValue) and of FullQuantTableGridControl.ChangeISTDMZ.
+        private static void MakeIstd(AppCommandContext context, string istd)
+        {
+            QuantitationDataSet.TargetCompoundRow[] compounds = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select();
+            QuantitationDataSet.TargetCompoundRow standard = Array.Find(compounds, c => c.CompoundName == istd);
+            short id = standard.CompoundID;
+            context.Execute(new CmdSetMethodTargetCompoundAttribute(context, id, "CompoundType", "ISTD"));
+            context.Execute(new CmdSetMethodTargetCompoundAttribute(context, id, "ISTDFlag", true));
+            context.Execute(new CmdSetMethodTargetCompoundAttribute(context, id, "ISTDCompoundID", -1));
+            context.Execute(new CmdSetMethodTargetCompoundAttribute(context, id, "CurveFit", "IS"));
+            context.Execute(new CmdSetMethodTargetCompoundAttribute(context, id, "ISTDMZ", string.Empty));
+            context.Execute(new CmdSetMethodTargetCompoundAttributes(context, new[] { id }, new[] { new NameValue("CurveFit", "fitLinear"),
+                new NameValue("CurveFitOrigin", "originIgnore"), new NameValue("CurveFitWeight", "weightEqual") }));
+            foreach (QuantitationDataSet.CalibrationRow level in standard.GetCalibrationRows())
+                context.Execute(new CmdSetMethodCalibrationAttribute(context, id, level.LevelID, "LevelConcentration", 1d));
+            foreach (QuantitationDataSet.TargetCompoundRow compound in compounds)
+            {
+                if (compound == standard)
+                    continue;
+                context.Execute(new CmdSetMethodTargetCompoundAttribute(context, compound.CompoundID, "ISTDCompoundID", id));
+                context.Execute(new CmdSetMethodTargetCompoundAttribute(context, compound.CompoundID, "ISTDMZ", standard.MZ.ToString("F0"))); // NumberFormats.GetMassFormat()
+            }
         }
     }
 }

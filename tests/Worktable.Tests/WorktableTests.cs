@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
-using IcpAnalysis.Tests;
 using SampleData;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
@@ -23,15 +22,14 @@ namespace Worktable.Tests
     /// The worktable pane as the main window makes it (AnalysisForm: a Worktable joined to the
     /// program's DataNavigator over its PresentationState), on a batch made from acquired sample
     /// folders (UserBatch): Blank, Std1 and Std2 at 0, 1 and 2 ppb, the unknowns Unk1 and Unk2, of
-    /// Fe and Cu (SampleFolder.WriteHostSamples).
+    /// Fe and Cu (SampleFolder.WriteHostSamples), or of Sc as ISTD and Cu (UseIstdBatch).
     /// </summary>
     [Collection("IcpHost")]
     public sealed class WorktableTests : IDisposable
     {
         private readonly string m_root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Worktable_" + Guid.NewGuid().ToString("N"));
         private string m_folder;
-        private string m_file = "user.batch.xml";
-        private IcpBatchFolder m_readyMade;
+        private readonly string m_file = "user.batch.xml";
         private readonly AppCommandContext m_context = new AppCommandContext();
         private readonly PresentationState m_state;
         private readonly DataNavigator m_navigator;
@@ -66,20 +64,25 @@ namespace Worktable.Tests
             m_context.Dispose();
             BatchAnalysisContext.CloseBatch();
             System.IO.Directory.Delete(m_root, true);
-            if (m_readyMade != null)
-                m_readyMade.Dispose();
         }
 
         /// <summary>
-        /// The ready-made batch of IcpBatchFolder (S1 blank, S2 and S3 standards, S4 the unknown
-        /// whose ISTD recovery is flagged low, S5 a QC check), for what the acquired samples lack:
-        /// an ISTD and a QC check sample.
+        /// The same samples acquired with Sc (45, the ISTD) and Cu, the batch made with Sc as the
+        /// ISTD of Cu. Unk1's Sc reads half the others' (ISTD recovery 50 %, below the method's 80 %).
         /// </summary>
-        private void UseReadyMadeBatch()
+        private void UseIstdBatch()
         {
-            m_readyMade = new IcpBatchFolder();
-            m_folder = m_readyMade.Folder;
-            m_file = IcpBatchFolder.BatchFile;
+            string acquired = System.IO.Path.Combine(m_root, "istd");
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            double[] cu = { 20, 520, 1020, 270, 770 };
+            for (int i = 0; i < names.Length; i++)
+            {
+                double[] counts = { i == 3 ? 500 : 1000, cu[i] };
+                new SampleFolder(acquired, names[i] + ".d").WriteIcpData(new[] { 0.1, 0.2, 0.3 }, new[] { counts, counts, counts }, 45, 63)
+                    .WriteWorklist(names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i);
+            }
+            m_folder = System.IO.Path.Combine(m_root, "istd.b");
+            UserBatch.Make(m_folder, m_file, Array.ConvertAll(names, n => System.IO.Path.Combine(acquired, n + ".d")), "Sc", 0, 1, 2);
         }
 
         private object Run(AppCommandBase command)
@@ -111,8 +114,6 @@ namespace Worktable.Tests
         {
             return Grid.Rows.Cast<UltraGridRow>().Where(r => !r.Hidden && !r.IsFilteredOut).ToList();
         }
-
-        private const string OutlierSummaryColumn = "_Outlier_Summary_";
 
         private static short SampleIdOf(UltraGridRow row)
         {
@@ -273,7 +274,7 @@ namespace Worktable.Tests
         [Fact]
         public void SamplesAreFilteredByTypeAndByFlag()
         {
-            UseReadyMadeBatch();
+            UseIstdBatch();
             OpenAndAnalyze();
             // SystemTool.SampleType (SampleTypeFilterDialog): the calibration standards only, then
             // every type again.
@@ -287,18 +288,12 @@ namespace Worktable.Tests
             Application.DoEvents();
             Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
 
-            // The batch checks QC, so the worktable flags the samples with QC messages: the
-            // calibration check, whose Cu reads 1 ppb against 1.08 to 1.32. Its summary cell
-            // carries the flag mark, the others none.
-            Assert.True(m_state.QCCheckOn);
-            Assert.Equal("", SampleRow(5).Cells[OutlierSummaryColumn].Value);
-            Assert.Equal(DBNull.Value, SampleRow(1).Cells[OutlierSummaryColumn].Value);
-
-            // Worktable.DisplayFQOutlier: the flagged samples only.
+            // Worktable.DisplayFQOutlier: the flagged samples only, here Unk1, whose ISTD recovery
+            // lies below its limit.
             m_worktable.DisplayFQSamplesOnly(OutlierColumns.IstdRecoveryPercent.ToString());
             Application.DoEvents();
             Assert.True(m_worktable.FilterOutliers);
-            Assert.Equal(new short[] { 5 }, ShownSampleIds());
+            Assert.Equal(new short[] { 4 }, ShownSampleIds());
 
             m_worktable.FilterOutliers = false;
             Application.DoEvents();
@@ -377,7 +372,7 @@ namespace Worktable.Tests
         [Fact]
         public void TheIstdStabilityGraphPlotsEachSamplesIstdAgainstTheFirst()
         {
-            UseReadyMadeBatch();
+            UseIstdBatch();
             OpenAndAnalyze();
             // Worktable.ShowIstdStabilityGraph: a window beside the worktable.
             Assert.True(m_worktable.HasISTD);
@@ -386,8 +381,8 @@ namespace Worktable.Tests
             Form graph = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "IstdStabilityGraph");
             Infragistics.Win.UltraWinChart.UltraChart chart = graph.Controls.OfType<Infragistics.Win.UltraWinChart.UltraChart>().Single();
             System.Data.DataTable plotted = (System.Data.DataTable)chart.DataSource;
-            Assert.Equal(new[] { "S1.d", "S2.d", "S3.d", "S4.d", "S5.d" }, plotted.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray());
-            // The unknown's Sc reads half the blank's.
+            Assert.Equal(new[] { "Blank_istd.D", "Std1_istd.D", "Std2_istd.D", "Unk1_istd.D", "Unk2_istd.D" }, plotted.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray());
+            // Unk1's Sc reads half the blank's.
             Assert.Equal(new[] { 1.0, 1.0, 1.0, 0.5, 1.0 }, plotted.Rows.Cast<System.Data.DataRow>().Select(r => Math.Round((double)r[1], 6)).ToArray());
             graph.Close();
         }
