@@ -797,6 +797,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 this.columnSampleID.AllowDBNull = false;
                 this.columnCompoundID.AllowDBNull = false;
                 this.columnPeakID.AllowDBNull = false;
+                this.columnManuallyIntegrated.DefaultValue = false;
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
