@@ -38,7 +38,7 @@ namespace IcpPanes.Tests
         /// <summary>
         /// timeResolved: the samples are time-resolved (TRA) runs of 24 cycles over the first minute,
         /// where Cu rises to a peak at 30 s over a background of 10 counts and Fe stays at 100; each
-        /// compound is integrated over the whole run.
+        /// compound is integrated over the whole run, its window set in the method editor.
         /// </summary>
         internal PaneHost(bool timeResolved)
         {
@@ -56,9 +56,9 @@ namespace IcpPanes.Tests
                     counts[i] = new[] { 100.0, 10 + 1000 * Math.Exp(-Math.Pow((t - 0.5) / 0.05, 2)) };
                 }
                 for (int i = 0; i < Names.Length; i++)
-                    new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(times, counts).WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i);
+                    new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(times, counts).WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i).TimeResolved();
             }
-            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), 0, 1, 2);
+            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), null, timeResolved ? IntegrateWholeRun : (Action<AppCommandContext>)null, 0, 1, 2);
             State = new PresentationState(Context);
             Navigator = new DataNavigator(State);
             Form.Text = "Calibration curve and spectrum panes";
@@ -74,31 +74,26 @@ namespace IcpPanes.Tests
             Application.DoEvents();
 
             BatchId = (short)State.ExecuteCommand(new CmdIcpOpenBatchTable(Context, folder, BatchFile, false));
-            if (timeResolved)
-            {
-                // The time chart's integration window, in seconds.
-                Dictionary<string, string> window = new Dictionary<string, string>();
-                window.Add("IntegrationStartTime", "0");
-                window.Add("IntegrationEndTime", "60");
-                window.Add("CorrectionPointsNum", "0");
-                foreach (QuantitationDataSet.TargetCompoundRow row in Context.BatchDataSet.TargetCompound)
-                {
-                    row.IntegrationParameters = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(window);
-                    row.SumPeaksIntegWindow = false;
-                }
-                foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch)
-                {
-                    row.DataModeOfSample = "TimeResolved";
-                    row.AnalysisMode = "Timechart";
-                }
-                foreach (QuantitationDataSet.PeakRow row in Context.BatchDataSet.Peak)
-                {
-                    row.ManuallyIntegrated = false;
-                }
-            }
             State.ExecuteCommand(new CmdNotifyBatchOpened(Context));
             State.ExecuteCommand(new CmdIcpAnalyze(Context, BatchId, -1, false, true));
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The time chart's integration window (in seconds) of every compound set in the method
+        /// editor, as its grids set a time-chart integration parameter: the compound's
+        /// IntegrationParameters rewritten with the item changed.
+        /// </summary>
+        private static void IntegrateWholeRun(AppCommandContext context)
+        {
+            foreach (QuantitationDataSet.TargetCompoundRow compound in context.MethodDataSet.TargetCompound.Select())
+            {
+                Dictionary<string, string> items = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(compound.IntegrationParameters);
+                items["IntegrationStartTime"] = "0";
+                items["IntegrationEndTime"] = "60";
+                items["CorrectionPointsNum"] = "0";
+                context.Execute(new CmdSetMethodTargetCompoundAttribute(context, compound.CompoundID, "IntegrationParameters", Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(items)));
+            }
         }
 
         /// <summary>Shows the compound of the sample in both panes, as a click in the worktable does.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using PresentationTests;
 using Xunit;
 
@@ -28,10 +27,10 @@ namespace QuantIcpToolsTests
             m_window.Dispose();
         }
 
-        /// <summary>The window on a new batch that change sets up.</summary>
-        private void Open(Action<QuantitationDataSet> change)
+        /// <summary>The window on a new batch that newBatch makes.</summary>
+        private void Open(Func<IcpHost, string> newBatch)
         {
-            m_window = new MainWindow(MainWindow.NewBatch(m_host, change));
+            m_window = new MainWindow(newBatch(m_host));
         }
 
         /// <summary>
@@ -55,7 +54,7 @@ namespace QuantIcpToolsTests
         [Fact]
         public void ChangeSpectrumShowsTheSpectrumOfAnotherSampleBesideTheCurrentOne()
         {
-            Open(batch => { });
+            Open(MainWindow.NewBatch);
             Assert.True(AddSample("ChromSpec.ChangeSpectrum", "ChromSpec.SpectrumMode"));
         }
 
@@ -69,7 +68,7 @@ namespace QuantIcpToolsTests
         [Fact]
         public void SubtractDataSubtractsTheSpectrumOfTheSampleChosen()
         {
-            Open(batch => { });
+            Open(MainWindow.NewBatch);
             ToolStripItem tool = m_window.Tool("ChromSpec.SubtractData", "ChromSpec.SpectrumMode");
             Assert.True(tool.Enabled);
             m_window.Answering(tool.PerformClick, null, m_host.Sample("Blank.d"));
@@ -80,7 +79,7 @@ namespace QuantIcpToolsTests
         [Fact]
         public void TheTuneStepOfTheSpectrumAndOfTheWorktableCanBeChosen()
         {
-            Open(batch => { });
+            Open(MainWindow.NewBatch);
             foreach (string id in new[] { "ChromSpec.Label.TuneStep", "SystemTool.ChromTuneStep", "Worktable.Label.TuneStep", "SystemTool.TuneStep" })
                 Assert.True(m_window.Tool(id).Enabled, id);
         }

@@ -45,22 +45,24 @@ namespace QuantIcpToolsTests
 
         /// <summary>
         /// A batch test.batch.xml of the host's blank, standard and unknown in a new folder Batch.b,
-        /// made before a window opens it (NewBatchHelper, AddSamplesHelper); change sets its rows.
+        /// made before a window opens it (NewBatchHelper, AddSamplesHelper).
         /// </summary>
-        internal static string NewBatch(IcpHost host, Action<QuantitationDataSet> change)
+        internal static string NewBatch(IcpHost host)
         {
             string folder = Path.Combine(host.Root, Guid.NewGuid().ToString("N"), "Batch.b");
-            return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, change);
+            return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, batch => { });
         }
 
-        /// <summary>Each sample of the batch acquired time-resolved, and shown as a time chart.</summary>
-        internal static void TimeResolved(QuantitationDataSet batch)
+        /// <summary>
+        /// The same batch of the same samples acquired time-resolved (SampleFolder.TimeResolved),
+        /// which Add Samples makes a batch of the time-resolved data mode shown as time charts.
+        /// </summary>
+        internal static string TimeResolved(IcpHost host)
         {
-            foreach (QuantitationDataSet.BatchRow row in batch.Batch)
-            {
-                row.AnalysisMode = "Timechart";
-                row.DataModeOfSample = "TimeResolved";
-            }
+            string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
+            string[] samples = Array.ConvertAll(new[] { "Blank", "Std1", "Unk" }, name => new SampleFolder(Path.Combine(root, "acquired"), name + ".d")
+                .WriteIcpData().WriteWorklist(name, "Sample", null, 30).TimeResolved().Path);
+            return NewBatch(Path.Combine(root, "Batch.b"), samples, batch => { });
         }
 
         /// <summary>

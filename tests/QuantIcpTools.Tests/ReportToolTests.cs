@@ -31,7 +31,7 @@ namespace QuantIcpToolsTests
 
         public ReportToolTests(IcpHost host)
         {
-            m_folder = MainWindow.NewBatch(host, batch => { });
+            m_folder = MainWindow.NewBatch(host);
             m_root = Path.GetDirectoryName(m_folder);
             m_window = new MainWindow(m_folder);
         }

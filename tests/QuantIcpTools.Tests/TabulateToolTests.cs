@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Agilent.MassMelvavelmetry;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using PresentationTests;
 using Xunit;
 
@@ -26,12 +25,12 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// Clicks the tool on a new batch that change sets up; the lines of the one file of the
+        /// Clicks the tool on a new batch that newBatch makes; the lines of the one file of the
         /// extension written in the current sample's data folder.
         /// </summary>
-        private string[] Tabulate(string tool, Action<QuantitationDataSet> change, string extension)
+        private string[] Tabulate(string tool, Func<IcpHost, string> newBatch, string extension)
         {
-            using (MainWindow window = new MainWindow(MainWindow.NewBatch(m_host, change)))
+            using (MainWindow window = new MainWindow(newBatch(m_host)))
             {
                 UIException e = Assert.Throws<UIException>(() => window.Click(tool));
                 Assert.IsType<NotImplementedException>(e.InnerException);
@@ -42,7 +41,7 @@ namespace QuantIcpToolsTests
         [Fact]
         public void TheAverageSpectrumByMassOfASpectrumSampleIsTabulatedAsTabSeparatedText()
         {
-            string[] lines = Tabulate("ChromSpec.TabAvgSpecMass", batch => { }, ".tsv");
+            string[] lines = Tabulate("ChromSpec.TabAvgSpecMass", MainWindow.NewBatch, ".tsv");
 
             // Mass, element, CPS: the first scan's 100 Fe and 10 Cu counts over 0.1 and 0.2 s.
             Func<string, double> cps = mass => double.Parse(lines.Single(l => l.StartsWith(mass + "\t")).Split('\t')[2], CultureInfo.InvariantCulture);

@@ -133,6 +133,17 @@ namespace SampleData
         }
 
         /// <summary>
+        /// The sample acquired time-resolved (TRA) instead of as a spectrum of each tune step: the
+        /// measurement type of AcqData/Contents.xml is 2, not 1 (primary data).
+        /// </summary>
+        internal SampleFolder TimeResolved()
+        {
+            string contents = File("Contents.xml");
+            System.IO.File.WriteAllText(contents, System.IO.File.ReadAllText(contents).Replace("<MeasurementType>1<", "<MeasurementType>2<"));
+            return this;
+        }
+
+        /// <summary>
         /// The acquisition's worklist entry (AcqData/Worklist.xml): a sample of that name, type and
         /// calibration level (none without), acquired with Methods/tune.m (which the table builders
         /// head their tables with) at 10:00 plus minute on 2024-05-06. The instrument keeps the same

@@ -24,6 +24,12 @@ namespace SampleData
 
         internal static void Make(string folder, string file, string[] samples, string istd, params double[] levels)
         {
+            Make(folder, file, samples, istd, null, levels);
+        }
+
+        /// <summary>The same batch, with edit run in the method editor before the method is applied.</summary>
+        internal static void Make(string folder, string file, string[] samples, string istd, Action<AppCommandContext> edit, params double[] levels)
+        {
             using (AppCommandContext context = new AppCommandContext())
             {
                 context.Execute(new CmdNewBatchFolder(context, folder, file));
@@ -38,6 +44,8 @@ namespace SampleData
                         context.Execute(new CmdSetMethodCalibrationAttribute(context, compound.CompoundID, level, "LevelConcentration", levels[level - 1]));
                 if (istd != null)
                     MakeIstd(context, istd);
+                if (edit != null)
+                    edit(context);
                 context.Execute(new CmdIcpApplyMethodToAllSamples(context, id));
                 context.Execute(new CmdMethodClear(context));
                 context.Execute(new CmdIcpEndMethodEditing(context));
