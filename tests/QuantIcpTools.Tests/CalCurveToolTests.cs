@@ -29,7 +29,7 @@ namespace QuantIcpToolsTests
         {
             string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
             string[] samples = MainWindow.Standards(Path.Combine(root, "acquired")).Concat(new[] { host.Sample("Unk.d") }).ToArray();
-            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples, batch => { }));
+            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples));
             m_window.Analyze();
             m_window.Form.DockManager.ControlPanes["CalCurvePane"].Activate();
             // One curve, not the twelve-curve display: the unknown's Cu.

@@ -50,7 +50,7 @@ namespace QuantIcpToolsTests
         internal static string NewBatch(IcpHost host)
         {
             string folder = Path.Combine(host.Root, Guid.NewGuid().ToString("N"), "Batch.b");
-            return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") }, batch => { });
+            return NewBatch(folder, new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") });
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace QuantIcpToolsTests
             string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
             string[] samples = Array.ConvertAll(new[] { "Blank", "Std1", "Unk" }, name => new SampleFolder(Path.Combine(root, "acquired"), name + ".d")
                 .WriteIcpData().WriteWorklist(name, "Sample", null, 30).TimeResolved().Path);
-            return NewBatch(Path.Combine(root, "Batch.b"), samples, batch => { });
+            return NewBatch(Path.Combine(root, "Batch.b"), samples);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>The same batch of the sample folders given.</summary>
-        internal static string NewBatch(string folder, string[] samples, Action<QuantitationDataSet> change)
+        internal static string NewBatch(string folder, string[] samples)
         {
             if (AppConfiguration.GetLocalConfiguration() == null)
                 AppConfiguration.Initialize(typeof(MainWindow).Assembly.Location);
@@ -91,7 +91,6 @@ namespace QuantIcpToolsTests
                 new CmdNewBatchFolder(maker, folder, "test.batch.xml").Execute();
                 short id = (short)new CmdIcpOpenBatchTable(maker, folder, "test.batch.xml", false).Execute();
                 new CmdImportSamplesFromBatch(maker, samples, id).Execute();
-                change(maker.BatchDataSet);
                 new CmdIcpSaveBatchTable(maker, id).Execute();
                 new CmdIcpCloseBatchTable(maker, id).Execute();
             }

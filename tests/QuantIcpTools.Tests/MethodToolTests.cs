@@ -5,6 +5,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using PresentationTests;
+using SampleData;
 using Xunit;
 using MethodEditTaskMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodEditTaskMode;
 
@@ -26,23 +27,15 @@ namespace QuantIcpToolsTests
         public MethodToolTests(IcpHost host)
         {
             m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            m_folder = NewBatch("Batch.b", "fitLinear", new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") });
-            // The other batch: a calibration blank and two standards as the acquisition left them.
-            m_other = NewBatch("Other.b", "fitQuadratic", MainWindow.Standards(Path.Combine(m_root, "acquired")));
+            m_folder = MainWindow.NewBatch(Path.Combine(m_root, "Batch.b"), new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") });
+            // The other batch: a calibration blank and two standards as the acquisition left them,
+            // at 0, 1 and 2 ppb, its method fitting each compound quadratic through zero.
+            m_other = Path.Combine(m_root, "Other.b");
+            UserBatch.Make(m_other, "test.batch.xml", MainWindow.Standards(Path.Combine(m_root, "acquired")), null, context =>
+                context.Execute(new CmdSetMethodTargetCompoundAttributes(context,
+                    context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Select(r => r.CompoundID).ToArray(),
+                    new[] { new NameValue("CurveFit", "fitQuadratic"), new NameValue("CurveFitOrigin", "originForce") })), 0, 1, 2);
             m_window = new MainWindow(m_folder);
-        }
-
-        /// <summary>A batch of the samples, each compound fitted with the curve fit given.</summary>
-        private string NewBatch(string name, string curveFit, string[] samples)
-        {
-            return MainWindow.NewBatch(Path.Combine(m_root, name), samples, batch =>
-            {
-                foreach (QuantitationDataSet.TargetCompoundRow row in batch.TargetCompound)
-                {
-                    row.CurveFit = curveFit;
-                    row.CurveFitOrigin = "originForce";
-                }
-            });
         }
 
         public void Dispose()
@@ -113,8 +106,7 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// The other batch analyzed as a user analyzes it (MainWindow.Analyze), saved on opening the
-        /// batch of the unknowns. There, Method > Open > Method and Standard Data (the Method menu is
+        /// The other batch, analyzed, opened in the window, then the batch of the unknowns. There, Method > Open > Method and Standard Data (the Method menu is
         /// shut while a method is edited; the import starts the editing), with the other batch
         /// picked in the folder dialog, then Method > Exit with save: the other
         /// batch's standards are copied in, each folder's data made again from the instrument's
@@ -125,11 +117,10 @@ namespace QuantIcpToolsTests
         public void TheStandardsOfAnotherBatchComeWithItsMethodWithTheirTypesLevelsCountsAndCalibration()
         {
             Assert.True(OpenBatchHelper.Do(m_window.Ui, m_other, "test.batch.xml"));
-            m_window.Analyze();
             // Through zero and the standards' counts per second (Fe 2020 and 6020, Cu 1010 and 3010).
             string[] calibration = { "Fe: y = 990.0000 * x ^ 2  + 1030.0000 * x", "Cu: y = 495.0000 * x ^ 2  + 515.0000 * x" };
             Assert.Equal(calibration, Curves());
-            m_window.Answering(() => Assert.True(OpenBatchHelper.Do(m_window.Ui, m_folder, "test.batch.xml")), null, "Yes");
+            m_window.Answering(() => Assert.True(OpenBatchHelper.Do(m_window.Ui, m_folder, "test.batch.xml")), null);
             m_window.Messages.Clear();
 
             m_window.Click("Method.Open.MethodAndStandardData", m_other);

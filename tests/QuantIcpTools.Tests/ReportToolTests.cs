@@ -27,12 +27,15 @@ namespace QuantIcpToolsTests
     {
         private readonly string m_root;
         private readonly string m_folder;
+        private readonly string m_template;
         private readonly MainWindow m_window;
 
         public ReportToolTests(IcpHost host)
         {
             m_folder = MainWindow.NewBatch(host);
             m_root = Path.GetDirectoryName(m_folder);
+            // The report template that comes with the install.
+            m_template = Path.Combine(host.Root, "host", "Report Templates", "ICPReport_Blank.xltx");
             m_window = new MainWindow(m_folder);
         }
 
@@ -80,8 +83,6 @@ namespace QuantIcpToolsTests
         {
             m_window.Analyze();
             m_window.Messages.Clear();
-            string template = Path.Combine(m_root, "Summary.xltx");
-            File.WriteAllText(template, "");
             string reports = Path.Combine(m_root, "Reports");
             QueuedTaskConfiguration.WatchDirectory = Path.Combine(m_root, "watch");
             QueuedTaskConfiguration.QueueDirectory = Path.Combine(m_root, "queue");
@@ -98,9 +99,9 @@ namespace QuantIcpToolsTests
                     if (selected)
                     {
                         Field<RadioButton>(dialog, "m_radioSelectedTemplate").Checked = true;
-                        Field<TextBox>(dialog, "m_txtTemplate").Text = template;
+                        Field<TextBox>(dialog, "m_txtTemplate").Text = m_template;
                         Field<RadioButton>(dialog, "m_radioBatchSelectedTemplates").Checked = true;
-                        Field<TextBox>(dialog, "m_txtBatchTemplate").Text = template;
+                        Field<TextBox>(dialog, "m_txtBatchTemplate").Text = m_template;
                     }
                     Field<Button>(dialog, "m_btnOK").PerformClick();
                 };
@@ -124,9 +125,9 @@ namespace QuantIcpToolsTests
                 XElement[] tasks = XDocument.Load(file).Root.Element("SubTasks").Elements("Task").ToArray();
                 Assert.Equal(new[] { "ReportGraphicsTask", "ExcelReportTask" }, tasks.Select(t => t.Attribute("type").Value.Split(',')[0].Split('.').Last()));
                 Assert.True(File.Exists(Path.Combine(Path.Combine(m_folder, "QuantResults"), Path.GetFileName((string)tasks[0].Attribute("BatchFile")))));
-                Assert.Equal(template, (string)tasks[1].Attribute("TemplateFilePath"));
+                Assert.Equal(m_template, (string)tasks[1].Attribute("TemplateFilePath"));
                 // In the report folder, named for the sample or the batch and the template.
-                Assert.Matches("^" + Regex.Escape(reports) + @"\\[^\\/]+_Summary\.xlsx$", (string)tasks[1].Attribute("DestinationFilePath"));
+                Assert.Matches("^" + Regex.Escape(reports) + @"\\[^\\/]+_ICPReport_Blank\.xlsx$", (string)tasks[1].Attribute("DestinationFilePath"));
             }
         }
 

@@ -15,7 +15,6 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using FileMessaging.Tests;
 using IcpCommands.Tests;
-using Microsoft.Win32;
 using ClosedXML.Excel;
 using Xunit;
 
@@ -35,14 +34,13 @@ namespace ReportGraphics.Tests
         private static readonly string Bin = Path.GetDirectoryName(typeof(ReportGraphicsGeneratorTests).Assembly.Location);
 
         private readonly AnalyzedBatch m_batch;
+        private readonly string m_template;
 
         public ReportGraphicsGeneratorTests(IcpHost host)
         {
-            // The install's default semi-quant parameters with the minimum peak that opening an
-            // analyzed batch reads.
-            string sq = Path.Combine(host.Root, "host", "lib", "defaultHeGas.sqd.xml");
-            File.WriteAllText(sq, File.ReadAllText(sq).Replace("<Title>He</Title>", "<Title>He</Title><MinimumPeak>10</MinimumPeak>"));
             m_batch = new AnalyzedBatch();
+            // The report template that comes with the install.
+            m_template = Path.Combine(host.Root, "host", "Report Templates", "ICPReport_Blank.xltx");
         }
 
         public void Dispose()
@@ -196,13 +194,7 @@ namespace ReportGraphics.Tests
         {
             string queueRoot = Path.Combine(m_batch.Root, "queue");
             QueueFolders.Use(queueRoot);
-            // Excel as the report task finds it: the Excel stand-in, registered for the service.
-            string clsid = "{93d8f4f2-e908-4c83-a945-963d086cf310}";
-            Registry.SetValue(Registry.ClassesRoot.Name + @"\Excel.Sheet\CLSID", "", clsid);
-            Registry.SetValue(Registry.ClassesRoot.Name + @"\CLSID\" + clsid + @"\LocalServer32", "", Path.Combine(Bin, "ExcelReportProcess.exe"));
-            string template = Path.Combine(Path.Combine(m_batch.Root, "Templates"), "Summary.xltx");
-            Directory.CreateDirectory(Path.GetDirectoryName(template));
-            File.WriteAllText(template, "");
+            // Excel as the report task finds it: the Excel stand-in that the install registers.
             string host = Path.Combine(Bin, "FileMessaging.TestHost.exe");
             ProcessStartInfo psi = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + host + "\" \"" + queueRoot + "\"");
             psi.UseShellExecute = false;
@@ -224,7 +216,7 @@ namespace ReportGraphics.Tests
                         SampleIDs = new short[] { 1, 2, 3, 4, 5 },
                         BatchFolder = m_batch.Folder,
                         ReportFolder = Path.Combine(m_batch.Root, "Reports"),
-                        Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, template } },
+                        Templates = new Dictionary<ReportTemplateXmlItems, string> { { ReportTemplateXmlItems.FQReportTemplate, m_template } },
                     };
 
                     SequenceReportManager.DoCreateBatchReport(info);
@@ -233,7 +225,7 @@ namespace ReportGraphics.Tests
                     // task after it wrote the workbook of the generator's results.
                     string taskFile = WaitForFinishedTaskFile();
                     Assert.True(taskFile.EndsWith(".done"), taskFile);
-                    using (XLWorkbook workbook = new XLWorkbook(Path.Combine(info.ReportFolder, "AllSamples_Summary.xlsx")))
+                    using (XLWorkbook workbook = new XLWorkbook(Path.Combine(info.ReportFolder, "AllSamples_ICPReport_Blank.xlsx")))
                     {
                         IXLTable samples = workbook.Worksheet("Sample").Table("Sample");
                         Assert.Equal(new[] { "1", "2", "3", "4", "5" }, samples.DataRange.Rows().Select(r => r.Field("SampleID").GetString()));
@@ -242,12 +234,12 @@ namespace ReportGraphics.Tests
                         Assert.Equal(1.5, unknownFe.Field("Concentration").GetDouble(), 6);
                     }
                     // Options and status are gone with the results the report was made of.
-                    Assert.Equal(new[] { "AllSamples_Summary.xlsx" }, Directory.GetFiles(info.ReportFolder).Select(Path.GetFileName));
+                    Assert.Equal(new[] { "AllSamples_ICPReport_Blank.xlsx" }, Directory.GetFiles(info.ReportFolder).Select(Path.GetFileName));
 
                     // Without its results the spreadsheet answers with an error, which ends the task.
                     ExcelReportTask again = new ExcelReportTask
                     {
-                        TemplateFilePath = template,
+                        TemplateFilePath = m_template,
                         DestinationFilePath = Path.Combine(info.ReportFolder, "Again.xlsx"),
                         ResultFilePath = Path.Combine(m_batch.Output, "report.results.xml"),
                     };
@@ -262,8 +254,6 @@ namespace ReportGraphics.Tests
                     {
                         service.Kill();
                     }
-                    Registry.ClassesRoot.DeleteSubKeyTree("Excel.Sheet");
-                    Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + clsid);
                 }
             }
         }
