@@ -116,9 +116,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             if (s_silent)
             {
-                // A silent run shows no window: the error goes to standard error and the run
-                // ends as failed while running (CommandLine's silent failure code).
-                Console.Error.WriteLine(Properties.Resources.ErrMsg_Error, ex.Message);
+                // A silent run shows no window: the error is in the trace only (above), as
+                // CommandLine reports a silent run's error, and the run ends as failed while
+                // running (CommandLine's silent failure code).
                 CommandLine.ExitCode = CommandLine.ErrorCode - 1;
             }
             else if (ErrorReportConfig.ErrorReportingEnabled)

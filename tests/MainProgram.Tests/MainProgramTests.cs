@@ -110,13 +110,34 @@ namespace MainProgram.Tests
             }
         }
 
+        /// <summary>
+        /// An error met while a silent run runs ends it as failed, with the error in the trace: a
+        /// batch folder without batch file, a batch file cut in half (read by the batch helper), a
+        /// user's steps replayed once the acquired sample folders are gone (a command of the script).
+        /// </summary>
         [Fact]
-        public void AFolderWithoutBatchFileEndsASilentRunAsFailed()
+        public void AnErrorEndsASilentRunAsFailedWithTheErrorInTheTrace()
         {
             Directory.CreateDirectory(Path.Combine(m_host.Root, "empty.b"));
             string errors;
             Assert.Equal(SilentFailure & 0xFF, Run(m_host.Root, out errors, "empty.b", "/silent"));
             Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(m_host.Root, "empty.b")));
+            Assert.Contains("The batch folder empty.b contains no batch file.", errors);
+
+            string root = ProgramRun.MakeBatch(m_host);
+            string batchFile = Path.Combine(root, "test.b", "QuantResults", "test.batch.xml");
+            string batch = File.ReadAllText(batchFile);
+            File.WriteAllText(batchFile, batch.Substring(0, batch.Length / 2));
+            Assert.Equal(SilentFailure & 0xFF, Run(root, out errors, "test.b", "/silent"));
+            Assert.Contains("The batch file could not be opened.", errors);
+
+            string[] samples = ProgramRun.Acquire(m_host, out root);
+            Directory.Delete(Path.GetDirectoryName(samples[0]), true);
+            string script = Path.Combine(root, "steps.ischx");
+            File.WriteAllText(script, ProgramRun.Steps(Path.Combine(root, "run.b"), samples, 0, 1, 2));
+            Assert.Equal(SilentFailure & 0xFF, Run(root, out errors, "/script=" + script, "/silent"));
+            Assert.Contains("DirectoryNotFoundException", errors);
+            Assert.Contains(samples[0], errors);
         }
 
         [Fact]

@@ -27,7 +27,8 @@ namespace MainProgram.Tests
 
         /// <summary>
         /// Runs the program in the folder with the arguments and the roaming user settings (window
-        /// layout, recent batches) under config; its exit code, and its output.
+        /// layout, recent batches) under config; its exit code, and its output with the trace, where
+        /// the README has a silent run's error read.
         /// </summary>
         internal static int Run(string folder, string config, out string errors, params string[] args)
         {
@@ -39,6 +40,7 @@ namespace MainProgram.Tests
             start.WorkingDirectory = folder;
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
+            start.EnvironmentVariables["MONO_TRACE_LISTENER"] = "Console.Error";
             using (Process program = Process.Start(start))
             {
                 Task<string> output = program.StandardOutput.ReadToEndAsync();
