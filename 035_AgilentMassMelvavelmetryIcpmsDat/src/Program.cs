@@ -117,9 +117,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (s_silent)
             {
                 // A silent run shows no window: the error is in the trace only (above), as
-                // CommandLine reports a silent run's error, and the run ends as failed while
-                // running (CommandLine's silent failure code).
+                // CommandLine reports a silent run's error, and the run ends here as failed while
+                // running (CommandLine's silent failure code), whichever thread the error comes
+                // from: under Mono Application.Exit quits only the calling thread's loop, and an
+                // error on a worker thread ends the process with a code of its own once handled.
                 CommandLine.ExitCode = CommandLine.ErrorCode - 1;
+                Environment.Exit(CommandLine.ExitCode);
             }
             else if (ErrorReportConfig.ErrorReportingEnabled)
             {

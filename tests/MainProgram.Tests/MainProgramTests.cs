@@ -113,7 +113,8 @@ namespace MainProgram.Tests
         /// <summary>
         /// An error met while a silent run runs ends it as failed, with the error in the trace: a
         /// batch folder without batch file, a batch file cut in half (read by the batch helper), a
-        /// user's steps replayed once the acquired sample folders are gone (a command of the script).
+        /// user's steps replayed once the acquired sample folders are gone (a command of the script),
+        /// an error that nothing handles on a worker thread that a script starts.
         /// </summary>
         [Fact]
         public void AnErrorEndsASilentRunAsFailedWithTheErrorInTheTrace()
@@ -138,6 +139,11 @@ namespace MainProgram.Tests
             Assert.Equal(SilentFailure & 0xFF, Run(root, out errors, "/script=" + script, "/silent"));
             Assert.Contains("DirectoryNotFoundException", errors);
             Assert.Contains(samples[0], errors);
+
+            File.WriteAllText(script, "System.Threading.Thread worker = new System.Threading.Thread(delegate() {\n" +
+                "  throw new System.InvalidOperationException(\"The worker stops.\"); });\nworker.Start();\nworker.Join();\n");
+            Assert.Equal(SilentFailure & 0xFF, Run(root, out errors, "/script=" + script, "/silent"));
+            Assert.Contains("The worker stops.", errors);
         }
 
         [Fact]
