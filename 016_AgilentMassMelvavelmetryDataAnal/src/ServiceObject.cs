@@ -417,6 +417,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
         }
 
         /// <summary>
+        /// <para>No lease: the published service lives until it is disconnected, as the zero lease
+        /// time that its hosts set means. Mono takes that zero for a lease that ends at the lease
+        /// manager's first check, 10 s on, after which clients found no service.</para>
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+        /// <summary>
         /// <para>Connects to an instance of <see cref="ServiceObject"/> created
         /// using <see cref="ServiceObject.CreateServer"/>.</para>
         /// </summary>

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask;
 using Xunit;
 
@@ -25,6 +27,16 @@ namespace FileMessaging.Tests
             Directory.Delete(m_bin, true);
         }
 
+        // Lists the service's tasks as the queue program's client does, in a domain of its own: the
+        // client's remoting configuration makes every later ServiceObject of its domain a proxy.
+        public sealed class Client : MarshalByRefObject
+        {
+            public string[] Tasks()
+            {
+                return ServiceObject.ConnectToServer().GetTaskInformation().Select(i => i.Name + " " + i.Status).ToArray();
+            }
+        }
+
         private static void WaitFor(string path)
         {
             Stopwatch sw = Stopwatch.StartNew();
@@ -39,7 +51,7 @@ namespace FileMessaging.Tests
         }
 
         [Fact]
-        public void ServiceRunsATaskFileDroppedInTheWatchFolderAndKillStopsItThroughOnStop()
+        public void ServiceRunsATaskFileDroppedInTheWatchFolderListsItToALateClientAndKillStopsItThroughOnStop()
         {
             Directory.CreateDirectory(m_bin);
             foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(ServiceStartTests).Assembly.Location)))
@@ -58,6 +70,7 @@ namespace FileMessaging.Tests
 
             string watch = Path.Combine(quant, "watch");
             WaitFor(watch);
+            Stopwatch published = Stopwatch.StartNew();
             string marker = Path.Combine(m_bin, "marker.txt");
             QueuedTasks tasks = new QueuedTasks();
             tasks.Tasks = new IQueuedTask[] { new QueueServiceTests.MarkerTask { MarkerPath = marker } };
@@ -70,6 +83,19 @@ namespace FileMessaging.Tests
 
             WaitFor(Path.Combine(quant, "queue", "Marker.done"));
             Assert.Equal("processed", File.ReadAllText(marker));
+
+            // A client that comes after the remoting lease manager's first check, 10 s after the
+            // service object was published, still finds it.
+            Thread.Sleep(TimeSpan.FromSeconds(Math.Max(0, 11 - published.Elapsed.TotalSeconds)));
+            AppDomain client = AppDomain.CreateDomain("Client", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.Equal(new[] { "Marker.done Done" }, ((Client)client.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName)).Tasks());
+            }
+            finally
+            {
+                AppDomain.Unload(client);
+            }
 
             Process.Start("kill", m_host.Id.ToString()).WaitForExit();
             Assert.True(m_host.WaitForExit(30000));
