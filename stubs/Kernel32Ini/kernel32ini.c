@@ -16,7 +16,8 @@
  *    section), or replaces the value of the existing key; a NULL value deletes the key, a
  *    NULL key the whole section. Returns nonzero on success, 0 on failure.
  * File names may use backslashes and a drive letter; a name that does not exist as given is
- * looked up case-insensitively, part by part, as Windows file names are.
+ * looked up part by part: each part is taken as given where it exists and matched ignoring
+ * case where it does not, as Windows file names are.
  */
 #include <ctype.h>
 #include <dirent.h>
@@ -42,7 +43,8 @@ static int exists(const char *path)
     return stat(path, &st) == 0;
 }
 
-/* Finds "name" in directory "dir" ignoring case; writes the real name into out. */
+/* Finds "name" in directory "dir", as given when it is there, else the first entry that
+ * matches ignoring case; writes the real name into out. */
 static int find_ci(const char *dir, const char *name, char *out, size_t outlen)
 {
     DIR *d = opendir(*dir ? dir : "/");
@@ -51,10 +53,12 @@ static int find_ci(const char *dir, const char *name, char *out, size_t outlen)
     if (!d)
         return 0;
     while ((e = readdir(d)) != NULL) {
-        if (strcasecmp(e->d_name, name) == 0) {
+        int exact = strcmp(e->d_name, name) == 0;
+        if (exact || (!found && strcasecmp(e->d_name, name) == 0)) {
             snprintf(out, outlen, "%s", e->d_name);
             found = 1;
-            break;
+            if (exact)
+                break;
         }
     }
     closedir(d);
@@ -76,7 +80,7 @@ static char *map_path(const char *name)
     if (exists(p))
         return p;
 
-    /* resolve each part case-insensitively; parts not found are kept as given */
+    /* resolve each part, as given or else ignoring case; parts not found are kept as given */
     res = calloc(1, reslen + 256);
     if (!res) {
         free(p);

@@ -60,6 +60,25 @@ namespace Foundation.Tests
         }
 
         [Fact]
+        public void TheGenIstIsReadFromTheFolderAsNamedWhenALowerCasedTwinStandsBeside()
+        {
+            using (TempFolder dir = new TempFolder())
+            {
+                Directory.CreateDirectory(dir.File("Host/ICPEXE"));
+                File.WriteAllText(dir.File("Host/ICPEXE/icpgen.ist"), "[PCS,1]\r\n_LIBPATH$=" + dir.File("Host/lib") + "\r\n");
+                // The lower-cased copy that the queue host makes of a home path, under a spelling
+                // that the folder lists before the install.
+                foreach (string twin in new[] { "host", "HOST", "hOST", "hosT", "HoSt", "hOsT" })
+                {
+                    Directory.CreateDirectory(dir.File(twin + "/filemessaging"));
+                    if (!Directory.GetDirectories(dir.Path)[0].EndsWith("Host")) break;
+                }
+
+                Assert.Equal(dir.File("Host/lib"), new IcpGenIst(dir.File(@"Host\ICPEXE\ICPGEN.IST")).LibPath);
+            }
+        }
+
+        [Fact]
         public void RuntypeIniFindsTheRunTypeOfAMeasuredNumber()
         {
             using (TempFolder dir = new TempFolder())
