@@ -85,7 +85,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             CurveFitType fitType = ConvetToCurveFitType(icpFitType);
-            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOrigin);
+            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOrigin, icpFitType);
 
             // Cleared before any early return below, so a rejected request never reports the
             // previous fit as solved.
@@ -129,6 +129,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public void Fit(double[] amounts, double[] responses, double[] SD, double[] blankOffsetArray, IcpCurveFitType icpFitType)
         {
+            // Linear (with zero) goes through the origin, not through the mean of the blanks.
+            if (icpFitType == IcpCurveFitType.Linear_With_Zero)
+            {
+                Fit(amounts, responses, SD, icpFitType, IcpCurveFitOrigin.originForce);
+                return;
+            }
+
             CurveFitType fitType;
             double averageBlankOffset = 0;
            
@@ -198,7 +205,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             CurveFitType fitType = ConvetToCurveFitType(icpFt);
 
             CurveFitWeighting fitWeighting = ConvetToCurveFitWeighting(icpWt);
-            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr);
+            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr, icpFt);
 
             m_UseBase = true;
             m_baseFitType = fitType;
@@ -231,6 +238,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public void Fit(double[] amounts, double[] responses, double[] blankOffsetArray, IcpCurveFitType icpFitType, IcpCurveFitWeighting icpWeighting)
         {
+            // Linear (with zero) goes through the origin, not through the mean of the blanks.
+            if (icpFitType == IcpCurveFitType.Linear_With_Zero)
+            {
+                Fit(amounts, responses, icpFitType, icpWeighting, IcpCurveFitOrigin.originForce);
+                return;
+            }
+
             double averageBlankOffset = 0;
             double eachBlankOffset;
             int i;
@@ -302,7 +316,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             CurveFitType fitType = ConvetToCurveFitType(icpFitType);
             CurveFitWeighting fitWeighting = ConvetToCurveFitWeighting(icpWeighting);
-            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOrigin);
+            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOrigin, icpFitType);
 
             m_UseBase = true;
             m_baseFitType = fitType;
@@ -563,7 +577,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             CurveFitType curveFitType = ConvetToCurveFitType(icpCurveFitType);
-            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType);
+            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType, icpCurveFitType);
 
             double amount = 0;
 
@@ -783,7 +797,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             CurveFitType fitType = ConvetToCurveFitType(icpFt);
             CurveFitWeighting fitWeighting = ConvetToCurveFitWeighting(icpWt);
-            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr);
+            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr, icpFt);
 
             if (fitWeighting == CurveFitWeighting.weightEqual)
             {
@@ -839,7 +853,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             CurveFitType fitType = ConvetToCurveFitType(icpFt);
             CurveFitWeighting fitWeighting = ConvetToCurveFitWeighting(icpWt);
-            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr);
+            CurveFitOrigin fitOrigin = ConvetToCurveFitOrigin(icpOr, icpFt);
 
             if ((fitType == CurveFitType.fitLinear) && (fitOrigin == CurveFitOrigin.originIgnore))
             {
@@ -1664,10 +1678,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// The enums are converted by member name. Every member name must exist in the target enum,
-        /// or Enum.Parse throws ArgumentException.
+        /// or Enum.Parse throws ArgumentException. The ICP names of a fit that the quant enum holds
+        /// under another name are converted to it: Quadratic (DS) is the quadratic fit, as the
+        /// compound's quantitation fits it, and Linear (with zero) and Linear (without zero) are
+        /// the linear fit, the first through the origin (ConvetToCurveFitOrigin).
         /// </summary>
         private static CurveFitType ConvetToCurveFitType(IcpCurveFitType icpCureveFit)
         {
+            switch (icpCureveFit)
+            {
+                case IcpCurveFitType.QuadraticDS:
+                    return CurveFitType.fitQuadratic;
+                case IcpCurveFitType.Linear_With_Zero:
+                case IcpCurveFitType.Linear_Without_Zero:
+                    return CurveFitType.fitLinear;
+            }
             return (CurveFitType)Enum.Parse(typeof(CurveFitType), icpCureveFit.ToString());
         }
 
@@ -1679,6 +1704,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private static CurveFitOrigin ConvetToCurveFitOrigin(IcpCurveFitOrigin icpCureveFitOrigin)
         {
             return (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), icpCureveFitOrigin.ToString());
+        }
+
+        /// <summary>
+        /// The origin of a fit of the type: Linear (with zero) goes through the origin, whatever
+        /// origin is set.
+        /// </summary>
+        private static CurveFitOrigin ConvetToCurveFitOrigin(IcpCurveFitOrigin icpCureveFitOrigin, IcpCurveFitType icpCureveFit)
+        {
+            return icpCureveFit == IcpCurveFitType.Linear_With_Zero ? CurveFitOrigin.originForce : ConvetToCurveFitOrigin(icpCureveFitOrigin);
         }
 
         private static IcpCurveFitType ConvetToIcpCurveFitType(CurveFitType cureveFit)
@@ -1728,7 +1762,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             CurveFitType curveFitType = ConvetToCurveFitType(icpCurveFitType);
-            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType);
+            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType, icpCurveFitType);
             return CurveFit.EvaluateFitFunction(amounts, curveFitType, originType, a, b, c);
         }
 
@@ -1745,7 +1779,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             CurveFitType curveFitType = ConvetToCurveFitType(icpCurveFitType);
-            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType);
+            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType, icpCurveFitType);
 
             return CurveFit.EvaluateFitFunction(amount, curveFitType, originType, a, b, c);
         }
@@ -1758,7 +1792,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             CurveFitType curveFitType = ConvetToCurveFitType(icpCurveFitType);
-            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType);
+            CurveFitOrigin originType = ConvetToCurveFitOrigin(icpOriginType, icpCurveFitType);
 
             return CurveFit.GetFitFunctionRangeBottom(curveFitType, originType, quantRangeLow, a, b, c);
         }
@@ -1813,7 +1847,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             CurveFitType fitType = ConvetToCurveFitType(icpFitType);
             CurveFitWeighting weighting = ConvetToCurveFitWeighting(icpWeighting);
-            CurveFitOrigin origin = ConvetToCurveFitOrigin(icpOrigin);
+            CurveFitOrigin origin = ConvetToCurveFitOrigin(icpOrigin, icpFitType);
 
             if (CurveFitOrigin.originInclude == origin)
             {

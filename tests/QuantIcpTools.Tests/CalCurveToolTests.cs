@@ -76,19 +76,15 @@ namespace QuantIcpToolsTests
             Assert.Equal("PlotPrintDocument", shown);
         }
 
-        [Fact]
-        public void TheFitToolRefitsTheCalibrationQuadratic()
+        /// <summary>
+        /// The fit chosen in the Fit tool's list, as the user picks it; the curve then drawn for the
+        /// unknown's Cu, as the pane prints it.
+        /// </summary>
+        private IcpCurveFit Fit(IcpCurveFitType fitType)
         {
             IComboBoxToolState fit = (IComboBoxToolState)m_window.Form.ToolbarsManager.GetTool("SystemTool.Fit");
-            Assert.Equal(IcpCurveFitType.fitLinear, fit.SelectedItem);
-            fit.SelectedItem = IcpCurveFitType.fitQuadratic;
+            fit.SelectedItem = fitType;
             m_window.Click("SystemTool.Fit");
-
-            // The unknown's Cu stays shown, every sample of the calibration is refitted, and so is
-            // the curve drawn for it as the pane prints it.
-            Assert.Equal(new[] { 4, 1 }, new[] { (int)m_window.Ui.CurrentSampleId, (int)m_window.Ui.CurrentCompoundId });
-            Assert.All(m_window.Context.BatchDataSet.TargetCompound.Select("CompoundID=1"),
-                r => Assert.Equal("fitQuadratic", ((QuantitationDataSet.TargetCompoundRow)r).CurveFit));
             IcpCurveFit drawn;
             double averageSD;
             using (Bitmap bitmap = new Bitmap(400, 300))
@@ -97,8 +93,46 @@ namespace QuantIcpToolsTests
             {
                 print.DrawCalibrationTo(g, new Rectangle(0, 0, 400, 300), m_window.Navigator, out drawn, out averageSD);
             }
+            return drawn;
+        }
+
+        [Fact]
+        public void TheFitToolRefitsTheCalibrationQuadratic()
+        {
+            IComboBoxToolState fit = (IComboBoxToolState)m_window.Form.ToolbarsManager.GetTool("SystemTool.Fit");
+            Assert.Equal(IcpCurveFitType.fitLinear, fit.SelectedItem);
+            IcpCurveFit drawn = Fit(IcpCurveFitType.fitQuadratic);
+
+            // The unknown's Cu stays shown, every sample of the calibration is refitted, and so is
+            // the curve drawn for it as the pane prints it.
+            Assert.Equal(new[] { 4, 1 }, new[] { (int)m_window.Ui.CurrentSampleId, (int)m_window.Ui.CurrentCompoundId });
+            Assert.All(m_window.Context.BatchDataSet.TargetCompound.Select("CompoundID=1"),
+                r => Assert.Equal("fitQuadratic", ((QuantitationDataSet.TargetCompoundRow)r).CurveFit));
             Assert.Equal(IcpCurveFitType.fitQuadratic, drawn.CurveFitTypeProp);
             Assert.True(drawn.IsSolved);
+        }
+
+        /// <summary>
+        /// Quadratic (DS) is fitted as the quadratic, Linear (without zero) as the line; Linear (with
+        /// zero) is the line through the origin: the standards' Cu (1, 1010) and (2, 3010) give
+        /// y = 1406 x, and the unknown's 100 counts 100 / 1406 ppb.
+        /// </summary>
+        [Fact]
+        public void TheFitToolFitsQuadraticDSAsTheQuadraticAndLinearWithZeroThroughTheOrigin()
+        {
+            string quadratic = Fit(IcpCurveFitType.fitQuadratic).Equation;
+            IcpCurveFit drawn = Fit(IcpCurveFitType.QuadraticDS);
+            Assert.Equal(IcpCurveFitType.fitQuadratic, drawn.CurveFitTypeProp);
+            Assert.Equal(quadratic, drawn.Equation);
+
+            Assert.Equal(Fit(IcpCurveFitType.fitLinear).Equation, Fit(IcpCurveFitType.Linear_Without_Zero).Equation);
+            drawn = Fit(IcpCurveFitType.Linear_With_Zero);
+            Assert.Equal("y = 1406.0000 * x", drawn.Equation);
+            Assert.Equal(IcpCurveFitOrigin.originForce, drawn.CurveFitOriginProp);
+            QuantitationDataSet.TargetCompoundRow unknown = m_window.Context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_window.Ui.CurrentBatchId, 4, 1);
+            Assert.Equal("Linear_With_Zero", unknown.CurveFit);
+            Assert.Equal(100 / 1406.0, unknown.AverageConcentration, 9);
+            Assert.DoesNotContain(m_window.Messages, m => m.Contains("failed"));
         }
     }
 }
