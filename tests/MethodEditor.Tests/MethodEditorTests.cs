@@ -163,6 +163,36 @@ namespace MethodEditor.Tests
         }
 
         [Fact]
+        public void ALevelCellEmptiedAndLeftClearsTheLevel()
+        {
+            FullQuantTable table = EditMethodIn(new FullQuantTable(), (t, s) => t.SetPresentationState(s));
+            // The analyte list loaded from the standard's acquired data, as the Analyte List task does.
+            m_state.ExecuteCommand(new CmdImportAnalyteFromSample(m_context, m_host.Sample(1), m_batchId));
+            Button elsewhere = new Button();
+            m_form.Controls.Add(elsewhere);
+            UltraGrid analytes = Grid(table, "m_targetCompoundGrid");
+            UltraGridCell level2 = RowOf(analytes, "Fe").Cells["Calibration_2_LevelConcentration"];
+            level2.Value = 2.0;
+            QuantitationDataSet.CalibrationRow feLevel2 = m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, MethodCompound("Fe").CompoundID, 2);
+            Assert.Equal(2.0, feLevel2.LevelConcentration);
+
+            // The user empties the cell and clicks elsewhere: the cell's editor loses the focus
+            // and gets Leave, as the focus change gives it.
+            analytes.ActiveCell = level2;
+            Assert.True(analytes.PerformAction(UltraGridAction.EnterEditMode));
+            TextBox editor = analytes.Controls.OfType<TextBox>().Single(t => t.Visible);
+            editor.Text = "";
+            AnswerMessages();
+            Assert.True(elsewhere.Focus());
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Assert.Empty(m_messages);
+            Assert.True(feLevel2.IsLevelConcentrationNull());
+            Assert.Equal("", level2.Text);
+        }
+
+        [Fact]
         public void TheAnalyteListShowsTheAnalytesAndAnAnalyteIsRenamedInIt()
         {
             AnalyteListTable table = EditMethodIn(new AnalyteListTable(), (t, s) => t.SetPresentationState(s));

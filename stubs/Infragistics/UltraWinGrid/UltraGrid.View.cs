@@ -1588,7 +1588,17 @@ namespace Infragistics.Win.UltraWinGrid
             }
             control.Font = Font;
             control.KeyDown += OnEditControlKeyDown;
-            control.Leave += delegate { if (m_editingCell == cell && !ContainsFocus) ExitEditModeCore(false, true); };
+            control.Leave += delegate
+            {
+                if (m_editingCell != cell || ContainsFocus) return;
+                // Raised from the message loop: an update that fails ends the edit with the old value and is the grid's data error.
+                try { ExitEditModeCore(false, true); }
+                catch (Exception ex)
+                {
+                    ExitEditModeCore(true, true);
+                    RaiseError(Resources.Customizer.GetString("DataErrorUnableToUpdate", "Unable to update the data value: ") + ex.Message, null);
+                }
+            };
             m_editControl = control;
             Controls.Add(control);
             RepositionEditor();
@@ -1785,9 +1795,11 @@ namespace Infragistics.Win.UltraWinGrid
             error = null;
             UltraGridColumn column = cell.Column;
             Type t = column.DataType;
-            if (!column.IsBound || t == typeof(object)) { value = text; return true; }
-            if (t == typeof(string)) { value = text; return true; }
-            if (string.IsNullOrEmpty(text) || text.Trim().Length == 0) { value = DBNull.Value; return true; }
+            if (!column.IsBound) { value = text; return true; }
+            // An emptied cell of a bound column is handed on as DBNull, whatever the column's type.
+            if (string.IsNullOrEmpty(text)) { value = DBNull.Value; return true; }
+            if (t == typeof(object) || t == typeof(string)) { value = text; return true; }
+            if (text.Trim().Length == 0) { value = DBNull.Value; return true; }
             try
             {
                 if (t == typeof(double)) value = double.Parse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture);
