@@ -113,7 +113,7 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
-        /// Quadratic (DS) is fitted as the quadratic, Linear (without zero) as the line; Linear (with
+        /// Quadratic (DS) is fitted as the quadratic, Linear (without zero) and Non-zero as the line; Linear (with
         /// zero) is the line through the origin: the standards' Cu (1, 1010) and (2, 3010) give
         /// y = 1406 x, and the unknown's 100 counts 100 / 1406 ppb.
         /// </summary>
@@ -125,7 +125,9 @@ namespace QuantIcpToolsTests
             Assert.Equal(IcpCurveFitType.fitQuadratic, drawn.CurveFitTypeProp);
             Assert.Equal(quadratic, drawn.Equation);
 
-            Assert.Equal(Fit(IcpCurveFitType.fitLinear).Equation, Fit(IcpCurveFitType.Linear_Without_Zero).Equation);
+            string linear = Fit(IcpCurveFitType.fitLinear).Equation;
+            Assert.Equal(linear, Fit(IcpCurveFitType.Linear_Without_Zero).Equation);
+            Assert.Equal(linear, Fit(IcpCurveFitType.NonZero).Equation);
             drawn = Fit(IcpCurveFitType.Linear_With_Zero);
             Assert.Equal("y = 1406.0000 * x", drawn.Equation);
             Assert.Equal(IcpCurveFitOrigin.originForce, drawn.CurveFitOriginProp);
