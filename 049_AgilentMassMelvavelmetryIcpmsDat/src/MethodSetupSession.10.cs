@@ -42,7 +42,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// The highest calibration level of the sample's calibration rows, or 0 when it has none.
+        /// The highest calibration level number of the sample's calibration rows (the levels are
+        /// numbered from ID 0, named ID + 1), or 0 when it has none.
         /// </summary>
         private static int GetMaximumExistingCalibNum(QuantitationDataSet.BatchRow sampleRow)
         {
@@ -51,7 +52,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (QuantitationDataSet.CalibrationRow row in dataSet.Calibration.Select(
                 string.Format("BatchID={0} AND SampleID={1}", sampleRow.BatchID, sampleRow.SampleID)))
             {
-                maxLevel = Math.Max(maxLevel, row.LevelID);
+                maxLevel = Math.Max(maxLevel, row.LevelID + 1);
             }
             return maxLevel;
         }

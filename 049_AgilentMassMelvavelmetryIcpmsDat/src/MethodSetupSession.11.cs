@@ -228,10 +228,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 "</AcqTime></SampleInfo></JobData></JobDataList></WorklistInfo></Worklist>");
         }
 
-        /// <summary>Adds the missing levels 1..levelCount of the compound.</summary>
+        /// <summary>
+        /// Adds the missing levels 0..levelCount-1 of the compound, each named by its ID plus one,
+        /// as the full quant table numbers and names them.
+        /// </summary>
         private static void AddDefaultCalibRows(QuantitationDataSet.TargetCompoundRow compound, QuantitationDataSet dataSet, int levelCount)
         {
-            for (short level = 1; level <= levelCount; level++)
+            for (short level = 0; level < levelCount; level++)
             {
                 string filter = string.Format("BatchID={0} AND SampleID={1} AND CompoundID={2} AND LevelID={3}",
                     compound.BatchID, compound.SampleID, compound.CompoundID, level);
@@ -245,7 +248,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 row.CompoundID = compound.CompoundID;
                 row.LevelID = level;
                 row.CalibrationID = level;
-                row.LevelName = level.ToString();
+                row.LevelName = (level + 1).ToString();
                 row.LevelEnable = true;
                 dataSet.Calibration.AddCalibrationRow(row);
             }
@@ -381,7 +384,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         continue;
                     }
-                    DataRow[] calibs = dataSet.Calibration.Select(string.Format("{0} AND CompoundID={1} AND LevelID={2}",
+                    DataRow[] calibs = dataSet.Calibration.Select(string.Format("{0} AND CompoundID={1} AND LevelName='{2}'",
                         filter, compound.CompoundID, Convert.ToInt16(level["Level"])));
                     foreach (QuantitationDataSet.CalibrationRow calib in calibs)
                     {

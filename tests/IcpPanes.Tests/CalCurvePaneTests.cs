@@ -102,7 +102,7 @@ namespace IcpPanes.Tests
 
             Ui.Click(m_host.CalCurve.PlotControl, at);
             QuantitationDataSet.CalibrationRow[] rows = (QuantitationDataSet.CalibrationRow[])
-                m_host.Context.BatchDataSet.Calibration.Select("CompoundID=0 AND LevelID=2");
+                m_host.Context.BatchDataSet.Calibration.Select("CompoundID=0 AND LevelID=1");
             Assert.NotEmpty(rows);
             Assert.All(rows, r => Assert.False(r.LevelEnable));
 

@@ -91,8 +91,8 @@ namespace MainProgram.Tests
                 "ImportAnalyteFromSample(\"{0}\", (short)0, new int[] {{ 1, 2, 3, 4, 5, 6 }});\n",
                 Path.Combine(batch, Path.GetFileNameWithoutExtension(samples[0]) + "_acquired.D"));
             for (int compound = 0; compound < 2; compound++)
-                for (int level = 1; level <= levels.Length; level++)
-                    steps.AppendFormat("QuantSetMethodCalibrationAttribute((short){0}, (short){1}, \"LevelConcentration\", \"{2}\");\n", compound, level, levels[level - 1]);
+                for (int level = 0; level < levels.Length; level++)
+                    steps.AppendFormat("QuantSetMethodCalibrationAttribute((short){0}, (short){1}, \"LevelConcentration\", \"{2}\");\n", compound, level, levels[level]);
             return steps.Append("IcpApplyMethodToAllSamples((short)0);\nQuantMethodClear();\nIcpEndMethodEditing();\n").ToString();
         }
     }

@@ -154,12 +154,12 @@ namespace MethodEditor.Tests
             short cuId = MethodCompound("Cu").CompoundID;
 
             cu.Cells["Calibration_1_LevelConcentration"].Value = 10.0;
-            Assert.Equal(10.0, m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, cuId, 1).LevelConcentration);
+            Assert.Equal(10.0, m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, cuId, 0).LevelConcentration);
 
             AnswerMessages();
             cu.Cells["Calibration_2_LevelConcentration"].Value = -5.0;
             Assert.Equal(new[] { "Calibration Standard Concentration must be a positive float" }, m_messages);
-            Assert.True(m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, cuId, 2).IsLevelConcentrationNull());
+            Assert.True(m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, cuId, 1).IsLevelConcentrationNull());
         }
 
         [Fact]

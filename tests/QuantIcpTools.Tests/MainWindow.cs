@@ -110,8 +110,8 @@ namespace QuantIcpToolsTests
             Click("Method.AnalyteList");
             Click("Method.LoadListFromAcqData", data);
             foreach (short compound in new short[] { 0, 1 })
-                for (short level = 1; level <= 3; level++)
-                    Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)(level - 1));
+                for (short level = 0; level < 3; level++)
+                    Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)level);
             Click("Method.Exit", "Yes");
             Click("Analyze.AnalyzeBatch");
         }

@@ -40,8 +40,8 @@ namespace SampleData
                 QuantitationDataSet.BatchRow first = context.BatchDataSet.Batch.FindByBatchIDSampleID(id, 1);
                 context.Execute(new CmdImportAnalyteFromSample(context, Path.Combine(folder, first.DataFileName), id, new[] { 1, 2, 3, 4, 5, 6 }));
                 foreach (QuantitationDataSet.TargetCompoundRow compound in context.MethodDataSet.TargetCompound.Select())
-                    for (short level = 1; level <= levels.Length; level++)
-                        context.Execute(new CmdSetMethodCalibrationAttribute(context, compound.CompoundID, level, "LevelConcentration", levels[level - 1]));
+                    for (short level = 0; level < levels.Length; level++)
+                        context.Execute(new CmdSetMethodCalibrationAttribute(context, compound.CompoundID, level, "LevelConcentration", levels[level]));
                 if (istd != null)
                     MakeIstd(context, istd);
                 if (edit != null)
