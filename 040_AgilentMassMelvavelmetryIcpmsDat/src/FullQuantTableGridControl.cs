@@ -624,6 +624,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
             }
+            // The view is rebuilt so that the deleted levels' columns go, as AddCalibrationRow
+            // rebuilds it for a new level.
+            FQTableViewBase view = this.DataSource as FQTableViewBase;
+            if (view != null)
+                view.Initialize();
+            this.SetupFilters();
+            this.RefreshFilters();
             return true;
         }   
     

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Infragistics.Win.UltraWinGrid;
 using PresentationTests;
 using SampleData;
 using Xunit;
@@ -22,10 +24,12 @@ namespace QuantIcpToolsTests
         private readonly string m_root;
         private readonly string m_folder;
         private readonly string m_other;
-        private readonly MainWindow m_window;
+        private MainWindow m_window;
+        private readonly IcpHost m_host;
 
         public MethodToolTests(IcpHost host)
         {
+            m_host = host;
             m_root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
             m_folder = MainWindow.NewBatch(Path.Combine(m_root, "Batch.b"), new[] { host.Sample("Blank.d"), host.Sample("Std1.d"), host.Sample("Unk.d") });
             // The other batch: a calibration blank and two standards as the acquisition left them,
@@ -146,6 +150,99 @@ namespace QuantIcpToolsTests
         {
             return m_window.Context.BatchDataSet.TargetCompound.Select("SampleID>=0").Cast<QuantitationDataSet.TargetCompoundRow>()
                 .Select(r => r.CompoundName + ": " + (r.IsCurveFitFormulaNull() ? "" : r.CurveFitFormula)).Distinct().ToArray();
+        }
+
+        /// <summary>
+        /// A batch of the install's acquired samples (Blank, Std1 and Std2 at levels 1 to 3, Unk1
+        /// and Unk2: Fe 56 and Cu 63), the window started on it, Method > Edit from its first
+        /// sample, Analyte List > Load from Acquired Data, and the Full Quant task shown; its table
+        /// of analytes and levels.
+        /// </summary>
+        private FullQuantTable EditMethodOfInstallSamples()
+        {
+            string[] samples = Directory.GetDirectories(Path.Combine(m_host.Root, "host", "Data"), "*.d").OrderBy(d => d).ToArray();
+            m_window.Dispose();
+            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(m_root, "Run.b"), samples));
+            string data = m_window.Ui.CurrentDataPath;
+            m_window.Click("Method.Edit");
+            m_window.Click("Method.AnalyteList");
+            m_window.Click("Method.LoadListFromAcqData", data);
+            m_window.Click("Method.FullQuant");
+            m_window.Messages.Clear();
+            return MainWindow.All(m_window.Form).OfType<FullQuantTable>().Single();
+        }
+
+        private static UltraGrid Grid(Control table, string name)
+        {
+            return (UltraGrid)table.Controls[name];
+        }
+
+        private static UltraGridRow Analyte(UltraGrid grid, string name)
+        {
+            return grid.Rows.Cast<UltraGridRow>().Single(r => r.Cells["CompoundName"].Text == name);
+        }
+
+        /// <summary>The level columns of the full quant table, by their level names.</summary>
+        private static string[] Levels(FullQuantTable table)
+        {
+            return Grid(table, "m_targetCompoundGrid").DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>()
+                .Where(c => c.Key.StartsWith("Calibration_") && c.Key.EndsWith("_LevelConcentration")).Select(c => c.Key.Split('_')[1]).ToArray();
+        }
+
+        /// <summary>The concentrations the analyte's level cells show.</summary>
+        private static string[] Concentrations(FullQuantTable table, string analyte)
+        {
+            UltraGridRow row = Analyte(Grid(table, "m_targetCompoundGrid"), analyte);
+            return Levels(table).Select(l => row.Cells["Calibration_" + l + "_LevelConcentration"].Text).ToArray();
+        }
+
+        /// <summary>Types the concentrations into the first level cells of Fe and Cu.</summary>
+        private static void TypeLevels(FullQuantTable table, params double[] concentrations)
+        {
+            foreach (string analyte in new[] { "Fe", "Cu" })
+                for (int i = 0; i < concentrations.Length; i++)
+                    Analyte(Grid(table, "m_targetCompoundGrid"), analyte).Cells["Calibration_" + Levels(table)[i] + "_LevelConcentration"].Value = concentrations[i];
+        }
+
+        /// <summary>The Fe and Cu concentrations of the unknowns of the analyzed batch.</summary>
+        private string[] UnknownResults()
+        {
+            BatchDataSet data = m_window.Context.BatchDataSet;
+            return data.Batch.Cast<QuantitationDataSet.BatchRow>().Where(s => s.SampleType == "Sample" && !s.IsDataFileNameNull()).OrderBy(s => s.SampleID)
+                .SelectMany(s => s.GetTargetCompoundRows().OrderBy(c => c.MZ).Select(c => s.SampleName + " " + c.CompoundName + " " +
+                    Math.Round(data.Peak.FindByBatchIDSampleIDCompoundIDPeakID(s.BatchID, s.SampleID, c.CompoundID, 0).CalculatedConcentration, 3))).ToArray();
+        }
+
+        /// <summary>
+        /// Full Quant > Add Levels, 1 picked in its drop-down: a sixth level, named 6, whose cells take
+        /// a concentration. Delete Calibration Row on the cells of levels 3 to 5: those levels go, and
+        /// the added level, renumbered 3, calibrates Std2 (level 3) when the batch is analyzed.
+        /// </summary>
+        [Fact]
+        public void ALevelAddedInTheFullQuantTableTakesAConcentrationAndTheLevelsClickedAreDeleted()
+        {
+            FullQuantTable table = EditMethodOfInstallSamples();
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Levels(table));
+            m_window.Answering(() => ((ToolStripDropDownItem)m_window.Tool("Method.AddLevels")).ShowDropDown(), dialog =>
+            {
+                MainWindow.All(dialog).OfType<ListBox>().Single().SelectedIndex = 0;
+                dialog.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, Levels(table));
+            TypeLevels(table, 0, 1, 9, 9, 9, 2);
+
+            Grid(table, "m_targetCompoundGrid").Focus();
+            UltraGridRow cu = Analyte(Grid(table, "m_targetCompoundGrid"), "Cu");
+            foreach (string level in new[] { "3", "4", "5" })
+                cu.Cells["Calibration_" + level + "_LevelConcentration"].Selected = true;
+            m_window.Click("Method.DeleteCalibrationRow");
+            Assert.Equal(new[] { "1", "2", "3" }, Levels(table));
+            Assert.Equal(new[] { "0", "1", "2" }, Concentrations(table, "Fe"));
+            Assert.Equal(new[] { "0", "1", "2" }, Concentrations(table, "Cu"));
+
+            m_window.Click("Method.Exit", "Yes");
+            m_window.Click("Analyze.AnalyzeBatch");
+            Assert.Equal(new[] { "Unk1 Fe 1.5", "Unk1 Cu 0.5", "Unk2 Fe 0.5", "Unk2 Cu 1.5" }, UnknownResults());
         }
     }
 }
