@@ -1910,10 +1910,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Rows that point at this row's m/z as an ISTD or a qualifier are updated before the
             // m/z itself changes, while they still match the old value.
+            string elementName = null;
             if (e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MZ)
             {
                 ChangeISTDRowMZ(e.Cell);
                 ChangeQualifierRowMZ(e.Cell);
+                elementName = ElementNameOfNewMZ(e.Cell, newValue);
             }
 
             if (e.Cell.Column.PropertyDescriptor.Name == TargetCompound.TuneStep)
@@ -1957,6 +1959,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                          e.Cell.Column.PropertyDescriptor.Name,
                                                          newValue);
             ExecuteCmdUtil(cmd);
+
+            if (elementName != null)
+            {
+                ExecuteCmdUtil(new CmdSetMethodTargetCompoundAttribute(m_state.Context, changeISTDCompoundId, TargetCompound.CompoundName, elementName));
+            }
 
             if(changeISTDCompoundId != -100)
             {
@@ -2448,6 +2455,47 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                                         TargetCompound.ISTDMZ,
                                                                         tagetISTDCompoundRow.MZ);
             ExecuteCmdUtil(cmd_ISTDMZ);
+        }
+
+        /// <summary>
+        /// The name an analyte takes with the m/z typed: the element whose isotope it is (the
+        /// element database), when the analyte has no name or the name of the element of its
+        /// m/z so far; null when the name stays.
+        /// </summary>
+        private string ElementNameOfNewMZ(UltraGridCell cell, object newValue)
+        {
+            DataRowView dataRowView = cell.Row.ListObject as DataRowView;
+            QuantitationDataSet.TargetCompoundRow updateRow = dataRowView == null ? null : dataRowView.Row as QuantitationDataSet.TargetCompoundRow;
+            if (updateRow == null || (!updateRow.IsCompoundNameNull() && updateRow.CompoundName.Length > 0
+                && updateRow.CompoundName != ElementNameOfMZ(updateRow.IsMZNull() ? 0 : updateRow.MZ)))
+            {
+                return null;
+            }
+            string name = ElementNameOfMZ(newValue);
+            return updateRow.IsCompoundNameNull() || updateRow.CompoundName != name ? name : null;
+        }
+
+        /// <summary>The one element with an isotope of the nominal mass, else empty.</summary>
+        private string ElementNameOfMZ(object mz)
+        {
+            double mass;
+            string name = string.Empty;
+            if (!double.TryParse(Convert.ToString(mz), out mass))
+            {
+                return name;
+            }
+            foreach (ElementData element in m_state.ElementData)
+            {
+                if (element.IsIsotope((int)Math.Round(mass)))
+                {
+                    if (name.Length > 0)
+                    {
+                        return string.Empty;
+                    }
+                    name = element.SymbolName;
+                }
+            }
+            return name;
         }
 
         private void ChangeISTDRowMZ(UltraGridCell cell)

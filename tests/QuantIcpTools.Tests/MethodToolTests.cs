@@ -244,5 +244,32 @@ namespace QuantIcpToolsTests
             m_window.Click("Analyze.AnalyzeBatch");
             Assert.Equal(new[] { "Unk1 Fe 1.5", "Unk1 Cu 0.5", "Unk2 Fe 0.5", "Unk2 Cu 1.5" }, UnknownResults());
         }
+
+        /// <summary>
+        /// Analyte List > New Analyte, its m/z typed as 65: it is Cu, a target of the element's
+        /// isotope, in the method and, after Exit with save, in every sample; the batch stays open
+        /// and is analyzed.
+        /// </summary>
+        [Fact]
+        public void ANewAnalyteTypedAsMZ65IsCu65AndIsAppliedAndAnalyzed()
+        {
+            EditMethodOfInstallSamples();
+            m_window.Click("Method.AnalyteList");
+            m_window.Click("Method.NewCompound");
+            UltraGrid analytes = Grid(MainWindow.All(m_window.Form).OfType<AnalyteListTable>().Single(), "m_analyteTargetCompoundGrid");
+            UltraGridRow added = analytes.Rows.Cast<UltraGridRow>().Single(r => r.Cells["MZ"].Text == "2");
+            Assert.Equal("", added.Cells["CompoundName"].Text);
+            added.Cells["MZ"].Value = "65";
+            Assert.Equal(new[] { "56 Fe Target", "63 Cu Target", "65 Cu Target" },
+                analytes.Rows.Cast<UltraGridRow>().Select(r => r.Cells["MZ"].Text + " " + r.Cells["CompoundName"].Text + " " + r.Cells["CompoundType"].Text).OrderBy(t => t).ToArray());
+
+            m_window.Click("Method.Exit", "Yes");
+            m_window.Click("Analyze.AnalyzeBatch");
+            Assert.Equal(new[] { "The method has changed. Save it?" }, m_window.Messages);
+            Assert.True(m_window.Ui.HasBatch);
+            QuantitationDataSet.TargetCompoundRow[] cu65 = m_window.Context.BatchDataSet.TargetCompound.Select("SampleID>=1 AND MZ=65").Cast<QuantitationDataSet.TargetCompoundRow>().ToArray();
+            Assert.Equal(5, cu65.Length);
+            Assert.All(cu65, c => Assert.Equal("Cu Target", c.CompoundName + " " + c.CompoundType));
+        }
     }
 }
