@@ -2958,6 +2958,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, object> dict = e.Multiply;
             foreach (UltraGridCell cell in this.Selected.Cells)
             {
+                // The selected cell's value is read once, before its own level may change.
+                object cellValue = cell.Value;
                 foreach (UltraGridCell c in cell.Row.Cells)
                 {
                     string[] keyItems = c.Column.PropertyDescriptor.Name.Split('_');
@@ -2969,7 +2971,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     double resultValue;
                     try
                     {
-                        resultValue = (double)Convert.ChangeType(cell.Value, typeof(double));
+                        resultValue = (double)Convert.ChangeType(cellValue, typeof(double));
                     }
                     catch (InvalidCastException)
                     {

@@ -25,8 +25,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
     /// <summary>
     /// Asks for one factor per calibration level of the full quant grid; OK raises MultiplyConcSet
-    /// with the factors as typed (the grid converts them, and clears cells of a factor that is not
-    /// a number).
+    /// with the factors typed, as typed, for the levels given one (the grid changes those levels
+    /// only: it converts the factors, and clears cells of a factor that is not a number).
     /// </summary>
     internal class MultiplyConcDialog : Form
     {
@@ -56,7 +56,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 label.AutoSize = true;
                 label.Anchor = AnchorStyles.Left;
                 TextBox factor = new TextBox();
-                factor.Text = "1";
                 m_factors.Add(level, factor);
                 table.Controls.Add(label);
                 table.Controls.Add(factor);
@@ -87,7 +86,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, object> multiply = new Dictionary<string, object>();
             foreach (KeyValuePair<string, TextBox> factor in m_factors)
             {
-                multiply.Add(factor.Key, factor.Value.Text);
+                if (factor.Value.Text.Trim().Length > 0)
+                    multiply.Add(factor.Key, factor.Value.Text);
             }
             EventHandler<MultiplyConcSetEventArgs> handler = MultiplyConcSet;
             if (handler != null)

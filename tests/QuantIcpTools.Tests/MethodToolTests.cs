@@ -271,5 +271,34 @@ namespace QuantIcpToolsTests
             Assert.Equal(5, cu65.Length);
             Assert.All(cu65, c => Assert.Equal("Cu Target", c.CompoundName + " " + c.CompoundType));
         }
+
+        /// <summary>
+        /// Full Quant > Multiply Concentration on the level-2 cells (1 ppb) of Fe and Cu, with
+        /// factors given for levels 2 and 3 alone: those levels become 2 and 4 ppb, the others stay;
+        /// analyzed, the unknowns follow the new levels.
+        /// </summary>
+        [Fact]
+        public void MultiplyConcentrationChangesOnlyTheLevelsGivenAFactor()
+        {
+            FullQuantTable table = EditMethodOfInstallSamples();
+            TypeLevels(table, 0, 1, 2);
+            UltraGrid grid = Grid(table, "m_targetCompoundGrid");
+            grid.Focus();
+            foreach (string analyte in new[] { "Fe", "Cu" })
+                Analyte(grid, analyte).Cells["Calibration_2_LevelConcentration"].Selected = true;
+            m_window.Click("Method.MultiplyConc", dialog =>
+            {
+                TextBox[] factors = MainWindow.All(dialog).OfType<TextBox>().ToArray();
+                factors[1].Text = "2";
+                factors[2].Text = "4";
+                MainWindow.Click(dialog, "OK");
+            });
+            Assert.Equal(new[] { "0", "2", "4", "", "" }, Concentrations(table, "Fe"));
+            Assert.Equal(new[] { "0", "2", "4", "", "" }, Concentrations(table, "Cu"));
+
+            m_window.Click("Method.Exit", "Yes");
+            m_window.Click("Analyze.AnalyzeBatch");
+            Assert.Equal(new[] { "Unk1 Fe 3", "Unk1 Cu 1", "Unk2 Fe 1", "Unk2 Cu 3" }, UnknownResults());
+        }
     }
 }
