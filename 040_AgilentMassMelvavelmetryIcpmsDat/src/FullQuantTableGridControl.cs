@@ -624,6 +624,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
             }
+            // The view is rebuilt so that the deleted levels' columns go, as AddCalibrationRow
+            // rebuilds it for a new level.
+            FQTableViewBase view = this.DataSource as FQTableViewBase;
+            if (view != null)
+                view.Initialize();
+            this.SetupFilters();
+            this.RefreshFilters();
             return true;
         }   
     
@@ -2951,6 +2958,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, object> dict = e.Multiply;
             foreach (UltraGridCell cell in this.Selected.Cells)
             {
+                // The selected cell's value is read once, before its own level may change.
+                object cellValue = cell.Value;
                 foreach (UltraGridCell c in cell.Row.Cells)
                 {
                     string[] keyItems = c.Column.PropertyDescriptor.Name.Split('_');
@@ -2962,7 +2971,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     double resultValue;
                     try
                     {
-                        resultValue = (double)Convert.ChangeType(cell.Value, typeof(double));
+                        resultValue = (double)Convert.ChangeType(cellValue, typeof(double));
                     }
                     catch (InvalidCastException)
                     {
