@@ -173,7 +173,7 @@ namespace MethodEditor.Tests
             UltraGrid analytes = Grid(table, "m_targetCompoundGrid");
             UltraGridCell level2 = RowOf(analytes, "Fe").Cells["Calibration_2_LevelConcentration"];
             level2.Value = 2.0;
-            QuantitationDataSet.CalibrationRow feLevel2 = m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, MethodCompound("Fe").CompoundID, 2);
+            QuantitationDataSet.CalibrationRow feLevel2 = m_context.MethodDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(-1, -1, MethodCompound("Fe").CompoundID, 1);
             Assert.Equal(2.0, feLevel2.LevelConcentration);
 
             // The user empties the cell and clicks elsewhere: the cell's editor loses the focus
