@@ -7,11 +7,11 @@ using Batch = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Batch;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// "IcpApplyMethodToAllSamples(batchId)": the edited method (and its semi-quant settings) is
-    /// applied to every sample of the batch. The open batch then drops the results of the
-    /// previous method; when the method gained or lost elements it is reopened so that its
-    /// samples hold the new ones. A command run on another context than the open batch's passes
-    /// updateActiveBatch false.
+    /// "IcpApplyMethodToAllSamples(batchId)": the edited method (its batch-wide settings and its
+    /// semi-quant settings) is applied to every sample of the batch. The open batch then drops the
+    /// results of the previous method; when the method gained or lost elements it is reopened so
+    /// that its samples hold the new ones. A command run on another context than the open batch's
+    /// passes updateActiveBatch false.
     /// </summary>
     [CommandClass("IcpApplyMethodToAllSamples")]
     public sealed class CmdIcpApplyMethodToAllSamples : IcpAppCommandBase
@@ -46,6 +46,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             bool elemAdded = false;
             MethodSetupSession.GetInstance(Context).IcpApplyMethodToAllSamples(m_batchId, ref elemAdded);
+            foreach (QuantitationDataSet.BatchRow row in Context.BatchDataSet.Batch.Select(string.Format("BatchID={0}", m_batchId)))
+            {
+                MethodSetupSession.GetInstance(Context).ApplyBatchWideSettingsToSample(row);
+            }
             SemiQMethodSetupSession.GetInstance(Context).IcpApplyMethodToAllSamples(m_batchId);
 
             Batch activeBatch = BatchAnalysisContext.CurrentBatch;

@@ -142,7 +142,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             "ExecuteAnalysisFlag", "FixISTDRefDataFile", "IntegrationParamApplyToAllFlag",
             "InterferenceCorFileName", "ReportTemplateFiles", "BatchReportTemplateFiles",
             "SQFactorCorrectionParameters", "SQISTDCorrectionParameters", "SQMinimumCPSToReport",
-            "SQTuneStep", "SQUnit", "VISFit", "ISTDConcLevel"
+            "SQTuneStep", "SQUnit", "VISFit", "ISTDConcLevel", "QuickFQBatchReport",
+            "WorklistGenerateReport", "WorklistCustomAction"
         };
 
         /// <summary>The method table's columns without the row keys.</summary>

@@ -127,7 +127,7 @@ namespace MethodEditor.Tests
         }
 
         [Fact]
-        public void TheAnalysisMethodTableShowsTheMethodAndAnEnabledAnalysisIsCheckedInIt()
+        public void TheAnalysisMethodTableShowsTheMethodAndAnAnalysisCheckedInItStaysCheckedAfterExitWithSave()
         {
             AnalysisMethodTable table = EditMethodIn(new AnalysisMethodTable(), (t, s) => t.SetPresentationState(s));
             UltraGridRow method = (UltraGridRow)Assert.Single(Grid(table, "m_analysisMethodGrid").Rows);
@@ -141,6 +141,32 @@ namespace MethodEditor.Tests
             method.Cells["SemiQuantAnalysis"].Value = true;
             Assert.Equal("True", XmlUtil.ParseXMLMethodItem(MethodRow.EnabledAnalysisMethods)["SemiQuantAnalysis"]);
             Assert.True(table.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis));
+            // The QC check of the same item, as the grid sets it where the QC option is installed.
+            Dictionary<string, string> methods = XmlUtil.ParseXMLMethodItem(MethodRow.EnabledAnalysisMethods);
+            methods[EnabledAnalysisMethodsXmlItems.QcCheckOnFullQuant.ToString()] = "True";
+            m_state.ExecuteCommand(new CmdSetMethodSampleAttributes(m_context, "EnabledAnalysisMethods", XmlUtil.BuildXMLMethodItem(methods)));
+
+            // Exit with save (SaveExitMethodHelper) applies the method to the samples and the
+            // method panes close; Edit Method (MethodToolHandler.MethodEdit) takes the method again
+            // from the current sample into new panes.
+            m_state.ExecuteCommand(new CmdIcpApplyMethodToAllSamples(m_context, m_batchId));
+            m_form.Controls.Remove(table);
+            table.Dispose();
+            m_state.ExecuteCommand(new CmdMethodClear(m_context));
+            m_state.ExecuteCommand(new CmdIcpEndMethodEditing(m_context));
+            Assert.All(m_context.BatchDataSet.Batch.Cast<QuantitationDataSet.BatchRow>(),
+                sample => Assert.Equal("True", XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods)["SemiQuantAnalysis"]));
+            m_state.ExecuteCommand(new CmdIcpStartMethodEditing(m_context));
+            table = new AnalysisMethodTable();
+            table.SetPresentationState(m_state);
+            table.Dock = DockStyle.Fill;
+            m_form.Controls.Add(table);
+            m_state.ExecuteCommand(new CmdIcpImportMethodFromSample(m_context, m_batchId, 1));
+            Application.DoEvents();
+            method = (UltraGridRow)Assert.Single(Grid(table, "m_analysisMethodGrid").Rows);
+            Assert.Equal(true, method.Cells["SemiQuantAnalysis"].Value);
+            Assert.True(table.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis));
+            Assert.Equal("True", XmlUtil.ParseXMLMethodItem(MethodRow.EnabledAnalysisMethods)["QcCheckOnFullQuant"]);
         }
 
         [Fact]

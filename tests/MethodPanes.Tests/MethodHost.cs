@@ -54,6 +54,25 @@ namespace MethodPanes.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Method > Exit with save (SaveExitMethodHelper: the method applied to the samples, the
+        /// method panes closed, the editing ended), then Method > Edit (MethodToolHandler.MethodEdit:
+        /// the editing started, the new table joined to the state, the method taken from the first
+        /// sample) with the table shown.
+        /// </summary>
+        internal T ExitWithSaveAndEditAgain<T>(T table, Func<T> joined) where T : Control
+        {
+            State.ExecuteCommand(new CmdIcpApplyMethodToAllSamples(Context, BatchId));
+            Form.Controls.Clear();
+            table.Dispose();
+            State.ExecuteCommand(new CmdMethodClear(Context));
+            State.ExecuteCommand(new CmdIcpEndMethodEditing(Context));
+            State.ExecuteCommand(new CmdIcpStartMethodEditing(Context));
+            T again = joined();
+            State.ExecuteCommand(new CmdIcpImportMethodFromSample(Context, BatchId, 1));
+            return Show(again);
+        }
+
         /// <summary>Shows the table on the form, as QuantMethodCtrl shows the table of the chosen task.</summary>
         internal T Show<T>(T table) where T : Control
         {

@@ -142,7 +142,7 @@ namespace MethodPanes.Tests
         }
 
         [Fact]
-        public void AWorklistActionIsEnabledInTheMethod()
+        public void AWorklistActionSetInTheMethodStaysSetAfterExitWithSave()
         {
             using (MethodHost host = new MethodHost(m_host))
             {
@@ -151,14 +151,26 @@ namespace MethodPanes.Tests
                 host.MakeMethod();
                 host.Show(table);
 
+                // A new batch generates its reports (CmdNewBatchFolder); its samples and the
+                // method taken from them keep that.
                 UltraGrid grid = (UltraGrid)table.GridControl;
                 UltraGridRow report = Row(grid, "Category", "Generate Report");
-                Assert.Equal(false, report.Cells["Enabled"].Value);
-                report.Cells["Enabled"].Value = true;
+                Assert.Equal(true, report.Cells["Enabled"].Value);
+                report.Cells["Enabled"].Value = false;
 
                 QuantitationDataSet.BatchRow method = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.GetInstance(host.Context).BatchWideMethodRow;
-                Assert.Contains("True", method["WorklistGenerateReport"].ToString());
-                Assert.Equal(true, report.Cells["Enabled"].Value);
+                Assert.Contains("<Enabled>False</Enabled>", method["WorklistGenerateReport"].ToString());
+                Assert.Equal(false, report.Cells["Enabled"].Value);
+
+                // Exit with save, then Edit Method again: the action stays as it was set.
+                table = host.ExitWithSaveAndEditAgain(table, () =>
+                {
+                    WorklistActionsTable again = new WorklistActionsTable();
+                    again.SetPresentationState(host.State);
+                    return again;
+                });
+                report = Row((UltraGrid)table.GridControl, "Category", "Generate Report");
+                Assert.Equal(false, report.Cells["Enabled"].Value);
             }
         }
 
