@@ -121,7 +121,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private List<string> elemMethodItems
         {
-            get { return MethodColumns(this.context.MethodDataSet.TargetCompound); }
+            get { return MethodColumns(this.context.MethodDataSet.TargetCompound, SampleCompoundItems); }
         }
 
         private List<string> calMethodItems
@@ -146,13 +146,44 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             "WorklistGenerateReport", "WorklistCustomAction"
         };
 
-        /// <summary>The method table's columns without the row keys.</summary>
-        private static List<string> MethodColumns(DataTable table)
+        /// <summary>
+        /// TargetCompound columns that hold a sample's own values, not the method's: the counts
+        /// read from its data (Sample.ReadCpsFromDatafile, TimeChartInteg) and the results of its
+        /// analysis (Compound.ClearResults, the semi-quant, correction, ISTD and QC checks).
+        /// </summary>
+        private static readonly string[] SampleCompoundItems =
+        {
+            "IntegrationTime", "SQIntegrationTime", "AverageRawCountOrCPS", "AverageTargetResponse",
+            "CPSSD", "SQCPS", "SQDuplicatedRow", "SQRawCountOrCPS", "BkgCPS", "SQBkgCPS", "IsoStdCPS",
+            "ISTDRefCPS", "TargetResponseSD", "PrimaryHitPeakID", "QuantitationMessage",
+            "AverageConcentration", "FinalAverageConcentration", "CalculatedConcentrationSD",
+            "FQBlankConcentration", "CurveFitR2", "CurveFitStatus", "CurveFitBEC", "CurveFitR",
+            "CurveFitA", "CurveFitB", "CurveFitC", "CurveFitFormula", "CurveFitLimitLow",
+            "CurveFitLimitHigh", "LimitOfDetection", "AverageRelativeRetentionTime",
+            "AverageResponseFactor", "ISTDRecoveryPercent", "OutlierMinimumCurveFitR2",
+            "OutlierResponseCheckBelowLimit", "OutlierCalStabilityCheck", "OutlierISTDRecoveryPercent",
+            "OutlierMinimumCurveFitR", "OutlierMaximumCountRSD", "OutlierBlankConcCheck",
+            "OutlierQCLevel1", "OutlierQCLevel2", "OutlierQCLevel3", "OutlierAverageResponseFactor",
+            "OutlierRelativeResponseFactor", "OutlierResponseFactor", "QC1StabilityPercent",
+            "QC2StabilityPercent", "QC3StabilityPercent", "QCCheckedFlag", "QCFailedFlag",
+            "QCFilterCriteriaErrorFlag", "QCFilterCriteriaLowerExpectedValue",
+            "QCFilterCriteriaLowerLimit", "QCFilterCriteriaMeasuredValue",
+            "QCFilterCriteriaUpperExpectedValue", "QCFilterCriteriaUpperLimit",
+            "QCMainCriteriaErrorFlag", "QCMainCriteriaLowerError1Limit", "QCMainCriteriaLowerError2Limit",
+            "QCMainCriteriaLowerExpectedValue", "QCMainCriteriaMeasuredValue",
+            "QCMainCriteriaUpperError1Limit", "QCMainCriteriaUpperError2Limit",
+            "QCMainCriteriaUpperExpectedValue", "QCTotalErrorFlag", "SQResult", "SQFinalResult",
+            "SQFactor", "SQBlankConc", "SQOutlierArgide", "SQOutlierBackground", "SQOutlierDimer",
+            "SQOutlierDoublyChargedIon", "SQOutlierHydride", "SQOutlierIsotope", "SQOutlierOxide"
+        };
+
+        /// <summary>The method table's columns without the row keys and the samples' own columns.</summary>
+        private static List<string> MethodColumns(DataTable table, params string[] sampleItems)
         {
             List<string> items = new List<string>();
             foreach (DataColumn column in table.Columns)
             {
-                if (Array.IndexOf(keyColumns, column.ColumnName) < 0)
+                if (Array.IndexOf(keyColumns, column.ColumnName) < 0 && Array.IndexOf(sampleItems, column.ColumnName) < 0)
                 {
                     items.Add(column.ColumnName);
                 }
