@@ -7,7 +7,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// "IcpAddMethodIRElement(elementName, tuneStep)": adds a numerator of the isotope-ratio method,
-    /// an analyte of the element at the tune step (the ratio table's new rows); its masses and
+    /// an analyte of the element with the method's defaults at the tune step (the ratio table's
+    /// new rows), named for the element, with the levels of the other analytes; its masses and
     /// abundances are set after.
     /// </summary>
     [CommandClass("IcpAddMethodIRElement")]
@@ -16,7 +17,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private readonly string m_elementName;
         private readonly int m_tuneStep;
         private readonly CmdIcpAddMethodTargetCompound m_add;
-        private CmdSetMethodTargetCompoundAttributes m_set;
+        private readonly List<AppCommandBase> m_cmds = new List<AppCommandBase>();
 
         [CommandEntry()]
         public CmdIcpAddMethodIRElement(AppCommandContext context, string elementName, int tuneStep)
@@ -40,17 +41,38 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public override object Do()
         {
             TargetCompoundRowId rowId = (TargetCompoundRowId)m_add.Do();
-            m_set = new CmdSetMethodTargetCompoundAttributes(Context, new short[] { rowId.CompoundId }, new NameValue[] {
+            // The tune step goes first: the method's handlers of the other columns read it.
+            List<NameValue> attributes = new List<NameValue> { new NameValue("TuneStep", m_tuneStep) };
+            attributes.AddRange(System.Array.FindAll(MethodSetupSession.GetInstance(Context).GetTargetCompoundDefault(), v => v.Name != "TuneStep"));
+            attributes.AddRange(new NameValue[] {
                 new NameValue("IRUsedFlag", true),
                 new NameValue("IRElementName", m_elementName),
-                new NameValue("TuneStep", m_tuneStep) });
-            m_set.Do();
+                new NameValue("CompoundName", m_elementName) });
+            m_cmds.Add(new CmdSetMethodTargetCompoundAttributes(Context, new short[] { rowId.CompoundId }, attributes.ToArray()));
+            // The calibration levels of the other analytes, as every compound of the method has
+            // them (the apply takes the method's levels from each compound).
+            foreach (QuantitationDataSet.TargetCompoundRow compound in Context.MethodDataSet.TargetCompound.Select("CompoundID<>" + rowId.CompoundId))
+            {
+                foreach (QuantitationDataSet.CalibrationRow level in compound.GetCalibrationRows())
+                {
+                    m_cmds.Add(new CmdAddMethodCalibration(Context, rowId.CompoundId, level.LevelID));
+                    m_cmds.Add(new CmdSetMethodCalibrationAttribute(Context, rowId.CompoundId, level.LevelID, "LevelName", level["LevelName"]));
+                }
+                break;
+            }
+            foreach (AppCommandBase cmd in m_cmds)
+            {
+                cmd.Do();
+            }
             return rowId;
         }
 
         public override object Undo()
         {
-            m_set.Undo();
+            for (int i = m_cmds.Count - 1; i >= 0; i--)
+            {
+                m_cmds[i].Undo();
+            }
             return m_add.Undo();
         }
 
@@ -64,10 +86,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (disposing)
             {
                 m_add.Dispose();
-                if (m_set != null)
-                {
-                    m_set.Dispose();
-                }
+                m_cmds.ForEach(cmd => cmd.Dispose());
             }
             base.Dispose(disposing);
         }

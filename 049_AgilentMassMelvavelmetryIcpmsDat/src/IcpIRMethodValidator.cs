@@ -44,9 +44,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // data set must always contain that sample row.
                 SampleRowId sampleRowId = new SampleRowId(sampleRow.BatchID, sampleRow.SampleID);
 
-                // A non-standard mode is reported once against the batch, and the compound checks
-                // still run, but ValidateCompoundRow returns nothing outside standard mode.
-                if (mode != AnalysisMode.Standard)
+                // A mode other than the standard (spectrum) one is reported once against the batch,
+                // and the compound checks still run, but ValidateCompoundRow returns nothing then.
+                if (mode != AnalysisMode.Spectrum)
                 {
                     messages.Add(new MethodValidationMessage(null, dataSet.Batch.InterferenceCorFileNameColumn, Resources.Msg_IR_NotSupported, ValidationMessageType.Error, MethodEditTaskMode.MethodType));
                 }
@@ -84,7 +84,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             TargetCompoundRowId rowid = new TargetCompoundRowId(compoundRow.BatchID, compoundRow.SampleID, compoundRow.CompoundID);
 
             List<MethodValidationMessage> messages = new List<MethodValidationMessage>();
-            if (mode == AnalysisMode.Standard)
+            if (mode == AnalysisMode.Spectrum)
             {
                 bool allDenominatorsAreTotal;
 
