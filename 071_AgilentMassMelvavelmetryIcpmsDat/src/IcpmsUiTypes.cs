@@ -83,8 +83,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         Flat,
         Vertical,
-        Nested,
-        Table
+        // The semi-quant worktable's names (068) for the same views: the grid shows the flat
+        // table under one name and its configuration lays it out under the other.
+        Nested = Vertical,
+        Table = Flat
     }
 
     public enum SQDisplayMode
@@ -122,11 +124,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         Flat,
         Vertical,
-        // The isotope-ratio worktable's views (045).
-        FlatTable,
-        SampleByCompoundTable,
-        Hierarchical,
-        Full
+        // The isotope-ratio worktable's names (045) for the same views, as in the semi-quant one.
+        FlatTable = Flat,
+        SampleByCompoundTable = Flat,
+        Hierarchical = Vertical,
+        Full = Flat
     }
 
     public enum IrDisplayMode
@@ -134,12 +136,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Simple, 
         Detail,
         // The isotope-ratio worktable's display modes (045).
-        Default,
-        CPS,
         IrDenominator,
-        RowPerSample,
         // The UI state's multi-compound question on the isotope-ratio tab (073).
-        MultiCompound
+        MultiCompound,
+        // The isotope-ratio worktable's names (045) for its simple display, a row per sample with
+        // the counts and ratios: the grid shows it under one name and its configuration lays it
+        // out under another.
+        Default = Simple,
+        CPS = Simple,
+        RowPerSample = Simple
     }
 
 	/// <summary>
