@@ -15,7 +15,7 @@ namespace SampleData
         private static readonly double[] Times = { 0.1, 0.2, 0.3 };
         private static readonly double[] DefaultMasses = { 56.0, 63.0 };
         private static readonly System.Collections.Generic.Dictionary<double, string> Elements =
-            new System.Collections.Generic.Dictionary<double, string> { { 45.0, "Sc" }, { 56.0, "Fe" }, { 63.0, "Cu" } };
+            new System.Collections.Generic.Dictionary<double, string> { { 45.0, "Sc" }, { 56.0, "Fe" }, { 63.0, "Cu" }, { 65.0, "Cu" } };
         private static readonly double[][] Counts = { new double[] { 100, 10 }, new double[] { 200, 20 }, new double[] { 300, 30 } };
 
         private readonly string m_root;

@@ -213,29 +213,57 @@ namespace Worktable.Tests
             Assert.NotEqual(10.0, Sample(4).IsDilutionNull() ? 1.0 : Sample(4).Dilution);
         }
 
-        /// <summary>The batch's samples set to be semi-quantitated and isotope-ratioed too (the method's analysis methods).</summary>
-        private void EnableSemiQuantAndIsotopeRatio()
+        /// <summary>
+        /// The samples acquired with Fe 56, Cu 63 and Cu 65, the batch made with Semi Quant and
+        /// Isotope Ratio checked in the method editor's Analysis Method table (the command of
+        /// AnalysisMethodGridControl) and Cu 65 over Cu 63 as the ratio of the Isotope Ratio table
+        /// (its element dialog and mass cells), the method valid as Exit with save checks it.
+        /// Cu 65 reads half of Cu 63 in Unk1, 0.4 of it in Unk2.
+        /// </summary>
+        private void UseSemiQuantAndIsotopeRatioBatch()
         {
-            using (AppCommandContext maker = new AppCommandContext())
+            string acquired = System.IO.Path.Combine(m_root, "ratio");
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            double[][] counts = { new double[] { 50, 20, 10 }, new double[] { 1050, 520, 234 }, new double[] { 2050, 1020, 459 },
+                                  new double[] { 1550, 270, 135 }, new double[] { 550, 770, 308 } };
+            for (int i = 0; i < names.Length; i++)
             {
-                BatchDataSet ds = maker.BatchDataSet;
-                short batchId = ds.OpenBatchTable(m_folder, m_file, false);
-                foreach (QuantitationDataSet.BatchRow sample in ds.Batch)
-                {
-                    Dictionary<string, string> methods = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods);
-                    methods[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()] = "True";
-                    methods[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()] = "True";
-                    sample.EnabledAnalysisMethods = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(methods);
-                }
-                ds.SaveBatchTable(batchId);
-                ds.CloseBatchTable(batchId);
+                new SampleFolder(acquired, names[i] + ".d").WriteIcpData(new[] { 0.1, 0.2, 0.3 }, new[] { counts[i], counts[i], counts[i] }, 56, 63, 65)
+                    .WriteWorklist(names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i);
             }
+            m_folder = System.IO.Path.Combine(m_root, "ratio.b");
+            UserBatch.Make(m_folder, m_file, Array.ConvertAll(names, n => System.IO.Path.Combine(acquired, n + ".d")), null, context =>
+            {
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession session = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodSetupSession.GetInstance(context);
+                Dictionary<string, string> methods = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(session.BatchWideMethodRow.EnabledAnalysisMethods);
+                methods[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()] = "True";
+                methods[EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis.ToString()] = "True";
+                context.Execute(new CmdSetMethodSampleAttributes(context, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.EnabledAnalysisMethods,
+                    Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(methods)));
+                short cu = ((TargetCompoundRowId)context.Execute(new CmdIcpAddMethodIRElement(context, "Cu", 1))).CompoundId;
+                context.Execute(new CmdIcpSetIRMethodTargetCompoundAttributes(context, cu, new[] { new NameValue("MZ", 65.0), new NameValue("IRAbundance", 30.85) }));
+                context.Execute(new CmdIcpAddMethodIRDenominator(context, cu, 0, new[] { new NameValue("MZ", 63.0), new NameValue("Abundance", 69.15) }));
+                Assert.DoesNotContain(session.ValidateMethodSetup(), m => m.MessageType == ValidationMessageType.Error);
+            }, 0, 1, 2);
+        }
+
+        /// <summary>The text of the sample's cell of the flat column that ends with the name.</summary>
+        private string CellText(short sampleId, string columnEnd)
+        {
+            return SampleRow(sampleId).Cells.Cast<UltraGridCell>().Single(c => c.Column.Key.EndsWith(columnEnd) && !c.Column.Hidden).Text;
+        }
+
+        /// <summary>A semi-quant result of the tab in ng/l, its unit read from the column beside it.</summary>
+        private double SemiQuantNgL(short sampleId, string compound)
+        {
+            double value = double.Parse(CellText(sampleId, compound + "/SQFinalResultWrapper"), System.Globalization.CultureInfo.InvariantCulture);
+            return CellText(sampleId, compound + "/SQResultUnit") == "mg/l" ? value * 1000 : value;
         }
 
         [Fact]
-        public void TheSemiQuantAndIsotopeRatioTabsShowTheSamplesAndTheSemiQuantOnesAreReviewedAndTheFullQuantTabComesBack()
+        public void TheSemiQuantAndIsotopeRatioTabsShowEachSamplesResultsFromItsCountsAndTheFullQuantTabComesBack()
         {
-            EnableSemiQuantAndIsotopeRatio();
+            UseSemiQuantAndIsotopeRatioBatch();
             Open();
             // The Semi Quant tab of the pane: its own grid over the same batch.
             m_worktable.ChangeWorktableTabTo(WorktableTabKey.SemiQuant);
@@ -243,15 +271,24 @@ namespace Worktable.Tests
             Assert.Equal(WorktableTabKey.SemiQuant, m_worktable.CurrentWorktableTabKey);
             Assert.Equal("SQGridControl", m_worktable.GridControl.GetType().Name);
             Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+            // Each sample's counts per second (counts / 0.1 s for Fe, / 0.2 s for Cu) over the
+            // install's semi-quant factor of the isotope: Unk1 Fe 15500 cps, 1550 ng/l.
+            Assert.Equal(new[] { 500.0, 10500, 20500, 15500, 5500 }, Enumerable.Range(1, 5).Select(i => Math.Round(Sample((short)i).GetTargetCompoundRows()[0].SQCPS)));
+            Assert.Equal(1550, SemiQuantNgL(4, "[1:Fe:56]"), 0);
+            Assert.Equal(15500.0 / 5500, SemiQuantNgL(4, "[1:Fe:56]") / SemiQuantNgL(5, "[1:Fe:56]"), 6);
+            Assert.Equal(1350.0 / 3850, SemiQuantNgL(4, "[1:Cu:63]") / SemiQuantNgL(5, "[1:Cu:63]"), 6);
             // View.AutoReviewSamples on the semi-quant grid.
             m_worktable.StartAutoReview(false);
             Assert.Equal(5, m_navigator.SampleId);
             Assert.False(m_worktable.HasNextSample);
 
+            // The Isotope Ratio tab: each sample's Cu 65 / Cu 63 from its counts.
             m_worktable.ChangeWorktableTabTo(WorktableTabKey.IsotopeRatio);
             Application.DoEvents();
             Assert.Equal("IrGridControl", m_worktable.GridControl.GetType().Name);
             Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
+            Assert.Equal(new[] { "0.5", "0.45", "0.45", "0.5", "0.4" }, Enumerable.Range(1, 5).Select(i => CellText((short)i, "IRDenominator[63]/Ratio")));
+            Assert.Equal("1350", CellText(4, "IRDenominator[63]/CPS"));
 
             // Back to the Full Quant tab by its key (FQBatchReport does so before its report).
             m_worktable.ChangeWorktableTabTo(WorktableTabKey.FullQuant);
