@@ -97,7 +97,8 @@ namespace Infragistics.Win
 
         private void Display(Point screenLocation)
         {
-            if (m_control.IsDisposed) return;
+            // A tip shows only on a control in a window; the delay may end after it left one.
+            if (m_control.IsDisposed || m_control.TopLevelControl == null) return;
             m_tip.IsBalloon = DisplayStyle == ToolTipDisplayStyle.BalloonTip;
             m_tip.ToolTipTitle = ToolTipTitle ?? string.Empty;
             m_tip.ToolTipIcon = ToolTipImage == ToolTipImage.Info ? ToolTipIcon.Info : ToolTipIcon.None;
