@@ -679,14 +679,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnMethodEditTaskChangeInfo", CatEnter);
             // Leaving the integrate task must switch the data set away from the integration
             // standard before the new task's data set is chosen.
-            if ((this.m_currentMethodEditTaskMode == MethodEditTaskMode.Integrate) && (e.NewMethodEditTaskMode != MethodEditTaskMode.Integrate))
+            if ((this.m_currentMethodEditTaskMode == MethodEditTaskMode.IntegrationParameters) && (e.NewMethodEditTaskMode != MethodEditTaskMode.IntegrationParameters))
             {
                 this.m_currentMethodEditTaskMode = e.NewMethodEditTaskMode;
                 this.m_istdSelected = false;
                 this.SetCurrentDataSet();
             }
             this.m_currentMethodEditTaskMode = e.NewMethodEditTaskMode;
-            if (this.m_currentMethodEditTaskMode == MethodEditTaskMode.Integrate)
+            if (this.m_currentMethodEditTaskMode == MethodEditTaskMode.IntegrationParameters)
             {
                 this.m_currentBatchID = this.m_integBatchID;
                 this.m_currentSampleID = this.m_integSampleID;
@@ -701,11 +701,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     this.updatePane();
                 }
             }
-            else if (this.m_currentMethodEditTaskMode == MethodEditTaskMode.Timechart)
+            else if (this.m_currentMethodEditTaskMode == MethodEditTaskMode.AnalyteList)
             {
                 this.SetCurrentDataSet();
             }
-            if ((e.NewMethodEditTaskMode == MethodEditTaskMode.Timechart) && (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart))
+            if ((e.NewMethodEditTaskMode == MethodEditTaskMode.AnalyteList) && (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart))
             {
                 this.m_plot.SetTimeChartAnalyteListEventManipulator(true);
             }
@@ -1775,7 +1775,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // The integration standard data set is used only after its data has been opened and
             // while the integrate task is active.
-            if (this.m_openSampleDataDone && (this.m_currentMethodEditTaskMode == MethodEditTaskMode.Integrate))
+            if (this.m_openSampleDataDone && (this.m_currentMethodEditTaskMode == MethodEditTaskMode.IntegrationParameters))
             {
                 MethodSetupSession instance = MethodSetupSession.GetInstance(this.m_dataNavigator.PresentationState.Context);
                 this.m_currentDataSet = instance.IntegStdDataSet;
