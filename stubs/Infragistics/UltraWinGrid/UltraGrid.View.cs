@@ -423,7 +423,7 @@ namespace Infragistics.Win.UltraWinGrid
             bar.LargeChange = Math.Max(1, view);
             bar.SmallChange = Math.Max(1, smallChange);
             bar.Maximum = Math.Max(0, content - 1);
-            bar.Value = Math.Max(0, Math.Min(value, Math.Max(0, content - view)));
+            bar.Value = Math.Max(0, Math.Min(value, Math.Max(0, content - bar.LargeChange)));
         }
 
         private int AddLines(RowsCollection rows, int level, int top)
