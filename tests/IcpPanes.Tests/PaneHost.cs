@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -8,6 +7,7 @@ using Agilent.MassMelvavelmetry.GUI.Plot;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using SampleData;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+using MethodEditTaskMode = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MethodEditTaskMode;
 
 namespace IcpPanes.Tests
 {
@@ -38,7 +38,8 @@ namespace IcpPanes.Tests
         /// <summary>
         /// timeResolved: the samples are time-resolved (TRA) runs of 24 cycles over the first minute,
         /// where Cu rises to a peak at 30 s over a background of 10 counts and Fe stays at 100; each
-        /// compound is integrated over the whole run, its window set in the method editor.
+        /// compound is integrated from 6 s to 54 s, its window dragged on the method editor's chart
+        /// (DragTheWindow).
         /// </summary>
         internal PaneHost(bool timeResolved)
         {
@@ -58,7 +59,7 @@ namespace IcpPanes.Tests
                 for (int i = 0; i < Names.Length; i++)
                     new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(times, counts).WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i).TimeResolved();
             }
-            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), null, timeResolved ? IntegrateWholeRun : (Action<AppCommandContext>)null, 0, 1, 2);
+            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), 0, 1, 2);
             State = new PresentationState(Context);
             Navigator = new DataNavigator(State);
             Form.Text = "Calibration curve and spectrum panes";
@@ -75,25 +76,37 @@ namespace IcpPanes.Tests
 
             BatchId = (short)State.ExecuteCommand(new CmdIcpOpenBatchTable(Context, folder, BatchFile, false));
             State.ExecuteCommand(new CmdNotifyBatchOpened(Context));
+            if (timeResolved)
+                DragTheWindow(Path.Combine(acquired, "Std2.d"));
             State.ExecuteCommand(new CmdIcpAnalyze(Context, BatchId, -1, false, true));
             Application.DoEvents();
         }
 
         /// <summary>
-        /// The time chart's integration window (in seconds) of every compound set in the method
-        /// editor, as its grids set a time-chart integration parameter: the compound's
-        /// IntegrationParameters rewritten with the item changed.
+        /// Method > Edit, Open Standard Data File (the standard), and in the Analyte List task, for
+        /// each compound (its row clicked: the method editor tells the chart), 6 s to 54 s dragged
+        /// across on the chart pane, which then shows the standard's EIC of the compound; Exit with
+        /// save.
         /// </summary>
-        private static void IntegrateWholeRun(AppCommandContext context)
+        private void DragTheWindow(string standard)
         {
-            foreach (QuantitationDataSet.TargetCompoundRow compound in context.MethodDataSet.TargetCompound.Select())
+            State.ExecuteCommand(new CmdIcpStartMethodEditing(Context));
+            State.ExecuteCommand(new CmdIcpImportMethodFromSample(Context, BatchId, 1));
+            State.ExecuteCommand(new CmdOpenIntegStandardData(Context, standard));
+            State.EditMethodState.InformMethodEditTaskModeChange(MethodEditTaskMode.AnalyteList);
+            // Each change of the method makes its rows again.
+            QuantitationDataSet.TargetCompoundRow[] compounds = (QuantitationDataSet.TargetCompoundRow[])Context.MethodDataSet.TargetCompound.Select();
+            foreach (short[] compound in Array.ConvertAll(compounds, c => new[] { c.BatchID, c.SampleID, c.CompoundID }))
             {
-                Dictionary<string, string> items = Agilent.MassMelvavelmetry.XmlUtil.ParseXMLMethodItem(compound.IntegrationParameters);
-                items["IntegrationStartTime"] = "0";
-                items["IntegrationEndTime"] = "60";
-                items["CorrectionPointsNum"] = "0";
-                context.Execute(new CmdSetMethodTargetCompoundAttribute(context, compound.CompoundID, "IntegrationParameters", Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(items)));
+                State.EditMethodState.InformMethodNavigateChange(compound[0], compound[1], compound[2]);
+                Application.DoEvents();
+                Pane eic = ChromSpec.PlotControl.Panes[0, 0];
+                double y = (eic.AxisY.MinValue + eic.AxisY.MaxValue) / 2;
+                Ui.Drag(ChromSpec.PlotControl, Ui.At(eic, 6, y), Ui.At(eic, 54, y));
             }
+            State.ExecuteCommand(new CmdIcpApplyMethodToAllSamples(Context, BatchId));
+            State.ExecuteCommand(new CmdMethodClear(Context));
+            State.ExecuteCommand(new CmdIcpEndMethodEditing(Context));
         }
 
         /// <summary>Shows the compound of the sample in both panes, as a click in the worktable does.</summary>

@@ -24,9 +24,9 @@ namespace IcpPanes.Tests
         public void ABaselineDraggedAcrossThePeakIntegratesItByHand()
         {
             QuantitationDataSet.PeakRow cu = m_host.Context.BatchDataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(m_host.BatchId, 4, 1, 0);
-            // Analyzed over the whole run: every cycle from 2.4 s to 57.6 s.
-            Assert.Equal(0.04, cu.IntegrationStartTime, 6);
-            Assert.Equal(0.96, cu.IntegrationEndTime, 6);
+            // Analyzed over the window dragged in the method editor: the cycles from 7.2 s to 52.8 s.
+            Assert.Equal(0.12, cu.IntegrationStartTime, 6);
+            Assert.Equal(0.88, cu.IntegrationEndTime, 6);
             m_host.Navigate(4, 1);
             m_host.ChromSpec.EnterManualIntegrationMode();
             Pane pane = m_host.ChromSpec.PlotControl.Panes[1, 0];

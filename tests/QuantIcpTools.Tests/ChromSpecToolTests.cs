@@ -1,5 +1,12 @@
 using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+using Agilent.MassMelvavelmetry.GUI.Plot;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Infragistics.Win.UltraWinGrid;
 using PresentationTests;
 using Xunit;
 
@@ -63,6 +70,56 @@ namespace QuantIcpToolsTests
         {
             Open(MainWindow.TimeResolved);
             Assert.True(AddSample("ChromSpec.ChangeChart", "ChromSpec.ChromatoMode"));
+        }
+
+        /// <summary>
+        /// A new batch of samples acquired time-resolved (MainWindow.TimeResolvedPeaks): Method >
+        /// Edit, the analyte list loaded from the acquired data, Open Standard Data File (Std2),
+        /// then on the pane, which shows the Analyte List's chart, each analyte's peak dragged
+        /// across, its row clicked first; the levels 0, 1 and 2 ppb, Exit with save, Analyze Batch.
+        /// The worktable shows each unknown's concentration from its peak's area in that window.
+        /// </summary>
+        [Fact]
+        public void APeakDraggedAcrossOnTheAnalyteListsChartIsTheWindowOfATimeResolvedMethod()
+        {
+            string[] samples = null;
+            Open(host =>
+            {
+                string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
+                samples = MainWindow.TimeResolvedPeaks(Path.Combine(root, "acquired"));
+                return MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples);
+            });
+            string data = m_window.Ui.CurrentDataPath;
+            m_window.Click("Method.Edit");
+            m_window.Click("Method.AnalyteList");
+            m_window.Click("Method.LoadListFromAcqData", data);
+            m_window.Click("Method.OpenStandardDataFile", samples[2]);
+            ChromSpec chart = MainWindow.All(m_window.Form).OfType<ChromSpec>().First();
+            UltraGrid analytes = MainWindow.All(m_window.Form).OfType<AnalyteListTableGridControl>().Single(g => g.DataSource.GetType().Name == "AnalyteTargetCompoundView");
+            Application.DoEvents();
+            for (int i = 0; i < analytes.Rows.Count; i++)
+            {
+                // The rows are made again after each change of the method.
+                Rectangle cell = analytes.Rows[i].Cells.Cast<UltraGridCell>().First(c => c.Column.Key == "CompoundName").GetUIElement().Rect;
+                IcpPanes.Tests.Ui.Click(analytes, new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                // The analyte's EIC over the whole run, in seconds: from 15 s to 45 s.
+                Pane eic = chart.PlotControl.Panes[0, 0];
+                IcpPanes.Tests.Ui.Drag(chart.PlotControl, IcpPanes.Tests.Ui.At(eic, 15, 500), IcpPanes.Tests.Ui.At(eic, 45, 500));
+            }
+            foreach (short compound in new short[] { 0, 1 })
+                for (short level = 1; level <= 3; level++)
+                    m_window.Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)(level - 1));
+            m_window.Click("Method.Exit", "Yes");
+            m_window.Click("Analyze.AnalyzeBatch");
+
+            UltraGrid worktable = (UltraGrid)MainWindow.All(m_window.Form).OfType<Worktable>().First().GridControl;
+            Assert.Equal(new[] { "Blank 0 0", "Std1 1 1", "Std2 2 2", "Unk1 1.5 0.5", "Unk2 0.5 1.5" }, worktable.Rows.Cast<UltraGridRow>()
+                .Select(r => r.Cells["SampleName"].Text + " " + Conc(r, "Fe:56") + " " + Conc(r, "Cu:63")).ToArray());
+        }
+
+        private static double Conc(UltraGridRow row, string compound)
+        {
+            return Math.Round(Convert.ToDouble(row.Cells["TargetCompound[1:" + compound + "]/FinalAverageConcWrapper"].Value), 3);
         }
 
         [Fact]

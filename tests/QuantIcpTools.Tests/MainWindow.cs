@@ -66,6 +66,22 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
+        /// A calibration blank, two standards (levels 1 to 3) and the unknowns Unk1 and Unk2 acquired
+        /// time-resolved in the folder: 20 scans over the first minute, where Fe and Cu peak at
+        /// 0.5 min over 10 counts, Fe's peak 0, 1, 2, 1.5 and 0.5 times the first standard's, Cu's
+        /// 0, 1, 2, 0.5 and 1.5 times.
+        /// </summary>
+        internal static string[] TimeResolvedPeaks(string folder)
+        {
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            double[][] sizes = { new[] { 0.0, 0 }, new[] { 1.0, 1 }, new[] { 2.0, 2 }, new[] { 1.5, 0.5 }, new[] { 0.5, 1.5 } };
+            double[] times = Enumerable.Range(0, 20).Select(i => i / 19.0).ToArray();
+            return Enumerable.Range(0, names.Length).Select(s => new SampleFolder(folder, names[s] + ".d")
+                .WriteIcpData(times, times.Select(t => sizes[s].Select(z => 10 + z * 1000 * Math.Exp(-Math.Pow((t - 0.5) / 0.1, 2))).ToArray()).ToArray())
+                .WriteWorklist(names[s], s == 0 ? "CalBlk" : s < 3 ? "CalStd" : "Sample", s < 3 ? (s + 1).ToString() : null, s).TimeResolved().Path).ToArray();
+        }
+
+        /// <summary>
         /// A calibration blank and two standards (levels 1 to 3) acquired in the folder, each with
         /// the worklist entry of its type and level: Cu reads 10, 1010 and 3010 counts per
         /// second, Fe twice as many.
