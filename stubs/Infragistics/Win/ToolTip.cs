@@ -97,7 +97,7 @@ namespace Infragistics.Win
 
         private void Display(Point screenLocation)
         {
-            if (m_control.IsDisposed) return;
+            if (m_control.IsDisposed || m_control.TopLevelControl == null) return;
             m_tip.IsBalloon = DisplayStyle == ToolTipDisplayStyle.BalloonTip;
             m_tip.ToolTipTitle = ToolTipTitle ?? string.Empty;
             m_tip.ToolTipIcon = ToolTipImage == ToolTipImage.Info ? ToolTipIcon.Info : ToolTipIcon.None;
