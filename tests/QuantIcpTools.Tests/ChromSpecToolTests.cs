@@ -107,8 +107,8 @@ namespace QuantIcpToolsTests
                 IcpPanes.Tests.Ui.Drag(chart.PlotControl, IcpPanes.Tests.Ui.At(eic, 15, 500), IcpPanes.Tests.Ui.At(eic, 45, 500));
             }
             foreach (short compound in new short[] { 0, 1 })
-                for (short level = 1; level <= 3; level++)
-                    m_window.Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)(level - 1));
+                for (short level = 0; level < 3; level++)
+                    m_window.Ui.ExecuteCommand(typeof(CmdSetMethodCalibrationAttribute), compound, level, "LevelConcentration", (double)level);
             m_window.Click("Method.Exit", "Yes");
             m_window.Click("Analyze.AnalyzeBatch");
 
