@@ -170,8 +170,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (anMode == AnalysisMode.Timechart.ToString())
             {
                 Dictionary<string, string> itemDictionary = new Dictionary<string, string>();
-                // The integration window and baseline correction points that the time chart
-                // integration reads, each stored as "0" (no window yet).
+                // Three flags and the integration window and baseline correction points that the
+                // time chart integration reads, each stored as "0" (no window yet).
+                itemDictionary.Add(TimechartIntegParamXmlItems.PeakBaseCorrectionFlag.ToString(), "0");
+                itemDictionary.Add(TimechartIntegParamXmlItems.PeakHeightFlag.ToString(), "0");
+                itemDictionary.Add(TimechartIntegParamXmlItems.NoiseAlgorithmType.ToString(), "0");
                 itemDictionary.Add(TimechartIntegParamXmlItems.IntegrationStartTime.ToString(), "0");
                 itemDictionary.Add(TimechartIntegParamXmlItems.IntegrationEndTime.ToString(), "0");
                 itemDictionary.Add(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString(), "0");
