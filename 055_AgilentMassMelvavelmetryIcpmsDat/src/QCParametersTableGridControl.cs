@@ -705,7 +705,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 view.OnCommandEnd();
                 view.RowFilter = RowFilter();
                 RefreshFilters();
-                Invalidate();
             }
         }
 
