@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -35,12 +36,17 @@ namespace QuantIcpToolsTests
                 context.Execute(new CmdSetMethodTargetCompoundAttributes(context,
                     context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Select(r => r.CompoundID).ToArray(),
                     new[] { new NameValue("CurveFit", "fitQuadratic"), new NameValue("CurveFitOrigin", "originForce") })), 0, 1, 2);
+            // The tools run Open Batch, Open Method and Analyze on a worker thread beside the
+            // window; a control of the window touched from it corrupts memory under Mono, which
+            // throws instead while this is on.
+            Control.CheckForIllegalCrossThreadCalls = true;
             m_window = new MainWindow(m_folder);
         }
 
         public void Dispose()
         {
             m_window.Dispose();
+            Control.CheckForIllegalCrossThreadCalls = false;
         }
 
         private string[] CurveFitsOf(string compound)

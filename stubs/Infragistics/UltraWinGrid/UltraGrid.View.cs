@@ -146,11 +146,17 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        /// <summary>Something that changes the layout changed: lay out and paint again (unless updates are held).</summary>
+        /// <summary>Something that changes the layout changed: lay out and paint again (unless updates are held). A change
+        /// made on another thread (a command's worker changing the bound rows) is invalidated on the grid's own thread: Windows
+        /// lets any thread invalidate a window, WinForms under Mono does not.</summary>
         internal void OnLayoutChanged()
         {
             m_layoutDirty = true;
-            if (m_updateCount == 0 && IsHandleCreated) Invalidate();
+            if (m_updateCount == 0 && IsHandleCreated)
+            {
+                if (InvokeRequired) BeginInvoke(new MethodInvoker(Invalidate));
+                else Invalidate();
+            }
         }
 
         protected override void OnResize(EventArgs e)
