@@ -266,15 +266,17 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal ToolbarStrip(UltraToolbar toolbar) { m_toolbar = toolbar; }
 
+        /// <summary>A strip whose tools need another size is placed again first, then lays its tools out in the room it is given
+        /// (laid out in the old room, a tool that had grown went to the overflow and stayed drawn on the strip).</summary>
         protected override void OnLayout(LayoutEventArgs e)
         {
-            base.OnLayout(e);
             Size preferred = UltraToolbarsManager.MeasureStrip(this);
             if (preferred != m_lastPreferred && Parent != null)
             {
                 m_lastPreferred = preferred;
                 Parent.PerformLayout();
             }
+            base.OnLayout(e);
         }
 
         protected override void OnInvalidated(InvalidateEventArgs e)

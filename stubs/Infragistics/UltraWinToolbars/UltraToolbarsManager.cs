@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
             m_host.PerformLayout();
         }
 
-        /// <summary>Places the shown strips row by row; the last strip of a row takes the rest of the width.</summary>
+        /// <summary>Places the shown strips row by row, within the host's width; the last strip of a row takes the rest of it.</summary>
         internal void ArrangeStrips(Control host)
         {
             int width = host.ClientSize.Width;
@@ -299,6 +299,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     int w = MeasureStrip(strips[i]).Width;
                     if (i == strips.Count - 1) w = Math.Max(w, width - x);
+                    // A strip wider than the room left shows the tools that do not fit in its overflow button.
+                    w = Math.Min(w, Math.Max(width - x, 0));
                     strips[i].SetBounds(x, y, w, height);
                     x += w;
                 }
