@@ -1250,6 +1250,31 @@ namespace Infragistics.Win.UltraWinGrid
             e.Handled = HandleKey(e.KeyData);
         }
 
+        /// <summary>A character typed on an editable active cell is the grid's (not a mnemonic of the form's tools): it starts editing the cell.</summary>
+        protected override bool IsInputChar(char charCode)
+        {
+            return StartsEdit(charCode) || base.IsInputChar(charCode);
+        }
+
+        /// <summary>A character typed on an editable active cell starts editing it with that character, as the control does.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (e.Handled || !StartsEdit(e.KeyChar) || !EnterEditMode(false)) return;
+            if (m_editControl != null && !(m_editControl is ComboBox && ((ComboBox)m_editControl).DropDownStyle == ComboBoxStyle.DropDownList))
+            {
+                m_editControl.Text = e.KeyChar.ToString();
+                if (m_editControl is TextBox) ((TextBox)m_editControl).SelectionStart = 1;
+                else ((ComboBox)m_editControl).SelectionStart = 1;
+            }
+            e.Handled = true;
+        }
+
+        private bool StartsEdit(char charCode)
+        {
+            return !char.IsControl(charCode) && m_editingCell == null && m_activeCell != null && !m_activeCell.Column.IsCheckBox && CanEdit(m_activeCell);
+        }
+
         /// <summary>Key mappings first, then the grid's own navigation keys.</summary>
         private bool HandleKey(Keys keyData)
         {
