@@ -247,16 +247,21 @@ namespace Worktable.Tests
             }, 0, 1, 2);
         }
 
-        /// <summary>The text of the sample's cell of the flat column that ends with the name.</summary>
+        /// <summary>The sample's cell of the flat column that ends with the name.</summary>
+        private UltraGridCell Cell(short sampleId, string columnEnd)
+        {
+            return SampleRow(sampleId).Cells.Cast<UltraGridCell>().Single(c => c.Column.Key.EndsWith(columnEnd) && !c.Column.Hidden);
+        }
+
         private string CellText(short sampleId, string columnEnd)
         {
-            return SampleRow(sampleId).Cells.Cast<UltraGridCell>().Single(c => c.Column.Key.EndsWith(columnEnd) && !c.Column.Hidden).Text;
+            return Cell(sampleId, columnEnd).Text;
         }
 
         /// <summary>A semi-quant result of the tab in ng/l, its unit read from the column beside it.</summary>
         private double SemiQuantNgL(short sampleId, string compound)
         {
-            double value = double.Parse(CellText(sampleId, compound + "/SQFinalResultWrapper"), System.Globalization.CultureInfo.InvariantCulture);
+            double value = (double)Cell(sampleId, compound + "/SQFinalResultWrapper").Value;
             return CellText(sampleId, compound + "/SQResultUnit") == "mg/l" ? value * 1000 : value;
         }
 
