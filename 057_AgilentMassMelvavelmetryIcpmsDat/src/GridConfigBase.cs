@@ -163,7 +163,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Gives the column its value list and editing style, when one is set up for its table and
-        /// property.
+        /// property, and its number format: the user's concentration, CPS/count or ISTD ratio
+        /// format for those columns, else the one NumberFormats holds for the property.
         /// </summary>
         public virtual void UpdateColumnAttributes(UltraGridColumn column)
         {
@@ -174,6 +175,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 column.ValueList = valueLists.GetValueList(table, property);
                 column.Style = valueLists.GetColumnStyle(table, property);
+            }
+            if (NumberFormats.Contains(property))
+            {
+                column.Format = NumberFormats.IsConcFormatColumn(property) ? UIConfiguration.SignificantNumber
+                    : NumberFormats.IsCpsOrCountFormatColumn(property) ? UIConfiguration.CpsOrCountFormat
+                    : NumberFormats.IsISTDRatioFormatColumn(property) ? UIConfiguration.ISTDRatioFormat
+                    : NumberFormats.GetColumnNumberFormat(property);
             }
         }
 

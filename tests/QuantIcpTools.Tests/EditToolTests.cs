@@ -71,7 +71,7 @@ namespace QuantIcpToolsTests
             Assert.Equal(first, dilution.Text);
             Assert.True(Enabled("Edit.Redo"));
             m_window.Click("Edit.Redo");
-            Assert.Equal("10", dilution.Text);
+            Assert.Equal("10.0000", dilution.Text);
             m_window.Click("Analyze.AnalyzeBatch");
             Assert.Equal(10 * cu, Cu(), 6);
         }

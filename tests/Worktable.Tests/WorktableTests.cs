@@ -280,6 +280,8 @@ namespace Worktable.Tests
             // install's semi-quant factor of the isotope: Unk1 Fe 15500 cps, 1550 ng/l.
             Assert.Equal(new[] { 500.0, 10500, 20500, 15500, 5500 }, Enumerable.Range(1, 5).Select(i => Math.Round(Sample((short)i).GetTargetCompoundRows()[0].SQCPS)));
             Assert.Equal(1550, SemiQuantNgL(4, "[1:Fe:56]"), 0);
+            // Each result shown in the column's concentration format, 3 decimals by default.
+            Assert.Equal("1.550 mg/l", CellText(4, "[1:Fe:56]/SQFinalResultWrapper") + " " + CellText(4, "[1:Fe:56]/SQResultUnit"));
             Assert.Equal(15500.0 / 5500, SemiQuantNgL(4, "[1:Fe:56]") / SemiQuantNgL(5, "[1:Fe:56]"), 6);
             Assert.Equal(1350.0 / 3850, SemiQuantNgL(4, "[1:Cu:63]") / SemiQuantNgL(5, "[1:Cu:63]"), 6);
             // View.AutoReviewSamples on the semi-quant grid.
@@ -292,14 +294,16 @@ namespace Worktable.Tests
             Application.DoEvents();
             Assert.Equal("IrGridControl", m_worktable.GridControl.GetType().Name);
             Assert.Equal(new short[] { 1, 2, 3, 4, 5 }, ShownSampleIds());
-            Assert.Equal(new[] { "0.5", "0.45", "0.45", "0.5", "0.4" }, Enumerable.Range(1, 5).Select(i => CellText((short)i, "IRDenominator[63]/Ratio")));
-            Assert.Equal("1350", CellText(4, "IRDenominator[63]/CPS"));
+            Assert.Equal(new[] { "5.000E-1", "4.500E-1", "4.500E-1", "5.000E-1", "4.000E-1" }, Enumerable.Range(1, 5).Select(i => CellText((short)i, "IRDenominator[63]/Ratio")));
+            Assert.Equal("1,350.00", CellText(4, "IRDenominator[63]/CPS"));
 
             // Back to the Full Quant tab by its key (FQBatchReport does so before its report).
             m_worktable.ChangeWorktableTabTo(WorktableTabKey.FullQuant);
             Application.DoEvents();
             Assert.Equal(WorktableTabKey.FullQuant, m_worktable.CurrentWorktableTabKey);
             Assert.Equal("WorktableGridControl", m_worktable.GridControl.GetType().Name);
+            // The unknowns' concentrations from the levels at 0, 1 and 2 ppb, in the same format.
+            Assert.Equal(new[] { "1.500 0.500", "0.500 1.500" }, new short[] { 4, 5 }.Select(i => CellText(i, "[1:Fe:56]/FinalAverageConcWrapper") + " " + CellText(i, "[1:Cu:63]/FinalAverageConcWrapper")));
         }
 
         [Fact]
