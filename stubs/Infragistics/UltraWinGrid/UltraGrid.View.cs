@@ -316,6 +316,10 @@ namespace Infragistics.Win.UltraWinGrid
         private void EnsureLayout()
         {
             if (!m_layoutDirty) return;
+            // Laid out on the grid's own thread only: its scroll bars are windows, and WinForms and GDI+ under Mono are not
+            // safe to use from a command's worker changing the bound rows (a worker's layout moved a scroll bar's window
+            // while the window thread painted, and the program hung or its fonts failed).
+            if (InvokeRequired && IsHandleCreated) { BeginInvoke(new MethodInvoker(Invalidate)); return; }
             m_layoutDirty = false;
             if (m_newRows.Count > 0 && !IsHandleCreated) RaiseInitializeRows();
             m_geometry.Clear();
