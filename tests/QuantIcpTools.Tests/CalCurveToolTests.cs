@@ -27,10 +27,7 @@ namespace QuantIcpToolsTests
 
         public CalCurveToolTests(IcpHost host)
         {
-            string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            string[] samples = MainWindow.Standards(Path.Combine(root, "acquired")).Concat(new[] { host.Sample("Unk.d") }).ToArray();
-            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples));
-            m_window.Analyze();
+            m_window = MainWindow.AnalyzedStandardsAndUnknown(host);
             m_window.Form.DockManager.ControlPanes["CalCurvePane"].Activate();
             // One curve, not the twelve-curve display: the unknown's Cu.
             if (m_window.Ui.CalCurvePane.TwelveDisplayMode)

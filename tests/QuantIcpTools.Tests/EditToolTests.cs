@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -22,10 +21,7 @@ namespace QuantIcpToolsTests
 
         public EditToolTests(IcpHost host)
         {
-            string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
-            string[] samples = MainWindow.Standards(Path.Combine(root, "acquired")).Concat(new[] { host.Sample("Unk.d") }).ToArray();
-            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(root, "Batch.b"), samples));
-            m_window.Analyze();
+            m_window = MainWindow.AnalyzedStandardsAndUnknown(host);
         }
 
         public void Dispose()

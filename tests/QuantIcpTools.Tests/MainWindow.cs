@@ -66,6 +66,19 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
+        /// The window on a batch of the standards (Standards) and the host's unknown, analyzed as a
+        /// user analyzes it (Analyze: Cu calibrated on 0, 1 and 2 ppb).
+        /// </summary>
+        internal static MainWindow AnalyzedStandardsAndUnknown(IcpHost host)
+        {
+            string root = Path.Combine(host.Root, Guid.NewGuid().ToString("N"));
+            string[] samples = Standards(Path.Combine(root, "acquired")).Concat(new[] { host.Sample("Unk.d") }).ToArray();
+            MainWindow window = new MainWindow(NewBatch(Path.Combine(root, "Batch.b"), samples));
+            window.Analyze();
+            return window;
+        }
+
+        /// <summary>
         /// A calibration blank, two standards (levels 1 to 3) and the unknowns Unk1 and Unk2 acquired
         /// time-resolved in the folder: 20 scans over the first minute, where Fe and Cu peak at
         /// 0.5 min over 10 counts, Fe's peak 0, 1, 2, 1.5 and 0.5 times the first standard's, Cu's
