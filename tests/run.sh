@@ -11,10 +11,14 @@ mkdir -p tests/results
 mkdir -p "$HOME/Desktop"
 rm -f tests/results/*.xml
 # One X server for all test assemblies; an assembly that hangs is stopped after 15 minutes and
-# counts as failed.
+# counts as failed. An assembly runs in the runner's own domain: Mono's unload of a test domain
+# that has used Windows Forms once aborted the runner after all its tests had passed. One with
+# settings of its own in App.config keeps its domain, which reads them.
 xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '
   for dll in bin/*.Tests.dll; do
-    timeout -k 30 900 mono "$0" "$dll" -noshadow -nologo -xml "tests/results/$(basename "$dll" .dll).xml"
+    name=$(basename "$dll" .dll); domain=-noappdomain
+    [ -f "tests/$name/App.config" ] && domain=
+    timeout -k 30 900 mono "$0" "$dll" -noshadow -nologo $domain -xml "tests/results/$name.xml"
   done' "$runner"
 passed=0; failed=0; rc=0
 for dll in bin/*.Tests.dll; do
