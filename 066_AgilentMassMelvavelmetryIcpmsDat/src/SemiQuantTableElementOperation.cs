@@ -75,7 +75,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         public bool CanRemoveISTD
         {
-            get { return m_istdGrid.CanRemoveISTD; }
+            get { return m_istdGrid != null && m_istdGrid.CanRemoveISTD; }
         }
 
         public void RemoveISTD()

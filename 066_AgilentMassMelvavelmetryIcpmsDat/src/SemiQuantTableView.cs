@@ -250,8 +250,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 this.m_elementGrid.Dock = DockStyle.Bottom;
 
-                // After this, m_istdGrid is null and callers such as CanRemoveISTD must not be
-                // used until the grid is shown again.
+                // After this, m_istdGrid is null until the grid is shown again (CanRemoveISTD,
+                // which the tools' states read, is false meanwhile).
                 this.m_istdGrid.Dispose();
                 m_istdGrid = null;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinToolbars;
 using PresentationTests;
 using SampleData;
@@ -213,6 +215,22 @@ namespace QuantIcpToolsTests
             {
                 timer.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Clicks the item of the Method Tasks pane as the mouse does (at its middle, scrolled into
+        /// view), its state refreshed; the window then refreshes its tools.
+        /// </summary>
+        internal void ClickTask(string id)
+        {
+            Form.ToolbarsManager.UpdateToolbarsStates();
+            MethodTasksControl tasks = All(Form).OfType<MethodTasksControl>().Single();
+            UltraExplorerBarItem item = tasks.GetItemByKey(id);
+            item.EnsureItemInView(false);
+            Rectangle r = item.UIElement.Rect;
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            Answering(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tasks, new object[] { e }), null);
+            Form.ToolbarsManager.UpdateToolbarsStates();
         }
 
         /// <summary>Clicks the form's button of the text; false when it has none.</summary>

@@ -90,6 +90,54 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
+        /// Method > Edit, Semi Quant and Isotope Ratio checked in the Analysis Method table shown,
+        /// then the Method Tasks pane's items clicked in several orders, each task the pane then
+        /// enables: the method table pane shows the task's own table (the one at its middle), and
+        /// levels typed into the Full Quant table shown go into the method.
+        /// </summary>
+        [Fact]
+        public void EachTaskClickedInTheMethodTasksPaneShowsItsOwnTableAndTakesWhatIsTyped()
+        {
+            m_window.Click("Method.Edit");
+            QuantMethodCtrl pane = m_window.Form.MethodTablePane;
+            Func<Control> shown = () => pane.GetChildAtPoint(new System.Drawing.Point(pane.Width / 2, pane.Height / 2), GetChildAtPointSkip.Invisible);
+            AnalysisMethodTable analysisMethod = Assert.IsType<AnalysisMethodTable>(shown());
+            UltraGridRow method = Grid(analysisMethod, "m_analysisMethodGrid").Rows[0];
+            method.Cells["SemiQuantAnalysis"].Value = true;
+            method.Cells["IsotopeRatioAnalysis"].Value = true;
+            Assert.True(pane.CheckedAnalysisMode(EnabledAnalysisMethodsXmlItems.IsotopeRatioAnalysis));
+
+            string[][] orders =
+            {
+                new[] { "Method.IsotopeRatio", "Method.FullQuant" },
+                new[] { "Method.AnalysisMethod", "Method.AnalyteList", "Method.FullQuant" },
+                new[] { "Method.SemiQuant", "Method.FullQuantOutlier", "Method.WorklistActions", "Method.AnalysisMethod", "Method.IsotopeRatio",
+                        "Method.SemiQuant", "Method.AnalyteList", "Method.WorklistActions", "Method.FullQuant" },
+            };
+            var tables = new System.Collections.Generic.Dictionary<string, Type>
+            {
+                { "Method.AnalysisMethod", typeof(AnalysisMethodTable) }, { "Method.AnalyteList", typeof(AnalyteListTable) },
+                { "Method.FullQuant", typeof(FullQuantTable) }, { "Method.SemiQuant", typeof(SemiQuantTable) },
+                { "Method.IsotopeRatio", typeof(IsotopeRatioTable) }, { "Method.FullQuantOutlier", typeof(FQOutlierTable) },
+                { "Method.WorklistActions", typeof(WorklistActionsTable) },
+            };
+            double level = 0;
+            foreach (string[] order in orders)
+            {
+                foreach (string task in order)
+                {
+                    m_window.ClickTask(task);
+                    Assert.IsType(tables[task], shown());
+                    Assert.Same(pane.GetCurrrentMethodControl, shown());
+                }
+                TypeLevels((FullQuantTable)shown(), 0, ++level);
+                Assert.Equal(level.ToString(), Concentrations((FullQuantTable)shown(), "Cu")[1]);
+                QuantitationDataSet.TargetCompoundRow cu = m_window.Context.MethodDataSet.TargetCompound.Cast<QuantitationDataSet.TargetCompoundRow>().Single(r => r.CompoundName == "Cu");
+                Assert.Equal(new[] { 0, level }, cu.GetCalibrationRows().OrderBy(l => l.LevelID).Take(2).Select(l => l.LevelConcentration).ToArray());
+            }
+        }
+
+        /// <summary>
         /// The method of another batch, taken as the acquisition program asks for it (WM_COPYDATA
         /// code 8: OpenMethodHelper, then applied and editing ended): the other batch is read
         /// beside the open one, which stays open and takes the method. The method tasks pane has

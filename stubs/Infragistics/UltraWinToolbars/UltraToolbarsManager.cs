@@ -90,10 +90,12 @@ namespace Infragistics.Win.UltraWinToolbars
             set
             {
                 if (m_container == value) return;
+                if (m_container != null) m_container.ControlAdded -= OnContainerControlAdded;
                 if (m_host != null && m_host.Parent != null) m_host.Parent.Controls.Remove(m_host);
                 Form oldForm = m_container as Form;
                 if (oldForm != null && m_host != null && m_host.Controls.Contains(oldForm.MainMenuStrip)) oldForm.MainMenuStrip = null;
                 m_container = value;
+                if (m_container != null) m_container.ControlAdded += OnContainerControlAdded;
                 if (m_container != null && m_shortcutFilter == null)
                 {
                     m_shortcutFilter = new ShortcutFilter(this);
@@ -280,6 +282,18 @@ namespace Infragistics.Win.UltraWinToolbars
             m_host.PerformLayout();
         }
 
+        /// <summary>
+        /// Keeps the host the container's last control, as the control's dock areas are, when the container
+        /// adds another (and puts it back if the container took it away): the toolbars stay outermost at the
+        /// top, and the container's first control is its own, as a control that swaps its child 0 expects.
+        /// </summary>
+        private void OnContainerControlAdded(object sender, ControlEventArgs e)
+        {
+            if (e.Control == m_host || m_host == null || m_host.IsDisposed) return;
+            if (m_host.Parent != m_container) m_container.Controls.Add(m_host);
+            m_container.Controls.SetChildIndex(m_host, m_container.Controls.Count - 1);
+        }
+
         /// <summary>Places the shown strips row by row, within the host's width; the last strip of a row takes the rest of it.</summary>
         internal void ArrangeStrips(Control host)
         {
@@ -409,6 +423,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     m_shortcutFilter = null;
                 }
                 foreach (UltraToolbar toolbar in m_toolbars) toolbar.DestroyStrip();
+                if (m_container != null) m_container.ControlAdded -= OnContainerControlAdded;
                 if (m_host != null)
                 {
                     if (m_host.Parent != null) m_host.Parent.Controls.Remove(m_host);
