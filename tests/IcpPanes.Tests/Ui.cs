@@ -24,11 +24,11 @@ namespace IcpPanes.Tests
             Raise(control, "OnMouseMove", at, MouseButtons.None, 0);
         }
 
-        internal static void Click(Control control, Point at)
+        internal static void Click(Control control, Point at, MouseButtons button = MouseButtons.Left)
         {
             Move(control, at);
-            Raise(control, "OnMouseDown", at, MouseButtons.Left, 1);
-            Raise(control, "OnMouseUp", at, MouseButtons.Left, 1);
+            Raise(control, "OnMouseDown", at, button, 1);
+            Raise(control, "OnMouseUp", at, button, 1);
         }
 
         internal static void Drag(Control control, Point from, Point to)

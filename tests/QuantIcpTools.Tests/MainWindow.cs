@@ -10,6 +10,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Infragistics.Win.UltraWinToolbars;
 using PresentationTests;
 using SampleData;
+using Xunit;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 
 namespace QuantIcpToolsTests
@@ -231,15 +232,29 @@ namespace QuantIcpToolsTests
 
         /// <summary>
         /// The tool's item on the window's toolbars, its state refreshed; an item of a drop-down
-        /// menu once the menu is opened.
+        /// menu once the menu is opened where a click reaches it: on its strip, or in the strip's
+        /// overflow once the overflow button is opened.
         /// </summary>
         internal ToolStripItem Tool(string id, string menu = null)
         {
             Form.ToolbarsManager.UpdateToolbarsStates();
             if (menu != null)
-                ((ToolStripDropDownItem)Tool(menu)).ShowDropDown();
+            {
+                ToolStripDropDownItem popup = (ToolStripDropDownItem)Tool(menu);
+                Assert.NotEqual(ToolStripItemPlacement.None, popup.Placement);
+                if (popup.Placement == ToolStripItemPlacement.Overflow)
+                    popup.Owner.OverflowButton.ShowDropDown();
+                popup.ShowDropDown();
+            }
             return All(Form).OfType<ToolStrip>().SelectMany(s => Items(s.Items))
                 .First(i => i.Tag is ToolBase && ((ToolBase)i.Tag).Key == id);
+        }
+
+        /// <summary>The context menu shown (Mono's ToolStripManager keeps every tool strip in its list).</summary>
+        internal static ContextMenuStrip ContextMenu()
+        {
+            FieldInfo strips = typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static);
+            return ((List<WeakReference>)strips.GetValue(null)).Select(s => s.Target).OfType<ContextMenuStrip>().Single(m => m.Visible);
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)

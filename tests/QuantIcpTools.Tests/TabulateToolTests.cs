@@ -1,8 +1,13 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Agilent.MassMelvavelmetry;
+using Agilent.MassMelvavelmetry.GUI.Plot;
+using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
+using Infragistics.Win.UltraWinToolbars;
 using PresentationTests;
 using Xunit;
 
@@ -10,7 +15,8 @@ namespace QuantIcpToolsTests
 {
     /// <summary>
     /// ChromSpec > Tabulate of the main window on the current sample of a batch of the host's
-    /// samples, clicked through the window's toolbars manager: the table goes beside the sample's
+    /// samples, clicked through the window's toolbars manager (Tabulate TRA also on the chart pane's
+    /// toolbar and the chart's context menu as the user clicks them): the table goes beside the sample's
     /// data, then the helper opens it in Excel, which cannot be started here (Mono has no ProgID
     /// activation), and ends with that error.
     /// </summary>
@@ -57,6 +63,42 @@ namespace QuantIcpToolsTests
             // Time (s), Fe and Cu CPS of each cycle.
             int head = Array.FindIndex(lines, l => l.EndsWith(",Fe56,Cu63"));
             Assert.Equal(new[] { "6.000,1000.00,50.00", "12.000,2000.00,100.00", "18.000,3000.00,150.00" }, lines.Skip(head + 1).Take(3));
+        }
+
+        /// <summary>
+        /// Clicks Tabulate TRA > Raw Counts to CSV as the user reaches it; the table goes to
+        /// &lt;sample&gt;.csv beside the current sample's data: time (s), Fe and Cu counts of each cycle.
+        /// </summary>
+        private static void TabulateRawCounts(MainWindow window, ToolStripItem rawCounts)
+        {
+            Assert.True(rawCounts.Enabled);
+            UIException e = Assert.Throws<UIException>(() => window.Answering(rawCounts.PerformClick, null));
+            Assert.IsType<NotImplementedException>(e.InnerException);
+            string data = window.Ui.CurrentDataPath;
+            string[] lines = File.ReadAllLines(Path.Combine(data, Path.GetFileNameWithoutExtension(data) + ".csv"));
+            int head = Array.FindIndex(lines, l => l.EndsWith(",Fe56,Cu63"));
+            Assert.Equal(new[] { "6.000,100.00,10.00", "12.000,200.00,20.00", "18.000,300.00,30.00" }, lines.Skip(head + 1).Take(3));
+        }
+
+        [Fact]
+        public void TheRawCountsOfATimeResolvedSampleAreTabulatedFromTheChartsToolbar()
+        {
+            using (MainWindow window = new MainWindow(MainWindow.TimeResolved(m_host)))
+                TabulateRawCounts(window, window.Tool("ChromSpec.TabRawDataToCsv", "ChromSpec.TabTra"));
+        }
+
+        [Fact]
+        public void TheRawCountsOfATimeResolvedSampleAreTabulatedFromTheChartsContextMenu()
+        {
+            using (MainWindow window = new MainWindow(MainWindow.TimeResolved(m_host)))
+            {
+                window.Form.ToolbarsManager.UpdateToolbarsStates();
+                PlotControl plot = MainWindow.All(window.Form).OfType<ChromSpec>().First().PlotControl;
+                IcpPanes.Tests.Ui.Click(plot, new Point(plot.Width / 2, plot.Height / 2), MouseButtons.Right);
+                ToolStripDropDownItem tabTra = MainWindow.ContextMenu().Items.OfType<ToolStripDropDownItem>().Single(i => ((ToolBase)i.Tag).Key == "ChromSpec.TabTra");
+                tabTra.ShowDropDown();
+                TabulateRawCounts(window, tabTra.DropDownItems.Cast<ToolStripItem>().Single(i => ((ToolBase)i.Tag).Key == "ChromSpec.TabRawDataToCsv"));
+            }
         }
     }
 }

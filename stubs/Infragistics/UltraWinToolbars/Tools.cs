@@ -215,7 +215,14 @@ namespace Infragistics.Win.UltraWinToolbars
             if (!(item is ToolStripControlHost)) Set(item.Text, shared.Caption, v => item.Text = v);
             Set(item.ToolTipText ?? string.Empty, shared.ToolTipText, v => item.ToolTipText = v);
             if (item.Enabled != shared.Enabled) item.Enabled = shared.Enabled;
-            if (item.Available != shared.Visible) item.Available = shared.Visible;
+            if (item.Available != shared.Visible)
+            {
+                item.Available = shared.Visible;
+                // Mono lays out only the item's last parent: none for an item not yet placed (it stayed on no strip
+                // and in no overflow), the overflow menu for one in the overflow (which moved it over the strip's
+                // first tools). The toolbar places its tools again.
+                if (item.Owner != null && !(item.Owner is ToolStripDropDown)) item.Owner.PerformLayout();
+            }
 
             AppearanceData data = new AppearanceData();
             m_instanceProps.AppearancesSmall.MergeInto(data, onMenu);
