@@ -1913,6 +1913,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string elementName = null;
             if (e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MZ)
             {
+                if (ShowHiddenAnalyteOfMZ(e.Cell, newValue))
+                {
+                    return;
+                }
                 ChangeISTDRowMZ(e.Cell);
                 ChangeQualifierRowMZ(e.Cell);
                 elementName = ElementNameOfNewMZ(e.Cell, newValue);
@@ -2473,6 +2477,42 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             string name = ElementNameOfMZ(newValue);
             return updateRow.IsCompoundNameNull() || updateRow.CompoundName != name ? name : null;
+        }
+
+        /// <summary>
+        /// A new analyte (New Analyte gives it m/z 2) typed the m/z of a hidden analyte of its tune
+        /// step (one the samples were added with, or one Remove Analyte hid) gives way to that
+        /// analyte, which is shown again as Load from Acquired Data shows it: two analytes of one
+        /// m/z would both take the samples' compound of that m/z when the method is applied.
+        /// </summary>
+        private bool ShowHiddenAnalyteOfMZ(UltraGridCell cell, object newValue)
+        {
+            DataRowView dataRowView = cell.Row.ListObject as DataRowView;
+            QuantitationDataSet.TargetCompoundRow newRow = dataRowView == null ? null : dataRowView.Row as QuantitationDataSet.TargetCompoundRow;
+            double mz;
+            if (newRow == null || newRow.IsMZNull() || newRow.MZ != 2 || newRow.IsTuneStepNull() || !double.TryParse(Convert.ToString(newValue), out mz))
+            {
+                return false;
+            }
+            foreach (QuantitationDataSet.TargetCompoundRow row in newRow.Table.Select())
+            {
+                if (!row.IsFQUsedFlagNull() && !row.FQUsedFlag && !row.IsMZNull() && row.MZ == mz && !row.IsTuneStepNull() && row.TuneStep == newRow.TuneStep
+                    && (row.IsIRUsedFlagNull() || !row.IRUsedFlag) && (row.IsSQDuplicatedRowNull() || !row.SQDuplicatedRow))
+                {
+                    ExecuteCmdUtil(new CmdRemoveQCAnalyte(m_state.Context, newRow.CompoundID));
+                    ExecuteCmdUtil(new CmdRemoveMethodTargetCompound(m_state.Context, newRow.CompoundID));
+                    ExecuteCmdUtil(new CmdSetMethodTargetCompoundAttribute(m_state.Context, row.CompoundID, TargetCompound.FQUsedFlag, true));
+                    QCDataSetWrapper qc = MethodSetupSession.GetInstance(m_state.Context).MethodQCDataSetWrapper;
+                    if (qc != null && qc.QCDataSet != null)
+                    {
+                        qc.AddQCAnalyte(row.CompoundID, (int)row.MZ, row.TuneStep, row.IsCompoundNameNull() ? null : row.CompoundName, AddingMode.Unique);
+                    }
+                    this.RefreshFilters();
+                    SelectedHighlightRow(row.CompoundID);
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>The one element with an isotope of the nominal mass, else empty.</summary>

@@ -203,7 +203,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // cleared at the start, so a set flag here means an earlier method element in this
                 // loop already claimed the row. This way two method elements never share one batch
                 // compound.
-                if (result.Length == 0 || batchElemRow == null || batchElemRow.FQUsedFlag)
+                // A hidden element copies its FQUsedFlag false onto the row it claims, so a row
+                // claimed in this loop (removedCompoundBatchIdList) is not claimed again either.
+                if (result.Length == 0 || batchElemRow == null || batchElemRow.FQUsedFlag || removedCompoundBatchIdList.Contains(batchElemRow.CompoundID))
                 {
                     //If target compound is not exist in current sample.
                     newCompoundID = context.BatchDataSet.FindUnusedCompoundID(batchId, tempSampleId);

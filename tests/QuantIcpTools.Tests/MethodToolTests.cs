@@ -278,6 +278,53 @@ namespace QuantIcpToolsTests
         }
 
         /// <summary>
+        /// On samples acquired with Fe 56, Cu 63 and Cu 65 (the method holds them hidden, as Add
+        /// Samples left them), Analyte List > New Analyte three times, m/z 56, 63 and 65 typed: each
+        /// shows the hidden analyte of its m/z again rather than adding a second one; levels 0, 1
+        /// and 2 ppb typed in the Full Quant table, Exit with save and Analyze quantify the unknowns.
+        /// </summary>
+        [Fact]
+        public void NewAnalytesTypedAsTheSamplesMassesAreAppliedAndAnalyzed()
+        {
+            string[] names = { "Blank", "Std1", "Std2", "Unk1", "Unk2" };
+            double[][] counts = { new double[] { 50, 20, 10 }, new double[] { 1050, 520, 260 }, new double[] { 2050, 1020, 510 },
+                                  new double[] { 1550, 270, 135 }, new double[] { 550, 770, 385 } };
+            string[] samples = Enumerable.Range(0, names.Length).Select(i => new SampleFolder(Path.Combine(m_root, "isotopes"), names[i] + ".d")
+                .WriteIcpData(new[] { 0.1, 0.2 }, new[] { counts[i], counts[i] }, 56, 63, 65)
+                .WriteWorklist(names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i).Path).ToArray();
+            m_window.Dispose();
+            m_window = new MainWindow(MainWindow.NewBatch(Path.Combine(m_root, "Isotopes.b"), samples));
+            m_window.Click("Method.Edit");
+            m_window.Click("Method.AnalyteList");
+            UltraGrid analytes = Grid(MainWindow.All(m_window.Form).OfType<AnalyteListTable>().Single(), "m_analyteTargetCompoundGrid");
+            Assert.Empty(analytes.Rows.Cast<UltraGridRow>().Where(r => !r.IsFilteredOut));
+            foreach (string mz in new[] { "56", "63", "65" })
+            {
+                // The m/z typed in the new analyte's cell and Enter pressed (in edit mode the grid's
+                // next cell by tab).
+                m_window.Click("Method.NewCompound");
+                analytes.ActiveCell = analytes.Rows.Cast<UltraGridRow>().Single(r => r.Cells["MZ"].Text == "2").Cells["MZ"];
+                Assert.True(analytes.PerformAction(UltraGridAction.EnterEditMode));
+                analytes.Controls.OfType<TextBox>().Single(t => t.Visible).Text = mz;
+                Assert.True(analytes.PerformAction(UltraGridAction.NextCellByTab));
+            }
+            Assert.Equal(new[] { "56 Fe", "63 Cu", "65 Cu" }, analytes.Rows.Cast<UltraGridRow>().Where(r => !r.IsFilteredOut)
+                .Select(r => r.Cells["MZ"].Text + " " + r.Cells["CompoundName"].Text).OrderBy(t => t).ToArray());
+            Assert.Equal(3, m_window.Context.MethodDataSet.TargetCompound.Rows.Count);
+
+            m_window.Click("Method.FullQuant");
+            FullQuantTable table = MainWindow.All(m_window.Form).OfType<FullQuantTable>().Single();
+            foreach (UltraGridRow row in Grid(table, "m_targetCompoundGrid").Rows)
+                for (int i = 0; i < 3; i++)
+                    row.Cells["Calibration_" + Levels(table)[i] + "_LevelConcentration"].Value = (double)i;
+            m_window.Click("Method.Validate", "OK");
+            m_window.Click("Method.Exit", "Yes");
+            m_window.Click("Analyze.AnalyzeBatch");
+            Assert.Equal(new[] { "The method has no validation messages.", "The method has changed. Save it?" }, m_window.Messages);
+            Assert.Equal(new[] { "Unk1 Fe 1.5", "Unk1 Cu 0.5", "Unk1 Cu 0.5", "Unk2 Fe 0.5", "Unk2 Cu 1.5", "Unk2 Cu 1.5" }, UnknownResults());
+        }
+
+        /// <summary>
         /// Full Quant > Multiply Concentration on the level-2 cells (1 ppb) of Fe and Cu, with
         /// factors given for levels 2 and 3 alone: those levels become 2 and 4 ppb, the others stay;
         /// analyzed, the unknowns follow the new levels.

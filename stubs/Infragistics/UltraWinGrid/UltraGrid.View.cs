@@ -1417,6 +1417,9 @@ namespace Infragistics.Win.UltraWinGrid
                 return ActivateByKeyboard(row.Cells[cols0[direction > 0 ? 0 : cols0.Count - 1]]);
             }
             if (!ExitEditModeCore(false, false)) return false;
+            // The update may have removed the row (or activated another): the move ends there.
+            EnsureRows();
+            if (m_activeCell != cell) return true;
             List<UltraGridColumn> cols = cell.Band.DisplayedColumns;
             int index = cols.IndexOf(cell.Column) + direction;
             if (index >= 0 && index < cols.Count) return ActivateByKeyboard(cell.Row.Cells[cols[index]]);
