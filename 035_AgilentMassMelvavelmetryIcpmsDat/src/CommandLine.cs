@@ -439,6 +439,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // shows it, so the presentation state calls the window's handlers of a
                     // script's commands on this thread (PresentationState.FireEvent).
                     IntPtr formHandle = m_form.Handle;
+                    // So do the calibration pane and the controls that hold it, as showing the
+                    // window gives them theirs: under Mono a control without a handle of its own
+                    // reports InvokeRequired false on any thread, so the pane's handler of a
+                    // command's end (CalCurve.OnCommandEnd) would change its plot on the script's
+                    // thread; and the plot, whose constructor makes its handle before it has a
+                    // parent, is painted while the window is hidden unless the controls that hold
+                    // it have theirs.
+                    for (Control control = m_form.CalCurvePane; control != null; control = control.Parent)
+                    {
+                        IntPtr handle = control.Handle;
+                    }
 
                     UiStateImpl uistate = new UiStateImpl(m_form);
                     m_form.UiState = uistate;

@@ -111,6 +111,24 @@ namespace MainProgram.Tests
         }
 
         /// <summary>
+        /// A user's analysis replayed silently to its end, Close Batch, with WinForms' cross-thread
+        /// check on: the calibration pane clears its plot at the close on the window's thread, not
+        /// on the script's (which the check stops, and which under Mono could corrupt a paint).
+        /// </summary>
+        [Fact]
+        public void AReplayThatClosesItsAnalyzedBatchChangesNoControlOffTheWindowsThread()
+        {
+            string root;
+            string[] samples = ProgramRun.Acquire(m_host, out root);
+            string script = Path.Combine(root, "steps.ischx");
+            File.WriteAllText(script, "//!<script><reference>System.Windows.Forms.dll</reference></script>\n" +
+                "System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;\n" + ProgramRun.Steps(Path.Combine(root, "run.b"), samples, 0, 1, 2) +
+                "QuantIcpAnalyze((short)0, (short)-1, false, false);\nIcpSaveBatchTable((short)0);\nIcpCloseBatchTable((short)0);\n");
+            string errors;
+            Assert.True(0 == Run(root, out errors, "/script=" + script, "/silent"), errors);
+        }
+
+        /// <summary>
         /// An error met while a silent run runs ends it as failed, with the error in the trace: a
         /// batch folder without batch file, a batch file cut in half (read by the batch helper), a
         /// user's steps replayed once the acquired sample folders are gone (a command of the script),
