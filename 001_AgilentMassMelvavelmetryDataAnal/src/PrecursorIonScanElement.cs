@@ -13,7 +13,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         /// <param name="scanElementNode">Node parser</param>
         public PrecursorIonScanElement( XmlNode scanElementNode )
             :
-            base( MSScanType.NeutralLoss, scanElementNode )
+            base( MSScanType.PrecursorIon, scanElementNode )
         {
             ms1LowMz = ParseElementAsDouble(scanElementNode, "ms1LowMz");
             ms1HighMz = ParseElementAsDouble(scanElementNode, "ms1HighMz");
