@@ -13,7 +13,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         /// <param name="scanElementNode">Node parser</param>
         public ProductIonScanElement( XmlNode scanElementNode )
             :
-            base( MSScanType.NeutralLoss, scanElementNode )
+            base( MSScanType.ProductIon, scanElementNode )
         {
             // The reverse of the precursor ion scan: the scanned range comes from the ms2 bounds
             // and the fixed precursor from ms1LowMz. ms1HighMz is not read.
