@@ -894,15 +894,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       // Use a relaxed update mechanism here to allow for intermediate conditions to be ignored
       // when writing algorithm results in the dataset.
       this.EnforceConstraints = false;
+      try
+      {
+        // Show summary/listing of expected concentrations. It can change when applying various methods.
+        // See US#3375.
+        this.CommandContext.MethodDataSet.UpdateAllQualifierLimits();
 
-      // Show summary/listing of expected concentrations. It can change when applying various methods.
-      // See US#3375.
-      this.CommandContext.MethodDataSet.UpdateAllQualifierLimits();
-
-      // No start, per-sample or end events are raised on this path.
-      ApplyMethodToSampleImpl(batchId, sampleId);
-
-      this.EnforceConstraints = true;
+        // No start, per-sample or end events are raised on this path.
+        ApplyMethodToSampleImpl(batchId, sampleId);
+      }
+      finally
+      {
+        this.EnforceConstraints = true;
+      }
     }
 
     /// <summary>
