@@ -245,23 +245,27 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
       //create new stream
       FileStream oldStream = this.stream;
+      bool oldReadOnly = this.isReadOnly;
       try
       {
         string fullPath = BatchFile.GetFullPath(path, file);
         // CreateNew throws if the target already exists, so an existing file is never overwritten
         // here.
-        this.stream = new FileStream(fullPath, FileMode.CreateNew, FileAccess.Write, FileShare.Read);
+        this.stream = new FileStream(fullPath, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.Read);
+        this.isReadOnly = false;
         this.Save(dataset, batchId);
         oldStream.Close();
         this.batchFilePath = fullPath;
         this.dataPath = BatchFileDirToDataPath(path);
         this.fileName = file;
-        this.isReadOnly = false;
       }
       catch (System.Exception ex)
       {
         Trace.WriteLineIf(ts.TraceError, ex, BatchFile.CatError);
+        if (this.stream != oldStream)
+          this.stream.Close();
         this.stream = oldStream;
+        this.isReadOnly = oldReadOnly;
         throw;
       }
       finally
