@@ -151,10 +151,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
     internal void Remove(short batchId)
     {
-      // An unknown id throws from the indexer before anything is disposed or removed.
-      BatchFile batchFile = this[batchId];
-      batchFile.Dispose();
-      this.batchFiles.Remove(batchId);
+      lock (this.lockObject)
+      {
+        // An unknown id throws from the indexer before anything is disposed or removed.
+        BatchFile batchFile = this[batchId];
+        batchFile.Dispose();
+        this.batchFiles.Remove(batchId);
+      }
     }
 
     internal void Clear()
