@@ -60,7 +60,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         // The correction runs before averaging so that the mean and deviation use corrected
         // values.
         if (isRelativeResponse)
+        {
           ApplyIsotopicDilutionCorrection(replicates[0].TargetCompoundRowParent, responses);
+          int slot = 0;
+          foreach (QuantitationDataSet.CalibrationRow r in replicates)
+            if (r.LevelEnable && aType == r.CalibrationType &&
+              ! r.IsLevelResponseFactorNull() && ! r.IsLevelResponseNull())
+              levelResponseTable[r.LevelID] = responses[slot++];
+        }
         // calculate average response
         double sum = 0;
         for (int index = 0; index < enabledReplicateCount; index++)
