@@ -408,7 +408,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             try
             {
                 string deviceFile = Path.Combine(Path.GetDirectoryName(worklistFile), "Devices.xml");
-                StreamReader reader = new StreamReader(new FileStream(deviceFile, System.IO.FileMode.Open));
+                StreamReader reader = new StreamReader(new FileStream(deviceFile, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                 string content = reader.ReadToEnd();
                 reader.Close();
                 // A plain text search, not XML parsing: the first <Name>…</Name> in Devices.xml,
