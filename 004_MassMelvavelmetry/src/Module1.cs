@@ -94,10 +94,10 @@ internal partial class Module1
 	public static extern unsafe int __CxxExceptionFilter(void* exception, void* type, int flags, void* copyFunction);
 
 	/// <summary>
-	/// This entry is the same terminate export that terminate() binds to, but it is declared here
+	/// This entry is the same operator delete export that delete() binds to, declared here
 	/// with a pointer argument.
 	/// </summary>
-	[DllImport("msvcrt.dll", EntryPoint = "?terminate@@YAXXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", EntryPoint = "??3@YAXPAX@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	public static extern unsafe void arv(void* pointer);
 
