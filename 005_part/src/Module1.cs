@@ -1332,12 +1332,21 @@ internal unsafe partial class Module1
                 windowSumSquares = 0.0;
             }
             // Tolerance doubles on each pass that accepts nothing. Status 5 records that it went
-            // past 1024 times the starting value.
+            // past 1024 times the starting value; a tolerance that cannot grow ends the search.
             tolerance *= 2.0;
-            if (tolerance > 1024.0 * initTol)
+            if (tolerance > 1024.0 * initTol || tolerance <= 0.0)
             {
                 status = 5;
+                if (tolerance <= 0.0)
+                {
+                    break;
+                }
             }
+        }
+        if (acceptedCount == 0)
+        {
+            *numPoints = 0;
+            return status;
         }
         double mean = acceptedSum / acceptedCount;
         // Population variance, E[y²] − mean². Example: accepted values 48 and 52 give mean 50,
