@@ -61,12 +61,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     // Add a cloned iRange here.
                     IRange range = rangeArray[lcv];
+                    range = range.Clone();
                     // set the same data units in the cloned range
                     range.DataUnit = unit;
                     range.DataValueType = dvType;
                     range.PrecisionDigits = digits;
                     range.PrecisionType = displayPrecisionType;
-                    newCollection.Add(range.Clone());
+                    newCollection.Add(range);
                 }
             }
             return newCollection;
