@@ -455,7 +455,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             string strOldPath;
 
             // Cleans up settings from previous versions of the software.            
-            if (Directory.Exists(strWinDirSubPath))
+            if (Directory.Exists(strWinDirSubPath) && !string.Equals(Application.CompanyName, companyName, StringComparison.Ordinal))
             {
                 // Deletes the sub folder in user/appdata folder corresponding to previous versions of the software.
                 strOldPath = strWinDirSubPath.Substring(0, strWinDirSubPath.IndexOf(Application.CompanyName, StringComparison.Ordinal) + Application.CompanyName.Length);
@@ -1021,11 +1021,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 if (result == true)
                 {
-                    // Only rooted paths pass this point, so a path with no drive or root returns
-                    // false.
+                    // A path with no drive or root is converted to a full path below.
                     if (!Path.IsPathRooted(pathString))
                     {
-                        result = false;
+                        bNeedConvert = true;
                     }
                     else
                     {
@@ -1351,7 +1350,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 else
                 {
                     // A stream that cannot seek is read from its current position to its end.
-                    nBytes = Convert.ToInt32(stream.Length - stream.Position);
+                    MemoryStream buffer = new MemoryStream();
+                    stream.CopyTo(buffer);
+                    buffer.Position = 0;
+                    stream = buffer;
+                    nBytes = Convert.ToInt32(buffer.Length);
                 }
             }
             // A null or empty stream returns the empty string.
