@@ -245,10 +245,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     {
       // Reading always marks the parameter reportable again, whatever it was before.
       m_isReportable = true;
-      // A new reader has not been moved onto any node yet; one Read puts it on the first node so
-      // its attributes can be read.
+      // A new reader has not been moved onto any node yet; MoveToContent puts it on the first
+      // element, past any declaration, so its attributes can be read.
       if (reader.ReadState == ReadState.Initial)
-        reader.Read();
+        reader.MoveToContent();
 
       // Read attributes
       string val = reader.GetAttribute("id");
