@@ -265,7 +265,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_parameters.ContainsKey(key))
                 {
+                    m_parameters[key].ValueChangedEvent -= OnValueChangeEvent;
                     m_parameters[key] = value.Clone();
+                    m_parameters[key].ValueChangedEvent += OnValueChangeEvent;
                 }
                 else
                 {
