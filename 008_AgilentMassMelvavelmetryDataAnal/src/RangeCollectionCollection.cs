@@ -67,8 +67,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         public virtual void MakeConsistent()
         {
-            // Children keep their own flags, so HasChanged can stay true after this call.
-            m_HasChanged = false;
+            // Children are made consistent as well, so HasChanged is false after this call.
+            lock (this)
+            {
+                m_HasChanged = false;
+                for (int ind = 0; ind < this.List.Count; ind++)
+                {
+                    IConsistency child = this.List[ind] as IConsistency;
+                    if (child != null)
+                    {
+                        child.MakeConsistent();
+                    }
+                }
+            }
         }
 
         /// <summary>
