@@ -378,6 +378,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 output = (Dictionary<DataValueType, IUnitsAndPrecision>)info.GetValue(
                        memberName, typeof(Dictionary<DataValueType, IUnitsAndPrecision>)
                        );
+            } catch (InvalidCastException) { // Old serialization format.
+                output = (Dictionary<DataValueType, IUnitsAndPrecision>)info.GetValue(
+                       memberName, typeof(Dictionary<DataValueType, IUnitsAndPrecision>)
+                       );
             }
             return output;
         }
