@@ -688,7 +688,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 						m_title.Draw(g, new Rectangle(
 							rect.Right - m_collection.TitleExtent, 
 							rect.Top,
-							rect.Left + this.Extent, rect.Height), rect);
+							m_collection.TitleExtent, rect.Height), rect);
 					}
 					else
 					{
