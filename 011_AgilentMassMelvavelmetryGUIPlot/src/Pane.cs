@@ -643,6 +643,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 			_DrawTo(g, left, top, width, height, ignoreLinkedAxes, paintBackground);
 
 			UpdateSize(saveSize.Width, saveSize.Height);
+			UpdateLinkedSize();
 
 			m_location = savePoint;
 		}
@@ -728,7 +729,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 				if (axesY2 != null && axesY2.Visible) 
 				{
 					LinkedAxis y2Axis = axesY2.GetLinkedAxis(Row);
-					y2Axis.Draw(g, new Rectangle(left + ww, top, axesY2.OuterExtent, hh) );
+					y2Axis.Draw(g, new Rectangle(xx + ww, top, axesY2.OuterExtent, hh) );
 				}
 
 				if (axesX != null && axesX.Visible)
