@@ -133,9 +133,8 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
             get { return m_numRowsPerPage; }
             set
             {
-                // The check reads the stored field, which is at least 1 from the start, so the
-                // incoming value is not what gets tested.
-                if (m_numRowsPerPage <= 0)
+                // The incoming value must be positive.
+                if (value <= 0)
                     throw new ArgumentException(Properties.Resources.Exp_ArgumentMustBeGreaterThanZero);
                 // When the count changes, the scroll range is updated before the panes are
                 // resized, because sizing reads the drawing area, which depends on scroll-bar
@@ -157,7 +156,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
             get { return m_numColsPerPage; }
             set
             {
-                if (m_numColsPerPage <= 0)
+                if (value <= 0)
                     throw new ArgumentException(Properties.Resources.Exp_ArgumentMustBeGreaterThanZero);
                 if (m_numColsPerPage != value)
                 {
@@ -569,9 +568,9 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 
         public void EnsureColumnVisible(int column)
         {
-            if (0 <= column && column < FirstVisibleColumn)
+            if (m_anchorCols <= column && column < FirstVisibleColumn + m_anchorCols)
             {
-                FirstVisibleColumn = column;
+                FirstVisibleColumn = column - m_anchorCols;
             }
             else if (column >= FirstVisibleColumn + NumColumnsPerPage)
             {
