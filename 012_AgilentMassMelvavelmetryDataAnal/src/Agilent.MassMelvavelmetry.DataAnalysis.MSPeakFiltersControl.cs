@@ -608,6 +608,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 this.CheckForChangesAndSetIcon();
                 this.ValidateCurrentParameterSet();
+                m_EventRaised = false;
             }
 		}
 
@@ -723,9 +724,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 return;
             }
 
-            // The PartialDataChangeEvent is raised at most once per pair of parameter sets. This
-            // flag is cleared only when a new pair is assigned through ParameterSets, so later
-            // keystrokes in any of the four text boxes stay silent until then.
+            // The PartialDataChangeEvent is raised at most once per edit. This flag is cleared
+            // when a new pair is assigned through ParameterSets or when Validating commits a
+            // value, so later keystrokes in any of the four text boxes stay silent until then.
             if (m_EventRaised)
                 return;
 
