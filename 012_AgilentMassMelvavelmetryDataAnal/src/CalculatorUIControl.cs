@@ -473,7 +473,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 if (currPset == null && originalPset == null)
                 {
-                    int lastIndex = m_CurrentStackPset.Count;
+                    int lastIndex = (m_CurrentStackPset != null) ? m_CurrentStackPset.Count : 0;
                     if (lastIndex > 0)
                     {
 
