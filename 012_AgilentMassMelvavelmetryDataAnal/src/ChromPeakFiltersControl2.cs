@@ -703,7 +703,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         private void m_RadioBtnHeight_Click(object sender, EventArgs e)
         {
-            if (m_CurrentParamSet != null)
+            if (m_CurrentParamSet != null && m_CurrentParamSet.PeakFilterHeight != true)
             {
                 m_CheckBoxAbs.Text = "Absolute peak height";
                 m_TextAbs.Tag = PSetChromPeakFilter2.KeyPeakHeightAbsThreshold;
@@ -750,7 +750,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         private void m_RadioBtnArea_Click(object sender, EventArgs e)
         {
-            if (m_CurrentParamSet != null)
+            if (m_CurrentParamSet != null && m_CurrentParamSet.PeakFilterHeight == true)
             {
                 m_CheckBoxAbs.Text = "Absolute peak area";
                 m_TextAbs.Tag = PSetChromPeakFilter2.KeyPeakAreaAbsThreshold;
