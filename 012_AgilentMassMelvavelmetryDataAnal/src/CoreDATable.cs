@@ -519,6 +519,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                 }
 
+                StringBuilder allColumns = new StringBuilder();
                 //go through the list of valid columns
                 foreach (String columnStr in columns)
                 {
@@ -527,8 +528,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     foreach (UltraGridColumn myColumn in band.Columns)
                     {
                         // Columns are matched by header caption, not key. If several captions
-                        // match in the same request, each matching column replaces the previous
-                        // clipboard contents, so only the last one remains.
+                        // match in the same request, each matching column is added to the
+                        // clipboard text as its own line.
                         if ((columnStr != null) && (myColumn.Header.Caption == columnStr))
                         {
                             //count the rows to report
@@ -563,10 +564,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                 }
                             }
                             columnRow.Append(System.Environment.NewLine);
-                            Clipboard.SetText(columnRow.ToString());
+                            allColumns.Append(columnRow.ToString());
                             break;
                         }
                     }
+                }
+                if (allColumns.Length > 0)
+                {
+                    Clipboard.SetText(allColumns.ToString());
                 }
             }
             catch (Exception e)
