@@ -46,8 +46,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             base.SetError(control, message);
             if (m_myDictionary.ContainsKey(control.Name))
             {
-                // A null message throws here after the base call has already run.
-                if (message.Length == 0)
+                // A null message is treated like an empty one.
+                if (string.IsNullOrEmpty(message))
                 {
                     m_myDictionary.Remove(control.Name);
                     FireMessageChangeEvent(new EventArgs());
@@ -61,7 +61,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             else
             {
                 // Clearing a control that had no message changes nothing, so no event is raised.
-                if (message.Length == 0)
+                if (string.IsNullOrEmpty(message))
                 {
                     return;
                 }
