@@ -189,7 +189,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             DataItemPlotDataBase dip = pane.PlotData as DataItemPlotDataBase;
 
             // The last series that is the same object as the highlighted item wins.
-            for( int i = 0; i < dip.GetSeriesCount(); i++ )
+            for( int i = 0; null != dip && i < dip.GetSeriesCount(); i++ )
                {
                if( object.ReferenceEquals(dip.GetDataItem(i), item))
                   m_series = i;
