@@ -494,7 +494,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // Only traffic-light colours need grayscaling here. The other branch already
                     // uses GetLineColor, which applies it.
                     if (0x0 == (LinePreferenceMode.Color & m_dataItems.Control.LinePreference))
-                        fillColor = DataItemPlotDataBase.Grayscale(fillColor);
+                        fillColor = Color.FromArgb(fillColor.A, DataItemPlotDataBase.Grayscale(fillColor));
                 }
                 else
                 {
