@@ -285,6 +285,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             m_ListOfControls.Add(m_ComboAvgMass);
             m_ListOfControls.Add(m_ComboIonSpecies);
+            m_ListOfControls.Add(m_ComboIsotopeWidthType);
             m_ListOfControls.Add(m_ChkBoxLimitMz);
             m_ListOfControls.Add(m_TextMassRange);
             m_ListOfControls.Add(m_TextMassStep);
