@@ -101,6 +101,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             m_ErrorProvider.SetError(m_RTTextBox, "");
             m_ErrorProvider.SetError(m_DelayTimeTextBox, "");
+            m_ErrorProvider.SetError(m_UseDelayCheckBox, "");
         }
 
         /// <summary>
