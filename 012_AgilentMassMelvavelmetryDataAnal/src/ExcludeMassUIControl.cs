@@ -488,7 +488,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     CheckValidation(PSetExcludeMass.KeyExcludeMasses, m_RadioBtnDontExclude); 
                     CheckValidation(PSetExcludeMass.KeyExcludeMasses, m_RadioBtnExcludeMasses);
                     CheckValidation(PSetExcludeMass.KeySingleMzExpansionMode, m_ComboSingleMzExpMode);
-                    CheckValidation(PSetExcludeMass.KeySingleMzWidth, m_ComboSingleWidth);
+                    CheckValidation(m_CurrentParamSet.SingleMzExpansionMode == SingleMzExpansionMode.SymmetricPpm ? PSetExcludeMass.KeySinglePpmWidth : PSetExcludeMass.KeySingleMzWidth, m_ComboSingleWidth);
                     CheckValidation(PSetExcludeMass.KeyExcludeMassRange, m_TextBoxMassRange);  
                     
                     // The asymmetric width keys are only checked while their text boxes are
