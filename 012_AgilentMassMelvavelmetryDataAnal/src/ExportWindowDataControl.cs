@@ -210,11 +210,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
          // Returning true lets the dialog close; returning false keeps it open.
          if (CheckForDuplicateFilename())
          {
+            m_CurrentParamSet.OverwriteExistingData = true;
             return true;
          }
          else
          {
-            m_CurrentParamSet.OverwriteExistingData = true;
             return false;
          }
       }
@@ -977,7 +977,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                }
                else
                {
-                  extension = ".xml";
+                  extension = ".csv";
                }
                break;
             case ReportDestination.ASCII:
