@@ -601,12 +601,33 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 if (chromType.RestrictValueToChoices)
                 {
                     ChromType[] vals = chromType.ValueChoices;
-                    // The combo index is used as a position into ValueChoices. SetChromTypes folds
-                    // DAD, MWD and FLD into one entry and adds InstrumentCurve at most once, so
-                    // any change to that folding also changes which choice an index picks. If the
+                    // The combo index is mapped back to ValueChoices by repeating the folding in
+                    // SetChromTypes: DAD, MWD and FLD share one entry and InstrumentCurve appears
+                    // at most once, so any change to that folding must be mirrored here. If the
                     // choices are not restricted, the type is left as it was but the tabs are
                     // still refreshed.
-                    m_CurrentExtractChrom.ChromatogramType = vals[index];
+                    int entry = -1;
+                    bool nonMSSeen = false;
+                    bool instCurveSeen = false;
+                    for (int i = 0; i < vals.Length; i++)
+                    {
+                        if (vals[i] == ChromType.DAD || vals[i] == ChromType.MWD || vals[i] == ChromType.FLD)
+                        {
+                            if (nonMSSeen) continue;
+                            nonMSSeen = true;
+                        }
+                        else if (vals[i] == ChromType.InstrumentCurve)
+                        {
+                            if (instCurveSeen) continue;
+                            instCurveSeen = true;
+                        }
+                        entry++;
+                        if (entry == index)
+                        {
+                            m_CurrentExtractChrom.ChromatogramType = vals[i];
+                            break;
+                        }
+                    }
                 }
 
                 this.UpdateTabPagesForChromType(m_CurrentExtractChrom.ChromatogramType);
@@ -681,6 +702,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         {
             // Only the chromatogram-type and integrate keys are checked below. If Validate fails
             // on any other key, neither widget gets an icon.
+            m_ErrorInfo = string.Empty;
             if (m_CurrentExtractChrom.Validate())
             {
                 // This clears only the error provider; change and warning icons stay.
