@@ -102,7 +102,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 				if(value.Length < 1 && !m_IsSingleEntry)
 					m_Btn.Enabled = false;
 				else
+				{
+					if (value.Length > 0)
+						m_Btn.Enabled = true;
 					SetAppropriateFileInformation();
+				}
 				
 				// prevent side effects
 				m_selectAnalysisListControl.SelectionChangeEvent += new SelectionChangeEventHandler(m_selectAnalysisListControl_SelectionChangeEvent);
