@@ -668,6 +668,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // The grid's confirmation prompt is suppressed and OnDeleteRow removes the selected
             // rows from both the table and the list.
             e.DisplayPromptMsg = false;
+            e.Cancel = true;
             OnDeleteRow();
         }
 
