@@ -229,14 +229,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     foreach (PSetReferences pSetRef in value)
                     {
-                        m_OriginalPSet = pSetRef.OriginalPSet as PSetLineDefinitions;
-                        if (m_OriginalPSet != null)
+                        PSetLineDefinitions originalPSet = pSetRef.OriginalPSet as PSetLineDefinitions;
+                        if (originalPSet != null)
                         {
                             // save old ParamSet
                             PSetLineDefinitions oldPset = m_CurrentPSet;
-                            m_CurrentPSet = pSetRef.CurrentPSet as PSetLineDefinitions;
-                            if (m_CurrentPSet != null)
+                            PSetLineDefinitions currentPSet = pSetRef.CurrentPSet as PSetLineDefinitions;
+                            if (currentPSet != null)
                             {
+                                m_OriginalPSet = originalPSet;
+                                m_CurrentPSet = currentPSet;
                                 m_PSets[0].OriginalPSet = m_OriginalPSet;
                                 m_PSets[0].CurrentPSet = m_CurrentPSet;
                                 if (oldPset != null)
