@@ -1484,7 +1484,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // several parameters are invalid.
                     this.CheckValidation(PSetExtractChrom.KeyIonizationMode, m_ComboIonization);
                     this.CheckValidation(PSetExtractChrom.KeySingleMzExpansionMode, m_ComboSingleMzExpMode);
-                    this.CheckValidation(m_ComboSingleWidth.Tag as string, m_ComboSingleWidth);
+                    if (m_ComboSingleWidth.Tag != null)
+                    {
+                        this.CheckValidation(m_ComboSingleWidth.Tag as string, m_ComboSingleWidth);
+                    }
                     this.CheckValidation(PSetExtractChrom.KeyFragmentorVoltage, m_ComboFragmentor);
                     this.CheckValidation(PSetExtractChrom.KeyCollisionEnergy, m_ComboCollisionEnergy);
                     // Hidden asymmetric boxes are skipped so that they receive no error icon.
