@@ -455,6 +455,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     // The active item is cleared after every method-item delete, even when no
                     // entry or group matched the ID.
+                    m_LastActiveItem = null;
                     m_UltraExplorerWrapper.SetActiveItem(null);
                 }
             }
