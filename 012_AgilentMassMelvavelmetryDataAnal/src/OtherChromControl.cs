@@ -703,6 +703,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // The selected row is translated through m_MapValueChoiceIndex, since after filtering
             // a row index is not a ValueChoices index.
             this.m_CurrentParamSet.ChromatogramType = enumParam.ValueChoices[m_MapValueChoiceIndex[itemNo]];
+            if (this.m_CurrentParamSet.ChromatogramType == ChromType.UvSignal)
+            {
+                this.SetSignalNames(this.m_CurrentParamSet);
+            }
             this.SetUVChromType(this.m_CurrentParamSet);
             this.CheckForChangesAndSetIcon();
             this.ValidateCurrentParameterSet();
