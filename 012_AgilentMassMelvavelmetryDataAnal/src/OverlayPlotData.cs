@@ -31,7 +31,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         internal override DAPlotDataItem GetDataItem(int series)
         {
-            if (0 <= this.m_topItemIndex)
+            if ((0 <= this.m_topItemIndex) && (this.m_topItemIndex < this.DataItemPaneMap.VisibleItemCount))
             {
                 if (series == this.m_topItemIndex)
                 {
