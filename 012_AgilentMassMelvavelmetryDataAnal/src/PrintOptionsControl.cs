@@ -54,6 +54,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         private bool m_ShowErrorProviderIcons = true;
         private CheckBox m_PrintPreviewChkBox;
+        /// <summary>
+        /// Height of the contents box as laid out by the designer.
+        /// </summary>
+        private int m_contentsFullHeight;
         #endregion
 
         #region Constructors
@@ -62,6 +66,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             InitializeComponent();
             // This must follow InitializeComponent, which creates the controls it tags and wires.
             AssociateControlsWithParameters();
+            m_contentsFullHeight = m_contentsGroupBox.Height;
 
             // Holds one entry; the ParameterSets setter writes only slot 0.
             this.m_PSets = new PSetReferences[1];
@@ -430,7 +435,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // This shrinks the box by the space taken by the spectral limit rows. With the
                     // designer sizes, 148 minus the limit radio's bottom of 82 leaves 66, and the
                     // destination box moves up to 68.
-                    m_contentsGroupBox.Height = m_contentsGroupBox.Height - m_spectraLimitRadioBtn.Bottom;
+                    m_contentsGroupBox.Height = m_contentsFullHeight - m_spectraLimitRadioBtn.Bottom;
                     m_destinationGroupBox.Top = m_contentsGroupBox.Bottom + bottomGap;
                     
                     break;
@@ -444,7 +449,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     m_SpectralPeaksLimitPanel.Visible = false;
                     m_RadioButtonAllResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.AllPeaks;
                     m_RadioButtonHighlightedResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.HighlightedPeaks;
-                    m_contentsGroupBox.Height = m_contentsGroupBox.Height - m_spectraLimitRadioBtn.Bottom;
+                    m_contentsGroupBox.Height = m_contentsFullHeight - m_spectraLimitRadioBtn.Bottom;
                     m_destinationGroupBox.Top = m_contentsGroupBox.Bottom + bottomGap;
                     
                     break;
@@ -458,7 +463,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     m_SpectralPeaksLimitPanel.Visible = false;
                     m_RadioButtonAllResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.AllRows;
                     m_RadioButtonHighlightedResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.HighlightedRows;
-                    m_contentsGroupBox.Height = m_contentsGroupBox.Height - m_spectraLimitRadioBtn.Bottom;
+                    m_contentsGroupBox.Height = m_contentsFullHeight - m_spectraLimitRadioBtn.Bottom;
                     m_destinationGroupBox.Top = m_contentsGroupBox.Bottom + bottomGap;
 
                     break;
@@ -472,7 +477,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     m_SpectralPeaksLimitPanel.Visible = false;
                     m_RadioButtonAllResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.AllSpectra;
                     m_RadioButtonHighlightedResults.Text = Agilent.MassMelvavelmetry.DataAnalysis.Properties.Resources.HighlightedSpectra;
-                    m_contentsGroupBox.Height = m_contentsGroupBox.Height - m_spectraLimitRadioBtn.Bottom;
+                    m_contentsGroupBox.Height = m_contentsFullHeight - m_spectraLimitRadioBtn.Bottom;
                     m_destinationGroupBox.Top = m_contentsGroupBox.Bottom + bottomGap;
 
                     break;
