@@ -504,7 +504,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 else
                 {
                     m_GrpBoxResults.Visible = true;
-                    m_GrpBoxResults.Top = Top + gap;
+                    m_GrpBoxResults.Top = gap;
                     m_GrpBoxPrintRpt.Top = m_GrpBoxResults.Bottom + gap;
                     m_GrpBoxSaveRpt.Top = m_GrpBoxPrintRpt.Bottom + gap;
                     this.Height = m_GrpBoxSaveRpt.Bottom + gap;
@@ -987,7 +987,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         private void OnPrinterComboDropDown(object sender, EventArgs e)
         {
+            object selectedPrinter = m_ComboPrinters.SelectedItem;
+            this.m_ComboPrinters.SelectedIndexChanged -= new EventHandler(this.OnComboSelectedIndexChanged);
             FillPrinterComboBox();
+            int selectedIndex = (selectedPrinter != null) ? m_ComboPrinters.Items.IndexOf(selectedPrinter) : -1;
+            if (selectedIndex >= 0)
+            {
+                m_ComboPrinters.SelectedIndex = selectedIndex;
+            }
+            this.m_ComboPrinters.SelectedIndexChanged += new EventHandler(this.OnComboSelectedIndexChanged);
+            if (selectedIndex < 0)
+            {
+                OnComboSelectedIndexChanged(m_ComboPrinters, EventArgs.Empty);
+            }
 
         }
 
