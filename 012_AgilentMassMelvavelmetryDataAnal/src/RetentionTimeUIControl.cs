@@ -571,6 +571,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
       {
         IBoolParameter bparam = m_CurrentParamSet[PSetTimeRangeCollection.KeyUseRanges] as IBoolParameter;
         bparam.Value = false;
+        m_RadioBtnEntireRun.Checked = true;
         m_TextBoxRetentionTimeRanges.Enabled = false;
 
         CheckForChangesAndSetIcon();
