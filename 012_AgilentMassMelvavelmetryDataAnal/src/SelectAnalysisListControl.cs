@@ -114,6 +114,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 					{
 						if(item != null)
 							DataItemListBox.Items.Add(item.DisplayPreferences.Description);
+						else
+							DataItemListBox.Items.Add(string.Empty);
 					}
 				}
 			}
@@ -311,6 +313,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 					e.DrawBackground();
 
 					e.Graphics.DrawString(dspPreferences.Description, e.Font, s, e.Bounds, StringFormat.GenericDefault);
+					s.Dispose();
 					
 					// Needed to make the horizontal scrollbar to work well on the list control.
 					int Ind_lst_item_with_longest_string = GetLongestLenLstItemInd();
