@@ -212,8 +212,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
         public bool SingleSelect
         {
-            get { return m_selectAnalysisListControl.Visible; }
-            set { m_selectAnalysisListControl.Visible = value; }
+            get { return m_SingleSelect; }
+            set { m_SingleSelect = value; m_selectAnalysisListControl.SingleSelect = value; }
         }
         #endregion
 
