@@ -281,9 +281,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                 m_CurrentUserControls[0].Parent = this;
                                 Controls.Add(m_CurrentUserControls[0]);
                                 m_CurrentUserControls[0].Focus();
-                                // This path reads HelpStrings[0] directly, so an item with one
-                                // control must supply at least one help string.
-                                InitializeOurHelp(m_CurrentUserControls[0], m_SettingsItem.HelpStrings[0]);
+                                // Help strings are optional here, as in the tabbed path, so
+                                // HelpStrings[0] is read only when the item supplies one.
+                                if (m_SettingsItem.HelpStrings.Length > 0)
+                                {
+                                    InitializeOurHelp(m_CurrentUserControls[0], m_SettingsItem.HelpStrings[0]);
+                                }
                             }
                             else
                             {
