@@ -571,6 +571,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // The Value assignment and the Text overwrite below go as a pair. Value uses the
                 // typed property, and Text then shows the parameter's own string so an
                 // out-of-range number is displayed as stored.
+                // Restore the wide range first, since an earlier load may have narrowed it.
+                m_UpDownPrecValue.Minimum = Int64.MinValue;
+                m_UpDownPrecValue.Maximum = Int64.MaxValue;
+                m_UpDownPrecMassValue.Minimum = Int64.MinValue;
+                m_UpDownPrecMassValue.Maximum = Int64.MaxValue;
                 m_UpDownPrecValue.Value = psetPrecision.XMsMzPrecisionDigits;
                 // Get the value so it reflects an out-of-range value if this is the case, rather
                 // than rely on the UpDown validation, which can not display out of range labels
@@ -590,13 +595,20 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         m_UpDownPrecMassValue.Text = precInfo.Digits.ToString();
                     }
                 }
-                // Narrow the precision range to 0..20 only after the stored values and texts are
-                // in place, matching m_PrecDigitLimitStr. The pane counts keep the wide range set
+                // Narrow each precision range to 0..20 only after the stored values and texts are
+                // in place, and only when the stored value lies within it, so an out-of-range value
+                // stays shown, matching m_PrecDigitLimitStr. The pane counts keep the wide range set
                 // in the constructor.
-                m_UpDownPrecValue.Minimum = 0;
-                m_UpDownPrecValue.Maximum = 20;
-                m_UpDownPrecMassValue.Minimum = 0;
-                m_UpDownPrecMassValue.Maximum = 20;
+                if (m_UpDownPrecValue.Value >= 0 && m_UpDownPrecValue.Value <= 20)
+                {
+                    m_UpDownPrecValue.Minimum = 0;
+                    m_UpDownPrecValue.Maximum = 20;
+                }
+                if (m_UpDownPrecMassValue.Value >= 0 && m_UpDownPrecMassValue.Value <= 20)
+                {
+                    m_UpDownPrecMassValue.Minimum = 0;
+                    m_UpDownPrecMassValue.Maximum = 20;
+                }
                 m_UpDownPanesPreview.Value = psetPaneCount.SpecPreviewPlots;
                 // Show out of range value as defined in the underlying Parameter object, as is
                 // done for the m_UpDownPrecValue (in cases where this value is defined as a
