@@ -112,7 +112,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
         ~TreeViewUIControl()
         {
-            Cleanup();
+            // Managed UI objects may already be finalized and belong to the UI thread, so
+            // nothing is released from the finalizer thread.
         }
 
         private void InitializeComponent()
@@ -542,6 +543,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void ChangeCheckMark(UltraTreeNode treeNode, IDataItem dataItem)
         {
             IDisplayPreferences dp = dataItem.DisplayPreferences;
+            if (dp.CheckMarkStatus != CheckMarkStatus.Partial)
+            {
+                treeNode.Override.NodeStyle = NodeStyle.CheckBox;
+            }
             // The check state is only written when it differs, which avoids setting CheckedState
             // again for a node that already matches.
             if ((dp.CheckMarkStatus == CheckMarkStatus.Checked) && (treeNode.CheckedState != CheckState.Checked))
