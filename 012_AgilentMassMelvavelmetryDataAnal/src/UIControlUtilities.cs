@@ -200,6 +200,26 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     }
                     massText.Append(BaseUtilities.FormatDouble(temprange.Center, precisionType, numDigits));
                 }
+                else if (rangeColl[i].GetType() == typeof(CenterWidthPpmRange))
+                {
+                    CenterWidthPpmRange temprange = (CenterWidthPpmRange)rangeColl[i];
+                    if (rangeColl[i].IsEmpty())
+                    {
+                        massText.Append("");
+                        break;
+                    }
+                    massText.Append(BaseUtilities.FormatDouble(temprange.Center, precisionType, numDigits));
+                }
+                else if (rangeColl[i].GetType() == typeof(AsymmetricRange))
+                {
+                    AsymmetricRange temprange = (AsymmetricRange)rangeColl[i];
+                    if (rangeColl[i].IsEmpty())
+                    {
+                        massText.Append("");
+                        break;
+                    }
+                    massText.Append(BaseUtilities.FormatDouble(temprange.Center, precisionType, numDigits));
+                }
                 if (i < rangeColl.Count - 1)
                 {
                     massText.Append(",");
