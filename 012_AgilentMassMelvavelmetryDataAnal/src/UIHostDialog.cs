@@ -223,6 +223,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 } // try
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             finally
@@ -287,7 +288,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         private void InitializeOurHelp(Control control, String helpString)
         {
-            if (helpString.Length > 0)
+            if (helpString != null && helpString.Length > 0)
             {
                 m_helpProvider.SetHelpKeyword(control, helpString);
                 m_helpProvider.SetShowHelp(control, true);
