@@ -344,6 +344,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             StoreNodesInArray();
             firstNodeIndex = GetIndexOfNodeInArray(firstNode);
             secondNodeIndex = GetIndexOfNodeInArray(secondNode);
+            if (firstNodeIndex >= m_NodeCount)
+            {
+                firstNodeIndex = secondNodeIndex;
+            }
 
             // Sized for the worst case of every node changing; the filled part is then copied into
             // a list sized to the number of changes.
@@ -794,16 +798,21 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                     List<UltraTreeNode> nodeList = GetVisibleNodes();
 
-                    // Nodes are updated bottom up, from the last in the list to the first.
-                    for (int i = nodeList.Count - 1; i >= 0; i--)
+                    try
                     {
-                        m_OnPaintFlag = true;
-                        m_TreeViewUIControlInst.UpdateNodeOnEvent(nodeList[i]);
+                        // Nodes are updated bottom up, from the last in the list to the first.
+                        for (int i = nodeList.Count - 1; i >= 0; i--)
+                        {
+                            m_OnPaintFlag = true;
+                            m_TreeViewUIControlInst.UpdateNodeOnEvent(nodeList[i]);
+                        }
                     }
-                    // An exception from a node update skips this line, leaving events off and the
-                    // flag set, so later paints skip their work.
-                    this.EventManager.AllEventsEnabled = true;
-                    m_OnPaintFlag = false;
+                    finally
+                    {
+                        // Events and the flag are always restored, even when a node update throws.
+                        this.EventManager.AllEventsEnabled = true;
+                        m_OnPaintFlag = false;
+                    }
                     base.OnPaint(pe);
                 }
             }
