@@ -126,9 +126,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
         {
             // Only files directly in the watch path are listed, even when subdirectories are
             // watched.
-            foreach (String file in Directory.GetFiles(fw.Path))
+            try
             {
-                AddFileToWfs(file);
+                foreach (String file in Directory.GetFiles(fw.Path))
+                {
+                    AddFileToWfs(file);
+                }
+            }
+            catch (IOException ex)
+            {
+                TraceInfo(CatInfo, "Directory check failed: {0}", ex.Message);
             }
             tmr = null;
         }
