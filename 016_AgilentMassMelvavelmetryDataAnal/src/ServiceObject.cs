@@ -230,16 +230,26 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
                 // create a QueuedTaskWatchPathController for the watch
                 // and queue directories in the appSettings section
                 // of the configuration file
-                m_controller = new QueuedTaskWatchPathController();
+                QueuedTaskWatchPathController controller = new QueuedTaskWatchPathController();
                 // The log is assigned before Start so that anything the controller writes while
                 // starting goes to this service's log.
-                m_controller.Log = m_log;
+                controller.Log = m_log;
 
                 // start the controller
-                m_controller.EventSink(this, true);
+                controller.EventSink(this, true);
                 // The service registers itself as a sink before Start, so no task start or finish
                 // event can be raised before there is a listener to forward it.
-                m_controller.Start();
+                try
+                {
+                    controller.Start();
+                }
+                catch
+                {
+                    controller.EventSink(this, false);
+                    controller.Dispose();
+                    throw;
+                }
+                m_controller = controller;
             }
         }
 
