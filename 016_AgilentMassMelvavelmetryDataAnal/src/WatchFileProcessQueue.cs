@@ -73,10 +73,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
             {
                 t.Dispose();
             }
-            if (this.m_evtDone != null)
+            lock (this.m_processingAsyncResults.SyncRoot)
             {
-                this.m_evtDone.Close();
-                this.m_evtDone = null;
+                if (this.m_evtDone != null)
+                {
+                    this.m_evtDone.Close();
+                    this.m_evtDone = null;
+                }
             }
             GC.SuppressFinalize(this);
         }
@@ -221,11 +224,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
             lock (this.m_lock)
             {
                 t = this.m_timer;
-            }
-            // Once the queue is aborted, the timer is left unarmed and polling stops.
-            if (t != null && !this.IsAborted)
-            {
-                t.Change(TimePeriod, Timeout.Infinite);
+                // Once the queue is aborted, the timer is left unarmed and polling stops.
+                if (t != null && !this.IsAborted)
+                {
+                    t.Change(TimePeriod, Timeout.Infinite);
+                }
             }
         }
 
@@ -314,7 +317,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
                     {
                         this.m_processingAsyncResults.RemoveAt(i);
                     }
-                    if (this.m_processingAsyncResults.Count == 0)
+                    if (this.m_processingAsyncResults.Count == 0 && this.m_evtDone != null)
                     {
                         this.m_evtDone.Set();
                     }
