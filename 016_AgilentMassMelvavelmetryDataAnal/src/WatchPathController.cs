@@ -97,6 +97,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
         {
             if (disposing)
             {
+                this.StopAllWatches();
                 if (this.m_queue != null)
                 {
                     this.m_queue.Dispose();
@@ -124,6 +125,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
                 TraceEnter("Start");
 
                 //Load WatchPathEntrys
+                this.DetachPaths();
                 this.m_paths = new WatchPaths(this.configfile);
                 this.m_paths.Log = this.m_log;
                 this.m_paths.Load();
@@ -180,6 +182,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
             Trace.WriteLineIf(TraceSwitches.TraceInfo, "Enter - Stop", CatEnter);
             try
             {
+                this.DetachPaths();
                 this.m_paths = null;
                 this.StopAllWatches();
                 this.watcherList.Clear();
@@ -242,6 +245,18 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
                 dw.Dispose();
             }
             this.watcherList.Clear();
+        }
+
+        /// <summary>
+        /// Unsubscribes from the configuration events of the current watchpath entries.
+        /// </summary>
+        private void DetachPaths()
+        {
+            if (this.m_paths != null)
+            {
+                this.m_paths.Deleted -= new EventHandler(this.WatchPathDeleted);
+                this.m_paths.Changed -= new EventHandler(this.WatchPathChanged);
+            }
         }
 
         /// <summary>
