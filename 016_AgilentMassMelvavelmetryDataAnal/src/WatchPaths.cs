@@ -232,8 +232,19 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
         /// </summary>
         private void OnChanged(object source, FileSystemEventArgs e)
         {
-            CheckExists();
-            PopulateDataTable();
+            try
+            {
+                CheckExists();
+                PopulateDataTable();
+            }
+            catch (IOException)
+            {
+                return;
+            }
+            catch (XmlException)
+            {
+                return;
+            }
             FireChanged(e);
         }
 
