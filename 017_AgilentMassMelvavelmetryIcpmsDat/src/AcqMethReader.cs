@@ -194,7 +194,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		private void OpenHeaderFile()
 		{
 			string fullpath = System.IO.Path.Combine(m_methfile, RUN_HEADER);
-			FileStream fs = new FileStream(fullpath, FileMode.Open);
+			FileStream fs = new FileStream(fullpath, FileMode.Open, FileAccess.Read);
 			m_brHeader = new BinaryReader(fs, EncodingUtils.GetDefaultEncoding());							
 		}
 
@@ -220,7 +220,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				throw new ApplicationException(Properties.Resources.NotExistGroupFile);
 			}
 
-			FileStream fs = new FileStream(fullpath, FileMode.Open);
+			FileStream fs = new FileStream(fullpath, FileMode.Open, FileAccess.Read);
 			m_brGroup = new BinaryReader(fs, EncodingUtils.GetDefaultEncoding());	
 		}
 
