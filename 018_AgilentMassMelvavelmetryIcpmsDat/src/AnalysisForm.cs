@@ -508,17 +508,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           return;
         }
 
-        // The import runs only when both flags are TRUE. Otherwise the worker returns quietly
-        // after checking its input, and the done flag for code 21 stays unset.
-        if (!collectionEnd)
-        {
-          return;
-        }
-        if (!withStd)
-        {
-          return;
-        }
-
         // Ensure to analyze
         if (withStd && uiState.IsAnalyzeDirty)
         {
