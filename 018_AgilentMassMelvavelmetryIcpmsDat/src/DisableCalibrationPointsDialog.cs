@@ -201,6 +201,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     editor.AppendFormat("{0}={1}", SchemaConsts.CalibrationBatchID, batchId);
                     editor.AppendFormat(" AND {0}={1}", SchemaConsts.CalibrationSampleID, m_sampleId);
                     editor.AppendFormat(" AND {0}={1}", SchemaConsts.CalibrationCompoundID, compoundId);
+                    editor.AppendFormat(" AND {0}='{1}'", Calibration.CalibrationType, CalibrationType.Substance.ToString());
                     editor.AppendFormat(" AND {0}='{1}'", Calibration.CalibrationSTDPathName, EscapeFilterValue(m_dataFile));
                     editor.AppendFormat(" AND {0}=true", Calibration.LevelEnable);
 
@@ -247,8 +248,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceInfo, "Enter - AsyncCallback", CatEnter);
             try
             {
-                // Any failure, including from EndExecuteCommand, is swallowed; the chain then
-                // stops and the dialog stays open with OK disabled and the wait cursor on.
+                // Any failure, including from EndExecuteCommand, stops the chain; the error is shown
+                // and the dialog stays open with OK enabled again so the selection can be retried.
                 try
                 {
                     m_navigator.PresentationState.EndExecuteCommand(result);
@@ -265,8 +266,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         DialogResult = DialogResult.OK;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    m_calibrationRowIds.Clear();
+                    // The callback runs on a worker thread; the dialog is changed on its own.
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        this.UseWaitCursor = false;
+                        m_buttonOk.Enabled = true;
+                        MessageBox.Show(this, ex.Message, this.Text);
+                    });
                 }
             }
             finally
