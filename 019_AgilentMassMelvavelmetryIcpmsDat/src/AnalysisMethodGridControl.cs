@@ -1332,9 +1332,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 newItemValue = null;
             }
 
-            // A DBNull value is turned into null just above, and ToString on null throws here;
-            // only non-null values get through.
-            string interferenceCorFileName = newItemValue.ToString();
+            // A DBNull value is turned into null just above; a null name cannot build a path
+            // below, so it is stored as an empty path.
+            string interferenceCorFileName = ( newItemValue == null ) ? null : newItemValue.ToString();
 
             // translate property names displayed to the behind xml value for "No/Yes" settings
             // for new InterferenceEquation and UTAEquation concept
