@@ -580,9 +580,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					{
 						tuneSteps.ValueListItems.Add(counter, counter.ToString());
 					}
-					// The list is combined with the check box style, so several tune steps can be
-					// chosen.
-					valueLists.Add(SchemaConsts.TargetCompoundTableName, TargetCompound.TuneStep, tuneSteps, ColumnStyle.DropDownList | ColumnStyle.CheckBox);
+					// The list is shown with the drop-down list style, so a tune step is chosen
+					// from it.
+					valueLists.Add(SchemaConsts.TargetCompoundTableName, TargetCompound.TuneStep, tuneSteps, ColumnStyle.DropDownList);
 				}
 			}
 
