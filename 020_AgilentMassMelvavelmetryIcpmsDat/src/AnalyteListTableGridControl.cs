@@ -419,7 +419,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal bool QualifierMZChecker(object value, UltraGridCell cell)
         {
             // The no-qualifier text is always allowed.
-            if(value.ToString() == MethodTableConfiguration.GetCellTextNoQulifier)
+            if(Convert.ToString(value) == MethodTableConfiguration.GetCellTextNoQulifier)
             {
                 return true;
             }
@@ -1867,10 +1867,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MethodRetentionTime
                 || e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MZ)
             {
-                // Each MZ or MethodRetentionTime update that follows a cancelled paste uses one
+                // Each MZ or MethodRetentionTime update that arrives during a paste uses one
                 // PasteCount and is dropped. For example, pasting into three MZ cells leaves a
-                // count of 3, and the next three updates to those columns are skipped.
-                if (PasteCount != 0)
+                // count of 3, and up to three such updates made while pasting are skipped.
+                if (PasteCount != 0 && this.m_pasting)
                 {
                     PasteCount--;
                     return;
@@ -2061,7 +2061,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                string istdMZ = (string)dataRowView[TargetCompound.ISTDMZ];
+                string istdMZ = dataRowView[TargetCompound.ISTDMZ] as string;
                 List<QuantitationDataSet.TargetCompoundRow> rows = new List<QuantitationDataSet.TargetCompoundRow>();
                 foreach (QuantitationDataSet.TargetCompoundRow row in ((QuantitationDataSet.TargetCompoundRow)updateRow).Table.Rows)
                 {
@@ -2073,7 +2073,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         continue;
                     }
-                    if (row.ISTDMZ == istdMZ)
+                    if (!row.IsISTDMZNull() && row.ISTDMZ == istdMZ)
                     {
                         rows.Add(row);
                     }
@@ -2121,6 +2121,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (value is System.DBNull)
             {
                 value = null;
+            }
+
+            if (value == null)
+            {
+                return;
             }
 
             QuantitationDataSet.TargetCompoundRow updateRow = dataRowView.Row as QuantitationDataSet.TargetCompoundRow;

@@ -232,6 +232,21 @@ namespace MethodEditor.Tests
             Assert.Null(RowOf(analytes, "Fe"));
         }
 
+        [Fact]
+        public void AnMZTypedAfterARefusedPasteIntoTheMZColumnIsKept()
+        {
+            AnalyteListTable table = EditMethodIn(new AnalyteListTable(), (t, s) => t.SetPresentationState(s));
+            // Analyte List > Load from Acquired Data, which shows the analytes in the list.
+            m_state.ExecuteCommand(new CmdImportAnalyteFromSample(m_context, m_host.Sample(1), m_batchId));
+            CoreGridControl analytes = (CoreGridControl)Grid(table, "m_analyteTargetCompoundGrid");
+            UltraGridCell mz = RowOf(analytes, "Fe").Cells["MZ"];
+            Clipboard.SetText("57");
+            analytes.ActiveCell = mz;
+            analytes.Paste();
+            mz.Value = 57;
+            Assert.Equal(57.0, MethodCompound("Fe").MZ);
+        }
+
         private static Control Find(Control parent, string name)
         {
             foreach (Control c in parent.Controls)
