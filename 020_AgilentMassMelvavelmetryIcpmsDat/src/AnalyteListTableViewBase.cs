@@ -315,6 +315,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // is discarded.
                         return null;
                     }
+                    catch (Exception ex)
+                    {
+                        if (ex.InnerException is FormatException)
+                        {
+                            return null;
+                        }
+                        throw;
+                    }
                 }
                 else if ((propertyName == "_ReferenceWindowPercentOrMinutes_") ||
                          (propertyName == NonReferenceWindowPerMinPropertyDescriptor.ColName))
