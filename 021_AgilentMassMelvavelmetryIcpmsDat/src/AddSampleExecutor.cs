@@ -171,6 +171,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // On a failed data-mode check the directories of the added files are cleaned up,
                 // and then the original exception is rethrown to the caller.
                 MethodSetupSession.GetInstance(Context).CleanupDirectories(addedFullPath.ToArray());
+                batch.ColumnEventsDisabled = false;
                 throw;
             }
 
