@@ -134,15 +134,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Only the four fields of the single-compound overload are returned; the compound list is
-        /// not part of them.
+        /// Four fields are returned; in list mode the compound list takes the place of the
+        /// single compound id, matching the compound-list overload.
         /// </summary>
         public override object[] GetParameters()
         {
             object[] p = new object[4];
             p[0] = m_batchId;
             p[1] = m_sampleIds;
-            p[2] = m_compoundId;
+            p[2] = m_godsGiftToList != null ? (object)m_godsGiftToList.ToArray() : m_compoundId;
             p[3] = m_specificOrder;
             return p;
         }
