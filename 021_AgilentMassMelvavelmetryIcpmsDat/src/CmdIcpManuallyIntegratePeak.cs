@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		double xEnd;
 		double yEnd;
         /// <summary>
-        /// Passed to Calibrate only. It is not part of GetParameters.
+        /// Passed to Calibrate. It is also part of GetParameters.
         /// </summary>
         bool specificOrder;
         /// <summary>
@@ -136,7 +136,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 xStart,
                 yStart,
                 xEnd,
-                yEnd
+                yEnd,
+                specificOrder
 			};
 		}
 	}
