@@ -114,10 +114,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                         // no search for a later order-0 entry.
                         if (BatchAnalysisContext.GetActiveBatch().IsCalibCaregorySample(row.SampleType))
                             break;
-                        // The rows selected are those with CalibrationID 0 in this batch, not the
-                        // rows of the order-0 sample found above; SampleID is read later from the
+                        // The rows selected are those of the order-0 sample found above in this
+                        // batch; SampleID is read later from the
                         // first of them.
-                        QuantitationDataSet.CalibrationRow[] calibs = (QuantitationDataSet.CalibrationRow[])Context.BatchDataSet.Calibration.Select(string.Format("BatchID={0} AND CalibrationID={1}", m_batchID, 0));
+                        QuantitationDataSet.CalibrationRow[] calibs = (QuantitationDataSet.CalibrationRow[])Context.BatchDataSet.Calibration.Select(string.Format("BatchID={0} AND SampleID={1}", m_batchID, attr.ID));
                         if (calibs == null || calibs.Length == 0) break;
 
                         ApplyLevelConcentrationImpl(calibs);

@@ -130,5 +130,23 @@ namespace IcpAnalysis.Tests
             Assert.Equal(3, m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ProcessOrder);
             Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
         }
+
+        [Fact]
+        public void ProcessOrder_GivesTheOtherSamplesTheLevelConcentrationsOfTheUnknownPlacedFirst()
+        {
+            Open();
+            // The unknown's 3 ppb Cu level set to 6 ppb; the unknown placed first.
+            m_context.BatchDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(m_batchId, 4, 2, 3).LevelConcentration = 6.0;
+            IDValue[] order = new IDValue[5];
+            IDValue[] keywords = new IDValue[5];
+            for (short i = 0; i < 5; i++)
+            {
+                order[i] = new IDValue((short)(i + 1), (i + 2) % 5);
+                keywords[i] = new IDValue((short)(i + 1), "None");
+            }
+            m_context.Execute(new CmdIcpSetProcessOrderAttributes(m_context, m_batchId, order, keywords, false));
+
+            Assert.Equal(6.0, m_context.BatchDataSet.Calibration.FindByBatchIDSampleIDCompoundIDLevelID(m_batchId, 2, 2, 3).LevelConcentration);
+        }
     }
 }
