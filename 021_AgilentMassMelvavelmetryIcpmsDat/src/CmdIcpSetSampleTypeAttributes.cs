@@ -188,9 +188,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// </summary>
         /// <returns></returns>
         public override object[] GetParameters() {
-            // specificOrder is not among these parameters, although the command entry constructor
-            // takes it.
-            return new object[] { m_batchId, new IDValuesParameter(m_attributes) };
+            // specificOrder is among these parameters, as the command entry constructor takes it.
+            return new object[] { m_batchId, new IDValuesParameter(m_attributes), m_specificOrder };
         }
         #endregion
     }
