@@ -22,6 +22,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         private bool m_toSamples;
         string m_columnKey = string.Empty;
         private bool m_changeCal;
+        private bool m_applyAllSamples;
 
         #endregion
         #region IDisposable members
@@ -65,6 +66,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             m_sampleIds = sampleIds;
             m_compoundIds = compoundIds;
             m_toSamples = toSamples;
+            m_applyAllSamples = applyAllSamples;
             m_attributes = attributes;
             m_cmds = new List<AppCommandBase>();
             // m_changeCal is set to true here and never read by any code shown in this class.
@@ -182,13 +184,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// </summary>
         /// <returns></returns>
         public override object[] GetParameters() {
-            // A null m_idAttributes marks the name/value form; its parameters leave out
-            // applyAllSamples, so a replay through them takes the false default.
+            // A null m_idAttributes marks the name/value form; its parameters include
+            // applyAllSamples, so a replay through them keeps the original value.
             if (m_idAttributes == null) {
-                return new object[] { m_batchId, m_sampleIds, m_compoundIds, m_toSamples, new NameValuesParameter(m_attributes) };
+                return new object[] { m_batchId, m_sampleIds, m_compoundIds, m_toSamples, new NameValuesParameter(m_attributes), m_applyAllSamples };
             }
             else {
-                return new object[] { m_batchId, m_sampleIds, new IDValuesParameter(m_idAttributes), m_columnKey };
+                return new object[] { m_batchId, m_sampleIds[0], new IDValuesParameter(m_idAttributes), m_columnKey };
             }
         }
         #endregion    
