@@ -1032,12 +1032,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             }
             catch (Exception ex)
             {
-                // The calibrating flag is cleared only on failure; after a successful run it stays
-                // set, and StoreProcessRangeInfo keeps ignoring edits until another entry point
-                // clears it.
+                // The calibrating flag is cleared on failure and after a successful run, so
+                // StoreProcessRangeInfo records later edits again.
                 this.m_calibrating = false;
                 this.TraceException("Batch calibration failed", ex);
                 throw new ApplicationCommandException(Resources.Msg_BatchCalibrationFailed, ex);
+            }
+            finally
+            {
+                this.m_calibrating = false;
             }
         }
         private void CalibrateImpl(bool average, bool specificOrder)
