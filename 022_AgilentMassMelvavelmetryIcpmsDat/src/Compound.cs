@@ -360,10 +360,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 }
             }
 
-		// Summing runs when the flag column holds any value, whether true or false; the second
-		// operand is reached only when the column is null, where reading it would throw, so the
-		// block effectively runs only for a non-null flag.
-		if (!this.CompoundRow.IsSumPeaksIntegWindowNull() || this.CompoundRow.SumPeaksIntegWindow)
+		// Summing runs only when the flag column holds a value and that value is true; a null
+		// column is never read.
+		if (!this.CompoundRow.IsSumPeaksIntegWindowNull() && this.CompoundRow.SumPeaksIntegWindow)
 		{
 			QuantitationDataSet.PeakRow[] peakRows = CompoundRow.GetPeakRowsByFK_TargetCompound_Peak();
 			{
@@ -535,6 +534,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             this.sample = sample;
 			this.compoundRow = ((QuantitationDataSet)DataSet).GetCompoundRow(sample.SampleRow, compoundId);
+            this.dependentTargetCompounds = new Compound[] { };
             Initialize();
             TraceInfoMessage("Created");
         }
@@ -1413,7 +1413,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
 					quantPeak.CalculatedConcentration = relativeResponse * istdConc;
 					quantPeak.FinalConcentration =
-						quantPeak.CalculatedConcentration * batchRow.Dilution / batchRow.SampleAmount;
+						quantPeak.CalculatedConcentration * (batchRow.IsDilutionNull() ? 1 : batchRow.Dilution) / batchRow.SampleAmount;
 				}
 			}
 		}
