@@ -51,6 +51,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             QuantitationDataSet quantDataSet = compound.Sample.Batch.DataSet;
             targetQualifierRow = FindQualifierRow(quantDataSet, compound, qualifierId);
+            InitManualIntegration();
+            CustomInit();
             TraceInfoMessage("Created");
         }
 
@@ -222,7 +224,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 // the ratio never pairs this peak with a stale quantifier response.
                 if (!quantifierIon.IsDirty())
                 {
-                    double response = targetCompoundRow.QuantitateByHeight ? peakQualifierRow.Height : peakQualifierRow.Area;
+                    double response = 0;
+                    if (!targetCompoundRow.IsQuantitateByHeightNull())
+                        response = targetCompoundRow.QuantitateByHeight ? peakQualifierRow.Height : peakQualifierRow.Area;
                     double quantifierResponse = quantifierIon.UncorrectedResponse;
                     peakQualifierRow.QualifierResponse = response;
                     // The ratio is a percentage of the uncorrected quantifier response. For
