@@ -250,10 +250,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
                     try
                     {
-                        // The curve settings are applied through elemRow's CompoundID and its
+                        // The curve settings are applied through the working copy's CompoundID and its
                         // CurveFit, CurveFitOrigin and CurveFitWeight strings. Enum.Parse throws
                         // if a string is not a member name.
-                        SetCurveFitType(compound, elemRow);
+                        SetCurveFitType(compound, newCompoundRow);
                     }
                     finally
                     {
