@@ -1417,7 +1417,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 } else continue;
                 if (!compoundRow.IsMZNull() && compoundRow.MZ == mass
                     && !compoundRow.IsTuneStepNull() && compoundRow.TuneStep == tuneStep
-                    && !compoundRow.IsAverageTargetResponseNull() && double.IsNaN(cps)) {
+                    && !compoundRow.IsAverageRawCountOrCPSNull() && double.IsNaN(cps)) {
                     cps = compoundRow.AverageRawCountOrCPS;
                 }
             }
