@@ -847,6 +847,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             bool isFilteredSample = sourceSampleRow.ISTDFlag;
             short qcSampleId = destinationSampleRow.QCSampleID;
 
+            // keep the reference values held before the copy so a change away from a named value can be detected
+            string oldFilterUpperRef = destinationSampleRow.IsFilterUpperReferenceValueNull() ? null : destinationSampleRow.FilterUpperReferenceValue;
+            string oldFilterLowerRef = destinationSampleRow.IsFilterLowerReferenceValueNull() ? null : destinationSampleRow.FilterLowerReferenceValue;
+            string oldMainUpperRef = destinationSampleRow.IsMainUpperReferenceValueNull() ? null : destinationSampleRow.MainUpperReferenceValue;
+            string oldMainLowerRef = destinationSampleRow.IsMainLowerReferenceValueNull() ? null : destinationSampleRow.MainLowerReferenceValue;
+
             // copy the QC sample row
             foreach (DataColumn col in sourceSampleRow.Table.Columns)
             {
@@ -891,32 +897,32 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // (This process should not affect the custom expected values)
                 if (!sourceSampleRow.IsFilterUpperReferenceValueNull() &&
                     !m_namedExpectedValues.Contains(sourceSampleRow.FilterUpperReferenceValue) &&
-                    !destinationSampleRow.IsFilterUpperReferenceValueNull() &&
-                    m_namedExpectedValues.Contains(destinationSampleRow.FilterUpperReferenceValue))
+                    oldFilterUpperRef != null &&
+                    m_namedExpectedValues.Contains(oldFilterUpperRef))
                 {
                     ClearExpectedValues(groupId, qcSampleId, false, true);
                 }
 
                 if (!sourceSampleRow.IsFilterLowerReferenceValueNull() &&
                     !m_namedExpectedValues.Contains(sourceSampleRow.FilterLowerReferenceValue) &&
-                    !destinationSampleRow.IsFilterLowerReferenceValueNull() &&
-                    m_namedExpectedValues.Contains(destinationSampleRow.FilterLowerReferenceValue))
+                    oldFilterLowerRef != null &&
+                    m_namedExpectedValues.Contains(oldFilterLowerRef))
                 {
                     ClearExpectedValues(groupId, qcSampleId, false, false);
                 }
 
                 if (!sourceSampleRow.IsMainUpperReferenceValueNull() &&
                     !m_namedExpectedValues.Contains(sourceSampleRow.MainUpperReferenceValue) &&
-                    !destinationSampleRow.IsMainUpperReferenceValueNull() &&
-                    m_namedExpectedValues.Contains(destinationSampleRow.MainUpperReferenceValue))
+                    oldMainUpperRef != null &&
+                    m_namedExpectedValues.Contains(oldMainUpperRef))
                 {
                     ClearExpectedValues(groupId, qcSampleId, true, true);
                 }
 
                 if (!sourceSampleRow.IsMainLowerReferenceValueNull() &&
                     !m_namedExpectedValues.Contains(sourceSampleRow.MainLowerReferenceValue) &&
-                    !destinationSampleRow.IsMainLowerReferenceValueNull() &&
-                    m_namedExpectedValues.Contains(destinationSampleRow.MainLowerReferenceValue))
+                    oldMainLowerRef != null &&
+                    m_namedExpectedValues.Contains(oldMainLowerRef))
                 {
                     ClearExpectedValues(groupId, qcSampleId, true, false);
                 }
