@@ -3,6 +3,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -147,9 +148,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
         else
         {
-          // AcqDateTime goes into the filter through its default string form between # marks, so
-          // the filter depends on how that date formats.
-          filter = string.Format( "LevelName='{0}' AND AcqDateTime<=#{1}#"
+          // AcqDateTime goes into the filter in invariant-culture form between # marks, as the
+          // filter parser expects.
+          filter = string.Format( CultureInfo.InvariantCulture, "LevelName='{0}' AND AcqDateTime<=#{1}#"
                                      , sampleRow.ChromRecalibLevel.Replace( "'", "''" )
                                      , sampleRow.AcqDateTime );
           m_CalibSampleRows =
@@ -384,7 +385,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         foreach ( QuantitationDataSet.TargetCompoundRow baseCompoundRow in baseCompoundRows )
         {
           double qualifierRatio = GetQualifierRatio( baseCompoundRow );
-          if ( qualifierRatio != INVALD_VALUE )
+          if ( qualifierRatio != INVALD_VALUE && targetDictionary.ContainsKey( baseCompoundRow.CompoundID ) )
           {
             // Change 'RelativeResponse'
             targetQualifierRows = targetDictionary[baseCompoundRow.CompoundID].GetTargetQualifierRows();
