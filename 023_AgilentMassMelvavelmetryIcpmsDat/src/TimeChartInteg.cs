@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Globalization;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 
@@ -358,17 +359,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal static string GetBaselineDrawString(BaseLineInfo BaseInfo)
         {
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
-            // Formatted with the current culture, so decimal and list separators may differ
-            // between machines.
-            strBuilder.Append(BaseInfo.Base1Start.ToString());
+            // Formatted with the invariant culture, so the decimal separator never collides with
+            // the field separator.
+            strBuilder.Append(BaseInfo.Base1Start.ToString(CultureInfo.InvariantCulture));
             strBuilder.Append(",");
-            strBuilder.Append(BaseInfo.Base1End.ToString());
+            strBuilder.Append(BaseInfo.Base1End.ToString(CultureInfo.InvariantCulture));
             strBuilder.Append(",");
-            strBuilder.Append(BaseInfo.Base2Start.ToString());
+            strBuilder.Append(BaseInfo.Base2Start.ToString(CultureInfo.InvariantCulture));
             strBuilder.Append(",");
-            strBuilder.Append(BaseInfo.Base2End.ToString());
+            strBuilder.Append(BaseInfo.Base2End.ToString(CultureInfo.InvariantCulture));
             strBuilder.Append(",");
-            strBuilder.Append(BaseInfo.Offset.ToString());
+            strBuilder.Append(BaseInfo.Offset.ToString(CultureInfo.InvariantCulture));
             return strBuilder.ToString();
         }
 
