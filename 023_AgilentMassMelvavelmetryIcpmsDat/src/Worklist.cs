@@ -550,9 +550,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // matching field is set.
                         if (sampleAmountAttrID == attributeID) {
                             try {
-                                // Unlike the standard columns, these use current-culture parsing,
-                                // so the decimal separator follows the regional settings.
-                                sampleRow.SampleAmount = double.Parse(dataValue);
+                                // Like the standard columns, these use invariant-culture parsing,
+                                // so the decimal separator does not follow the regional settings.
+                                sampleRow.SampleAmount = double.Parse(dataValue, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e) {
                                 Trace.WriteLineIf(ts.TraceWarning, "Failed to parse custom attribute Sample Amount = " + dataValue + " for sample " + sampleName + ": " + e.Message);
@@ -560,7 +560,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else if (totalSampleAmountAttrID == attributeID) {
                             try {
-                                sampleRow.TotalSampleAmount = double.Parse(dataValue);
+                                sampleRow.TotalSampleAmount = double.Parse(dataValue, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e) {
                                 Trace.WriteLineIf(ts.TraceWarning, "Failed to parse custom attribute Total Sample Amount = " + dataValue + " for sample " + sampleName + ": " + e.Message);
@@ -568,7 +568,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                         else if (atDilFactorID == attributeID) {
                             try {
-                                sampleRow.AutoDilution = double.Parse(dataValue);
+                                sampleRow.AutoDilution = double.Parse(dataValue, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e) {
                                 Trace.WriteLineIf(ts.TraceWarning, "Failed to parse custom attribute AutoDilution = " + dataValue + " for sample " + sampleName + ": " + e.Message);
