@@ -324,6 +324,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (giveCursor)
             {
+                this.m_calPointHit = false;
+
                 // Leaving all points clears the text, which also lets the next hover build a new
                 // tooltip.
                 if (!string.IsNullOrEmpty(this.m_tooltip.ToolTipText))

@@ -109,5 +109,19 @@ namespace IcpPanes.Tests
             Ui.Click(m_host.CalCurve.PlotControl, Ui.At(m_host.CalCurve.PlotControl.Panes[0, 0], level2.X, level2.Y));
             Assert.All(rows, r => Assert.True(r.LevelEnable));
         }
+
+        [Fact]
+        public void AClickOffThePlotAfterHoveringAPointLeavesItAsItWas()
+        {
+            m_host.Navigate(2, 0);
+            PointF level2 = m_host.CurvePoints().First(p => p.X == 1f);
+            Point at = Ui.At(m_host.CalCurve.PlotControl.Panes[0, 0], level2.X, level2.Y);
+            // The pointer rests on the point, then the title above the plot is clicked.
+            Ui.Move(m_host.CalCurve.PlotControl, at);
+            Ui.Move(m_host.CalCurve.PlotControl, at);
+            Ui.Click(m_host.CalCurve.PlotControl, new Point(1, 1));
+            Assert.All(m_host.Context.BatchDataSet.Calibration.Select("CompoundID=0 AND LevelID=1"),
+                r => Assert.True(((QuantitationDataSet.CalibrationRow)r).LevelEnable));
+        }
     }
 }
