@@ -29,13 +29,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (aBatchRow != null)
             {
                 this.m_sampleName = (aBatchRow.IsSampleNameNull()) ? string.Empty : aBatchRow.SampleName;
-                // The value is read before the null check. A null acquisition time is recorded
+                // The null check comes before the value is read. A null acquisition time is recorded
                 // through the flag, and AcqDateTime then returns an empty string.
-                this.m_acqDateTime = aBatchRow.AcqDateTime;
                 if (aBatchRow.IsAcqDateTimeNull())
                 {
                     this.m_acqDateTimeNull = true;
                 }
+                else this.m_acqDateTime = aBatchRow.AcqDateTime;
             }
             else m_acqDateTimeNull = true;
         }
