@@ -113,6 +113,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             ////hit marker test
             bool giveCursor = true;
+            this.m_sqGraphLineType = SQGraphLineType.Undefined;
             if (null != hitTestInfo && hitTestInfo.Type.Equals(HitTestType.PlotArea) && null != hitTestInfo.Pane)
             {
                 //// get Pane
