@@ -77,6 +77,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             e.Cancel = true;
             Infragistics.Win.Printing.UltraPrintPreviewDialog dlg = (Infragistics.Win.Printing.UltraPrintPreviewDialog)sender;
             UltraGridPrintDocument doc = (UltraGridPrintDocument)dlg.Document;
+            System.Drawing.Printing.Margins savedMargins = (System.Drawing.Printing.Margins)doc.DefaultPageSettings.Margins.Clone();
             // When the dialog is not metric, margins are converted from tenths of a millimetre to
             // display units (hundredths of an inch) before the dialog reads them.
             if (false == e.Dialog.EnableMetric)
@@ -86,6 +87,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (DialogResult.OK == PageSetup(doc.Grid))
             {
                 dlg.InvalidatePreview();
+            }
+            else
+            {
+                doc.DefaultPageSettings.Margins = savedMargins;
             }
         }
         #endregion
