@@ -293,7 +293,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 this.SuspendLayout();
                 SizeCalcFilter sizeCalcFilter = m_sampleInfoGrid.CreationFilter as SizeCalcFilter;
-                if (null != sizeCalcFilter && m_splitter.SplitterDistance != sizeCalcFilter.Height && m_splitter.Height > sizeCalcFilter.Height)
+                if (null != sizeCalcFilter && m_splitter.SplitterDistance != sizeCalcFilter.Height && m_splitter.Height - m_splitter.Panel2MinSize - m_splitter.SplitterWidth >= sizeCalcFilter.Height)
                 {
                     this.m_splitter.Panel1MinSize = sizeCalcFilter.Height;
                     this.m_splitter.SplitterDistance = sizeCalcFilter.Height;
