@@ -181,6 +181,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     m_applyRjctToAllSamples = true;
                 }
+                catch (FormatException)
+                {
+                    m_applyRjctToAllSamples = true;
+                }
             }
             #endregion
         }
@@ -1704,7 +1708,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // is stored as the concentration -1. Negative numbers typed by the user were
                 // already rejected by LevelConcChecker, so only this path produces a negative
                 // value.
-                if (value.ToString() == EnumUtils.LocalizeEnumString(LevelConcBkg.BkgSub) || value.ToString() == LevelConcBkg.BkgSub.ToString())
+                if (value != null && (value.ToString() == EnumUtils.LocalizeEnumString(LevelConcBkg.BkgSub) || value.ToString() == LevelConcBkg.BkgSub.ToString()))
                 {
                     value = -1;
                 }
