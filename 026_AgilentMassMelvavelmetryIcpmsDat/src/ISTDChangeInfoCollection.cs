@@ -189,9 +189,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         internal PeakDataSeries GetPeakDataSeries(short analyteSampleID, short analyteCompoundID, int level)
         {
-            // Only m_dict is checked, so a sample added but never given a peak series throws
-            // KeyNotFoundException below.
-            if (!m_dict.ContainsKey(analyteSampleID))
+            // A sample not added, or added but never given a peak series, returns null.
+            if (!m_dict.ContainsKey(analyteSampleID) || !m_peakDataDict.ContainsKey(analyteSampleID))
             {
                 return null;
             }
