@@ -1743,6 +1743,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         data.Count += 1;
                     }
                 }
+                Array.Resize(ref x, data.Count);
+                Array.Resize(ref y, data.Count);
+                Array.Resize(ref errors, data.Count);
                 // BlankSD and BlankY are averaged only when at least one blank replaced their
                 // initial Unused value.
                 if (data.BlankSD != double.MaxValue)
@@ -2760,7 +2763,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 else
                 {
-                    orderQueryFormat = string.Format("SampleType='{0}' AND AcqKeyword='{1}' AND AcqDateTime<#{2}#",
+                    orderQueryFormat = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                        "SampleType='{0}' AND AcqKeyword='{1}' AND AcqDateTime<#{2}#",
                         SampleType.ReSlope.ToString(), AcqKeyword.INIT.ToString(), anaSample.AcqDateTime);
                     sortExpression = "AcqDateTime DESC";
                 }
@@ -3283,7 +3287,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return;
                 }
                 levelSpecifier = string.Format("{0}_{1}_0", calibrationID, reslopeLevel);
-                targetElementIndex = string.Format("{0}_{1}", elemRow.TuneStep, elemRow.MZ);
+                targetElementIndex = string.Format("{0}_{1}", elemRow.TuneStep, (int)elemRow.MZ);
                 // Assumes both the reslope table and the original level table hold this key. A
                 // missing entry throws NullReferenceException.
                 reslopeCps = ((CalInfo)levelReslopeInfo[levelSpecifier][targetElementIndex]).CalY;
@@ -3377,7 +3381,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // data.
             for (int i = 0; i < reslopedCalInfo.Length; i++)
             {
-                if (reslopedCalInfo[i].Count == 0)
+                if (reslopedCalInfo[i] != null && reslopedCalInfo[i].Count == 0)
                 {
                     reslopedCalInfo[i] = null;
                 }
@@ -3502,7 +3506,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // For example, orgCalY 100 and one reslope response of 110 give correction
                         // 1.1. An intercept B of 20 then becomes 22.
                         correction = correction * (double)orgCpsY / prevCalY;
-                        prevCalY = ((CalInfo)levelReslopeInfoTable[elemKey]).CalY;
+                        prevCalY = orgCpsY;
                     }
                     else
                     {
