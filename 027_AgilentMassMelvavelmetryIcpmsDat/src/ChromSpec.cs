@@ -1901,7 +1901,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // used; Select returning no rows would throw here.
                 if (this.m_currentSampleID >= 0)
                 {
-                    sampleRow = this.m_currentDataSet.GetSampleRow(this.m_dataNavigator.BatchId, this.m_dataNavigator.SampleId);
+                    sampleRow = this.m_currentDataSet.GetSampleRow(this.m_currentBatchID, this.m_currentSampleID);
                 }
                 else
                 {
@@ -1932,7 +1932,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 };
                 if (this.m_dataNavigator.CurrentCompoundRow != null)
                 {
-                    plot.Mass = (int) this.m_dataNavigator.CurrentCompoundRow.MZ;
+                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow massRow = null;
+                    try
+                    {
+                        massRow = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
+                    }
+                    catch
+                    {
+                        massRow = null;
+                    }
+                    plot.Mass = (int) ((massRow != null) ? massRow.MZ : this.m_dataNavigator.CurrentCompoundRow.MZ);
                 }
                 plot.TuneStep = this.m_tuneStep;
                 // Slot 0 of m_dataFileList is kept for the current file; other entries are added
