@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
@@ -250,7 +251,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             int row, column;
             TagToRowColumn(Convert.ToInt32(listControl.Tag), out row, out column);
 
-            m_selectedValueChangedDelegator.Invoke(Convert.ToDouble(listControl.Text), row, column);
+            m_selectedValueChangedDelegator.Invoke(Convert.ToDouble(listControl.Text, CultureInfo.InvariantCulture), row, column);
         }
 
         private void ChangeScale(ComboBox listControl, int index)
