@@ -101,7 +101,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 int index = 0;
                 // This default is replaced by the compound row's m/z when one is found. For TIC
                 // panes it stays at the first entry's Mass.
-                target = dataNesessaryToPlotList[0].Mass;
+                if (j == 0) target = dataNesessaryToPlotList[0].Mass;
 
                 foreach (DataNecessaryToPlot dataNecessaryToPlot in dataNesessaryToPlotList)
                 {
