@@ -381,6 +381,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 tempCommentIndex++;
             }
+            graphics.Dispose();
             return find;
         }
 
