@@ -392,8 +392,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			m_startPoint = startPoint;
 
-			// 0x10000 is the Keys.Control bit, so gridding is on while Ctrl is not held.
-			bool gridding = 0x10000 != ((int)modifierKeys&0x10000);	//no ctrl key
+			// 0x20000 is the Keys.Control bit, so gridding is on while Ctrl is not held.
+			bool gridding = 0x20000 != ((int)modifierKeys&0x20000);	//no ctrl key
 
 			switch (m_type)
 			{
@@ -438,7 +438,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			if (m_type == ManualIntegrationType.None)
 				return;
-			bool gridding = 0x10000 != ((int)modifierKeys&0x10000);	//no ctrl key
+			bool gridding = 0x20000 != ((int)modifierKeys&0x20000);	//no ctrl key
 			bool needsVerticalPoint = false;
 			DataPoint endDataPoint = DataPoint.Empty;
 			DataPoint verticalDataPoint = DataPoint.Empty;
@@ -513,7 +513,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 		System.Drawing.Point[] IManualIntegration.GetRubberBandPoints(Pane pane, Point startPoint, Point point, Keys modifierKeys)
 		{
-			bool gridding = 0x10000 != ((int)modifierKeys&0x10000);	//no ctrl key
+			bool gridding = 0x20000 != ((int)modifierKeys&0x20000);	//no ctrl key
 
 			ManualIntegration.DataPoint gridDataPoint = ManualIntegration.DataPoint.Empty;
 			ManualIntegration.DataPoint anotherDataPoint = ManualIntegration.DataPoint.Empty;
