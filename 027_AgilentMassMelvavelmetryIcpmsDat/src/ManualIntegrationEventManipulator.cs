@@ -206,9 +206,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             int _col;
 
             control.PaneIndexFromPoint(startPoint, out _row, out _col);
-            // The pane is used without a null check, so a drag that starts outside every pane
-            // would fail here.
-            Pane _pane = control.Panes[_row, _col];
+            // A drag that starts outside every pane is left to the base class.
+            Pane _pane = control.PaneFromPoint(startPoint);
+            if (_pane == null)
+            {
+                base.OnDragStart(control, startPoint, e);
+                return;
+            }
             Rectangle _rectAxisX = _pane.AxisX.Bounds;
             int _heightAxisX = _rectAxisX.Height;
 
