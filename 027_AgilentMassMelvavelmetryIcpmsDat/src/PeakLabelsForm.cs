@@ -32,6 +32,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // be filled first.
             InitializePeakLabelListBoxes();
             InitializeVariables();
+            // Shown is raised only on the first showing, so the snapshot and lock state are also
+            // taken each time the reused dialog becomes visible again.
+            VisibleChanged += delegate(object sender, EventArgs e) { if (Visible) PeakLabelsForm_Shown(sender, e); };
         }// End PeakLabelsForm()
         #endregion
 
