@@ -124,8 +124,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// This is a snapshot of the control states for Cancel. The arrays are positional, so
-        /// restoring assumes the compound and reference sample lists hold the same number of items
-        /// as when the snapshot was taken.
+        /// restoring assumes the compound list holds the same number of items as when the snapshot
+        /// was taken. Reference sample items beyond the snapshot keep their current selection.
         /// </summary>
         private struct SettingParameters
         {
@@ -647,12 +647,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // skipped here rather than indexing an empty list.
                     if (m_SampleRows.Length != 1 || !m_SampleRows[0].IsDataFileNameNull())
                     {
+                        int itemIndex = 0;
                         for (int i = 0; i < m_SampleRows.Length; i++)
                         {
-                            // List items are matched to m_SampleRows by position. The last
+                            if (m_SampleRows[i].IsDataFileNameNull())
+                            {
+                                continue;
+                            }
+                            // List items are matched, in order, to the m_SampleRows that have a
+                            // data file name. The last
                             // selected item wins, and MultiSelect is off, so at most one is
                             // selected. The result is null when nothing is selected.
-                            if (refSampleListView.Items[i].Selected)
+                            if (refSampleListView.Items[itemIndex++].Selected)
                             {
                                 result = m_SampleRows[i];
                             }
@@ -767,9 +773,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             List<CompoundRowWithColorIndex> compoundRows = m_selectedCompoundRow;
 
             List<CompoundRowWithColorIndex> showingRows = new List<CompoundRowWithColorIndex>();
+            int itemIndex = 0;
             for (int i = 0; i < m_compoundRows.Length; i++)
             {
-                if (compoundSelectBox.GetItemCheckState(i) == CheckState.Checked)
+                // Rows with no m/z or no tune step have no list item.
+                if (m_compoundRows[i].IsMZNull() || m_compoundRows[i].IsTuneStepNull())
+                {
+                    continue;
+                }
+                if (compoundSelectBox.GetItemCheckState(itemIndex++) == CheckState.Checked)
                 {
                     bool isPlot = true;
                     if (compoundRows != null)
@@ -859,7 +871,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 compoundSelectBox.SetItemChecked(i, m_settingParameters.StateOfcompoundSelectBox[i]);
             }
-            for (int i = 0; i < refSampleListView.Items.Count; i++)
+            for (int i = 0; i < refSampleListView.Items.Count && i < m_settingParameters.StateOfrefSampleListView.Length; i++)
             {
                 if (m_settingParameters.StateOfrefSampleListView[i])
                 {
@@ -990,6 +1002,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             fillCompoundsSelectBox();
             SetSettingsDependingQCCheckAndPaneMode();
             fillReferenceSampleListView();
+            StoreParameters();
         }
 
         /// <summary>
