@@ -184,9 +184,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 base.RubberBand = null;
                 // A drag released outside the inner plot area is dropped without changing the
-                // method. The test uses control coordinates against pane-relative bounds, unlike
-                // OnDragStart, which converts first.
-                if (m_pane.PlotArea.InnerBounds.Contains(e.Location))
+                // method. As in OnDragStart, the point is converted to pane coordinates first.
+                if (m_pane.PlotArea.InnerBounds.Contains(m_pane.ControlPointToPanePoint(e.Location)))
                 {
                     Point _startPanePoint = m_pane.ControlPointToPanePoint(m_startPoint);
                     Point _endPanePoint = m_pane.ControlPointToPanePoint(e.Location);
