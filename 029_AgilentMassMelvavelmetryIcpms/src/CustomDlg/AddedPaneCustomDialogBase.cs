@@ -231,7 +231,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                     NativeMethods.SendMessage( hParent, CDM_GETFILEPATH, MAX_PATH, filePath );
                     string unsIndirName = filePath.ToString();
                     UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
-                    byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName );
+                    byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName + "\0" );
                     // Mirrors the path into the buffer SelectedPath reads, so the event argument
                     // and SelectedPath agree.
                     Marshal.Copy( fileNameBytes, 0, m_fileNameBuffer, fileNameBytes.Length );
@@ -249,7 +249,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                     NativeMethods.SendMessage( hParent, CDM_GETFILEPATH, MAX_PATH, filePath );
                     string unsIndirName = filePath.ToString();
                     UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
-                    byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName );
+                    byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName + "\0" );
                     Marshal.Copy( fileNameBytes, 0, m_fileNameBuffer, fileNameBytes.Length );
                 }
                 else if( usNotifyCode == CDN_HELP )
