@@ -214,7 +214,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                         NativeMethods.SendMessage( hParent, CDM_GETFILEPATH, s_MAX_PATH, filePath );
                         string unsIndirName = filePath.ToString();
                         UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
-                        byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName );
+                        byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName + "\0" );
                         Marshal.Copy( fileNameBytes, 0, m_fileNameBuffer, fileNameBytes.Length );
                     }
                     else if ( usNotifyCode == CDN_FILEOK )
@@ -224,7 +224,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                         NativeMethods.SendMessage( hParent, CDM_GETFILEPATH, s_MAX_PATH, filePath );
                         string unsIndirName = filePath.ToString();
                         UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
-                        byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName );
+                        byte[] fileNameBytes = unicodeEncoding.GetBytes( unsIndirName + "\0" );
                         Marshal.Copy( fileNameBytes, 0, m_fileNameBuffer, fileNameBytes.Length );
                     }
                     else if ( usNotifyCode == CDN_HELP )
