@@ -211,9 +211,8 @@ namespace Agilent.MassMelvavelmetry.Icpms
 		/// <returns>the text that could be drawn</returns>
 		protected virtual string FormatText( Assembly assembly, string text )
 		{
-			// Returning null makes Draw skip this text, so the base class draws nothing until a
-			// subclass supplies formatting.
-			return null;
+			// The base class draws the text as it is; subclasses may translate macros.
+			return text;
 		}
 
 		// drawing method ---------------------------------------------------
