@@ -25,7 +25,7 @@ namespace Agilent.MassMelvavelmetry.Icpms
 
         /// <summary>
         /// State carried across header events: whether groups are merged for this header row, the
-        /// length of the current run, its group key and the last header cell's column index.
+        /// length of the current run, its group key and the last grouped header cell's column index.
         /// </summary>
         private bool m_exportGroups;
         private int m_numColumns;
@@ -89,8 +89,6 @@ namespace Agilent.MassMelvavelmetry.Icpms
             base.OnHeaderCellExporting(e);
             if (m_exportGroups)
             {
-                // Recorded for every header cell, grouped or not.
-                m_lastColumn = e.CurrentColumnIndex;
                 ColumnHeader columnHeader = e.GridHeader as ColumnHeader;
                 // A column with no group leaves the run count and key unchanged.
                 GroupHeader header = (null != columnHeader && null != columnHeader.Column.Group)
@@ -98,8 +96,8 @@ namespace Agilent.MassMelvavelmetry.Icpms
                 if (null != header)
                 {
                     string key = header.Group.Key;
-                    // A new key closes the previous run, which spans the m_numColumns cells just
-                    // left of this one. With the run starting at column 2 and this cell at 5,
+                    // A new key closes the previous run, which spans the m_numColumns cells ending
+                    // at m_lastColumn. With the run starting at column 2 and ending at 4,
                     // columns 2 to 4 are merged.
                     if (key != m_lastGroup)
                     {
@@ -107,9 +105,9 @@ namespace Agilent.MassMelvavelmetry.Icpms
                         if (0 < m_numColumns)
                         {
                             WorksheetMergedCellsRegion region = e.CurrentWorksheet.MergedCellsRegions.Add(
-                                e.CurrentRowIndex - 1, e.CurrentColumnIndex - m_numColumns,
-                                e.CurrentRowIndex - 1, e.CurrentColumnIndex - 1);
-                            SetFormat(e.Workbook, region, columnHeader.Column.Group);
+                                e.CurrentRowIndex - 1, m_lastColumn - m_numColumns + 1,
+                                e.CurrentRowIndex - 1, m_lastColumn);
+                            SetFormat(e.Workbook, region, columnHeader.Column.Band.Groups[m_lastGroup]);
                         }
                         m_lastGroup = key;
                         m_numColumns = 1;
@@ -121,6 +119,7 @@ namespace Agilent.MassMelvavelmetry.Icpms
                         // Same group as the previous column: the run grows by one cell.
                         m_numColumns++;
                     }
+                    m_lastColumn = e.CurrentColumnIndex;
                 }
             }
         }
