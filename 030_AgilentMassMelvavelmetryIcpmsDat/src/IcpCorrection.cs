@@ -106,6 +106,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // All coefficients are cleared first, so masses absent from the new file have no
             // equation left from an earlier load.
             int i;
+            m_InterferenceEquationLoaded = false;
             for (i = 0; i < MassRange_Max; i++)
             {
                 m_interferenceEquation[i].ClearMassCoefficient();
