@@ -74,9 +74,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					UpdateCache(da,daKey);
 					ida = da;
 				}
+				((IcpDataAccess)ida).AddLock();
 			}
 
-			((IcpDataAccess)ida).AddLock();
 			return ida;
 		}
 		
@@ -111,9 +111,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					UpdateCache(da,daKey);
 					ida = da;
 				}
+				((IcpDataAccess)ida).AddLock();
 			}
 
-			((IcpDataAccess)ida).AddLock();
 			return ida;
 		}
 
@@ -394,13 +394,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 rejUpdated = false;
             }
 
-            ReleaseLock();
-
-            Trace.WriteLineIf(DataAccessTrace.TraceVerbose,
-                String.Format("Unlock: {0}/{1}", m_NumLock, SampleDataPath), CatVerbose);
-            if (m_NumLock == 0)
+            lock (daCache)
             {
-                isOpen = false;
+                ReleaseLock();
+
+                Trace.WriteLineIf(DataAccessTrace.TraceVerbose,
+                    String.Format("Unlock: {0}/{1}", m_NumLock, SampleDataPath), CatVerbose);
+                if (m_NumLock == 0)
+                {
+                    isOpen = false;
+                }
             }
         }
 
@@ -415,12 +418,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		}
 
         /// <summary>
-        /// The unit is set on the shared core access before the extract, outside lockObj, so
-        /// concurrent callers may change it in between.
+        /// The unit is set on the shared core access together with the extract, inside lockObj.
         /// </summary>
         public DA.IChromatogram GetTIC(double rtMin, double rtMax, DataUnit rtUnit)
         {
-            SetAcqTimeUnit(rtUnit);
             DA.PSetExtractChrom psetChrom = new DA.PSetExtractChrom();
             psetChrom.ChromatogramType = DA.ChromType.TIC;
             DA.IRange range = new DA.MinMaxRange(rtMin, rtMax);
@@ -431,6 +432,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             DA.IChromatogram chrom;
             lock (lockObj)
             {
+                SetAcqTimeUnit(rtUnit);
                 chrom = GetChromatogramImpl(psetChrom);
             }
             return chrom;
