@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string iFile = Path.Combine(m_dataFile, CustConcInfoFile);
             if (File.Exists(iFile))
             {
-                using (FileStream fs = new FileStream(iFile, FileMode.Open))
+                using (FileStream fs = new FileStream(iFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (BinaryReader br = new BinaryReader(fs))
                     {
