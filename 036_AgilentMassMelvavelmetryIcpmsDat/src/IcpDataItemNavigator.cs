@@ -266,10 +266,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (!sampleRow.IsDataFileNameNull())
                     {
-                        // The path is only replaced when the sample row names a data file. With no
-                        // file name, or a NullId sample, the previous item's path stays in
+                        // The path is replaced when the sample row names a data file, and cleared
+                        // when it does not. With a NullId sample, the previous item's path stays in
                         // sampleDataPath.
                         sampleDataPath = GetFullSampleDataPath(this.context.BatchDataSet, sampleRow);
+                    }
+                    else
+                    {
+                        sampleDataPath = null;
                     }
                 }
 
@@ -473,7 +477,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // GetSpectrum wraps its own failures, so this call can throw
             // ApplicationCommandException before the try block below.
-            ISpectrum sSpectrum = GetSpectrum(tuneStep, repetition);
+            ISpectrum sSpectrum = GetSpectrum(tuneStep, repetition, subtractiveFile);
             try
             {
                 return this.DataAccess.GetSpectrum(tuneStep, repetition, sSpectrum);
@@ -494,7 +498,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // GetAverageSpectrum wraps its own failures, so this call can throw before the try
             // block below.
-            ISpectrum sSpectrum = GetAverageSpectrum(tuneStep);
+            ISpectrum sSpectrum = GetAverageSpectrum(tuneStep, subtractiveFile);
             try
             {
                 return this.DataAccess.GetAverageSpectrum(tuneStep, sSpectrum);
