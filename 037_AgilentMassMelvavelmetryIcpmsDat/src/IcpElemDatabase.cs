@@ -185,7 +185,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             FileStream fs = null;
 		    try
 		    {
-                fs = new FileStream(m_databaseFullPath, FileMode.Open);
+                fs = new FileStream(m_databaseFullPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 var elemList = new List<ElementData>();
 
