@@ -191,14 +191,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
 
             try
             {
-                // A new process is started only when no instance window exists; otherwise nothing
-                // is sent.
+                // A new process is started only when no instance window exists; otherwise the
+                // running window is asked to open the viewer.
                 if (false == IsRunning())
                 {
                     // Exec
                     Run();
 
                     // Queue Viewer will be opened as startup dialog.
+                }
+                else
+                {
+                    PostMessage(FindWindow(null, _WindowName), WM_USER_SHOWVIEWER, 0, 0);
                 }
                 // Always returns false, whether or not a process was started.
                 return false;
