@@ -106,6 +106,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
                 // finally block still clears m_eh so later refreshes can start.
                 m_eh.EndInvoke(result);
             }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "UpdateListImpl failed: " + ex.Message, CatError);
+            }
             finally
             {
                 lock (m_lock) 
@@ -218,6 +222,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpFileMessagingPrc
                 this.VirtualListSize = m_items.Count;
 
                 System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Step 6 - DoUpdateList", CatSteps);
+
+                this.SelectedIndices.Clear();
 
                 // restore the selected items
                 for (int i = 0; i < m_items.Count; i++)
