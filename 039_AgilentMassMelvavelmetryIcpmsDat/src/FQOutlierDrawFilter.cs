@@ -187,12 +187,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public override DrawPhase GetPhasesToFilter(ref UIElementDrawParams drawParams)
         {
             DrawPhase notifiedPhases = base.GetPhasesToFilter(ref drawParams);
-            // Requests the AfterDrawBackColor phase only for elements inside a grid cell, so other
+            // Requests the BeforeDrawBackColor phase only for elements inside a grid cell, so other
             // elements are not filtered by this class.
             if (drawParams.Element.GetContext(typeof(UltraGridCell)) != null)
             {
                 // Elements that have a UltraGridCell context
-                notifiedPhases |= DrawPhase.AfterDrawBackColor;
+                notifiedPhases |= DrawPhase.BeforeDrawBackColor;
             }
             return notifiedPhases;
         }
