@@ -84,12 +84,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             try
             {
-                // A deleted or detached row yields null here, which the next call turns into a
-                // NullReferenceException that the DataException handler does not catch.
+                // A deleted or detached row yields null here, and its cell stays empty.
                 object row = GetRow(component as DataRowView);
                 FQOutlierDataSet.FQOutlierRow outlierrow = row as FQOutlierDataSet.FQOutlierRow;
 
-                if (outlierrow.IsOutlierTypeNull())
+                if (outlierrow == null || outlierrow.IsOutlierTypeNull())
                 {
                     return DBNull.Value ;
                 }
