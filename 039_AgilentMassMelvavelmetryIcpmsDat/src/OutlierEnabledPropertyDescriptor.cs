@@ -87,7 +87,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 object row = GetRow(component as DataRowView);
                 FQOutlierDataSet.FQOutlierRow outlierrow = row as FQOutlierDataSet.FQOutlierRow;
 
-                if (outlierrow.IsOutlierTypeNull())
+                if (outlierrow == null || outlierrow.IsOutlierTypeNull())
                 {
                     return DBNull.Value ;
                 }
