@@ -72,11 +72,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 // GetRow returns null for deleted or detached rows, so the cast below gives null
-                // and IsOutlierTypeNull would throw on it.
+                // and the cell shows as empty.
                 object row = this.GetRow(component as DataRowView);
                 FQOutlierDataSet.FQOutlierRow fqOutliverRow = row as FQOutlierDataSet.FQOutlierRow;
 
-                if (fqOutliverRow.IsOutlierTypeNull())
+                if (fqOutliverRow == null || fqOutliverRow.IsOutlierTypeNull())
                 {
                     return DBNull.Value;
                 }
