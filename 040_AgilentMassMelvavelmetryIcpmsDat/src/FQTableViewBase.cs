@@ -244,7 +244,7 @@ internal abstract class FQTableViewBase : DataView, ITypedList
 					return null;
 				}
 			}
-			catch ( NotSupportedException )
+			catch ( Exception )
 			{						
 				// Value is not allowed for this type converter
 				return null;
@@ -273,10 +273,12 @@ internal abstract class FQTableViewBase : DataView, ITypedList
 				QuantDataSet.TargetCompoundRow targetCompoundRow = rowView.Row as QuantDataSet.TargetCompoundRow;
 				QuantDataSet.CalibrationRow[] calibrationRows = targetCompoundRow.GetCalibrationRows();
 				QuantDataSet.CalibrationRow calibrationRow = null;
+				string levelName = String.Join( "_", properties, 1, properties.Length - 2 );
+				string attributeName = properties[properties.Length - 1];
 
 				for ( int row=0; row<calibrationRows.Length; row++ )
 				{
-					if ( RowMatch( calibrationRows[row], properties[1] ) )
+					if ( RowMatch( calibrationRows[row], levelName ) )
 					{
 						// More than one calibration row for the same level name is an error, not a
 						// choice between rows.
@@ -292,8 +294,8 @@ internal abstract class FQTableViewBase : DataView, ITypedList
 				return new CmdSetMethodCalibrationAttribute( context, 
 					(short)calibrationRow[SchemaConsts.CalibrationCompoundID], 
 					(short)calibrationRow[Calibration.LevelID], 
-					// properties[2] must be the last string: ex) "...QuantMethod"
-					properties[2], value );
+					// The attribute name must be the last string: ex) "...QuantMethod"
+					attributeName, value );
 			}
 			// TargetCompound
 			else
