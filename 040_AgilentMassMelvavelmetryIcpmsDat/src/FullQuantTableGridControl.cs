@@ -565,7 +565,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             List<short> newlevelList = new List<short>();
             for (int i = 0; i < oldLevelList.Count; i++)
             {
-                if (!selectedLevelList.Contains(oldLevelList[i]))
+                if (!selectedLevelList.Contains(oldLevelList[i]) && !newlevelList.Contains(oldLevelList[i]))
                     newlevelList.Add(oldLevelList[i]);
             }
             // The remaining IDs are sorted so that renumbering goes from low to high. Each level
@@ -1652,7 +1652,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (cpndRow == null) return;
             String noIstdText = VirtualISTD.VIS.LocalizeEnumString();
             if (value.ToString() != MethodTableConfiguration.GetCellTextNoIstd &&
-                value.ToString() != VirtualISTD.VIS.ToString())
+                value.ToString() != VirtualISTD.VIS.ToString() &&
+                value.ToString() != noIstdText)
             {
                 List<CompoundRow> rowItems = new List<CompoundRow>();
                 foreach (CompoundRow row in cpndRow.Table.Rows)
@@ -1858,8 +1859,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 cmdList.Add(new CmdSetMethodTargetCompoundAttributes(this.m_state.Context,
                     cfAlteredCompoundIDList.ToArray(), nameValue));
             }
-            else
-                if (cfOAlteredCompoundIDList.Count != 0)
+            if (cfOAlteredCompoundIDList.Count != 0)
                 {
                     nameValue = new NameValue(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.CurveFitOrigin,
                         IcpCurveFitOrigin.Exclude_Blank.ToString());
@@ -2256,11 +2256,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             bool found = false;
             foreach (object item in items)
             {
-                if (item.ToString() == visText || item.ToString() == MethodTableConfiguration.GetCellTextNoIstd)
+                if (item.ToString() == visText || item.ToString() == VirtualISTD.VIS.ToString() || item.ToString() == MethodTableConfiguration.GetCellTextNoIstd)
                     continue;
                 Value istdVal = item as Value;
-                // Other non-Value entries, such as the enum-name VIS string, would make istdVal
-                // null here.
+                // The VIS and no-ISTD entries are skipped above, so each remaining entry is a
+                // Value.
                 if (Convert.ToDouble(istdVal.CompoundMZ) == mz)
                 {
                     found = true;
