@@ -40,9 +40,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (p is AppliedIntegralPropertyDescriptor)
             {
                 object o = cl.Value;
-                // Any bool value, true or false, shows the marker in this phase, unlike
+                // Only a true bool value shows the marker in this phase, as in
                 // DrawElement, which requires true.
-                if (o is bool)
+                if (o is bool && (bool)o)
                     image = m_grid.Config.IntegBitmap;
             }
 
@@ -99,7 +99,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Convert.ToBoolean throws on DBNull, which GetValue returns for rows that are not
             // compound rows; this check sits before the selection highlight, so a marked cell
             // keeps its image and skips the highlight colors.
-            if (cl.Column.PropertyDescriptor is AppliedIntegralPropertyDescriptor && Convert.ToBoolean(cl.Value))
+            if (cl.Column.PropertyDescriptor is AppliedIntegralPropertyDescriptor && cl.Value != DBNull.Value && Convert.ToBoolean(cl.Value))
             {
                 image = m_grid.Config.IntegBitmap;
                 sourRect = new Rectangle(0, 0, image.Width, image.Height);
