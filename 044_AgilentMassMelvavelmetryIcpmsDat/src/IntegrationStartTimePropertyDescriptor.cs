@@ -109,7 +109,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string xmlMethod = Convert.ToString(tgtRow[TargetCompound.IntegrationParameters]);
                 if (string.IsNullOrEmpty(xmlMethod))
                 {
-                    return false;
+                    return DBNull.Value;
                 }
 
                 Dictionary<string, string> integInfo = XmlUtil.ParseXMLMethodItem(xmlMethod);
