@@ -81,7 +81,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         public override bool IsReadOnly
         {
-            get { return false; }
+            get { return true; }
         }
 
         public override bool CanResetValue(object component)
