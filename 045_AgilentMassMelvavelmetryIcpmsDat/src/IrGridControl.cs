@@ -2021,9 +2021,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
 
         if (columnName == Batch.SampleType)
         {
-          // value is dereferenced here, so clearing the SampleType cell to null would throw. When
+          // Clearing the SampleType cell to null is rejected and leaves the old value. When
           // the text matches a SampleType key under the restricted conversion, the normalised key
           // replaces the raw text.
+          if (value == null)
+          {
+            return;
+          }
           string value1 = value.ToString();
           if (EnumUtils.ConvertToRestrictEnumKey(ref value1, typeof(SampleType)))
           {

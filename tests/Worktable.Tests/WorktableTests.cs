@@ -434,6 +434,20 @@ namespace Worktable.Tests
         }
 
         [Fact]
+        public void ASampleTypeClearedOnTheIsotopeRatioTabIsRefused()
+        {
+            UseSemiQuantAndIsotopeRatioBatch();
+            Open();
+            string type = Sample(4).SampleType;
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.IsotopeRatio);
+            Application.DoEvents();
+            // The user empties the unknown's Sample Type cell: the sample keeps its type.
+            Cell(4, "SampleType").Value = DBNull.Value;
+            Application.DoEvents();
+            Assert.Equal(type, Sample(4).SampleType);
+        }
+
+        [Fact]
         public void AValueThatIsNoNumberIsNotPastedAsDilution()
         {
             OpenAndAnalyze();
