@@ -2014,6 +2014,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return false;
             }
+            catch (OverflowException)
+            {
+                return false;
+            }
 
             return true;
         }
@@ -2089,7 +2093,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Paste errors replace the grid's own message with a single localized warning and are
             // cancelled; other errors take the default handling.
-            if (e.MultiCellOperationErrorInfo.Operation == Infragistics.Win.UltraWinGrid.MultiCellOperation.Paste)
+            if (e.MultiCellOperationErrorInfo != null
+                && e.MultiCellOperationErrorInfo.Operation == Infragistics.Win.UltraWinGrid.MultiCellOperation.Paste)
             {
                 e.ErrorText = "";
 
