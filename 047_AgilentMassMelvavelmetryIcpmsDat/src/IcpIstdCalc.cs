@@ -116,10 +116,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			short 			istdCompoundID;
 			
 			// -1 means no calibration sample was given. The sample is then looked up from the
-			// level's standard file, and calibIstdConc receives that level's concentration.
+			// level's standard file, and calibIstdConc receives the ISTD concentration at that level.
 			if(calibSampleID == -1)
 			{
 				calibSampleID = this.GetSampleIDFromLevel(analyteSampleID, tuneStep, mass, calLevel, ref calibIstdConc);
+				istdCompoundID = this.GetIstdCompoundID(analyteSampleID, mass, tuneStep);
+				if( istdCompoundID != idISTDMZ_VIS)
+				{
+					this.GetCalibIstdConc(analyteSampleID, istdCompoundID, calLevel, ref calibIstdConc); 
+				}
 			}
 			else
 			{
