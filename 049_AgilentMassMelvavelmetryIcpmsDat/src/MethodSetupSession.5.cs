@@ -221,10 +221,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     row.SampleID = tempSampleId;
                     row.CompoundID = newCompoundID;
 
-                    // This is applied to batchElemRow, which may be null or may be the existing
-                    // row that was not reused. SetTimeReferenceFlag returns at once on null. The
-                    // new row itself is not passed here.
-                    SetTimeReferenceFlag(batchElemRow, analysisMode);
+                    // This is applied to the new row, whose ISTD flag was copied from the method
+                    // element above.
+                    SetTimeReferenceFlag(row, analysisMode);
 
 
                     //Set expected conc for old compound
@@ -255,8 +254,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (batchElemRow.FQUsedFlag != methodElemRow.FQUsedFlag)
                     {
-                        // The list stores batchElemRow.BatchID, not a CompoundID.
-                        fqUsedFlagChangedCompoundList.Add(batchElemRow.BatchID);
+                        // The list stores batchElemRow.CompoundID.
+                        fqUsedFlagChangedCompoundList.Add(batchElemRow.CompoundID);
                     }
 
                     elemRelationView.Add(methodElemRow.CompoundID,
