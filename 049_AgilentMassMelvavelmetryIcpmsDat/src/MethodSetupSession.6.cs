@@ -282,9 +282,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             removeCompoundID = targetsTothisMZ[0].CompoundID;
                             foreach (QuantitationDataSet.TargetCompoundRow targetRow in targetsTothisMZ)
                             {
-                                // FQUsedFlag is read without a null check, so a null value in that
-                                // column throws here.
-                                if (targetRow.FQUsedFlag)
+                                // A null FQUsedFlag is treated as false.
+                                if (!targetRow.IsFQUsedFlagNull() && targetRow.FQUsedFlag)
                                 {
                                     removeCompoundID = targetRow.CompoundID;
                                 }
@@ -434,11 +433,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)batchDataset).TargetCompound.Select(where);
             foreach (QuantitationDataSet.TargetCompoundRow targetRow in targetRows)
             {
-                // Snapshots are keyed by sample, m/z and tune step, not by CompoundID, so flags
-                // can be matched back to targets after compound IDs have been renumbered. Two
-                // targets in one sample with the same m/z and tune step produce the same key, and
-                // the second Add throws.
-                myKey = string.Format("{0}_{1}_{2}", targetRow.SampleID, targetRow.MZ, targetRow.TuneStep);
+                // Snapshots are keyed by sample, m/z, tune step and compound name, not by
+                // CompoundID, so flags can be matched back to targets after compound IDs have
+                // been renumbered.
+                myKey = string.Format("{0}_{1}_{2}_{3}", targetRow.SampleID, targetRow.MZ, targetRow.TuneStep,
+                    targetRow.IsCompoundNameNull() ? "" : targetRow.CompoundName);
                 peakRejectFlags = new Dictionary<short,bool>();
                 peakRows = targetRow.GetPeakRowsByFK_TargetCompound_Peak();
                 foreach (QuantitationDataSet.PeakRow peakRow in peakRows)
@@ -492,7 +491,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // This key must be built exactly as in SaveRejectFlags, or no snapshot will match
                 // and no flags will be restored.
-                myKey = string.Format("{0}_{1}_{2}", targetRow.SampleID, targetRow.MZ, targetRow.TuneStep);
+                myKey = string.Format("{0}_{1}_{2}_{3}", targetRow.SampleID, targetRow.MZ, targetRow.TuneStep,
+                    targetRow.IsCompoundNameNull() ? "" : targetRow.CompoundName);
                 if (m_peakRejectFlagStorage.ContainsKey(myKey))
                 {
                     peakRejectFlags = m_peakRejectFlagStorage[myKey];
