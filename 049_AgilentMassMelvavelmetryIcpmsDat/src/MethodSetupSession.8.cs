@@ -438,8 +438,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             var methodfile = this.context.MethodDataSet;
             var batch = this.context.BatchDataSet;
             // Unlike CopyIRDenominator, this method has no SampleID 0 guard and no CompoundID
-            // check. Rows are appended, and existing destination denominators are not removed
-            // first.
+            // check. Existing destination denominators are removed first, and then rows are
+            // appended.
+            expr = string.Format("BatchID={0} AND SampleID={1}",
+                                DestinationSample.BatchID,
+                                DestinationSample.SampleID);
+            var destIRDenomRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.IRDenominatorRow[])DestinationDataSet.IRDenominator.Select(expr);
+            foreach (var destIRDenomRow in destIRDenomRows) {
+                DestinationDataSet.IRDenominator.Rows.Remove(destIRDenomRow);
+            }
             foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.IRDenominatorRow origRow in m_irdenomCache) {
                     Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.IRDenominatorRow newRow =
                         (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.IRDenominatorRow)
