@@ -683,7 +683,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         ConnectQCEventHandlers(false);
                         string filter =
-                            string.Format("SampleID={0} AND MZ={1}", sampleId, -1);
+                            string.Format("BatchID={0} AND SampleID={1} AND MZ={2}", batchId, sampleId, -1);
 
                         QuantitationDataSet.TargetCompoundRow[] TargetCompoundRows
                             = (QuantitationDataSet.TargetCompoundRow[])targetDataSet.TargetCompound.Select(filter);
@@ -727,8 +727,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // Find row with same AMU, also idle because not being deleted.
 
                             filter =
-                                string.Format("SampleID={0} AND TuneStep={1} AND MZ={2} AND (ISNULL(IRUsedFlag,-1)=-1 OR IRUsedFlag=False)",
-                                sampleId, myMassInfo.TuneStep, myMassInfo.Mass);
+                                string.Format("BatchID={0} AND SampleID={1} AND TuneStep={2} AND MZ={3} AND (ISNULL(IRUsedFlag,-1)=-1 OR IRUsedFlag=False)",
+                                batchId, sampleId, myMassInfo.TuneStep, myMassInfo.Mass);
 
                             TargetCompoundRows
                                 = (QuantitationDataSet.TargetCompoundRow[])targetDataSet.TargetCompound.Select(filter);
