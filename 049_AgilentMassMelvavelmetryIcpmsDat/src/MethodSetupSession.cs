@@ -136,18 +136,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// The analyte is removed and added again in the other adding mode, so its role matches the
-        /// new ISTD flag; unlike the other handlers, this does not check for a QC data set first.
+        /// new ISTD flag; like the other handlers, this only acts once a QC data set exists.
         /// </summary>
         private void ISTDFlagChangedEventHandler(Object sender, DataColumnChangeEventArgs args)
         {
-            if (args.Row is MethodDataSet.TargetCompoundRow && m_qcDataSetTool != null)
+            if (args.Row is MethodDataSet.TargetCompoundRow && m_qcDataSetTool != null && m_qcDataSetTool.QCDataSet != null)
             {
                 MethodDataSet.TargetCompoundRow targetRow = (MethodDataSet.TargetCompoundRow)args.Row;
+                if (targetRow.IsMZNull() || targetRow.IsTuneStepNull())
+                {
+                    return;
+                }
                 m_qcDataSetTool.RemoveQCAnalyte(targetRow.CompoundID);
                 if (targetRow.ISTDFlag)
                 {
-                    // The call reads MZ and TuneStep without a null check, unlike the MZ and
-                    // TuneStep handlers.
+                    // MZ and TuneStep are known to be set here, as rows without them return above.
                     m_qcDataSetTool.AddQCAnalyte(targetRow.CompoundID, (int)targetRow.MZ, targetRow.TuneStep,
                         targetRow.IsCompoundNameNull() ? null : targetRow.CompoundName, AddingMode.ISTDOnly);
                 }
