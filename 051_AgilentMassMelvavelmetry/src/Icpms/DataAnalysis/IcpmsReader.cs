@@ -106,7 +106,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
       //Try to open the file
       m_filename = csFileName;
-      FileStream fs = new FileStream(csFileName, FileMode.Open);
+      FileStream fs = new FileStream(csFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
       Encoding encoding = EncodingUtils.GetDefaultEncoding();
       m_br = new BinaryReader(fs, encoding);
       m_mergedMasses = new List<ushort>();
@@ -137,7 +137,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       }
     catch ( Exception )
       {
-      // Close the file first so as to relinquish the exclusive handlel of the file
+      // Close the file first so as to relinquish the handle of the file
       // And then rethrow the exception associated with opening the file
       Close();
       throw;
@@ -192,7 +192,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       }
     catch (Exception)
       {
-      // Close the file first so as to relinquish the exclusive handlel of the file
+      // Close the file first so as to relinquish the handle of the file
       // And then rethrow the exception associated with opening the file
       Close();
       throw;
@@ -494,7 +494,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       }
     catch (Exception)
       {
-      // Close the file first so as to relinquish the exclusive handlel of the file
+      // Close the file first so as to relinquish the handle of the file
       // And then rethrow the exception associated with opening the file
       Close();
       throw;
