@@ -543,7 +543,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         protected override void OnError(Infragistics.Win.UltraWinGrid.ErrorEventArgs e)
         {
-            if (e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste)
+            if ((e.MultiCellOperationErrorInfo != null) && (e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste))
             {
                 e.ErrorText = "";
                 UiUtilities.ShowMessage(this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteError, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -556,8 +556,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Only FormatException counts as a failure. Other conversion errors, such as an invalid
-        /// cast or an overflow, pass out to the caller.
+        /// A format error, an invalid cast or an overflow counts as a failure.
         /// </summary>
         internal static bool TypeChangeChecker(Type type, object value, string key)
         {
@@ -567,6 +566,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return true;
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }
@@ -1526,7 +1533,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else if (name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.FullName)
                     {
-                        newValue = this.GetAvoidDuplicateName(false, newValue.ToString());
+                        newValue = this.GetAvoidDuplicateName(false, Convert.ToString(newValue));
                     }
                     // A header click on a fill-down column (see ClickHeaderAction) leaves the
                     // column name set. The value typed into the first editable cell is then
@@ -2047,8 +2054,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Title and comment become "Title  [ Comment ]", or just the title when the comment is
-        /// empty. Both are passed to AppendFormat as a format string, so braces in either one are
-        /// read as format items.
+        /// empty. Both are appended as plain text.
         /// </summary>
         internal void ChagngeBandHeaderCaption(string title, string comment)
         {
@@ -2061,12 +2067,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     StringBuilder builder = new StringBuilder();
                     if (string.IsNullOrEmpty(comment))
                     {
-                        builder.AppendFormat(title, new object[0]);
+                        builder.Append(title);
                     }
                     else
                     {
                         string str = string.Format("  [ {0} ]", comment);
-                        builder.AppendFormat(title + str, new object[0]);
+                        builder.Append(title + str);
                     }
                     band.Header.Caption = builder.ToString();
                     band.Header.Appearance.TextHAlign = HAlign.Left;

@@ -268,6 +268,22 @@ namespace QCConfig.Tests
         }
 
         [Fact]
+        public void AFileWithABraceInItsTitleOpensAndAClearedFullNameIsStoredEmpty()
+        {
+            QCConfigDataSet ds = Read(m_file);
+            ds.QCGroup.FindByGroupID(0).Title = "QC {run}";
+            ds.WriteXml(m_file);
+            using (QCConfigEditor editor = Open(m_file))
+            {
+                Func<string, UltraGridCell> fullName = s => Grid(editor).Rows.Cast<UltraGridRow>().First(r => r.Cells["ShortName"].Value.ToString() == s).Cells["FullName"];
+                // The user clears the CCV's full name, then renames the spike.
+                fullName("CCV").Value = DBNull.Value;
+                fullName("Spike").Value = "Spiked";
+            }
+            Assert.Equal(new[] { "", "Spiked" }, new short[] { 2, 4 }.Select(id => Read(m_file).QCSample.FindByQCSampleIDGroupID(id, 0).FullName).ToArray());
+        }
+
+        [Fact]
         public void ExportWritesTheTableTheIstdRowShowsOnRequestAndCloseAsksToSave()
         {
             string csv = Path.Combine(m_root, "table.csv");
