@@ -132,10 +132,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // In Custom this is the stored custom list, not a list built from the filtered
                 // rows.
                 List<CompoundKey> keys = new List<CompoundKey>(GetFilteredCompounds());
-                // List.BinarySearch expects the list to be ordered by CompoundKey's default
-                // comparison. Any negative result is taken to mean the current key lies outside
+                // List.IndexOf compares keys with Equals, so the list order does not matter.
+                // Any negative result is taken to mean the current key lies outside
                 // the new filter.
-                int index = keys.BinarySearch(m_compoundKey);
+                int index = keys.IndexOf(m_compoundKey);
                 if (0 > index)
                 {
                     //
