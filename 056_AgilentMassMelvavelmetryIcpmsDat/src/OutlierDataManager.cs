@@ -306,6 +306,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Is it opened worktable tab?
             if (m_currentTabKey != m_controlTab)
             {
+                m_onceCache = false;
                 return;
             }
 
