@@ -157,7 +157,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Goes through the sample-to-ISTD map first and then reuses GetMainMeasValue. For
             // example, "QC1" maps to "IS1", which returns the main value stored for "IS1". The
             // QCCheckOn gate therefore still applies to the second lookup.
-            if (!m_sampleIstd.ContainsKey(batchSampleType))
+            if (m_sampleIstd == null || !m_sampleIstd.ContainsKey(batchSampleType))
             {
                 return string.Empty;
             }
@@ -174,7 +174,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Same two-step lookup as GetISTDMainMeasValue, but it returns the ISTD type's filter
             // measured value.
-            if (!m_sampleIstd.ContainsKey(batchSampleType))
+            if (m_sampleIstd == null || !m_sampleIstd.ContainsKey(batchSampleType))
             {
                 return string.Empty;
             }
