@@ -77,10 +77,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     newList.Add(sq);
                 }
             }
-            // The sorter only knows the items added in this call. Any items from earlier calls
-            // compare as zero, so they end up at the front, and their order among themselves is
-            // not kept because List.Sort is not stable.
-            m_infoList.Sort(new SQFactorInfoSorter(newList.ToArray()));
+            // The sorter knows every item in the collection, including those from earlier calls,
+            // so the whole list is ordered by atomic number.
+            m_infoList.Sort(new SQFactorInfoSorter(m_infoList.ToArray()));
         }
 
         internal void AddElementInfo(ElementData[] elemData)
