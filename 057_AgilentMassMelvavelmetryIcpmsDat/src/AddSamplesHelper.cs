@@ -546,8 +546,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // sample "S1.d" from batch "B2.b" becomes "S1_B2." followed by the sample folder
                 // extension.
                 dataFileInBatch = Path.GetFileNameWithoutExtension(item) + "_" + dataFolder + "." + UiFileUtilities.SampleFolderExtension;
-                // A name containing '{' or '}' makes string.Format throw a FormatException.
-                dataFileInBatch = string.Format(dataFileInBatch);
+                // The name is passed as an argument, so '{' or '}' in it is kept as written.
+                dataFileInBatch = string.Format(ic, "{0}", dataFileInBatch);
                 if (sampleNames.ContainsKey(dataFileInBatch.ToLower(ic)))
                 {
                     duplicateExist = true;
