@@ -473,7 +473,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string instrumentType = "ICPMS";
             try {
                 string devicesXml = Path.Combine (Path.GetDirectoryName(worklistFile), "Devices.xml");
-                StreamReader sr = new StreamReader(new FileStream(devicesXml, System.IO.FileMode.Open));
+                StreamReader sr = new StreamReader(new FileStream(devicesXml, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                 string xml = sr.ReadToEnd();
                 sr.Close();
                 // Plain text search, not XML parsing: the text of the first <Name> element in the
