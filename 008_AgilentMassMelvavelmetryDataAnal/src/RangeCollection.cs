@@ -132,9 +132,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         public virtual void MakeConsistent()
         {
-            // Clears only the collection's own flag; ranges that report changed keep HasChanged
-            // true until they are made consistent themselves.
+            // The ranges are made consistent as well, so HasChanged is false after this call.
             m_HasChanged = false;
+            for (int ind = 0; ind < this.List.Count; ind++)
+            {
+                ((IConsistency)this.List[ind]).MakeConsistent();
+            }
         }
 
         /// <summary>
