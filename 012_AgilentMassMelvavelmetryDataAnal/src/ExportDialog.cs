@@ -8,7 +8,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
     /// <summary>
     /// Modal export options dialog. It closes with OK only after the options validate and
-    /// CheckForDuplicateFilename returns false. Otherwise DialogResult stays None and the form
+    /// CheckForDuplicateFilename returns true. Otherwise DialogResult stays None and the form
     /// stays open.
     /// </summary>
     public class ExportDialog : System.Windows.Forms.Form, IPrintExportOptions
@@ -98,9 +98,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 if (ParameterSet.Validate() && m_ParamControl.IsCurrentSetValid())
                 {
                     
-                    // Reached only when the duplicate check returns false. If it returns true, no
+                    // Reached only when the duplicate check returns true. If it returns false, no
                     // DialogResult is set and the dialog stays open.
-                    if (!m_ExportWindowDataControl.CheckForDuplicateFilename())
+                    if (m_ExportWindowDataControl.CheckForDuplicateFilename())
                     {
                         m_PSet.OverwriteExistingData = true;
                         DialogResult = DialogResult.OK;
