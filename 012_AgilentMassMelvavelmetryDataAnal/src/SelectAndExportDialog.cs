@@ -119,11 +119,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void OnOkBtnClick(object sender, System.EventArgs e)
         {
             // Evaluating ParameterSet refreshes m_PSet for OverwriteExistingData below. The dialog
-            // stays open when the duplicate check returns true.
+            // stays open when the duplicate check returns false.
             if (ParameterSet.Validate() && m_ParamControl.IsCurrentSetValid())
             {
 
-                if (!m_exportWindowDataControl.CheckForDuplicateFilename())
+                if (m_exportWindowDataControl.CheckForDuplicateFilename())
                 {
                     m_PSet.OverwriteExistingData = true;
                     DialogResult = DialogResult.OK;
