@@ -128,8 +128,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // pane control, so InitializeComponent must run before these lines.
                 m_UpDownPanes.Minimum = long.MinValue;
                 m_UpDownPanes.Maximum = long.MaxValue;
-                // The precision control keeps this open range only until the first
-                // PopulateUIControl call narrows it to 0..20. The pane control keeps the open
+                // The precision control keeps this open range only until a PopulateUIControl
+                // call with an in-range value narrows it to 0..20. The pane control keeps the open
                 // range for its whole life.
                 m_UpDownPrecValue.Minimum = long.MinValue;
                 m_UpDownPrecValue.Maximum = long.MaxValue;
@@ -851,6 +851,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
                 // A unit other than these three leaves the unit radios and the precision box as
                 // they were.
+                // Restore the wide range first, since an earlier load may have narrowed it.
+                m_UpDownPrecValue.Minimum = long.MinValue;
+                m_UpDownPrecValue.Maximum = long.MaxValue;
                 if (psetUnits.ChromXValueUnitType == DataUnit.Minutes)
                 {
                     m_RadioBtnMin.Checked = true;
@@ -890,9 +893,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
 
                 // 0..20 matches m_PrecDigitLimitStr and is the range m_UpDownPrecValue_Validating
-                // checks against. It is set after this call's digits are assigned.
-                m_UpDownPrecValue.Minimum = 0;
-                m_UpDownPrecValue.Maximum = 20;
+                // checks against. It is set after this call's digits are assigned, and only when
+                // the stored value lies within it, so an out-of-range value stays shown.
+                if (m_UpDownPrecValue.Value >= 0 && m_UpDownPrecValue.Value <= 20)
+                {
+                    m_UpDownPrecValue.Minimum = 0;
+                    m_UpDownPrecValue.Maximum = 20;
+                }
 
                 if (psetChromAnnotation.DrawBaseline == true)
                 {
