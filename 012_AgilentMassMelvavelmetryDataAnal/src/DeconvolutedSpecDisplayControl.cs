@@ -504,6 +504,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 m_ChkBoxAllowOvrlpwthOthLbl.Checked = psetPkLabel.AllowLabelCollisions;
 
                 IPSetPrecision ipsetPrec = psetPrecision;
+                // Restore the wide range first, since an earlier load may have narrowed it.
+                m_UpDownPrecValue.Minimum = new Decimal(Int64.MinValue);
+                m_UpDownPrecValue.Maximum = new Decimal(Int64.MaxValue);
                 // When no precision set is given, the precision field keeps its current value.
                 if (ipsetPrec != null)
                 {
@@ -512,11 +515,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     m_UpDownPrecValue.Value = Decimal.Parse(ipsetPrec.GetPrecisionInfo(DataValueType.Mass,DataUnit.InCurrentMassUnits).Digits.ToString());
                 }
                 m_UpDownPanesResults.Value = psetPaneCount.DeconvolutedMsResultPlots;
-                // The 0..20 range is set only after Value has been assigned, while the range from
-                // the constructor is still wide. m_UpDownPrecValue_Validating checks typed text
-                // against these limits, and m_PrecDigitLimitStr states the same bounds.
-                m_UpDownPrecValue.Minimum = new Decimal(0);
-                m_UpDownPrecValue.Maximum = new Decimal(20);
+                // The 0..20 range is set only after Value has been assigned, while the range is
+                // still wide, and only when that value lies within it, so an out-of-range value
+                // stays shown. m_UpDownPrecValue_Validating checks typed text against these
+                // limits, and m_PrecDigitLimitStr states the same bounds.
+                if (m_UpDownPrecValue.Value >= 0 && m_UpDownPrecValue.Value <= 20)
+                {
+                    m_UpDownPrecValue.Minimum = new Decimal(0);
+                    m_UpDownPrecValue.Maximum = new Decimal(20);
+                }
 
                 // The combos are filled before SelectedItem is set, because SelectedItem is
                 // matched against the items by string equality.
