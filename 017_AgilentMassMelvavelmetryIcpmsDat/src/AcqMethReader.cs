@@ -578,7 +578,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				return -1;
 			}
 
-			using (FileStream fs = new FileStream(fullpath, FileMode.Open))
+			using (FileStream fs = new FileStream(fullpath, FileMode.Open, FileAccess.Read))
 			using (BinaryReader br = new BinaryReader(fs, EncodingUtils.GetDefaultEncoding()))
 			{
 				br.BaseStream.Position = 0;			
