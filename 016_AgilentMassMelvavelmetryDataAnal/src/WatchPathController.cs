@@ -232,7 +232,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.FileMessaging
             // Watchers are disposed before Start rebuilds them from the reloaded configuration, so
             // a folder is not watched twice.
             this.StopAllWatches();
-            this.Start();
+            try
+            {
+                this.Start();
+            }
+            catch (Exception)
+            {
+                // Start has logged the error and stopped the controller; thrown on the watcher
+                // thread, it would end the process.
+            }
         }
 
         /// <summary>
