@@ -1572,7 +1572,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 filter = string.Format("SampleType='{0}' AND ProcessOrder<{1}", SampleTypeEnum.IsoStd.ToString(), analyteBatchRow.ProcessOrder);
                 sort = "ProcessOrder DESC";
             } else {
-                filter = string.Format("SampleType='{0}' AND AcqDateTime<#{1}#", SampleTypeEnum.IsoStd.ToString(), analyteBatchRow.AcqDateTime);
+                filter = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SampleType='{0}' AND AcqDateTime<#{1}#", SampleTypeEnum.IsoStd.ToString(), analyteBatchRow.AcqDateTime);
                 sort = "AcqDateTime DESC";
             }
             batchRows = (QuantitationDataSet.BatchRow[])this.batch.DataSet.Batch.Select(filter, sort);
