@@ -551,9 +551,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         {
                             try
                             {
-                                // Custom numbers and dates are parsed with the current culture,
-                                // unlike the invariant culture used in ElementToColumn.
-                                sampleRow.SampleAmount = double.Parse(valueInString);
+                                // Custom numbers are parsed with the invariant culture, as in
+                                // ElementToColumn.
+                                sampleRow.SampleAmount = double.Parse(valueInString, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e)
                             {
@@ -566,7 +566,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         {
                             try
                             {
-                                sampleRow.TotalSampleAmount = double.Parse(valueInString);
+                                sampleRow.TotalSampleAmount = double.Parse(valueInString, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e)
                             {
@@ -598,7 +598,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         {
                             try
                             {
-                                sampleRow.ISTDDilution = double.Parse(valueInString);
+                                sampleRow.ISTDDilution = double.Parse(valueInString, CultureInfo.InvariantCulture);
                             }
                             catch (Exception e)
                             {
