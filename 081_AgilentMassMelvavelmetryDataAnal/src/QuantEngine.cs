@@ -512,15 +512,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     // Comma-separated: Base1Start, Base1End, Base2Start, Base2End, then the
                     // list-wide baseline offset.
                     StringBuilder baselineDrawString = new StringBuilder();
-                    baselineDrawString.Append(peakMsMs.Base1Start);
+                    baselineDrawString.Append(peakMsMs.Base1Start.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     baselineDrawString.Append(',');
-                    baselineDrawString.Append(peakMsMs.Base1End);
+                    baselineDrawString.Append(peakMsMs.Base1End.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     baselineDrawString.Append(',');
-                    baselineDrawString.Append(peakMsMs.Base2Start);
+                    baselineDrawString.Append(peakMsMs.Base2Start.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     baselineDrawString.Append(',');
-                    baselineDrawString.Append(peakMsMs.Base2End);
+                    baselineDrawString.Append(peakMsMs.Base2End.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     baselineDrawString.Append(',');
-                    baselineDrawString.Append(asMsMsChromPeakList.BaselineOffset);
+                    baselineDrawString.Append(asMsMsChromPeakList.BaselineOffset.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     pPeak.strBaselineDraw = baselineDrawString.ToString();
                 }
 
