@@ -1413,11 +1413,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 this.m_plot.m_QCCriticalLineList.Clear();
                 int index = 0;
-                // Combo list item i must match compound row i, and m_sgCompoundList holds one
-                // color entry for each checked item, in the same order.
+                int itemIndex = 0;
+                // Compound rows with no m/z or no tune step have no list item; the other rows
+                // match the list items in order, and m_sgCompoundList holds one color entry for
+                // each checked item, in the same order.
                 for (int i = 0; i < length; i++)
                 {
-                    if (this.m_sgSettingForm.compoundSelectBox.GetItemCheckState(i) == CheckState.Checked)
+                    if (compoundRows[i].IsMZNull() || compoundRows[i].IsTuneStepNull())
+                    {
+                        continue;
+                    }
+                    if (this.m_sgSettingForm.compoundSelectBox.GetItemCheckState(itemIndex++) == CheckState.Checked)
                     {
                         double upperCriticalLine = double.NaN;
                         double lowerCriticalLine = double.NaN;
