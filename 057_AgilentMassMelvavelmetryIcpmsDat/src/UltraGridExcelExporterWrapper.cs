@@ -103,7 +103,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (m_exportGroups)
             {
-                m_lastColumn = e.CurrentColumnIndex;
                 ColumnHeader header = e.GridHeader as ColumnHeader;
                 GroupHeader groupHeader = header != null && header.Column.Group != null ? header.Column.Group.Header : null;
                 if (groupHeader != null)
@@ -113,17 +112,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // region and the caption is written again.
                     if (groupHeader.Group.Key != m_lastGroup)
                     {
-                        // When the group changes, the previous run ends just before this column.
-                        // For example, at column 4 with 2 columns counted, the merge covers
-                        // columns 2 to 3.
+                        // When the group changes, the previous run ends at its last grouped
+                        // column. For example, ending at column 3 with 2 columns counted, the
+                        // merge covers columns 2 to 3.
                         if (0 < m_numColumns)
                         {
                             // set the outer header group over the last set
                             WorksheetMergedCellsRegion region = e.CurrentWorksheet.MergedCellsRegions.Add(
                                 e.CurrentRowIndex - 1,
-                                e.CurrentColumnIndex - m_numColumns,
+                                m_lastColumn - m_numColumns + 1,
                                 e.CurrentRowIndex - 1,
-                                e.CurrentColumnIndex - 1);
+                                m_lastColumn);
                             // set group header formatting
                             SetFormat(
                                 e.Workbook,
@@ -139,6 +138,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                         m_numColumns++;
+                    m_lastColumn = e.CurrentColumnIndex;
                 }
             }
         }
