@@ -576,7 +576,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         public Agilent.MassMelvavelmetry.DataAnalysis.ISpectrum GetAverageSpectrum(double rtStart, double rtEnd, DataUnit rtUnit) // get an average spectrum view
         {
-            SetAcqTimeUnit(rtUnit);
             IParamSetBuilder psetBuilder = new ParamSetBuilder();
             DA.IPSetExtractSpectrum psetSpectrum = psetBuilder.GetBasicSpectrumParameters();
             psetSpectrum.AverageSpectrum = true;
@@ -587,7 +586,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             ranges.Add(range);
             psetSpectrum.ScanRange = ranges;
 
-            return GetSpectrumImpl(psetSpectrum);
+            lock (lockObj)
+            {
+                SetAcqTimeUnit(rtUnit);
+                return GetSpectrumImpl(psetSpectrum);
+            }
         }
 
         /// <summary>
@@ -811,19 +814,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
 		/// <summary>
-		/// The rtUnit is applied to the core access before building the request, so the range is
-		/// read in that unit.
+		/// The rtUnit is applied to the core access together with the read, inside lockObj, so the
+		/// range is read in that unit.
 		/// </summary>
 		public DA.IChromatogram GetChromatogram(int mass, double rtStart, double rtEnd, DataUnit rtUnit, bool inCounts)
 		{
 			DA.IChromatogram chrom = null;
 			try
 			{
-                SetAcqTimeUnit(rtUnit);
                 //So it is MassChromatogram, not TIChromatogram
                 IParamSetBuilder psetBuilder = new ParamSetBuilder();
                 DA.IPSetExtractChrom psetChrom = psetBuilder.GetChromatogramParameters(mass, rtStart, rtEnd, rtUnit, inCounts);
-				chrom = GetChromatogramImpl(psetChrom);
+				lock (lockObj)
+				{
+					SetAcqTimeUnit(rtUnit);
+					chrom = GetChromatogramImpl(psetChrom);
+				}
             }
 			catch (Exception ex)
 			{
