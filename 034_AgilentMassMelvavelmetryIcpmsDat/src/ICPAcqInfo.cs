@@ -281,7 +281,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return;
                 }
             }
-            using (FileStream fs = new FileStream(path, FileMode.Open))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 using (BinaryReader br = new BinaryReader(fs))
                 {
@@ -354,7 +354,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            using (FileStream fs = new FileStream(iFile, FileMode.Open))
+            using (FileStream fs = new FileStream(iFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 using (BinaryReader br = new BinaryReader(fs))
                 {
