@@ -364,7 +364,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         /// </summary>
         private BinaryReader CreateBinaryReaderFromMemory(string filePath)
         {
-            BinaryReader fileReader = new BinaryReader(new FileStream(filePath, FileMode.Open));
+            BinaryReader fileReader = new BinaryReader(new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             byte[] bytes = fileReader.ReadBytes((int)fileReader.BaseStream.Length);
             fileReader.Close();
 
