@@ -326,10 +326,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // The settings are stored as XML text in the compound row and parsed again on
                 // every read.
                 string param = Convert.ToString(parent[Schema.TargetCompound.IntegrationParameters]);
-                // With no stored settings this returns the boolean false rather than DBNull, even
-                // though the column type is Int32.
                 if (string.IsNullOrEmpty(param))
-                    return false;
+                    return DBNull.Value;
 
                 Dictionary<string, string> dParam = XmlUtil.ParseXMLMethodItem(param);
 
@@ -459,10 +457,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (parent == null)
                     return DBNull.Value;
                 string param = Convert.ToString(parent[Schema.TargetCompound.IntegrationParameters]);
-                // With no stored settings this returns the boolean false rather than DBNull, even
-                // though the column type is Double.
                 if (string.IsNullOrEmpty(param))
-                    return false;
+                    return DBNull.Value;
 
                 Dictionary<string, string> dParam = XmlUtil.ParseXMLMethodItem(param);
 
