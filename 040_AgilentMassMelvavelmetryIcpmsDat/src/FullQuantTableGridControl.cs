@@ -2201,7 +2201,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Empty values are accepted for blank and QC level cells, which means clear. Any other
-        /// value must convert to the column type, and only a FormatException counts as invalid.
+        /// value must convert to the column type; a format error, an invalid cast or an overflow
+        /// counts as invalid.
         /// </summary>
         internal static bool TypeChangeChecker(UltraGridCell cell, Type type, object value, string key)
         {
@@ -2216,6 +2217,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 Convert.ChangeType(value, type);
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }
