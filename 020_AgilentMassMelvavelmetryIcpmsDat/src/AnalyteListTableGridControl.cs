@@ -349,8 +349,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         internal static bool TypeChangeChecker(Type type, object value, string key)
         {
-            // An empty value is accepted. Only FormatException counts as invalid, so other
-            // conversion failures propagate.
+            // An empty value is accepted. A format error or an overflow counts as invalid.
             if(value.ToString() == string.Empty)
             {
                 return true;
@@ -360,6 +359,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 Convert.ChangeType(value, type);
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }
@@ -489,7 +492,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         protected override void OnError(ErrorEventArgs e)
         {
-            if (e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste)
+            if (e.MultiCellOperationErrorInfo != null && e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste)
             {
                 // The grid's own error text is replaced by a single warning, and the error is
                 // cancelled.
