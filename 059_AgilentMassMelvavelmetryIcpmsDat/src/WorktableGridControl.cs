@@ -3356,6 +3356,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // category before the command is built.
                 if (columnName == Schema.Batch.SampleType)
                 {
+                    // A cleared Sample Type is rejected and the cell keeps its old value.
+                    if (newValue == null)
+                        return;
                     String SampleTypeValue = newValue.ToString();
                     // convert to enumeration key first.
                     if (EnumUtils.ConvertToRestrictEnumKey(ref SampleTypeValue, typeof(SampleType)))
