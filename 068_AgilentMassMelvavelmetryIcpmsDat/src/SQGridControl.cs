@@ -2492,8 +2492,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                 bool calibrate = false;
                 if (columnName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.SampleType)
                 {
-                    // newValue.ToString() assumes Sample Type is never cleared to null in this
-                    // path.
+                    // A cleared Sample Type is rejected and the cell keeps its old value.
+                    if (newValue == null)
+                    {
+                        return;
+                    }
                     string typeKey = newValue.ToString();
                     // The typed text is normalised to the restricted enum key form when possible,
                     // so the stored value and the category check use the same spelling.

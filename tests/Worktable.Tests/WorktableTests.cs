@@ -434,17 +434,20 @@ namespace Worktable.Tests
         }
 
         [Fact]
-        public void ASampleTypeClearedOnTheIsotopeRatioTabIsRefused()
+        public void ASampleTypeClearedOnTheIsotopeRatioOrSemiQuantTabIsRefused()
         {
             UseSemiQuantAndIsotopeRatioBatch();
             Open();
             string type = Sample(4).SampleType;
-            m_worktable.ChangeWorktableTabTo(WorktableTabKey.IsotopeRatio);
-            Application.DoEvents();
-            // The user empties the unknown's Sample Type cell: the sample keeps its type.
-            Cell(4, "SampleType").Value = DBNull.Value;
-            Application.DoEvents();
-            Assert.Equal(type, Sample(4).SampleType);
+            foreach (WorktableTabKey tab in new[] { WorktableTabKey.IsotopeRatio, WorktableTabKey.SemiQuant })
+            {
+                m_worktable.ChangeWorktableTabTo(tab);
+                Application.DoEvents();
+                // The user empties the unknown's Sample Type cell: the sample keeps its type.
+                Cell(4, "SampleType").Value = DBNull.Value;
+                Application.DoEvents();
+                Assert.Equal(type, Sample(4).SampleType);
+            }
         }
 
         [Fact]
