@@ -119,11 +119,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private void OnOkBtnClick(object sender, System.EventArgs e)
         {
             // Evaluating ParameterSet refreshes m_PSet for OverwriteExistingData below. The dialog
-            // stays open when the duplicate check returns true.
+            // stays open when the duplicate check returns false.
             if (ParameterSet.Validate() && m_ParamControl.IsCurrentSetValid())
             {
 
-                if (!m_exportWindowDataControl.CheckForDuplicateFilename())
+                if (m_exportWindowDataControl.CheckForDuplicateFilename())
                 {
                     m_PSet.OverwriteExistingData = true;
                     DialogResult = DialogResult.OK;
@@ -212,8 +212,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
         public bool SingleSelect
         {
-            get { return m_selectAnalysisListControl.Visible; }
-            set { m_selectAnalysisListControl.Visible = value; }
+            get { return m_SingleSelect; }
+            set { m_SingleSelect = value; m_selectAnalysisListControl.SingleSelect = value; }
         }
         #endregion
 

@@ -349,8 +349,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         internal static bool TypeChangeChecker(Type type, object value, string key)
         {
-            // An empty value is accepted. Only FormatException counts as invalid, so other
-            // conversion failures propagate.
+            // An empty value is accepted. A format error or an overflow counts as invalid.
             if(value.ToString() == string.Empty)
             {
                 return true;
@@ -360,6 +359,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 Convert.ChangeType(value, type);
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
             {
                 return false;
             }
@@ -419,7 +422,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal bool QualifierMZChecker(object value, UltraGridCell cell)
         {
             // The no-qualifier text is always allowed.
-            if(value.ToString() == MethodTableConfiguration.GetCellTextNoQulifier)
+            if(Convert.ToString(value) == MethodTableConfiguration.GetCellTextNoQulifier)
             {
                 return true;
             }
@@ -489,7 +492,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         protected override void OnError(ErrorEventArgs e)
         {
-            if (e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste)
+            if (e.MultiCellOperationErrorInfo != null && e.MultiCellOperationErrorInfo.Operation == MultiCellOperation.Paste)
             {
                 // The grid's own error text is replaced by a single warning, and the error is
                 // cancelled.
@@ -1867,10 +1870,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MethodRetentionTime
                 || e.Cell.Column.PropertyDescriptor.Name == TargetCompound.MZ)
             {
-                // Each MZ or MethodRetentionTime update that follows a cancelled paste uses one
+                // Each MZ or MethodRetentionTime update that arrives during a paste uses one
                 // PasteCount and is dropped. For example, pasting into three MZ cells leaves a
-                // count of 3, and the next three updates to those columns are skipped.
-                if (PasteCount != 0)
+                // count of 3, and up to three such updates made while pasting are skipped.
+                if (PasteCount != 0 && this.m_pasting)
                 {
                     PasteCount--;
                     return;
@@ -2061,7 +2064,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                string istdMZ = (string)dataRowView[TargetCompound.ISTDMZ];
+                string istdMZ = dataRowView[TargetCompound.ISTDMZ] as string;
                 List<QuantitationDataSet.TargetCompoundRow> rows = new List<QuantitationDataSet.TargetCompoundRow>();
                 foreach (QuantitationDataSet.TargetCompoundRow row in ((QuantitationDataSet.TargetCompoundRow)updateRow).Table.Rows)
                 {
@@ -2073,7 +2076,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         continue;
                     }
-                    if (row.ISTDMZ == istdMZ)
+                    if (!row.IsISTDMZNull() && row.ISTDMZ == istdMZ)
                     {
                         rows.Add(row);
                     }
@@ -2121,6 +2124,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (value is System.DBNull)
             {
                 value = null;
+            }
+
+            if (value == null)
+            {
+                return;
             }
 
             QuantitationDataSet.TargetCompoundRow updateRow = dataRowView.Row as QuantitationDataSet.TargetCompoundRow;

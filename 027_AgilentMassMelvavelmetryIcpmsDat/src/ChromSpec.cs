@@ -1413,11 +1413,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 this.m_plot.m_QCCriticalLineList.Clear();
                 int index = 0;
-                // Combo list item i must match compound row i, and m_sgCompoundList holds one
-                // color entry for each checked item, in the same order.
+                int itemIndex = 0;
+                // Compound rows with no m/z or no tune step have no list item; the other rows
+                // match the list items in order, and m_sgCompoundList holds one color entry for
+                // each checked item, in the same order.
                 for (int i = 0; i < length; i++)
                 {
-                    if (this.m_sgSettingForm.compoundSelectBox.GetItemCheckState(i) == CheckState.Checked)
+                    if (compoundRows[i].IsMZNull() || compoundRows[i].IsTuneStepNull())
+                    {
+                        continue;
+                    }
+                    if (this.m_sgSettingForm.compoundSelectBox.GetItemCheckState(itemIndex++) == CheckState.Checked)
                     {
                         double upperCriticalLine = double.NaN;
                         double lowerCriticalLine = double.NaN;
@@ -1901,7 +1907,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // used; Select returning no rows would throw here.
                 if (this.m_currentSampleID >= 0)
                 {
-                    sampleRow = this.m_currentDataSet.GetSampleRow(this.m_dataNavigator.BatchId, this.m_dataNavigator.SampleId);
+                    sampleRow = this.m_currentDataSet.GetSampleRow(this.m_currentBatchID, this.m_currentSampleID);
                 }
                 else
                 {
@@ -1932,7 +1938,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 };
                 if (this.m_dataNavigator.CurrentCompoundRow != null)
                 {
-                    plot.Mass = (int) this.m_dataNavigator.CurrentCompoundRow.MZ;
+                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow massRow = null;
+                    try
+                    {
+                        massRow = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
+                    }
+                    catch
+                    {
+                        massRow = null;
+                    }
+                    plot.Mass = (int) ((massRow != null) ? massRow.MZ : this.m_dataNavigator.CurrentCompoundRow.MZ);
                 }
                 plot.TuneStep = this.m_tuneStep;
                 // Slot 0 of m_dataFileList is kept for the current file; other entries are added
