@@ -23,7 +23,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			m_hasTuneStep = !row.IsTuneStepNull();
 			m_tuneStep = row.IsTuneStepNull() ? -1 : row.TuneStep;
 			m_compoundName = row.IsCompoundNameNull() ? String.Empty : row.CompoundName;
-			m_MZ = row.IsMZNull() ? double.NaN : row.MZ;
+			m_MZ = row.IsMZNull() ? 0.0d : row.MZ;
 			m_isISTD = !row.IsISTDFlagNull() && row.ISTDFlag;
 			m_isSqIstd = !row.IsSQISTDFlagNull() && row.SQISTDFlag;
 			m_sqElementName = row.IsSQElementNameNull() ? String.Empty : row.SQElementName;
