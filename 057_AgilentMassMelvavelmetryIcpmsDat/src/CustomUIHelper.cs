@@ -826,7 +826,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             EventHandler eh = (EventHandler)dlg.Tag;
             try
             {
-                // EndInvoke rethrows non-ApplicationException errors rethrown by _OpenMethod. The
+                // EndInvoke rethrows any exception that escaped _OpenMethod. The
                 // finally still closes the dialog so ShowDialog in Open returns.
                 eh.EndInvoke(result);
             }
@@ -854,7 +854,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             catch (Exception exception)
             {
                 Trace.WriteLineIf(ts.TraceError, exception, CatError);
-                throw;
+                m_exception = exception;
             }
             finally
             {
