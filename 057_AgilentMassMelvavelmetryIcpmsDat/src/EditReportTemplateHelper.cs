@@ -195,6 +195,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			Trace.WriteLineIf(ts.TraceInfo, "StartProcess", CatEnter);
 			Excel.Application __Excel = null;
+			bool __Shown = false;
 			try
 			{
 				__Excel = new Excel.ApplicationClass();
@@ -235,6 +236,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 							__MHAddIn.Installed = false;
 							__MHAddIn.Installed = true;
 							__Excel.Visible = true;
+							__Shown = true;
 						}
 						finally
 						{
@@ -280,6 +282,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				if (null != __Excel)
 				{
+					if (!__Shown)
+					{
+						try
+						{
+							__Excel.DisplayAlerts = false;
+							__Excel.Quit();
+						}
+						catch (Exception ex)
+						{
+							Trace.WriteLineIf(ts.TraceError, ex, CatError);
+						}
+					}
 					Marshal.ReleaseComObject(__Excel);
 					__Excel = null;
 				}

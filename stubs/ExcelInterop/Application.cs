@@ -18,6 +18,9 @@ namespace Microsoft.Office.Interop.Excel
         public AddIns AddIns { get; private set; }
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; }
+
+        /// <summary>Ends Excel; no Excel runs here, so nothing is left to end.</summary>
+        public void Quit() { }
     }
 
     /// <summary>The class that starts Excel; Excel cannot be started here.</summary>
