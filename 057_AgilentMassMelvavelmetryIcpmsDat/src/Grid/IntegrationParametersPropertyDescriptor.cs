@@ -9,8 +9,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid
     public class IntegrationParametersPropertyDescriptor : PropertyDescriptor
 	{        
         /// <summary>
-        /// The wrapped descriptor supplies every member except the value, its type, and the set and
-        /// reset operations.
+        /// The wrapped descriptor supplies every member except the value, its type, the read-only
+        /// flag, and the set and reset operations.
         /// </summary>
         private PropertyDescriptor m_descriptor;
 
@@ -62,7 +62,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid
 		{
 			get
 			{
-				return m_descriptor.IsReadOnly;
+				return true;
 			}
 		}
 
