@@ -547,9 +547,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     else
                     {
                         StringBuilder duplicateName = new StringBuilder();
-                        // The name is used as a format string, so braces in a folder name throw
-                        // FormatException.
-                        duplicateName.AppendFormat(DuplicateMark + item);
+                        // The name is appended as plain text after the mark.
+                        duplicateName.Append(DuplicateMark + item);
                         m_ImportFileView.Items.Add(duplicateName.ToString());
                     }
 
