@@ -250,11 +250,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (m_uiState.ImportedCopiedFile != null && m_uiState.ImportedCopiedFile.Count != 0)
                     {
                         // Files that were copied in for the old batch are deleted before it
-                        // closes. Clear runs even when the count is zero, and it throws if
+                        // closes. Clear runs even when the count is zero, and it is skipped if
                         // ImportedCopiedFile is null.
                         ImportSampleDialog.ExecuteDelete(m_uiState.ImportedCopiedFile);
                     }
-                    m_uiState.ImportedCopiedFile.Clear();
+                    if (m_uiState.ImportedCopiedFile != null)
+                    {
+                        m_uiState.ImportedCopiedFile.Clear();
+                    }
                     // The current batch is closed first, then the new batch folder is created,
                     // opened and announced. If any step throws, the steps after it are skipped and
                     // the error is stored.
