@@ -265,10 +265,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         ImportSampleDialog.ExecuteDelete(m_uiState.ImportedCopiedFile);
                     }
-                    // ImportedCopiedFile is cleared even when the null check above skipped the
-                    // delete, so a null list throws here and the error is reported through
-                    // m_exception.
-                    m_uiState.ImportedCopiedFile.Clear();
+                    // ImportedCopiedFile is cleared only when the list exists; a null list is
+                    // left as it is.
+                    if (null!=m_uiState.ImportedCopiedFile)
+                    {
+                        m_uiState.ImportedCopiedFile.Clear();
+                    }
                     m_uiState.ExecuteCommand(typeof(CmdIcpCloseBatchTable), m_uiState.CurrentBatchId);
                 }
                 m_uiState.ExecuteCommand(typeof(CmdIcpOpenBatchTable),
