@@ -153,7 +153,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Any typed extension is dropped and the QC extension added, so "Run1.txt" and "Run1"
             // give the same name. Clearing the box still yields a non-empty name that is only the
             // extension.
-            string fileName = Path.GetFileNameWithoutExtension(m_FileNameTextBox.Text);
+            string fileName;
+            try
+            {
+                fileName = Path.GetFileNameWithoutExtension(m_FileNameTextBox.Text);
+            }
+            catch (ArgumentException)
+            {
+                m_fileName = string.Empty;
+                return;
+            }
             m_fileName = AddQCSampleExtension(fileName);
         }
 
