@@ -172,8 +172,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         #endregion
         #region Private Methids
         /// <summary>
-        /// Returns true to accept the name. Comparisons use ==, so they are exact and
-        /// case-sensitive.
+        /// Returns true to accept the name. The open file's name is compared exactly, while
+        /// listed names are matched ignoring case.
         /// </summary>
         private bool FileNameChecker()
         {
@@ -205,7 +205,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // open.
             foreach (string existingFile in existingFiles)
             {
-                if (existingFile != m_currentSqFile && existingFile == m_fileName)
+                if (existingFile != m_currentSqFile && string.Equals(existingFile, m_fileName, StringComparison.OrdinalIgnoreCase))
                 {
                     StringBuilder msgBuilder = new StringBuilder();
                     msgBuilder.AppendFormat(Resources.Prompt_OverWriteSaveAS);
