@@ -261,8 +261,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Relies on icpgen.ist being present. Without it, genIst is null, and reading
-        /// ChemStationPath throws NullReferenceException for every report-template path.
+        /// Relies on icpgen.ist being present. Without it, genIst is null, and an empty
+        /// string is returned.
         /// </summary>
         private static string ICPDAPath
         {
@@ -270,6 +270,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 IcpGenIst genIst = InitGenIst as IcpGenIst;
                 Debug.Assert(null != genIst);
+                if (genIst == null)
+                {
+                    return string.Empty;
+                }
+
                 string icpdaPath = genIst.ChemStationPath;
                 return icpdaPath;
             }
@@ -471,8 +476,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         public static string InterferenceFilePath
         {
-            // Unlike ICPDAPath, this returns an empty string when icpgen.ist cannot be loaded,
-            // instead of throwing.
+            // Like ICPDAPath, this returns an empty string when icpgen.ist cannot be loaded.
             get
             {
                 IcpGenIst genIst = InitGenIst as IcpGenIst;
