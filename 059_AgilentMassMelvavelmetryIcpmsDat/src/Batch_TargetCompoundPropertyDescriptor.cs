@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.ComponentModel;
+using System.Globalization;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 
@@ -72,7 +73,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string filter = "BatchID={0} AND SampleID={1} AND MZ={2} AND CompoundName='{3}' AND TuneStep={4}";
             string compoundName = (m_key.CompoundName ?? string.Empty).Replace("'", "''");
             QuantitationDataSet.TargetCompoundRow[] rows = (QuantitationDataSet.TargetCompoundRow[])
-                table.Select(string.Format(filter, batchRow.BatchID, batchRow.SampleID,
+                table.Select(string.Format(CultureInfo.InvariantCulture, filter, batchRow.BatchID, batchRow.SampleID,
                 m_key.MZ, compoundName, m_key.TuneStep));
             if (null == rows)
             {
