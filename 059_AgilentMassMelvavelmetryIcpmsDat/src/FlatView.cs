@@ -208,7 +208,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     return NotFoundValue.Instance;
                 }
-                int prevIndex = m_cachedCompoundIndex;
+                int prevIndex = Math.Min(m_cachedCompoundIndex, compoundRows.Length - 1);
                 int nextIndex = m_cachedCompoundIndex + 1;
                 // Searches outward from the cached index in both directions and scans every row,
                 // so a second match is still found and reported as DuplicatedValue.
