@@ -55,11 +55,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             QuantitationDataSet ds = (QuantitationDataSet)compoundRow.Table.DataSet;
 
             // The lookup is keyed on batch, sample and the ISTD compound ID, so the ISTD row must
-            // exist in the same sample; a missing row fails at the IsNull call below.
+            // exist in the same sample; a missing row shows DBNull.
             QuantitationDataSet.TargetCompoundRow ISTDCompoundRow =
                 ds.TargetCompound.FindByBatchIDSampleIDCompoundID(compoundRow.BatchID, compoundRow.SampleID, compoundRow.ISTDCompoundID);
 
-            if (ISTDCompoundRow.IsNull(m_descriptor.Name)) {
+            if (ISTDCompoundRow == null || ISTDCompoundRow.IsNull(m_descriptor.Name)) {
                 return System.DBNull.Value;
             }
 
