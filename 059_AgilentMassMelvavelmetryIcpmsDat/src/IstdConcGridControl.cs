@@ -235,8 +235,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Returns the calibration rows of the compound in its batch. When the batch has no
-        /// calibration ID, calibration ID 0 is used, and if the select fails the compound's own
-        /// calibration rows are used instead. Returns an empty array when the compound has no
+        /// calibration ID, calibration ID 0 is used, and if the select fails or finds no rows the
+        /// compound's own calibration rows are used instead. Returns an empty array when the compound has no
         /// batch.
         /// </summary>
         internal static QuantitationDataSet.CalibrationRow[] GetISTDCalibrationRows( PresentationState state, QuantitationDataSet.TargetCompoundRow tcr )
@@ -267,7 +267,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     Trace.WriteLineIf( ts.TraceError, ex.Message, CatError );
                 }
-                if ( allCalRows == null )  // this compound dont have calibration
+                if ( allCalRows == null || allCalRows.Length == 0 )  // this compound dont have calibration
                 {
                     // Just because the batch isn't currently calibrated, we should still show the compound's calibrations
                     // ( The other option would be to disallow showing this compound in this combo.  However, since the
