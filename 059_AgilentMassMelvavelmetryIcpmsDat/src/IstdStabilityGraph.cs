@@ -517,7 +517,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // Chart data columns include the file-name column at index 0, so the ISTD index is one
             // less.
             CompoundKey compoundKey = m_istdKeys[e.DataColumn - 1];
-            QuantitationDataSet.BatchRow batchRow = m_batchRows[e.DataRow];
+            // Rows without a data file name were not charted, so they are skipped when counting.
+            QuantitationDataSet.BatchRow batchRow = null;
+            int chartRow = 0;
+            foreach (QuantitationDataSet.BatchRow row in m_batchRows)
+            {
+                if (row.IsDataFileNameNull())
+                    continue;
+                if (chartRow++ == e.DataRow)
+                {
+                    batchRow = row;
+                    break;
+                }
+            }
+            if (batchRow == null)
+                return;
             // The compound is set before navigating to the sample, so the navigator selects that
             // compound within the chosen sample.
             m_dataNavigator.CompoundKey = compoundKey;
