@@ -2965,20 +2965,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             tuneStepNumber = intValue;
                         }
                     }
-                    else if (strKey.StartsWith("TuneFile")) 
+                    else if (null != tableRow && strKey.StartsWith("TuneFile")) 
                     {
                         tableRow.TuneFile = strValue;
                     }
-                    else if (strKey.StartsWith("TunePath")) 
+                    else if (null != tableRow && strKey.StartsWith("TunePath")) 
                     {
                         tableRow.TunePath = strValue;
                     }
-                    else if (strKey.StartsWith("TuneDate")) 
+                    else if (null != tableRow && strKey.StartsWith("TuneDate")) 
                     {
                         tableRow.TuneDate = strValue;
                     }
                 }
-                icpDataSet.Tune.AddTuneRow(tableRow);
+                if (null != tableRow)
+                    icpDataSet.Tune.AddTuneRow(tableRow);
             }
         }
 

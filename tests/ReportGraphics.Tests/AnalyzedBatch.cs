@@ -19,12 +19,13 @@ namespace ReportGraphics.Tests
         internal readonly string Root = Path.Combine(Path.GetTempPath(), "ReportGraphics_" + Guid.NewGuid().ToString("N"));
         internal readonly string Folder;
 
-        internal AnalyzedBatch()
+        internal AnalyzedBatch(Action<string> acquire = null)
         {
             Folder = Path.Combine(Root, "user.b");
             string acquired = Path.Combine(Root, "acquired");
             Directory.CreateDirectory(acquired);
             SampleFolder.WriteHostSamples(acquired);
+            acquire?.Invoke(acquired);
             string[] samples = Array.ConvertAll(new[] { "Blank", "Std1", "Std2", "Unk1", "Unk2" }, n => Path.Combine(acquired, n + ".d"));
             UserBatch.Make(Folder, BatchFile, samples, 0, 1, 2);
             string results = Path.Combine(Folder, BatchDataSet.QuantResultsDir);

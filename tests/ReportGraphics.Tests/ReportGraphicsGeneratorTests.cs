@@ -149,6 +149,32 @@ namespace ReportGraphics.Tests
                 Analyte(sample, "Cu").Elements("Calibration").Select(c => (string)c.Element("CalibrationSTDFileName")).Where(f => f != null));
         }
 
+        [Fact]
+        public void Batch_WithASampleAcquiredWithATuneFile_WritesTheResultsOfEverySample()
+        {
+            // Unk1 acquired with one tune step (acqinfo.icp: tag, step offset, step count, then
+            // the step: groups, used flag, stabilization time, tune path, file and date).
+            using (AnalyzedBatch tuned = new AnalyzedBatch(acquired =>
+            {
+                using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(acquired, "Unk1.d", "acqinfo.icp"))))
+                {
+                    w.Write(System.Text.Encoding.ASCII.GetBytes("ICP-MS Tune Step Info".PadRight(32, '\0')));
+                    w.Write(48); w.Write(48); w.Write(1); w.Write(0);
+                    w.Write(1); w.Write(1); w.Write(0f);
+                    foreach (string text in new[] { "D:\\Tune".PadRight(260, '\0'), "normal.u".PadRight(260, '\0'), new string('\0', 32 + 8) })
+                        w.Write(System.Text.Encoding.ASCII.GetBytes(text));
+                }
+            }))
+            {
+                Run run = Generator("-NoLogo -BP=\"" + tuned.Folder + "\" -BF=\"" + AnalyzedBatch.ReportFile + "\" -OP=\"" + tuned.Output + "\" -SD=-999");
+
+                Assert.True(0 == run.ExitCode, run.Out + run.Error);
+                XElement[] samples = Samples(XDocument.Load(Path.Combine(tuned.Output, "report.results.xml")));
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, samples.Select(s => (string)s.Element("SampleID")));
+                Assert.Equal(1.5, double.Parse((string)Analyte(samples[3], "Fe").Element("Concentration")), 6);
+            }
+        }
+
         [Theory]
         [InlineData("-Help", 0, "Usage: IcpReportGraphicsGenerator")]
         [InlineData("-NoLogo -BP=\"/tmp\" -BF=\"x.report.xml\"", -1, "Usage: IcpReportGraphicsGenerator")]
