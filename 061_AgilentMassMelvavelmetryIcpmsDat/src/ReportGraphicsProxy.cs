@@ -254,6 +254,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
 
             Trace.WriteLineIf(ReportGraphicsTrace.TraceInfo, "Enter - OpenBatch", CatEnter);
 
+            bool copied = false;
             try {
                 string resultsDir = BatchDataSet.QuantResultsDir;
 
@@ -270,6 +271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                 // when a previous run did not remove it. A name without ".report.xml" maps to
                 // itself and the copy also fails.
                 File.Copy(tmpFile, tmpBatchFile);
+                copied = true;
 
                 // open batch
 
@@ -282,6 +284,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                 m_state.ExecuteCommand(cmd);
 
                 return m_state.BatchId;
+            } catch {
+                if (copied) {
+                    File.Delete(m_tmpBatchFile);
+                }
+                throw;
             } finally {
                 Trace.WriteLineIf(ReportGraphicsTrace.TraceInfo, "Finish - OpenBatch", CatFinish);
             }
