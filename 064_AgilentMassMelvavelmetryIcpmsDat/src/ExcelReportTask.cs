@@ -421,6 +421,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (!String.IsNullOrEmpty(excelClsid))
                         {
                             excelCommand = Registry.GetValue(Registry.ClassesRoot.Name + @"\CLSID\" + excelClsid + @"\LocalServer32", null, null) as String;
+                            if (!String.IsNullOrEmpty(excelCommand))
+                            {
+                                // The registry value may carry switches after the executable path.
+                                int switchIndex = excelCommand.IndexOf(" /");
+                                if (switchIndex > 0)
+                                {
+                                    excelCommand = excelCommand.Substring(0, switchIndex);
+                                }
+                                excelCommand = excelCommand.Trim().Trim('"');
+                            }
                         }
                     }
                     catch (Exception ex)
@@ -604,7 +614,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // description.
                 if (prop.CanRead && prop.CanWrite && !prop.IsDefined(typeof(XmlIgnoreAttribute), true))
                 {
-                    reader.MoveToAttribute(prop.Name);
+                    if (!reader.MoveToAttribute(prop.Name)) continue;
                     TypeConverter typeConverter = TypeDescriptor.GetConverter(prop.PropertyType);
                     // Values are converted from attribute text with the property type's
                     // TypeConverter. Enums such as TaskPriority therefore round-trip by name.
