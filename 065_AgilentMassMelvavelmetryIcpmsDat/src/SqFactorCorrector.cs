@@ -50,14 +50,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
       {
         sqCopy[i].newFactor = 0.0;
       }
+      int[] cpsRowCount = new int[sqCopy.Length];
       foreach (QuantitationDataSet.BatchRow crntStdRow in sqStdRows)
       {
-        // UpdateStdArray overwrites sqStdArray on every pass, and an element whose mass has no cps
-        // keeps the previous row's value, which is then added again.
+        // UpdateStdArray overwrites sqStdArray on every pass; newFactor is set to NaN first, so an
+        // element whose mass has no cps in this row stays NaN and is left out of its average.
+        for (int i = 0; i < sqStdArray.Length; i++)
+        {
+          sqStdArray[i].newFactor = double.NaN;
+        }
         UpdateStdArray(crntStdRow, isSpectrum, ref sqStdArray, sqTuneStep);
         for (int i = 0; i < sqCopy.Length; i++)
         {
-          sqCopy[i].newFactor += sqStdArray[i].newFactor;
+          if (!double.IsNaN(sqStdArray[i].newFactor))
+          {
+            sqCopy[i].newFactor += sqStdArray[i].newFactor;
+            cpsRowCount[i]++;
+          }
         }
         rowCount++;
       }
@@ -66,9 +75,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         List<SqStdElement> sqlist = new List<SqStdElement>();
         for (int i = 0; i < sqCopy.Length; i++)
         {
-          // Averages newFactor over all rows, e.g. 120 and 80 over two rows give 100; with
-          // originalFactor 50 the ratio is 2.
-          sqCopy[i].newFactor /= (double)rowCount;
+          // Averages newFactor over the rows with cps, e.g. 120 and 80 over two rows give 100;
+          // with originalFactor 50 the ratio is 2. With no cps in any row the original factor is
+          // kept, so the ratio is 1.
+          sqCopy[i].newFactor = (cpsRowCount[i] > 0) ? sqCopy[i].newFactor / cpsRowCount[i] : sqCopy[i].originalFactor;
           // Elements with no original factor are dropped, so the array passed on can be shorter
           // than sqStdArray or even empty.
           if (sqCopy[i].originalFactor >= double.Epsilon)
