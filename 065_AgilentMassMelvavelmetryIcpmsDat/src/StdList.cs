@@ -246,6 +246,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// </summary>
     short _GetSpecificOrdered(QuantitationDataSet.BatchRow batchRow)
     {
+      if (batchRow.IsProcessOrderNull())
+      {
+        return _GetDateTimeOrdered(batchRow);
+      }
       int stdProcessOrder = batchRow.ProcessOrder;
       short stdId = -1;
 
