@@ -181,9 +181,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void ShowISTDTable()
         {
-            // Returns early only when a splitter already exists and there is no state; with no
-            // splitter it proceeds even without state.
-            if (m_spliter != null && m_state == null) return;
+            // Returns early when a splitter already exists; with no splitter it proceeds even
+            // without state.
+            if (m_spliter != null) return;
 
             // 1. create the istd part
             try
