@@ -554,6 +554,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // Double.MaxValue and nothing is subtracted.
                     y[i] -= BlankLevelResponseSum / blankCount;
                 }
+                for (i = 0; i < blankYArray.Length; i++)
+                {
+                    blankYArray[i] -= BlankLevelResponseSum / blankCount;
+                }
             }
         }
 
@@ -856,7 +860,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 }
                                 // When ISTD correction was applied, an ISTD sum of zero means no
                                 // ISTD value was found, so the average response is cleared.
-                                if (istdSum == 0)
+                                if (istdCorr && istdSum == 0)
                                 {
                                     ElemRow.SetAverageTargetResponseNull();
                                 }
@@ -1316,7 +1320,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         double localCalY;
                         if (cpd.IstdCorr == true)
                         {
-                            localCalY = peakRow.ResponseRatio;
+                            localCalY = peakRow.IsResponseRatioNull() ? Double.NaN : peakRow.ResponseRatio;
                         }
                         else
                         {

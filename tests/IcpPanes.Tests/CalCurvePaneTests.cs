@@ -41,6 +41,16 @@ namespace IcpPanes.Tests
             Assert.Equal(10500, points.First(p => p.X == 1f).Y, 4);
         }
 
+        [Fact]
+        public void AnUnknownIsMarkedOnTheCurveAtItsConcentrationAndResponse()
+        {
+            // Unk1: 1550 counts of Fe in 0.1 s, over the blank's 500 CPS at 10000 CPS per ppb.
+            m_host.Navigate(4, 0);
+            PointF[] points = m_host.CurvePoints();
+            Assert.Equal(4, points.Length);
+            Assert.Equal(new PointF(1.5f, 15500f), points[3]);
+        }
+
         /// <summary>
         /// The Fit, Weight and Origin tools' commands for the current calibration (CalibrationSystemToolHandler):
         /// the old value kept as master, the new one set, the samples recalibrated.
