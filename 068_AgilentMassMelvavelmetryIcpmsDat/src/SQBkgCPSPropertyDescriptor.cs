@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -135,9 +136,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                 return System.DBNull.Value;
             }
             double concentration;
-            // TryParse uses the current culture, so the decimal separator follows the user's
-            // locale.
-            if (Double.TryParse(compoundRow.SQBkgCPS, out concentration))
+            // The analysis writes the text in the user's culture; a text with a dot decimal, as
+            // written under another locale, is read as such before the user's culture is tried.
+            if (Double.TryParse(compoundRow.SQBkgCPS, NumberStyles.Float, CultureInfo.InvariantCulture, out concentration)
+                || Double.TryParse(compoundRow.SQBkgCPS, out concentration))
             {
                 return concentration;
             }
