@@ -91,7 +91,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                     srcTable.OnSingleCompoundViewChanged();
                 }
                 m_config.ApplyTo(this);
-                srcTable.SetColumnsWidth(true);
+                if (srcTable != null)
+                {
+                    srcTable.SetColumnsWidth(true);
+                }
             }
         }
 
