@@ -290,7 +290,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl {
     /// <summary>
     /// Only takes over when the base filter claims no phase; cell images get the image phase as
     /// well so the outlier icon can replace them, while every other element inside a cell only gets
-    /// the after-draw phase.
+    /// the before-back-colour and after-draw phases.
     /// </summary>
     public override DrawPhase GetPhasesToFilter(ref UIElementDrawParams drawParams) {
       DrawPhase drawPhase = base.GetPhasesToFilter(ref drawParams);
@@ -300,9 +300,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl {
         // ImageUIElement or TextUIElement
         if (null != element.GetContext(typeof(UltraGridCell))) {
           if (element is ImageUIElement)
-            drawPhase = DrawPhase.AfterDrawElement | DrawPhase.BeforeDrawImage;
+            drawPhase = DrawPhase.BeforeDrawBackColor | DrawPhase.AfterDrawElement | DrawPhase.BeforeDrawImage;
           else
-            drawPhase = DrawPhase.AfterDrawElement;
+            drawPhase = DrawPhase.BeforeDrawBackColor | DrawPhase.AfterDrawElement;
         } else
           drawPhase = DrawPhase.None;
       }

@@ -307,6 +307,26 @@ namespace Worktable.Tests
         }
 
         [Fact]
+        public void TheSemiQuantTabShowsTheActiveSamplesResultOfTheActiveCompoundInItsColour()
+        {
+            UseSemiQuantAndIsotopeRatioBatch();
+            Open();
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.SemiQuant);
+            Application.DoEvents();
+            m_navigator.NavigateSample(4);
+            Application.DoEvents();
+            // Unk1's Fe result, the first compound, painted in the colour of the active sample's
+            // active compound.
+            Control grid = m_worktable.GridControl;
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                System.Drawing.Rectangle cell = Cell(4, "[1:Fe:56]/SQFinalResultWrapper").GetUIElement().Rect;
+                Assert.Equal(GridConfiguration.ActiveCellBackColor2.ToArgb(), bitmap.GetPixel(cell.X + 3, cell.Bottom - 3).ToArgb());
+            }
+        }
+
+        [Fact]
         public void TheDetailViewShowsEachSampleWithItsCompoundsBelowIt()
         {
             OpenAndAnalyze();
