@@ -55,9 +55,9 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             }
             set {
                 m_item.Settings.AppearancesSmall.Appearance.ForeColor = value;
-                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null) {
-                    // The guard tests the panel's element but repaints the item's own, which may
-                    // still be null.
+                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null && m_item.UIElement != null) {
+                    // The guard tests the panel's element and the item's own, which may still be
+                    // null.
                     m_item.UIElement.Invalidate();
                 }
             }
@@ -80,7 +80,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             }
             set {
                 m_item.Text = value;
-                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null) {
+                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null && m_item.UIElement != null) {
                     m_item.UIElement.Invalidate();
                 }
             }
@@ -105,7 +105,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
                 m_item.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.True;
                 m_item.Settings.AppearancesSmall.Appearance.Image = value;
                 m_item.Settings.AppearancesLarge.Appearance.ImageHAlign = Infragistics.Win.HAlign.Left;
-                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null) {
+                if (m_item.ExplorerBar != null && m_item.ExplorerBar.UIElement != null && m_item.UIElement != null) {
                     m_item.UIElement.Invalidate();
                 }
             }
