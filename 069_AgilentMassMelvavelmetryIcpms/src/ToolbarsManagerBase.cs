@@ -1011,12 +1011,13 @@ namespace Agilent.MassMelvavelmetry.Icpms {
         /// </summary>
         public void SetToolImage(string id, Image image) {
             if (m_imageListSmall.Images.ContainsKey(id)) {
-                m_imageListSmall.Images.RemoveByKey(id);
+                m_imageListSmall.Images[m_imageListSmall.Images.IndexOfKey(id)] = image;
+            } else {
+                m_imageListSmall.Images.Add(id, image);
             }
-            m_imageListSmall.Images.Add(id, image);
-            // The new image is appended at the end, so its index is read after Add. With
-            // EmptyImage and two other images present, replacing one of the two gives the new
-            // image index 2.
+            // A new image is appended at the end and a replaced image keeps its index, so the
+            // index is read afterwards. With EmptyImage and two other images present, replacing
+            // the first of the two keeps index 1.
             int imageIndex = m_imageListSmall.Images.IndexOfKey(id);
             foreach (UltraToolbarsManagerWrap mgrWrap in m_managerWraps.Values) {
                 if (mgrWrap.Tools.Exists(id)) {
