@@ -958,6 +958,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
 
             AppConfiguration ac = AppConfiguration.GetUserConfiguration();
+            if (ac == null)
+                return;
             foreach (KeyValueConfigurationElement kv in appSettings.Settings)
             {
                 ac.SetString(groupName, sectionName, kv.Key, kv.Value);
