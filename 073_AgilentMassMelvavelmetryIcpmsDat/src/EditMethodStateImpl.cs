@@ -206,7 +206,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				get
 					{
-					QuantitationDataSet.TargetCompoundRow row = EditMethodState.GetTargetCompoundRow();
+					EditMethodState editMethodState = EditMethodState;
+					QuantitationDataSet.TargetCompoundRow row = editMethodState == null ? null : editMethodState.GetTargetCompoundRow();
 					return row == null ? null : new ScriptDataRow(row);
 					}
 			}
@@ -222,7 +223,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 		bool IEditMethodState.IsOpenStandardData
 			{
-			get { return EditMethodState.IsOpenStandardData; }
+			get
+				{
+				EditMethodState editMethodState = EditMethodState;
+				return editMethodState == null ? false : editMethodState.IsOpenStandardData;
+				}
 			}
 
 		BatchDataSet IEditMethodState.IntegStdDataSet
