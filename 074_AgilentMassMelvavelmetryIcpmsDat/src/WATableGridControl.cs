@@ -345,8 +345,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void OnCommandEnd(object sender, CommandEventArgs e)
         {
-            // CmdSetMethodSampleAttributes suspends bindings at start but is not in this list, so
-            // its end does not resume them.
+            // CmdSetMethodSampleAttributes suspends bindings at start; its end resumes them below
+            // without rebuilding the view.
             if (e.Command is CmdIcpImportMethodFromSample ||
                 e.Command is CmdNewMethod ||
                 e.Command is CmdImportAnalyteFromSample ||
@@ -364,6 +364,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 SetupFilters();
                 this.RefreshFilters();
+            }
+            else if (e.Command is CmdSetMethodSampleAttributes)
+            {
+                ResumeBindings();
             }
         }
 
