@@ -46,8 +46,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         /// <summary>
         /// Set when AddDevice changes the in-memory list, so that Write saves the file only if
-        /// something changed. It stays set after a save; nothing shown clears it except a duplicate
-        /// call in AddDevice.
+        /// something changed. It stays set after a save; nothing shown clears it.
         /// </summary>
         private bool m_bIsDirty;
 
@@ -80,12 +79,14 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         public void Close()
         {
             // After Close the dictionary is null, so AddDevice, GetDeviceID and Write will throw
-            // until a new DevicesManager is made. Init does not recreate the dictionary.
+            // until Init is called again. Init recreates the dictionary.
             if (m_AddedDevices != null)
             {
                 m_AddedDevices.Clear();
                 m_AddedDevices = null;
             }
+            m_DevicesFileName = null;
+            m_DevicesCount = 0;
         }
 
         /// <summary>
@@ -123,6 +124,11 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 }
 
                 Trace.WriteLine("LCDW:InsideInit" + m_SchemasDefaultDir);
+
+                if (null == m_AddedDevices)
+                {
+                    m_AddedDevices = new Dictionary<string, DeviceInfo>();
+                }
 
                 // This must run after m_SchemasDefaultDir is set, because opening the file may
                 // copy the template and load the schema from that folder.
@@ -192,15 +198,12 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             {
                 DeviceInfo deviceInfo = null;
                 m_AddedDevices.TryGetValue(lookUpString, out deviceInfo);
-                // The early return happens only when both the old and new masks include the
-                // Chromatograms bit (value 1). For example, old 1 and new 3 return without adding
-                // bit 2, while old 2 and new 4 reach the OR below and become 6.
-                if (SharedMSConstants.StoredDataType_Chromatograms == (deviceInfo.StoredDataType & StoredDataType))
+                // The early return happens only when every bit of the new mask is already stored.
+                // For example, old 1 and new 3 reach the OR below and become 3.
+                if (StoredDataType == (deviceInfo.StoredDataType & StoredDataType))
                 {
                     Debug.Print("Stored Data Type is the same");
-                    // This clears the dirty flag even if earlier calls left unsaved changes, so a
-                    // later Write may skip them.
-                    m_bIsDirty = false;
+                    // The dirty flag is left as it is, so earlier unsaved changes are still written.
                     return;
                 }
                 // Bitwise OR merges the data kinds. For example, 1 | 4 = 5 means chromatograms and
@@ -519,8 +522,8 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         /// <param name="devicesFileName"></param>
         private void WriteDevicesXMLFile(string devicesFileName)
         {
-            // Rewrites the whole file. Existing entries are matched by Name only, while the
-            // in-memory list is keyed by name and ordinal.
+            // Rewrites the whole file. Existing entries are matched by Name and ordinal, as the
+            // in-memory list is keyed.
             try
             {
                 XmlDocument devicesDoc = new XmlDocument();
@@ -549,12 +552,15 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                     XmlNode existingDevNode = null;
 
                     string deviceName = deviceInfo.Name ?? string.Empty;
-                    // The first Device with a matching Name wins. Two devices with the same name
-                    // but different ordinals therefore both merge into one entry.
+                    // The first Device with a matching Name and ordinal wins. An entry without an
+                    // ordinal element is matched by Name only.
+                    string ordinalText = deviceInfo.OrdinalNumber.ToString();
                     foreach (XmlNode deviceNode in rootNode.SelectNodes("//Devices//Device"))
                     {
                         XmlNode nameNode = deviceNode.SelectSingleNode("Name");
-                        if (null != nameNode && nameNode.InnerText == deviceName)
+                        XmlNode ordinalNode = deviceNode.SelectSingleNode(DevicesConstants.OrdinalNumber);
+                        if (null != nameNode && nameNode.InnerText == deviceName &&
+                            (null == ordinalNode || ordinalNode.InnerText == ordinalText))
                         {
                             existingDevNode = deviceNode;
                             break;
@@ -652,9 +658,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
                                 case DevicesConstants.Delay:
                                     {
-                                        // ToString uses the current culture, so the decimal
-                                        // separator depends on machine settings.
-                                        childNode.FirstChild.Value = deviceInfo.Delay.ToString();
+                                        // ToString uses the invariant culture, so the decimal
+                                        // separator does not depend on machine settings.
+                                        childNode.FirstChild.Value = deviceInfo.Delay.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                         break;
                                     }
                                 default:
