@@ -66,9 +66,14 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             
             m_MinX = XStart;
             m_MaxX = XStart + (m_PointCount - 1) * SamplingPeriod;
-            // Takes the first and last Y values as they are, not a scan of the whole array.
+            // Scans the whole array for the smallest and largest Y values.
             m_MinY = YArray[0];
-            m_MaxY = YArray[m_PointCount - 1];
+            m_MaxY = YArray[0];
+            foreach(double YValue in YArray)
+            {
+                m_MinY = System.Math.Min(m_MinY, YValue);
+                m_MaxY = System.Math.Max(m_MaxY, YValue);
+            }
             m_XStart = XStart;
             m_YArray = YArray;
         }
