@@ -84,7 +84,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             m_DataPoints.Add(2, DP1);
 
             // The first spectrum lands right after the 68-byte header. Later offsets come from the
-            // running sum in AddSpectrum, not from the file length on disk.
+            // running sum in AddSpectrum, which starts from the file length when earlier spectra exist.
             m_CurrentOffset = 68; // size of spectrum file header
         }
         
@@ -150,9 +150,17 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         /// </summary>
         public void AddSpectrum(double ScanTime, double SamplingPeriod, double XStart, double[] YArray)
         {
-            // The result is stored but nothing here reads it. The record count and offset continue
-            // from this instance's counters only.
+            // If earlier spectra are on disk, the record count, X range and offset continue from them.
             m_bSpectrumScanDirExists = DoesSpectrumScanDirectoryExist();
+            if (m_bSpectrumScanDirExists && m_NumberOfScanRecords == 0 && m_fs.Length >= m_SpectrumScanDirHeaderSize)
+            {
+                m_fs.Seek(4 + m_CheckSum.GetLength(0) + 4 + 4 + 4, SeekOrigin.Begin);
+                BinaryReader reader = new BinaryReader(m_fs);
+                m_NumberOfScanRecords = reader.ReadInt32();
+                m_MeasuredMinX = reader.ReadDouble();
+                m_MeasuredMaxX = reader.ReadDouble();
+                m_CurrentOffset = Math.Max(m_CurrentOffset, m_fsSpectrumFile.Length);
+            }
 
             m_scanRecord = new ScanRecord();
             // The pre-increment gives scan IDs starting at 1, and the header count matches the
