@@ -176,9 +176,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         {
             m_batchId = batchId;
 
-            // Path is read at construction for the description; a missing batchId entry throws
-            // here.
-            this.m_batchPath = this.Context.BatchFiles[batchId].BatchFilePath;
+            // Path is read at construction for the description, except for -1 (all tables); a
+            // missing batchId entry throws here.
+            if (-1 != batchId)
+            {
+                this.m_batchPath = this.Context.BatchFiles[batchId].BatchFilePath;
+            }
         }
 
         public override CommandType Type
