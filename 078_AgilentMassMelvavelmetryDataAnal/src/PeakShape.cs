@@ -203,10 +203,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools {
                         // Extend the X values of the sum to have the same RTs spacing
                         // as between (a) the end of peak a and the start of b and (b) the 
                         // end of peak b and the start of peak a.
-                        if (idx - lenA - 1 > 0) {
+                        if (idx - lenA > 0) {
                             double rt = xA[lenA - 1];
-                            double rtDelta = (xB[0] - rt) / ((double)(idx - lenA - 1));
-                            for (int i = lenA + 1; i < idx; i++) {
+                            double rtDelta = (xB[0] - rt) / ((double)(idx - lenA + 1));
+                            for (int i = lenA; i < idx; i++) {
                                 newX[i] = rt += rtDelta;
                             }
                         }
@@ -242,10 +242,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools {
                     // Extend the X values of the sum to have the same RTs spacing
                     // as between (a) the end of peak b and the start of peak and (b) the 
                     // end of peak a and the start of peak b.
-                    if (-idx - lenB - 1 > 0) {
+                    if (-idx - lenB > 0) {
                         double rt = xB[lenB - 1];
-                        double rtDelta = (xA[0] - rt) / ((double)(-idx - lenB - 1));
-                        for (int i = lenB + 1; i < -idx; i++) {
+                        double rtDelta = (xA[0] - rt) / ((double)(-idx - lenB + 1));
+                        for (int i = lenB; i < -idx; i++) {
                             newX[i] = rt += rtDelta;
                         }
                     }
