@@ -52,7 +52,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					break;
 
 				case "QCFile.SelectedExportTable":
-					toolState.Enabled = (uiState as IPane).CanCopy;
+					toolState.Enabled = uiState is IPane ? (uiState as IPane).CanCopy : false;
 					break;
 
 				case "QCFile.ExportTable":
