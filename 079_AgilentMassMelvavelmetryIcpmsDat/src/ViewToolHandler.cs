@@ -950,9 +950,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (!manager.ContainsTool(menuId))
                         manager.RegisterButton(menuId, cat, menuCaption, menuCaption);
 
-                    // Captions are the sort keys. SortedList.Add throws ArgumentException if two
-                    // hidden columns in the band share a caption.
-                    sortedMenu.Add(menuCaption, menuId);
+                    // Captions are the sort keys. A caption already in the list is extended with
+                    // the unique menu id so that every hidden column keeps its own entry.
+                    string sortKey = sortedMenu.ContainsKey(menuCaption)
+                                     ? menuCaption + " " + menuId
+                                     : menuCaption;
+                    sortedMenu.Add(sortKey, menuId);
                 }
 
                 // Items are added in caption order, not in the grid's column order.
