@@ -436,9 +436,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class IRReplicateDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             
-            private System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changingDelegateTable;
+            private System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changingDelegateTable = new System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler>();
 
-            private System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changedDelegateTable;
+            private System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler> _changedDelegateTable = new System.Collections.Generic.Dictionary<string, global::System.Data.DataColumnChangeEventHandler>();
 
             private bool m_columnEventsDisabled;
 
