@@ -619,10 +619,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             short result = -1;
             short relatedIstdCpndNum;
             // IsIstdAnalyte already performs the same lookup, so the second call only repeats it.
-            // Loading the ISTD through GetCompoundNumber then moves the cache to that compound
-            // without saving pending edits.
+            // Loading the ISTD through CheckCurrentCompoundId then moves the cache to that compound
+            // after saving pending edits.
             if (IsIstdAnalyte(compoundId) && GetRelatedIstdCpndNum(compoundId, out relatedIstdCpndNum))
-                result = GetCompoundNumber(relatedIstdCpndNum);
+            {
+                CheckCurrentCompoundId(relatedIstdCpndNum);
+                result = relatedIstdCpndNum;
+            }
             return result;
         }
 
@@ -1141,19 +1144,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             for (levelIndex = 0; levelIndex < m_cpndentry.aux.auxRep.Length; levelIndex++)
             {
             }
-            // The time-reference flag in the entry is cleared before it is copied to the row, so
-            // every save writes TimeReferenceFlag as false.
-            m_cpndentry.bTimeRefPeak_ = false; // nulled in reference comp case
-            // The existing calibration rows are removed before they are regenerated. The array was
-            // captured beforehand, so the loop bound below still uses the old row count.
+            // The existing calibration rows are removed before they are regenerated.
             foreach (QuantitationDataSet.CalibrationRow calibrationRow in calibrationRows)
             {
                 // delete all current rows before refilling...
                 m_qds.Calibration.RemoveCalibrationRow(calibrationRow);
             }
-            // Only as many levels as there were stored rows are written back. A level added in the
-            // entry beyond that count is not turned into a row.
-            for (levelIndex = 0; levelIndex < calibrationRows.Length; levelIndex++)
+            // Every level slot of the entry that has a concentration is written back as a row.
+            for (levelIndex = 0; levelIndex < m_cpndentry.calib_level_info.Length; levelIndex++)
             {
                 if (QUANT_NULL_CONC != m_cpndentry.calib_level_info[levelIndex].conc)
                 {
@@ -1165,9 +1163,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     calibrationRow.LevelID = m_cpndentry.calib_level_info[levelIndex].LevelID;
                     calibrationRow.CalibrationSTDPathName =
                         m_cpndentry.calib_level_info[levelIndex].CalibrationSTDFileName;
+                    calibrationRow.BatchID = compoundEntry.BatchID;
+                    calibrationRow.SampleID = compoundEntry.SampleID;
+                    calibrationRow.CompoundID = compoundEntry.CompoundID;
+                    m_qds.Calibration.AddCalibrationRow(calibrationRow);
                 }
-                // should create a new calRow. It can't be added to the CalibrationRows (down)
-                // until the record identifier keys haven't been inserted.
+                // the new calRow takes the record identifier keys of the compound row
+                // before it is added to the CalibrationRows.
             }
             // entry data, not dependent, no special interactions, simple...
             compoundEntry.CompoundName = m_cpndentry.compound_name;
@@ -1194,9 +1196,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     compoundEntry.PeakSelectionCriterion = PeakSelectionCriterion.LargestHeight.ToString();
                     break;
             }
-            // Qualifier rows that already exist are updated in place first and then removed from
-            // the table. New rows are created only for slots from that old count up to
-            // QUANT_NUM_QUALIFIER_IONS.
+            // Qualifier rows that already exist are updated in place. New rows are created only
+            // for slots from that old count up to QUANT_NUM_QUALIFIER_IONS.
             int registeredQualifierRows = qualifierRows.Length;
             for (levelIndex = 0; levelIndex < registeredQualifierRows; levelIndex++)
             {
@@ -1207,10 +1208,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 qualifierRows[levelIndex].MZ = m_cpndentry.qualifier_ion[levelIndex].mz;
                 qualifierRows[levelIndex].RelativeResponse =
                     m_cpndentry.qualifier_ion[levelIndex].rel_response/10.0;
-            }
-            foreach (QuantitationDataSet.TargetQualifierRow qualifierRow in qualifierRows)
-            {
-                m_qds.TargetQualifier.RemoveTargetQualifierRow(qualifierRow);
             }
             for (levelIndex = registeredQualifierRows;
                  levelIndex < QUANT_NUM_QUALIFIER_IONS;
@@ -1279,8 +1276,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public int PutCompoundNumber(short compoundId)
         {
             QuantitationDataSet.TargetCompoundRow targetCompoundForBatchRow =
-                (QuantitationDataSet.TargetCompoundRow)
-                    m_qds.TargetCompound.Rows.Find(compoundId);
+                m_qds.TargetCompound.FindByBatchIDSampleIDCompoundID(-1, -1, compoundId);
             FillTargetCompoundRow(targetCompoundForBatchRow);
             return compoundId;
         }
@@ -1309,6 +1305,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             // if user wants a update then UpdateEntry() ->ok.UPDATE
             // user does not see pk #'s nor can change them!!!
             targetCompoundRow.ISTDCompoundID = iISTDCmpdRef;
+            m_cpndentry.ISTDCmpdRef = iISTDCmpdRef;
             if (useDefaultValues)
             {
                 MakeNullRecord();
@@ -1638,8 +1635,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                               double dLevelConcentration, double dLevelResponse)
         {
             QuantitationDataSet.CalibrationRow calib;
-            // The new row is never added to the Calibration table, and the level id and name are
-            // not stored, so the row is lost when this returns.
+            // The new row takes the level id and name and is added to the Calibration table.
             calib = m_qds.Calibration.NewCalibrationRow();
             calib.CompoundID = compoundId;
             calib.BatchID = -1;
@@ -1647,6 +1643,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             calib.CalibrationType = calibName; // i.e.? "molecule1-cali2"
             calib.LevelConcentration = dLevelConcentration;
             calib.LevelResponse = dLevelResponse;
+            calib.LevelID = levelId;
+            calib.LevelName = levelName;
+            m_qds.Calibration.AddCalibrationRow(calib);
             return 0;
         }
 
