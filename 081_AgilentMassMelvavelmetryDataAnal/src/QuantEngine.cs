@@ -1414,9 +1414,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         private void qcomp_DetermineAmount(QUANT_RESULTS result, short compoundID, CurveFitStatus curveFitStatus, bool isIstdAnalyte,
                                            double sampIstdConc, QUANT_SINGLE_HIT matchedPeak, bool fSILIstd)
         {
-             if (this.qdbms.IsIstd(m_iAnalyteCompoundId))
+             if (this.qdbms.IsIstd(compoundID))
             {
-                matchedPeak.determined_amt = this.qdbms.GetSampleIstdConc(m_iAnalyteCompoundId);
+                matchedPeak.determined_amt = this.qdbms.GetSampleIstdConc(compoundID);
                 return;
              }
 
@@ -1437,8 +1437,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             {
 
                 matchedPeak.determined_amt = m_curveFit.EvaluateInverseFitFunction(matchedPeak.response,
-                    this.qdbms.GetCurveFitType(m_iAnalyteCompoundId),
-                    this.qdbms.GetCurveOriginType(m_iAnalyteCompoundId),
+                    this.qdbms.GetCurveFitType(compoundID),
+                    this.qdbms.GetCurveOriginType(compoundID),
                     A, B, C);
                 return;
             }
@@ -1457,10 +1457,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             }
 
 
-            GetRR(out matchedPeak.respRatio, matchedPeak.response, result.istdResponse, m_iAnalyteCompoundId);
+            GetRR(out matchedPeak.respRatio, matchedPeak.response, result.istdResponse, compoundID);
             matchedPeak.amtRatio = m_curveFit.EvaluateInverseFitFunction(matchedPeak.respRatio,
-                    this.qdbms.GetCurveFitType(m_iAnalyteCompoundId),
-                    this.qdbms.GetCurveOriginType(m_iAnalyteCompoundId), 
+                    this.qdbms.GetCurveFitType(compoundID),
+                    this.qdbms.GetCurveOriginType(compoundID), 
                     A, B, C);
 
             // Double.MinValue and Double.MaxValue from the inverse fit are sentinels. They are
@@ -2491,7 +2491,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
             if ( setStats )
             {
-                statArray = new double[4];
+                if (statArray == null)
+                {
+                    statArray = new double[4];
+                }
                 ushort nCpndsinDB = (ushort) this.qdbms.GetIndexSize();
                 statArray[0] =  nCpndsinDB;
                 statArray[1] =  maxEntries; /* compounds in results file */
@@ -2929,14 +2932,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 UpdateISTDAnalyteConcentration(
                   rslt, row.CompoundID, curveFitStatus, true, istdConc, rslt.primaryHit, fSILIstd);
                 
-                this.qdbms.PutQuantResult(rslt, row.CompoundID, hitNumber);
+                this.qdbms.PutQuantResult(rslt, row.CompoundID, 0);
 
 
 
 
                 sb.Remove(0, sb.Length);
                 sb.Append("CompoundID = ");
-                sb.Append(compoundId.ToString());
+                sb.Append(row.CompoundID.ToString());
             
                 QuantitationDataSet.PeakRow[] getMyPeakRows =
                     (QuantitationDataSet.PeakRow[])this.qdbms.m_qds.Peak.Select(sb.ToString());
