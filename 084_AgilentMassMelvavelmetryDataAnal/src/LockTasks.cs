@@ -78,9 +78,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask
         /// </summary>
         public void Lock()
         {
-            foreach (Mutex mutex in m_dictionary.Values)
+            List<string> names = new List<string>(m_dictionary.Keys);
+            names.Sort(StringComparer.Ordinal);
+            foreach (string name in names)
             {
-                mutex.WaitOne();
+                m_dictionary[name].WaitOne();
             }
         }
 
