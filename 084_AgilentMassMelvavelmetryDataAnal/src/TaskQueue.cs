@@ -295,19 +295,22 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QueuedTask
                 Trace.WriteLineIf(ts.TraceError, e, QueuedTask.TaskQueue.CatError);
                 throw;
             }
-            // Reached only on success; a failure rethrows above, before the domain is unloaded.
-            try
-            {
-                if (appDomain != null)
-                {
-                    Trace.WriteLineIf(ts.TraceVerbose, "Unloading AppDomain...", TaskQueue.CatVerbose);
-                    AppDomain.Unload(appDomain);
-                    Trace.WriteLineIf(ts.TraceVerbose, "AppDomain unloaded.", TaskQueue.CatVerbose);
-                }
-            }
             finally
             {
-                Trace.WriteLineIf(ts.TraceInfo, "Finish - ProcessTasksInSeparateDomain(Stream)", TaskQueue.CatFinish);
+                // Runs on success and on failure, so the domain is always unloaded.
+                try
+                {
+                    if (appDomain != null)
+                    {
+                        Trace.WriteLineIf(ts.TraceVerbose, "Unloading AppDomain...", TaskQueue.CatVerbose);
+                        AppDomain.Unload(appDomain);
+                        Trace.WriteLineIf(ts.TraceVerbose, "AppDomain unloaded.", TaskQueue.CatVerbose);
+                    }
+                }
+                finally
+                {
+                    Trace.WriteLineIf(ts.TraceInfo, "Finish - ProcessTasksInSeparateDomain(Stream)", TaskQueue.CatFinish);
+                }
             }
         }
 
