@@ -478,9 +478,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (ApplicationException ex)
             {
-                // An ApplicationException is stored rather than thrown so the UI thread can raise
-                // it as a UIException after the dialog closes. Other exceptions are rethrown and
-                // reach EndInvoke.
+                // The error is stored rather than thrown so the UI thread can raise it as a
+                // UIException after the dialog closes.
                 Trace.WriteLineIf(ts.TraceError, ex, CatError);
 
                 m_exception = ex;              
@@ -489,7 +488,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 Trace.WriteLineIf(ts.TraceError, ex, CatError);
 
-                throw;
+                m_exception = ex;
             }
             finally
             {
