@@ -224,7 +224,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         ImportSampleDialog.ExecuteDelete(m_uiState.ImportedCopiedFile);
                     }
-                    m_uiState.ImportedCopiedFile.Clear();
+                    if (null != m_uiState.ImportedCopiedFile)
+                    {
+                        m_uiState.ImportedCopiedFile.Clear();
+                    }
                     m_uiState.ExecuteCommand(typeof(CmdIcpCloseBatchTable), batchID);
                 }
             }
