@@ -170,7 +170,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 // After a successful save the copied import files are part of the saved batch, so
                 // they are no longer tracked for deletion.
-                m_uiState.ImportedCopiedFile.Clear();
+                if (null != m_uiState.ImportedCopiedFile)
+                {
+                    m_uiState.ImportedCopiedFile.Clear();
+                }
             }
             catch (Exception x)
             {
