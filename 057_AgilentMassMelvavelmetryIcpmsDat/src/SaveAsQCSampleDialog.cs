@@ -185,8 +185,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         #endregion
         #region Private Methids
         /// <summary>
-        /// Returns true to accept the name. Names are compared with ==, so matching is exact and
-        /// case-sensitive. Cancel on a prompt returns false and leaves the dialog open.
+        /// Returns true to accept the name. The open batch's name is compared exactly, while
+        /// listed names are matched ignoring case. Cancel on a prompt returns false and leaves the
+        /// dialog open.
         /// </summary>
         private bool FileNameChecker()
         {
@@ -221,7 +222,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The first listed name that matches triggers the prompt; the open batch's own
                 // name is left to the check above.
-                if (existingFile != m_currentOpenBach && existingFile == m_fileName)
+                if (existingFile != m_currentOpenBach && string.Equals(existingFile, m_fileName, StringComparison.OrdinalIgnoreCase))
                 {
                     StringBuilder msgBuilder = new StringBuilder();
                     msgBuilder.AppendFormat(Resources.Prompt_OverWriteSaveAS);
