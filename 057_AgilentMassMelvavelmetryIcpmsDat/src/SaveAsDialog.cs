@@ -280,7 +280,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // overwrite prompt above.
                 if (file != m_currentOpenBach)
                 {
-                    if (file == m_fileName)
+                    if (string.Equals(file, m_fileName, StringComparison.OrdinalIgnoreCase))
                     {
                         // Message: "{0}" is already used. Please enter other name
                         StringBuilder str = new StringBuilder();
