@@ -163,6 +163,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			Trace.WriteLineIf(ts.TraceInfo, "StartProcess", CatEnter);
 			Excel.Application __Excel = null;
+			bool __Shown = false;
 			try
 			{
 				//ファイルパスの作成
@@ -217,6 +218,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 						//シートの表示
 						__Excel.Visible = true;
+						__Shown = true;
 					}
 					finally
 					{
@@ -248,6 +250,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				if (null != __Excel)
 				{
+					if (!__Shown)
+					{
+						try
+						{
+							__Excel.DisplayAlerts = false;
+							__Excel.Quit();
+						}
+						catch (Exception ex)
+						{
+							Trace.WriteLineIf(ts.TraceError, ex, CatError);
+						}
+					}
 					Marshal.ReleaseComObject(__Excel);
 					__Excel = null;
 				}
