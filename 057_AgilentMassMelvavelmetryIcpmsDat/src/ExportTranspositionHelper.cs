@@ -215,6 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		private void _TransposeExport(object sender, EventArgs e)
 		{
 			Excel.Application __Excel = null;
+			bool __Shown = false;
 
 			try
 			{
@@ -285,6 +286,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 									}
 									__Workbook.Save();
 									__Excel.Visible = true;
+									__Shown = true;
 								}
 								finally
 								{
@@ -341,8 +343,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				if (null != __Excel)
 				{
 					// Alerts are restored before release because the application stays open and
-					// visible for the user.
+					// visible for the user; an application never shown is quit.
 					__Excel.DisplayAlerts = true;
+					if (!__Shown)
+					{
+						try
+						{
+							__Excel.DisplayAlerts = false;
+							__Excel.Quit();
+						}
+						catch (Exception ex)
+						{
+							Trace.WriteLineIf(ts.TraceError, ex, CatError);
+						}
+					}
 					Marshal.ReleaseComObject(__Excel);
 					__Excel = null;
 				}
