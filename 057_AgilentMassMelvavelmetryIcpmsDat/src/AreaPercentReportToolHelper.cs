@@ -179,6 +179,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           using (APRInfoCollection apr = new APRInfoCollection(this.m_uiState))
           {
               Microsoft.Office.Interop.Excel.Application xlApp = null;
+              bool shown = false;
               try
               {
                   string srcPath = Path.GetFullPath(this.m_exportedFilePath);
@@ -222,6 +223,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                           // formatting even if the user closes without saving.
                           xlWorkbook.Save();
                           xlApp.Visible = true;
+                          shown = true;
                       }
                       finally
                       {
@@ -249,6 +251,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
               {
                   if (null != xlApp)
                   {
+                      if (!shown)
+                      {
+                          try
+                          {
+                              xlApp.DisplayAlerts = false;
+                              xlApp.Quit();
+                          }
+                          catch (Exception ex)
+                          {
+                              Trace.WriteLineIf(ts.TraceError, ex, CatError);
+                          }
+                      }
                       // Releasing in reverse order of acquisition (sheet, workbook, workbooks,
                       // application) keeps Excel from holding stray references.
                       Marshal.ReleaseComObject(xlApp);
