@@ -249,6 +249,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceInfo, "StartProcess", CatEnter);
 
             Microsoft.Office.Interop.Excel.Application excelApp = null;
+            bool shown = false;
             try
             {
                 string filename = Path.GetFullPath(m_exportedFilePath);
@@ -312,6 +313,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // setup and column widths are kept in the file.
                         workbook.Save();
                         excelApp.Visible = true;
+                        shown = true;
                     }
                     finally
                     {
@@ -341,8 +343,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if (excelApp != null)
                 {
-                    // Only the managed reference is released here. Because the application was
-                    // made visible, Excel stays open with the file for the user.
+                    if (!shown)
+                    {
+                        try
+                        {
+                            excelApp.DisplayAlerts = false;
+                            excelApp.Quit();
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.WriteLineIf(ts.TraceError, ex, CatError);
+                        }
+                    }
+                    // Only the managed reference is released here. An application that was made
+                    // visible stays open with the file for the user.
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
                     excelApp = null;
                 }
