@@ -438,11 +438,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					{
 						// Image elements also need BeforeDrawImage so the outlier icon can replace
 						// the default image.
-						phases = DrawPhase.BeforeDrawImage | DrawPhase.AfterDrawFocus;
+						phases = DrawPhase.BeforeDrawBackColor | DrawPhase.BeforeDrawImage | DrawPhase.AfterDrawFocus;
 					}
 					else
 					{
-						phases = DrawPhase.AfterDrawFocus;
+						phases = DrawPhase.BeforeDrawBackColor | DrawPhase.AfterDrawFocus;
 					}
 				}
 				else
