@@ -123,7 +123,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     m_config.ApplyTo(this);
 
-                    dataSource.SetColumnsWidth(true);           // Task #657
+                    if (dataSource != null)
+                        dataSource.SetColumnsWidth(true);           // Task #657
                 }
             }
         }
