@@ -58,14 +58,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         sqCopy[i].newFactor = 0.0;
         sqCopy[i].originalFactor = 0.0;
       }
+      int[] cpsRowCount = new int[sqCopy.Length];
       foreach (QuantitationDataSet.BatchRow crntStdRow in sqIstdRows)
       {
-        // Each row rewrites sqISTDArray in place; an element with no cps in a row keeps the value
-        // left by an earlier row.
+        // Each row rewrites sqISTDArray in place; newFactor is set to NaN first, so an element
+        // with no cps in this row stays NaN and is left out of its average.
+        for (int i = 0; i < sqISTDArray.Length; i++)
+        {
+          sqISTDArray[i].newFactor = double.NaN;
+        }
         UpdateStdArray(crntStdRow, crntSmplRow, isSpectrum, ref sqISTDArray, sqTuneStep);
         for (int i = 0; i < sqCopy.Length; i++)
         {
-          sqCopy[i].newFactor += sqISTDArray[i].newFactor;
+          if (!double.IsNaN(sqISTDArray[i].newFactor))
+          {
+            sqCopy[i].newFactor += sqISTDArray[i].newFactor;
+            cpsRowCount[i]++;
+          }
           sqCopy[i].originalFactor += sqISTDArray[i].originalFactor;
         }
         rowCount++;
@@ -75,10 +84,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         List<SqStdElement> sqlist = new List<SqStdElement>();
         for (int i = 0; i < sqCopy.Length; i++)
         {
-          sqCopy[i].newFactor /= (double)rowCount;
-          // Both sums are divided by the row count, e.g. new 90+110 and original 100+100 over 2
-          // rows give ratio 1.0.
+          // Both sums are divided by their row counts, e.g. new 90+110 and original 100+100 over 2
+          // rows give ratio 1.0. With no cps in any row the ratio is 1.
           sqCopy[i].originalFactor /= (double)rowCount;
+          sqCopy[i].newFactor = (cpsRowCount[i] > 0) ? sqCopy[i].newFactor / cpsRowCount[i] : sqCopy[i].originalFactor;
           if (sqCopy[i].originalFactor >= double.Epsilon)
           {
             sqCopy[i].ratio = sqCopy[i].newFactor / sqCopy[i].originalFactor;
