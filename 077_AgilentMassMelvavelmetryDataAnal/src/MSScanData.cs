@@ -584,11 +584,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
         /// <summary>
         /// Flags whether cycle summing is possible, meaning records span more than one cycle. The
-        /// schema must already have been loaded by record reading, otherwise the check fails with a
-        /// null reference.
+        /// schema must already have been loaded by record reading, otherwise the check is skipped.
         /// </summary>
         private void CheckCycles()
         {
+            if (scanRecordSchema == null || scanRecords == null)
+            {
+                return;
+            }
+
             if (scanRecordSchema.HasCycleNumber)
             {
                 canCycleSum = false;
