@@ -249,6 +249,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceInfo, "StartProcess", CatEnter);
 
             Microsoft.Office.Interop.Excel.Application excelApp = null;
+            bool shown = false;
             try
             {
                 string filename = Path.GetFullPath(m_exportedFilePath);
@@ -312,6 +313,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // setup and column widths are kept in the file.
                         workbook.Save();
                         excelApp.Visible = true;
+                        shown = true;
                     }
                     finally
                     {
@@ -341,8 +343,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if (excelApp != null)
                 {
-                    // Only the managed reference is released here. Because the application was
-                    // made visible, Excel stays open with the file for the user.
+                    if (!shown)
+                    {
+                        try
+                        {
+                            excelApp.DisplayAlerts = false;
+                            excelApp.Quit();
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.WriteLineIf(ts.TraceError, ex, CatError);
+                        }
+                    }
+                    // Only the managed reference is released here. An application that was made
+                    // visible stays open with the file for the user.
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
                     excelApp = null;
                 }
@@ -826,7 +840,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             EventHandler eh = (EventHandler)dlg.Tag;
             try
             {
-                // EndInvoke rethrows non-ApplicationException errors rethrown by _OpenMethod. The
+                // EndInvoke rethrows any exception that escaped _OpenMethod. The
                 // finally still closes the dialog so ShowDialog in Open returns.
                 eh.EndInvoke(result);
             }
@@ -854,7 +868,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             catch (Exception exception)
             {
                 Trace.WriteLineIf(ts.TraceError, exception, CatError);
-                throw;
+                m_exception = exception;
             }
             finally
             {
