@@ -253,15 +253,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                   {
                       if (!shown)
                       {
-                          try
-                          {
-                              xlApp.DisplayAlerts = false;
-                              xlApp.Quit();
-                          }
-                          catch (Exception ex)
-                          {
-                              Trace.WriteLineIf(ts.TraceError, ex, CatError);
-                          }
+                          UiFileUtilities.QuitExcel(xlApp, CatError);
                       }
                       // Releasing in reverse order of acquisition (sheet, workbook, workbooks,
                       // application) keeps Excel from holding stray references.

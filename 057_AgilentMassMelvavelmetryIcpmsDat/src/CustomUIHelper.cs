@@ -345,15 +345,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (!shown)
                     {
-                        try
-                        {
-                            excelApp.DisplayAlerts = false;
-                            excelApp.Quit();
-                        }
-                        catch (Exception ex)
-                        {
-                            Trace.WriteLineIf(ts.TraceError, ex, CatError);
-                        }
+                        UiFileUtilities.QuitExcel(excelApp, CatError);
                     }
                     // Only the managed reference is released here. An application that was made
                     // visible stays open with the file for the user.

@@ -347,15 +347,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					__Excel.DisplayAlerts = true;
 					if (!__Shown)
 					{
-						try
-						{
-							__Excel.DisplayAlerts = false;
-							__Excel.Quit();
-						}
-						catch (Exception ex)
-						{
-							Trace.WriteLineIf(ts.TraceError, ex, CatError);
-						}
+						UiFileUtilities.QuitExcel(__Excel, CatError);
 					}
 					Marshal.ReleaseComObject(__Excel);
 					__Excel = null;

@@ -414,6 +414,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             return outList.ToArray();
         }
 
+        /// <summary>
+        /// Quits an Excel application that was never shown to the user, so that no hidden Excel
+        /// stays running; an error is only traced under the caller's category.
+        /// </summary>
+        public static void QuitExcel(Application excel, string category)
+        {
+            try
+            {
+                excel.DisplayAlerts = false;
+                excel.Quit();
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLineIf(ts.TraceError, ex, category);
+            }
+        }
+
         public static string DefaultDataPath
         {
             get
