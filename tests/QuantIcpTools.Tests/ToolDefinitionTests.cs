@@ -31,7 +31,7 @@ namespace QuantIcpToolsTests
         /// </summary>
         private static Dictionary<string, HashSet<string>> HandlerIds()
         {
-            string src = Path.Combine(Path.GetDirectoryName(Tools.Location), "..", "079_AgilentMassMelvavelmetryIcpmsDat", "src");
+            string src = Path.Combine(Path.GetDirectoryName(Tools.Location), "..", "QuantIcpTools", "src");
             var ids = new Dictionary<string, HashSet<string>>();
             foreach (string file in Directory.GetFiles(src, "*ToolHandler.cs"))
             {
