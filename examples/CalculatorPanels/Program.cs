@@ -1,4 +1,4 @@
-// Example: part 012's mass calculator and formula calculator panels on a form, as a program that
+// Example: the DataAnalysis.UI library's mass calculator and formula calculator panels on a form, as a program that
 // shows them would put them there. Each panel is handed a stack of entries (EntryStack below, the
 // caller's part), starting from one with default settings; Calculate runs the entry being edited.
 // Type a formula such as CuSO4 in the mass calculator, or an m/z in the formula calculator, and

@@ -56,7 +56,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResource("MSLevel_MS")] MS = 1,
         [DisplayTextResource("MSLevel_MS")] MSOnly = 1,
         [DisplayTextResource("MSLevel_MSMS")] MSMS = 2,
-        // Spelling part 058 uses for a scan type of no known level: no level given, as All.
+        // Spelling IcpQuantUtils uses for a scan type of no known level: no level given, as All.
         [DisplayTextResource("MSLevel_All")] Unspecified = 0,
     }
 

@@ -1,5 +1,5 @@
 // Stands in for the platform's system-services COM type library (AGTPICSYSSERVICESLib), of which
-// the LC data writer (part 075) calls only Utility.GetSchemasDefaultFolder.
+// the LC data writer (Agilent.MassMelvavelmetry.Acquisition) calls only Utility.GetSchemasDefaultFolder.
 using System.IO;
 
 namespace AGTPICSYSSERVICESLib

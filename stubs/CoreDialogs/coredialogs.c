@@ -1,7 +1,7 @@
 /*
- * Stand-in for the native dialogs that parts 029 and 057 call.
+ * Stand-in for the native dialogs that CoreUI and IcpQuantUiUtils call.
  *
- * The animation progress dialog of the native CoreDialogs.dll that part 029's
+ * The animation progress dialog of the native CoreDialogs.dll that CoreUI's
  * CSAnimationProgressDialog drives (CreateAnimationProgressDialog, ShowAnimationProgressDialog,
  * CloseAnimationProgressDialog, DeleteAnimationProgressDialog). No animation is drawn. Show is
  * modal as the dialog is: it calls the load callback, which starts the work on a worker thread,
@@ -10,9 +10,9 @@
  * the library is loaded into), as the dialog's own message loop does, so that calls the worker
  * marshals to the window thread are served.
  *
- * The file and folder dialogs: comdlg32's GetOpenFileNameW (part 029's NewBatchDialog and
- * AddedPaneCustomDialogBase) and CoreDialogs' ShowOpenDirectoriesDialog (part 029's
- * DirectoriesDialog and 057's subclasses) and ShowExportGraphicsFileDialog (057's
+ * The file and folder dialogs: comdlg32's GetOpenFileNameW (CoreUI's NewBatchDialog and
+ * AddedPaneCustomDialogBase) and CoreDialogs' ShowOpenDirectoriesDialog (CoreUI's
+ * DirectoriesDialog and IcpQuantUiUtils' subclasses) and ShowExportGraphicsFileDialog (IcpQuantUiUtils'
  * ExportPlotDialog). Each hands the caller's structure, unchanged, to the managed stand-in
  * CoreDialogs.Forms.dll beside this library (class CoreDialogs.Dialogs, reached through the Mono
  * runtime the library is loaded into), which shows WinForms' own dialog and writes the answer
@@ -30,7 +30,7 @@
 
 typedef void (*load_callback)(void);
 
-/* ANIMATIONPROGRESSDIALOG as part 029 passes it. */
+/* ANIMATIONPROGRESSDIALOG as CoreUI passes it. */
 typedef struct {
     int lStructSize;
     void *hwndParent;

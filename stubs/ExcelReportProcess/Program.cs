@@ -1,4 +1,4 @@
-// Stands in for the Excel process that 064's ExcelReportTask starts for a queued report, found
+// Stands in for the Excel process that ReportTasks' ExcelReportTask starts for a queued report, found
 // as the task finds Excel (the registry's Excel.Sheet CLSID and its LocalServer32). It takes the
 // task's command line, "<template> /p <report folder>", and reads the Options.xml that the task
 // wrote in the report folder (ExcelReportControl/Command). Where Excel runs the template's report

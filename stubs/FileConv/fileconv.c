@@ -1,6 +1,6 @@
 /*
  * Stands in for the instrument's native file-conversion library that the code imports from
- * "FILECONV.DLL" (part 032 FileConvUtils): ConvertDataTo32, ConvertMethodTo32,
+ * "FILECONV.DLL" (FileConvUtils): ConvertDataTo32, ConvertMethodTo32,
  * ConvertCalibTo32, ConvertSeqTo32 and MakeISCO. A Mono dllmap (<assembly>.dll.config) sends
  * those imports here.
  *

@@ -15,7 +15,7 @@ cp -rn "$here/host/." "$host"
 sed 's#^\(_[A-Z]*PATH\$=\)#\1'"$host"'/#' "$here/host/ICPEXE/icpgen.ist" > "$host/ICPEXE/icpgen.ist"
 sed -n 's#^_[A-Z]*PATH\$=##p' "$host/ICPEXE/icpgen.ist" | while read -r folder; do mkdir -p "$folder"; done
 mkdir -p "$host/scripts"
-# The key is the one 043's IcpGenIst reads; Mono keeps it as lower-case folders.
+# The key is the one IcpIniFile's IcpGenIst reads; Mono keeps it as lower-case folders.
 key=$(sed -n 's/.*ChemStationKey = "\(.*\)";/\1/p' "$here"/../../Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIniFile/src/IcpGenIst.cs | sed 's#\\\\#/#g' | tr '[:upper:]' '[:lower:]')
 key="$dir/registry/LocalMachine/$key"
 mkdir -p "$key"

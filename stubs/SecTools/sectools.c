@@ -1,5 +1,5 @@
 /*
- * Stands in for the compliance logon service SECTOOLS.DLL that part 035 imports (AR_Logon2: the
+ * Stands in for the compliance logon service SECTOOLS.DLL that IcpQuantAnalysis imports (AR_Logon2: the
  * logon dialog of the instrument's security tools). The sign-in service is not rebuilt here: the
  * stand-in refuses every logon (returns 1, user and group left empty), so where compliance is in
  * force the program ends with its "logon required" message. A Mono dllmap in

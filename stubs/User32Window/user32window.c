@@ -1,5 +1,5 @@
 /*
- * Stands in for FindWindow of the Windows user32.dll, which the queue program (part 038)
+ * Stands in for FindWindow of the Windows user32.dll, which the queue program (IcpFileMessagingPrc)
  * imports from "user32.dll" to find a running instance by the title of its hidden main window.
  * A Mono dllmap in the program's .config sends the import here.
  *
@@ -9,7 +9,7 @@
  * class name must be NULL, as the program passes it (a class name finds nothing).
  * libX11 is opened at run time, so the file builds without the X11 headers.
  *
- * The chromatogram/spectrum pane (part 027) talks to the instrument's element-information
+ * The chromatogram/spectrum pane (IcpChromSpec) talks to the instrument's element-information
  * program through the calls below; its dllmap sends its user32 and kernel32 imports here:
  *  - RegisterWindowMessage and GlobalAddAtom give the same number for the same name (ignoring
  *    case) in every process, in the range 0xC000-0xFFFF, as the Windows calls do for one session;

@@ -10,7 +10,7 @@ namespace DataAnalysis.Tests
         [Fact]
         public void EnumDisplayTextComesFromItsResource()
         {
-            // An enum of part 008, text from its resources.
+            // An enum of DACoreDefinitions, text from its resources.
             Assert.Equal("Seven point", BaseUtilities.GetEnumString(DetectionFilteringType.SevenPoint));
             // Short form and casing; the value's name when not localized (read back with Enum.Parse).
             Assert.Equal("tic", BaseUtilities.GetEnumString(ChromType.TotalIon, DataValueType.DisplayValue,

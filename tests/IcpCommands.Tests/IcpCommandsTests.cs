@@ -9,7 +9,7 @@ using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analys
 namespace IcpCommands.Tests
 {
     /// <summary>
-    /// The ICP commands (part 021) run through the command context as the main program's helpers
+    /// The ICP commands (IcpAppCmd) run through the command context as the main program's helpers
     /// issue them, on a batch made from ICP sample folders (a blank, two standards, an unknown).
     /// One class, so the tests run one after the other: the analysis context holds one open batch.
     /// </summary>

@@ -18,7 +18,7 @@ namespace IcpPanes.Tests
 
     /// <summary>
     /// Jobs: view the calibration curve of a compound of the batch, change its fit, weighting and
-    /// origin, and reject or restore a calibration point on the plot (the curve pane, 024/025).
+    /// origin, and reject or restore a calibration point on the plot (the curve pane, IcpCalCurve/IcpCalibrationGrid).
     /// The batch: Fe (compound 0, the first of the twelve-curve view) calibrated on 0, 1 and 2 ppb.
     /// </summary>
     [Collection("IcpHost")]

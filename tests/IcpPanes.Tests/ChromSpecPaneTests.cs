@@ -9,7 +9,7 @@ namespace IcpPanes.Tests
 {
     /// <summary>
     /// Jobs: view the spectrum of a sample of the batch and add a comment to it (the chromatogram/
-    /// spectrum pane, 027).
+    /// spectrum pane, IcpChromSpec).
     /// </summary>
     [Collection("IcpHost")]
     public sealed class ChromSpecPaneTests : IDisposable

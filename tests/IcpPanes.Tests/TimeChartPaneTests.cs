@@ -6,8 +6,8 @@ using Xunit;
 namespace IcpPanes.Tests
 {
     /// <summary>
-    /// Job: integrate the peak of a time-resolved sample by hand on the chromatogram pane (027), in
-    /// its peak-detect pane (the second row; its x axis in seconds), beside the curve pane (024)
+    /// Job: integrate the peak of a time-resolved sample by hand on the chromatogram pane (IcpChromSpec), in
+    /// its peak-detect pane (the second row; its x axis in seconds), beside the curve pane (IcpCalCurve)
     /// that follows the same time-resolved batch.
     /// </summary>
     [Collection("IcpHost")]

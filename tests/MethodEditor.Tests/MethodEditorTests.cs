@@ -17,8 +17,8 @@ using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analys
 namespace MethodEditor.Tests
 {
     /// <summary>
-    /// The method editor (048's method table, task list and error list) and its tables (019
-    /// analysis method, 020 analyte list, 040 full quant, 044 integration parameters) on a batch
+    /// The method editor (IcpMethod's method table, task list and error list) and its tables (the
+    /// analysis method, analyte list, full quant and integration parameters tables) on a batch
     /// of four ICP samples whose method is being edited, joined to the presentation state as the
     /// main window's method panes join them; edits go through the grids' cells as typed values
     /// do. One class: the analysis context holds one open batch.

@@ -11,7 +11,7 @@ using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analys
 namespace PresentationTests
 {
     /// <summary>
-    /// The batch helpers of part 057 (open, add samples, save as, save and close) run as the main
+    /// The batch helpers of IcpQuantUiUtils (open, add samples, save as, save and close) run as the main
     /// window runs them: through its UI state, over the real presentation state and navigator,
     /// with the commands on a worker thread behind the progress dialog.
     /// </summary>

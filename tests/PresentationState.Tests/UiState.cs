@@ -10,7 +10,7 @@ using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 namespace PresentationTests
 {
     /// <summary>
-    /// The UI state the 057 helpers work through, as the main window's UI state (part 073's
+    /// The UI state the IcpQuantUiUtils helpers work through, as the main window's UI state (IcpUiInterfacesImpl's
     /// UiStateImpl) gives it over the presentation state: commands built with the context first,
     /// the batch of the presentation state, no main window. Messages are answered from a list and
     /// recorded; CheckAnalyzeNeed asks as UiStateImpl does. Members the helpers do not use throw.

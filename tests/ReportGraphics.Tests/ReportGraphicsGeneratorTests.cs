@@ -23,7 +23,7 @@ using Xunit;
 namespace ReportGraphics.Tests
 {
     /// <summary>
-    /// The report graphics generator IcpReportGraphicsGenerator.exe (062), run as a program of
+    /// The report graphics generator IcpReportGraphicsGenerator.exe, run as a program of
     /// its own under Mono on a batch made as the user makes it (AnalyzedBatch): by hand from the
     /// command line, and as the report task that the analysis window queues and the queue service runs.
     /// The install (IcpHost) is found through the registry that MONO_REGISTRY_PATH names, which

@@ -5,7 +5,7 @@ namespace SampleData
 {
     /// <summary>
     /// Writes a small sample folder "Sample.d" in a temp folder, in the layout of
-    /// lib/BaseDataAccess/DATA_LAYOUT.md that both the base (part 007) and the quant (part 077) data
+    /// lib/BaseDataAccess/DATA_LAYOUT.md that both the base (DataAccess) and the quant (Quantitative.DataAccess) data
     /// access read: AcqData/MSScan.xsd (optional fields CycleNumber, IonMode, IonPolarity),
     /// AcqData/MSScan.bin (header with one spectrum format, then the scan records) and the point file.
     /// Shared by the DataAccess and QuantTools tests.
@@ -190,7 +190,7 @@ namespace SampleData
         }
 
         /// <summary>
-        /// data.ms as 051's IcpmsReader reads it: the 512-byte header (sample name, the run type
+        /// data.ms as IcpmsReader reads it: the 512-byte header (sample name, the run type
         /// number as the file type, acquisition time), the ion records of Fe and Cu (pulse), one
         /// directory record and one spectrum record (nominal mass, accumulation time, count of
         /// each point) per scan. Offsets count 2-byte words from 1. The file is dated at its

@@ -1,5 +1,5 @@
 // Stand-in for the file and folder dialogs of the native CoreDialogs.dll (ShowOpenDirectoriesDialog,
-// ShowExportGraphicsFileDialog) and of comdlg32 (GetOpenFileNameW), which parts 029 and 057 call.
+// ShowExportGraphicsFileDialog) and of comdlg32 (GetOpenFileNameW), which CoreUI and IcpQuantUiUtils call.
 // ../coredialogs.c exports those entry points and calls the methods below with the structure the
 // caller passed; each shows WinForms' own dialog (or DirectoriesForm for folders) and writes the
 // answer back into the structure as the caller reads it. Only the fields the callers set or read
@@ -50,7 +50,7 @@ namespace CoreDialogs
             public int FlagsEx;
         }
 
-        /// <summary>OPENDIRECTORIESDIALOG as part 029 passes it.</summary>
+        /// <summary>OPENDIRECTORIESDIALOG as CoreUI passes it.</summary>
         [StructLayout(LayoutKind.Sequential)]
         private struct OpenDirectoriesDialog
         {
@@ -67,7 +67,7 @@ namespace CoreDialogs
             public int nHelpTopicId;
         }
 
-        /// <summary>EXPORTGRAPHICSFILEDIALOG as part 057 passes it.</summary>
+        /// <summary>EXPORTGRAPHICSFILEDIALOG as IcpQuantUiUtils passes it.</summary>
         [StructLayout(LayoutKind.Sequential)]
         private struct ExportGraphicsFileDialog
         {

@@ -78,7 +78,7 @@ namespace Infragistics.Win
             return item;
         }
 
-        // Takes an item, or the data value of an item (part 069 passes either through an object).
+        // Takes an item, or the data value of an item (IcpToolsBase passes either through an object).
         public void Remove(object item)
         {
             int index = item is ValueListItem ? m_items.IndexOf((ValueListItem)item)

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace ParameterSets.Tests
 {
-    /// <summary>Rules of the parameter-set members only part 012's display and report settings use.</summary>
-    public class Part012ParameterSetTests
+    /// <summary>Rules of the parameter-set members only the DataAnalysis.UI library's display and report settings use.</summary>
+    public class DisplaySettingsParameterSetTests
     {
         [Fact]
         public void DisplayDigitsEditedAsLongParametersFeedThePrecisionLibrary()
