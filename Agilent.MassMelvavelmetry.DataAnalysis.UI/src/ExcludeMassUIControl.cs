@@ -335,17 +335,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// The four controls, two labels and two textboxes can only be
         /// enabled for Asymmetric Mode.
         /// </remarks>
-        /// <param name="flag">the flag to set controls to visible or not</param>
-        private void ChangeVisible(bool flag)
+        /// <param name="isAsymmetric">the flag to set controls to visible or not</param>
+        private void ChangeVisible(bool isAsymmetric)
         {
             // The asymmetric boxes and the ± width combo are mutually exclusive. Their visibility
             // also decides which width keys are validated and change-marked.
-            this.m_LabelPlus.Visible = flag;
-            this.m_LabelMinus.Visible = flag;
-            this.m_TextWidthLow.Visible = flag;
-            this.m_TextWidthHigh.Visible = flag;
-            this.m_ComboSingleWidth.Visible = !flag;
-            this.m_LabelOp.Visible = !flag;
+            this.m_LabelPlus.Visible = isAsymmetric;
+            this.m_LabelMinus.Visible = isAsymmetric;
+            this.m_TextWidthLow.Visible = isAsymmetric;
+            this.m_TextWidthHigh.Visible = isAsymmetric;
+            this.m_ComboSingleWidth.Visible = !isAsymmetric;
+            this.m_LabelOp.Visible = !isAsymmetric;
         }
 
         /// <summary>

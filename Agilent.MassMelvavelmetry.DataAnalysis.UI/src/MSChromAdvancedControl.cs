@@ -1285,15 +1285,15 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// <summary>
         /// Change visible properties of certain controls based on flag.
         /// </summary>
-        private void ChangeVisible(bool flag)
+        private void ChangeVisible(bool isAsymmetric)
         {
             // True shows the asymmetric low and high boxes. False shows the ± width combo.
-            m_LabelPlus.Visible = flag;
-            m_LabelMinus.Visible = flag;
-            m_TextWidthLow.Visible = flag;
-            m_TextWidthHigh.Visible = flag;
-            m_ComboSingleWidth.Visible = !flag;
-            m_LabelOp.Visible = !flag;
+            m_LabelPlus.Visible = isAsymmetric;
+            m_LabelMinus.Visible = isAsymmetric;
+            m_TextWidthLow.Visible = isAsymmetric;
+            m_TextWidthHigh.Visible = isAsymmetric;
+            m_ComboSingleWidth.Visible = !isAsymmetric;
+            m_LabelOp.Visible = !isAsymmetric;
         }
 
         /// <summary>

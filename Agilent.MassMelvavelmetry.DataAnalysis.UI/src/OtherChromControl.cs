@@ -492,7 +492,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
 
         private ICenterWidthRange 
-            CreateAndSetRange(string paramKey, bool flag, Control textControl)
+            CreateAndSetRange(string paramKey, bool isWidth, Control textControl)
         {
             ICenterWidthRange cwRange = new CenterWidthRange();
 
@@ -511,7 +511,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 cwRange.PrecisionDigits = this.m_CurrentParamSet.ReferenceWavelength.PrecisionDigits;
             }
 
-            if (!flag)
+            if (!isWidth)
             {
                 cwRange.Center = Convert.ToDouble(textControl.Text);
                 if (paramKey == PSetExtractChrom.KeySignalWavelength)
@@ -548,14 +548,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
 
         private string 
-            ResetAndReturnLimitStr(bool flag, double lastGoodValue, string paramKey)
+            ResetAndReturnLimitStr(bool isWidth, double lastGoodValue, string paramKey)
         {
-            // Restores one component of the stored range to lastGoodValue (flag false: centre,
+            // Restores one component of the stored range to lastGoodValue (isWidth false: centre,
             // true: width). It returns the limit text for the signal (true) or the reference
             // (false), or null for any other key.
             string limit = null;
 
-            if (!flag)
+            if (!isWidth)
             {
                 if (paramKey == PSetExtractChrom.KeySignalWavelength)
                 {
@@ -589,7 +589,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
 
         private void ProcessRangeValueValidation(TextBox textControl, double lastGoodValue, 
-            string paramKey, bool flag, CancelEventArgs e)
+            string paramKey, bool isWidth, CancelEventArgs e)
         {
             string userValue = textControl.Text;
 
@@ -602,7 +602,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             try
             {
-                this.CreateAndSetRange(paramKey, flag, textControl);
+                this.CreateAndSetRange(paramKey, isWidth, textControl);
 
                 // the user may have re-entered the old value with a different precision
                 bool oldValueWithDifferentPrecision = (userValue == lastGoodStr);
@@ -626,7 +626,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_ShowErrorProviderIcons == true)
                 {
-                    string limit = ResetAndReturnLimitStr(flag, lastGoodValue, paramKey);
+                    string limit = ResetAndReturnLimitStr(isWidth, lastGoodValue, paramKey);
                     UIControlUtilities.UpdateControlStateOnException(textControl, 
                         m_ErrorProvider, m_ChangeProvider, m_WarningProvider, m_Timer, 
                         limit, m_ToolTip);
@@ -640,7 +640,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 if (m_ShowErrorProviderIcons == true)
                 {
-                    ResetAndReturnLimitStr(flag, lastGoodValue, paramKey);
+                    ResetAndReturnLimitStr(isWidth, lastGoodValue, paramKey);
                     UIControlUtilities.UpdateControlStateOnException(textControl,
                         m_ErrorProvider, m_ChangeProvider, m_WarningProvider, m_Timer, 
                         excep.Message, m_ToolTip);
