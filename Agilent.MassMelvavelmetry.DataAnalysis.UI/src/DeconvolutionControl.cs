@@ -382,10 +382,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             // Items are added in ValueChoices order, and the selection handler indexes
             // ValueChoices by SelectedIndex, so the two orders must stay the same.
-            for (int num = 0; num < param.ValueChoices.Length; num++)
+            for (int choiceIndex = 0; choiceIndex < param.ValueChoices.Length; choiceIndex++)
                 {
                 m_ComboIsotopeWidthType.Items.Add(
-                    BaseUtilities.GetEnumString(param.ValueChoices[num], true));
+                    BaseUtilities.GetEnumString(param.ValueChoices[choiceIndex], true));
                 }
             }
 

@@ -309,16 +309,16 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         private IRange CreateRange(string userstring, string paramKey)
         {
             IRange newrange;
-            string[] array = userstring.Split(new char[] { '-' }, 2);
-            if (array.Length == 1)
+            string[] limits = userstring.Split(new char[] { '-' }, 2);
+            if (limits.Length == 1)
             {
-                double val = Convert.ToDouble(array[0]);
+                double val = Convert.ToDouble(limits[0]);
                 newrange = new MinMaxRange(val, val);
             }
             else
             {
-                double minVal = Convert.ToDouble(array[0]);
-                double maxVal = Convert.ToDouble(array[1]);
+                double minVal = Convert.ToDouble(limits[0]);
+                double maxVal = Convert.ToDouble(limits[1]);
                 newrange = new MinMaxRange(minVal, maxVal);
             }
             // Units and precision are copied from the range already held in the current set, so

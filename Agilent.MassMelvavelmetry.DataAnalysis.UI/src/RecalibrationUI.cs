@@ -528,8 +528,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                 m_DataSource.Rows[ii].SetCellValue(MEASURED_MASS_COL_KEY, measuredMassWihtMeasuredCal);
                                 double deltaVal = GetDelta(measuredMassWihtMeasuredCal, knownVal);
                                 m_DataSource.Rows[ii].SetCellValue(DELTA_COL_KEY, deltaVal);
-                                bool flag = Convert.ToBoolean(m_DataSource.Rows[ii].GetCellValue(CHECKBOX_COL_KEY));
-                                m_DataSource.Rows[ii].SetCellValue(CHECKBOX_COL_KEY, flag);
+                                bool isChecked = Convert.ToBoolean(m_DataSource.Rows[ii].GetCellValue(CHECKBOX_COL_KEY));
+                                m_DataSource.Rows[ii].SetCellValue(CHECKBOX_COL_KEY, isChecked);
                                 break;
                             }
                         }
@@ -559,8 +559,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                             m_DataSource.Rows[ii].SetCellValue(MEASURED_MASS_COL_KEY, measuredMasses[i]);
                             double deltaVal = GetDelta(measuredMasses[i], val);
                             m_DataSource.Rows[ii].SetCellValue(DELTA_COL_KEY, deltaVal);
-                            bool flag = Convert.ToBoolean(m_DataSource.Rows[ii].GetCellValue(CHECKBOX_COL_KEY));
-                            m_DataSource.Rows[ii].SetCellValue(CHECKBOX_COL_KEY, flag);
+                            bool isChecked = Convert.ToBoolean(m_DataSource.Rows[ii].GetCellValue(CHECKBOX_COL_KEY));
+                            m_DataSource.Rows[ii].SetCellValue(CHECKBOX_COL_KEY, isChecked);
                             break;
                         }
                     }

@@ -586,14 +586,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
       // NUL and comma both separate ranges, and empty pieces are dropped. For example,
       // "1.5-2.5,,3-4" gives the ranges 1.5 to 2.5 and 3 to 4. Parsing uses the current culture,
       // and surrounding spaces are accepted.
-      char[] array = { '\0', ',' };
-      string[] strTimeRanges = strTime.Split(array, StringSplitOptions.RemoveEmptyEntries);
+      char[] rangeSeparators = { '\0', ',' };
+      string[] strTimeRanges = strTime.Split(rangeSeparators, StringSplitOptions.RemoveEmptyEntries);
 
       for (int index = 0; index < strTimeRanges.Length; index++)
       {
-        char[] array1 = { '-' };
+        char[] minMaxSeparator = { '-' };
         // Splits at the first '-' only, so "1-2-3" becomes "1" and "2-3" and fails to parse.
-        string[] minMaxValues = strTimeRanges[index].Split(array1, 2, StringSplitOptions.None);
+        string[] minMaxValues = strTimeRanges[index].Split(minMaxSeparator, 2, StringSplitOptions.None);
         if (minMaxValues.Length == 2)
         {
           double temp1 = Convert.ToDouble(minMaxValues[0]);
