@@ -2336,7 +2336,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // The limit text comes from the parameter in the original set.
                 string limitDescription = "Value must be " + m_OriginalPaneCount[PSetPaneCount.KeyChromResultsPlots].LimitString(true);
                 m_WarningProvider.SetError(m_UpDownPanes, origValue + " is not a valid value. " + limitDescription);
-                UIControlUtilities.SetToolTip((object)m_ToolTipPanes, m_UpDownPanes, origValue + " is not a valid value. " + limitDescription);
+                UIControlUtilities.SetToolTip(m_ToolTipPanes, m_UpDownPanes, origValue + " is not a valid value. " + limitDescription);
                 // The timer later removes the warning and sets Increment back to 1.
                 m_Timer.Enabled = true;
                 m_Timer.Start();
@@ -2353,7 +2353,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
                 UIControlUtilities.ClearIcons(m_UpDownPanes, m_ErrorProvider, m_ChangeProvider, m_WarningProvider, m_ToolTipPanes);
                 m_WarningProvider.SetError(m_UpDownPanes, origValue + " is not a valid value. " + ex.Message);
-                UIControlUtilities.SetToolTip((object)m_ToolTipPanes, m_UpDownPanes, origValue + " is not a valid value. " + ex.Message);
+                UIControlUtilities.SetToolTip(m_ToolTipPanes, m_UpDownPanes, origValue + " is not a valid value. " + ex.Message);
                 m_Timer.Enabled = true;
                 m_Timer.Start();
                 m_UpDownPanes.Increment = 0;
@@ -2534,7 +2534,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 UIControlUtilities.ClearIcons(m_UpDownPrecValue, m_ErrorProvider, 
                     m_ChangeProvider, m_WarningProvider, m_ToolTipPrecValue);
                 m_WarningProvider.SetError(m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
-                UIControlUtilities.SetToolTip((object)m_ToolTipPrecValue, m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
+                UIControlUtilities.SetToolTip(m_ToolTipPrecValue, m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
                 m_Timer.Enabled = true;
                 m_Timer.Start();
                 m_UpDownPrecValue.Increment = 0;
@@ -2548,7 +2548,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 UIControlUtilities.ClearIcons(m_UpDownPrecValue, m_ErrorProvider, 
                     m_ChangeProvider, m_WarningProvider, m_ToolTipPrecValue);
                 m_WarningProvider.SetError(m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
-                UIControlUtilities.SetToolTip((object)m_ToolTipPrecValue, m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
+                UIControlUtilities.SetToolTip(m_ToolTipPrecValue, m_UpDownPrecValue, origValue + " is not a valid value. " + m_PrecDigitLimitStr);
                 m_Timer.Enabled = true;
                 m_Timer.Start();
                 m_UpDownPrecValue.Increment = 0;

@@ -225,7 +225,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 IDisplayPreferences displayPrefs = dataItem.DisplayPreferences;
                 // Entries carry their data item in Tag, which is how the selected entry is mapped
                 // back to data.
-                item.Tag = (object)dataItem; //this is important for identifying the selected item.
+                item.Tag = dataItem; //this is important for identifying the selected item.
                 switch (action)
                 {
                     case DataAction.ItemAdded:
@@ -318,7 +318,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
                 // The tag is set after the switch, so it is refreshed for every action, including
                 // ones that change nothing else.
-                group.Tag = (object)dataItem;//this is important for identifying the item.
+                group.Tag = dataItem;//this is important for identifying the item.
             }
             finally
             {
