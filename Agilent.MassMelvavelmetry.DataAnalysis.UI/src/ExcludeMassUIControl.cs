@@ -37,7 +37,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// These are the subscribers of PartialDataChangeEvent. They are fired asynchronously
         /// through EventHelper.
         /// </summary>
-        private ParamControlPartialDataEventHandler h;
+        private ParamControlPartialDataEventHandler m_PartialDataChangeHandler;
 
         /// <summary>
         /// Default constructor
@@ -238,18 +238,18 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public event ParamControlPartialDataEventHandler PartialDataChangeEvent
         {
             // Synchronized add and remove lock on this instance, so subscriptions from other
-            // threads do not lose updates to h.
+            // threads do not lose updates to m_PartialDataChangeHandler.
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                m_PartialDataChangeHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                m_PartialDataChangeHandler -= value;
             }   
         }
         #endregion // Event Handlers
@@ -1129,11 +1129,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     UIControlUtilities.SetToolTip(m_ToolTip, control, m_RangeFormatTooltip);
                 }
-                EventHelper.FireEventAsynchronously(h, new object[] { this, EventArgs.Empty });
+                EventHelper.FireEventAsynchronously(m_PartialDataChangeHandler, new object[] { this, EventArgs.Empty });
             }
             else if(!m_EventRaised)
             {
-                EventHelper.FireEventAsynchronously(h, new object[] { this, EventArgs.Empty });
+                EventHelper.FireEventAsynchronously(m_PartialDataChangeHandler, new object[] { this, EventArgs.Empty });
                 // This flag is reset only when ParameterSets is assigned.
                 m_EventRaised = true;
             }
