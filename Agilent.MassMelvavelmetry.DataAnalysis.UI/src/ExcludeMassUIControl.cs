@@ -37,7 +37,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// These are the subscribers of PartialDataChangeEvent. They are fired asynchronously
         /// through EventHelper.
         /// </summary>
-        private ParamControlPartialDataEventHandler h;
+        private ParamControlPartialDataEventHandler m_PartialDataChangeHandler;
 
         /// <summary>
         /// Default constructor
@@ -238,18 +238,18 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         public event ParamControlPartialDataEventHandler PartialDataChangeEvent
         {
             // Synchronized add and remove lock on this instance, so subscriptions from other
-            // threads do not lose updates to h.
+            // threads do not lose updates to m_PartialDataChangeHandler.
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                m_PartialDataChangeHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(
                 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                m_PartialDataChangeHandler -= value;
             }   
         }
         #endregion // Event Handlers
@@ -335,17 +335,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// The four controls, two labels and two textboxes can only be
         /// enabled for Asymmetric Mode.
         /// </remarks>
-        /// <param name="flag">the flag to set controls to visible or not</param>
-        private void ChangeVisible(bool flag)
+        /// <param name="isAsymmetric">the flag to set controls to visible or not</param>
+        private void ChangeVisible(bool isAsymmetric)
         {
             // The asymmetric boxes and the ± width combo are mutually exclusive. Their visibility
             // also decides which width keys are validated and change-marked.
-            this.m_LabelPlus.Visible = flag;
-            this.m_LabelMinus.Visible = flag;
-            this.m_TextWidthLow.Visible = flag;
-            this.m_TextWidthHigh.Visible = flag;
-            this.m_ComboSingleWidth.Visible = !flag;
-            this.m_LabelOp.Visible = !flag;
+            this.m_LabelPlus.Visible = isAsymmetric;
+            this.m_LabelMinus.Visible = isAsymmetric;
+            this.m_TextWidthLow.Visible = isAsymmetric;
+            this.m_TextWidthHigh.Visible = isAsymmetric;
+            this.m_ComboSingleWidth.Visible = !isAsymmetric;
+            this.m_LabelOp.Visible = !isAsymmetric;
         }
 
         /// <summary>
@@ -1129,11 +1129,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 {
                     UIControlUtilities.SetToolTip(m_ToolTip, control, m_RangeFormatTooltip);
                 }
-                EventHelper.FireEventAsynchronously(h, new object[] { this, EventArgs.Empty });
+                EventHelper.FireEventAsynchronously(m_PartialDataChangeHandler, new object[] { this, EventArgs.Empty });
             }
             else if(!m_EventRaised)
             {
-                EventHelper.FireEventAsynchronously(h, new object[] { this, EventArgs.Empty });
+                EventHelper.FireEventAsynchronously(m_PartialDataChangeHandler, new object[] { this, EventArgs.Empty });
                 // This flag is reset only when ParameterSets is assigned.
                 m_EventRaised = true;
             }
