@@ -14,7 +14,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		Isotope			= 3,
 		MultiSpectrum	= 4,
 		MultiIsotope	= 5,
-		// Run modes the data-access wrapper (033) tells primary data and tune-step data by;
+		// Run modes the data-access wrapper (IcpDataAccessWrapper) tells primary data and tune-step data by;
 		// numbered after the stored ones.
 		Custom			= 6,
 		Thermo			= 7,

@@ -33,19 +33,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         QCLevel2 = 0x0103000F,
         QCLevel3 = 0x01030010,
 
-        // Categories the worktable configuration (part 070) names that no check above stands for.
+        // Categories the worktable configuration (IcpUiConfigurations) names that no check above stands for.
         QCConc = 0x01040011,
         NAComp = 0x01030012,
         ISTDWash = 0x010A0013,
 
-        // The checks the full-quant worktable names (059) that no detector here defines.
+        // The checks the full-quant worktable names (IcpQuantWorktable) that no detector here defines.
         FQQualificationRatioOutlier = 0x01020014,
         NumAbsZ = 0x01020015,
         QCUnusable = 0x01040016,
         QCIstdOnly = 0x01040017,
         QCFlagged = 0x01040018,
 
-        // The reference kinds of check that the full-quant outlier settings table (039) names and
+        // The reference kinds of check that the full-quant outlier settings table (IcpFullQuantOutlier) names and
         // no detector here defines.
         AnalyteIStd_Analyte = 0x01020019,
         AnalyteIStd_IStd = 0x0102001A,

@@ -30,9 +30,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("QCCategory_Background")]          Background,
         [DisplayTextResource("QCCategory_SQCalib")]             SQCalib,
         [DisplayTextResource("QCCategory_IsoCalib")]            IsoCalib,
-        // The category of a sample type that has none (023 IcpBatchUtilities).
+        // The category of a sample type that has none (IcpBatchUtilities).
         [DisplayTextResource("QCCategory_None")]                None,
-        // The categories the QC configuration editor (053) counts and sets apart.
+        // The categories the QC configuration editor (IcpQCConfig) counts and sets apart.
         [DisplayTextResource("QCCategory_QC")] QC,
         [DisplayTextResource("QCCategory_STANDARD")] STANDARD,
         [DisplayTextResource("QCCategory_CHECKSTD")] CHECKSTD,
@@ -103,7 +103,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("RefValue_CRDL")]                     CRDL,
         [DisplayTextResource("RefValue_PrepBlankConc")]            PrepBlankConc,
         [DisplayTextResource("RefValue_ReferenceSampleConc")]      ReferenceSampleConc,
-        // Named expected values shared between sample types (023 QCDataSetWrapper).
+        // Named expected values shared between sample types (IcpBatchUtilities QCDataSetWrapper).
         [DisplayTextResource("RefValue_Blank")]                    Blank,
         [DisplayTextResource("RefValue_Uncalibrated")]             Uncalibrated,
         [DisplayTextResource("RefValue_Spike1")]                   Spike1,
@@ -115,7 +115,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("RefValue_ISTDICPS")] ISTDICPS,
         [DisplayTextResource("RefValue_ISTDIntegrated")] ISTDIntegrated,
         [DisplayTextResource("RefValue_ISTDRCPS")] ISTDRCPS,
-        // Reference values of the QC criteria lists (053 RefValueListBuilder).
+        // Reference values of the QC criteria lists (IcpQCConfig RefValueListBuilder).
         [DisplayTextResource("RefValue_Unspecified")] Unspecified,
         [DisplayTextResource("RefValue_EightyPer")] EightyPer,
         [DisplayTextResource("RefValue_NinetyPer")] NinetyPer,
@@ -154,7 +154,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("QCCriteriaComponents_LowerLimit")]           LowerLimit,
         [DisplayTextResource("QCCriteriaComponents_UpperLimit")]           UpperLimit,
-        // The terms of a criterion's formula that the QC parameters table shows (055).
+        // The terms of a criterion's formula that the QC parameters table shows (IcpQCParameters).
         [DisplayTextResource("QCCriteriaComponents_LocalConc")]            LocalConc,
         [DisplayTextResource("QCCriteriaComponents_BlankConc")]            BlankConc
     }

@@ -29,7 +29,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("ReportTemplateXmlItems_SQSemiQuantitative")] SQSemiQtitativeTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_IRIsotopeRatio")] IRIsotopeRatioTemplate,
         [DisplayTextResource("ReportTemplateXmlItems_PA")] PATemplate,
-        // The analysis method table's caption column and the templates its batch report columns stand for (019).
+        // The analysis method table's caption column and the templates its batch report columns stand for (IcpAnalysisMethodTable).
         [DisplayTextResource("ReportTemplateXmlItems_Format")] Format,
         [DisplayTextResource("ReportTemplateXmlItems_ReportType")] ReportType,
         [DisplayTextResource("ReportTemplateXmlItems_FQCAExcelTemplate")] FQCAExcelTemplate,

@@ -35,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SampleType_QC2")]                QC2,
         [DisplayTextResource("SampleType_QC3")]                QC3,
         [DisplayTextResource("SampleType_CalVrfy")]            CalVrfy,
-        // Sample types the batch utilities (023) tell standards and blanks by.
+        // Sample types the batch utilities (IcpBatchUtilities) tell standards and blanks by.
         [DisplayTextResource("SampleType_Blank")]              Blank,
         [DisplayTextResource("SampleType_Std")]                Std,
         [DisplayTextResource("SampleType_Tune")]               Tune,
@@ -45,7 +45,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SampleType_ReSlope")]            ReSlope,
         [DisplayTextResource("SampleType_Resolution")]         Resolution,
         [DisplayTextResource("SampleType_Unknown")]            Unknown,
-        // Short names of the fixed rows of a QC configuration (053 QCConfigGridControl).
+        // Short names of the fixed rows of a QC configuration (IcpQCConfig QCConfigGridControl).
         [DisplayTextResource("SampleType_STDLOW")] STDLOW,
         [DisplayTextResource("SampleType_STDHIGH")] STDHIGH,
         [DisplayTextResource("SampleType_CALIBBLANK")] CALIBBLANK,

@@ -17,7 +17,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("SpecialLevelName_y")]             y,
         [DisplayTextResource("SpecialLevelName_Intercept")]     Intercept,
         [DisplayTextResource("SpecialLevelName_Blank")]         Blank,
-        // The level name a reslope calibration point shows (the calibration view, 025).
+        // The level name a reslope calibration point shows (the calibration view, IcpCalibrationGrid).
         [DisplayTextResource("SpecialLevelName_reslope")]       reslope
     };
     #endregion

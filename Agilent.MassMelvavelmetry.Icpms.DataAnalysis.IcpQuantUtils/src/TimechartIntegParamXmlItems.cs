@@ -23,7 +23,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegWidth")] TimechartIntegWidth,
         [DisplayTextResource("TimechartIntegParamXmlItems_TimechartIntegOffset")] TimechartIntegOffset,
         [DisplayTextResource("TimechartIntegParamXmlItems_PolymerBackgroundPercent")] PolymerBackgroundPercent,
-        // The analyte list's timechart integration columns (020).
+        // The analyte list's timechart integration columns (IcpAnalyteListTable).
         [DisplayTextResource("TimechartIntegParamXmlItems_Baseline")] Baseline,
         [DisplayTextResource("TimechartIntegParamXmlItems_Threshold")] Threshold,
         [DisplayTextResource("TimechartIntegParamXmlItems_AreaThreshold")] AreaThreshold,

@@ -16,9 +16,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         [DisplayTextResource("VirtualISTD_ISTD")] ISTD,
         [DisplayTextResource("VirtualISTD_Batch")] Batch,
         [DisplayTextResource("VirtualISTD_VIS")] VirtualISTD,
-        // A labeled (isotope) internal standard, chosen in the analyte list (020).
+        // A labeled (isotope) internal standard, chosen in the analyte list (IcpAnalyteListTable).
         [DisplayTextResource("VirtualISTD_Labeled")] Labeled,
-        // The ISTD chosen automatically, in the full quant table (040).
+        // The ISTD chosen automatically, in the full quant table (IcpFullQuantTable).
         [DisplayTextResource("VirtualISTD_Auto")] Auto,
     }
 }

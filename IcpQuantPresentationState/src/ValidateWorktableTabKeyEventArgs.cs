@@ -26,7 +26,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             EnabledAnalysisMethodsXmlItems xmlItem;
             // Only these seven tabs have flags; every other tab name is reported invisible. The
-            // worktable's tabs (059) follow the batch's analysis methods.
+            // worktable's tabs (IcpQuantWorktable) follow the batch's analysis methods.
             if (nameof(WorktableTabKey.FullQuant) == tabKey)
             {
                 xmlItem = EnabledAnalysisMethodsXmlItems.FullQuantAnalysis;
