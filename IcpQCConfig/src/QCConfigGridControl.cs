@@ -654,7 +654,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 UiUtilities.ShowMessage(this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_DuplicateShortName, QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            if (newValue.ToString().Length > 8)
+            if (newValue.ToString().Length > ShortNameLimNumber)
             {
                 UiUtilities.ShowMessage(this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_ShortNameLim, QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
@@ -677,7 +677,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 UiUtilities.ShowMessage(this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_DuplicateSuffix, QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            if (newValue.ToString().Length > 4)
+            if (newValue.ToString().Length > SuffixLimNumber)
             {
                 UiUtilities.ShowMessage(this, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_SuffixLim, QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
@@ -873,9 +873,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // ranges; they match Min_BasicTypeNo, Min_CalibTypeNo and Min_BlankTypeNo.
                     // They are passed by ref so that each SampleRuntypeItem can take the next
                     // number in its range, and items therefore get numbers in row order.
-                    int basicNo = 110;
-                    int calibNo = 0x12f;
-                    int blankNo = 410;
+                    int basicNo = Min_BasicTypeNo;
+                    int calibNo = Min_CalibTypeNo;
+                    int blankNo = Min_BlankTypeNo;
                     List<SampleRuntypeItem> items = new List<SampleRuntypeItem>();
                     foreach (QCConfigDataSet.QCSampleRow row2 in rowArray)
                     {
@@ -1110,7 +1110,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             base.DisplayLayout.ViewStyleBand = ViewStyleBand.Vertical;
             base.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
             base.DisplayLayout.Override.WrapHeaderText = DefaultableBoolean.True;
-            base.DisplayLayout.Override.RowSelectorWidth = 30;
+            base.DisplayLayout.Override.RowSelectorWidth = RowSelectorWidth;
         }
 
         private void InitializeComponent()
@@ -2374,7 +2374,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.CountAsSample)
                             {
-                                column.Width = 0x2d;
+                                column.Width = CountAsSampleColSize;
                                 num += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName)
@@ -2384,17 +2384,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.UseError2)
                             {
-                                column.Width = 0x2d;
+                                column.Width = UseError2ColSize;
                                 num += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable2ndAOF)
                             {
-                                column.Width = 0x2d;
+                                column.Width = EnableAOFSize;
                                 num += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable3rdAOF)
                             {
-                                column.Width = 0x2d;
+                                column.Width = EnableAOFSize;
                                 num += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID)
@@ -2420,8 +2420,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     if (list.Count != 0)
                     {
-                        // The 30 is the row-selector width, and 2 more pixels are reserved.
-                        int width = ((base.Size.Width - num) - 30) - 2;
+                        // Besides the row-selector width, 2 more pixels are reserved.
+                        int width = ((base.Size.Width - num) - RowSelectorWidth) - 2;
                         width /= list.Count;
                         foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn column2 in list)
                         {
