@@ -1765,18 +1765,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if (!wasIstd)
                         {
-                            short[] numArray2 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray2, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDFlag, true);
-                            short[] numArray3 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray3, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.UseError2, false);
-                            short[] numArray4 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray4, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable3rdAOF, false);
-                            short[] numArray5 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray5, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.CountAsSample, false);
-                            short[] numArray6 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray6, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID, null);
-                            short[] numArray7 = new short[] { sampleID };
-                            this.SetQCSmapleAttribute(groupID, numArray7, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix, null);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDFlag, true);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.UseError2, false);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable3rdAOF, false);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.CountAsSample, false);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID, null);
+                            this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix, null);
                         }
                     }
                     else if (wasIstd)
@@ -1785,8 +1779,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // would keep an ISTDTypeID that points to a row which is no longer an
                         // ISTD.
                         this.ChangeReference(sampleID);
-                        short[] numArray8 = new short[] { sampleID };
-                        this.SetQCSmapleAttribute(groupID, numArray8, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDFlag, false);
+                        this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDFlag, false);
                         // Starts from the default suffix numbered 1 and moves to the next number
                         // whenever a non-ISTD row in the group already uses the current one. The
                         // row being edited is skipped. Because this is a single pass, a clash with
@@ -1809,8 +1802,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 builder.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DefaultSuffix, num);
                             }
                         }
-                        short[] numArray9 = new short[] { sampleID };
-                        this.SetQCSmapleAttribute(groupID, numArray9, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix, builder.ToString());
+                        this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix, builder.ToString());
                     }
                 }
             }
