@@ -91,12 +91,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     Infragistics.Win.UIElement ancestor;
                     string key = null;
-                    string str2 = null;
+                    string columnKey = null;
                     if ((ancestor = elementFromPoint.GetAncestor(typeof(Infragistics.Win.UltraWinGrid.CellUIElement))) != null)
                     {
                         Infragistics.Win.UltraWinGrid.CellUIElement cellUIElement = (Infragistics.Win.UltraWinGrid.CellUIElement)ancestor;
                         key = cellUIElement.Cell.Band.Key;
-                        str2 = cellUIElement.Cell.Column.Key;
+                        columnKey = cellUIElement.Cell.Column.Key;
                     }
                     else if ((ancestor = elementFromPoint.GetAncestor(typeof(Infragistics.Win.UltraWinGrid.HeaderUIElement))) != null)
                     {
@@ -104,19 +104,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         Infragistics.Shared.ISelectableItem selectableItem = headerUIElement.SelectableItem;
                         if (selectableItem is Infragistics.Win.UltraWinGrid.ColumnHeader)
                         {
-                            Infragistics.Win.UltraWinGrid.ColumnHeader header2 = (Infragistics.Win.UltraWinGrid.ColumnHeader)selectableItem;
-                            key = header2.Column.Band.Key;
-                            str2 = header2.Column.Key;
+                            Infragistics.Win.UltraWinGrid.ColumnHeader columnHeader = (Infragistics.Win.UltraWinGrid.ColumnHeader)selectableItem;
+                            key = columnHeader.Column.Band.Key;
+                            columnKey = columnHeader.Column.Key;
                         }
                         else if (selectableItem is Infragistics.Win.UltraWinGrid.BandHeader)
                         {
-                            Infragistics.Win.UltraWinGrid.BandHeader header3 = (Infragistics.Win.UltraWinGrid.BandHeader)selectableItem;
-                            key = header3.Band.Key;
+                            Infragistics.Win.UltraWinGrid.BandHeader bandHeader = (Infragistics.Win.UltraWinGrid.BandHeader)selectableItem;
+                            key = bandHeader.Band.Key;
                         }
                         else if (selectableItem is Infragistics.Win.UltraWinGrid.GroupHeader)
                         {
-                            Infragistics.Win.UltraWinGrid.GroupHeader header4 = (Infragistics.Win.UltraWinGrid.GroupHeader)selectableItem;
-                            key = header4.Band.Key;
+                            Infragistics.Win.UltraWinGrid.GroupHeader groupHeader = (Infragistics.Win.UltraWinGrid.GroupHeader)selectableItem;
+                            key = groupHeader.Band.Key;
                         }
                     }
                     else if ((ancestor = elementFromPoint.GetAncestor(typeof(Infragistics.Win.UltraWinGrid.RowSelectorUIElement))) != null)
@@ -127,7 +127,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (parent != null)
                     {
                         this.m_lastRawBandName = key;
-                        this.m_lastRawColumnName = str2;
+                        this.m_lastRawColumnName = columnKey;
                         string cmdID = "ContextMenu.QCConfig.QCConfigEditor";
                         IPopupMenuToolState state = (this.m_toolbarsMgr != null) ? (this.m_toolbarsMgr.GetTool(cmdID) as IPopupMenuToolState) : null;
                         if (state != null)
@@ -182,19 +182,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string name = cell.Column.PropertyDescriptor.Name;
             if ((toolTipText == null) || (toolTipText.Length == 0))
             {
-                int num = 0;
-                while (num < cellUIElement.ChildElements.Count)
+                int childIndex = 0;
+                while (childIndex < cellUIElement.ChildElements.Count)
                 {
-                    Infragistics.Win.EmbeddableUIElementBase base2 = cellUIElement.ChildElements[num] as EmbeddableUIElementBase;
-                    if ((base2 != null) && !base2.IsDataFullyVisible)
+                    Infragistics.Win.EmbeddableUIElementBase embeddableElement = cellUIElement.ChildElements[childIndex] as EmbeddableUIElementBase;
+                    if ((embeddableElement != null) && !embeddableElement.IsDataFullyVisible)
                     {
-                        EmbeddableEditorBase editor = base2.Editor;
-                        EmbeddableEditorOwnerBase owner = base2.Owner;
-                        object obj2 = owner.GetValue(base2.OwnerContext);
-                        toolTipText = editor.DataValueToText(obj2, owner, base2.OwnerContext);
+                        EmbeddableEditorBase editor = embeddableElement.Editor;
+                        EmbeddableEditorOwnerBase owner = embeddableElement.Owner;
+                        object cellValue = owner.GetValue(embeddableElement.OwnerContext);
+                        toolTipText = editor.DataValueToText(cellValue, owner, embeddableElement.OwnerContext);
                         break;
                     }
-                    num++;
+                    childIndex++;
                 }
             }
             if ((toolTipText != null) && (0 < toolTipText.Length))
@@ -273,7 +273,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Infragistics.Win.UltraWinGrid.UltraGridColumn column = columnHeader.Column;
             if (this.IsSelectHeaderActionColumn(column) && (base.Rows.VisibleRowCount != 0))
             {
-                List<Infragistics.Win.UltraWinGrid.UltraGridCell> list = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
+                List<Infragistics.Win.UltraWinGrid.UltraGridCell> editableCells = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
                 foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in base.Rows)
                 {
                     if (row.VisibleIndex >= 0)
@@ -283,24 +283,24 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             string name = cell.Column.PropertyDescriptor.Name;
                             if ((name == column.PropertyDescriptor.Name) && this.IsEditable(cell))
                             {
-                                list.Add(cell);
+                                editableCells.Add(cell);
                             }
                         }
                     }
                 }
-                if (list.Count != 0)
+                if (editableCells.Count != 0)
                 {
-                    int visibleIndex = list[0].Row.VisibleIndex;
-                    Infragistics.Win.UltraWinGrid.UltraGridCell cell2 = list[0];
-                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell3 in list)
+                    int visibleIndex = editableCells[0].Row.VisibleIndex;
+                    Infragistics.Win.UltraWinGrid.UltraGridCell topCell = editableCells[0];
+                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell editableCell in editableCells)
                     {
-                        if (cell3.Row.VisibleIndex < visibleIndex)
+                        if (editableCell.Row.VisibleIndex < visibleIndex)
                         {
-                            visibleIndex = cell3.Row.VisibleIndex;
-                            cell2 = cell3;
+                            visibleIndex = editableCell.Row.VisibleIndex;
+                            topCell = editableCell;
                         }
                     }
-                    cell2.Activated = true;
+                    topCell.Activated = true;
                     this.m_headerColumnName = columnName;
                     base.Invalidate();
                 }
@@ -413,29 +413,29 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     Infragistics.Win.UltraWinGrid.UltraGridCell activeCell = base.ActiveCell;
                     if (activeCell == null)
                     {
-                        string str2 = null;
+                        string bandKey = null;
                         foreach (Infragistics.Win.UltraWinGrid.UltraGridBand band in base.DisplayLayout.Bands)
                         {
-                            str2 = band.Key;
-                            if (str2 != null)
+                            bandKey = band.Key;
+                            if (bandKey != null)
                             {
                                 break;
                             }
                         }
-                        this.m_lastRawBandName = str2;
-                        string str3 = null;
-                        if (str2 != null)
+                        this.m_lastRawBandName = bandKey;
+                        string columnKey = null;
+                        if (bandKey != null)
                         {
-                            foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn column in base.DisplayLayout.Bands[str2].Columns)
+                            foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn column in base.DisplayLayout.Bands[bandKey].Columns)
                             {
-                                str3 = column.Key;
-                                if (str3 != null)
+                                columnKey = column.Key;
+                                if (columnKey != null)
                                 {
                                     break;
                                 }
                             }
                         }
-                        this.m_lastRawColumnName = str3;
+                        this.m_lastRawColumnName = columnKey;
                     }
                     else
                     {
@@ -460,23 +460,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (e.Operation == MultiCellOperation.Paste)
             {
-                bool flag = false;
-                bool flag2 = false;
-                Dictionary<string, Type> dictionary = new Dictionary<string, Type>();
-                Dictionary<string, Type> dictionary2 = new Dictionary<string, Type>();
+                bool hasInvalidValue = false;
+                bool hasInvalidIstd = false;
+                Dictionary<string, Type> invalidValueColumns = new Dictionary<string, Type>();
+                Dictionary<string, Type> invalidIstdColumns = new Dictionary<string, Type>();
                 foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell in e.Cells)
                 {
                     string name = cell.Column.PropertyDescriptor.Name;
-                    object obj2 = e.NewValues[cell].Value;
+                    object newValue = e.NewValues[cell].Value;
                     Type propertyType = cell.Column.PropertyDescriptor.PropertyType;
                     if (cell.Column.PropertyDescriptor is ISTDTypeIDPropertyDescriptor)
                     {
-                        if (!this.ISTDTypeIDChecker(obj2, cell))
+                        if (!this.ISTDTypeIDChecker(newValue, cell))
                         {
-                            flag2 = true;
-                            if (!dictionary2.ContainsKey(name))
+                            hasInvalidIstd = true;
+                            if (!invalidIstdColumns.ContainsKey(name))
                             {
-                                dictionary2.Add(name, propertyType);
+                                invalidIstdColumns.Add(name, propertyType);
                             }
                         }
                         // ISTD cells hold display text, so the type-conversion check below does
@@ -485,43 +485,43 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     if (name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName)
                     {
-                        if (!ShortNameChecker(obj2))
+                        if (!ShortNameChecker(newValue))
                         {
                             e.Cancel = true;
                             return;
                         }
                     }
-                    else if ((name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix) && !SuffixChecker(obj2))
+                    else if ((name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix) && !SuffixChecker(newValue))
                     {
                         e.Cancel = true;
                         return;
                     }
-                    if (!TypeChangeChecker(propertyType, obj2, name))
+                    if (!TypeChangeChecker(propertyType, newValue, name))
                     {
-                        flag = true;
-                        if (!dictionary.ContainsKey(name))
+                        hasInvalidValue = true;
+                        if (!invalidValueColumns.ContainsKey(name))
                         {
-                            dictionary.Add(name, propertyType);
+                            invalidValueColumns.Add(name, propertyType);
                         }
                     }
                 }
-                if (flag || flag2)
+                if (hasInvalidValue || hasInvalidIstd)
                 {
                     StringBuilder builder = new StringBuilder(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteErrorExplain);
                     builder.AppendFormat("\n", new object[0]);
-                    foreach (string str2 in dictionary.Keys)
+                    foreach (string columnName in invalidValueColumns.Keys)
                     {
-                        StringBuilder builder2 = new StringBuilder(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteInvalidDataValueError);
-                        builder2.Replace("$(ColumnKey)", MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, str2));
-                        builder2.AppendFormat("\n", new object[0]);
-                        builder.AppendFormat(builder2.ToString(), new object[0]);
+                        StringBuilder valueMessage = new StringBuilder(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteInvalidDataValueError);
+                        valueMessage.Replace("$(ColumnKey)", MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, columnName));
+                        valueMessage.AppendFormat("\n", new object[0]);
+                        builder.AppendFormat(valueMessage.ToString(), new object[0]);
                     }
-                    foreach (string str3 in dictionary2.Keys)
+                    foreach (string istdColumnName in invalidIstdColumns.Keys)
                     {
-                        StringBuilder builder3 = new StringBuilder(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteComboBoxError);
-                        builder3.Replace("$(ColumnKey)", MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, str3));
-                        builder3.AppendFormat("\n", new object[0]);
-                        builder.AppendFormat(builder3.ToString(), new object[0]);
+                        StringBuilder istdMessage = new StringBuilder(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Msg_PasteComboBoxError);
+                        istdMessage.Replace("$(ColumnKey)", MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, istdColumnName));
+                        istdMessage.AppendFormat("\n", new object[0]);
+                        builder.AppendFormat(istdMessage.ToString(), new object[0]);
                     }
                     UiUtilities.ShowMessage(this, builder.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     e.Cancel = true;
@@ -604,20 +604,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return false;
             }
             object[] verNames = this.GetSelectionsVerName(sampleRow);
-            bool flag = false;
-            foreach (object obj3 in verNames)
+            bool found = false;
+            foreach (object verName in verNames)
             {
-                if (obj3.ToString() != QCTableConfiguration.CellTextNoIstd)
+                if (verName.ToString() != QCTableConfiguration.CellTextNoIstd)
                 {
-                    Value value2 = obj3 as Value;
-                    if (value2.ISTDName == istdName)
+                    Value verValue = verName as Value;
+                    if (verValue.ISTDName == istdName)
                     {
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
         /// <summary>
@@ -877,19 +877,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     int calibNo = Min_CalibTypeNo;
                     int blankNo = Min_BlankTypeNo;
                     List<SampleRuntypeItem> items = new List<SampleRuntypeItem>();
-                    foreach (QCConfigDataSet.QCSampleRow row2 in rowArray)
+                    foreach (QCConfigDataSet.QCSampleRow sampleRow in rowArray)
                     {
                         // ISTD rows are not written to the run-type file.
-                        if (row2.IsISTDFlagNull() || !row2.ISTDFlag)
+                        if (sampleRow.IsISTDFlagNull() || !sampleRow.ISTDFlag)
                         {
-                            SampleRuntypeItem item = new SampleRuntypeItem(row2.QCSampleID, row2.ShortName, row2.Category, row2.CountAsSample, row2.Suffix, ref basicNo, ref calibNo, ref blankNo);
-                            if (!row2.IsReferenceSampleIDNull())
+                            SampleRuntypeItem item = new SampleRuntypeItem(sampleRow.QCSampleID, sampleRow.ShortName, sampleRow.Category, sampleRow.CountAsSample, sampleRow.Suffix, ref basicNo, ref calibNo, ref blankNo);
+                            if (!sampleRow.IsReferenceSampleIDNull())
                             {
-                                item.SetReferenceSample(row2.ReferenceSampleID);
+                                item.SetReferenceSample(sampleRow.ReferenceSampleID);
                             }
-                            if (!row2.IsPrepBlankSampleIDNull())
+                            if (!sampleRow.IsPrepBlankSampleIDNull())
                             {
-                                item.SetPrepBlankSample(row2.PrepBlankSampleID);
+                                item.SetPrepBlankSample(sampleRow.PrepBlankSampleID);
                             }
                             items.Add(item);
                         }
@@ -1588,22 +1588,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             StringBuilder builder = new StringBuilder(newName);
             string filterExpression = string.Format("GroupID = {0}", this.m_navigator.GroupID);
-            int num = 1;
+            int number = 1;
             foreach (DataRow row in this.m_dataset.QCSample.Select(filterExpression))
             {
-                QCConfigDataSet.QCSampleRow row2 = (QCConfigDataSet.QCSampleRow) row;
-                string str2 = isShort ? row2.ShortName : row2.FullName;
-                if (builder.ToString() == str2)
+                QCConfigDataSet.QCSampleRow sampleRow = (QCConfigDataSet.QCSampleRow) row;
+                string rowName = isShort ? sampleRow.ShortName : sampleRow.FullName;
+                if (builder.ToString() == rowName)
                 {
-                    num++;
+                    number++;
                     builder = new StringBuilder(newName);
                     if (isShort)
                     {
-                        builder.AppendFormat("{0}", num);
+                        builder.AppendFormat("{0}", number);
                     }
                     else
                     {
-                        builder.AppendFormat(" ({0})", num);
+                        builder.AppendFormat(" ({0})", number);
                     }
                 }
             }
@@ -1619,8 +1619,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string filterExpression = string.Format("GroupID = {0}", this.m_navigator.GroupID);
             foreach (DataRow row in this.m_dataset.QCSample.Select(filterExpression))
             {
-                QCConfigDataSet.QCSampleRow row2 = (QCConfigDataSet.QCSampleRow) row;
-                if ((row2.IsISTDFlagNull() || !row2.ISTDFlag) && (newName == row2.Suffix))
+                QCConfigDataSet.QCSampleRow sampleRow = (QCConfigDataSet.QCSampleRow) row;
+                if ((sampleRow.IsISTDFlagNull() || !sampleRow.ISTDFlag) && (newName == sampleRow.Suffix))
                 {
                     return true;
                 }
@@ -1633,8 +1633,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string filterExpression = string.Format("GroupID = {0}", this.m_navigator.GroupID);
             foreach (DataRow row in this.m_dataset.QCSample.Select(filterExpression))
             {
-                QCConfigDataSet.QCSampleRow row2 = (QCConfigDataSet.QCSampleRow) row;
-                if ((row2.IsISTDFlagNull() || !row2.ISTDFlag) && (newName == row2.ShortName))
+                QCConfigDataSet.QCSampleRow sampleRow = (QCConfigDataSet.QCSampleRow) row;
+                if ((sampleRow.IsISTDFlagNull() || !sampleRow.ISTDFlag) && (newName == sampleRow.ShortName))
                 {
                     return true;
                 }
@@ -1682,29 +1682,29 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 newValue = null;
             }
-            QCConfigDataSet.QCSampleRow row2 = null;
+            QCConfigDataSet.QCSampleRow istdRow = null;
             if (newValue != null)
             {
-                List<QCConfigDataSet.QCSampleRow> list = new List<QCConfigDataSet.QCSampleRow>();
-                foreach (QCConfigDataSet.QCSampleRow row3 in sampleRow.Table.Rows)
+                List<QCConfigDataSet.QCSampleRow> istdRows = new List<QCConfigDataSet.QCSampleRow>();
+                foreach (QCConfigDataSet.QCSampleRow otherRow in sampleRow.Table.Rows)
                 {
-                    if (row3 != null)
+                    if (otherRow != null)
                     {
-                        if ((row3.GroupID != sampleRow.GroupID) || (row3.QCSampleID != sampleRow.QCSampleID))
+                        if ((otherRow.GroupID != sampleRow.GroupID) || (otherRow.QCSampleID != sampleRow.QCSampleID))
                         {
-                            if ((!row3.IsISTDFlagNull() && row3.ISTDFlag) && (!row3.IsShortNameNull() && (row3.ShortName == newValue.ToString())))
+                            if ((!otherRow.IsISTDFlagNull() && otherRow.ISTDFlag) && (!otherRow.IsShortNameNull() && (otherRow.ShortName == newValue.ToString())))
                             {
-                                list.Add(row3);
+                                istdRows.Add(otherRow);
                             }
                         }
                     }
                 }
-                if (list.Count == 0)
+                if (istdRows.Count == 0)
                 {
                     return newValue;
                 }
-                row2 = list[0];
-                newValue = row2.QCSampleID;
+                istdRow = istdRows[0];
+                newValue = istdRow.QCSampleID;
             }
             return newValue;
         }
@@ -1754,14 +1754,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void _EditSample(List<NameValue> data, short groupID, short sampleID, bool wasIstd)
         {
             Trace.WriteLineIf(ts.TraceVerbose, "Enter - _EditSample", "[ENTER] QCConfigGridControl");
-            foreach (NameValue value2 in data)
+            foreach (NameValue editedValue in data)
             {
-                Trace.WriteLineIf(ts.TraceVerbose, "Column Name-> " + value2.Name + "\x0081@Value-> " + value2.Value.ToString(), "Edited category");
+                Trace.WriteLineIf(ts.TraceVerbose, "Column Name-> " + editedValue.Name + "\x0081@Value-> " + editedValue.Value.ToString(), "Edited category");
                 short[] sampleIDs = new short[] { sampleID };
-                this.SetQCSmapleAttribute(groupID, sampleIDs, value2.Name, value2.Value);
-                if (value2.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Category)
+                this.SetQCSmapleAttribute(groupID, sampleIDs, editedValue.Name, editedValue.Value);
+                if (editedValue.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Category)
                 {
-                    if (value2.Value.ToString() == QCCategory.ISTD.ToString())
+                    if (editedValue.Value.ToString() == QCCategory.ISTD.ToString())
                     {
                         if (!wasIstd)
                         {
@@ -1787,19 +1787,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         StringBuilder builder = new StringBuilder();
                         builder.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DefaultSuffix, 1);
                         string filterExpression = string.Format("GroupID = {0}", this.m_navigator.GroupID);
-                        int num = 1;
+                        int suffixNumber = 1;
                         foreach (DataRow row in this.m_dataset.QCSample.Select(filterExpression))
                         {
-                            QCConfigDataSet.QCSampleRow row2 = (QCConfigDataSet.QCSampleRow) row;
-                            if ((row2.QCSampleID == sampleID) && (row2.GroupID == groupID))
+                            QCConfigDataSet.QCSampleRow sampleRow = (QCConfigDataSet.QCSampleRow) row;
+                            if ((sampleRow.QCSampleID == sampleID) && (sampleRow.GroupID == groupID))
                             {
                                 continue;
                             }
-                            if ((row2.IsISTDFlagNull() || !row2.ISTDFlag) && (builder.ToString() == row2.Suffix))
+                            if ((sampleRow.IsISTDFlagNull() || !sampleRow.ISTDFlag) && (builder.ToString() == sampleRow.Suffix))
                             {
-                                num++;
+                                suffixNumber++;
                                 builder = new StringBuilder();
-                                builder.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DefaultSuffix, num);
+                                builder.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DefaultSuffix, suffixNumber);
                             }
                         }
                         this.SetQCSmapleAttribute(groupID, new short[] { sampleID }, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix, builder.ToString());
@@ -1861,15 +1861,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                int num = 0;
+                int visibleRowCount = 0;
                 foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in base.Rows)
                 {
                     if (row.VisibleIndex >= 0)
                     {
-                        num++;
+                        visibleRowCount++;
                     }
                 }
-                return (num != 0);
+                return (visibleRowCount != 0);
             }
         }
 
@@ -1942,18 +1942,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 string filterExpression = string.Format("GroupID = {0}", this.m_navigator.GroupID);
                 QCConfigDataSet.QCSampleRow[] rowArray = (QCConfigDataSet.QCSampleRow[]) this.QCConfigDataSet.QCSample.Select(filterExpression);
-                int num = 0;
+                int userSampleCount = 0;
                 foreach (QCConfigDataSet.QCSampleRow row in rowArray)
                 {
                     if (!this.IsBasicSampleType(row) && !row.IsCategoryNull())
                     {
                         if ((((row.Category == QCCategory.SAMPLE.ToString()) || (row.Category == QCCategory.ICV.ToString())) || (row.Category == QCCategory.ICB.ToString())) || ((row.Category == QCCategory.CCV.ToString()) || (row.Category == QCCategory.CCB.ToString())))
                         {
-                            num++;
+                            userSampleCount++;
                         }
                     }
                 }
-                return (num < 90);
+                return (userSampleCount < 90);
             }
         }
 
@@ -2010,8 +2010,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell in base.Selected.Cells)
                     {
-                        DataRowView view2 = cell.Row.ListObject as DataRowView;
-                        QCConfigDataSet.QCSampleRow sampleRow = (view2 == null) ? null : (view2.Row as QCConfigDataSet.QCSampleRow);
+                        DataRowView cellRowView = cell.Row.ListObject as DataRowView;
+                        QCConfigDataSet.QCSampleRow sampleRow = (cellRowView == null) ? null : (cellRowView.Row as QCConfigDataSet.QCSampleRow);
                         if ((sampleRow != null) && !this.IsBasicSampleType(sampleRow))
                         {
                             delRows.Add(sampleRow);
@@ -2084,57 +2084,57 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             if (this.CanFillDown())
             {
-                List<string> list = new List<string>();
+                List<string> selectedColumns = new List<string>();
                 foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell in base.Selected.Cells)
                 {
                     string name = cell.Column.PropertyDescriptor.Name;
-                    if (!list.Contains(name))
+                    if (!selectedColumns.Contains(name))
                     {
-                        list.Add(name);
+                        selectedColumns.Add(name);
                     }
                 }
-                List<string> list2 = new List<string>();
-                foreach (string str2 in list)
+                List<string> fillableColumns = new List<string>();
+                foreach (string selectedColumn in selectedColumns)
                 {
-                    if (this.IsEditableColumn(str2) && (str2 != Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName))
+                    if (this.IsEditableColumn(selectedColumn) && (selectedColumn != Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName))
                     {
-                        list2.Add(str2);
+                        fillableColumns.Add(selectedColumn);
                     }
                 }
-                foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell2 in base.Selected.Cells)
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridCell selectedCell in base.Selected.Cells)
                 {
-                    string item = cell2.Column.PropertyDescriptor.Name;
-                    if (!list2.Contains(item))
+                    string columnName = selectedCell.Column.PropertyDescriptor.Name;
+                    if (!fillableColumns.Contains(columnName))
                     {
-                        cell2.Selected = false;
+                        selectedCell.Selected = false;
                     }
                 }
-                List<Dictionary<short, NameValue>> list4 = new List<Dictionary<short, NameValue>>();
-                foreach (string str4 in list2)
+                List<Dictionary<short, NameValue>> columnUpdates = new List<Dictionary<short, NameValue>>();
+                foreach (string columnKey in fillableColumns)
                 {
-                    List<Infragistics.Win.UltraWinGrid.UltraGridCell> list5 = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
-                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell3 in base.Selected.Cells)
+                    List<Infragistics.Win.UltraWinGrid.UltraGridCell> columnCells = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
+                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell columnCell in base.Selected.Cells)
                     {
-                        string str5 = cell3.Column.PropertyDescriptor.Name;
-                        if ((str5 == str4) && !list5.Contains(cell3))
+                        string cellColumnKey = columnCell.Column.PropertyDescriptor.Name;
+                        if ((cellColumnKey == columnKey) && !columnCells.Contains(columnCell))
                         {
-                            list5.Add(cell3);
+                            columnCells.Add(columnCell);
                         }
                     }
                     // The source is the selected cell with the smallest visible index, not the
                     // first one in selection order. Selection order depends on how the user
                     // dragged.
-                    int visibleIndex = list5[0].Row.VisibleIndex;
-                    Infragistics.Win.UltraWinGrid.UltraGridCell cell4 = list5[0];
-                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell5 in list5)
+                    int visibleIndex = columnCells[0].Row.VisibleIndex;
+                    Infragistics.Win.UltraWinGrid.UltraGridCell sourceCell = columnCells[0];
+                    foreach (Infragistics.Win.UltraWinGrid.UltraGridCell candidateCell in columnCells)
                     {
-                        if (visibleIndex > cell5.Row.VisibleIndex)
+                        if (visibleIndex > candidateCell.Row.VisibleIndex)
                         {
-                            visibleIndex = cell5.Row.VisibleIndex;
-                            cell4 = cell5;
+                            visibleIndex = candidateCell.Row.VisibleIndex;
+                            sourceCell = candidateCell;
                         }
                     }
-                    object value = cell4.Value;
+                    object value = sourceCell.Value;
                     if (value is DBNull)
                     {
                         value = null;
@@ -2143,17 +2143,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // columns are still filled.
                     if (value == null)
                     {
-                        UiUtilities.ShowMessage(this, string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.ErrMsg_NullFillDown, MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, str4)), QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        UiUtilities.ShowMessage(this, string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.ErrMsg_NullFillDown, MethodTableConfiguration.GetColumnCaption(QCSchemaConsts.QCSampleTableName, columnKey)), QCTableConfiguration.AppTitleQCConfig, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
-                        int num2 = 1;
-                        Dictionary<short, NameValue> dictionary = new Dictionary<short, NameValue>();
-                        foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell6 in list5)
+                        int copyNumber = 1;
+                        Dictionary<short, NameValue> updates = new Dictionary<short, NameValue>();
+                        foreach (Infragistics.Win.UltraWinGrid.UltraGridCell targetCell in columnCells)
                         {
-                            if (!object.ReferenceEquals(cell6, cell4) && this.IsEditable(cell6))
+                            if (!object.ReferenceEquals(targetCell, sourceCell) && this.IsEditable(targetCell))
                             {
-                                DataRowView listObject = cell6.Row.ListObject as DataRowView;
+                                DataRowView listObject = targetCell.Row.ListObject as DataRowView;
                                 QCConfigDataSet.QCSampleRow row = (listObject == null) ? null : (listObject.Row as QCConfigDataSet.QCSampleRow);
                                 if (row != null)
                                 {
@@ -2161,43 +2161,43 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     // on, counting in selection order from the second cell.
                                     // ShortName never reaches this branch because it is filtered
                                     // out of the fillable columns above.
-                                    if ((str4 == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName) || (str4 == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.FullName))
+                                    if ((columnKey == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName) || (columnKey == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.FullName))
                                     {
-                                        num2++;
+                                        copyNumber++;
                                         StringBuilder builder = new StringBuilder(value.ToString());
-                                        builder.AppendFormat(" ({0})", num2);
-                                        dictionary.Add(row.QCSampleID, new NameValue(str4, builder));
+                                        builder.AppendFormat(" ({0})", copyNumber);
+                                        updates.Add(row.QCSampleID, new NameValue(columnKey, builder));
                                     }
                                     else
                                     {
-                                        // ISTD values are checked per target row, because the list
+                                        // ISTD values are checked per target row, because the selectedColumns
                                         // of allowed ISTDs differs between rows. A target row that
                                         // cannot take the value is skipped silently.
-                                        if (str4 == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID)
+                                        if (columnKey == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID)
                                         {
-                                            if (this.ISTDTypeIDChecker(value, cell6))
+                                            if (this.ISTDTypeIDChecker(value, targetCell))
                                             {
-                                                object singleValueName = this.ISTDConverter(value, cell6);
-                                                dictionary.Add(row.QCSampleID, new NameValue(str4, singleValueName));
+                                                object singleValueName = this.ISTDConverter(value, targetCell);
+                                                updates.Add(row.QCSampleID, new NameValue(columnKey, singleValueName));
                                             }
                                             continue;
                                         }
-                                        dictionary.Add(row.QCSampleID, new NameValue(str4, value));
+                                        updates.Add(row.QCSampleID, new NameValue(columnKey, value));
                                     }
                                 }
                             }
                         }
-                        if (dictionary.Count != 0)
+                        if (updates.Count != 0)
                         {
-                            list4.Add(dictionary);
+                            columnUpdates.Add(updates);
                         }
                     }
                 }
                 try
                 {
-                    foreach (Dictionary<short, NameValue> dictionary2 in list4)
+                    foreach (Dictionary<short, NameValue> columnUpdate in columnUpdates)
                     {
-                        this.SetQCSmapleAttributes(this.m_navigator.GroupID, dictionary2);
+                        this.SetQCSmapleAttributes(this.m_navigator.GroupID, columnUpdate);
                     }
                 }
                 catch (Exception exception)
@@ -2218,47 +2218,47 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return false;
             }
-            List<string> list = new List<string>();
+            List<string> selectedColumns = new List<string>();
             foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell in base.Selected.Cells)
             {
                 string name = cell.Column.PropertyDescriptor.Name;
-                if (!list.Contains(name))
+                if (!selectedColumns.Contains(name))
                 {
-                    list.Add(name);
+                    selectedColumns.Add(name);
                 }
             }
-            if (list.Count == 0)
+            if (selectedColumns.Count == 0)
             {
                 return false;
             }
-            foreach (string str2 in list)
+            foreach (string columnName in selectedColumns)
             {
-                List<int> list2 = new List<int>();
+                List<int> visibleIndexes = new List<int>();
                 for (int i = 0; i < base.Selected.Cells.Count; i++)
                 {
-                    if ((base.Selected.Cells[i].Column.PropertyDescriptor.Name == str2) && !list2.Contains(base.Selected.Cells[i].Row.VisibleIndex))
+                    if ((base.Selected.Cells[i].Column.PropertyDescriptor.Name == columnName) && !visibleIndexes.Contains(base.Selected.Cells[i].Row.VisibleIndex))
                     {
-                        list2.Add(base.Selected.Cells[i].Row.VisibleIndex);
+                        visibleIndexes.Add(base.Selected.Cells[i].Row.VisibleIndex);
                     }
                 }
-                list2.Sort();
-                for (int j = 0; j < (list2.Count - 1); j++)
+                visibleIndexes.Sort();
+                for (int j = 0; j < (visibleIndexes.Count - 1); j++)
                 {
-                    if ((list2[j] + 1) != list2[j + 1])
+                    if ((visibleIndexes[j] + 1) != visibleIndexes[j + 1])
                     {
                         return false;
                     }
                 }
             }
-            List<string> list3 = new List<string>();
-            foreach (string str3 in list)
+            List<string> unfillableColumns = new List<string>();
+            foreach (string selectedColumn in selectedColumns)
             {
-                if (!this.IsEditableColumn(str3) || (str3 == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName))
+                if (!this.IsEditableColumn(selectedColumn) || (selectedColumn == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName))
                 {
-                    list3.Add(str3);
+                    unfillableColumns.Add(selectedColumn);
                 }
             }
-            return (list.Count != list3.Count);
+            return (selectedColumns.Count != unfillableColumns.Count);
         }
 
         private bool IsEditableColumn(string columnKey)
@@ -2282,7 +2282,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         private void HeaderClickFillDown(string columnName, object newValue)
         {
-            List<Infragistics.Win.UltraWinGrid.UltraGridCell> list = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
+            List<Infragistics.Win.UltraWinGrid.UltraGridCell> editableCells = new List<Infragistics.Win.UltraWinGrid.UltraGridCell>();
             foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in base.Rows)
             {
                 if (row.VisibleIndex >= 0)
@@ -2291,30 +2291,30 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if ((cell.Column.PropertyDescriptor.Name == columnName) && this.IsEditable(cell))
                         {
-                            list.Add(cell);
+                            editableCells.Add(cell);
                             break;
                         }
                     }
                 }
             }
-            if (list.Count != 0)
+            if (editableCells.Count != 0)
             {
                 if (newValue is DBNull)
                 {
                     newValue = null;
                 }
                 Dictionary<short, NameValue> valueSet = new Dictionary<short, NameValue>();
-                foreach (Infragistics.Win.UltraWinGrid.UltraGridCell cell2 in list)
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridCell editableCell in editableCells)
                 {
-                    DataRowView listObject = cell2.Row.ListObject as DataRowView;
+                    DataRowView listObject = editableCell.Row.ListObject as DataRowView;
                     QCConfigDataSet.QCSampleRow row = (listObject == null) ? null : (listObject.Row as QCConfigDataSet.QCSampleRow);
                     if (row != null)
                     {
-                        if (cell2.Column.PropertyDescriptor is ISTDTypeIDPropertyDescriptor)
+                        if (editableCell.Column.PropertyDescriptor is ISTDTypeIDPropertyDescriptor)
                         {
-                            if (this.ISTDTypeIDChecker(newValue, cell2))
+                            if (this.ISTDTypeIDChecker(newValue, editableCell))
                             {
-                                object singleValueName = this.ISTDConverter(newValue, cell2);
+                                object singleValueName = this.ISTDConverter(newValue, editableCell);
                                 valueSet.Add(row.QCSampleID, new NameValue(columnName, singleValueName));
                             }
                         }
@@ -2353,8 +2353,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (base.DisplayLayout.Bands.Exists(QCSchemaConsts.QCSampleTableName))
                 {
                     Infragistics.Win.UltraWinGrid.UltraGridBand band = base.DisplayLayout.Bands[QCSchemaConsts.QCSampleTableName];
-                    int num = 0;
-                    List<Infragistics.Win.UltraWinGrid.UltraGridColumn> list = new List<Infragistics.Win.UltraWinGrid.UltraGridColumn>();
+                    int usedWidth = 0;
+                    List<Infragistics.Win.UltraWinGrid.UltraGridColumn> sharedWidthColumns = new List<Infragistics.Win.UltraWinGrid.UltraGridColumn>();
                     foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn column in band.Columns)
                     {
                         if (!column.Hidden)
@@ -2362,62 +2362,62 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.FullName)
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows);
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.CountAsSample)
                             {
                                 column.Width = CountAsSampleColSize;
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ShortName)
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows);
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.UseError2)
                             {
                                 column.Width = UseError2ColSize;
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable2ndAOF)
                             {
                                 column.Width = EnableAOFSize;
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Enable3rdAOF)
                             {
                                 column.Width = EnableAOFSize;
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID)
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows);
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.Suffix)
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows);
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else if (column.PropertyDescriptor.Name == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ReferenceSampleID)
                             {
                                 column.PerformAutoResize(PerformAutoSizeType.VisibleRows);
-                                num += column.Width;
+                                usedWidth += column.Width;
                             }
                             else
                             {
-                                list.Add(column);
+                                sharedWidthColumns.Add(column);
                             }
                         }
                     }
-                    if (list.Count != 0)
+                    if (sharedWidthColumns.Count != 0)
                     {
                         // Besides the row-selector width, 2 more pixels are reserved.
-                        int width = ((base.Size.Width - num) - RowSelectorWidth) - 2;
-                        width /= list.Count;
-                        foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn column2 in list)
+                        int width = ((base.Size.Width - usedWidth) - RowSelectorWidth) - 2;
+                        width /= sharedWidthColumns.Count;
+                        foreach (Infragistics.Win.UltraWinGrid.UltraGridColumn sharedColumn in sharedWidthColumns)
                         {
-                            column2.Width = width;
+                            sharedColumn.Width = width;
                         }
                     }
                 }
@@ -2441,38 +2441,38 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             short groupID = this.m_navigator.GroupID;
             string filterExpression = string.Format("GroupID = {0}", groupID);
             QCConfigDataSet.QCSampleRow[] sampleRows = (QCConfigDataSet.QCSampleRow[]) this.QCConfigDataSet.QCSample.Select(filterExpression);
-            List<QCConfigDataSet.QCSampleRow> list = new List<QCConfigDataSet.QCSampleRow>();
-            list.AddRange(GetLostRefSamples(groupID, sampleRows));
-            bool flag = false;
-            foreach (QCConfigDataSet.QCSampleRow row in list)
+            List<QCConfigDataSet.QCSampleRow> missingRefRows = new List<QCConfigDataSet.QCSampleRow>();
+            missingRefRows.AddRange(GetLostRefSamples(groupID, sampleRows));
+            bool headerWritten = false;
+            foreach (QCConfigDataSet.QCSampleRow row in missingRefRows)
             {
-                if (!flag)
+                if (!headerWritten)
                 {
                     errorMessage.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Err_FailSave + "\n", new object[0]);
-                    flag = true;
+                    headerWritten = true;
                 }
                 errorMessage.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Err_NoRefSample + "\n", row.ShortName);
             }
-            list.Clear();
-            foreach (QCConfigDataSet.QCSampleRow row2 in sampleRows)
+            missingRefRows.Clear();
+            foreach (QCConfigDataSet.QCSampleRow sampleRow in sampleRows)
             {
-                if (!row2.IsPrepBlankSampleIDNull() && ((row2.IsISTDFlagNull() || !row2.ISTDFlag)))
+                if (!sampleRow.IsPrepBlankSampleIDNull() && ((sampleRow.IsISTDFlagNull() || !sampleRow.ISTDFlag)))
                 {
-                    QCConfigDataSet.QCSampleRow row3 = this.QCConfigDataSet.QCSample.FindByQCSampleIDGroupID(row2.PrepBlankSampleID, groupID);
-                    if (row3 == null)
+                    QCConfigDataSet.QCSampleRow prepBlankRow = this.QCConfigDataSet.QCSample.FindByQCSampleIDGroupID(sampleRow.PrepBlankSampleID, groupID);
+                    if (prepBlankRow == null)
                     {
-                        list.Add(row2);
+                        missingRefRows.Add(sampleRow);
                     }
                 }
             }
-            foreach (QCConfigDataSet.QCSampleRow row4 in list)
+            foreach (QCConfigDataSet.QCSampleRow missingRow in missingRefRows)
             {
-                if (!flag)
+                if (!headerWritten)
                 {
                     errorMessage.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Err_FailSave + "\n", new object[0]);
-                    flag = true;
+                    headerWritten = true;
                 }
-                errorMessage.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Err_NoPBSample + "\n", row4.ShortName);
+                errorMessage.AppendFormat(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.Err_NoPBSample + "\n", missingRow.ShortName);
             }
             Trace.WriteLineIf(ts.TraceVerbose, "Finish - ValidateSavedData", "[FINISH] QCConfigGridControl");
         }
@@ -2484,27 +2484,27 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         internal static QCConfigDataSet.QCSampleRow[] GetLostRefSamples(short groupId, QCConfigDataSet.QCSampleRow[] sampleRows)
         {
-            List<QCConfigDataSet.QCSampleRow> list = new List<QCConfigDataSet.QCSampleRow>();
+            List<QCConfigDataSet.QCSampleRow> lostRows = new List<QCConfigDataSet.QCSampleRow>();
             foreach (QCConfigDataSet.QCSampleRow row in sampleRows)
             {
                 if (!row.IsReferenceSampleIDNull() && ((row.IsISTDFlagNull() || !row.ISTDFlag)))
                 {
-                    QCConfigDataSet.QCSampleRow item = null;
-                    foreach (QCConfigDataSet.QCSampleRow row2 in sampleRows)
+                    QCConfigDataSet.QCSampleRow refRow = null;
+                    foreach (QCConfigDataSet.QCSampleRow otherRow in sampleRows)
                     {
-                        if ((row2.QCSampleID == row.ReferenceSampleID) && (row2.GroupID == row.GroupID))
+                        if ((otherRow.QCSampleID == row.ReferenceSampleID) && (otherRow.GroupID == row.GroupID))
                         {
-                            item = row2;
+                            refRow = otherRow;
                             break;
                         }
                     }
-                    if (item == null)
+                    if (refRow == null)
                     {
-                        list.Add(row);
+                        lostRows.Add(row);
                     }
                 }
             }
-            return list.ToArray();
+            return lostRows.ToArray();
         }
 
         internal bool ShowISTDRow
