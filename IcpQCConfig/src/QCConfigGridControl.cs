@@ -362,9 +362,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.m_activeSuspend = false;
                 return true;
             }
-            bool flag = base.OnActiveRowChange(newActiveRow, scrollIntoView);
+            bool rowChanged = base.OnActiveRowChange(newActiveRow, scrollIntoView);
             this.OnRowCellActivate(this, EventArgs.Empty);
-            return flag;
+            return rowChanged;
         }
 
         protected override void OnAfterCellActivate()
@@ -899,9 +899,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     RuntypeIni ini = new RuntypeIni(appName);
                     ini.CreateRuntypeIni(items);
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    throw exception2;
+                    throw exception;
                 }
                 QCConfigView dataSource = base.DataSource as QCConfigView;
                 if (dataSource != null)
@@ -926,7 +926,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 base.Invoke(method, new object[0]);
                 return null;
             }
-            object[] objArray;
+            object[] addedSample;
             try
             {
                 Trace.WriteLineIf(ts.TraceVerbose, "Enter - AddQCSmaple", "[ENTER] QCConfigGridControl");
@@ -950,13 +950,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     dataSource.DataChanged();
                 }
                 object[] parameters = executer.GetParameters();
-                objArray = new object[] { parameters[0], executer.AddedSampleID };
+                addedSample = new object[] { parameters[0], executer.AddedSampleID };
             }
             finally
             {
                 Trace.WriteLineIf(ts.TraceVerbose, "Finish - AddQCSmaple", "[FINISH] QCConfigGridControl");
             }
-            return objArray;
+            return addedSample;
         }
 
         /// <summary>
@@ -2063,8 +2063,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                     {
-                        string str = string.Format("  [ {0} ]", comment);
-                        builder.Append(title + str);
+                        string commentPart = string.Format("  [ {0} ]", comment);
+                        builder.Append(title + commentPart);
                     }
                     band.Header.Caption = builder.ToString();
                     band.Header.Appearance.TextHAlign = HAlign.Left;
@@ -2170,7 +2170,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     }
                                     else
                                     {
-                                        // ISTD values are checked per target row, because the selectedColumns
+                                        // ISTD values are checked per target row, because the list
                                         // of allowed ISTDs differs between rows. A target row that
                                         // cannot take the value is skipped silently.
                                         if (columnKey == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.QCSchema.QCSample.ISTDTypeID)
