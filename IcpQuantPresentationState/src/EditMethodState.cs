@@ -225,8 +225,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // an empty dictionary, never null, when the batch row, the method row or the XML is
             // missing.
             string rowFilter = string.Format(CultureInfo.InvariantCulture, "{0}={1}", SchemaConsts.BatchBatchID, this.m_state.BatchId);
-            DataRow[] rows2 = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
-            if (rows2.Length == 0)
+            DataRow[] batchRows = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
+            if (batchRows.Length == 0)
             {
                 return;
             }
@@ -261,8 +261,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             this.m_enabledAnalysisMethodXML = new Dictionary<string, string>();
             string rowFilter = string.Format(CultureInfo.InvariantCulture, "{0}={1}", SchemaConsts.BatchBatchID, this.m_state.BatchId);
-            DataRow[] rows2 = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
-            if (rows2.Length == 0)
+            DataRow[] batchRows = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
+            if (batchRows.Length == 0)
             {
                 return;
             }
@@ -294,8 +294,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             this.m_reportTemplateXML = new Dictionary<string, string>();
             string rowFilter = string.Format(CultureInfo.InvariantCulture, "{0}={1}", SchemaConsts.BatchBatchID, this.m_state.BatchId);
-            DataRow[] rows2 = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
-            if (rows2.Length == 0)
+            DataRow[] batchRows = m_state.Context.BatchDataSet.Batch.Select(rowFilter);
+            if (batchRows.Length == 0)
             {
                 return;
             }
