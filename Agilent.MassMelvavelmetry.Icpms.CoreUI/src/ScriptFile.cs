@@ -154,20 +154,20 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             file.m_language = languageNavigator.Value;
           }
 
-          XPathNodeIterator size1 = nav.Select("/script/reference");
+          XPathNodeIterator nodeIterator = nav.Select("/script/reference");
           List<string> references = new List<string>();
-          if (null != size1) {
-            while (size1.MoveNext()) {
-              references.Add(size1.Current.Value);
+          if (null != nodeIterator) {
+            while (nodeIterator.MoveNext()) {
+              references.Add(nodeIterator.Current.Value);
             }
           }
           file.m_references = references.ToArray();
 
           List<string> imports = new List<string>();
-          size1 = nav.Select("/script/import");
-          if (null != size1) {
-            while (size1.MoveNext()) {
-              imports.Add(size1.Current.Value);
+          nodeIterator = nav.Select("/script/import");
+          if (null != nodeIterator) {
+            while (nodeIterator.MoveNext()) {
+              imports.Add(nodeIterator.Current.Value);
             }
           }
           file.m_imports = imports.ToArray();
@@ -215,17 +215,17 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             language = languageNavigator.Value;
           }
 
-          XPathNodeIterator size1 = nav.Select("/script/reference");
-          if (null != size1) {
-            while (size1.MoveNext()) {
-              references.Add(size1.Current.Value);
+          XPathNodeIterator nodeIterator = nav.Select("/script/reference");
+          if (null != nodeIterator) {
+            while (nodeIterator.MoveNext()) {
+              references.Add(nodeIterator.Current.Value);
             }
           }
 
-          size1 = nav.Select("/script/import");
-          if (null != size1) {
-            while (size1.MoveNext()) {
-              imports.Add(size1.Current.Value);
+          nodeIterator = nav.Select("/script/import");
+          if (null != nodeIterator) {
+            while (nodeIterator.MoveNext()) {
+              imports.Add(nodeIterator.Current.Value);
             }
           }
         }
