@@ -1063,9 +1063,9 @@ namespace Agilent.MassMelvavelmetry.Icpms
 
                 // After sorting, each index must equal the first index plus its position, so 3, 4,
                 // 5 passes and 3, 5, 6 fails at the second entry.
-                for (int num = 0; num < visibleIndex.Count; num++)
+                for (int position = 0; position < visibleIndex.Count; position++)
                 {
-                    if (visibleIndex[num] != start + num)
+                    if (visibleIndex[position] != start + position)
                         return false;
                 }
 
