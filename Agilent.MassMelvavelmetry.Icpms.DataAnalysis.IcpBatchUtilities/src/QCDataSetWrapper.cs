@@ -731,13 +731,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private string ChkUnmatchedSampleTypes(QCConfigDataSet sourceQCDataSet, short groupId)
         {
-            string str;
+            string filter;
             string msg = "";
             string[] ids = GetSampleTypeNames(groupId);
             foreach (string id in ids)
             {
-                str = string.Format("ShortName='{0}'", EscapeFilterValue(id));
-                QCConfigDataSet.QCSampleRow[] sampleRows = (QCConfigDataSet.QCSampleRow[])sourceQCDataSet.QCSample.Select(str);
+                filter = string.Format("ShortName='{0}'", EscapeFilterValue(id));
+                QCConfigDataSet.QCSampleRow[] sampleRows = (QCConfigDataSet.QCSampleRow[])sourceQCDataSet.QCSample.Select(filter);
                 if (sampleRows.Length == 0)
                 {
                     if (msg.Length == 0)
@@ -755,13 +755,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void RemoveUnmatchedSampleTypes(QCConfigDataSet sourceQCDataSet, short groupId)
         {
-            string str;
+            string filter;
 
             string[] ids = GetSampleTypeNames(groupId);
             foreach (string id in ids)
             {
-                str = string.Format("ShortName='{0}'", EscapeFilterValue(id));
-                QCConfigDataSet.QCSampleRow[] sampleRows = (QCConfigDataSet.QCSampleRow[])sourceQCDataSet.QCSample.Select(str);
+                filter = string.Format("ShortName='{0}'", EscapeFilterValue(id));
+                QCConfigDataSet.QCSampleRow[] sampleRows = (QCConfigDataSet.QCSampleRow[])sourceQCDataSet.QCSample.Select(filter);
                 if (sampleRows.Length == 0)
                 {
                     // Remove the analyte records of the specified batch
