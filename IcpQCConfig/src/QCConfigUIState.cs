@@ -1281,8 +1281,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     GetHandle deleg = new GetHandle(this._GetHandle);
                     // Invoke blocks until the UI thread returns the handle.
-                    object obj = control.Invoke(deleg);
-                    return (IntPtr)obj;
+                    return (IntPtr)control.Invoke(deleg);
                 }
                 else
                 {
