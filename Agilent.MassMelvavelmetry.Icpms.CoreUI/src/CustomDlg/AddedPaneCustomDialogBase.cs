@@ -203,8 +203,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                 // the user control beside the file list.
                 IntPtr hHostWindow = NativeMethods.GetParent( hWnd );
                 NativeMethods.SetParent( _userControl.Handle, hHostWindow );
-                NativeMethods.SetDlgItemText( hHostWindow, 1, Resources.Dlg_OK );
-                NativeMethods.SetDlgItemText( hHostWindow, 2, Resources.Dlg_Cancel );
+                NativeMethods.SetDlgItemText( hHostWindow, ID_OK, Resources.Dlg_OK );
+                NativeMethods.SetDlgItemText( hHostWindow, ID_CANCEL, Resources.Dlg_Cancel );
                 return IntPtr.Zero;
 
             case WM_SIZE:

@@ -240,8 +240,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
             case 272:
                 {
                     IntPtr hHostWindow = NativeMethods.GetParent( hWnd );
-                    NativeMethods.SetDlgItemText( hHostWindow, 1, Resources.Dlg_CreateButton);
-                    NativeMethods.SetDlgItemText( hHostWindow, 2, Resources.Dlg_Cancel );
+                    NativeMethods.SetDlgItemText( hHostWindow, IDOK, Resources.Dlg_CreateButton);
+                    NativeMethods.SetDlgItemText( hHostWindow, IDCANCEL, Resources.Dlg_Cancel );
                     // The labels with IDs IDFilterLabel, IDFileNameLabel and IDFilePlaceLabel
                     // receive localized text.
                     NativeMethods.SetDlgItemText( hHostWindow, IDFilterLabel, Resources.Dlg_SaveAsType );
