@@ -83,16 +83,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
 
         public bool Show()
         {
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
         
         public bool ShowDialog( IWin32Window parent )
         {
             // A null parent leaves the dialog without an owner window.
             m_openFileName.hwndOwner = parent == null ? IntPtr.Zero : parent.Handle;
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
 
         public string InitDir
