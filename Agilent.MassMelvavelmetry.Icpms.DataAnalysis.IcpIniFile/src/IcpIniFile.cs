@@ -100,9 +100,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // system code page.
             string result = Encoding.Default.GetString(sb, 0, (int)count);
 
-            string[] ss = result.Split('\0');
-
-            return ss;
+            return result.Split('\0');
         }
 
         /// <summary>

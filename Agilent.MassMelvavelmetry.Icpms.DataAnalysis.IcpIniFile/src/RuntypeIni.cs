@@ -55,9 +55,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public string GetRuntypeName(int index)
         {
             string strKeyNo = "Type" + index.ToString();
-            string strValue = GetRuntypeName(strKeyNo);
-
-            return strValue;
+            return GetRuntypeName(strKeyNo);
         }
 
         public string GetRuntypeName(string keystr)
