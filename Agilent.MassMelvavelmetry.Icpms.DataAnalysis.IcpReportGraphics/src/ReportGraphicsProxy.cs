@@ -575,11 +575,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
 
                 // The size comes from the computed expression, evaluated against the counts just
                 // stored.
-                SizeF sz = new SizeF((float)row[widthName], (float)row[heightName]);
-                return sz;
+                return new SizeF((float)row[widthName], (float)row[heightName]);
             } else {
-                SizeF sz = new SizeF((float)row[widthName], (float)row[heightName]);
-                return sz;
+                return new SizeF((float)row[widthName], (float)row[heightName]);
             }
         }
 
