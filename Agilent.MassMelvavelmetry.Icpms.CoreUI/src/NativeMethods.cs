@@ -97,7 +97,7 @@ namespace Agilent.MassMelvavelmetry.Icpms
 
     /// <summary>
     /// Win32 calls and the native dialogs (directories, plot print, animation progress) used by
-    /// this part.
+    /// this assembly.
     /// </summary>
     internal static class NativeMethods
     {
