@@ -96,16 +96,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
 
         public bool Show()
         {
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
         
         public bool ShowDialog( IWin32Window parent )
         {
             // A null parent leaves the dialog without an owner window.
             m_openFileName.hwndOwner = parent == null ? IntPtr.Zero : parent.Handle;
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
 
         public string InitDir
@@ -203,8 +201,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
                 // the user control beside the file list.
                 IntPtr hHostWindow = NativeMethods.GetParent( hWnd );
                 NativeMethods.SetParent( _userControl.Handle, hHostWindow );
-                NativeMethods.SetDlgItemText( hHostWindow, 1, Resources.Dlg_OK );
-                NativeMethods.SetDlgItemText( hHostWindow, 2, Resources.Dlg_Cancel );
+                NativeMethods.SetDlgItemText( hHostWindow, ID_OK, Resources.Dlg_OK );
+                NativeMethods.SetDlgItemText( hHostWindow, ID_CANCEL, Resources.Dlg_Cancel );
                 return IntPtr.Zero;
 
             case WM_SIZE:

@@ -83,16 +83,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
 
         public bool Show()
         {
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
         
         public bool ShowDialog( IWin32Window parent )
         {
             // A null parent leaves the dialog without an owner window.
             m_openFileName.hwndOwner = parent == null ? IntPtr.Zero : parent.Handle;
-            bool bResult = NativeMethods.GetOpenFileName( ref m_openFileName );
-            return bResult;
+            return NativeMethods.GetOpenFileName( ref m_openFileName );
         }
 
         public string InitDir
@@ -240,8 +238,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.CustomDlg
             case 272:
                 {
                     IntPtr hHostWindow = NativeMethods.GetParent( hWnd );
-                    NativeMethods.SetDlgItemText( hHostWindow, 1, Resources.Dlg_CreateButton);
-                    NativeMethods.SetDlgItemText( hHostWindow, 2, Resources.Dlg_Cancel );
+                    NativeMethods.SetDlgItemText( hHostWindow, IDOK, Resources.Dlg_CreateButton);
+                    NativeMethods.SetDlgItemText( hHostWindow, IDCANCEL, Resources.Dlg_Cancel );
                     // The labels with IDs IDFilterLabel, IDFileNameLabel and IDFilePlaceLabel
                     // receive localized text.
                     NativeMethods.SetDlgItemText( hHostWindow, IDFilterLabel, Resources.Dlg_SaveAsType );
