@@ -1333,7 +1333,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         /// <summary>
         /// The items of AcqData/SampleInfo.xml: each child of &lt;Sample&gt; (the Sample properties of
-        /// part 003) and each custom attribute, named with its prefix ("UserDefined" by default).
+        /// BaseDataWriter) and each custom attribute, named with its prefix ("UserDefined" by default).
         /// </summary>
         private static DataSet ReadSampleInfo(string dataFileName)
         {

@@ -4,7 +4,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
     /// <summary>
     /// The TOF mass calibration of a spectrum as a parameter set: its ion polarity, with the
-    /// calibration itself (part 004's WtcCalibration) kept inside.
+    /// calibration itself (TofCalibration's WtcCalibration) kept inside.
     /// </summary>
     [Serializable]
     public class PSetTofCalibration : ParameterSet, IPSetTofCalibration

@@ -49,7 +49,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
         ChangedDBSearchResults,
         ChangedSelectedDBHit,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         InsertItem = 27,
         Replace = 28,
         Refresh = 29,
@@ -103,7 +103,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DialogButtons_Default")]
         Default = 4,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("DialogButtons_All")] All = OK | Cancel | Default,
     }
     /// <summary>
@@ -231,7 +231,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// </summary>
         [DisplayTextResourceAttribute("DrawingMode_Spikes")]
         ecmSpikes = 3,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("DrawingMode_Steps")] Steps = 4,
     }
     /// <summary>
@@ -296,7 +296,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Masslist = 2,
         [DisplayTextResourceAttribute("AlgorithmType_FindByFormula")]
         FindByFormula = 3,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("AlgorithmType_AccurateMass")] AccurateMass = 4,
         [DisplayTextResourceAttribute("AlgorithmType_BinnedCpd")] BinnedCpd = 5,
         [DisplayTextResourceAttribute("AlgorithmType_SpectralPeak")] SpectralPeak = 6,
@@ -327,7 +327,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         Checked = 1,
         [DisplayTextResourceAttribute("CheckMarkStatus_Unchecked")]
         Unchecked = 2,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("CheckMarkStatus_Partial")] Partial = 3,
     }
     /// <summary>
@@ -377,7 +377,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// Values double each time. A new location must take the next unused power of two, 128.
         /// </summary>
         Plot = 64,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         Cell = 128,
         LeftClickOnText = 256,
         PlotBottomLeft = 512,
@@ -492,7 +492,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         AnalysisCentric = 0,
         [DisplayTextResourceAttribute("DataView_DataCentric")]
         DataCentric = 1,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("DataView_TimeBased")] TimeBased = 2,
     }
     /// <summary>

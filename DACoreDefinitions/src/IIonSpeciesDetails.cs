@@ -20,7 +20,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         string LossFormula { get; set; }    // A chemical formula description of the loss that corresponds to deltaMass. We can bother to calculate delta mass but user typically type this in. @remarks can be blank
         /// <summary>
         /// How many M the species holds, the formula it adds or loses, and the formula a neutral
-        /// species loses (read by the species editor of part 012).
+        /// species loses (read by the species editor of Agilent.MassMelvavelmetry.DataAnalysis.UI).
         /// </summary>
         int BaseCount { get; }
         string ModifierFormula { get; }

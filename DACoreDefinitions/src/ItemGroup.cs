@@ -35,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ItemGroup_ApplicationSettings")]
     ApplicationSettings,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ItemGroup_Run")] Run = 8,
 		};
   /// <summary>
@@ -68,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// An instance of a setting.
     /// </summary>
 		Setting,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         DataFile = 6,
         Display = 7,
         Method = 8,

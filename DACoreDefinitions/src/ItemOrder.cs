@@ -18,7 +18,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// Both items share the same position.
     /// </summary>
     Same,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         FirstDependsOnSecond = 3,
     };
   }

@@ -27,7 +27,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("MouseTool_WalkSpectrum")]
     WalkSpectrum,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("MouseTool_Highlight")] Highlight = 4,
         [DisplayTextResourceAttribute("MouseTool_Mark")] Mark = 5,
 		}

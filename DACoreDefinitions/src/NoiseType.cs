@@ -30,12 +30,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 		/// </summary>
 		[DisplayTextResourceAttribute("NoiseType_RMS")]
 		RMS,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("NoiseType_NonUsp")] NonUsp = 4,
         [DisplayTextResourceAttribute("NoiseType_Asp_137")] Asp_137 = 5,
         [DisplayTextResourceAttribute("NoiseType_Asp_521")] Asp_521 = 6,
         [DisplayTextResourceAttribute("NoiseType_Multiplier")] Multiplier = 7,
-        // Part 058 defaults an unknown noise type name to ISTD.
+        // ParseNoiseType (Icpms.DataAnalysis.IcpQuantUtils) defaults an unknown noise type name to ISTD.
         [DisplayTextResourceAttribute("NoiseType_ISTD")] ISTD = 8,
   		}
 	}

@@ -93,7 +93,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ReportContents_UVSpectrumGraphics")]
     UVSpectrumGraphics,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportContents_EntireTable")] EntireTable = 18,
         [DisplayTextResourceAttribute("ReportContents_AllRows")] AllRows = 19,
         [DisplayTextResourceAttribute("ReportContents_AllVisibleRows")] AllVisibleRows = 20,

@@ -60,7 +60,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
     /// </summary>
     [DisplayTextResourceAttribute("ReportDestination_MzDataFile")]
     MzDataFile,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportDestination_Text")] Text = 10,
         [DisplayTextResourceAttribute("ReportDestination_ASCII")] ASCII = 11,
         [DisplayTextResourceAttribute("ReportDestination_msp")] msp = 12,

@@ -48,7 +48,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 			AnalysisReport,
       [DisplayTextResourceAttribute("ReportStyleType_CompoundReport")]
 			CompoundReport,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ReportStyleType_ConformerLabel")] ConformerLabel = 10,
         [DisplayTextResourceAttribute("ReportStyleType_ConformerSummary")] ConformerSummary = 11,
         [DisplayTextResourceAttribute("ReportStyleType_ToxSummary")] ToxSummary = 12,

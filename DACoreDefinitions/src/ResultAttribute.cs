@@ -182,7 +182,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("ResultAttribute_TargetFormulaMass")] TargetFormulaMass, //display Target Formula Mass
         [DisplayTextResourceAttribute("ResultAttribute_TargetMolecularFormula")] TargetMolecularFormula, //display Target Formula
         [DisplayTextResourceAttribute("ResultAttribute_UniqueHitCount")] UniqueHitCount, //display Unique Hit Count
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ResultAttribute_StartBaselineX")] StartBaselineX = 129,
         [DisplayTextResourceAttribute("ResultAttribute_EndBaselineX")] EndBaselineX = 130,
         [DisplayTextResourceAttribute("ResultAttribute_ChemicalFormulaMatchResult")] ChemicalFormulaMatchResult = 131,

@@ -13,7 +13,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricMz")] SymmetricMz, // display Mass;        Millidalton accuracy around a mass
         [DisplayTextResourceAttribute("SingleMzExpansionMode_SymmetricPpm")]SymmetricPpm,// display Mass/Ppm;    Ppm accuracy around a mass
         [DisplayTextResourceAttribute("SingleMzExpansionMode_AsymmetricMz")] AsymmetricMz,// display Asymmetric Mass; Millidalton accuracy around a mass
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("SingleMzExpansionMode_MzPlusOrMinusHalf")] MzPlusOrMinusHalf = 3,
     }
 }

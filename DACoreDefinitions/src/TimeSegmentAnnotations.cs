@@ -12,7 +12,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_None")] None, //display None
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_Line")] Line, //display Line
         [DisplayTextResourceAttribute("TimeSegmentAnnotation_LineAndLabel")] LineAndLabel, //display Line and Label
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("TimeSegmentAnnotations_Number")] Number = 3,
     }
 }

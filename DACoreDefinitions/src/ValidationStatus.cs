@@ -16,7 +16,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         [DisplayTextResourceAttribute("ValidationStatus_Normal")] Normal = 0x0000,
         [DisplayTextResourceAttribute("ValidationStatus_Modified")] Modified = 0x0001,
         [DisplayTextResourceAttribute("ValidationStatus_Invalid")] Invalid = 0x0002,
-        // Members part 012 uses, numbered after the last value.
+        // Members Agilent.MassMelvavelmetry.DataAnalysis.UI uses, numbered after the last value.
         [DisplayTextResourceAttribute("ValidationStatus_Warning")] Warning = 4,
     }
 }
