@@ -248,56 +248,56 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         {
             switch (TypeID)
             {
-                case 403:
-                    return 20;
+                case IMOTypeIDs.LC1100_ALS_DD:
+                    return SharedMSConstants.DeviceType_ALS;
 
-                case 413:
-                    return 21;
+                case IMOTypeIDs.LC1100_WPS_DD:
+                    return SharedMSConstants.DeviceType_WellPlateSampler;
 
-                case 404:
-                    return 30;
+                case IMOTypeIDs.LC1100_ISOPUMP_DD:
+                    return SharedMSConstants.DeviceType_IsocraticPump;
 
-                case 406:
-                    return 31;
+                case IMOTypeIDs.LC1100_BINARYPUMP_DD:
+                    return SharedMSConstants.DeviceType_BinaryPump;
 
-                case 405:
-                    return 32;
+                case IMOTypeIDs.LC1100_QUARTPUMP_DD:
+                    return SharedMSConstants.DeviceType_QuaternaryPump;
 
-                case 428:
-                    return 33;
+                case IMOTypeIDs.LC1100_MICROPUMP_DD:
+                    return SharedMSConstants.DeviceType_CapillaryPump;
 
-                case 421:
+                case IMOTypeIDs.LC1100_COLUMN_DD:
                     return -1;
 
-                case 408:
-                    return 40;
+                case IMOTypeIDs.LC1100_THERMOCOLUMN_DD:
+                    return SharedMSConstants.DeviceType_ThermostattedColumnCompartment;
 
-                case 409:
-                    return 14;
+                case IMOTypeIDs.LC1100_DAD_DD:
+                    return SharedMSConstants.DeviceType_DiodeArrayDetector;
 
-                case 401:
-                    return 15;
+                case IMOTypeIDs.LC1100_VWD_DD:
+                    return SharedMSConstants.DeviceType_VariableWavelengthDetector;
 
-                case 410:
-                    return 13;
+                case IMOTypeIDs.LC1100_MWD_DD:
+                    return SharedMSConstants.DeviceType_MultiWavelengthDetector;
 
-                case 402:
-                    return 16;
+                case IMOTypeIDs.ADC35900E_DD:
+                    return SharedMSConstants.DeviceType_AnalogDigitalConverter;
 
-                case 435:
-                    return 22;
+                case IMOTypeIDs.LC1100_MICROWPS_DD:
+                    return SharedMSConstants.DeviceType_MicroWellPlateSampler;
 
-                case 446:
-                    return 23;
+                case IMOTypeIDs.CTC_PAL_DD:
+                    return SharedMSConstants.DeviceType_CTC;
 
-                case 436:
-                    return 34;
+                case IMOTypeIDs.LC1100_NANOPUMP_DD:
+                    return SharedMSConstants.DeviceType_NanoPump;
 
-                case 448:
-                    return 42;
+                case IMOTypeIDs.LC1100_CANVALVE_DD:
+                    return SharedMSConstants.DeviceType_CANValves;
 
-                case 447:
-                    return 41;
+                case IMOTypeIDs.LC1100_CHIPCUBE_DD:
+                    return SharedMSConstants.DeviceType_ChipCube;
 
                 default:
                     return TypeID;
