@@ -29,12 +29,12 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         public SignalDirectory(string AcqDataDir)
         {
-            m_FileType = 0x200;
+            m_FileType = SharedMSConstants.FileType_ChromDirectoryBinary;
             m_CheckSum = new byte[64];
             m_FileVersion = 1;
             m_DeviceID = 0;
             m_NumberOfSignals = 0;
-            m_CurrentOffset = 68; // size of chromatogram file header
+            m_CurrentOffset = m_ChromatoramFileHeaderSize; // size of chromatogram file header
 
             m_AcqDataDir = AcqDataDir;
         }
@@ -205,7 +205,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 {
                     // A missing file means data starts after the 68-byte header. Read errors
                     // return 0 through the empty catch.
-                    length = 68;
+                    length = m_ChromatoramFileHeaderSize;
                     Debug.Print("Next Offset = " + length.ToString());
                 }
 

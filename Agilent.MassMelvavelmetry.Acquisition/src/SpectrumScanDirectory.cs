@@ -57,7 +57,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         public SpectrumScanDirectory(string AcqDataDir)
         {
-            m_FileType = 0x202;
+            m_FileType = SharedMSConstants.FileType_SpecDirectoryBinary;
             m_CheckSum = new byte[64];
             m_FileVersion = 1;
             m_DeviceID = 0;
@@ -85,7 +85,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
             // The first spectrum lands right after the 68-byte header. Later offsets come from the
             // running sum in AddSpectrum, which starts from the file length when earlier spectra exist.
-            m_CurrentOffset = 68; // size of spectrum file header
+            m_CurrentOffset = m_SpectrumFileHeaderSize; // size of spectrum file header
         }
         
         /// <summary>
@@ -318,7 +318,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 else
                 {
                     // A missing file means the first record starts right after the 68-byte header.
-                    length = 68;
+                    length = m_SpectrumFileHeaderSize;
                     Debug.Print("Next Offset = " + length.ToString());
                 }
 
