@@ -1273,7 +1273,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 
             // Account for an invisible anchor row
             if (0 < m_anchorRows)
-                height -= 6;
+                height -= AnchorPaneMargin;
 
             int cols = m_panes.ColumnCount;
             int rows = m_panes.RowCount;
@@ -1289,7 +1289,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
                 // Only the last pinned row is shortened by the gap, so pinned and scrolling rows
                 // together still fit the height. Sizes are clamped at zero, so a tiny control
                 // gives empty panes rather than negative sizes.
-                int h = r == (AnchorRows - 1) ? paneHeight - 6 : paneHeight;
+                int h = r == (AnchorRows - 1) ? paneHeight - AnchorPaneMargin : paneHeight;
                 if (0 >= h) h = 0;
 
                 // Set the heights of both of the Y axes
@@ -1304,7 +1304,7 @@ namespace Agilent.MassMelvavelmetry.GUI.Plot
 
                     // Same rule for columns: the last pinned column gives up 6 px for the
                     // separator.
-                    int w = c == (AnchorColumns - 1) ? paneWidth - 6 : paneWidth;
+                    int w = c == (AnchorColumns - 1) ? paneWidth - AnchorPaneMargin : paneWidth;
                     if (0 >= w) w = 0;
 
                     // Set the width of the X axis
