@@ -325,7 +325,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 scanHeader.Read(scanReader);
 
                 // Verify that the file type is Spectrum
-                if ((int)scanHeader.FileType != 257)
+                if (scanHeader.FileType != ScanHeader.SpectrumFileType)
                 {
                     throw new ApplicationException(
                          string.Format(CultureInfo.CurrentUICulture,
@@ -503,14 +503,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             // by default, size of a mass spectrum scan record in bytes =
             //      scanRecordLength + numSpectraPerScan * spectrumRecordLength
 
-            int scanRecordLength = 96 + scanHeader.ScanRecordPadding;
-            int bytesPerScanRecord = scanRecordLength + 52 * scanHeader.NumSpectraPerScan;
+            int scanRecordLength = ScanRecord.MRM_SCAN_RECORD_SIZE_IN_BYTES + scanHeader.ScanRecordPadding;
+            int bytesPerScanRecord = scanRecordLength + ScanRecord.SPECTRUM_RECORD_SIZE_IN_BYTES * scanHeader.NumSpectraPerScan;
 
             scanRecordCount = (int)(bytesForRecords / bytesPerScanRecord);
             scanRecordCount = Math.Max(scanRecordCount, 1);
 
             mzPointsPerScan = (int)((bytesForRecords - scanRecordCount * scanRecordLength)
-                                    / (52 * scanRecordCount));
+                                    / (ScanRecord.SPECTRUM_RECORD_SIZE_IN_BYTES * scanRecordCount));
             mzPointsPerScan = Math.Max(mzPointsPerScan, 1);
 
             // Doubled to give headroom before buffers must grow.
