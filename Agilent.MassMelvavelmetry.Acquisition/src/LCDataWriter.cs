@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         /// </summary>
         internal const string ClassId = "B7FFE4E6-185D-4f86-8DB6-3A85FCDC544D";
 
-        int m_NumOfDevices;
+        int m_DeviceID;
         DevicesManager m_DevicesMgr;
         int m_DeviceType;
 
@@ -41,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         public LCDataWriter()
         {
-            m_NumOfDevices = 0;
+            m_DeviceID = 0;
 
             m_SignalDirectory = null;
             m_SpectraScanDirectory = null;
@@ -90,9 +90,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 {
                     // This field holds the device ID returned by the manager, not a device count.
                     // It becomes the DeviceID in the file header.
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
-                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
                 }
                 m_SignalDirectory.AddSignal(Name, Description, 2, XStart, XDelta, YAxisLabel, YArray);
                 // The flag bits are 1 for signal, 2 for chromatogram and 4 for spectrum. They are
@@ -113,9 +113,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             {
                 if (m_SignalDirectory == null)
                 {
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
-                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
                 }
                 m_SignalDirectory.AddSignal(Name, Description, 1, XStart, XDelta, YAxisLabel, YArray);
                 m_StoredDataTypeFlag |= 1;
@@ -137,9 +137,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
                 if (m_SpectraScanDirectory == null)
                 {
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SpectraScanDirectory = new SpectrumScanDirectory(m_AcqDataDir);
-                    m_SpectraScanDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SpectraScanDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
 
                 }
 
