@@ -342,7 +342,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     throw new InvalidOperationException(Resources.AcqMetaData_Is_Null);
                 }
                 isConversionDone = valueContainter.ConvertUnits(m_PSetUnits,
-                                                     m_AcqMetaDataRef as IUnitsConverter);
+                                                     m_AcqMetaDataRef);
             }
             catch (Exception ex)
             {
@@ -389,7 +389,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
             }
             // Else, is empty or in different units than requested - just set value and precision
-            ranges.ConvertUnits(m_DefaultChromPSetUnits, m_AcqMetaDataRef as IUnitsConverter);
+            ranges.ConvertUnits(m_DefaultChromPSetUnits, m_AcqMetaDataRef);
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             // The peak is assumed to implement IConvertibleValueContainer; otherwise cvc is null
             // and the call fails.
             IConvertibleValueContainer cvc = peak as IConvertibleValueContainer;
-            cvc.ConvertUnits(this.m_DefaultChromPSetUnits, this.m_AcqMetaDataRef as IUnitsConverter);
+            cvc.ConvertUnits(this.m_DefaultChromPSetUnits, this.m_AcqMetaDataRef);
         }
 
         /// <summary>

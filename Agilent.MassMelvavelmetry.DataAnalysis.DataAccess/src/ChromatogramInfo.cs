@@ -164,7 +164,7 @@ internal class ChromatogramInfo : DisposableBase
       // Extract the y-axis unit name and display it.
       fxDataBase.SubYValueLabel = yAxisLabel;
 
-      IFXArrayStore rawdataStore = (chromObject as IFXData).XYStore as IFXArrayStore;
+      IFXArrayStore rawdataStore = chromObject.XYStore as IFXArrayStore;
 
       double[] xArray = chromData.XArray;
       float[] yArray = chromData.YArray;

@@ -136,7 +136,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // UpdateDelayInformation writes these columns by name.
                     DataColumn col = new DataColumn("UserDelay", typeof(double));
                     // Devices with no delay supplied read as a delay of 0.0 that is not in use.
-                    col.DefaultValue = (double)0.0;
+                    col.DefaultValue = 0.0;
                     m_DevicesTable.Columns.Add(col);
 
                     DataColumn col1 = new DataColumn("UserDelayUsed", typeof(bool));

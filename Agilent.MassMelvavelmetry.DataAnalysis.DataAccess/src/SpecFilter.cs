@@ -239,11 +239,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (null != msChromDesc)
             {
                 // take signal ranges - m/z 
-                newPSetChrom.IncludeMassRanges = msChromDesc.SignalRanges.Clone() as RangeCollection;
+                newPSetChrom.IncludeMassRanges = msChromDesc.SignalRanges.Clone();
                 // take scan ranges - ac.time
-                newPSetChrom.ScanRange = msChromDesc.ScanRange.Clone() as IRange;
+                newPSetChrom.ScanRange = msChromDesc.ScanRange.Clone();
                 // take scan seg - segment
-                newPSetChrom.ScanSegmentNumber = msChromDesc.ScanSegmentNumber.Clone() as IRange;
+                newPSetChrom.ScanSegmentNumber = msChromDesc.ScanSegmentNumber.Clone();
                 // MSDetails 
                 IMSDetails msDetails = msChromDesc.MSDetails;
                 // Polarity replacement
@@ -253,7 +253,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 if (IonPolarity.Negative == newPSetChrom.IonPolarityFilter)
                     newPSetChrom.IonPolarityFilter = IonPolarity.Any;
                 // MZ of Interest replacement
-                newPSetChrom.MzOfInterestFilter = msDetails.MZOfInterest.Clone() as RangeCollection;
+                newPSetChrom.MzOfInterestFilter = msDetails.MZOfInterest.Clone();
                 // Same 100-range limit as for spectra: larger m/z-of-interest collections are
                 // collapsed to one range.
                 if (newPSetChrom.MzOfInterestFilter.Count > FILTER_RANGECOLLECTION_LIMIT)
@@ -409,7 +409,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (null != msSpecDesc)
             {
                 // take scan ranges - ac.time
-                newPSetSpec.ScanRange = msSpecDesc.AcqTimeRanges.Clone() as RangeCollection;
+                newPSetSpec.ScanRange = msSpecDesc.AcqTimeRanges.Clone();
                 // ScanIDs are appended, so IDs already present in a copied psetSpec are kept
                 // alongside the new ones.
                 newPSetSpec.ScanMethodNumber = specDesc.ScanMethodNumber;
@@ -459,7 +459,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 }
 
                 // MZ of Interest replacement
-                newPSetSpec.MzOfInterestFilter = msDetails.MZOfInterest.Clone() as RangeCollection;
+                newPSetSpec.MzOfInterestFilter = msDetails.MZOfInterest.Clone();
                 // Above 100 m/z-of-interest ranges the collection is collapsed by FilterPropagator
                 // into a single-range collection to keep the filter small.
                 if (newPSetSpec.MzOfInterestFilter.Count > FILTER_RANGECOLLECTION_LIMIT)
@@ -536,7 +536,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             if (attribPeak.HasValue(ResultAttribute.ChargeState) == true)
                 bdaPeak.ChargeState = (int) attribPeak.Value(ResultAttribute.ChargeState);
 
-            return (IBDAPeak) bdaPeak;
+            return bdaPeak;
         }
 
         // APSE conversion

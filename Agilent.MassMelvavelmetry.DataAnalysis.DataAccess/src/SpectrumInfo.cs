@@ -601,7 +601,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 //Get next peak  if the current peak number is not list final item
                 long nxtIndex = peakNumber + 1;
                 // The next peak exists only when the current peak is not the last in the list.
-                if (nxtIndex < (sourcePeakList as ICollection<IPeak>).Count)
+                if (nxtIndex < sourcePeakList.Count)
                 {
                     nextPeak = (sourcePeakList as IList<IPeak>)[(int)nxtIndex] as IChromPeak;
 
@@ -914,7 +914,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 units.YUnit = yUnit;
                 units.YValueType = yValueType;
 
-                ((IXYData)specObject).DataUnits = units;
+                specObject.DataUnits = units;
 
                 #endregion
 
@@ -961,13 +961,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             //Default dataset properties
 
-            (specObject as IXYData).DefaultDrawingMode = DrawingMode.Point;
+            specObject.DefaultDrawingMode = DrawingMode.Point;
 
             specObject.XYStore.XSamplingType = XSamplingType.Uniform;
 
             //Disable the negative zero line!
 
-            (specObject as IXYData).DefaultSuppressNegativeYValues = false;
+            specObject.DefaultSuppressNegativeYValues = false;
         }
 
         /// <summary>
@@ -1035,12 +1035,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 if (isICPDataFile)
                 {
                     // ICP spectra are always drawn as Line.
-                    (specObject as IXYData).DefaultDrawingMode = DrawingMode.Line;
+                    specObject.DefaultDrawingMode = DrawingMode.Line;
                 }
                 else
                 {
                     // Depends on the storage mode of the spectrum.
-                    (specObject as IXYData).DefaultDrawingMode =
+                    specObject.DefaultDrawingMode =
                         GetSpectrumDrawingMode(msSpecStorageMode);
                 }
 
@@ -1093,7 +1093,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             msSpecObject.SelectionIons = specDataClass.SelectedIonsInfo;
 
             // Suppress negative Y values by default for MS data.
-            (specObject as IXYData).DefaultSuppressNegativeYValues = true;
+            specObject.DefaultSuppressNegativeYValues = true;
 
             #region    // ICP Specific information     x
 
@@ -1348,7 +1348,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                                                                         "SpectrumExtraction",
                                                                         requestPset);
 
-                XYProcessingHistory.CreateAndFillProcessingHistory(algorithmInfo, desc, (IFXData)specObject);
+                XYProcessingHistory.CreateAndFillProcessingHistory(algorithmInfo, desc, specObject);
 
                 #endregion
             }
@@ -1642,7 +1642,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     // unchanged in the same array position. The output therefore always has the
                     // same length and order as the input.
                     if ( sourceBackgroundType != BackgroundSourceType.None && 
-                        ((IXYLimits)((IFXData)spectrumObjects[index]).Limits).Count != 0 )
+                        spectrumObjects[index].Limits.Count != 0 )
                     {
                         if (sourceBackgroundType != BackgroundSourceType.DesignatedBackgroundSpectrum)
                         {
@@ -1751,8 +1751,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 // Subtraction happens only when both spectra have points. Otherwise the original
                 // spectrum is returned.
                 if (specObject != null && backgroundObject != null &&
-                    ((IXYLimits)((IFXData)specObject).Limits).Count != 0 &&
-                    ((IXYLimits)((IFXData)backgroundObject).Limits).Count != 0)
+                    specObject.Limits.Count != 0 &&
+                    backgroundObject.Limits.Count != 0)
                 {
                     bool resizeRRCollection = true;
 
