@@ -115,7 +115,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 {
                     AGTPICSYSSERVICESLib.Utility utObj = null;
                     utObj = new AGTPICSYSSERVICESLib.UtilityClass();
-                    m_SchemasDefaultDir = (((AGTPICSYSSERVICESLib.IUtility)(utObj)).GetSchemasDefaultFolder());
+                    m_SchemasDefaultDir = utObj.GetSchemasDefaultFolder();
                     utObj = null;
                 }
                 catch (Exception)

@@ -166,7 +166,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
                 // Skips the file type, checksum, version and device ID to reach NumberOfSignals,
                 // at 4+64+4+4 = 76.
-                int seekOffset = 4 + (int)m_CheckSum.GetLength(0) + 4 + 4;
+                int seekOffset = 4 + m_CheckSum.GetLength(0) + 4 + 4;
                 Debug.Print("Seek to Position = " + seekOffset.ToString());
                 br.BaseStream.Seek(seekOffset, SeekOrigin.Begin);
 

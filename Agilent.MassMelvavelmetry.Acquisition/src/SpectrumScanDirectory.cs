@@ -277,7 +277,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 // Skips the file type, checksum, version and device ID to reach
                 // NumberOfScanRecords, at 4+64+4+4+4 = 80. This relies on m_CheckSum still being
                 // non-null, which is not true after Close.
-                int seekOffset = 4 + (int)m_CheckSum.GetLength(0) + 4 + 4 + 4;
+                int seekOffset = 4 + m_CheckSum.GetLength(0) + 4 + 4 + 4;
                 Debug.Print("Seek to Position = " + seekOffset.ToString());
                 br.BaseStream.Seek(seekOffset, SeekOrigin.Begin);
 
