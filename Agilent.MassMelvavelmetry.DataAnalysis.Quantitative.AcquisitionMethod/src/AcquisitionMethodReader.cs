@@ -37,7 +37,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             acqMethod.ReadFromFile( acqMethodPath );
 
             // Get the document element/node
-            XmlNode documentNode = (XmlNode)acqMethod.XmlDataDoc.DocumentElement;
+            XmlNode documentNode = acqMethod.XmlDataDoc.DocumentElement;
 
             // Select all time segments
             XmlNodeList timeSegNodes = documentNode.SelectNodes( "descendant::timeSegments/timeSegment" );

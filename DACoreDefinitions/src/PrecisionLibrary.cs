@@ -90,7 +90,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 DataValueType dvType;
                 DataUnit units;
                 pset.ParseKey(p.UsageKey, out dvType, out units);
-                IPrecisionInfo prec = pp.Value as IPrecisionInfo;
+                IPrecisionInfo prec = pp.Value;
                 m_plib.SetPrecisionInfo(dvType, units, prec);
             }
         }
