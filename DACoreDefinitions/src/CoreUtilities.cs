@@ -333,8 +333,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             info.Append(methodPath);
             info.Append(Path.DirectorySeparatorChar);
             info.Append(@"info.xml");
-            bool retVal = File.Exists(info.ToString());
-            return retVal;
+            return File.Exists(info.ToString());
         }
 
         /// <summary>

@@ -513,8 +513,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             /// <returns>Whether or not there are more objects to iterate over.</returns>
             public bool MoveNext()
             {
-                bool result = m_enumerator.MoveNext();
-                return result;
+                return m_enumerator.MoveNext();
             }
 
             /// <summary>
@@ -524,8 +523,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             {
                 get
                 {
-                    IParameter result = m_enumerator.Current.Value.Clone();
-                    return result;
+                    return m_enumerator.Current.Value.Clone();
                 }
             }
 
