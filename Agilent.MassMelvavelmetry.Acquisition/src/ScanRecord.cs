@@ -46,11 +46,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             m_ScanID = ScanID;
             m_ScanTime = ScanTime;
 
-            double YVal;
             foreach(double YValue in YArray)
             {
-                YVal = (double)YValue;
-                m_TotalYValue += YVal;
+                m_TotalYValue += YValue;
             }
             // Stores the mean of the Y values, not the sum. An empty array gives NaN.
             m_TotalYValue /= (YArray.GetLength(0));
