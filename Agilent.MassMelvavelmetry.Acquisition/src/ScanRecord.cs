@@ -83,11 +83,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             spectrumFileWriter.BaseStream.Seek(0, SeekOrigin.End);
             spectrumFileWriter.Write(m_XStart);
             spectrumFileWriter.Write(m_SamplingPeriod);
-            double y;
             foreach(double YValue in m_YArray)
             {
-                y = (double)YValue;
-                spectrumFileWriter.Write(y);
+                spectrumFileWriter.Write(YValue);
             }
 
             spectrumScanDirWriter.Write(m_ScanID);

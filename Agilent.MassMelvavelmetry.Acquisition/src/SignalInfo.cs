@@ -131,11 +131,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             chromFileWriter.Write(m_XStart);
             chromFileWriter.Write(m_XDelta);
 
-            double y;
             foreach(double YValue in m_YArray)
             {
-                y = (double)YValue;
-                chromFileWriter.Write(y);
+                chromFileWriter.Write(YValue);
             }
 
             // BinaryWriter writes strings with a length prefix, so the entry size depends on the

@@ -302,16 +302,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 abundanceValueList = abundance[cycle];
                 sumScanTime = 0.0;
                 sumAbundanceValue = 0.0;
-                double scanTime, abundanceValue;
-                foreach (double o in scanTimeList)
+                foreach (double scanTime in scanTimeList)
                 {
-                    scanTime = (double)o;
                     sumScanTime += scanTime;
                 }
                 averageRTs.Add(sumScanTime / scanTimeList.Count);
-                foreach (double o in abundanceValueList)
+                foreach (double abundanceValue in abundanceValueList)
                 {
-                    abundanceValue = (double)o;
                     sumAbundanceValue += abundanceValue;
                 }
                 abundanceSums.Add(sumAbundanceValue);
