@@ -24,7 +24,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         }
     }
 
-    /// <summary>Tracing of caught exceptions and messages from this part's resources.</summary>
+    /// <summary>Tracing of caught exceptions and messages from this assembly's resources.</summary>
     internal static class BUF
     {
         public static void DumpTrace(Exception e)

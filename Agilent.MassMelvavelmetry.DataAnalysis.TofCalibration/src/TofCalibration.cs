@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Agilent.MassMelvavelmetry.DataAnalysis
 {
-    // Stands in for the native side of this part that WTC_CalibrationPai.cs calls (Module1 of the
+    // Stands in for the native side of this assembly that WTC_CalibrationPai.cs calls (Module1 of the
     // C++ modules Module1*.cs, which are not built): the TofCalibration object, a list of
     // calibration steps, and its allocation. WtcCalibration offers no way to add steps, so the
     // list stays empty.
