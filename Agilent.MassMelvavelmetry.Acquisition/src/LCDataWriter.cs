@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         /// </summary>
         internal const string ClassId = "B7FFE4E6-185D-4f86-8DB6-3A85FCDC544D";
 
-        int m_NumOfDevices;
+        int m_DeviceID;
         DevicesManager m_DevicesMgr;
         int m_DeviceType;
 
@@ -41,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         public LCDataWriter()
         {
-            m_NumOfDevices = 0;
+            m_DeviceID = 0;
 
             m_SignalDirectory = null;
             m_SpectraScanDirectory = null;
@@ -90,9 +90,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 {
                     // This field holds the device ID returned by the manager, not a device count.
                     // It becomes the DeviceID in the file header.
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
-                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
                 }
                 m_SignalDirectory.AddSignal(Name, Description, 2, XStart, XDelta, YAxisLabel, YArray);
                 // The flag bits are 1 for signal, 2 for chromatogram and 4 for spectrum. They are
@@ -113,9 +113,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             {
                 if (m_SignalDirectory == null)
                 {
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SignalDirectory = new SignalDirectory(m_AcqDataDir);
-                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SignalDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
                 }
                 m_SignalDirectory.AddSignal(Name, Description, 1, XStart, XDelta, YAxisLabel, YArray);
                 m_StoredDataTypeFlag |= 1;
@@ -137,9 +137,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
                 if (m_SpectraScanDirectory == null)
                 {
-                    m_NumOfDevices = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
+                    m_DeviceID = m_DevicesMgr.GetDeviceID(m_DeviceName, m_OrdinalNumber);
                     m_SpectraScanDirectory = new SpectrumScanDirectory(m_AcqDataDir);
-                    m_SpectraScanDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_NumOfDevices);
+                    m_SpectraScanDirectory.SetDeviceInfo(m_DeviceName, m_OrdinalNumber, m_DeviceID);
 
                 }
 
@@ -248,56 +248,56 @@ namespace Agilent.MassMelvavelmetry.Acquisition
         {
             switch (TypeID)
             {
-                case 403:
-                    return 20;
+                case IMOTypeIDs.LC1100_ALS_DD:
+                    return SharedMSConstants.DeviceType_ALS;
 
-                case 413:
-                    return 21;
+                case IMOTypeIDs.LC1100_WPS_DD:
+                    return SharedMSConstants.DeviceType_WellPlateSampler;
 
-                case 404:
-                    return 30;
+                case IMOTypeIDs.LC1100_ISOPUMP_DD:
+                    return SharedMSConstants.DeviceType_IsocraticPump;
 
-                case 406:
-                    return 31;
+                case IMOTypeIDs.LC1100_BINARYPUMP_DD:
+                    return SharedMSConstants.DeviceType_BinaryPump;
 
-                case 405:
-                    return 32;
+                case IMOTypeIDs.LC1100_QUARTPUMP_DD:
+                    return SharedMSConstants.DeviceType_QuaternaryPump;
 
-                case 428:
-                    return 33;
+                case IMOTypeIDs.LC1100_MICROPUMP_DD:
+                    return SharedMSConstants.DeviceType_CapillaryPump;
 
-                case 421:
+                case IMOTypeIDs.LC1100_COLUMN_DD:
                     return -1;
 
-                case 408:
-                    return 40;
+                case IMOTypeIDs.LC1100_THERMOCOLUMN_DD:
+                    return SharedMSConstants.DeviceType_ThermostattedColumnCompartment;
 
-                case 409:
-                    return 14;
+                case IMOTypeIDs.LC1100_DAD_DD:
+                    return SharedMSConstants.DeviceType_DiodeArrayDetector;
 
-                case 401:
-                    return 15;
+                case IMOTypeIDs.LC1100_VWD_DD:
+                    return SharedMSConstants.DeviceType_VariableWavelengthDetector;
 
-                case 410:
-                    return 13;
+                case IMOTypeIDs.LC1100_MWD_DD:
+                    return SharedMSConstants.DeviceType_MultiWavelengthDetector;
 
-                case 402:
-                    return 16;
+                case IMOTypeIDs.ADC35900E_DD:
+                    return SharedMSConstants.DeviceType_AnalogDigitalConverter;
 
-                case 435:
-                    return 22;
+                case IMOTypeIDs.LC1100_MICROWPS_DD:
+                    return SharedMSConstants.DeviceType_MicroWellPlateSampler;
 
-                case 446:
-                    return 23;
+                case IMOTypeIDs.CTC_PAL_DD:
+                    return SharedMSConstants.DeviceType_CTC;
 
-                case 436:
-                    return 34;
+                case IMOTypeIDs.LC1100_NANOPUMP_DD:
+                    return SharedMSConstants.DeviceType_NanoPump;
 
-                case 448:
-                    return 42;
+                case IMOTypeIDs.LC1100_CANVALVE_DD:
+                    return SharedMSConstants.DeviceType_CANValves;
 
-                case 447:
-                    return 41;
+                case IMOTypeIDs.LC1100_CHIPCUBE_DD:
+                    return SharedMSConstants.DeviceType_ChipCube;
 
                 default:
                     return TypeID;

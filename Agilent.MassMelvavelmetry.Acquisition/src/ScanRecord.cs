@@ -46,11 +46,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             m_ScanID = ScanID;
             m_ScanTime = ScanTime;
 
-            double YVal;
             foreach(double YValue in YArray)
             {
-                YVal = (double)YValue;
-                m_TotalYValue += YVal;
+                m_TotalYValue += YValue;
             }
             // Stores the mean of the Y values, not the sum. An empty array gives NaN.
             m_TotalYValue /= (YArray.GetLength(0));
@@ -85,11 +83,9 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             spectrumFileWriter.BaseStream.Seek(0, SeekOrigin.End);
             spectrumFileWriter.Write(m_XStart);
             spectrumFileWriter.Write(m_SamplingPeriod);
-            double y;
             foreach(double YValue in m_YArray)
             {
-                y = (double)YValue;
-                spectrumFileWriter.Write(y);
+                spectrumFileWriter.Write(YValue);
             }
 
             spectrumScanDirWriter.Write(m_ScanID);

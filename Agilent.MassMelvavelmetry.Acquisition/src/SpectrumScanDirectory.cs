@@ -57,7 +57,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         public SpectrumScanDirectory(string AcqDataDir)
         {
-            m_FileType = 0x202;
+            m_FileType = SharedMSConstants.FileType_SpecDirectoryBinary;
             m_CheckSum = new byte[64];
             m_FileVersion = 1;
             m_DeviceID = 0;
@@ -85,7 +85,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
             // The first spectrum lands right after the 68-byte header. Later offsets come from the
             // running sum in AddSpectrum, which starts from the file length when earlier spectra exist.
-            m_CurrentOffset = 68; // size of spectrum file header
+            m_CurrentOffset = m_SpectrumFileHeaderSize; // size of spectrum file header
         }
         
         /// <summary>
@@ -277,7 +277,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 // Skips the file type, checksum, version and device ID to reach
                 // NumberOfScanRecords, at 4+64+4+4+4 = 80. This relies on m_CheckSum still being
                 // non-null, which is not true after Close.
-                int seekOffset = 4 + (int)m_CheckSum.GetLength(0) + 4 + 4 + 4;
+                int seekOffset = 4 + m_CheckSum.GetLength(0) + 4 + 4 + 4;
                 Debug.Print("Seek to Position = " + seekOffset.ToString());
                 br.BaseStream.Seek(seekOffset, SeekOrigin.Begin);
 
@@ -318,7 +318,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
                 else
                 {
                     // A missing file means the first record starts right after the 68-byte header.
-                    length = 68;
+                    length = m_SpectrumFileHeaderSize;
                     Debug.Print("Next Offset = " + length.ToString());
                 }
 
