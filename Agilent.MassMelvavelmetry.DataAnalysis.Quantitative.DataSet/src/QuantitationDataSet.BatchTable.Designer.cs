@@ -9,10 +9,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
         ///The members of the Batch table that the other pieces use and no piece declares.
         ///</summary>
         public partial class BatchDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private BatchRowChangeEventHandler a;
-            private BatchRowChangeEventHandler b;
-            private BatchRowChangeEventHandler c;
-            private BatchRowChangeEventHandler d;
+            private BatchRowChangeEventHandler _BatchRowChanging;
+            private BatchRowChangeEventHandler _BatchRowChanged;
+            private BatchRowChangeEventHandler _BatchRowDeleting;
+            private BatchRowChangeEventHandler _BatchRowDeleted;
             private global::System.Data.DataColumn columnBatchID;
             private global::System.Data.DataColumn columnSampleID;
             private global::System.Data.DataColumn columnCalibrationID;
@@ -583,44 +583,44 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event BatchRowChangeEventHandler BatchRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.a += value;
+                    this._BatchRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.a -= value;
+                    this._BatchRowChanging -= value;
                 }
             }
 
             public event BatchRowChangeEventHandler BatchRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.b += value;
+                    this._BatchRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.b -= value;
+                    this._BatchRowChanged -= value;
                 }
             }
 
             public event BatchRowChangeEventHandler BatchRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.c += value;
+                    this._BatchRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.c -= value;
+                    this._BatchRowDeleting -= value;
                 }
             }
 
             public event BatchRowChangeEventHandler BatchRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.d += value;
+                    this._BatchRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.d -= value;
+                    this._BatchRowDeleted -= value;
                 }
             }
 

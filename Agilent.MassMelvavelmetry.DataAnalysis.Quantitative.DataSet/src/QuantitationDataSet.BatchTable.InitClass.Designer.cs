@@ -251,32 +251,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.b != null)) {
-                    this.b(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
+                if ((this._BatchRowChanged != null)) {
+                    this._BatchRowChanged(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.a != null)) {
-                    this.a(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
+                if ((this._BatchRowChanging != null)) {
+                    this._BatchRowChanging(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.d != null)) {
-                    this.d(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
+                if ((this._BatchRowDeleted != null)) {
+                    this._BatchRowDeleted(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.c != null)) {
-                    this.c(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
+                if ((this._BatchRowDeleting != null)) {
+                    this._BatchRowDeleting(this, new BatchRowChangeEvent(((BatchRow)(e.Row)), e.Action));
                 }
             }
     

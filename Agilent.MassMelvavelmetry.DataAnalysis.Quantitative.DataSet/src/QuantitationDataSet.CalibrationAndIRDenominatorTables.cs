@@ -249,11 +249,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event CalibrationRowChangeEventHandler CalibrationRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.v += value;
+                    this._CalibrationRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.v -= value;
+                    this._CalibrationRowChanging -= value;
                 }
             }
 
@@ -264,11 +264,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event CalibrationRowChangeEventHandler CalibrationRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.w += value;
+                    this._CalibrationRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.w -= value;
+                    this._CalibrationRowChanged -= value;
                 }
             }
             
@@ -278,11 +278,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event CalibrationRowChangeEventHandler CalibrationRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.x += value;
+                    this._CalibrationRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.x -= value;
+                    this._CalibrationRowDeleting -= value;
                 }
             }
 
@@ -292,11 +292,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event CalibrationRowChangeEventHandler CalibrationRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.y += value;
+                    this._CalibrationRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.y -= value;
+                    this._CalibrationRowDeleted -= value;
                 }
             }
             
@@ -492,8 +492,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 // The base event is raised first, then the typed CalibrationRowChanged handlers.
                 // Each typed handler receives the row already cast and the same action value.
                 base.OnRowChanged(e);
-                if ((this.w != null)) {
-                    this.w(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
+                if ((this._CalibrationRowChanged != null)) {
+                    this._CalibrationRowChanged(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
                 }
             }
             
@@ -502,8 +502,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 // Typed handlers run after the base RowChanging. An exception thrown in either one
                 // cancels the pending change.
                 base.OnRowChanging(e);
-                if ((this.v != null)) {
-                    this.v(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
+                if ((this._CalibrationRowChanging != null)) {
+                    this._CalibrationRowChanging(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
                 }
             }
             
@@ -512,8 +512,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 // The row is already marked deleted when this runs, so reading its current values
                 // throws. Only original values can still be read.
                 base.OnRowDeleted(e);
-                if ((this.y != null)) {
-                    this.y(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
+                if ((this._CalibrationRowDeleted != null)) {
+                    this._CalibrationRowDeleted(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
                 }
             }
             
@@ -522,8 +522,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
                 // Runs before the deletion takes effect. An exception thrown here stops the row
                 // from being deleted.
                 base.OnRowDeleting(e);
-                if ((this.x != null)) {
-                    this.x(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
+                if ((this._CalibrationRowDeleting != null)) {
+                    this._CalibrationRowDeleting(this, new CalibrationRowChangeEvent(((CalibrationRow)(e.Row)), e.Action));
                 }
             }
             
@@ -672,13 +672,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             
             private global::System.Data.DataColumn columnRatioRSD;
             
-            private IRDenominatorRowChangeEventHandler z;
+            private IRDenominatorRowChangeEventHandler _IRDenominatorRowChanging;
             
-            private IRDenominatorRowChangeEventHandler aa;
+            private IRDenominatorRowChangeEventHandler _IRDenominatorRowChanged;
             
-            private IRDenominatorRowChangeEventHandler ab;
+            private IRDenominatorRowChangeEventHandler _IRDenominatorRowDeleting;
             
-            private IRDenominatorRowChangeEventHandler ac;
+            private IRDenominatorRowChangeEventHandler _IRDenominatorRowDeleted;
             
             /// <summary>
             /// Each add or remove updates the backing delegate and then stores the new combination

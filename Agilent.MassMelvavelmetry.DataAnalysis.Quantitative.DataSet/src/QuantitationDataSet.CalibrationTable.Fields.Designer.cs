@@ -9,10 +9,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
         ///The members of the Calibration table that the other pieces use and no piece declares.
         ///</summary>
         public partial class CalibrationDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
-            private CalibrationRowChangeEventHandler v;
-            private CalibrationRowChangeEventHandler w;
-            private CalibrationRowChangeEventHandler x;
-            private CalibrationRowChangeEventHandler y;
+            private CalibrationRowChangeEventHandler _CalibrationRowChanging;
+            private CalibrationRowChangeEventHandler _CalibrationRowChanged;
+            private CalibrationRowChangeEventHandler _CalibrationRowDeleting;
+            private CalibrationRowChangeEventHandler _CalibrationRowDeleted;
             private global::System.Data.DataColumn columnBatchID;
             private global::System.Data.DataColumn columnSampleID;
             private global::System.Data.DataColumn columnCompoundID;

@@ -199,44 +199,44 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event IRDenominatorRowChangeEventHandler IRDenominatorRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.z += value;
+                    this._IRDenominatorRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.z -= value;
+                    this._IRDenominatorRowChanging -= value;
                 }
             }
             
             public event IRDenominatorRowChangeEventHandler IRDenominatorRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.aa += value;
+                    this._IRDenominatorRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.aa -= value;
+                    this._IRDenominatorRowChanged -= value;
                 }
             }
             
             public event IRDenominatorRowChangeEventHandler IRDenominatorRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ab += value;
+                    this._IRDenominatorRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ab -= value;
+                    this._IRDenominatorRowDeleting -= value;
                 }
             }
             
             public event IRDenominatorRowChangeEventHandler IRDenominatorRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ac += value;
+                    this._IRDenominatorRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ac -= value;
+                    this._IRDenominatorRowDeleted -= value;
                 }
             }
             
@@ -364,32 +364,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.aa != null)) {
-                    this.aa(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
+                if ((this._IRDenominatorRowChanged != null)) {
+                    this._IRDenominatorRowChanged(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.z != null)) {
-                    this.z(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
+                if ((this._IRDenominatorRowChanging != null)) {
+                    this._IRDenominatorRowChanging(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.ac != null)) {
-                    this.ac(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
+                if ((this._IRDenominatorRowDeleted != null)) {
+                    this._IRDenominatorRowDeleted(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.ab != null)) {
-                    this.ab(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
+                if ((this._IRDenominatorRowDeleting != null)) {
+                    this._IRDenominatorRowDeleting(this, new IRDenominatorRowChangeEvent(((IRDenominatorRow)(e.Row)), e.Action));
                 }
             }
             

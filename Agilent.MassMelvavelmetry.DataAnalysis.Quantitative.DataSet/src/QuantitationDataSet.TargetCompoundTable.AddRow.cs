@@ -166,11 +166,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event TargetCompoundRowChangeEventHandler TargetCompoundRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.f += value;
+                    this._TargetCompoundRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.f -= value;
+                    this._TargetCompoundRowChanging -= value;
                 }
             }
             
@@ -181,11 +181,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event TargetCompoundRowChangeEventHandler TargetCompoundRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.g += value;
+                    this._TargetCompoundRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.g -= value;
+                    this._TargetCompoundRowChanged -= value;
                 }
             }
             
@@ -195,11 +195,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event TargetCompoundRowChangeEventHandler TargetCompoundRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.h += value;
+                    this._TargetCompoundRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.h -= value;
+                    this._TargetCompoundRowDeleting -= value;
                 }
             }
             
@@ -210,11 +210,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event TargetCompoundRowChangeEventHandler TargetCompoundRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.i += value;
+                    this._TargetCompoundRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.i -= value;
+                    this._TargetCompoundRowDeleted -= value;
                 }
             }
 

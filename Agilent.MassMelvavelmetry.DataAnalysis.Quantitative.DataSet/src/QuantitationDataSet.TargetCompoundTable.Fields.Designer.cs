@@ -1407,13 +1407,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
             private global::System.Data.DataColumnChangeEventHandler _VISFlagChanged;
             
-            private TargetCompoundRowChangeEventHandler g;
+            private TargetCompoundRowChangeEventHandler _TargetCompoundRowChanged;
             
-            private TargetCompoundRowChangeEventHandler f;
+            private TargetCompoundRowChangeEventHandler _TargetCompoundRowChanging;
             
-            private TargetCompoundRowChangeEventHandler i;
+            private TargetCompoundRowChangeEventHandler _TargetCompoundRowDeleted;
             
-            private TargetCompoundRowChangeEventHandler h;
+            private TargetCompoundRowChangeEventHandler _TargetCompoundRowDeleting;
         }
     }
 }

@@ -28,32 +28,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.g != null)) {
-                    this.g(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
+                if ((this._TargetCompoundRowChanged != null)) {
+                    this._TargetCompoundRowChanged(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.f != null)) {
-                    this.f(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
+                if ((this._TargetCompoundRowChanging != null)) {
+                    this._TargetCompoundRowChanging(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.i != null)) {
-                    this.i(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
+                if ((this._TargetCompoundRowDeleted != null)) {
+                    this._TargetCompoundRowDeleted(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.h != null)) {
-                    this.h(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
+                if ((this._TargetCompoundRowDeleting != null)) {
+                    this._TargetCompoundRowDeleting(this, new TargetCompoundRowChangeEvent(((TargetCompoundRow)(e.Row)), e.Action));
                 }
             }
             
@@ -261,13 +261,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
 
             private global::System.Data.DataColumn columnMethodRelativeResponse;
 
-            private TargetQualifierRowChangeEventHandler j;
+            private TargetQualifierRowChangeEventHandler _TargetQualifierRowChanging;
             
-            private TargetQualifierRowChangeEventHandler k;
+            private TargetQualifierRowChangeEventHandler _TargetQualifierRowChanged;
             
-            private TargetQualifierRowChangeEventHandler l;
+            private TargetQualifierRowChangeEventHandler _TargetQualifierRowDeleting;
             
-            private TargetQualifierRowChangeEventHandler m;
+            private TargetQualifierRowChangeEventHandler _TargetQualifierRowDeleted;
             
             public event global::System.Data.DataColumnChangeEventHandler BatchIDChanging {
                 add {

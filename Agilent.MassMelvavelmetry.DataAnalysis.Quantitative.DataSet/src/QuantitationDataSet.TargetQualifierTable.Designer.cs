@@ -262,44 +262,44 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             public event TargetQualifierRowChangeEventHandler TargetQualifierRowChanging {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    j += value;
+                    _TargetQualifierRowChanging += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    j -= value;
+                    _TargetQualifierRowChanging -= value;
                 }
             }
 
             public event TargetQualifierRowChangeEventHandler TargetQualifierRowChanged {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    k += value;
+                    _TargetQualifierRowChanged += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    k -= value;
+                    _TargetQualifierRowChanged -= value;
                 }
             }
 
             public event TargetQualifierRowChangeEventHandler TargetQualifierRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    l += value;
+                    _TargetQualifierRowDeleting += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    l -= value;
+                    _TargetQualifierRowDeleting -= value;
                 }
             }
 
             public event TargetQualifierRowChangeEventHandler TargetQualifierRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    m += value;
+                    _TargetQualifierRowDeleted += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    m -= value;
+                    _TargetQualifierRowDeleted -= value;
                 }
             }
 
@@ -482,32 +482,32 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.k != null)) {
-                    this.k(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
+                if ((this._TargetQualifierRowChanged != null)) {
+                    this._TargetQualifierRowChanged(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.j != null)) {
-                    this.j(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
+                if ((this._TargetQualifierRowChanging != null)) {
+                    this._TargetQualifierRowChanging(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.m != null)) {
-                    this.m(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
+                if ((this._TargetQualifierRowDeleted != null)) {
+                    this._TargetQualifierRowDeleted(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.l != null)) {
-                    this.l(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
+                if ((this._TargetQualifierRowDeleting != null)) {
+                    this._TargetQualifierRowDeleting(this, new TargetQualifierRowChangeEvent(((TargetQualifierRow)(e.Row)), e.Action));
                 }
             }
 
