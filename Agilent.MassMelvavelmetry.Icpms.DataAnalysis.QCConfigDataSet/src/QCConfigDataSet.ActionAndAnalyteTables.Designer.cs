@@ -625,32 +625,32 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.k != null)) {
-                    this.k(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
+                if ((this.AnalyteRowChanged != null)) {
+                    this.AnalyteRowChanged(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.j != null)) {
-                    this.j(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
+                if ((this.AnalyteRowChanging != null)) {
+                    this.AnalyteRowChanging(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.m != null)) {
-                    this.m(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
+                if ((this.AnalyteRowDeleted != null)) {
+                    this.AnalyteRowDeleted(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.l != null)) {
-                    this.l(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
+                if ((this.AnalyteRowDeleting != null)) {
+                    this.AnalyteRowDeleting(this, new AnalyteRowChangeEvent(((AnalyteRow)(e.Row)), e.Action));
                 }
             }
             

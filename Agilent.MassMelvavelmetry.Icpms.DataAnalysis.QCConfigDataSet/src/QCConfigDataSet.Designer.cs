@@ -21,32 +21,32 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.b != null)) {
-                    this.b(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
+                if ((this.QCGroupRowChanged != null)) {
+                    this.QCGroupRowChanged(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.a != null)) {
-                    this.a(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
+                if ((this.QCGroupRowChanging != null)) {
+                    this.QCGroupRowChanging(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.d != null)) {
-                    this.d(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
+                if ((this.QCGroupRowDeleted != null)) {
+                    this.QCGroupRowDeleted(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.c != null)) {
-                    this.c(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
+                if ((this.QCGroupRowDeleting != null)) {
+                    this.QCGroupRowDeleting(this, new QCGroupRowChangeEvent(((QCGroupRow)(e.Row)), e.Action));
                 }
             }
             

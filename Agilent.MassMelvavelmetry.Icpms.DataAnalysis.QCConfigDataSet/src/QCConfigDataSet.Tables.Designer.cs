@@ -193,17 +193,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             
             private global::System.Data.DataColumn columnGroupID;
             
-            // QCGroupRowChanging
-            private QCGroupRowChangeEventHandler a;
+            private QCGroupRowChangeEventHandler QCGroupRowChanging;
             
-            // QCGroupRowChanged
-            private QCGroupRowChangeEventHandler b;
+            private QCGroupRowChangeEventHandler QCGroupRowChanged;
             
-            // QCGroupRowDeleting
-            private QCGroupRowChangeEventHandler c;
+            private QCGroupRowChangeEventHandler QCGroupRowDeleting;
             
-            // QCGroupRowDeleted
-            private QCGroupRowChangeEventHandler d;
+            private QCGroupRowChangeEventHandler QCGroupRowDeleted;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public QCGroupDataTable() {
@@ -764,17 +760,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             
             private global::System.Data.DataColumn columnRSDCheckMinCPS;
             
-            // AnalyteRowChanging
-            private AnalyteRowChangeEventHandler j;
+            private AnalyteRowChangeEventHandler AnalyteRowChanging;
             
-            // AnalyteRowChanged
-            private AnalyteRowChangeEventHandler k;
+            private AnalyteRowChangeEventHandler AnalyteRowChanged;
             
-            // AnalyteRowDeleting
-            private AnalyteRowChangeEventHandler l;
+            private AnalyteRowChangeEventHandler AnalyteRowDeleting;
             
-            // AnalyteRowDeleted
-            private AnalyteRowChangeEventHandler m;
+            private AnalyteRowChangeEventHandler AnalyteRowDeleted;
             
             private global::System.Data.DataColumnChangeEventHandler _ReportChanged;
             
