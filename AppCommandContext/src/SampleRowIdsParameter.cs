@@ -52,8 +52,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 List<CodeExpression> parameters = new List<CodeExpression>();
                 parameters.Add(new CodePrimitiveExpression(sampleId.BatchId));
                 parameters.Add(new CodePrimitiveExpression(sampleId.SampleId));
-                CodeObjectCreateExpression targetCompoundRowIdObject = new CodeObjectCreateExpression(typeof(SampleRowId), parameters.ToArray());
-                sampleIds.Add(targetCompoundRowIdObject);
+                CodeObjectCreateExpression sampleRowIdObject = new CodeObjectCreateExpression(typeof(SampleRowId), parameters.ToArray());
+                sampleIds.Add(sampleRowIdObject);
                 #endregion
             }
 
