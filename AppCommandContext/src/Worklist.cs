@@ -68,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         {
             // Builds a Batch row for one sample from the worklist, but does not add it to the
             // table; the caller decides that. Returns null when the worklist has no SampleInfo.
-            Trace.Assert(null != (object)dataSet);
+            Trace.Assert(null != dataSet);
             QuantitationDataSet.BatchRow sampleRow = null;
 
             XmlDocument xmlDoc = new XmlDocument();
