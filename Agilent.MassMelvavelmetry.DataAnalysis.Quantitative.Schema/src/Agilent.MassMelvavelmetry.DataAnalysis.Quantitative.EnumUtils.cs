@@ -56,9 +56,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative {
             ResourceManager rm = new ResourceManager(resAssemblyName, enumType.Assembly);
             // This returns null when the resource name is not there, and that null is passed back
             // to the caller.
-            string ret = rm.GetString(resName);
-
-            return ret;
+            return rm.GetString(resName);
         }
     }
 }
