@@ -57,9 +57,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 #endregion
             }
 
-            CodeArrayCreateExpression expr = new CodeArrayCreateExpression(typeof(SampleRowId), sampleIds.ToArray());
-
-            return expr;
+            return new CodeArrayCreateExpression(typeof(SampleRowId), sampleIds.ToArray());
         }
 
         #endregion
