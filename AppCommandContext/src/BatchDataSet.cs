@@ -1029,14 +1029,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 this.Peak.AddPeakRow(peakRow);
               }
 
-              foreach (QuantitationDataSet.PeakQualifierRow sourcePeakRow in tempBatchSet.PeakQualifier.Rows)
+              foreach (QuantitationDataSet.PeakQualifierRow sourcePeakQualifierRow in tempBatchSet.PeakQualifier.Rows)
               {
-                QuantitationDataSet.PeakQualifierRow peakRow = this.PeakQualifier.NewPeakQualifierRow();
+                QuantitationDataSet.PeakQualifierRow peakQualifierRow = this.PeakQualifier.NewPeakQualifierRow();
                 foreach (DataColumn column in this.PeakQualifier.Columns)
                 {
-                  peakRow[column.ColumnName] = sourcePeakRow[column.ColumnName];
+                  peakQualifierRow[column.ColumnName] = sourcePeakQualifierRow[column.ColumnName];
                 }
-                this.PeakQualifier.AddPeakQualifierRow(peakRow);
+                this.PeakQualifier.AddPeakQualifierRow(peakQualifierRow);
               }
             }
 
@@ -1680,10 +1680,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         QuantitationDataSet.BatchRow[] sampleRows = (QuantitationDataSet.BatchRow[])this.Batch.Select();
         foreach (QuantitationDataSet.BatchRow sampleRow in sampleRows)
         {
-          QuantitationDataSet.TargetCompoundRow compoundRow1 =
+          QuantitationDataSet.TargetCompoundRow sampleCompoundRow =
                    this.TargetCompound.FindByBatchIDSampleIDCompoundID(
                    sampleRow.BatchID, sampleRow.SampleID, compoundRow.CompoundID);
-          QuantitationDataSet.PeakRow peakRow = this.FindPrimaryPeak(compoundRow1);
+          QuantitationDataSet.PeakRow peakRow = this.FindPrimaryPeak(sampleCompoundRow);
           if (peakRow != null)
           {
             if (!peakRow.IsAreaNull() && !peakRow.IsHeightNull() && (peakRow.Area > dMaxArea))
