@@ -16,7 +16,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         IntegPeakList,
         /// <summary>
-        /// Column group captions of the analyte list's integration columns (020).
+        /// Column group captions of the analyte list's integration columns (IcpAnalyteListTable).
         /// </summary>
         AnalyteList,
         PeakList,

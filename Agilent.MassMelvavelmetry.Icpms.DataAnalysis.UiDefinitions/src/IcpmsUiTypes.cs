@@ -44,7 +44,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("Pane_QCSampleStablity")]
         QCSampleStablity = 2,
-        // The modes the main window's pane title names (018).
+        // The modes the main window's pane title names (AnalysisForm).
         Edit = 3,
         Acquisition = 4
     }
@@ -53,7 +53,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 	{
 		Flat,
 		Vertical,
-		// The full-quant worktable's views (059).
+		// The full-quant worktable's views (IcpQuantWorktable).
 		Nested,
 		DetailView,
 		SelectedPeptides
@@ -65,7 +65,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         SimpleConc,
         SimpleCount,
         Detail,
-        // The full-quant worktable's display modes (059).
+        // The full-quant worktable's display modes (IcpQuantWorktable).
         Normal,
         Summary,
         Concentration,
@@ -83,7 +83,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         Flat,
         Vertical,
-        // The semi-quant worktable's names (068) for the same views: the grid shows the flat
+        // The semi-quant worktable's names (IcpSQGridControl) for the same views: the grid shows the flat
         // table under one name and its configuration lays it out under the other.
         Nested = Vertical,
         Table = Flat
@@ -95,7 +95,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         SimpleConc,
         SimpleCount,
         Detail,
-        // The semi-quant worktable's display modes (068).
+        // The semi-quant worktable's display modes (IcpSQGridControl).
         Normal,
         Simple,
         Extended,
@@ -124,7 +124,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         Flat,
         Vertical,
-        // The isotope-ratio worktable's names (045) for the same views, as in the semi-quant one.
+        // The isotope-ratio worktable's names (IcpIRGridControl) for the same views, as in the semi-quant one.
         FlatTable = Flat,
         SampleByCompoundTable = Flat,
         Hierarchical = Vertical,
@@ -135,11 +135,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     {
         Simple, 
         Detail,
-        // The isotope-ratio worktable's display modes (045).
+        // The isotope-ratio worktable's display modes (IcpIRGridControl).
         IrDenominator,
-        // The UI state's multi-compound question on the isotope-ratio tab (073).
+        // The UI state's multi-compound question on the isotope-ratio tab (IcpUiInterfacesImpl).
         MultiCompound,
-        // The isotope-ratio worktable's names (045) for its simple display, a row per sample with
+        // The isotope-ratio worktable's names (IcpIRGridControl) for its simple display, a row per sample with
         // the counts and ratios: the grid shows it under one name and its configuration lays it
         // out under another.
         Default = Simple,
@@ -158,7 +158,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		Low, 
 		HighLow, 
 		None,
-		// The full-quant worktable's flag filters (059).
+		// The full-quant worktable's flag filters (IcpQuantWorktable).
 		Flag,
 		Outlier,
 		FlaggedOnly,
@@ -172,7 +172,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Any,
         Detect,
         None,
-        // The semi-quant worktable's flag filters (068).
+        // The semi-quant worktable's flag filters (IcpSQGridControl).
         FlaggedOnly,
         HighlightAll,
         HighlightErrorRow,
@@ -194,7 +194,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         SingleTuneStep,
         All, 
 	    Unassigned,
-        // No filter: what the method table answers outside its full quant task (048).
+        // No filter: what the method table answers outside its full quant task (IcpMethod).
         None
 	}
     
@@ -281,17 +281,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_Option")] Option,
         [DisplayTextResource("MethodEditTaskMode_OutlierResult")] OutlierResult,
         [DisplayTextResource("MethodEditTaskMode_RTWindows")] RTWindows,
-        // The visible columns of the QC configuration editor (053 QCConfigEditorConfig).
+        // The visible columns of the QC configuration editor (IcpQCConfig QCConfigEditorConfig).
         [DisplayTextResource("MethodEditTaskMode_Settings")] Settings,
         [DisplayTextResource("MethodEditTaskMode_InternalStdSetup")] InternalStdSetup,
-        // The tasks the chromatogram/spectrum pane (027) follows.
+        // The tasks the chromatogram/spectrum pane (IcpChromSpec) follows.
         [DisplayTextResource("MethodEditTaskMode_Integrate")] Integrate,
         [DisplayTextResource("MethodEditTaskMode_Timechart")] Timechart,
         [DisplayTextResource("MethodEditTaskMode_SumPeakEditor")] SumPeakEditor,
         [DisplayTextResource("MethodEditTaskMode_PeakChromatogramWindow")] PeakChromatogramWindow,
         [DisplayTextResource("MethodEditTaskMode_Report")] Report,
         [DisplayTextResource("MethodEditTaskMode_Import")] Import,
-        // The method editor's tasks (048 QuantMethodCtrl sets them, its task pane follows them).
+        // The method editor's tasks (IcpMethod QuantMethodCtrl sets them, its task pane follows them).
         [DisplayTextResource("MethodEditTaskMode_AnalysisMethod")] AnalysisMethod,
         [DisplayTextResource("MethodEditTaskMode_AnalyteList")] AnalyteList,
         [DisplayTextResource("MethodEditTaskMode_FullQuantParameters")] FullQuantParameters,
@@ -322,9 +322,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("MethodEditTaskMode_SemiQuantTable")] SemiQuantTable,
         [DisplayTextResource("MethodEditTaskMode_ImportWorklist")] ImportWorklist,
         [DisplayTextResource("MethodEditTaskMode_OpenResDataFile")] OpenResDataFile,
-        // The Method menu's automatic optimization task (079 MethodToolHandler).
+        // The Method menu's automatic optimization task (QuantIcpTools MethodToolHandler).
         [DisplayTextResource("MethodEditTaskMode_AutomaticOptimization")] AutomaticOptimization,
-        // No method table (073), and the task set after starting to edit from a sample (018).
+        // No method table (IcpUiInterfacesImpl), and the task set after starting to edit from a sample (AnalysisForm).
         [DisplayTextResource("MethodEditTaskMode_None")] None,
         [DisplayTextResource("MethodEditTaskMode_OptionalEdit")] OptionalEdit,
     }
@@ -355,8 +355,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Reprocess,
         [DisplayTextResource("WorktableTabKey_History")]
         History,
-        // The captions of the worktables' result groups (068, 045) and the technical-standard tab
-        // (059).
+        // The captions of the worktables' result groups (IcpSQGridControl, IcpIRGridControl) and the
+        // technical-standard tab (IcpQuantWorktable).
         [DisplayTextResource("WorktableTabKey_FinalResult")]
         FinalResult = History + 1,
         [DisplayTextResource("WorktableTabKey_Target")]
@@ -369,7 +369,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         Spectrum,
         TRA,
         Stability,
-        // The graphs the main window's pane title names (018).
+        // The graphs the main window's pane title names (AnalysisForm).
         Blank,
         BatchStats,
         SampleStats
