@@ -41,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     /// A PropertyDescriptor describing a IR Atomic Number column.
     /// </summary>
     /// <remarks>
-    /// Created to support bug 125735: [CV]IR support should include per IR behavior settings
+    /// Created so that IR support includes per IR behavior settings
     /// </remarks>
     internal class AtomicNumberPropertyDescriptor : IsotopeRatioTablePropertyDescriptor
     {

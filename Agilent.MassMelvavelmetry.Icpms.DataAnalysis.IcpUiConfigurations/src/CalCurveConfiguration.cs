@@ -373,7 +373,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
         }
 
-        // #619198 Graph needs to plot assistant datapoints
+        // Colours of the assistant data points that the graph plots
         public static Color AssistantPointColor
         {
             get
@@ -420,7 +420,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     SettingName.AssistantDisabledPointLineColor, defaultDisabledPointLineColor);
             }
         }
-        // #619198 ~
 
         public static Color IstdResponsesColor
         {
