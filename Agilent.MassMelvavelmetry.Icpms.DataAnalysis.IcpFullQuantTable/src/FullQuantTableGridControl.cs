@@ -818,13 +818,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (e.Command is CmdSetMethodSampleAttributes)
             {
                 ResumeBindings();
-                Object[] obj = e.Command.GetParameters();
-                string attrName = obj[0].ToString();
+                Object[] parameters = e.Command.GetParameters();
+                string attrName = parameters[0].ToString();
                 // Enabling an analysis method can turn QC checking on, and QC checking on hides
                 // every QC and blank reference column.
                 if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.EnabledAnalysisMethods)
                 {
-                    m_qcCheckOn = QCCheckOnObserver.IsCheckOn(obj[1].ToString());
+                    m_qcCheckOn = QCCheckOnObserver.IsCheckOn(parameters[1].ToString());
                     this.SetOutlierLevelColumnsDisplay();
                 }
                 else if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.AnalysisMode)
@@ -852,13 +852,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (e.Command is CmdSetTargetCompound)
             {
-                Object[] obj = e.Command.GetParameters();
-                string attrName = obj[1].ToString();
+                Object[] parameters = e.Command.GetParameters();
+                string attrName = parameters[1].ToString();
                 if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.ISTDFlag ||
                     attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.QualifierFlag)
                     this.RefreshFilters();
                 else if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.FQUsedFlag &&
-                    !Convert.ToBoolean(obj[2]))
+                    !Convert.ToBoolean(parameters[2]))
                     this.RefreshFilters();
             }
         }
@@ -2447,11 +2447,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Exception[] array = UiUtilities.FindKnownExceptions(e,
+                Exception[] knownExceptions = UiUtilities.FindKnownExceptions(e,
                     typeof(System.Security.SecurityException),
                     typeof(ApplicationCommandException));
 
-                if (array != null && 0 < array.Length)
+                if (knownExceptions != null && 0 < knownExceptions.Length)
                 {
                     UiUtilities.ShowExceptionMessage(this, e);
                 }
@@ -3095,15 +3095,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             if (cpndDic.Count == 0)
                 return null;
-            int num = 0;
+            int count = 0;
             int leastIndex = -1;
             foreach (int index in cpndDic.Keys)
             {
-                if (num == 0)
+                if (count == 0)
                     leastIndex = index;
                 if (leastIndex > index)
                     leastIndex = index;
-                num++;
+                count++;
             }
             return cpndDic[leastIndex];
         }
