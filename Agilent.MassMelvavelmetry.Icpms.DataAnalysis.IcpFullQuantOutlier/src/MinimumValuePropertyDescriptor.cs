@@ -189,19 +189,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             QuantitationDataSet.TargetCompoundRow row = null;
-            bool flag = false;
+            bool found = false;
             foreach (QuantitationDataSet.TargetCompoundRow targetrow in targetCompoundRows)
             {
                 // Only the first row with the flag set counts; later flagged rows are ignored.
                 if (!targetrow.IsFQUsedFlagNull() && targetrow.FQUsedFlag)
                 {
                     row = targetrow;
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
 
-            if (!flag || row == null)
+            if (!found || row == null)
             {
                 return DBNull.Value;
             }
