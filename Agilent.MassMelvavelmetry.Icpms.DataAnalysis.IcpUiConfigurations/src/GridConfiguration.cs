@@ -883,7 +883,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // Stored as a double with a default of 2.1, then narrowed to float. For example, a
             // stored 2.1 comes back as about 2.1f.
-            get { double num = UIConfiguration.GetUserValue(GroupName, LocalSectionName, SettingName.LockedRightBorderWidth, (double) 2.1); return (float) num; }
+            get { return (float) UIConfiguration.GetUserValue(GroupName, LocalSectionName, SettingName.LockedRightBorderWidth, 2.1); }
             // Widened to double so that getter and setter use the same stored type.
             set { UIConfiguration.SetUserValue(GroupName, LocalSectionName, SettingName.LockedRightBorderWidth, (double) value); }
         }
