@@ -1512,8 +1512,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if (cell.Row.VisibleIndex >= 0)
                         {
-                            object obj = cell.Row.ListObject;
-                            DataRowView dataRowView = obj as DataRowView;
+                            DataRowView dataRowView = cell.Row.ListObject as DataRowView;
                             QuantitationDataSet.TargetCompoundRow targetRow = dataRowView == null ? null : dataRowView.Row as QuantitationDataSet.TargetCompoundRow;
                             if (targetRow == null)
                             {
@@ -1536,8 +1535,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         if (row.VisibleIndex >= 0)
                         {
-                            object obj = row.ListObject;
-                            DataRowView dataRowView = obj as DataRowView;
+                            DataRowView dataRowView = row.ListObject as DataRowView;
                             QuantitationDataSet.TargetCompoundRow targetRow = dataRowView == null ? null : dataRowView.Row as QuantitationDataSet.TargetCompoundRow;
                             if (targetRow == null)
                             {
@@ -1610,8 +1608,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // time it drops down.
             if (m_mode == AnalyteTableViewMode.AnalyteTargetCompound && "QualifierMZ" == e.Cell.Column.Key)
             {
-                object obj = e.Cell.Row.ListObject;
-                DataRowView dataRowView = obj as DataRowView;
+                DataRowView dataRowView = e.Cell.Row.ListObject as DataRowView;
                 QuantitationDataSet.TargetCompoundRow compoundRow = dataRowView != null ? dataRowView.Row as QuantitationDataSet.TargetCompoundRow : null;
                 if (compoundRow == null)
                 {
@@ -2822,8 +2819,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             Dictionary<string, string> methodItems = XmlUtil.ParseXMLMethodItem(allString);
             string dataKey = Convert.ToString(integItem);
-            string returnValue = methodItems.ContainsKey(dataKey) ? methodItems[dataKey] : string.Empty;
-            return returnValue;
+            return methodItems.ContainsKey(dataKey) ? methodItems[dataKey] : string.Empty;
         }
 
         public override bool CanPaste

@@ -89,8 +89,7 @@ public struct CalibrationCompoundKey : IComparable<CalibrationCompoundKey>
 		// "L10" sorts before "L2".
 		string levelName1 = ( k1.m_levelName == null ) ? String.Empty : k1.m_levelName;
 		string levelName2 = ( k2.m_levelName == null ) ? String.Empty : k2.m_levelName;
-		int result = levelName1.CompareTo( levelName2 );
-		return result;
+		return levelName1.CompareTo( levelName2 );
 	}
 
 	int IComparable<CalibrationCompoundKey>.CompareTo( CalibrationCompoundKey key )

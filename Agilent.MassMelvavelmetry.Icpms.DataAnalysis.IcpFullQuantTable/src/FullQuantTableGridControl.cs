@@ -1914,8 +1914,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, string> calibDisplayConfigData = XmlUtil.ParseXMLMethodItem(calibConfig);
             string itemKey = Convert.ToString(calibItem);
             string itemValue = (calibDisplayConfigData.ContainsKey(itemKey) ? calibDisplayConfigData[itemKey] : string.Empty);
-            bool calibValue = (itemValue == null || itemValue == string.Empty) ? false : Convert.ToBoolean(itemValue);
-            return calibValue;
+            return (itemValue == null || itemValue == string.Empty) ? false : Convert.ToBoolean(itemValue);
         }
 
         /// <summary>

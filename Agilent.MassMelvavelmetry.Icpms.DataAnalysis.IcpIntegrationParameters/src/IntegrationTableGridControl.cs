@@ -847,8 +847,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             Dictionary<string, string> parseDictionary = XmlUtil.ParseXMLMethodItem(methodParamInfo);
             string integItemName = Convert.ToString(integItem);
-            string value = parseDictionary.ContainsKey(integItemName) ? parseDictionary[integItemName] : string.Empty;
-            return value;
+            return parseDictionary.ContainsKey(integItemName) ? parseDictionary[integItemName] : string.Empty;
         }
 
         /// <summary>
