@@ -4192,10 +4192,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     DataRowView rowView = row.ListObject as DataRowView;
                     if (rowView != null)
                     {
-                        QuantitationDataSet.TargetCompoundRow row2 = rowView.Row as QuantitationDataSet.TargetCompoundRow;
-                        if (row2 != null)
+                        QuantitationDataSet.TargetCompoundRow compoundRow = rowView.Row as QuantitationDataSet.TargetCompoundRow;
+                        if (compoundRow != null)
                         {
-                            compoundIDs.Add(row2.CompoundID);
+                            compoundIDs.Add(compoundRow.CompoundID);
                         }
                     }
 
