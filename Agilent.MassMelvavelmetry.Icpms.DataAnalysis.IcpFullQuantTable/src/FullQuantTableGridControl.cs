@@ -2350,8 +2350,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal bool CurveFitChecker(object value, string columnKey)
         {
             Type type = IcpCurveFitType.Linear_Without_Zero.GetType();
-            string text = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
-            ResourceManager resManager = new ResourceManager(text, type.Assembly);
+            string resourceName = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
+            ResourceManager resManager = new ResourceManager(resourceName, type.Assembly);
 
             string[] curveFitTexts = {
                 resManager.GetString(IcpCurveFitType.Linear_Without_Zero.ToString()),
@@ -2469,8 +2469,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             string retVal = newValue;
             Type type = IcpCurveFitType.Linear_Without_Zero.GetType();
-            string text = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
-            ResourceManager resManager = new ResourceManager(text, type.Assembly);
+            string resourceName = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
+            ResourceManager resManager = new ResourceManager(resourceName, type.Assembly);
 
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add(resManager.GetString(IcpCurveFitType.Linear_Without_Zero.ToString()), IcpCurveFitType.Linear_Without_Zero.ToString());
