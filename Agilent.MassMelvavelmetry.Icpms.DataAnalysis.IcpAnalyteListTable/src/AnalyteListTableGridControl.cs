@@ -1411,7 +1411,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             // -1 for the batch and sample ids, with only the compound id given, to look the row up
             // in the method data set.
-            TargetCompoundRowId tarRowID = new TargetCompoundRowId((Int16)(-1), (Int16)(-1), compoundId);
+            TargetCompoundRowId tarRowID = new TargetCompoundRowId(-1, -1, compoundId);
             System.Data.DataRow targetCompoundRow = tarRowID.FindRow(m_state.Context.MethodDataSet);
             if (targetCompoundRow == null)
             {
