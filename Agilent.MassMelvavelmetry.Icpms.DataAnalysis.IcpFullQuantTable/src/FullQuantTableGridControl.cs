@@ -818,13 +818,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (e.Command is CmdSetMethodSampleAttributes)
             {
                 ResumeBindings();
-                Object[] obj = e.Command.GetParameters();
-                string attrName = obj[0].ToString();
+                Object[] parameters = e.Command.GetParameters();
+                string attrName = parameters[0].ToString();
                 // Enabling an analysis method can turn QC checking on, and QC checking on hides
                 // every QC and blank reference column.
                 if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.EnabledAnalysisMethods)
                 {
-                    m_qcCheckOn = QCCheckOnObserver.IsCheckOn(obj[1].ToString());
+                    m_qcCheckOn = QCCheckOnObserver.IsCheckOn(parameters[1].ToString());
                     this.SetOutlierLevelColumnsDisplay();
                 }
                 else if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.AnalysisMode)
@@ -852,13 +852,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (e.Command is CmdSetTargetCompound)
             {
-                Object[] obj = e.Command.GetParameters();
-                string attrName = obj[1].ToString();
+                Object[] parameters = e.Command.GetParameters();
+                string attrName = parameters[1].ToString();
                 if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.ISTDFlag ||
                     attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.QualifierFlag)
                     this.RefreshFilters();
                 else if (attrName == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetCompound.FQUsedFlag &&
-                    !Convert.ToBoolean(obj[2]))
+                    !Convert.ToBoolean(parameters[2]))
                     this.RefreshFilters();
             }
         }
@@ -1914,8 +1914,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Dictionary<string, string> calibDisplayConfigData = XmlUtil.ParseXMLMethodItem(calibConfig);
             string itemKey = Convert.ToString(calibItem);
             string itemValue = (calibDisplayConfigData.ContainsKey(itemKey) ? calibDisplayConfigData[itemKey] : string.Empty);
-            bool calibValue = (itemValue == null || itemValue == string.Empty) ? false : Convert.ToBoolean(itemValue);
-            return calibValue;
+            return (itemValue == null || itemValue == string.Empty) ? false : Convert.ToBoolean(itemValue);
         }
 
         /// <summary>
@@ -2351,8 +2350,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal bool CurveFitChecker(object value, string columnKey)
         {
             Type type = IcpCurveFitType.Linear_Without_Zero.GetType();
-            string text = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
-            ResourceManager resManager = new ResourceManager(text, type.Assembly);
+            string resourceName = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
+            ResourceManager resManager = new ResourceManager(resourceName, type.Assembly);
 
             string[] curveFitTexts = {
                 resManager.GetString(IcpCurveFitType.Linear_Without_Zero.ToString()),
@@ -2447,11 +2446,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             catch (Exception e)
             {
-                Exception[] array = UiUtilities.FindKnownExceptions(e,
+                Exception[] knownExceptions = UiUtilities.FindKnownExceptions(e,
                     typeof(System.Security.SecurityException),
                     typeof(ApplicationCommandException));
 
-                if (array != null && 0 < array.Length)
+                if (knownExceptions != null && 0 < knownExceptions.Length)
                 {
                     UiUtilities.ShowExceptionMessage(this, e);
                 }
@@ -2470,8 +2469,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             string retVal = newValue;
             Type type = IcpCurveFitType.Linear_Without_Zero.GetType();
-            string text = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
-            ResourceManager resManager = new ResourceManager(text, type.Assembly);
+            string resourceName = "Agilent.MassMelvavelmetry.Icpms.DataAnalysis.CurveFitStrings";
+            ResourceManager resManager = new ResourceManager(resourceName, type.Assembly);
 
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add(resManager.GetString(IcpCurveFitType.Linear_Without_Zero.ToString()), IcpCurveFitType.Linear_Without_Zero.ToString());
@@ -3095,15 +3094,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             if (cpndDic.Count == 0)
                 return null;
-            int num = 0;
+            int count = 0;
             int leastIndex = -1;
             foreach (int index in cpndDic.Keys)
             {
-                if (num == 0)
+                if (count == 0)
                     leastIndex = index;
                 if (leastIndex > index)
                     leastIndex = index;
-                num++;
+                count++;
             }
             return cpndDic[leastIndex];
         }
