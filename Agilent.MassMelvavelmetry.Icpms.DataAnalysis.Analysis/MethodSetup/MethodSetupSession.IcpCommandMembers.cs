@@ -8,7 +8,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
-    /// Session members the ICP commands (part 021) call: the method taken from a batch or one of
+    /// Session members the ICP commands (IcpAppCmd) call: the method taken from a batch or one of
     /// its samples, its validation, the integration standard file, and the clean-up after a
     /// refused sample import.
     /// </summary>

@@ -196,7 +196,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// The sample data must be at hand before it is read. A sample folder whose AcqData holds no
         /// scan data, or scan data older than the instrument's own data file (the .ms file in the
-        /// folder), gets its AcqData made again from that file (051's translator), and, when
+        /// folder), gets its AcqData made again from that file (IcpmsReader's translator), and, when
         /// AcqData holds no worklist, the worklist entry of the sample from what the instrument
         /// keeps beside its data.
         /// </summary>
@@ -307,7 +307,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// The sample whose calibration rows stand for the batch: the first sample holding
         /// calibration rows, else the first sample of the batch, the one that the calibration
-        /// links its first calibration to (026 CalibExecutionInfo.FindSampleIDForCalibID); the
+        /// links its first calibration to (IcpCalibTools' CalibExecutionInfo.FindSampleIDForCalibID); the
         /// method sample only when the batch has no sample.
         /// </summary>
         private static short GetCalibStorageSample(QuantitationDataSet dataSet, short batchId)
@@ -452,7 +452,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// Calibration rows still without an id take 0, the batch's first calibration, as the
-        /// copies of the method's rows do; the calibration numbers them further (026
+        /// copies of the method's rows do; the calibration numbers them further (IcpCalibTools'
         /// CalibExecutionInfo.MakeCalibRows).
         /// </summary>
         public void FillCalibId(QuantitationDataSet dataSet, short batchId)

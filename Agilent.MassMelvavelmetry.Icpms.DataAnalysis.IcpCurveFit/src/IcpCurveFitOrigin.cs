@@ -44,7 +44,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("originBlankOffset")]        
         originBlankOffset,
-        // The full quant table's spellings (040).
+        // The full quant table's spellings (IcpFullQuantTable).
         [DisplayTextResource("Exclude_Blank")] Exclude_Blank,
         [DisplayTextResource("IncludeBlank")] IncludeBlank,
         [DisplayTextResource("Exclude_Zero_Concentration")] Exclude_Zero_Concentration,

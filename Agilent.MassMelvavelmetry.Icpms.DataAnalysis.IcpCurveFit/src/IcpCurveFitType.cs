@@ -41,7 +41,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         [DisplayTextResource("fitQuadraticDS")]
         QuadraticDS,
         [DisplayTextResource("fitIS")] IS,
-        // The full quant table's spellings (040).
+        // The full quant table's spellings (IcpFullQuantTable).
         [DisplayTextResource("Linear_Without_Zero")] Linear_Without_Zero,
         [DisplayTextResource("Linear_With_Zero")] Linear_With_Zero,
         [DisplayTextResource("NonZero")] NonZero,

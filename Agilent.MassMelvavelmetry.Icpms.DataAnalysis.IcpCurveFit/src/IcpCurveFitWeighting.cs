@@ -42,7 +42,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         [DisplayTextResource("weightOneOverXSquared")]
         weightOneOverXSquared,
-        // The full quant table's spellings (040).
+        // The full quant table's spellings (IcpFullQuantTable).
         [DisplayTextResource("NoWeighting")] NoWeighting,
         [DisplayTextResource("IntensityZeroError")] IntensityZeroError,
         [DisplayTextResource("OneOverX")] OneOverX,
