@@ -1582,12 +1582,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public static double GetFitFunctionRangeBottom(CurveFitType curveFitType, CurveFitOrigin originType,
             double quantRangeLow, double a, double b, double c)
         {
-            double num = 0.0;
+            double rangeBottom = 0.0;
 
             switch (curveFitType)
             {
                 case CurveFitType.fitLinear:
-                    num = -b / a;
+                    rangeBottom = -b / a;
                     break;
 
                 case CurveFitType.fitQuadratic:
@@ -1595,11 +1595,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     double b2 = Math.Sqrt(b * b - (4.0 * a * c));
                     if (a > 0.0)
                     {
-                        num = Math.Min(0.0, (-b + b2) / (2.0 * a));
+                        rangeBottom = Math.Min(0.0, (-b + b2) / (2.0 * a));
                     }
                     else
                     {
-                        num = Math.Min(0.0, (-b - b2) / (2.0 * a));
+                        rangeBottom = Math.Min(0.0, (-b - b2) / (2.0 * a));
                     }
                     break;
 
@@ -1607,11 +1607,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     if (a > 0.0)
                     {
                         // The first-order log response a + b*ln(x) reaches zero at x = exp(-a/b).
-                        num = Math.Exp(-a / b);
+                        rangeBottom = Math.Exp(-a / b);
                     }
                     else
                     {
-                        num = quantRangeLow;
+                        rangeBottom = quantRangeLow;
                     }
                     break;
 
@@ -1619,11 +1619,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     double tangent = b / (2.0 * c);
                     if (tangent > 0.0)
                     {
-                        num = Math.Exp(-tangent);
+                        rangeBottom = Math.Exp(-tangent);
                     }
                     else
                     {
-                        num = quantRangeLow;
+                        rangeBottom = quantRangeLow;
                     }
                     break;
 
@@ -1631,7 +1631,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     break;
             }
 
-            return num;
+            return rangeBottom;
         }
 
 
@@ -1942,30 +1942,30 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             if (rad >= 0.0)
             {
                 double base2 = Math.Sqrt(rad);
-                double num3 = (-b - base2) / (2.0 * a);
-                double num2 = (-b + base2) / (2.0 * a);
-                double num4 = this.maxAmount;
-                double num = this.minAmount;
-                if ((num3 >= num) && (num3 <= num4))
+                double minusRoot = (-b - base2) / (2.0 * a);
+                double plusRoot = (-b + base2) / (2.0 * a);
+                double rangeMax = this.maxAmount;
+                double rangeMin = this.minAmount;
+                if ((minusRoot >= rangeMin) && (minusRoot <= rangeMax))
                 {
-                    if ((num2 >= num) && (num2 <= num4))
+                    if ((plusRoot >= rangeMin) && (plusRoot <= rangeMax))
                     {
-                        conc = num3 < num2 ? num3 : num2;
+                        conc = minusRoot < plusRoot ? minusRoot : plusRoot;
                         return conc;
                     }
-                    conc = num3;
+                    conc = minusRoot;
                     return conc;
                 }
-                if ((num2 >= num) && (num2 <= num4))
+                if ((plusRoot >= rangeMin) && (plusRoot <= rangeMax))
                 {
-                    conc = num2;
+                    conc = plusRoot;
                     return conc;
                 }
                 // Distance from the range: how far above the max if the root is above it,
                 // otherwise how far below the min.
-                double num5 = (num3 > num4) ? (num3 - num4) : (num - num3);
-                double num6 = (num2 > num4) ? (num2 - num4) : (num - num2);
-                conc = (num5 < num6) ? num3 : num2;
+                double minusRootDistance = (minusRoot > rangeMax) ? (minusRoot - rangeMax) : (rangeMin - minusRoot);
+                double plusRootDistance = (plusRoot > rangeMax) ? (plusRoot - rangeMax) : (rangeMin - plusRoot);
+                conc = (minusRootDistance < plusRootDistance) ? minusRoot : plusRoot;
                 return conc;
             }
             if (a >= 0.0)
