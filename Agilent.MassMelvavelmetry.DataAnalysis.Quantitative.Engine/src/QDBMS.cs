@@ -927,7 +927,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             // Loop indices are passed as compound ids. This assumes ids run 0..Count-1, and each
             // call reloads a compound and may flush pending edits.
             short itrc;
-            ushort num = 0;
+            ushort entryCount = 0;
             // this works because sqlServer & rw database arrays are always look-up compactly
             // indexed so can portable staff for convenience (might backup to inbuilt
             // custom indices for speed someday...)
@@ -937,10 +937,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 if ((cpndType == QUANT_TIMEREF && IsTimeReference(itrc)) ||
                     (cpndType == QUANT_ISTD && IsIstd(itrc)))
                 {
-                    num++;
+                    entryCount++;
                 }
             }
-            return num;
+            return entryCount;
         }
 
 
@@ -1651,14 +1651,14 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
         public short GetLevelId(string levelName)
         {
-            System.Text.StringBuilder s = new System.Text.StringBuilder();
-            s.Append("LevelName='");
+            System.Text.StringBuilder levelFilter = new System.Text.StringBuilder();
+            levelFilter.Append("LevelName='");
             // Single quotes are doubled so the name is taken as a literal inside the DataTable
             // filter expression.
-            s.Append((levelName ?? string.Empty).Replace("'", "''"));
-            s.Append("'");
+            levelFilter.Append((levelName ?? string.Empty).Replace("'", "''"));
+            levelFilter.Append("'");
             QuantitationDataSet.CalibrationRow[] qcalrows =
-                (QuantitationDataSet.CalibrationRow[]) m_qds.Calibration.Select(s.ToString());
+                (QuantitationDataSet.CalibrationRow[]) m_qds.Calibration.Select(levelFilter.ToString());
             // -1 signals that no level has this name. When several rows match, the first row's id
             // is returned.
             if (0 == qcalrows.Length) return (-1); // failed lookup (bad level name!)
@@ -1677,13 +1677,13 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 // levels (they keep returning to the same amoung in successive hits)so you
                 // don't have to ask about calibrate/average, etc. on the classifier line..
                 //
-                double d = qcalrow.IsLevelResponseNull() ? 0.0 : qcalrow.LevelResponse;
+                double averageResponse = qcalrow.IsLevelResponseNull() ? 0.0 : qcalrow.LevelResponse;
                 // The counter is narrowed to short, so the average is wrong if it ever exceeds
                 // 32767.
-                short s1 = (short) (qcalrow.IsLevelAverageCounterNull() ? 0 : qcalrow.LevelAverageCounter);
+                short averageCounter = (short) (qcalrow.IsLevelAverageCounterNull() ? 0 : qcalrow.LevelAverageCounter);
                 // This is a running mean. Example: an average of 100 over 2 hits plus a new 130
                 // gives (200 + 130) / 3 = 110, and the counter becomes 3.
-                qcalrow.LevelResponse = (d*s1 + dLevelResponse)/(s1 + 1);
+                qcalrow.LevelResponse = (averageResponse*averageCounter + dLevelResponse)/(averageCounter + 1);
                 if (qcalrow.IsLevelAverageCounterNull())
                 {
                     qcalrow.LevelAverageCounter = 1;
