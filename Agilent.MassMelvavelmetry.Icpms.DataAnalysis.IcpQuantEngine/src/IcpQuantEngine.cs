@@ -882,30 +882,30 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (count > 1)
                         {
                             {
-                                double temp;
+                                double variance;
 
                                 // This is the sample variance from running sums: (Σy² −
                                 // (Σy)²/n)/(n−1). Rounding can make it slightly negative, so a
                                 // negative result is set to 0. Example: for 2, 4 and 6 it gives
                                 // (56 − 48)/2 = 4.
-                                temp = (CalYSqrSum - calYSum * calYSum / count) / (count - 1);
-                                if (temp < 0)
+                                variance = (CalYSqrSum - calYSum * calYSum / count) / (count - 1);
+                                if (variance < 0)
                                 {
                                     ElemRow.TargetResponseSD = 0;
                                 }
                                 else
                                 {
-                                    ElemRow.TargetResponseSD = Math.Sqrt(temp);
+                                    ElemRow.TargetResponseSD = Math.Sqrt(variance);
                                 }
 
-                                temp = (rawCalYSqrSum - rawCalYSum * rawCalYSum / count) / (count - 1);
-                                if (temp < 0)
+                                variance = (rawCalYSqrSum - rawCalYSum * rawCalYSum / count) / (count - 1);
+                                if (variance < 0)
                                 {
                                     ElemRow.CPSSD = 0;
                                 }
                                 else
                                 {
-                                    ElemRow.CPSSD = Math.Sqrt(temp);
+                                    ElemRow.CPSSD = Math.Sqrt(variance);
                                 }
 
                             }
@@ -1142,21 +1142,21 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (count > 1)
                         {
                             {
-                                double temp = (CalYSqrSum - calYSum * calYSum / count) / (count - 1);
-                                if (temp < 0)
+                                double variance = (CalYSqrSum - calYSum * calYSum / count) / (count - 1);
+                                if (variance < 0)
                                 {
                                     ElemRow.TargetResponseSD = 0;
                                 }
                                 else
-                                    ElemRow.TargetResponseSD = Math.Sqrt(temp);
+                                    ElemRow.TargetResponseSD = Math.Sqrt(variance);
 
-                                temp = (rawCalYSqrSum - rawCalYSum * rawCalYSum / count) / (count - 1);
-                                if (temp < 0)
+                                variance = (rawCalYSqrSum - rawCalYSum * rawCalYSum / count) / (count - 1);
+                                if (variance < 0)
                                 {
                                     ElemRow.CPSSD = 0;
                                 }
                                 else
-                                    ElemRow.CPSSD = Math.Sqrt(temp);
+                                    ElemRow.CPSSD = Math.Sqrt(variance);
                             }
                         }
                         else
