@@ -280,11 +280,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         internal bool IsFQUsedFlagEnabled()
 		{
 			QuantitationDataSet.TargetCompoundRow row = this.CompoundRow;
-			bool flag = false;
+			bool enabled = false;
 			if (!row.IsFQUsedFlagNull())
-				flag = row.FQUsedFlag;
+				enabled = row.FQUsedFlag;
 
-			return flag;
+			return enabled;
 		}
 
 		#endregion

@@ -826,7 +826,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
 
         internal void ReadChromDetectorModeFromDatafile(BatchDataSet batchDataSet, QuantitationDataSet.BatchRow sampleRow, IIcpDataAccess dataAccess) {
             ISpectrum m_average_data_spectrum = null;
-            bool flag;
+            bool binClosed;
             int cur = 0;
             m_average_data_spectrum = ((IIcpBaseDataAccess)dataAccess).GetAverageSpectrum(1);
             int mzTotalCount;
@@ -835,20 +835,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 // Uses the same integer-mass binning as ReadCpsFromDatafile, so cur indexes
                 // PeakList in step with those closed bins.
                 mz = (int)Math.Floor(m_average_data_spectrum.XYStore.GetX(mzTotalCount) - MzBeginOffset - MzHalfStepOffset);
-                flag = false;
+                binClosed = false;
 
                 if (mzTotalCount == m_average_data_spectrum.Count - 1)//if max ,refresh
                       {
-                    flag = true;
+                    binClosed = true;
                 }
                 else {
-                    double x2 = m_average_data_spectrum.XYStore.GetX(mzTotalCount + 1);
-                    int nextmz = (int)Math.Floor(x2 - MzBeginOffset - MzHalfStepOffset);
+                    double nextX = m_average_data_spectrum.XYStore.GetX(mzTotalCount + 1);
+                    int nextmz = (int)Math.Floor(nextX - MzBeginOffset - MzHalfStepOffset);
                     if (mz != nextmz) {
-                        flag = true;
+                        binClosed = true;
                     }
                 }
-                if (flag ) {
+                if (binClosed ) {
                     string filter2 = string.Format("BatchID={0} AND SampleID={1} AND MZ={2} AND TuneStep={3}",
                         sampleRow.BatchID, sampleRow.SampleID, mz, 1);
                     QuantitationDataSet.TargetCompoundRow[] compoundRows
@@ -1310,13 +1310,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             double denominator = 0.0;
             foreach (IsotopeData isotope in isotopes) {
                 if (!double.IsNaN(isotope.SampleCPS)) {
-                    double temp = 1.0;
+                    double weight = 1.0;
                     // Each isotope's sample CPS is weighted by standard abundance over standard
                     // CPS. When the standard CPS is 0 or NaN the weight is 1, so the raw CPS is
                     // added.
                     if (isotope.IsoStdCPS != 0 && !double.IsNaN(isotope.IsoStdCPS))
-                        temp = isotope.IsoStdAbundance / isotope.IsoStdCPS;
-                    denominator += isotope.SampleCPS * temp;
+                        weight = isotope.IsoStdAbundance / isotope.IsoStdCPS;
+                    denominator += isotope.SampleCPS * weight;
                 }
             }
 
@@ -1332,9 +1332,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 }
             }
 
-            double temp2 = 1.0;
-            if (std_cps_deno != 0 && !double.IsNaN(std_cps_deno)) temp2 = (std_abund_deno / std_cps_deno);
-            abun_magnifier *= temp2;
+            double denominatorWeight = 1.0;
+            if (std_cps_deno != 0 && !double.IsNaN(std_cps_deno)) denominatorWeight = (std_abund_deno / std_cps_deno);
+            abun_magnifier *= denominatorWeight;
 
             // The ratio is left null for negative CPS, an unknown detector mode, or a zero
             // denominator, which also covers the case where no isotope data was found.
