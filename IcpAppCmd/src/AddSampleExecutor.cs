@@ -279,9 +279,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (!verifyRefDataFile && ShouldVerifyRefDataFile(batchRows)) {
                 VerifyRefDataFile(batchRows, orgSamples);
             }
-            QuantitationDataSet.BatchRow row2 = MethodSetupSession.GetInstance(Context).BatchWideMethodRow;
-            if (null != duplicatedMasses && !row2.IsAnalysisModeNull() 
-                    && row2.AnalysisMode == AnalysisMode.Spectrum.ToString()) {
+            QuantitationDataSet.BatchRow methodRow = MethodSetupSession.GetInstance(Context).BatchWideMethodRow;
+            if (null != duplicatedMasses && !methodRow.IsAnalysisModeNull() 
+                    && methodRow.AnalysisMode == AnalysisMode.Spectrum.ToString()) {
                 SemiQMethodSetupSession.GetInstance(Context).CopyCpsOfDuplicatedMass(duplicatedMasses, batchId);
             }
 
@@ -383,15 +383,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // stale.
             sampelRow.SetTuneFileInfoNull();
             string strTune;
-            foreach (int num in icpInfo.TuneFile.Keys) {
-                xmlItems.Add(TuneInfoXmlItems.LampNumber + count.ToString(), num.ToString());
-                xmlItems.Add(TuneInfoXmlItems.TuneFile + count.ToString(), icpInfo.TuneFile[num]);
-                xmlItems.Add(TuneInfoXmlItems.TunePath + count.ToString(), icpInfo.TunePath[num]);
+            foreach (int lampNumber in icpInfo.TuneFile.Keys) {
+                xmlItems.Add(TuneInfoXmlItems.LampNumber + count.ToString(), lampNumber.ToString());
+                xmlItems.Add(TuneInfoXmlItems.TuneFile + count.ToString(), icpInfo.TuneFile[lampNumber]);
+                xmlItems.Add(TuneInfoXmlItems.TunePath + count.ToString(), icpInfo.TunePath[lampNumber]);
 
                 strTune = string.Empty;
                 // DateTime.MinValue marks a missing tune date and is stored as an empty string.
-                if (icpInfo.TuneDate[num] !=DateTime.MinValue) {
-                    strTune = icpInfo.TuneDate[num].ToString();
+                if (icpInfo.TuneDate[lampNumber] !=DateTime.MinValue) {
+                    strTune = icpInfo.TuneDate[lampNumber].ToString();
                 }
 
                 xmlItems.Add(TuneInfoXmlItems.TuneDate + count.ToString(), strTune);

@@ -96,22 +96,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 task.StartAdding(false);
                 string[] cleanPaths = MethodSetupSession.GetInstance(Context).FindStdFiles(pathName, m_askForOverwrite);
 
-                foreach (string tmp in cleanPaths)
+                foreach (string stdPath in cleanPaths)
                 {
                     // Plain string concatenation with no separator, so each found name has to
                     // carry its own leading separator or the DataPath must end with one.
-                    seqCopySamples.Add(m_MethodName + tmp);
+                    seqCopySamples.Add(m_MethodName + stdPath);
                 }
 
                 // stdLevels starts as null and is filled through the ref argument; AddSample
                 // receives whatever the copy step leaves in it.
                 string[] tmpCopied = MethodSetupSession.GetInstance(Context).SeqCopySamplesToBatch(seqCopySamples.ToArray(), m_batchId, ref stdLevels);
 
-                foreach (string tmp in tmpCopied)
+                foreach (string copiedName in tmpCopied)
                 {
                     // The copied names are resolved against the target batch's DataPath, which is
                     // not the source path used for copying.
-                    seqCopyPathNames.Add(Path.Combine(batch.DataPath, tmp));
+                    seqCopyPathNames.Add(Path.Combine(batch.DataPath, copiedName));
                 }
 
                 task.AddSample(seqCopyPathNames, stdLevels);

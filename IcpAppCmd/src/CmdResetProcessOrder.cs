@@ -44,12 +44,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // A filter string selects every row of the given batch, both the batch-level row and
             // the sample rows.
             QuantitationDataSet.BatchRow[] rows = (QuantitationDataSet.BatchRow[])Context.BatchDataSet.Batch.Select(String.Format("BatchID={0}", m_batchId));
-            foreach (QuantitationDataSet.BatchRow tmp in rows)
+            foreach (QuantitationDataSet.BatchRow row in rows)
             {
                 // Both values are set to null rather than given defaults, which leaves the order
                 // to be worked out again.
-                tmp.SetProcessOrderNull();
-                tmp.SetSpecificProcKeywordNull();
+                row.SetProcessOrderNull();
+                row.SetSpecificProcKeywordNull();
             }
             return null;
         }

@@ -86,13 +86,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <returns> Null.</returns>
         public override object Do()
         {
-            foreach (short tmp in m_ids)
+            foreach (short compoundId in m_ids)
             {
                 // Every pair is applied to every id, so 3 ids and 2 pairs make 6 calls, in
                 // id-major order.
                 foreach (NameValue nv in m_param)
                 {
-                    MethodSetupSession.GetInstance(m_context).SetIntegStdTargetCompoundAttribute(tmp, nv.Name, nv.Value);
+                    MethodSetupSession.GetInstance(m_context).SetIntegStdTargetCompoundAttribute(compoundId, nv.Name, nv.Value);
                 }
             }
             return null;
