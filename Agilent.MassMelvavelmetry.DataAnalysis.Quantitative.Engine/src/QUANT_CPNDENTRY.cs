@@ -43,17 +43,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             target_signal = new QUANT_TARGET_SIGNAL();
             tgt_addl_info = new QUANT_TARGET_ADDITIONAL_INFO();
             // Exactly four qualifier slots, paired by index with qual_addl_info.
-            qualifier_ion = new QUANT_QUALIFIER_ION[4];
-            qual_addl_info = new QUANT_QUALIFIER_ADDITIONAL_INFO[4];
+            qualifier_ion = new QUANT_QUALIFIER_ION[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+            qual_addl_info = new QUANT_QUALIFIER_ADDITIONAL_INFO[QDBMS.QUANT_NUM_QUALIFIER_IONS];
             int i;
-            for (i = 0; i < 4; i++)
+            for (i = 0; i < QDBMS.QUANT_NUM_QUALIFIER_IONS; i++)
             {
                 qualifier_ion[i] = new QUANT_QUALIFIER_ION();
                 qual_addl_info[i] = new QUANT_QUALIFIER_ADDITIONAL_INFO();
             }
             // Fixed at 100 levels; unused levels keep conc and response at -1.
-            calib_level_info = new QUANT_CALIB_LEVEL_INFO[100];
-            for (i = 0; i < 100; i++)
+            calib_level_info = new QUANT_CALIB_LEVEL_INFO[QDBMS.QUANT_NUM_CALIB_LEVELS];
+            for (i = 0; i < QDBMS.QUANT_NUM_CALIB_LEVELS; i++)
             {
                 calib_level_info[i] = new QUANT_CALIB_LEVEL_INFO();
             }

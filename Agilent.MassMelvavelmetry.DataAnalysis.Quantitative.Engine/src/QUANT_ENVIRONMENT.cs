@@ -32,7 +32,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
        /// <summary>
        /// These arrays have 100 slots whose elements start as null until levels are filled in.
        /// </summary>
-       public string[] level_id = new string[100];
+       public string[] level_id = new string[QDBMS.QUANT_NUM_CALIB_LEVELS];
        public bool quantByHeight;
        public CurveFitType defCurveFit;
        public CurveFitWeighting defCurveFitWeight;
@@ -42,7 +42,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
        public short singleCpndNum= 1;
        public string title = "";
        public string db_timestamp = "";
-       public string[] calStdFileName = new string[100];
+       public string[] calStdFileName = new string[QDBMS.QUANT_NUM_CALIB_LEVELS];
        public string defUnitsStr = "";
 
        /// <summary>

@@ -10,8 +10,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public double[] hiResponse;
         public QUANT_QRATIO_INFO()
         {
-            loResponse = new double[4];
-            hiResponse = new double[4];
+            loResponse = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+            hiResponse = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
         }
     }
 }

@@ -25,12 +25,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
        public uint cpnd_rt_range_lo;
        public uint cpnd_rt_range_hi;
 
-       public ManualIntegrationState[] qualifierModified = new ManualIntegrationState[4];
-       public double[] qual_ratio_lo = new double[4]; // qualifiers RF's lo and hi
-       public double[] qual_ratio_hi = new double[4];
+       public ManualIntegrationState[] qualifierModified = new ManualIntegrationState[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+       public double[] qual_ratio_lo = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS]; // qualifiers RF's lo and hi
+       public double[] qual_ratio_hi = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
        public double rho;
        public CurveFitStatus m_curveFitStatus;
-       public double[] rf = new double[100];
+       public double[] rf = new double[QDBMS.QUANT_NUM_CALIB_LEVELS];
        public double istdResponse;
        public short istdCpndLocation;
        public uint adjustedExpRt;

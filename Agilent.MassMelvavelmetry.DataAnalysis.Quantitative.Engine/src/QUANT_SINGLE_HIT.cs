@@ -22,8 +22,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         /// Every qualifier array here has four slots. The same index refers to the same qualifier
         /// across all of them.
         /// </summary>
-        public double[] qualifier_resp = new double[4];
-        public uint[] qualifier_rt = new uint[4];
+        public double[] qualifier_resp = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+        public uint[] qualifier_rt = new uint[QDBMS.QUANT_NUM_QUALIFIER_IONS];
         public double amtRatio;
         public double respRatio;
 
@@ -50,28 +50,28 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         public ushort groupIndex;
         public ushort qValueComputed;
 
-        public double[] qualifier_st_bl = new double[4]; // qualifier start and end baseline
-        public double[] qualifier_end_bl = new double[4];
+        public double[] qualifier_st_bl = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS]; // qualifier start and end baseline
+        public double[] qualifier_end_bl = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
 
         //sting and end times of qualifier peaks
-        public uint[] qualifier_st_time = new uint[4];
-        public uint[] qualifier_end_time = new uint[4];
+        public uint[] qualifier_st_time = new uint[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+        public uint[] qualifier_end_time = new uint[QDBMS.QUANT_NUM_QUALIFIER_IONS];
 
         //hit responses
-        public double[] qualifierResponseArea = new double[4];
-        public double[] qualifierResponseHeight = new double[4];
+        public double[] qualifierResponseArea = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+        public double[] qualifierResponseHeight = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
         public double dBaselineStandardDeviation;
         public PeakStatus peakStatus;
         public Agilent.MassMelvavelmetry.DataAnalysis.PeakErrorFlags peakErrorFlags;
-        public double[] qualifierBaselineStandardDeviation = new double[4];
+        public double[] qualifierBaselineStandardDeviation = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
         /// <summary>
         /// Enum arrays start with every element at the enum's zero value, not at a named status.
         /// </summary>
-        public PeakErrorFlags[] qualifierPeakErrorFlags = new PeakErrorFlags[4];
-        public PeakStatus[] qualifierPeakStatus = new PeakStatus[4];
+        public PeakErrorFlags[] qualifierPeakErrorFlags = new PeakErrorFlags[QDBMS.QUANT_NUM_QUALIFIER_IONS];
+        public PeakStatus[] qualifierPeakStatus = new PeakStatus[QDBMS.QUANT_NUM_QUALIFIER_IONS];
 
         public double dTargetSignalToNoise;
-        public double[] qualifierSignalToNoise = new double[4];
+        public double[] qualifierSignalToNoise = new double[QDBMS.QUANT_NUM_QUALIFIER_IONS];
         public string strBaselineDraw;
         private bool m_bUserForcedPrimaryHit;
         /// <summary>
