@@ -22,7 +22,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// A non-null value means per-compound-list mode, which takes priority over m_sampleIds and
         /// m_compoundId in Do and ResetOutliers.
         /// </summary>
-        List<short> m_godsGiftToList;
+        List<short> m_compoundIds;
 
         /// <summary>
         /// Whole-batch form: sampleIds null and compoundId -1 make Do take the batch-wide calibrate
@@ -31,7 +31,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public CmdIcpCalibrate(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.AppCommandContext context, short batchId, bool specificOrder)
             : this(context, batchId, null, -1, specificOrder)
         {
-            m_godsGiftToList = null;
+            m_compoundIds = null;
         }
 
         [CommandEntry]
@@ -43,7 +43,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_compoundId = compoundId;
             m_specificOrder = specificOrder;
 
-            m_godsGiftToList = null;
+            m_compoundIds = null;
         }
 
         [CommandEntry]
@@ -56,9 +56,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_compoundId = -1;
             m_specificOrder = specificOrder;
 
-            m_godsGiftToList = new List<short>();
+            m_compoundIds = new List<short>();
             // AddRange throws if compoundIds is null.
-            m_godsGiftToList.AddRange(compoundIds);
+            m_compoundIds.AddRange(compoundIds);
         }
 
         public override Agilent.MassMelvavelmetry.CommandModel.Model.CommandType Type
@@ -82,8 +82,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // List mode first, then whole batch when there are no sample ids, otherwise the
                 // given samples with one compound.
-                if (m_godsGiftToList != null)
-                    batch_.Calibrate(m_sampleIds, m_godsGiftToList.ToArray(), m_specificOrder);
+                if (m_compoundIds != null)
+                    batch_.Calibrate(m_sampleIds, m_compoundIds.ToArray(), m_specificOrder);
                 else if (m_sampleIds == null)
                     batch_.Calibrate(m_specificOrder);
                 else
@@ -91,8 +91,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else
             {
-                if (m_godsGiftToList != null)
-                    batch_.IcpCalibrate(m_sampleIds, m_godsGiftToList.ToArray(), m_specificOrder);
+                if (m_compoundIds != null)
+                    batch_.IcpCalibrate(m_sampleIds, m_compoundIds.ToArray(), m_specificOrder);
                 else if (m_sampleIds == null)
                     batch_.IcpCalibrate(m_specificOrder);
                 else
@@ -110,14 +110,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             Dictionary<short, List<short>> targetsBySample = new Dictionary<short, List<short>>();
 
-            if (m_godsGiftToList != null)
+            if (m_compoundIds != null)
             {
                 // In list mode m_sampleIds must be non-null and hold no duplicates, or the
                 // foreach/Add throws.
                 foreach (short sid in m_sampleIds)
                 {
                     targetsBySample.Add(sid, new List<short>());
-                    targetsBySample[sid].AddRange(m_godsGiftToList.ToArray());
+                    targetsBySample[sid].AddRange(m_compoundIds.ToArray());
                 }
             }
             else if (m_sampleIds == null)
@@ -142,7 +142,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             object[] p = new object[4];
             p[0] = m_batchId;
             p[1] = m_sampleIds;
-            p[2] = m_godsGiftToList != null ? (object)m_godsGiftToList.ToArray() : m_compoundId;
+            p[2] = m_compoundIds != null ? (object)m_compoundIds.ToArray() : m_compoundId;
             p[3] = m_specificOrder;
             return p;
         }
