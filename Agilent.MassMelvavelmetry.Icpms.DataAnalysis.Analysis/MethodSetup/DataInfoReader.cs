@@ -112,7 +112,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // Convert.ToInt32 rounds to the nearest integer, with halves going to even, so
                     // 62.5 becomes 62 and 63.5 becomes 64.
                     mI.Mass = Convert.ToInt32(tempMass);
-                    mI.ElementName = (string)elemNameCollection[tempMass];
+                    mI.ElementName = elemNameCollection[tempMass];
                     mI.TuneStep = i;
                     // Only steps that produced at least one mass are listed in TuneSteps.
                     if (!m_TuneSteps.Contains(i)) m_TuneSteps.Add(i);

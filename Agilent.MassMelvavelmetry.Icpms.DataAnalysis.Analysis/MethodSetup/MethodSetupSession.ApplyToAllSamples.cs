@@ -45,7 +45,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           // Mode 0 reports every batch row with this batchId to listeners. Other modes report only
           // the supplied rows.
           if(mode==0)
-            srcBatches = (QuantitationDataSet.BatchRow[]) ((QuantitationDataSet.BatchDataTable) context.BatchDataSet.Batch).Select(SchemaConsts.BatchBatchID + "=" + batchId);
+            srcBatches = (QuantitationDataSet.BatchRow[]) context.BatchDataSet.Batch.Select(SchemaConsts.BatchBatchID + "=" + batchId);
           else
             srcBatches = addedSampleRow;
 
@@ -75,7 +75,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             string filter = string.Format("BatchID={0}", batchId);
-            tempRows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet.BatchDataTable)context.BatchDataSet.Batch).Select(filter);
+            tempRows = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(filter);
             // Creates the temporary rows that the method is applied to first. They are removed
             // again in the finally block.
             CreateTemporaryRows(tempRows[0]);
@@ -98,15 +98,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
               FixDataSetSize(batchId, this.BatchWideMethodRow.AnalysisMode, SampleID, addedCompounds, removedCompounds, maxCalibId, addedQualRows, ref noCalib, originalMaxCalLevel); // expand temp rows, for QC, we should add calib level
               // Holds the temporary sample's row. batches[0] is the source that is copied into
               // every other sample below.
-              batches = (QuantitationDataSet.BatchRow[])((QuantitationDataSet.BatchDataTable)context.BatchDataSet.Batch).Select(string.Format("BatchId={0} AND SampleID={1}", batchId, SampleID));//giving issue for imported batches
+              batches = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(string.Format("BatchId={0} AND SampleID={1}", batchId, SampleID));//giving issue for imported batches
               // Only samples with an ID above the temporary sample are targets.
-              dts = (QuantitationDataSet.BatchRow[])((QuantitationDataSet.BatchDataTable)context.BatchDataSet.Batch).Select(string.Format("BatchId={0} AND SampleID>{1}", batchId, SampleID));
+              dts = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(string.Format("BatchId={0} AND SampleID>{1}", batchId, SampleID));
             }
             else
             {
               // In the other modes the source row comes from the method dataset instead of the
               // batch.
-              batches = (QuantitationDataSet.BatchRow[])((QuantitationDataSet.BatchDataTable)context.MethodDataSet.Batch).Select();
+              batches = (QuantitationDataSet.BatchRow[])context.MethodDataSet.Batch.Select();
               dts = addedSampleRow;
             }
 
@@ -205,7 +205,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.CalibrationRow newCalibRow;
 
          
-            srcBatches = (QuantitationDataSet.BatchRow[])((QuantitationDataSet.BatchDataTable)context.BatchDataSet.Batch).Select(filter);
+            srcBatches = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select(filter);
 
             // Calibration levels above the method's highest level are removed from every sample of
             // the batch.
@@ -213,7 +213,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // for Calibration & QC Calibration level apply the level structure
             
-            calibRows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet.CalibrationDataTable)context.BatchDataSet.Calibration).Select(newCalibitter);
+            calibRows = (QuantitationDataSet.CalibrationRow[])context.BatchDataSet.Calibration.Select(newCalibitter);
 
             foreach (QuantitationDataSet.CalibrationRow calibrow in calibRows)
             {
@@ -224,7 +224,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (originalMaxCalLevel > BatchID)
             {
                 newCalibitter = string.Format("BatchID={0} AND LevelID={1} AND SampleID>{2}", batchId, originalMaxCalLevel, tempSampleId); // there will only be one record becuase level id of original temp row exceed number of levels in othe rows
-                calibrows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet.CalibrationDataTable)context.BatchDataSet.Calibration).Select(newCalibitter);
+                calibrows = (QuantitationDataSet.CalibrationRow[])context.BatchDataSet.Calibration.Select(newCalibitter);
 
                 // Pads missing levels. Example: the stored row has LevelID 2 and maxCalibId is 4,
                 // so rows for levels 3 and 4 are added for that sample and compound.
@@ -300,7 +300,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     case QualRowOperation.Deleted:
                         // Qualifier rows are removed from every sample except the temporary one.
                         filter = string.Format("BatchID={0} AND SampleID<>{1} AND CompoundID={2}", batchId, tempSampleId, caid);
-                        rows = (QuantitationDataSet.TargetQualifierRow[])((QuantitationDataSet.TargetQualifierDataTable)context.BatchDataSet.TargetQualifier).Select(filter);
+                        rows = (QuantitationDataSet.TargetQualifierRow[])context.BatchDataSet.TargetQualifier.Select(filter);
 
                         foreach (QuantitationDataSet.TargetQualifierRow rrow in rows)
                         {
@@ -339,14 +339,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string filter = string.Format("BatchID={0}", batchId);
             // All replicate and denominator rows of the batch are dropped first, so rows from an
             // earlier apply never remain next to the rebuilt ones.
-            QuantitationDataSet.IRReplicateRow[] is2Remove = (QuantitationDataSet.IRReplicateRow[])((QuantitationDataSet.IRReplicateDataTable)context.BatchDataSet.IRReplicate).Select(filter);
+            QuantitationDataSet.IRReplicateRow[] is2Remove = (QuantitationDataSet.IRReplicateRow[])context.BatchDataSet.IRReplicate.Select(filter);
             foreach (QuantitationDataSet.IRReplicateRow dr in is2Remove)
             {
                 context.BatchDataSet.IRReplicate.RemoveIRReplicateRow(dr);
             }
 
             filter = string.Format("BatchID={0}", batchId);
-            QuantitationDataSet.IRDenominatorRow[] irSampleRows = (QuantitationDataSet.IRDenominatorRow[])((QuantitationDataSet.IRDenominatorDataTable)context.BatchDataSet.IRDenominator).Select(filter);
+            QuantitationDataSet.IRDenominatorRow[] irSampleRows = (QuantitationDataSet.IRDenominatorRow[])context.BatchDataSet.IRDenominator.Select(filter);
             foreach (QuantitationDataSet.IRDenominatorRow ir in irSampleRows)
             {
                 context.BatchDataSet.IRDenominator.RemoveIRDenominatorRow(ir);
@@ -402,8 +402,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void RemoveTargetCompoudRowsForIR(short batchId, string analysisMode, short tempSampleId, Dictionary<short, short> compoundIdConversionTable, ref bool IsIRTargetCompoundRemoved)
         {
             string filter = string.Format("BatchID={0}", batchId);
-            QuantitationDataSet.TargetCompoundRow[] irs = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet.TargetCompoundDataTable)context.BatchDataSet.TargetCompound).Select(filter);
-            QuantitationDataSet.TargetCompoundRow[] irDenom = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet.TargetCompoundDataTable)context.MethodDataSet.TargetCompound).Select("IRUsedFlag=true");
+            QuantitationDataSet.TargetCompoundRow[] irs = (QuantitationDataSet.TargetCompoundRow[])context.BatchDataSet.TargetCompound.Select(filter);
+            QuantitationDataSet.TargetCompoundRow[] irDenom = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select("IRUsedFlag=true");
 
             List<short> irCompToDelete = new List<short>();
 

@@ -587,7 +587,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
                 //Copy Data To Every Sample
-                QuantitationDataSet.BatchRow batchRow = ((QuantitationDataSet)dataset).
+                QuantitationDataSet.BatchRow batchRow = dataset.
                     GetSampleRow(selectedSampleRows[0].BatchID, -1);
 
 
@@ -699,14 +699,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 NewBatchTable(tempFileName, "temp.xml", false);
 
             batchWideMethodRow = (QuantitationDataSet.BatchRow)
-                ((QuantitationDataSet)methodStorageContext.BatchDataSet).
+                methodStorageContext.BatchDataSet.
                 Batch.NewRow();
             batchWideMethodRow.BatchID = methodStorageBatchId;
             // SampleID -1 is the batch-wide row. It holds method-level settings such as
             // CalibDisplayConfig.
             batchWideMethodRow.SampleID = -1;
             batchWideMethodRow.DataFileName = "";
-            ((QuantitationDataSet)methodStorageContext.BatchDataSet).
+            methodStorageContext.BatchDataSet.
                     Batch.AddBatchRow(batchWideMethodRow);
 
 
@@ -722,11 +722,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 NewBatchTable(tempFileName, "temp.xml", false);
 
             QuantitationDataSet.BatchRow row = (QuantitationDataSet.BatchRow)
-                ((QuantitationDataSet)integStdContext.BatchDataSet).
+                integStdContext.BatchDataSet.
                 Batch.NewRow();
             row.BatchID = integStdBatchId;
             row.SampleID = -1;
-            ((QuantitationDataSet)integStdContext.BatchDataSet).
+            integStdContext.BatchDataSet.
                     Batch.AddBatchRow(row);
 
             m_CurrentMethodPath = null;
@@ -767,9 +767,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Directory.Delete(tempFile, true);
             integStdContext = null;
 
-            if (m_dataAccess != null && ((IIcpBaseDataAccess)m_dataAccess).IsOpen)
+            if (m_dataAccess != null && m_dataAccess.IsOpen)
             {
-                ((IIcpBaseDataAccess)m_dataAccess).CloseSampleData();
+                m_dataAccess.CloseSampleData();
             }
 
             if (m_MethodChrom != null)

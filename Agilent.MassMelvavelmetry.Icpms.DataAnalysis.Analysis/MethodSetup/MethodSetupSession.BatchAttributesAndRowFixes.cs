@@ -105,18 +105,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string where;
             // Assumes the batch table holds at least one row. An empty table makes rows[0] throw
             // before the try block begins.
-            QuantitationDataSet.BatchRow[] rows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet)context.BatchDataSet).Batch.Select();
+            QuantitationDataSet.BatchRow[] rows = (QuantitationDataSet.BatchRow[])context.BatchDataSet.Batch.Select();
             batchId = rows[0].BatchID;
             // The temporary rows are always removed in the finally block below, even when applying
             // the method fails.
             CreateTemporaryRows(rows[0]);
             try
             {
-                this.context.BatchDataSet.ApplyMethodToSample( batchId, (short)BatchID);
+                this.context.BatchDataSet.ApplyMethodToSample( batchId, BatchID);
                 where = string.Format("BatchID={0} AND SampleID={1}", batchId, BatchID);
                 QuantitationDataSet.TargetCompoundRow[] targets =
-                    (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)this.context.BatchDataSet).TargetCompound.Select(where);
-                DataRow[] calibs = ((QuantitationDataSet)this.context.BatchDataSet).Calibration.Select(where);
+                    (QuantitationDataSet.TargetCompoundRow[])this.context.BatchDataSet.TargetCompound.Select(where);
+                DataRow[] calibs = this.context.BatchDataSet.Calibration.Select(where);
                 // Default calibration rows are added only when the sample has no calibration rows
                 // at all. If any exist, no compound gets defaults, even one that has no rows of
                 // its own.
@@ -136,18 +136,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     where = string.Format("BatchID={0} AND SampleID={1} AND CompoundID={2}",
                         batchId, BatchID, targetRow.CompoundID);
                     QuantitationDataSet.TargetQualifierRow[] Qrows =
-                        (QuantitationDataSet.TargetQualifierRow[])((QuantitationDataSet)this.context.BatchDataSet).TargetQualifier.Select(where);
+                        (QuantitationDataSet.TargetQualifierRow[])this.context.BatchDataSet.TargetQualifier.Select(where);
                     // Every target is given at least qualifier 0, so that each compound has a
                     // qualifier row when it is imported into the method.
                     if (Qrows.Length == 0)
                     {
                         QuantitationDataSet.TargetQualifierRow targetQualifierRow =
-                            ((QuantitationDataSet)this.context.BatchDataSet).TargetQualifier.NewTargetQualifierRow();
+                            this.context.BatchDataSet.TargetQualifier.NewTargetQualifierRow();
                         targetQualifierRow.BatchID = batchId;
-                        targetQualifierRow.SampleID = (short)BatchID;
+                        targetQualifierRow.SampleID = BatchID;
                         targetQualifierRow.CompoundID = targetRow.CompoundID;
                         targetQualifierRow.QualifierID = (short)0;
-                        ((QuantitationDataSet)this.context.BatchDataSet).TargetQualifier.AddTargetQualifierRow(targetQualifierRow);
+                        this.context.BatchDataSet.TargetQualifier.AddTargetQualifierRow(targetQualifierRow);
                     }
                     if (addCalibration)
                     {
@@ -161,18 +161,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // positive.
                 if (targets.Length == 0)
                 {
-                    iRDenominatorRow = ((QuantitationDataSet)this.context.BatchDataSet).TargetCompound.NewTargetCompoundRow();
+                    iRDenominatorRow = this.context.BatchDataSet.TargetCompound.NewTargetCompoundRow();
                     IcpInitTargetCompoundRow(iRDenominatorRow);
                     iRDenominatorRow.BatchID = batchId;
-                    iRDenominatorRow.SampleID = (short)BatchID;
+                    iRDenominatorRow.SampleID = BatchID;
                     iRDenominatorRow.CompoundID = (short)0x0;
                     iRDenominatorRow.MZ = -1;
-                    ((QuantitationDataSet)this.context.BatchDataSet).TargetCompound.AddTargetCompoundRow(iRDenominatorRow);
+                    this.context.BatchDataSet.TargetCompound.AddTargetCompoundRow(iRDenominatorRow);
                     AddDefaultCalibRows(iRDenominatorRow, this.context.BatchDataSet, MethodSetupConfig.LevelCount);
                 }
                 // This must run after the qualifier and calibration rows are added above, so that
                 // the import sees them.
-                this.MethodDataSet.ImportFromSample(batchId, (short)BatchID);
+                this.MethodDataSet.ImportFromSample(batchId, BatchID);
                 // Copy reporting units & dilution factor & IR Denominator flag from sample to method
                 CopyIRDenominatorToMethodDataSet(this.context.BatchDataSet, batchId, rows[0].SampleID);
             }
@@ -195,7 +195,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string filter;
             QuantitationDataSet.TargetCompoundRow[] targetsTothisMZ;
 
-            QuantitationDataSet.TargetCompoundRow[] targetsTotal = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)context.MethodDataSet).TargetCompound.Select();
+            QuantitationDataSet.TargetCompoundRow[] targetsTotal = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select();
             if (targetsTotal.Length == 0)
             {
                 return;
@@ -218,10 +218,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     CmdSetMethodTargetCompoundAttribute command = new CmdSetMethodTargetCompoundAttribute(this.context, targetRow.CompoundID, "CompoundName", "");
                     command.Do();
                 }
-                ((QuantitationDataSet)context.MethodDataSet).AcceptChanges();
+                context.MethodDataSet.AcceptChanges();
             }
             // The rows are selected again because the commands above may have changed the table.
-            targetsTotal = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)context.MethodDataSet).TargetCompound.Select();
+            targetsTotal = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select();
             total = targetsTotal.Length;
             for (i = 0; i < total; i++)
             {
@@ -275,7 +275,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
 
                         }
-                        targetsTothisMZ = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)context.MethodDataSet).TargetCompound.Select(filter);
+                        targetsTothisMZ = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select(filter);
                         if (targetsTothisMZ.Length > 1)
                         {
                             // Select compound id to use
@@ -346,7 +346,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if (calibDisplayConfigUseFixedIstdConc)
             {
-                QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)context.MethodDataSet).TargetCompound.Select();
+                QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])context.MethodDataSet.TargetCompound.Select();
                 foreach (QuantitationDataSet.TargetCompoundRow targetRow in targetRows)
                 {
                     if (targetRow.ISTDFlag)
@@ -355,7 +355,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             targetRow.BatchID,
                             targetRow.SampleID,
                             targetRow.CompoundID);
-                        calibRows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)context.MethodDataSet).Calibration.Select(filter);
+                        calibRows = (QuantitationDataSet.CalibrationRow[])context.MethodDataSet.Calibration.Select(filter);
                         foreach (QuantitationDataSet.CalibrationRow calibRow in calibRows)
                         {
                             // Every calibration level of each ISTD compound is set to a
@@ -379,7 +379,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // removed, while empty levels below it are kept. For example, if levels 1 to 5 exist
             // and only 1 and 3 have concentrations, levels 4 and 5 are removed and level 2 stays.
             short maxLevelID= -1;
-            QuantitationDataSet.CalibrationRow[] calibrows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)context.MethodDataSet).Calibration.Select();
+            QuantitationDataSet.CalibrationRow[] calibrows = (QuantitationDataSet.CalibrationRow[])context.MethodDataSet.Calibration.Select();
             foreach (QuantitationDataSet.CalibrationRow calibrow in calibrows)
             {
                 // The maximum is taken across all compounds, so a compound keeps its empty upper
@@ -414,7 +414,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.PeakRow[] peakRows;
             QuantitationDataSet.CalibrationRow[] calibRows;
 
-            QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet)batchDataset).Batch.Select();
+            QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])batchDataset.Batch.Select();
             // Flags are saved only for ion-chromatogram batches. For any other mode, the method
             // returns without saving.
             if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.Chromatogram.ToString())
@@ -430,7 +430,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_calRejectFlagStorage = new Dictionary<string, Dictionary<short, bool>>();
 
             where = string.Format("BatchID={0}", batchId);
-            QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)batchDataset).TargetCompound.Select(where);
+            QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])batchDataset.TargetCompound.Select(where);
             foreach (QuantitationDataSet.TargetCompoundRow targetRow in targetRows)
             {
                 // Snapshots are keyed by sample, m/z, tune step and compound name, not by
@@ -451,7 +451,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     batchId,
                     targetRow.SampleID,
                     targetRow.CompoundID);
-                calibRows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)batchDataset).Calibration.Select(where);
+                calibRows = (QuantitationDataSet.CalibrationRow[])batchDataset.Calibration.Select(where);
                 foreach (QuantitationDataSet.CalibrationRow calibRow in calibRows)
                 {
                     // LevelEnable is stored under the calibration reject map. RestoreRejectFlags
@@ -473,7 +473,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.PeakRow newPeak;
             QuantitationDataSet.CalibrationRow[] calibRows;
 
-            QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])((QuantitationDataSet)batchDataset).Batch.Select();
+            QuantitationDataSet.BatchRow[] batchRows = (QuantitationDataSet.BatchRow[])batchDataset.Batch.Select();
             if (batchRows.Length == 0 || batchRows[0].IsAnalysisModeNull() || batchRows[0].AnalysisMode != AnalysisMode.Chromatogram.ToString())
             {
                 return;
@@ -486,7 +486,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             short batchId = Analysis.BatchAnalysisContext.GetActiveBatch().BatchID;
 
             where = string.Format("BatchID={0}", batchId);
-            QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])((QuantitationDataSet)batchDataset).TargetCompound.Select(where);
+            QuantitationDataSet.TargetCompoundRow[] targetRows = (QuantitationDataSet.TargetCompoundRow[])batchDataset.TargetCompound.Select(where);
             foreach (QuantitationDataSet.TargetCompoundRow targetRow in targetRows)
             {
                 // This key must be built exactly as in SaveRejectFlags, or no snapshot will match
@@ -502,13 +502,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // the Reject flag. This relies on the Peak table holding no row for this
                         // key at this point, because a row with the same key would conflict on
                         // add.
-                        newPeak = ((QuantitationDataSet)batchDataset).Peak.NewPeakRow();
+                        newPeak = batchDataset.Peak.NewPeakRow();
                         newPeak.BatchID = targetRow.BatchID;
                         newPeak.SampleID = targetRow.SampleID;
                         newPeak.CompoundID = targetRow.CompoundID;
                         newPeak.PeakID = key;
                         newPeak.Reject = peakRejectFlags[key];
-                        ((QuantitationDataSet)batchDataset).Peak.AddPeakRow(newPeak);
+                        batchDataset.Peak.AddPeakRow(newPeak);
                     }
                 }
                 if (m_calRejectFlagStorage.ContainsKey(myKey))
@@ -518,7 +518,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         batchId,
                         targetRow.SampleID,
                         targetRow.CompoundID);
-                    calibRows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)batchDataset).Calibration.Select(where);
+                    calibRows = (QuantitationDataSet.CalibrationRow[])batchDataset.Calibration.Select(where);
                     foreach (QuantitationDataSet.CalibrationRow calibRow in calibRows)
                     {
                         // Levels that did not exist when the flags were saved keep their current
