@@ -27,7 +27,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             // The private constructor is chained by the internal constructors, so the hook target
             // is chosen before init runs.
-            this.scriptableBatch = sBatchScript == null ? (IScriptableBatch)this : sBatchScript;
+            this.scriptableBatch = sBatchScript == null ? this : sBatchScript;
         }
 
         #region IScriptableBatch

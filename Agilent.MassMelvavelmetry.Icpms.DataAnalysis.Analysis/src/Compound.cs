@@ -202,7 +202,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 			//Clear previous integration if modified.
 			this.IcpClearTimechartManualIntegration();
 
-			IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)this.CompoundRow.MZ, DataUnit.Seconds);
+			IChromatogram iTIC = this.Sample.DataAccess.GetChromatogram((Int32)this.CompoundRow.MZ, DataUnit.Seconds);
 			if (!this.CompoundRow.IsRetentionTimeNull())
 				origRT = this.CompoundRow.RetentionTime;
 			if (!this.CompoundRow.IsRightRetentionTimeDeltaNull())
@@ -257,9 +257,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 // Dependents are rows of this sample whose ISTDMZ is 'VIS' for a VIS ISTD, or this
                 // ISTD's m/z otherwise.
                 if (this.compoundRow.VISFlag)
-                    dependentCompoundRows = ((QuantitationDataSet)DataSet).TargetCompound.Select("BatchID=" + CompoundRow.BatchID + " AND SampleID=" + CompoundRow.SampleID + " AND ISTDMZ='VIS'") as QuantitationDataSet.TargetCompoundRow[]; 
+                    dependentCompoundRows = DataSet.TargetCompound.Select("BatchID=" + CompoundRow.BatchID + " AND SampleID=" + CompoundRow.SampleID + " AND ISTDMZ='VIS'") as QuantitationDataSet.TargetCompoundRow[]; 
                 else 
-				dependentCompoundRows = ((QuantitationDataSet)DataSet).TargetCompound.Select("BatchID=" + CompoundRow.BatchID + " AND SampleID=" + CompoundRow.SampleID + " AND ISTDMZ='" + this.compoundRow.MZ + "'") as QuantitationDataSet.TargetCompoundRow[];
+				dependentCompoundRows = DataSet.TargetCompound.Select("BatchID=" + CompoundRow.BatchID + " AND SampleID=" + CompoundRow.SampleID + " AND ISTDMZ='" + this.compoundRow.MZ + "'") as QuantitationDataSet.TargetCompoundRow[];
                 
                 foreach (QuantitationDataSet.TargetCompoundRow dependentCompoundRow in dependentCompoundRows)
                 {
@@ -271,7 +271,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
         internal void IcpIntegrateTimeChart(QuantitationDataSet.TargetCompoundRow integratedRow, BatchDataSet integratedBatch)
         {
-            IChromatogram iTIC = ((IIcpBaseDataAccess)(this.Sample.DataAccess)).GetChromatogram((Int32)integratedRow.MZ, DataUnit.Seconds);
+            IChromatogram iTIC = this.Sample.DataAccess.GetChromatogram((Int32)integratedRow.MZ, DataUnit.Seconds);
             TimeChartInteg.Integrate(integratedRow, iTIC, integratedBatch);
         }
         
@@ -328,7 +328,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 							{
 								string filterString = String.Format("BatchID={0} AND SampleID={1} AND CompoundID={2} AND PeakID={3}",
 									istdCompoundRow.BatchID, istdCompoundRow.SampleID, istdCompoundRow.CompoundID, istdCompoundRow.PrimaryHitPeakID);
-								QuantitationDataSet.PeakRow[] istdPeakRows = ((QuantitationDataSet)this.Sample.Batch.DataSet).Peak.Select(filterString) as QuantitationDataSet.PeakRow[];
+								QuantitationDataSet.PeakRow[] istdPeakRows = this.Sample.Batch.DataSet.Peak.Select(filterString) as QuantitationDataSet.PeakRow[];
 								// Not neccessary to handle multiple rows as even istdPeakRows.Length > 1 is an error.
 								if (istdPeakRows.Length > 0 && !istdPeakRows[0].IsTargetResponseNull())
 									this.CompoundRow.AverageTargetResponse = (peakRow.TargetResponse / istdPeakRows[0].TargetResponse) * this.GetISTD().CompoundRow.ISTDConcentration;
@@ -533,7 +533,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             this()
         {
             this.sample = sample;
-			this.compoundRow = ((QuantitationDataSet)DataSet).GetCompoundRow(sample.SampleRow, compoundId);
+			this.compoundRow = DataSet.GetCompoundRow(sample.SampleRow, compoundId);
             this.dependentTargetCompounds = new Compound[] { };
             Initialize();
             TraceInfoMessage("Created");
@@ -1442,30 +1442,30 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 		{
 			if (connect)
 			{
-				((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitChanged +=
+				this.DataSet.TargetCompound.CurveFitChanged +=
 					new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
 
-				((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitOriginChanged +=
+				this.DataSet.TargetCompound.CurveFitOriginChanged +=
 					new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
                 
-                ((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitWeightChanged +=
+                this.DataSet.TargetCompound.CurveFitWeightChanged +=
                     new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
 
-                ((QuantitationDataSet)this.DataSet).Calibration.LevelEnableChanged +=
+                this.DataSet.Calibration.LevelEnableChanged +=
 					new DataColumnChangeEventHandler(LevelEnableChangedEventHandler);
 			}
 			else
 			{
-				((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitChanged -=
+				this.DataSet.TargetCompound.CurveFitChanged -=
 					new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
 
-				((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitOriginChanged -=
+				this.DataSet.TargetCompound.CurveFitOriginChanged -=
 					new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
 
-                ((QuantitationDataSet)this.DataSet).TargetCompound.CurveFitWeightChanged -=
+                this.DataSet.TargetCompound.CurveFitWeightChanged -=
                     new DataColumnChangeEventHandler(CurveFitChangedEventHandler);
 
-                ((QuantitationDataSet)this.DataSet).Calibration.LevelEnableChanged -=
+                this.DataSet.Calibration.LevelEnableChanged -=
 					new DataColumnChangeEventHandler(LevelEnableChangedEventHandler);
 			}
 		}
@@ -1587,7 +1587,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
 			// Select filter by CalibrationID & CompoundID
 			QuantitationDataSet.CalibrationRow[] selectedRows =
-				(QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)DataSet).Calibration.Select(calRowFilter);
+				(QuantitationDataSet.CalibrationRow[])DataSet.Calibration.Select(calRowFilter);
 
 			// Find LeveEnable = true
 			bool anyEnabled = false;
@@ -1734,7 +1734,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 		{
 			// Clear the IR information for Semiquant on both OQ&Nx Batch
 			string Filter = String.Format("BatchID={0} AND SampleID={1} AND CompoundID={2}", compound.BatchID, compound.SampleID, compound.CompoundID);
-			QuantitationDataSet.IRDenominatorRow[] irDenominatorRows = (QuantitationDataSet.IRDenominatorRow[])((QuantitationDataSet)dataSet).IRDenominator.Select(Filter);
+			QuantitationDataSet.IRDenominatorRow[] irDenominatorRows = (QuantitationDataSet.IRDenominatorRow[])dataSet.IRDenominator.Select(Filter);
 			foreach (QuantitationDataSet.IRDenominatorRow irDenomRow in irDenominatorRows)
 			{
 				irDenomRow.SetCPSNull();
@@ -1743,7 +1743,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 				irDenomRow.SetRatioNull();
 				irDenomRow.SetRatioRSDNull();
 			}
-			QuantitationDataSet.IRReplicateRow[] irReplicateRows = (QuantitationDataSet.IRReplicateRow[])((QuantitationDataSet)dataSet).IRReplicate.Select(Filter);
+			QuantitationDataSet.IRReplicateRow[] irReplicateRows = (QuantitationDataSet.IRReplicateRow[])dataSet.IRReplicate.Select(Filter);
 			foreach (QuantitationDataSet.IRReplicateRow irReplicateRow in irReplicateRows)
 			{
 				irReplicateRow.SetCPSNull();
@@ -1954,7 +1954,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 		internal void ComputeAndApplyMultiplier()
 		{
 			ComputeMultiplier();
-			QuantitationDataSet.PeakRow primaryPeak = ((QuantitationDataSet)DataSet).FindPrimaryPeak(compoundRow);
+			QuantitationDataSet.PeakRow primaryPeak = DataSet.FindPrimaryPeak(compoundRow);
 			if (primaryPeak != null)
 			{
 				Quantifier.UpdateFinalConcentration(primaryPeak);
@@ -2042,7 +2042,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 if (blankCompound != null && !blankCompound.IsISTD)
                 {
                     QuantitationDataSet.PeakRow blankPeak =
-                        ((QuantitationDataSet)batch.DataSet).FindPrimaryPeak(blankCompound.CompoundRow);
+                        batch.DataSet.FindPrimaryPeak(blankCompound.CompoundRow);
 
                     if (blankPeak != null && !blankPeak.IsTargetResponseNull())
                     {
@@ -2051,7 +2051,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                         if (blankCompound.HasISTD())
                         {
                             QuantitationDataSet.PeakRow istdPeak =
-                                ((QuantitationDataSet)batch.DataSet).FindPrimaryPeak(blankCompound.istdCompound.CompoundRow);
+                                batch.DataSet.FindPrimaryPeak(blankCompound.istdCompound.CompoundRow);
 
                             if (istdPeak != null)
                             {

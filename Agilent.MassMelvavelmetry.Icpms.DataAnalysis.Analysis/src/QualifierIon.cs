@@ -62,7 +62,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             // When no script component is registered, the hooks go to this instance itself, whose
             // _On handlers are empty, so peak-finding hooks then do nothing.
-            this.scriptableQualifier = sQualifierScript != null ? sQualifierScript : (IScriptableQualifierIon) this;
+            this.scriptableQualifier = sQualifierScript != null ? sQualifierScript : this;
         }
 
         #region Public Methods
@@ -181,7 +181,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         {
             // The MZ is truncated to an integer for the full chromatogram, so 56.9 requests 56. A
             // null MZ makes the typed row throw.
-            return ((IIcpBaseDataAccess)Compound.Sample.DataAccess).GetChromatogram((int)targetQualifierRow.MZ, DataUnit.MZ);
+            return Compound.Sample.DataAccess.GetChromatogram((int)targetQualifierRow.MZ, DataUnit.MZ);
         }
 
 

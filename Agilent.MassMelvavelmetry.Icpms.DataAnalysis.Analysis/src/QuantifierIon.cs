@@ -37,7 +37,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         public void SelectPeak(short peakId)
         {
             QuantitationDataSet.TargetCompoundRow targetCompoundRow = Compound.CompoundRow;            
-            QuantitationDataSet.PeakRow peakRow = ((QuantitationDataSet)DataSet).Peak.FindByBatchIDSampleIDCompoundIDPeakID(
+            QuantitationDataSet.PeakRow peakRow = DataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(
                                                                         targetCompoundRow.BatchID, targetCompoundRow.SampleID,
                                                                         targetCompoundRow.CompoundID, peakId);
             // An unknown peak ID throws and leaves the primary hit unchanged.
@@ -67,7 +67,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             {
                 // Null when the compound has no primary peak. Every caller in this class checks
                 // for that.
-                return ((QuantitationDataSet)DataSet).FindPrimaryPeak(Compound.CompoundRow);
+                return DataSet.FindPrimaryPeak(Compound.CompoundRow);
             }
         }
       
@@ -215,7 +215,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             DA.IChromatogram result = null;
 
             // The full chromatogram is looked up by the integer part of the compound's m/z value.
-            result = ((IIcpBaseDataAccess)Compound.Sample.DataAccess).GetChromatogram((int)Compound.CompoundRow.MZ, DA.DataUnit.CpsecPerMeasuredMikrogramPerL);
+            result = Compound.Sample.DataAccess.GetChromatogram((int)Compound.CompoundRow.MZ, DA.DataUnit.CpsecPerMeasuredMikrogramPerL);
 
             return result;
         }
@@ -444,34 +444,34 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
         private void UpdateFinalConcentration_(QuantitationDataSet.PeakRow peakRow)
         {
-            customExpressions._UpdateFinalConcentration((QData.PeakRow)peakRow);
+            customExpressions._UpdateFinalConcentration(peakRow);
         }
 
         private void UpdateAccuracy_(QuantitationDataSet.PeakRow peakRow)
         {
-            customExpressions._UpdateAccuracy((QData.PeakRow)peakRow);
+            customExpressions._UpdateAccuracy(peakRow);
         }
 
         #region IScriptableQuantifierIOn Methods
 
         protected override void OnFindPeaksStarting_()
         {
-            scriptableQuantifier._OnFindPeaksStarting((QData.TargetCompoundRow)Compound.CompoundRow);
+            scriptableQuantifier._OnFindPeaksStarting(Compound.CompoundRow);
         }
 
         protected override void OnFindPeaksCompleted_(DA.IPeakList peakList)
         {
-            scriptableQuantifier._OnFindPeaksCompleted((QData.TargetCompoundRow)Compound.CompoundRow, peakList);
+            scriptableQuantifier._OnFindPeaksCompleted(Compound.CompoundRow, peakList);
         }
 
         protected override void OnManualIntegrationStarting_(DA.IPeakList peakList, double xStart, double xEnd, double yStart, double yEnd)
         {
-            scriptableQuantifier._OnManualIntegrationStarting((QData.TargetCompoundRow)Compound.CompoundRow, peakList, xStart, xEnd, yStart, yEnd);
+            scriptableQuantifier._OnManualIntegrationStarting(Compound.CompoundRow, peakList, xStart, xEnd, yStart, yEnd);
         }
 
         protected override void OnManualIntegrationCompleted_(DA.IPeakList peakList)
         {
-            scriptableQuantifier._OnManualIntegrationCompleted((QData.TargetCompoundRow)Compound.CompoundRow, peakList);
+            scriptableQuantifier._OnManualIntegrationCompleted(Compound.CompoundRow, peakList);
         }
         #endregion
     }

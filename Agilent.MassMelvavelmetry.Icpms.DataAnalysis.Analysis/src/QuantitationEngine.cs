@@ -268,7 +268,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     bool bComputeIsotopic = !elemRow.IsRxUnlabeledIsotopicDilutionNull() && !elemRow.IsRyLabeledIsotopicDilutionNull();
                     // Analysis is keyed by the workspace CompoundID, so results are written to the
                     // working copy's peak rows.
-                    quantEngine.CpdAnalyze((QuantitationDataSet)batchDataSet, statTable, newCompoundRow.CompoundID, bComputeIsotopic, bComputeConcentration);
+                    quantEngine.CpdAnalyze(batchDataSet, statTable, newCompoundRow.CompoundID, bComputeIsotopic, bComputeConcentration);
 
                     bQuantitationSetCompleted = true;
 
@@ -757,7 +757,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 
                 // Out of range values
                 Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow primaryHitPeakRow =
-                    ((QuantitationDataSet)batchDataSet).FindPrimaryPeak(compoundRow);
+                    batchDataSet.FindPrimaryPeak(compoundRow);
                 if (primaryHitPeakRow != null && !primaryHitPeakRow.IsCalculatedConcentrationNull())
                 {
                     // Apply Over Range logic

@@ -615,7 +615,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 for (tuneStep = 1; tuneStep <= MaxTuneStep; tuneStep++) {
                     bool readFailed = false;
                     try {
-                        spectrum = ((IIcpBaseDataAccess)dataAccess).GetSpectrum(tuneStep, repetion);
+                        spectrum = dataAccess.GetSpectrum(tuneStep, repetion);
                         
                     }
                     catch (Exception e) {
@@ -685,11 +685,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                                 bool isNewPeak;
 
                                 if (peakRows.Length > 0) {
-                                    quantitationPeak = (QuantitationDataSet.PeakRow)peakRows[0];
+                                    quantitationPeak = peakRows[0];
                                     isNewPeak = false;
                                 }
                                 else {
-                                    quantitationPeak = (QuantitationDataSet.PeakRow)batchDataSet.Peak.NewPeakRow();
+                                    quantitationPeak = batchDataSet.Peak.NewPeakRow();
                                     isNewPeak = true;
                                 }
                                 // The closing point's own counts are added here, so sum and count
@@ -828,7 +828,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
             ISpectrum m_average_data_spectrum = null;
             bool binClosed;
             int cur = 0;
-            m_average_data_spectrum = ((IIcpBaseDataAccess)dataAccess).GetAverageSpectrum(1);
+            m_average_data_spectrum = dataAccess.GetAverageSpectrum(1);
             int mzTotalCount;
             int mz;
             for (mzTotalCount = 0; mzTotalCount <= m_average_data_spectrum.Count - 1; mzTotalCount++) {
@@ -1664,8 +1664,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                     try {
                         string samplePath = IcpDataItemNavigator.GetFullSampleDataPath(DataSet, sampleRow);
                         // This close can never run, because dataAccess is null inside this branch.
-                        if (dataAccess != null && ((IIcpBaseDataAccess)dataAccess).IsOpen) {
-                            ((IIcpBaseDataAccess)dataAccess).CloseSampleData();
+                        if (dataAccess != null && dataAccess.IsOpen) {
+                            dataAccess.CloseSampleData();
                         }
                         dataAccess = IcpDataAccess.OpenSampleData(DataSet, this.Batch.BatchID, SampleID, samplePath);
                     } catch (Exception e) {
@@ -2077,8 +2077,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
         }
 
         private void ReleaseDataAccess() {
-            if (dataAccess != null && ((IIcpBaseDataAccess)dataAccess).IsOpen) {
-                ((IIcpBaseDataAccess)dataAccess).CloseSampleData();
+            if (dataAccess != null && dataAccess.IsOpen) {
+                dataAccess.CloseSampleData();
             }
             dataAccess = null;
         }
