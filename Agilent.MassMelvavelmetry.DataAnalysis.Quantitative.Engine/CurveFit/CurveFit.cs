@@ -822,7 +822,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         break;
 
                     case CurveFitWeighting.weightOneOverSDSquared:
-                        weights = (double[])this.GetSD2Weights();
+                        weights = this.GetSD2Weights();
                         break;
 
                     default:
@@ -1795,7 +1795,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             CurveFitOrigin defaultFitOriginType = CurveFitOrigin.originForce;
             try
             {
-                defaultFitOriginType = (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), (String)CurveFitConfig.CurveFitOrigin);
+                defaultFitOriginType = (CurveFitOrigin)Enum.Parse(typeof(CurveFitOrigin), CurveFitConfig.CurveFitOrigin);
             }
             catch (Exception)
             { 

@@ -849,7 +849,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
                 while (level < QUANT_NUMBER_OF_LEVELS)
                 {
-                    calibPlotData.m_bLevelInUseForCompound[(ushort)level] = false;
+                    calibPlotData.m_bLevelInUseForCompound[level] = false;
                     if (this.qdbms.LevelInfoExists(relatedIstdCompoundId, level) &&
                          this.qdbms.LevelInfoExists(compoundId, level))
                     {
@@ -867,7 +867,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                             calibPlotData.Abscissa[numLevels] = ordinate / istdConc;
                             GetRR(out calibPlotData.Ordinate[numLevels], ratioResp, istdResp, compoundId);
                             ++numLevels;
-                            calibPlotData.m_bLevelInUseForCompound[(ushort)level] = true;
+                            calibPlotData.m_bLevelInUseForCompound[level] = true;
                         }
                     }
                     ++level;
@@ -880,7 +880,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
                 while (level < QUANT_NUMBER_OF_LEVELS)
                 {
-                    calibPlotData.m_bLevelInUseForCompound[(ushort)level] = false;
+                    calibPlotData.m_bLevelInUseForCompound[level] = false;
                     if (this.qdbms.LevelInfoExists(compoundId, level))
                     {
                         ratioResp = this.qdbms.GetLevelResponse(compoundId, level);
@@ -892,7 +892,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         // concentration.
                         calibPlotData.Ordinate[numLevels++] = ratioResp;// storing as absolute response in ordinate
 
-                        calibPlotData.m_bLevelInUseForCompound[(ushort)level] = true;
+                        calibPlotData.m_bLevelInUseForCompound[level] = true;
                     }
                     ++level;
                 }
@@ -1219,7 +1219,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             int tideHitNumber = 0;
             for (hitNum = (ushort)tideHitNumber; hitNum < result.nTotalHits; ++hitNum)
             {
-                hit = (QUANT_SINGLE_HIT)pHitList[hitNum];
+                hit = pHitList[hitNum];
                 switch (psCrit)  // policy
                 {
                     case QUANT_PSCRIT_BY_RT:
@@ -1298,9 +1298,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 QuantitationDataSet.PeakRow dr = qds.Peak.NewPeakRow();
                 dr.BatchID = -1;
                 dr.SampleID = -1;
-                dr.CompoundID = (short)m_iAnalyteCompoundId;
+                dr.CompoundID = m_iAnalyteCompoundId;
 
-                dr.PeakID = (short)peakID;
+                dr.PeakID = peakID;
 
                 qds.Peak.AddPeakRow(dr);
 
@@ -1375,9 +1375,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                         QuantitationDataSet.PeakQualifierRow dataRow = qds.PeakQualifier.NewPeakQualifierRow();
                         dataRow.BatchID = -1;
                         dataRow.SampleID = -1;
-                        dataRow.CompoundID = (short)m_iAnalyteCompoundId;
+                        dataRow.CompoundID = m_iAnalyteCompoundId;
 
-                        dataRow.PeakID = (short)peakID;
+                        dataRow.PeakID = peakID;
                         dataRow.QualifierID = qCnt;
 
                         qds.PeakQualifier.AddPeakQualifierRow(dataRow);
@@ -2140,7 +2140,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         protected void FindLowestRTGroup(uint rt, out ushort groupIndex)
         {
             QUANT_GROUPED_PEAK group;
-            short num_groups = (short)nGroups;
+            short num_groups = nGroups;
 
             groupIndex = QUANT_NONE_FOUND;
             ushort iter;
@@ -2495,7 +2495,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 {
                     statArray = new double[4];
                 }
-                ushort nCpndsinDB = (ushort) this.qdbms.GetIndexSize();
+                ushort nCpndsinDB = this.qdbms.GetIndexSize();
                 statArray[0] =  nCpndsinDB;
                 statArray[1] =  maxEntries; /* compounds in results file */
                 statArray[2] =  nCpnds;     /* compounds recalibrated    */
@@ -2556,7 +2556,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                   
                 // A level that does not exist yet is always replaced, never averaged.
                 n = !this.qdbms.LevelInfoExists(compoundId, tlevel) ? QUANT_RECALIB_PARMS.QUANT_RECAL_REPLACE :
-                  (short)this.m_RecalibParms.resp_avg_repl;
+                  this.m_RecalibParms.resp_avg_repl;
 
                 // Running mean weighted by the stored count. Example: stored 100 over 3 runs, new
                 // 200: (300+200)/4 = 125, count 4.
@@ -2833,7 +2833,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     // appends the new qualifier... which wasn't there when the hit was qualified
                     if (respRatioMeth == (ushort)Flags.QuantitationRatioMethod.ExtendArea && 
                     
-                                qdbms.IsQualifierAreaSummed(compoundId,(ushort) ionNum))
+                                qdbms.IsQualifierAreaSummed(compoundId,ionNum))
                     {
                             rsltToUpdate.primaryHit.responseArea += dQualifierResponses[ionNum];
                             rsltToUpdate.primaryHit.response += dQualifierResponses[ionNum];
