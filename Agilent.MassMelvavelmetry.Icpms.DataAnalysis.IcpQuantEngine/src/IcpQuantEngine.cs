@@ -613,7 +613,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // samples look up the latest FQB before them, or use -1 when averaging.
             bool calType = (sampleRows[0].SampleType == SampleType.FQBlk.ToString());
             latestFQBlk = (calType)
-                ? (short)ElemRow.SampleID : (average) ? (short)(-1) : GetLatestFQBlk(ElemRow.SampleID);
+                ? ElemRow.SampleID : (average) ? (short)(-1) : GetLatestFQBlk(ElemRow.SampleID);
             // When the cache has no entry for the key, an FQB sample starts a new dictionary. Any
             // other sample gets null, and no blank is subtracted from it.
             if (m_fqBlkData.ContainsKey(latestFQBlk))

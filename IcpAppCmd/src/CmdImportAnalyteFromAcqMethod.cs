@@ -128,7 +128,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return null;
             }
 
-            return (QuantitationDataSet.BatchRow)batchRow[0];
+            return batchRow[0];
         }
 
         #endregion Private Methods
