@@ -42,7 +42,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             try
             {
                 // The -1, -1 arguments select the compound row by compoundId alone.
-                QuantitationDataSet.TargetCompoundRow targetCompound = ((QuantitationDataSet)this.Context.MethodDataSet).GetCompoundRow(-1, -1, compoundId);
+                QuantitationDataSet.TargetCompoundRow targetCompound = this.Context.MethodDataSet.GetCompoundRow(-1, -1, compoundId);
                 string compoundName = targetCompound.GetCompoundName();
                 return string.Format(System.Globalization.CultureInfo.CurrentUICulture, ActionStrings.CmdCleanUpCalibrationTable, compoundName);
             }

@@ -55,11 +55,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 // Zero or more clears one qualifier; a negative value clears the quantifier.
                 if (0 <= qualifierId)
                 {
-                    ((MeasuredIon)compound.GetQualifier(qualifierId)).ClearManualIntegration();
+                    compound.GetQualifier(qualifierId).ClearManualIntegration();
                 }
                 else
                 {
-                    ((MeasuredIon)compound.Quantifier).ClearManualIntegration();
+                    compound.Quantifier.ClearManualIntegration();
                 }
             }
 

@@ -56,7 +56,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                                      CheckSampleTypeForAnalysis(this.compoundRowId.SampleId);
 
                 Compound compound = BatchAnalysisContext.GetCompound(this.compoundRowId);
-                ((MeasuredIon) compound.Quantifier).ManualIntegrate(this.xStart, this.yStart, this.xEnd, this.yEnd);
+                compound.Quantifier.ManualIntegrate(this.xStart, this.yStart, this.xEnd, this.yEnd);
                 return null;
             }
             catch (Exception ex)
@@ -116,7 +116,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 {
                     if (compound.Quantifier.PeakRow != null)
                     {
-                        double previousResponse = ((MeasuredIon) compound.Quantifier).Response;
+                        double previousResponse = compound.Quantifier.Response;
                         string previousResponseStr =
                             previousResponse.ToString(yUnit, CultureInfo.CurrentUICulture);
 
@@ -186,7 +186,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         private void SavePreviousResult()
         {
             Compound compound = BatchAnalysisContext.GetCompound(this.compoundRowId);
-            this.peaksInRange = ((MeasuredIon) compound.Quantifier).GetPeaksInRange(this.xStart, this.xEnd);
+            this.peaksInRange = compound.Quantifier.GetPeaksInRange(this.xStart, this.xEnd);
             this.previousResponseExists = compound.Quantifier.PeakRow != null;
         }
     }

@@ -50,7 +50,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                                      CheckSampleTypeForAnalysis(this.qualifierRowId.SampleId);
 
                 AQ.QualifierIon qual = BatchAnalysisContext.GetQualifier(this.qualifierRowId);
-                ((AQ.MeasuredIon) qual).ManualIntegrate(this.xStart, 
+                qual.ManualIntegrate(this.xStart, 
                     this.yStart, this.xEnd, this.yEnd);
                 return null;
             }
@@ -112,7 +112,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 {
                     if (qual.PeakQualifierRow != null)
                     {
-                        double previousResponse = ((AQ.MeasuredIon) qual).Response;
+                        double previousResponse = qual.Response;
                         string previousResponseStr =
                             previousResponse.ToString(yFmt, CultureInfo.CurrentUICulture);
 
@@ -184,7 +184,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         private void SavePreviousResult()
         {
             AQ.QualifierIon qual = BatchAnalysisContext.GetQualifier(this.qualifierRowId);
-            this.peaksInRange = ((AQ.MeasuredIon) qual).GetPeaksInRange(this.xStart, this.xEnd);
+            this.peaksInRange = qual.GetPeaksInRange(this.xStart, this.xEnd);
             this.previousResponseExists = qual.PeakQualifierRow != null;
         }
     }

@@ -57,7 +57,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 OutlierDetector.GetInstance(this.Context.BatchDataSet).UpdateAll();
             }
 
-            return (short) batchId;
+            return batchId;
         }
         
         public override object[] GetParameters()
