@@ -1179,9 +1179,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             compoundEntry.BlankResponseOffset = m_cpndentry.dCurveFitOffset;
             compoundEntry.ISTDFlag = m_cpndentry.bISTDPeak;
             compoundEntry.TimeReferenceFlag = m_cpndentry.bTimeRefPeak_;
-            ushort u = m_cpndentry.peakSelectCriterion;
+            ushort selectCriterion = m_cpndentry.peakSelectCriterion;
             // Any criterion value outside the three listed cases is saved as LargestHeight.
-            switch (u)
+            switch (selectCriterion)
             {
                 case (ushort) PeakSelectionCriterion.LargestArea:
                     compoundEntry.PeakSelectionCriterion = PeakSelectionCriterion.LargestArea.ToString();
@@ -1238,9 +1238,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             compoundEntry.ReferenceMSPathName = m_cpndentry.refSpecName;
             compoundEntry.LeftRetentionTimeDelta = m_cpndentry.rt_d_left;
             compoundEntry.RightRetentionTimeDelta = m_cpndentry.rt_d_right;
-            ushort u2 = m_cpndentry.rt_win_modifier;
+            ushort rtWindowModifier = m_cpndentry.rt_win_modifier;
             // Any window modifier other than minutes is saved as Percent.
-            switch (u2)
+            switch (rtWindowModifier)
             {
                 case QUANT_MINUTES:
                     compoundEntry.RetentionTimeDeltaUnits = RTRecognitionWindowUnits.Minutes.ToString();
@@ -1254,9 +1254,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             compoundEntry.RetentionTime = m_cpndentry.target_signal.actual_rt/60000.0; // ms to minutes
             compoundEntry.MZ = m_cpndentry.target_signal.mz;
             compoundEntry.IntegrationParameters = m_cpndentry.tgt_addl_info.paramFile;
-            ushort u3 = m_cpndentry.uncert_modifier;
+            ushort uncertaintyModifier = m_cpndentry.uncert_modifier;
             // Any uncertainty mode other than Relative is saved as Absolute.
-            switch (u3)
+            switch (uncertaintyModifier)
             {
                 case (ushort) UncertaintyMode.Relative: // MS is more specific about relative percentage modification mode
                     compoundEntry.UncertaintyRelativeOrAbsolute = UncertaintyMode.Relative.ToString();
