@@ -664,20 +664,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string targetFolder;
             string batchPath2 = context.BatchDataSet.BatchFiles[Analysis.BatchAnalysisContext.GetActiveBatch().BatchID].DataPath;
 
-            bool allDataFileAreExits = false;
+            bool anyTargetFolderExists = false;
             for (int i = 0; i < targetName.Count; i++)
             {
                 targetFolder = Path.Combine(batchPath2, targetName[i]);
                 if (Directory.Exists(targetFolder))
                 {
-                    allDataFileAreExits = true;
+                    anyTargetFolderExists = true;
                     break;
                 }
             }
-            // Despite its name, this flag is set when at least one target folder already exists,
-            // not all of them; a single existing folder triggers the overwrite prompt for the
-            // whole set.
-            if (allDataFileAreExits) // Ask for verwrite.
+            // A single existing target folder triggers the overwrite prompt for the whole set.
+            if (anyTargetFolderExists) // Ask for verwrite.
             {
                 if (askForOverwrite && MessageBox.Show(string.Format(Lang.Resources.Msg_AlerdyImported, batchPath), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     == DialogResult.No)

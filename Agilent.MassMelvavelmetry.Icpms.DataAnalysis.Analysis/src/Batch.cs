@@ -2229,7 +2229,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
             {
                 Boolean influenceSampleAnalysisMode = false;
                 String oldSampleTypeName = String.Empty;
-                Sample oldSample = null;
+                Sample addedSample = null;
                 Int16 sampleId = batchRow.SampleID;
 
                 // A row with no Sample object and a non-null type is a newly typed row, so a
@@ -2237,7 +2237,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                 if (!this.samples.ContainsKey(sampleId) && !batchRow.IsSampleTypeNull())
                 {
                     // Add sample
-                    oldSample = this.AddSampleImpl(batchRow, true);
+                    addedSample = this.AddSampleImpl(batchRow, true);
                     this.State = ProcessingState.Dirty;
                     if (IcpBatchUtilities.GetSampleTypeCatrgory(
                             batchRow.SampleType, this.BatchQCDataSetWrapper) == QCCategory.Calib)
@@ -2301,7 +2301,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                         // Add new sample to list
                         if (!sampleIsNull)
                         {
-                            oldSample = this.AddSampleImpl(batchRow, true);
+                            addedSample = this.AddSampleImpl(batchRow, true);
                         }
 
                         // When a calibration type is added or removed, the brackets and all
@@ -2330,12 +2330,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
                     }
                 }
 
-                // Despite its name, oldSample holds the newly created Sample; it needs its own
-                // calibration table because it was created after the brackets were built.
-                if (oldSample != null)
+                // The newly created Sample needs its own calibration table because it was created
+                // after the brackets were built.
+                if (addedSample != null)
                 {
                     // Build cal sample list
-                    oldSample.InitCalibrationSampleTable(this.GetCalibrationSamples(oldSample));
+                    addedSample.InitCalibrationSampleTable(this.GetCalibrationSamples(addedSample));
                 }
                 StoreProcessRangeInfo(args, influenceSampleAnalysisMode, oldSampleTypeName);
             }
