@@ -1,4 +1,4 @@
-// NestView.IComponent.ITypedList.cs
+// NestedView.ICollection.cs
 using System.Collections;
 using System.ComponentModel;
 
