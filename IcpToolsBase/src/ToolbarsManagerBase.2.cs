@@ -1,4 +1,0 @@
-namespace Agilent.MassMelvavelmetry.Icpms
-{
-    using Infragistics.Win.UltraWinToolbars;
-}
