@@ -7,7 +7,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
     /// <summary>
     /// Creates the compliance object of the main program. Compliance is in force when the access
-    /// control option is installed (058's option check).
+    /// control option is installed (OptionUtils' option check in IcpQuantUtils).
     /// </summary>
     internal static class ComplianceFactory
     {

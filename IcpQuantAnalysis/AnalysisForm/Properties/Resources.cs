@@ -1,5 +1,5 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties {
-    // The strings part 018 reads; the resources live in 035's Resources.resx (one assembly with 018 and 073).
+    // The strings AnalysisForm/ reads; the resources live in src/Properties/Resources.resx (one assembly with src/ and IcpUiInterfacesImpl/).
     internal partial class Resources {
         internal static string Caption_Acquisition {
             get { return ResourceManager.GetString("Caption_Acquisition", resourceCulture); }

@@ -1,5 +1,5 @@
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties {
-    // The strings part 035 (the program's start) reads; the resources live in 035's Resources.resx (one assembly with 018 and 073).
+    // The strings src/ (the program's start) reads; the resources live in src/Properties/Resources.resx (one assembly with AnalysisForm/ and IcpUiInterfacesImpl/).
     internal partial class Resources {
         internal static string CmdSwitchDesc_Batch {
             get { return ResourceManager.GetString("CmdSwitchDesc_Batch", resourceCulture); }
