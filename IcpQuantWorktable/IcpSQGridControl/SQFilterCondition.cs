@@ -10,7 +10,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
     /// Row filter for the semi-quant sample rows: a row passes only if its sample type is shown
     /// (unless all types are) and, while the outlier filter is on, the sample has a flagged
     /// compound (the grid's outlier cache). Written from the grid's calls; the full-quant and
-    /// isotope-ratio grids (059, 045) have the same conditions for their own grids.
+    /// isotope-ratio grids (src/, IcpIRGridControl/) have the same conditions for their own grids.
     /// </summary>
     internal class SampleFilterCondition : FilterCondition
     {

@@ -9,7 +9,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
     /// Batch-level column of the semi-quant grid summarising a sample's flags: the flag messages
     /// of the displayed compounds when exporting, otherwise a marker (empty text) for a sample
     /// with flags and DBNull for one without. Written from its callers (the flat and nested views,
-    /// the draw filter); the full-quant grid's is OutlierSummaryPropertyDescriptor (059).
+    /// the draw filter); the full-quant grid's is OutlierSummaryPropertyDescriptor (src/).
     /// </summary>
     internal class SQOutlierSummaryPropertyDescriptor : WorktablePropertyDescriptor
     {

@@ -8,8 +8,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 {
     /// <summary>
     /// Data view behind the semi-quant grid (flat and nested views): holds back list-change
-    /// notices during bulk changes and sizes grid columns. Written from its callers in this part
-    /// (the views of 059 and 045 have the same base for their own grids).
+    /// notices during bulk changes and sizes grid columns. Written from its callers in this folder
+    /// (the views of src/ and IcpIRGridControl/ have the same base for their own grids).
     /// </summary>
     internal abstract class TableViewBase : DataView, ITypedList
     {
