@@ -124,7 +124,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_config.ApplyTo(this);
 
                     if (dataSource != null)
-                        dataSource.SetColumnsWidth(true);           // Task #657
+                        dataSource.SetColumnsWidth(true);
                 }
             }
         }
@@ -1047,7 +1047,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_dataNavigator.CompoundKeyChange += OnCompoundKeyChange;
                 m_dataNavigator.TuneStepFilterChange += OnTuneStepFilterChange;
 
-                m_dataNavigator.PresentationState.BatchOpenAccomplished += OnBatchOpenAccomplished;    // Task #657
+                m_dataNavigator.PresentationState.BatchOpenAccomplished += OnBatchOpenAccomplished;
                 m_dataNavigator.PresentationState.BatchFileOpening += OnBatchFileOpening;
                 m_dataNavigator.PresentationState.BatchFileClosing += OnBatchFileClosing;
                 m_dataNavigator.PresentationState.BatchFileClosed += OnBatchFileClosed;
@@ -1069,7 +1069,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_dataNavigator.PresentationState.StartScript += OnStartScript;
                 m_dataNavigator.PresentationState.EndScript += OnEndScript;
 
-                m_dataNavigator.PresentationState.ImportSampleAccomplished += OnImportSampleAccomplished;  // Task #657
+                m_dataNavigator.PresentationState.ImportSampleAccomplished += OnImportSampleAccomplished;
                 m_dataNavigator.CompoundKeySortTypeChange += OnCompoundKeySortTypeChange;
 
                 m_dataNavigator.PresentationState.RegistSampleTypeChanged += OnRegistSampleTypeChanged;
@@ -1084,7 +1084,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_dataNavigator.CompoundKeyChange -= OnCompoundKeyChange;
                 m_dataNavigator.TuneStepFilterChange -= OnTuneStepFilterChange;
 
-                m_dataNavigator.PresentationState.BatchOpenAccomplished -= OnBatchOpenAccomplished;    // Task #657
+                m_dataNavigator.PresentationState.BatchOpenAccomplished -= OnBatchOpenAccomplished;
                 m_dataNavigator.PresentationState.BatchFileOpening -= OnBatchFileOpening;
                 m_dataNavigator.PresentationState.BatchFileClosing -= OnBatchFileClosing;
                 m_dataNavigator.PresentationState.BatchFileClosed -= OnBatchFileClosed;
@@ -1107,7 +1107,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 m_dataNavigator.PresentationState.EndScript -= OnEndScript;
                 m_dataNavigator.CompoundKeySortTypeChange -= OnCompoundKeySortTypeChange;
 
-                m_dataNavigator.PresentationState.ImportSampleAccomplished -= OnImportSampleAccomplished;  // Task #657
+                m_dataNavigator.PresentationState.ImportSampleAccomplished -= OnImportSampleAccomplished;
                 m_dataNavigator.PresentationState.RegistSampleTypeChanged -= OnRegistSampleTypeChanged;
                 m_dataNavigator.PresentationState.NumberFormatChanged -= OnNumberFormatChanged;
 
@@ -2261,7 +2261,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
 
-            // Task #675
             // get valid column name list
             List<String> validColumnNameList = new List<String>();
             foreach (String columnName in columnNameList)
@@ -2366,14 +2365,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (sampleTypeChanged)
                         break;
 
-                    // Task #675
                     if (cell.Column.PropertyDescriptor.Name == DilutionPropertyDescriptor.ColName)
                     {
                         if (!IsDilutionEditable(cell))
                             continue;
                     }
 
-                    // Task #701
                     Object cellValue = templete.Value;
                     // Reported elements are copied from the template row's data, not from the
                     // wrapper cell's display value. An empty string is sent as null.
@@ -2452,7 +2449,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                 }
 
-                // Task #675
                 // columns whose order to be changed can not do fill down anymore
                 List<String> fillDownRestricedColumn = new List<String>();
                 foreach (String columnName in columnNameList)
@@ -2674,7 +2670,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void OnBatchOpenAccomplished(Object sender, EventArgs e)
         {
             System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnBatchOpenAccomplished", CatEnter);
-            // Task #657
 
             // resume draw and indicate that grid display controls are ready to use
             this.ResumeBindings();
@@ -2707,7 +2702,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void OnBatchFileOpening(Object sender, EventArgs e)
         {
             // avoid painting from refreshing
-            // Task #657
             this.SuspendBindings();
         }
 
@@ -2727,7 +2721,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             // avoid painting from refreshing
-            // Task #657
             this.SuspendBindings();
 
             System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnBatchFileClosing", CatFinish);
@@ -2736,7 +2729,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void OnBatchFileClosed(Object sender, EventArgs e)
         {
             // indicate that grid display controls are ready for clearing
-            this.ResumeBindings();   // Task #657
+            this.ResumeBindings();
 
             TableViewBase dataSource = base.DataSource as TableViewBase;
             if (null != dataSource)
@@ -2779,7 +2772,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dataSource.OnApplyMethodEnded();
             }
 
-            // Task #657
             m_applied = true;
 
             System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnApplyMethodEnded", CatFinish);
@@ -2829,7 +2821,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (ts.TraceVerbose)
                 System.Diagnostics.Trace.WriteLine("OnLargeDataSetChangeStart", CatVerbose);
 
-            SuspendBindings();  // Task #651
+            SuspendBindings();
 
             TableViewBase dataSource = base.DataSource as TableViewBase;
             if (null != dataSource)
@@ -2856,7 +2848,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // BeginUpdate and SuspendBindings here pair with ResumeBindings and EndUpdate in
             // OnAddSamplesEnd.
-            BeginUpdate();  // Task #651
+            BeginUpdate();
             this.SuspendBindings();
 
             System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Finish - OnAddSamplesStart", CatFinish);
@@ -2866,7 +2858,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             System.Diagnostics.Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnAddSamplesEnd", CatEnter);
 
-            this.ResumeBindings();  // Task #651
+            this.ResumeBindings();
 
             EndUpdate();
 
@@ -3023,7 +3015,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     UltraGridBand band = this.DisplayLayout.Bands[QuantSchema.BatchTableName];
                     band.ColumnFilters.ClearAllFilters();
-                    // Task #657
                     this.ActiveRow = null;
                 }
 
@@ -3034,7 +3025,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     band.Override.RowFilterMode = RowFilterMode.AllRowsInBand;
                     band.ColumnFilters.ClearAllFilters();
 
-                    // Task #657
                     this.ActiveRow = null;
                 }
             }
@@ -3052,7 +3042,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (m_applied)
             {
                 // recollect pointers to worktable grid
-                // Task #657
                 FlagFilterManager manager = this.FlagFilterManager;
                 try
                 {
