@@ -642,7 +642,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 title = Properties.Resources.ApplyMethod_Title;
                 cancelable = false;
             }
-            else if ( cmd is CmdIcpAnalyze || cmd is CmdIcpQuantitate ) // #3550 CmdIcpQuantitateを含める
+            else if ( cmd is CmdIcpAnalyze || cmd is CmdIcpQuantitate ) // CmdIcpQuantitateを含める
             {
                 title = Properties.Resources.Msg_AnalysingPleaseWait;
                 cancelable = true;
@@ -850,7 +850,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void OnApplyMethodEnded( object sender, ApplyMethodEventArgs e )
         {
             Trace.WriteLineIf( ts.TraceInfo, "OnApplyMethodEnded", CatEnter );
-            // #3167 ほかのスレッドからでコントロールを操作するのはまずい。
+            // ほかのスレッドからでコントロールを操作するのはまずい。
             Trace.WriteLineIf( ts.TraceInfo, "OnApplyMethodEnded", CatFinish );
         }
 
@@ -885,7 +885,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void OnAnalysisEnd( object sender, AnalysisEventArgs e )
         {
             Trace.WriteLineIf( ts.TraceInfo, "OnAnalysisEnd", CatEnter );
-            // #3167 ほかのスレッドからでコントロールを操作するのはまずい。
+            // ほかのスレッドからでコントロールを操作するのはまずい。
             Trace.WriteLineIf( ts.TraceInfo, "OnAnalysisEnd", CatFinish );
         }
 

@@ -316,8 +316,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
           // then rethrown with its original stack trace.
           Exception[] knownExceptions = UiUtilities.FindKnownExceptions(exception, new Type[] {
             typeof(SecurityException),
-            typeof(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandException), //BugFix #19867
-            typeof(UIException)}); //BugFix #19867
+            typeof(Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.ApplicationCommandException),
+            typeof(UIException)});
           if (knownExceptions != null && knownExceptions.Length > 0)
           {
             ((IUiState)m_uiState).ShowExceptionMessage(exception);
