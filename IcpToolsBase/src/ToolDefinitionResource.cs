@@ -784,13 +784,13 @@ namespace Agilent.MassMelvavelmetry.Icpms {
         {
             // The base call comes first so that Spring is set on top of the shared properties
             // rather than replaced by them.
-            base.SetupSharedProperties(manager, tool);	// #2168
+            base.SetupSharedProperties(manager, tool);
              tool.SharedProps.Spring = m_spring;
         }
 
         internal override void SetupInstanceProperties(Infragistics.Win.UltraWinToolbars.ToolBase tool)
         {
-            base.SetupInstanceProperties(tool); // #2168
+            base.SetupInstanceProperties(tool);
             // The instance Spring is always set explicitly, so the spring attribute, which
             // defaults to true, overrides any inherited setting.
             tool.InstanceProps.Spring = m_spring ? Infragistics.Win.DefaultableBoolean.True :
@@ -821,7 +821,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
 		#region SystemToolの設定
         internal override void SetupSharedProperties(ToolbarsManagerBase manager, Infragistics.Win.UltraWinToolbars.ToolBase tool)
         {
-            base.SetupSharedProperties(manager, tool);	// #2168
+            base.SetupSharedProperties(manager, tool);
 			tool.SharedProps.Spring = m_spring;
 		}
 		#endregion SystemToolの設定
