@@ -3616,7 +3616,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         m_dockManager.Visible = false;
         foreach (Infragistics.Win.UltraWinDock.DockablePaneBase paneLoop in m_dockManager.ControlPanes)
         {
-          pane = paneLoop as Infragistics.Win.UltraWinDock.DockablePaneBase;
+          pane = paneLoop;
           if (pane.Key == paneKey)
           {
             pane.Show();

@@ -109,7 +109,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 usedIds[allCalibRow.CompoundID] = allCalibRow.CompoundID;
             }
 
-            DataView view = new DataView((DataTable)dataSet.TargetCompound);
+            DataView view = new DataView(dataSet.TargetCompound);
 
             editor = new StringBuilder();
             editor.AppendFormat("{0}={1}", SchemaConsts.TargetCompoundBatchID, m_navigator.BatchId);

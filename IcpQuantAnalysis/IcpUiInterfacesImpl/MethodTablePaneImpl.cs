@@ -493,8 +493,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
         /// </summary>
         ITuneStepFilter IMethodTablePane.TuneStepFilter {
             get {
-                TuneStepFilter filter = new TuneStepFilter(MethodCtrl.TuneStepFilterInfo);
-                return filter;
+                return new TuneStepFilter(MethodCtrl.TuneStepFilterInfo);
             }
         }
 

@@ -636,7 +636,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         bool IUiState.ProcessBatch()
         {
-            IUiState uistate = (IUiState)this;
+            IUiState uistate = this;
             return _AnalyzeImpl(true, -1, uistate.WorktablePane.SpecifyProcessOrder, false, true);
         }
         /// <summary>
@@ -645,7 +645,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// </summary>
         bool IUiState.ProcessBatch(bool showExceptionMsg)
         {
-            IUiState uistate = (IUiState)this;
+            IUiState uistate = this;
             return _AnalyzeImpl(showExceptionMsg, -1, uistate.WorktablePane.SpecifyProcessOrder, false, false);
         }
 
@@ -669,10 +669,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 Trace.WriteLineIf(ts.TraceVerbose, "Enter - _AnalyzeImpl", UiStateImpl.CatEnter);
             
-                IUiState uiState = (IUiState)this;
+                IUiState uiState = this;
                 if (uiState.WorktablePane.DetailMode)
                 {
-                    ((IGrid)uiState.WorktablePane).CollapseAll();
+                    uiState.WorktablePane.CollapseAll();
                 }
             
                 // Captured before the command runs, so the navigation afterwards targets this
@@ -1482,11 +1482,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return ((PresentationState)m_mainForm.PresentationState).PowerSaveMode;
+                return m_mainForm.PresentationState.PowerSaveMode;
             }
             set
             {
-                ((PresentationState)m_mainForm.PresentationState).PowerSaveMode = value;
+                m_mainForm.PresentationState.PowerSaveMode = value;
             }
         }
         short[] IUiState.AllSampleIDs
@@ -1539,7 +1539,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return ((DataNavigator)m_mainForm.DataNavigator).GetFilteredCompoundIDs();
+                return m_mainForm.DataNavigator.GetFilteredCompoundIDs();
             }
         }
 
@@ -1547,13 +1547,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                return ((DataNavigator)m_mainForm.DataNavigator).CurrentOrderedSampleIDs;
+                return m_mainForm.DataNavigator.CurrentOrderedSampleIDs;
             }
         }
 
         bool IUiState.IsCalCategorySample(string sampleType)
         {
-            return ((DataNavigator)m_mainForm.DataNavigator).IsCalibCaregorySample(sampleType);
+            return m_mainForm.DataNavigator.IsCalibCaregorySample(sampleType);
         }
 
         bool IUiState.IsMSA

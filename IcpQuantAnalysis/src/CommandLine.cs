@@ -255,7 +255,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     });
                 
                 // The OK button is the cancel button, so both Esc and a click close the dialog.
-                form.CancelButton = (IButtonControl)button;
+                form.CancelButton = button;
                 form.Text = Resources.DlgTitle_CmdLineHelp;
                 form.Icon = Resources.IcpDeskTop;
                 form.ShowIcon = false;
