@@ -1609,8 +1609,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                     }
                 }
                 List<string> col = new List<string>(columnSet.Keys);
-                string[] nameArray = col.ToArray();
-                return nameArray;
+                return col.ToArray();
             }
             finally
             {
@@ -2977,8 +2976,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 
                     List<AppCommandBase> commandList = new List<AppCommandBase>();
 
-                    short batchId = (short)batchRow.BatchID;
-                    short sampleId = (short)batchRow.SampleID;
+                    short batchId = batchRow.BatchID;
+                    short sampleId = batchRow.SampleID;
                     List<Int16> compoundIdList = new List<Int16>();
                     // The Multiplier attribute is written to every distinct compound of the
                     // sample; duplicate compound IDs across rows are collapsed first.

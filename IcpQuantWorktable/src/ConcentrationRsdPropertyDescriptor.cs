@@ -116,7 +116,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             Double rsd;
             // A value that parses to a negative number is replaced by the not-available caption;
             // 0.0 and positive values are returned as they came, not as the parsed Double.
-            if (Double.TryParse((string)oValue.ToString(), out rsd)) {
+            if (Double.TryParse(oValue.ToString(), out rsd)) {
                 if (rsd < 0.0) {
                     return GridConfiguration.NotAvailableCaption;
                 }

@@ -99,7 +99,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (pdc[DilutionPropertyDescriptor.ColName] == null)
                     {
-                        pdc.Add(new DilutionPropertyDescriptor((WorktableControlBase)m_grid));
+                        pdc.Add(new DilutionPropertyDescriptor(m_grid));
                     }
 
                     if (pdc[ISTDConcentrationPropertyDescriptor.ColName] == null)

@@ -68,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
       {
                   StringBuilder outlierFlagSummaryMessageBuilder = new StringBuilder();
 
-                  if (!(m_grid as WorktableGridControl).DataNavigator.PresentationState.QCCheckOn) 
+                  if (!m_grid.DataNavigator.PresentationState.QCCheckOn) 
                   {
                         bool hasOutlierFlag = 
                             m_grid.FlagFilterManager.SummaryMatch(

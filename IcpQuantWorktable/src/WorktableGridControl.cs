@@ -1015,8 +1015,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             get
             {
-                OutlierDataManager outlierDataManager = OutlierDataManager.GetInstance(this);
-                return outlierDataManager;
+                return OutlierDataManager.GetInstance(this);
             }
         }
 
@@ -1360,7 +1359,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         DataRowView rowView = (DataRowView)uiCell.Row.ListObject;
                         DataRow dataRow =
                             propertyDescriptor is FlatTablePropertyDescriptor ? ((FlatTablePropertyDescriptor)propertyDescriptor).GetRow(rowView)
-                            : rowView.Row as DataRow;
+                            : rowView.Row;
                         String bandName = propertyDescriptor.BandName;
                         // Flag rules for ISTD cells are looked up under the analyte band, because
                         // ISTD values come from the same target compound table.
