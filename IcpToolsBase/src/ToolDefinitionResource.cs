@@ -67,8 +67,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             using (Stream stream = assembly.GetManifestResourceStream(m_toolDefinitionResource))
             {
                 XmlSerializer ser = new XmlSerializer(typeof(ToolDefinitions));
-                ToolDefinitions defs = (ToolDefinitions)ser.Deserialize(stream);
-                return defs;
+                return (ToolDefinitions)ser.Deserialize(stream);
             }
          }
 
@@ -775,8 +774,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
 	public class ComboBoxDefinition : ButtonDefinition {
 
 		internal override Infragistics.Win.UltraWinToolbars.ToolBase CreateTool() {
-			Infragistics.Win.UltraWinToolbars.ComboBoxTool tool = new Infragistics.Win.UltraWinToolbars.ComboBoxTool(Id);
-			return tool;
+			return new Infragistics.Win.UltraWinToolbars.ComboBoxTool(Id);
 		}
 
 		#region SystemToolの設定
