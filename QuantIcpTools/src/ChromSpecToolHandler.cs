@@ -53,12 +53,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         // their Enabled flag is set.
         case ChromSpecToolIds.AutoScale:
           ToolUtils.SetCheckToolState(toolState,
-            ((IPlotControlPane)uiState.ChromSpecPane).CanAutoScale,
-            ((IPlotControlPane)uiState.ChromSpecPane).AutoScale);
+            uiState.ChromSpecPane.CanAutoScale,
+            uiState.ChromSpecPane.AutoScale);
           break;
         case ChromSpecToolIds.AutoScaleX:
         case ChromSpecToolIds.AutoScaleY:
-          toolState.Enabled = ((IPlotControlPane)uiState.ChromSpecPane).CanAutoScale;
+          toolState.Enabled = uiState.ChromSpecPane.CanAutoScale;
           break;
 
         // Stays visible on any stability display and is disabled, not hidden, when there is no
@@ -325,13 +325,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
           break;
 
         case ChromSpecToolIds.AutoScale:
-          ((IPlotControlPane)uiState.ChromSpecPane).AutoScale = true;
+          uiState.ChromSpecPane.AutoScale = true;
           break;
         case ChromSpecToolIds.AutoScaleX:
-          ((IPlotControlPane)uiState.ChromSpecPane).AutoScaleX();
+          uiState.ChromSpecPane.AutoScaleX();
           break;
         case ChromSpecToolIds.AutoScaleY:
-          ((IPlotControlPane)uiState.ChromSpecPane).AutoScaleY();
+          uiState.ChromSpecPane.AutoScaleY();
           break;
 
         case ChromSpecToolIds.ChangeStabGraph:
