@@ -83,13 +83,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         }
                     }
 
-                ITypedList view2 = view1;
                 foreach( TargetCompoundKey key in istds.Keys )
                 {
                     // Asks for the child properties reached through the batch-to-compound
                     // relation, so each column reads AverageTargetResponse from the batch row's
                     // target compounds.
-                    PropertyDescriptorCollection p2 = view2.GetItemProperties(new PropertyDescriptor[] { p[SchemaConsts.RelationFkBatchTargetCompound] });
+                    PropertyDescriptorCollection p2 = view1.GetItemProperties(new PropertyDescriptor[] { p[SchemaConsts.RelationFkBatchTargetCompound] });
                     Batch_TargetCompoundPropertyDescriptor d = new Batch_TargetCompoundPropertyDescriptor(key, p2[TargetCompound.AverageTargetResponse]);
                     m_properties.Add(d);
                     // IstdKeys stays in the same order as the ISTD columns that follow
