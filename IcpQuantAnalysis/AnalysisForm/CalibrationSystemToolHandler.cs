@@ -1115,7 +1115,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             // Set results of UI tasks
-            string s = string.Empty;
+            string message = string.Empty;
             if (applyAll)
             {
                 // 1) Collect one target compound row per calibration.
@@ -1148,9 +1148,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 // 2, 3
                 bool isMismatch = false;
-                // count1 counts conflicting calibrations for an origin change, and count2 counts
-                // them for a fit change.
-                int count1 = 0, count2 = 0;
+                // originConflictCount counts conflicting calibrations for an origin change, and
+                // fitConflictCount counts them for a fit change.
+                int originConflictCount = 0, fitConflictCount = 0;
                 foreach (QuantitationDataSet.TargetCompoundRow targetCompoundRow in targetCompoundRowDic.Values)
                 {
                     // When applying to all, the new value is checked against each calibration's
@@ -1160,7 +1160,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (newValue == IcpCurveFitType.fitQuadratic.ToString()
                             && targetCompoundRow.CurveFitOrigin == IcpCurveFitOrigin.originForce.ToString())
                         {
-                            count2++;
+                            fitConflictCount++;
                             isMismatch = true;
                         }
                     }
@@ -1169,7 +1169,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         if (targetCompoundRow.CurveFit == IcpCurveFitType.fitQuadratic.ToString()
                             && newValue == IcpCurveFitOrigin.originForce.ToString())
                         {
-                            count1++;
+                            originConflictCount++;
                             isMismatch = true;
                         }
                     }
@@ -1180,14 +1180,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // A plain message is shown when there is one calibration or every calibration
                     // conflicts. The apply-all wording is used when only some conflict. For
                     // example, with 3 calibrations, 2 forced through zero and a new fit of
-                    // Quadratic, count2 is 2, not 3, so the apply-all message is shown.
+                    // Quadratic, fitConflictCount is 2, not 3, so the apply-all message is shown.
                     if (targetCompoundRowDic.Count == 1
-                        || targetCompoundRowDic.Count == count1
-                        || targetCompoundRowDic.Count == count2)
+                        || targetCompoundRowDic.Count == originConflictCount
+                        || targetCompoundRowDic.Count == fitConflictCount)
                     {
                         // The argument order follows the change: for a fit change the origin name
                         // comes first, otherwise the fit type comes first.
-                        s = isFit
+                        message = isFit
                                 ? string.Format(Resources.Msg_MissmatchedCFandCO,
                                                 IcpCurveFitOrigin.originForce.LocalizeEnumString(),
                                                 IcpCurveFitType.fitQuadratic.LocalizeEnumString())
@@ -1197,7 +1197,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else
                     {
-                        s = isFit
+                        message = isFit
                                 ? string.Format(Resources.Msg_MissmatchedCFandCOApplyAll,
                                                 IcpCurveFitOrigin.originForce.LocalizeEnumString(),
                                                 IcpCurveFitType.fitQuadratic.LocalizeEnumString())
@@ -1209,7 +1209,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (curveFit == IcpCurveFitType.fitQuadratic && origin == IcpCurveFitOrigin.originForce)
             {
-                s = isFit
+                message = isFit
                         ? string.Format(Resources.Msg_MissmatchedCFandCO,
                                         IcpCurveFitOrigin.originForce.LocalizeEnumString(),
                                         IcpCurveFitType.fitQuadratic.LocalizeEnumString())
@@ -1218,9 +1218,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         IcpCurveFitOrigin.originForce.LocalizeEnumString());
             }
 
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(message))
             {
-                uiState.ShowMessage(s, null, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                uiState.ShowMessage(message, null, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // The caller reloads the combos after this refusal.
                 return false;
             }
