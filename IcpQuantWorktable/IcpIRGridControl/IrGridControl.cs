@@ -1794,11 +1794,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
         }
         string start = (firstValue == null) ? string.Empty : firstValue.ToString();
         int num;
-        string preStr, numStr;
+        string preStr, format;
         // The anchor text is split into a prefix and a trailing number. For example, "Std05" gives
         // prefix "Std", number 5 and format "00", so the rows below get "Std06", "Std07". If
         // parsing fails, every row gets the prefix alone, which is the whole anchor text.
-        bool parseSucceed = base.StrEndNumberTryParse(start, out num, out preStr, out numStr);
+        bool parseSucceed = base.StrEndNumberTryParse(start, out num, out preStr, out format);
         List<IDValue> list = new List<IDValue>();
         #region Calc Index
         for (int i = 1; i < cellArray.Length; i++)
@@ -1807,18 +1807,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
           DataRow row = (rowView == null) ? null : rowView.Row;
           if (row != null)
           {
-            string suffix = preStr;
+            string keyValue = preStr;
             if (parseSucceed)
             {
               // The number is bumped before it is formatted, so the first filled row gets
               // anchor+1, not the anchor value itself. Rows whose ListObject is not a DataRowView
               // are skipped without consuming a number.
               num++;
-              suffix += num.ToString(numStr);
+              keyValue += num.ToString(format);
             }
             // The sample id is cast to short, so the BatchSampleID column is expected to be a
             // short.
-            list.Add(new IDValue((short)row[SchemaConsts.BatchSampleID], suffix));
+            list.Add(new IDValue((short)row[SchemaConsts.BatchSampleID], keyValue));
           }
 
         }
@@ -2028,10 +2028,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
           {
             return;
           }
-          string value1 = value.ToString();
-          if (EnumUtils.ConvertToRestrictEnumKey(ref value1, typeof(SampleType)))
+          string sampleTypeKey = value.ToString();
+          if (EnumUtils.ConvertToRestrictEnumKey(ref sampleTypeKey, typeof(SampleType)))
           {
-            value = value1;
+            value = sampleTypeKey;
           }
 
           string oldSampleType = ((QuantitationDataSet.BatchRow)row).SampleType;
