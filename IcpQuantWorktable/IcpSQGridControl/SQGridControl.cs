@@ -2896,9 +2896,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                     return;
                 }
 
-                DataRowView rowView2 = visiblestRow.ListObject as DataRowView;
-                DataRow row2 = rowView2 == null ? null : rowView2.Row;
-                QuantitationDataSet.TargetCompoundRow compoundRow = row2 == null ? null : row2 as QuantitationDataSet.TargetCompoundRow;
+                DataRowView visiblestRowView = visiblestRow.ListObject as DataRowView;
+                DataRow visiblestDataRow = visiblestRowView == null ? null : visiblestRowView.Row;
+                QuantitationDataSet.TargetCompoundRow compoundRow = visiblestDataRow == null ? null : visiblestDataRow as QuantitationDataSet.TargetCompoundRow;
                 if (compoundRow == null)
                 {
                     return;
