@@ -60,9 +60,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             ClearProperties(m_properties);
             using( DataView view = new DataView(this.Table))
             {
-                ITypedList view1 = view;
-                PropertyDescriptorCollection p = view1.GetItemProperties(null);
-                m_properties.Add(p[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.DataFileName]);
+                ITypedList typedView = view;
+                PropertyDescriptorCollection batchProperties = typedView.GetItemProperties(null);
+                m_properties.Add(batchProperties[Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Batch.DataFileName]);
 
                 // Used as a set, so an internal standard that appears in many batch rows gives one
                 // column. The value is always null.
@@ -88,8 +88,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // Asks for the child properties reached through the batch-to-compound
                     // relation, so each column reads AverageTargetResponse from the batch row's
                     // target compounds.
-                    PropertyDescriptorCollection p2 = view1.GetItemProperties(new PropertyDescriptor[] { p[SchemaConsts.RelationFkBatchTargetCompound] });
-                    Batch_TargetCompoundPropertyDescriptor d = new Batch_TargetCompoundPropertyDescriptor(key, p2[TargetCompound.AverageTargetResponse]);
+                    PropertyDescriptorCollection compoundProperties = typedView.GetItemProperties(new PropertyDescriptor[] { batchProperties[SchemaConsts.RelationFkBatchTargetCompound] });
+                    Batch_TargetCompoundPropertyDescriptor d = new Batch_TargetCompoundPropertyDescriptor(key, compoundProperties[TargetCompound.AverageTargetResponse]);
                     m_properties.Add(d);
                     // IstdKeys stays in the same order as the ISTD columns that follow
                     // DataFileName.
