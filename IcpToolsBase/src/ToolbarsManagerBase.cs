@@ -794,26 +794,26 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             // modify infragistics ToolBase classes in place instead of creating new tools. For example,
             // - Do not create StateButtonTools from a StateButtonTool
             // - Do create ComboBoxStates from ComboBoxTools (This creates a new tool.)
-            ToolState ts = null;
+            ToolState toolState = null;
             if (tool is StateButtonTool) {
                 if (m_checkToolState == null) m_checkToolState = new CheckToolState();
-                ts = m_checkToolState;
+                toolState = m_checkToolState;
             } else if (tool is PopupMenuTool) {
                 if (m_popupToolState == null) m_popupToolState = new PopupMenuToolState(this);
-                ts = m_popupToolState;
+                toolState = m_popupToolState;
             } else if (tool is ComboBoxTool) {
                 if (m_comboBoxToolState == null) m_comboBoxToolState = new ComboBoxToolState(this);
-                ts = m_comboBoxToolState;
+                toolState = m_comboBoxToolState;
             } else if (tool is TextBoxTool) {
                 if (m_textBoxToolState == null) m_textBoxToolState = new TextBoxToolState();
-                ts = m_textBoxToolState;
+                toolState = m_textBoxToolState;
             } else if (tool is ButtonTool || tool is PopupMenuTool || tool is LabelTool) {
                 if (m_toolState == null) m_toolState = new ToolState();
-                ts = m_toolState;
+                toolState = m_toolState;
             } else
                 return null;
-            ts.Tool = tool;
-            return ts;
+            toolState.Tool = tool;
+            return toolState;
         }
 
         /// <summary>
@@ -931,21 +931,21 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             // Unlike GetToolState, this function, while a little inefficient, does the right thing as far as
             // returning an IToolState and not changing the item that is passed in.
 
-            ToolState ts = null;
+            ToolState toolState = null;
             if (tool is StateButtonTool) {
-                ts = new CheckToolState();
+                toolState = new CheckToolState();
             } else if (tool is ComboBoxTool) {
-                ts = new ComboBoxToolState(this);
+                toolState = new ComboBoxToolState(this);
             } else if (tool is TextBoxTool) {
-                ts = new TextBoxToolState();
+                toolState = new TextBoxToolState();
             } else if (tool is ButtonTool || tool is LabelTool) {
-                ts = new ToolState();
+                toolState = new ToolState();
             } else if (tool is PopupMenuTool) {
-                ts = new PopupMenuToolState(this);
+                toolState = new PopupMenuToolState(this);
             } else
                 return null;
-            ts.Tool = tool;
-            return ts;
+            toolState.Tool = tool;
+            return toolState;
         }
 
         #endregion // Implementation (internal or protected methods)
