@@ -1609,8 +1609,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                     }
                 }
                 List<string> col = new List<string>(columnSet.Keys);
-                string[] nameArray = col.ToArray();
-                return nameArray;
+                return col.ToArray();
             }
             finally
             {
@@ -2897,9 +2896,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
                     return;
                 }
 
-                DataRowView rowView2 = visiblestRow.ListObject as DataRowView;
-                DataRow row2 = rowView2 == null ? null : rowView2.Row;
-                QuantitationDataSet.TargetCompoundRow compoundRow = row2 == null ? null : row2 as QuantitationDataSet.TargetCompoundRow;
+                DataRowView visiblestRowView = visiblestRow.ListObject as DataRowView;
+                DataRow visiblestDataRow = visiblestRowView == null ? null : visiblestRowView.Row;
+                QuantitationDataSet.TargetCompoundRow compoundRow = visiblestDataRow == null ? null : visiblestDataRow as QuantitationDataSet.TargetCompoundRow;
                 if (compoundRow == null)
                 {
                     return;
@@ -2977,8 +2976,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpSQGridControl
 
                     List<AppCommandBase> commandList = new List<AppCommandBase>();
 
-                    short batchId = (short)batchRow.BatchID;
-                    short sampleId = (short)batchRow.SampleID;
+                    short batchId = batchRow.BatchID;
+                    short sampleId = batchRow.SampleID;
                     List<Int16> compoundIdList = new List<Int16>();
                     // The Multiplier attribute is written to every distinct compound of the
                     // sample; duplicate compound IDs across rows are collapsed first.

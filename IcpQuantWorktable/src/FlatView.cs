@@ -1,621 +1,819 @@
-using System;
-using System.Text;
-using System.Data;
-using System.Diagnostics;
-using Agilent.MassMelvavelmetry.DataAnalysis;
-using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Grid;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties;
-using Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema;
-
 namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 {
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Diagnostics;
+    using System.Text;
+    using Infragistics.Win.UltraWinGrid;
+    using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
+
     /// <summary>
-    /// Describes how to reach, from one batch row, the related row whose columns fill a group of
-    /// flat-table columns.
+    /// A flat grid source with one row per sample. Columns are built as property descriptors
+    /// covering batch fields, then each compound's fields, then one set per replicate peak.
     /// </summary>
-    internal abstract class FlatTableRowPath
+    internal class FlatView:
+            TableViewBase,
+            IList
     {
-        internal FlatView m_view;
+        private const string CatBase = "FlatTableView";
+        private const string CatEnter = "[ENTER] " +
+                                        FlatView.CatBase;
+        private const string CatFinish = "[FINISH] " +
+                                         FlatView.CatBase;
+        private const string CatVerbose = "[VERBOSE] " +
+                                          FlatView.CatBase;
 
-        internal FlatTableRowPath(FlatView view)
-        {
-            m_view = view;
-        }
-        internal abstract string BandName { get; }
-        internal abstract string GroupName { get; }
-        internal abstract string GroupCaption { get; }
-        internal abstract string RowPathName { get; }
-        internal virtual FlatTableRowPath Parent
-        {
-            get { return null; }
-        }
-        internal virtual CompoundKey CompoundKey
-        {
-            get { return default(CompoundKey); }
-        }
-        internal abstract bool IsCompoundRelated(CompoundKey key);
-        internal abstract bool MatchesTuneStep(TuneStepFilterInfo tsfi);
-        /// <summary>
-        /// Returns null while the view is suspended or busy, NotFoundValue when there is no related
-        /// row, DuplicatedValue when the match is ambiguous, and the row otherwise.
-        /// </summary>
-        internal abstract object GetRow(DataRowView rowView);
-    }
+        private PropertyDescriptorCollection m_properties;
 
-    internal class FlatTableSampleRowPath : FlatTableRowPath
-    {
-        private string m_groupCaption;
+        internal FlatView(WorktableGridControl grid):
+            base(grid,
+                 grid.DataNavigator.PresentationState.Context.BatchDataSet.Batch)
+        {
+            // This starts empty; columns appear only after InitProperties runs.
+            m_properties = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+        }
 
-        internal FlatTableSampleRowPath(FlatView view) : base(view)
+        protected override void Dispose(bool disposing)
         {
-            m_groupCaption = GridConfiguration.GetColumnGroupCaption(SchemaConsts.BatchTableName);
-        }
-        internal override string BandName
-        {
-            get { return SchemaConsts.BatchTableName; }
-        }
-        internal override string GroupName
-        {
-            get { return SchemaConsts.BatchTableName; }
-        }
-        internal override string GroupCaption
-        {
-            get { return m_groupCaption; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return false;
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return false;
-        }
-        internal override string RowPathName
-        {
-            get { return string.Empty; }
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            try
+            if (disposing)
             {
-                DataRow row = rowView.Row;
-                // Deleted or detached rows are not returned, because reading them would throw.
-                if (DataRowState.Deleted != row.RowState && DataRowState.Detached != row.RowState)
-                {
-                    return row;
-                }
+                m_properties.Clear();
+                m_grid = null;
             }
-#pragma warning disable 168
-            catch (Exception ex)
-#pragma warning restore 168
-            {
-                Trace.WriteLineIf(ts.TraceError, ex.Message, "[Error] FlatTableSampleRowPath");
-            }
-            return null;
-        }
-    }
 
-    internal class FlatTableTargetCompoundRowPath : FlatTableRowPath
-    {
-        protected CompoundKey m_compoundKey;
-        protected string m_rowPathName;
-        protected string m_groupCaption;
-        /// <summary>
-        /// Gives the group key, for example "TargetCompound[1:Fe:56]" for tune step 1, compound Fe,
-        /// MZ 56.
-        /// </summary>
-        private const string ColumnKeyFormat = "TargetCompound[{0}:{1}:{2}]";
-        private bool m_isISTDRowPath;
-        /// <summary>
-        /// Index of the last match. The search starts here, so when the compound order is stable
-        /// between samples the match is found at once.
-        /// </summary>
-        private int m_cachedCompoundIndex;
-
-        internal FlatTableTargetCompoundRowPath(FlatView view, CompoundKey compoundKey) : base(view)
-        {
-            m_isISTDRowPath = false;
-            m_compoundKey = compoundKey;
-            m_rowPathName = RowPathNameCreater(m_compoundKey);
-            m_groupCaption = compoundKey.ToString();
-        }
-        /// <summary>
-        /// With isISTDRowPath the same lookup is shown under the internal-standard band.
-        /// </summary>
-        internal FlatTableTargetCompoundRowPath(FlatView view, CompoundKey compoundKey, bool isISTDRowPath) : base(view)
-        {
-            m_isISTDRowPath = isISTDRowPath;
-            m_compoundKey = compoundKey;
-            m_rowPathName = RowPathNameCreater(m_compoundKey);
-            m_groupCaption = compoundKey.ToString();
+            base.Dispose(disposing);
         }
 
-        internal static string RowPathNameCreater(CompoundKey ck)
-        {
-            return string.Format(ColumnKeyFormat, ck.TuneStep, ck.CompoundName, ck.MZ);
-        }
-
-        /// <summary>
-        /// Fills the $(TuneStep), $(CompoundName) and $(MZ) placeholders; the derived paths reuse
-        /// this for their own caption templates.
-        /// </summary>
-        internal void BuildGroupCaption(StringBuilder builder)
-        {
-            builder.Replace("$(TuneStep)", m_compoundKey.TuneStep.ToString());
-            builder.Replace("$(CompoundName)", m_compoundKey.CompoundName);
-            builder.Replace("$(MZ)", m_compoundKey.MZ.ToString());
-        }
-
-        internal override CompoundKey CompoundKey
-        {
-            get { return m_compoundKey; }
-        }
-        internal override string BandName
+        #region ICollection Members
+        int ICollection.Count
         {
             get
             {
-                if (!m_isISTDRowPath)
+                // Dispose sets m_grid to null, so after disposal the list reports no rows instead
+                // of touching the grid.
+                if (m_grid == null)
+                    return 0;
+
+                // While the grid is suspending, the list reports no rows so the grid does not read
+                // rows that may be changing underneath it.
+                if (m_grid.IsSuspending)
+                    return 0;
+                else
+                    return Count;
+            }
+        }
+
+        #endregion
+
+        #region TableViewBase Members
+
+        internal override bool IsFlat
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        internal override void Initialize(bool resetSort)
+        {
+            this.UpdateFilters();
+
+            // Clearing before InitProperties is what lets columns disappear; InitProperties on its
+            // own only adds.
+            this.ClearProperties(m_properties);
+            this.InitProperties();
+
+            m_grid.BeginUpdate();
+            // The notification is raised between BeginUpdate and EndUpdate so the grid rebuilds
+            // its columns once, not once per change.
+            this.OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorAdded, 0));
+            m_grid.EndUpdate();
+
+            // Configuration is applied only after the columns exist, because it acts on the grid's
+            // current columns.
+            m_grid.Config.ApplyTo(m_grid);
+            this.SetColumnsWidth(true);
+            if (resetSort)
+                m_grid.ResetSort();
+        }
+
+        private void UpdateFilters()
+        {
+            StringBuilder sb = new StringBuilder();
+            // The row filter limits the view to the navigator's batch. For example, batch 5 gives
+            // the batch ID column name followed by "=5".
+            sb.AppendFormat("{0}={1}",
+                            SchemaConsts.BatchBatchID,
+                            m_grid.DataNavigator.BatchId);
+            this.RowFilter = sb.ToString();
+        }
+
+        private void ClearProperties(PropertyDescriptorCollection properties)
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - ClearProperties",
+                FlatView.CatEnter);
+
+            List<PropertyDescriptor> descriptorsToBeKept = new List<PropertyDescriptor>();
+            WorktablePropertyDescriptor descriptorgc = null;
+            foreach (PropertyDescriptor pd in properties)
+            {
+                descriptorgc = pd as WorktablePropertyDescriptor;
+                // Only descriptors whose name equals the batch table name survive; every other
+                // column is dropped and is rebuilt by InitProperties.
+                if (SchemaConsts.BatchTableName.Equals(descriptorgc.Name))
                 {
-                    return SchemaConsts.RelationFkBatchTargetCompound;
+                    descriptorsToBeKept.Add(descriptorgc);
+                }
+            }
+
+            properties.Clear();
+            foreach (PropertyDescriptor pd in descriptorsToBeKept)
+            {
+                properties.Add(pd);
+            }
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - ClearProperties",
+                FlatView.CatFinish);
+        }
+
+        public override PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] list)
+        {
+            // A non-null list means the grid is asking for a child band's properties. The flat
+            // view has no child bands, so it returns an empty collection and every column lives in
+            // the one top-level band.
+            if (list != null)
+                return new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+
+            return m_properties;
+        }
+
+        #endregion
+
+        #region TyeUp Events
+        internal override void OnBatchFileOpened()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnBatchFileOpened",
+                FlatView.CatEnter);
+
+            m_grid.Config.ReadVisibleColumns(true);
+            this.Initialize(true);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnBatchFileOpened",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnBatchFileClosing()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "OnBatchFileClosing",
+                FlatView.CatEnter);
+
+            StringBuilder sb = new StringBuilder();
+            // The batch filter is set to -1 so the view shows only rows whose batch ID is -1.
+            sb.AppendFormat("{0}=-1",
+                SchemaConsts.BatchBatchID);
+            this.RowFilter = sb.ToString();
+
+            this.ClearProperties(m_properties);
+            this.InitProperties();
+
+            m_grid.BeginUpdate();
+            this.OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorAdded, 0));
+            m_grid.EndUpdate();
+
+            m_grid.Config.ApplyTo(m_grid);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "OnBatchFileClosing",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnBatchFileClosed()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnBatchFileClosed",
+                FlatView.CatEnter);
+
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat("{0}=-1",
+                SchemaConsts.BatchBatchID);
+            this.RowFilter = sb.ToString();
+
+            this.ClearProperties(m_properties);
+            this.InitProperties();
+
+            m_grid.BeginUpdate();
+            this.OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorAdded, 0));
+            m_grid.EndUpdate();
+
+            m_grid.Config.ApplyTo(m_grid);
+            this.SetColumnsWidth(true);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnBatchFileClosed",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnDisplayColumnChanged()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnDisplayColumnChanged",
+                FlatView.CatEnter);
+
+            // This path does not clear first, so columns that are no longer wanted stay until the
+            // next full rebuild.
+            if(this.InitProperties())
+            {
+                m_grid.BeginUpdate();
+                this.OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorAdded, 0));
+                m_grid.EndUpdate();
+            }
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnDisplayColumnChanged",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnSingleCompoundViewChanged()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnSingleCompoundViewChanged",
+                FlatView.CatEnter);
+
+            this.OnDisplayColumnChanged();
+            m_grid.Config.ApplyTo(m_grid);
+            // Defaults are reset after the config is applied to the new columns.
+            m_grid.Config.SetDefault(true);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnSingleCompoundViewChanged",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnConfigApplied()
+        {
+            this.SetColumnsWidth(false);
+        }
+
+        internal override void OnMethodApplying()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnMethodApplying",
+                FlatView.CatEnter);
+
+            // List-change notifications stay suspended while a method applies; OnApplyMethodEnded
+            // resumes them.
+            this.SuspendListChanged();
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnMethodApplying",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnNavigateChange()
+        {
+            try
+            {
+                Trace.WriteLineIf(
+                    ts.TraceVerbose,
+                    "Enter - OnNavigateChange",
+                    FlatView.CatEnter);
+
+                bool bFound = false;
+
+                if (m_grid.ActiveRow != null)
+                {
+                    UltraGridRow ugr = m_grid.ActiveRow;
+                    // For a group-by row, finding the current sample among its children counts as
+                    // found, and the group row stays active.
+                    if (ugr is UltraGridGroupByRow)
+                    {
+                        UltraGridGroupByRow ugbr = (UltraGridGroupByRow)ugr;
+                        foreach (UltraGridRow r in ugbr.Rows)
+                        {
+                            // Each cast to short needs the cell to hold a boxed short; any other
+                            // type throws InvalidCastException.
+                            if (m_grid.DataNavigator.BatchId == (short)r.Cells[SchemaConsts.BatchBatchID].Value
+                                && m_grid.DataNavigator.SampleId == (short)r.Cells[SchemaConsts.BatchSampleID].Value)
+                                bFound = true;
+                        }
+                    }
+                    else if (ugr.Cells.Exists(SchemaConsts.BatchBatchID) && ugr.Cells.Exists(SchemaConsts.BatchSampleID) &&
+                        m_grid.DataNavigator.BatchId == (short)ugr.Cells[SchemaConsts.BatchBatchID].Value
+                        && m_grid.DataNavigator.SampleId == (short)ugr.Cells[SchemaConsts.BatchSampleID].Value)
+                        bFound = true;
+                }
+
+                // The active row is changed only when it does not already show the current sample,
+                // so a matching selection is left alone.
+                if (!bFound)
+                {
+                    // Only top-level rows are scanned. When the sample sits inside a group, the
+                    // group row is activated, not the sample row.
+                    for (int i = 0; i < m_grid.Rows.Count; i++)
+                    {
+                        UltraGridRow ugr = m_grid.Rows[i];
+                        
+                        if (ugr is UltraGridGroupByRow)
+                        {
+                            bool bContinue = false;
+                            foreach (UltraGridRow r in ((UltraGridGroupByRow)ugr).Rows)
+                            {
+                                if (r.Cells.Exists(SchemaConsts.BatchBatchID) && r.Cells.Exists(SchemaConsts.BatchSampleID)
+                                    && m_grid.DataNavigator.BatchId == (short)r.Cells[SchemaConsts.BatchBatchID].Value
+                                    && m_grid.DataNavigator.SampleId == (short)r.Cells[SchemaConsts.BatchSampleID].Value)
+                                {
+                                    m_grid.ActiveRow = ugr;
+                                    bContinue = true;
+                                    break;
+                                }
+                            }
+                            // No match in this group moves on to the next top-level row; a match
+                            // ends the search.
+                            if (!bContinue)
+                                continue;
+                            else
+                                break;
+                        }
+                        if (ugr.Cells.Exists(SchemaConsts.BatchBatchID) && ugr.Cells.Exists(SchemaConsts.BatchSampleID) &&
+                            m_grid.DataNavigator.BatchId == (short)ugr.Cells[SchemaConsts.BatchBatchID].Value
+                            && m_grid.DataNavigator.SampleId == (short)ugr.Cells[SchemaConsts.BatchSampleID].Value)
+                        {
+                            m_grid.ActiveRow = ugr;
+                            break;
+                        }
+                    }
+                }
+
+                // In power-save mode the grid is not repainted here.
+                if (m_grid.DataNavigator.PresentationState.PowerSaveMode == false)
+                    m_grid.Invalidate();
+            }
+            finally
+            {
+                Trace.WriteLineIf(
+                    ts.TraceVerbose,
+                    "Finish - OnNavigateChange",
+                    FlatView.CatFinish);
+            }
+        }
+
+        internal override void OnCompoundKeyChange()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnCompoundKeyChange",
+                FlatView.CatEnter);
+
+            // The view is rebuilt only in single-compound view, where the compound columns depend
+            // on the current compound key.
+            if (m_grid.SingleCompoundView == true)
+            {
+                this.Initialize(true);
+                m_grid.Config.ApplyTo(m_grid);
+            }
+            if (m_grid.DataNavigator.PresentationState.PowerSaveMode == false)
+                m_grid.Invalidate();
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnCompoundKeyChange",
+                FlatView.CatFinish);
+        }
+
+        internal static int CompareVisiblePosition(UltraGridColumn c1, UltraGridColumn c2)
+        {
+            UltraGridGroup g1 = c1.Group;
+            UltraGridGroup g2 = c2.Group;
+            // Group position decides first and column position breaks ties. For example, with
+            // group positions 2 and 1, the result is 1, so c1 sorts after c2 whatever their column
+            // positions.
+            int result = g1.Header.VisiblePosition - g2.Header.VisiblePosition;
+            if (result == 0)
+                result = c1.Header.VisiblePosition - c2.Header.VisiblePosition;
+            return result;
+        }
+
+        internal override void OnCompoundKeySortTypeChange()
+        {
+            Trace.WriteLineIf(
+                ts.TraceVerbose,
+                "Enter - OnCompoudKeySortChange",
+                FlatView.CatEnter);
+
+            this.OnCompoundKeyChange();
+
+            Trace.WriteLineIf(
+                ts.TraceVerbose,
+                "Finish - OnCompoundKeySortChange",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnTuneStepFilterChange()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnTimeSegmentFilterChange",
+                FlatView.CatEnter);
+
+            m_grid.Config.ApplyTo(m_grid);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnTimeSegmentFilterChange",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnSimpleViewChanged()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnSimpleViewChanged",
+                FlatView.CatEnter);
+
+            this.OnDisplayColumnChanged();
+            m_grid.Config.ApplyTo(m_grid);
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnSimpleViewChanged",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnApplyMethodStarted()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnMethodApplying",
+                FlatView.CatEnter);
+
+                this.SuspendListChanged();
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnMethodApplying",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnApplyMethodEnded()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnMethodApplied",
+                FlatView.CatEnter);
+
+            // Notifications are resumed before Initialize so its column notification reaches the
+            // grid. The Reset then makes the grid reread every row.
+            this.ResumeListChanged();
+            this.Initialize(false);
+            this.OnListChanged(new ListChangedEventArgs(
+                ListChangedType.Reset,
+                -1
+                ));
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnMethodApplied",
+                FlatView.CatFinish);
+        }
+
+        internal override void OnAddSamplesStart()
+        {
+        }
+
+        internal override void OnAddSamplesEnd()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - OnAddSampleEnd",
+                FlatView.CatEnter);
+
+            this.Initialize(false);
+            this.OnListChanged(new ListChangedEventArgs(
+                ListChangedType.Reset,
+                -1
+                ));
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - OnAddSampleEnd",
+                FlatView.CatFinish);
+        }
+
+        internal override void LargeDataSetChangeEnd()
+        {
+            this.ClearProperties(m_properties);
+            this.InitProperties();
+            m_grid.BeginUpdate();
+            // Unlike the other rebuilds, this raises Reset, so the grid reloads rows as well as
+            // columns.
+            this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, 0));
+            m_grid.EndUpdate();
+        }
+
+        internal override void OnTableViewChanged()
+        {
+            Trace.WriteLineIf(ts.TraceVerbose,
+                              "Enter - OntableViewChaged",
+                              FlatView.CatEnter);
+            this.UpdateFilters();
+
+            this.ClearProperties(m_properties);
+            this.InitProperties();
+
+            m_grid.BeginUpdate();
+            OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorAdded, 0));
+            m_grid.EndUpdate();
+
+            m_grid.Config.ApplyTo(m_grid);
+            SetColumnsWidth(true);
+            Trace.WriteLineIf(ts.TraceVerbose,
+                              "Finish - OnTableViwewChanged",
+                              FlatView.CatFinish);
+        }
+
+        internal override void ScrollToCurrentElement()
+        {
+            UltraGridBand band =
+                m_grid.DisplayLayout.Bands.Exists(SchemaConsts.BatchTableName) ?
+                m_grid.DisplayLayout.Bands[SchemaConsts.BatchTableName] : null;
+
+            if (band == null)
+                return;
+
+            UltraGridColumn firstRelatedCol = null, lastRelatedCol = null;
+
+            foreach (UltraGridColumn column in band.Columns)
+            {
+                if(column.Hidden)
+                    continue;
+
+                FlatTablePropertyDescriptor flatDescriptor
+                    = column.PropertyDescriptor as FlatTablePropertyDescriptor;
+                if (flatDescriptor == null)
+                    continue;
+
+                if (!flatDescriptor.IsCompoundRelated(m_grid.DataNavigator.CompoundKey))
+                    continue;
+
+                // lastRelatedCol ends up as the visible related column with the greatest position.
+                if (lastRelatedCol == null ||
+                    0 > CompareVisiblePosition(lastRelatedCol, column))
+                {
+                    lastRelatedCol = column;
+                }
+
+                // firstRelatedCol ends up as the related column with the smallest position.
+                if (firstRelatedCol == null ||
+                    0 < CompareVisiblePosition(firstRelatedCol, column))
+                {
+                    firstRelatedCol = column;
+                }
+            }
+
+            ColScrollRegion csr = m_grid.ActiveColScrollRegion;
+            if (csr != null)
+            {
+                // Both ends are scrolled inside one update so the grid paints only once. The last
+                // column is scrolled second, so its position wins when the block is wider than the
+                // view.
+                m_grid.BeginUpdate();
+                if (firstRelatedCol != null)
+                    csr.ScrollColIntoView(firstRelatedCol);
+                if (lastRelatedCol != null)
+                    csr.ScrollColIntoView(lastRelatedCol);
+                m_grid.EndUpdate();
+
+                m_grid.DisplayLayout.RefreshFilters();
+            }
+        }
+        #endregion
+
+        private bool InitProperties()
+        {
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Enter - InitProperties",
+                FlatView.CatEnter);
+
+            List<PropertyDescriptor> result = new List<PropertyDescriptor>();
+
+            QuantitationDataSet ds = m_grid.DataNavigator.PresentationState.Context.BatchDataSet;
+
+            BandConfig bandConfig = m_grid.Config[SchemaConsts.BatchTableName];
+
+            result.Add(new OutlierSummaryPropertyDescriptor(m_grid));
+            result.Add(new DilutionPropertyDescriptor(m_grid));
+            result.Add(new ISTDConcentrationPropertyDescriptor(m_grid));
+            result.Add(new ReportedElementsPropertyDescriptor(m_grid));
+            int batchColumnCount = ds.Batch.Columns.Count;
+            FlatTableSampleRowPath batchRowPath = new FlatTableSampleRowPath(this);
+            result.Add(new FlatTablePropertyDescriptor(
+                batchRowPath,
+                ds.Batch.Columns[SchemaConsts.BatchBatchID]));
+            result.Add(new FlatTablePropertyDescriptor
+                            (batchRowPath,
+                             ds.Batch.Columns[SchemaConsts.BatchSampleID]));
+            result.Add(new FlatTablePropertyDescriptor
+                            (batchRowPath,
+                             ds.Batch.Columns[Schema.Batch.AcqDateTime]));
+            result.Add(new FlatTablePropertyDescriptor
+                            (batchRowPath,
+                             ds.Batch.Columns[Schema.Batch.CalibrationID]));
+            result.Add(new FlatTablePropertyDescriptor
+                            (batchRowPath,
+                             ds.Batch.Columns[Schema.Batch.ProcessOrder]));
+            for (int i = 0; i < batchColumnCount; i++)
+            {
+                DataColumn dc = ds.Batch.Columns[i];
+                if (bandConfig.IsColumnVisible(dc.ColumnName))
+                {
+                    result.Add(new FlatTablePropertyDescriptor
+                                    (batchRowPath, dc));
+                }
+            }
+
+            // Compound columns come only from the compounds of the first row in the list. With no
+            // rows, no compound or replicate columns are built.
+            QuantitationDataSet.BatchRow batchRow =
+                Count > 0 ? this[0].Row as QuantitationDataSet.BatchRow : null;
+            QuantitationDataSet.TargetCompoundRow[] compoundRows =
+                batchRow != null ? batchRow.GetTargetCompoundRows() : new QuantitationDataSet.TargetCompoundRow[0];
+
+            Dictionary<CompoundKey, QuantitationDataSet.TargetCompoundRow> compoundKeys =
+                CollectCompoundKey(compoundRows);
+
+            List<CompoundKey> sorted = new List<CompoundKey>(compoundKeys.Keys);
+            // Keys are sorted so the compound column blocks keep the same order on every rebuild,
+            // whatever order the rows arrive in.
+            sorted.Sort();
+            foreach (CompoundKey key in sorted)
+            {
+                QuantitationDataSet.TargetCompoundRow compoundRow = compoundKeys[key];
+                FlatTableTargetCompoundRowPath compoundPath;
+                if (!key.IsISTDCompoundKey)
+                {
+                    bandConfig = m_grid.Config[SchemaConsts.RelationFkBatchTargetCompound];
+                    compoundPath =
+                        new FlatTableTargetCompoundRowPath(this, key);
                 }
                 else
                 {
-                    return SchemaConsts.RelationTargetCompoundISTDCompoundID;
-                }
-            }
-        }
-        internal override string GroupName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override string GroupCaption
-        {
-            get { return m_groupCaption; }
-        }
-        internal override string RowPathName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return m_compoundKey.Equals(key);
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return tsfi.Matches(m_compoundKey);
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            // Returns null during suspension or while a command runs, so no lookup happens while
-            // the dataset may be changing.
-            if (m_view.SuspendListChangedEvent)
-            {
-                return null;
-            }
-            if (m_view.IsCommandRunning)
-            {
-                Trace.WriteLineIf(ts.TraceInfo, "IsCommandRunning", "[Info] FlatTableTargetCompoundRowPath");
-                return null;
-            }
+                    bandConfig =
+                        m_grid.Config[SchemaConsts.RelationTargetCompoundISTDCompoundID];
 
-            QuantitationDataSet.TargetCompoundRow row = null;
-            try
-            {
-                QuantitationDataSet.BatchRow batchRow = rowView.Row as QuantitationDataSet.BatchRow;
-                QuantitationDataSet.TargetCompoundRow[] compoundRows = batchRow.GetTargetCompoundRows();
-                if (0 == compoundRows.Length)
-                {
-                    return NotFoundValue.Instance;
+                    compoundPath =
+                        new FlatTableTargetCompoundRowPath(this, key, true);
                 }
-                int prevIndex = Math.Min(m_cachedCompoundIndex, compoundRows.Length - 1);
-                int nextIndex = m_cachedCompoundIndex + 1;
-                // Searches outward from the cached index in both directions and scans every row,
-                // so a second match is still found and reported as DuplicatedValue.
-                while (0 <= prevIndex || nextIndex < compoundRows.Length)
+
+                batchColumnCount = ds.TargetCompound.Columns.Count;
+                for (int i = 0; i < batchColumnCount; i++)
                 {
-                    //compound index左
-                    if (0 <= prevIndex && m_compoundKey.Matches(compoundRows[prevIndex]))
+                    DataColumn dc = ds.TargetCompound.Columns[i];
+                    // Column 0 is always added, whatever the band config says, so every compound
+                    // block has at least one column.
+                    if (i == 0 || bandConfig.IsColumnVisible(dc.ColumnName))
                     {
-                        if (null != row)
-                        {
-                            return DuplicatedValue.Instance;
-                        }
-                        else
-                        {
-                            row = compoundRows[prevIndex];
-                            m_cachedCompoundIndex = prevIndex;
-                        }
+                        result.Add(new FlatTablePropertyDescriptor
+                                        (compoundPath, dc));
                     }
-                    //compound index右
-                    if (nextIndex < compoundRows.Length && m_compoundKey.Matches(compoundRows[nextIndex]))
-                    {
-                        if (null != row)
-                        {
-                            return DuplicatedValue.Instance;
-                        }
-                        else
-                        {
-                            row = compoundRows[nextIndex];
-                            m_cachedCompoundIndex = nextIndex;
-                        }
-                    }
-                    prevIndex--;
-                    nextIndex++;
+                }
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "CPSRSD"));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "ConcentrationRSD"));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "Replicate"));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "Stability", m_grid));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "QualifierRatio"));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "Area"));
+                result.Add(new FlatTablePropertyDescriptor(compoundPath, "Height"));
+                result.Add(new FlatTablePropertyDescriptor(
+                    compoundPath,
+                    "FinalAverageConcWrapper"));
+                result.Add(new FlatTablePropertyDescriptor(
+                    compoundPath,
+                    "ISTDRatio", m_grid));
+                this.AddIRNumeratorRepColumns(
+                    result,
+                    compoundPath,
+                    compoundRow,
+                    key);
+            }
+
+            bool bUpdated = false;
+            // A descriptor is added only if no descriptor with the same name already exists.
+            // Existing columns are never replaced or removed here, so callers that need stale
+            // columns gone call ClearProperties first. Fixed batch columns that also appear in the
+            // visible-column loop are added once, because the later copy is skipped by name.
+            foreach (PropertyDescriptor pd in result)
+            {
+                if (m_properties[pd.Name] == null)
+                {
+                    m_properties.Add(pd);
+                    bUpdated = true;
                 }
             }
-#pragma warning disable 168
-            catch (Exception ex)
-#pragma warning restore 168
+
+            Trace.WriteLineIf(
+                ts.TraceInfo,
+                "Finish - InitProperties",
+                FlatView.CatFinish);
+
+            // True only when at least one new column was added, which lets OnDisplayColumnChanged
+            // skip the grid refresh when nothing changed.
+            return bUpdated;
+        }
+
+        private Dictionary<CompoundKey, QuantitationDataSet.TargetCompoundRow> CollectCompoundKey(
+            QuantitationDataSet.TargetCompoundRow[] compoundRows)
+        {
+            Dictionary<CompoundKey, QuantitationDataSet.TargetCompoundRow> result =
+                new Dictionary<CompoundKey,QuantitationDataSet.TargetCompoundRow>();
+            for (int i = 0; i < compoundRows.Length; i++)
             {
-                // Any failure is logged and turned into NotFoundValue.
-                Trace.WriteLineIf(ts.TraceError, ex.Message, "[Error] FlatTableTargetCompoundRowPath");
-            }
-            if (null == row)
-            {
-                return NotFoundValue.Instance;
-            }
-            return row;
-        }
-    }
-
-    internal class FlatTableAnalyteReplicateRowPath : FlatTableRowPath
-    {
-        private FlatTableTargetCompoundRowPath m_targetCompoundRowPath;
-        protected string m_groupCaption;
-        private string m_rowPathName;
-        private short m_peakID;
-
-        internal FlatTableAnalyteReplicateRowPath(FlatView view, FlatTableTargetCompoundRowPath targetCompoundRowPath,
-                    short replicateCount) : base(view)
-        {
-            m_targetCompoundRowPath = targetCompoundRowPath;
-            // The replicate number is used as the PeakID, for example replicate 2 gives the suffix
-            // "_Rep2" and looks up peak 2.
-            m_rowPathName = m_targetCompoundRowPath.RowPathName + "_Rep" + replicateCount.ToString();
-            m_peakID = replicateCount;
-
-            StringBuilder builder = new StringBuilder(Resources.RepGroupCaptionFormat);
-            BuildGroupCaption(builder);
-            m_groupCaption = builder.ToString();
-        }
-
-        internal void BuildGroupCaption(StringBuilder builder)
-        {
-            builder.Replace("$(GroupCap)", m_targetCompoundRowPath.GroupCaption);
-        }
-
-        internal override FlatTableRowPath Parent
-        {
-            get { return m_targetCompoundRowPath; }
-        }
-        internal override string BandName
-        {
-            get { return SchemaConsts.RelationFkTargetCompoundPeak; }
-        }
-        internal override string GroupName
-        {
-            // All replicates of one compound share a single group name, so their columns group
-            // together.
-            get { return m_targetCompoundRowPath.RowPathName + "/Replicate"; }
-        }
-        internal override string GroupCaption
-        {
-            get { return m_groupCaption; }
-        }
-        internal override string RowPathName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return m_targetCompoundRowPath.IsCompoundRelated(key);
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return m_targetCompoundRowPath.MatchesTuneStep(tsfi);
-        }
-        internal short Replicate
-        {
-            get { return m_peakID; }
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            if (m_view.SuspendListChangedEvent)
-            {
-                return null;
-            }
-            if (m_view.IsCommandRunning)
-            {
-                return null;
-            }
-
-            try
-            {
-                QuantitationDataSet.TargetCompoundRow targetRow = m_targetCompoundRowPath.GetRow(rowView)
-                    as QuantitationDataSet.TargetCompoundRow;
-                if (null != targetRow)
+                QuantitationDataSet.TargetCompoundRow compoundRow = compoundRows[i];
+                // A null FQUsedFlag counts as used; only rows with the flag explicitly false are
+                // skipped.
+                if (!compoundRow.IsFQUsedFlagNull() && !compoundRow.FQUsedFlag)
+                    continue;
+                // In single-compound view, only the navigator's current compound makes columns;
+                // otherwise the tune-step filter decides.
+                if (m_grid.SingleCompoundView)
                 {
-                    QuantitationDataSet dataSet = (targetRow.Table.DataSet) as QuantitationDataSet;
-                    QuantitationDataSet.PeakRow peakRow = dataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(
-                        targetRow.BatchID, targetRow.SampleID, targetRow.CompoundID, m_peakID);
-                    if (null != peakRow)
+                    if (!m_grid.DataNavigator.CompoundKey.Matches(compoundRow))
+                        continue;
+                }
+                else
+                {
+                    if (!m_grid.DataNavigator.TuneStepFilter.Matches(compoundRow))
+                        continue;
+                }
+
+                CompoundKey key = new CompoundKey(compoundRow);
+                // When several rows share a key, the first one kept decides which peak rows feed
+                // the replicate columns.
+                if (!result.ContainsKey(key))
+                    result.Add(key, compoundRow);
+            }
+
+            return result;
+        }
+
+        private void AddIRNumeratorRepColumns(
+            ICollection<PropertyDescriptor> properties,
+            FlatTableTargetCompoundRowPath targetCompoundRowPath,
+            QuantitationDataSet.TargetCompoundRow compoundRow,
+            CompoundKey compoundKey)
+        {
+            QuantitationDataSet ds = m_grid.DataNavigator.PresentationState.Context.BatchDataSet;
+            QuantitationDataSet.PeakRow[] irs =
+                compoundRow.GetPeakRowsByFK_TargetCompound_Peak();
+            BandConfig bandConfig =
+                m_grid.Config[SchemaConsts.RelationFkTargetCompoundPeak];
+            for (int i = 0; i < ds.Peak.Columns.Count; i++)
+            {
+                DataColumn column = ds.Peak.Columns[i];
+                // && binds tighter than ||, so the Reject column is added through the last clause
+                // only when ShowIRRejectColumn is set. It still appears without that flag if the
+                // band config marks it visible.
+                if (i == 0 || bandConfig.IsColumnVisible(column.ColumnName) ||
+                    column.ColumnName == Schema.Peak.Reject && m_grid.ShowIRRejectColumn)
+                {
+                    // If the compound has no peak rows, this column adds nothing at all.
+                    for (int j = 0; j < irs.Length; j++)
                     {
-                        return peakRow;
+                        QuantitationDataSet.PeakRow peakRow = irs[j];
+                        FlatTableAnalyteReplicateRowPath flatIrPath =
+                            new FlatTableAnalyteReplicateRowPath(this, targetCompoundRowPath, peakRow.PeakID);
+                        // One column per peak column and replicate, named column plus "_" plus
+                        // PeakID. For example, PeakID 2 on a column named Reject gives "Reject_2",
+                        // which keeps the names unique for the duplicate-name check in
+                        // InitProperties.
+                        properties.Add(new FlatTablePropertyDescriptor(
+                            flatIrPath, column, column.ColumnName + "_" + peakRow.PeakID.ToString()));
                     }
                 }
             }
-#pragma warning disable 168
-            catch (Exception)
-#pragma warning restore 168
-            {
-            }
-            return NotFoundValue.Instance;
-        }
-    }
-
-    internal class FlatTablePrimaryHitPeakRowPath : FlatTableRowPath
-    {
-        private FlatTableTargetCompoundRowPath m_targetCompoundRowPath;
-        protected string m_groupCaption;
-        private string m_rowPathName;
-
-        internal FlatTablePrimaryHitPeakRowPath(FlatView view,
-            FlatTableTargetCompoundRowPath targetCompoundRowPath, string groupCaptionBase)
-            : base(view)
-        {
-            m_targetCompoundRowPath = targetCompoundRowPath;
-            m_rowPathName = m_targetCompoundRowPath.RowPathName + "/PrimaryHitPeak";
-
-            StringBuilder builder = new StringBuilder(
-                GridConfiguration.GetColumnGroupCaption(SchemaConsts.RelationFkTargetCompoundPeak));
-            BuildGroupCaption(builder);
-            m_groupCaption = builder.ToString();
-        }
-
-        internal void BuildGroupCaption(StringBuilder builder)
-        {
-            m_targetCompoundRowPath.BuildGroupCaption(builder);
-        }
-
-        internal override FlatTableRowPath Parent
-        {
-            get { return m_targetCompoundRowPath; }
-        }
-        internal override string BandName
-        {
-            get { return SchemaConsts.RelationFkTargetCompoundPeak; }
-        }
-        internal override string GroupName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override string GroupCaption
-        {
-            get { return m_groupCaption; }
-        }
-        internal override string RowPathName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return m_targetCompoundRowPath.IsCompoundRelated(key);
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return m_targetCompoundRowPath.MatchesTuneStep(tsfi);
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            if (m_view.SuspendListChangedEvent)
-            {
-                return null;
-            }
-
-            object rowObj = m_targetCompoundRowPath.GetRow(rowView);
-            QuantitationDataSet.TargetCompoundRow targetRow = rowObj as QuantitationDataSet.TargetCompoundRow;
-            if (null != targetRow)
-            {
-                // The lock keeps PrimaryHitPeakID from changing between the null check and the
-                // lookup.
-                lock (targetRow.PrimaryHitPeakIDLockObj)
-                {
-                    if (!targetRow.IsPrimaryHitPeakIDNull())
-                    {
-                        QuantitationDataSet dataSet = (targetRow.Table.DataSet) as QuantitationDataSet;
-                        DataRow row = dataSet.Peak.FindByBatchIDSampleIDCompoundIDPeakID(
-                            targetRow.BatchID, targetRow.SampleID, targetRow.CompoundID, targetRow.PrimaryHitPeakID);
-                        if (null != row)
-                        {
-                            return row;
-                        }
-                    }
-                }
-            }
-            return NotFoundValue.Instance;
-        }
-    }
-
-    internal class FlatTableISTDCompoundRowPath : FlatTableTargetCompoundRowPath
-    {
-        private FlatTableTargetCompoundRowPath m_targetCompoundRowPath;
-        protected CompoundKey m_istdCompoundKey;
-
-        internal FlatTableISTDCompoundRowPath(FlatView view,
-            FlatTableTargetCompoundRowPath targetCompoundRowPath, CompoundKey compoundKey) : base(view, compoundKey)
-        {
-            m_targetCompoundRowPath = targetCompoundRowPath;
-            // Replaces the name set by the base constructor, so the group key sits under the
-            // target compound rather than the internal standard's own key.
-            m_rowPathName = m_targetCompoundRowPath.RowPathName + "/ISTDCompound";
-
-            StringBuilder builder = new StringBuilder(
-                GridConfiguration.GetColumnGroupCaption(SchemaConsts.RelationTargetCompoundISTDCompoundID));
-            BuildGroupCaption(builder);
-            m_groupCaption = builder.ToString();
-
-            // The internal-standard row is found from the target row's ISTDCompoundID, not from
-            // this key.
-            m_istdCompoundKey = compoundKey;
-        }
-
-        internal override FlatTableRowPath Parent
-        {
-            get { return m_targetCompoundRowPath; }
-        }
-        internal override string BandName
-        {
-            get { return SchemaConsts.RelationTargetCompoundISTDCompoundID; }
-        }
-        internal override string RowPathName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return m_targetCompoundRowPath.IsCompoundRelated(key);
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return m_targetCompoundRowPath.MatchesTuneStep(tsfi);
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            if (m_view.SuspendListChangedEvent)
-            {
-                return null;
-            }
-            //targetrow 에서 istdrow 뽑는다.
-            try
-            {
-                object rowObj = m_targetCompoundRowPath.GetRow(rowView);
-                QuantitationDataSet.TargetCompoundRow targetRow = rowObj as QuantitationDataSet.TargetCompoundRow;
-                if (null != targetRow)
-                {
-                    if (!targetRow.IsISTDCompoundIDNull())
-                    {
-                        QuantitationDataSet dataSet = (targetRow.Table.DataSet) as QuantitationDataSet;
-                        // The internal standard is looked up within the same batch and sample as
-                        // the target row.
-                        DataRow row = dataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(
-                            targetRow.BatchID, targetRow.SampleID, targetRow.ISTDCompoundID);
-                        if (null != row)
-                        {
-                            return row;
-                        }
-                    }
-                }
-            }
-#pragma warning disable 168
-            catch (Exception ex)
-#pragma warning restore 168
-            {
-                Trace.WriteLineIf(ts.TraceError, ex.Message, "[Error] FlatTableISTDCompoundRowPath");
-            }
-            return NotFoundValue.Instance;
-        }
-    }
-
-    internal class FlatTableISTDCompoundPrimaryHitPeakRowPath : FlatTablePrimaryHitPeakRowPath
-    {
-        internal FlatTableISTDCompoundPrimaryHitPeakRowPath(FlatView view,
-            FlatTableISTDCompoundRowPath istdCompoundRowPath, string groupCaptionBase)
-            : base(view, istdCompoundRowPath, groupCaptionBase)
-        {
-            // Replaces the caption set by the base class with the internal-standard peak caption.
-            StringBuilder builder = new StringBuilder(GridConfiguration.GetColumnGroupCaption(Peak.RelationISTDCompoundPeak));
-            BuildGroupCaption(builder);
-            m_groupCaption = builder.ToString();
-        }
-        internal override string BandName
-        {
-            get { return Peak.RelationISTDCompoundPeak; }
-        }
-    }
-
-    internal class FlatTableTargetQualifierRowPath : FlatTableRowPath
-    {
-        private FlatTableTargetCompoundRowPath m_targetCompoundRowPath;
-        private string m_groupCaption;
-        private string m_rowPathName;
-        private int m_index;
-        private double m_mz;
-
-        internal static readonly string s_formatMz = NumberFormats.GetColumnNumberFormat(SchemaConsts.TargetQualifierMZ);
-
-        internal FlatTableTargetQualifierRowPath(FlatView view,
-            FlatTableTargetCompoundRowPath targetCompoundRowPath, string groupCaptionBase, int index, double mz) : base(view)
-        {
-            m_targetCompoundRowPath = targetCompoundRowPath;
-            m_index = index;
-            m_mz = mz;
-            // The index keeps each qualifier's group key distinct, for example
-            // ".../TargetQualifier0".
-            m_rowPathName = m_targetCompoundRowPath.RowPathName + "/TargetQualifier" + index;
-
-            StringBuilder builder = new StringBuilder(
-                GridConfiguration.GetColumnGroupCaption(SchemaConsts.RelationFkTargetCompoundTargetQualifier));
-            BuildGroupCaption(builder);
-            m_groupCaption = builder.ToString();
-        }
-
-        internal void BuildGroupCaption(StringBuilder builder)
-        {
-            m_targetCompoundRowPath.BuildGroupCaption(builder);
-            // The caption index counts from one, so m_index 0 is shown as 1.
-            builder.Replace("$(index)", (m_index + 1).ToString());
-            builder.Replace("$(mz)", m_mz.ToString(s_formatMz));
-        }
-
-        internal override FlatTableRowPath Parent
-        {
-            get { return m_targetCompoundRowPath; }
-        }
-        internal override string BandName
-        {
-            get { return SchemaConsts.RelationFkTargetCompoundTargetQualifier; }
-        }
-        internal override string GroupName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override string GroupCaption
-        {
-            get { return m_groupCaption; }
-        }
-        internal override string RowPathName
-        {
-            get { return m_rowPathName; }
-        }
-        internal override bool IsCompoundRelated(CompoundKey key)
-        {
-            return m_targetCompoundRowPath.IsCompoundRelated(key);
-        }
-        internal override bool MatchesTuneStep(TuneStepFilterInfo tsfi)
-        {
-            return m_targetCompoundRowPath.MatchesTuneStep(tsfi);
-        }
-        internal override object GetRow(DataRowView rowView)
-        {
-            if (m_view.SuspendListChangedEvent)
-            {
-                return null;
-            }
-
-            QuantitationDataSet.TargetCompoundRow targetCompoundRow
-                = m_targetCompoundRowPath.GetRow(rowView) as QuantitationDataSet.TargetCompoundRow;
-            if (null != targetCompoundRow)
-            {
-                DataRow[] qualifierRows = targetCompoundRow.GetTargetQualifierRows();
-                // A qualifier index past the row's qualifier count gives NotFoundValue, so samples
-                // with fewer qualifiers show blanks.
-                if (m_index < qualifierRows.Length)
-                {
-                    return qualifierRows[m_index];
-                }
-            }
-            return NotFoundValue.Instance;
         }
     }
 }

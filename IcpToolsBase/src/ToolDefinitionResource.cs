@@ -67,8 +67,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
             using (Stream stream = assembly.GetManifestResourceStream(m_toolDefinitionResource))
             {
                 XmlSerializer ser = new XmlSerializer(typeof(ToolDefinitions));
-                ToolDefinitions defs = (ToolDefinitions)ser.Deserialize(stream);
-                return defs;
+                return (ToolDefinitions)ser.Deserialize(stream);
             }
          }
 
@@ -775,8 +774,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
 	public class ComboBoxDefinition : ButtonDefinition {
 
 		internal override Infragistics.Win.UltraWinToolbars.ToolBase CreateTool() {
-			Infragistics.Win.UltraWinToolbars.ComboBoxTool tool = new Infragistics.Win.UltraWinToolbars.ComboBoxTool(Id);
-			return tool;
+			return new Infragistics.Win.UltraWinToolbars.ComboBoxTool(Id);
 		}
 
 		#region SystemToolの設定
@@ -784,13 +782,13 @@ namespace Agilent.MassMelvavelmetry.Icpms {
         {
             // The base call comes first so that Spring is set on top of the shared properties
             // rather than replaced by them.
-            base.SetupSharedProperties(manager, tool);	// #2168
+            base.SetupSharedProperties(manager, tool);
              tool.SharedProps.Spring = m_spring;
         }
 
         internal override void SetupInstanceProperties(Infragistics.Win.UltraWinToolbars.ToolBase tool)
         {
-            base.SetupInstanceProperties(tool); // #2168
+            base.SetupInstanceProperties(tool);
             // The instance Spring is always set explicitly, so the spring attribute, which
             // defaults to true, overrides any inherited setting.
             tool.InstanceProps.Spring = m_spring ? Infragistics.Win.DefaultableBoolean.True :
@@ -821,7 +819,7 @@ namespace Agilent.MassMelvavelmetry.Icpms {
 		#region SystemToolの設定
         internal override void SetupSharedProperties(ToolbarsManagerBase manager, Infragistics.Win.UltraWinToolbars.ToolBase tool)
         {
-            base.SetupSharedProperties(manager, tool);	// #2168
+            base.SetupSharedProperties(manager, tool);
 			tool.SharedProps.Spring = m_spring;
 		}
 		#endregion SystemToolの設定
