@@ -28,7 +28,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     }
 
     /// <summary>
-    /// The native dialogs this part shows.
+    /// The native dialogs this assembly shows.
     /// </summary>
     internal static class NativeMethods
     {
