@@ -1074,20 +1074,20 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if ((this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Spectrum) || ((this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Chromatogram) && this.m_showSpectrumAtRT) || ((this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart) && this.m_showSpectrumAtRT))
             {
-                int[] numArray;
-                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> list;
-                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> list2;
-                int num3;
-                int num4;
-                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> list3;
-                int num5;
-                int num6;
-                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> list4;
-                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> list5;
-                int num7;
+                int[] existingTuneSteps;
+                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> overlayFirstFile;
+                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> singleFile;
+                int fileColumn;
+                int tuneStepRow;
+                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> fileOfColumn;
+                int fileRow;
+                int tuneStepColumn;
+                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> fileOfRow;
+                List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot> firstFile;
+                int fileColumnOf3Rows;
                 // Starts as the file count; the tune-step logic below may replace it.
-                short num2 = (short) this.m_dataFileList.Count;
-                IEnumerable<int> enumerable = new List<int>();
+                short paneCount = (short) this.m_dataFileList.Count;
+                IEnumerable<int> tuneSteps = new List<int>();
                 // The method editor shows a single empty pane for spectrum data until a spectrum
                 // at a retention time is asked for.
                 if (this.m_methodEditorMode && !this.m_showSpectrumAtRT)
@@ -1102,23 +1102,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 else
                 {
                     // With tune step 0, one sample file and overlay off, every tune step present
-                    // in the sample gets its own pane row; num2 becomes the number of tune steps
-                    // found. A sample id of 0 or less skips the lookup, leaving num2 at 0, which
+                    // in the sample gets its own pane row; paneCount becomes the number of tune steps
+                    // found. A sample id of 0 or less skips the lookup, leaving paneCount at 0, which
                     // the check below raises to 1.
                     if ((this.m_tuneStep == 0) && ((this.m_dataFileList.Count >= 1) && !this.m_overlaiedMode))
                     {
                         try
                         {
-                            num2 = 0;
-                            numArray = new int[0];
+                            paneCount = 0;
+                            existingTuneSteps = new int[0];
                             if (this.m_dataNavigator.SampleId > 0)
                             {
-                                numArray = this.m_dataNavigator.GetExistingTuneSteps();
+                                existingTuneSteps = this.m_dataNavigator.GetExistingTuneSteps();
                             }
-                            foreach (int num11 in numArray)
+                            foreach (int tuneStep in existingTuneSteps)
                             {
-                                num2 = (short) (num2 + 1);
-                                ((List<int>) enumerable).Add(num11);
+                                paneCount = (short) (paneCount + 1);
+                                ((List<int>) tuneSteps).Add(tuneStep);
                             }
                         }
                         catch (ApplicationException)
@@ -1127,13 +1127,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     else if (this.m_tuneStep == 0)
                     {
-                        num2 = 1;
+                        paneCount = 1;
                     }
                     // The pane collection needs at least one row, so an empty tune-step list still
                     // gets a single pane.
-                    if (num2 == 0)
+                    if (paneCount == 0)
                     {
-                        num2 = 1;
+                        paneCount = 1;
                     }
                     if (this.m_overlaiedMode)
                     {
@@ -1146,11 +1146,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             this.m_plot.NumRowsPerPage = 1;
                             if (this.m_tuneStep == 0)
                             {
-                                list2 = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                                list2.Add(this.m_dataFileList[0]);
+                                singleFile = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                                singleFile.Add(this.m_dataFileList[0]);
                                 // In overlay mode with tune step 0, only the first file is drawn;
                                 // a nonzero tune step overlays every file in one pane.
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, 0], 100, list2, this.m_tuneStep, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, 0], 100, singleFile, this.m_tuneStep, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
                             }
                             else
                             {
@@ -1166,11 +1166,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             this.m_plot.NumRowsPerPage = 3;
                             if (this.m_tuneStep == 0)
                             {
-                                list = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                                list.Add(this.m_dataFileList[0]);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, 0], 100, list, this.m_tuneStep, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, 0], 0x65, list, this.m_tuneStep, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, 0], 0x66, list, this.m_tuneStep, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                overlayFirstFile = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                                overlayFirstFile.Add(this.m_dataFileList[0]);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, 0], 100, overlayFirstFile, this.m_tuneStep, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, 0], 0x65, overlayFirstFile, this.m_tuneStep, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, 0], 0x66, overlayFirstFile, this.m_tuneStep, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
                             }
                             else
                             {
@@ -1184,14 +1184,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         this.m_plot.Panes.Clear();
                         this.m_plot.Panes.ColumnCount = 1;
-                        this.m_plot.Panes.RowCount = num2;
+                        this.m_plot.Panes.RowCount = paneCount;
                         this.m_plot.NumColumnsPerPage = 1;
                         // Up to six rows fit on one page; with seven or more tune steps the rest
                         // go to further pages. For example, 9 tune steps give 9 rows shown 6 at a
                         // time.
-                        if (num2 < 7)
+                        if (paneCount < 7)
                         {
-                            this.m_plot.NumRowsPerPage = num2;
+                            this.m_plot.NumRowsPerPage = paneCount;
                         }
                         else
                         {
@@ -1207,39 +1207,39 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             {
                                 this.m_plot.NumColumnsPerPage = 2;
                             }
-                            for (num3 = 0; num3 < this.m_dataFileList.Count; num3++)
+                            for (fileColumn = 0; fileColumn < this.m_dataFileList.Count; fileColumn++)
                             {
-                                list3 = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                                list3.Add(this.m_dataFileList[num3]);
-                                num4 = 0;
-                                foreach (int num12 in enumerable)
+                                fileOfColumn = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                                fileOfColumn.Add(this.m_dataFileList[fileColumn]);
+                                tuneStepRow = 0;
+                                foreach (int tuneStep in tuneSteps)
                                 {
-                                    this.m_plot.DrawSpectrum(this.m_plot.Panes[num4, num3], 0x3e8 + (100 * num4) + num3, list3, num12, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                    num4++;
+                                    this.m_plot.DrawSpectrum(this.m_plot.Panes[tuneStepRow, fileColumn], 0x3e8 + (100 * tuneStepRow) + fileColumn, fileOfColumn, tuneStep, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                    tuneStepRow++;
                                 }
                             }
                         }
                         else
                         {
-                            num5 = 0;
+                            fileRow = 0;
                             foreach (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot plot in this.m_dataFileList)
                             {
-                                list4 = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                                list4.Add(plot);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[num5, 0], 0x3e8 + num5, list4, this.m_tuneStep, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                num5++;
+                                fileOfRow = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                                fileOfRow.Add(plot);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[fileRow, 0], 0x3e8 + fileRow, fileOfRow, this.m_tuneStep, 0.0, 260.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                fileRow++;
                             }
                         }
                     }
                     else
                     {
                         // In three-row mode the mass range is split into 0-100, 100-200 and
-                        // 200-300, one row each, and num2 sets the column count. Pane ids 1000+c,
+                        // 200-300, one row each, and paneCount sets the column count. Pane ids 1000+c,
                         // 2000+c and 3000+c keep each column's three rows apart.
                         this.m_plot.Panes.Clear();
-                        this.m_plot.Panes.ColumnCount = num2;
+                        this.m_plot.Panes.ColumnCount = paneCount;
                         this.m_plot.Panes.RowCount = 3;
-                        if (num2 == 1)
+                        if (paneCount == 1)
                         {
                             this.m_plot.NumColumnsPerPage = 1;
                         }
@@ -1252,28 +1252,28 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // separate files, so only m_dataFileList[0] is drawn.
                         if ((this.m_tuneStep == 0) && (this.m_dataFileList.Count != 0))
                         {
-                            list5 = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                            list5.Add(this.m_dataFileList[0]);
-                            num6 = 0;
-                            foreach (int num13 in enumerable)
+                            firstFile = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                            firstFile.Add(this.m_dataFileList[0]);
+                            tuneStepColumn = 0;
+                            foreach (int tuneStep in tuneSteps)
                             {
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, num6], 0x3e8 + num6, list5, num13, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, num6], 0x7d0 + num6, list5, num13, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, num6], 0xbb8 + num6, list5, num13, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                num6++;
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, tuneStepColumn], 0x3e8 + tuneStepColumn, firstFile, tuneStep, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, tuneStepColumn], 0x7d0 + tuneStepColumn, firstFile, tuneStep, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, tuneStepColumn], 0xbb8 + tuneStepColumn, firstFile, tuneStep, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                tuneStepColumn++;
                             }
                         }
                         else
                         {
-                            num7 = 0;
-                            foreach (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot plot2 in this.m_dataFileList)
+                            fileColumnOf3Rows = 0;
+                            foreach (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot plot in this.m_dataFileList)
                             {
-                                list2 = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
-                                list2.Add(plot2);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, num7], 0x3e8 + num7, list2, this.m_tuneStep, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, num7], 0x7d0 + num7, list2, this.m_tuneStep, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, num7], 0xbb8 + num7, list2, this.m_tuneStep, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
-                                num7++;
+                                singleFile = new List<Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot>();
+                                singleFile.Add(plot);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[0, fileColumnOf3Rows], 0x3e8 + fileColumnOf3Rows, singleFile, this.m_tuneStep, 0.0, 100.0, true, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[1, fileColumnOf3Rows], 0x7d0 + fileColumnOf3Rows, singleFile, this.m_tuneStep, 100.0, 200.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                this.m_plot.DrawSpectrum(this.m_plot.Panes[2, fileColumnOf3Rows], 0xbb8 + fileColumnOf3Rows, singleFile, this.m_tuneStep, 200.0, 300.0, false, this.m_subtractiveDataFileList, this.m_spctrumEnvelope, this.m_showSpectrumInCount);
+                                fileColumnOf3Rows++;
                             }
                         }
                     }
@@ -1357,12 +1357,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (((this.m_sgSettingForm != null) && (this.m_sgCompoundList != null)) && (this.m_sgCompoundList.Count > 0))
             {
                 int count = this.m_sgCompoundList.Count;
-                short[] numArray = new short[count];
-                int[] numArray2 = new int[count];
+                short[] compoundIDs = new short[count];
+                int[] colorIndexes = new int[count];
                 for (int i = 0; i < count; i++)
                 {
-                    numArray[i] = this.m_sgCompoundList[i].compoundRow.CompoundID;
-                    numArray2[i] = this.m_sgCompoundList[i].ColorIndex;
+                    compoundIDs[i] = this.m_sgCompoundList[i].compoundRow.CompoundID;
+                    colorIndexes[i] = this.m_sgCompoundList[i].ColorIndex;
                 }
                 // short.MinValue means no reference sample.
                 short refSampleID = -32768;
@@ -1372,7 +1372,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 short batchID = this.m_currentBatchID;
                 string selectedSampleType = this.m_sgSelectedSampleType;
-                this.m_plot.DrawStabilityGraph(batchID, numArray, numArray2, refSampleID, this.m_sgYAxisType, selectedSampleType);
+                this.m_plot.DrawStabilityGraph(batchID, compoundIDs, colorIndexes, refSampleID, this.m_sgYAxisType, selectedSampleType);
             }
             else if ((this.m_plot != null) && (this.m_plot.Panes[0, 0] != null))
             {
@@ -1647,41 +1647,41 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private string GetIstdMainCriteriaName()
         {
-            string str = this.m_sgSettingForm.ISTDMethodOrSampleTYpe;
-            string str2 = string.Empty;
-            string str3 = string.Empty;
-            List<Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow> batchRowsFrom = this.m_dataNavigator.GetBatchRowsFrom(str);
+            string stabilitySampleType = this.m_sgSettingForm.ISTDMethodOrSampleTYpe;
+            string mainMeasValue = string.Empty;
+            string criteriaName = string.Empty;
+            List<Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow> batchRowsFrom = this.m_dataNavigator.GetBatchRowsFrom(stabilitySampleType);
             if (batchRowsFrom.Count > 0)
             {
                 string sampleType = batchRowsFrom[0].SampleType;
-                str2 = this.m_dataNavigator.GetISTDMainMeasValue(sampleType);
+                mainMeasValue = this.m_dataNavigator.GetISTDMainMeasValue(sampleType);
                 try
                 {
-                    Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), str2, true);
-                    str3 = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
+                    Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), mainMeasValue, true);
+                    criteriaName = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
                 }
                 catch
                 {
                 }
             }
-            return str3;
+            return criteriaName;
         }
 
         private string GetQCdMainCriteriaName()
         {
-            string str = this.m_sgSettingForm.ISTDMethodOrSampleTYpe;
-            string str2 = string.Empty;
-            str2 = this.m_dataNavigator.GetMainMeasValue(str);
-            string str3 = string.Empty;
+            string stabilitySampleType = this.m_sgSettingForm.ISTDMethodOrSampleTYpe;
+            string mainMeasValue = string.Empty;
+            mainMeasValue = this.m_dataNavigator.GetMainMeasValue(stabilitySampleType);
+            string criteriaName = string.Empty;
             try
             {
-                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), str2, true);
-                str3 = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue en = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue) Enum.Parse(typeof(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.MeasValue), mainMeasValue, true);
+                criteriaName = Agilent.MassMelvavelmetry.Icpms.EnumUtils.LocalizeEnumString(en);
             }
             catch
             {
             }
-            return str3;
+            return criteriaName;
         }
 
         private void CreateStabilityGraphSettingForm()
@@ -1748,9 +1748,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private string GetCommentKey()
         {
             // Comment keys are numbered from zero. For example, the fourth key is "CMT000003".
-            string str = string.Format("CMT{0:D6}", this.m_commentNumber);
+            string commentKey = string.Format("CMT{0:D6}", this.m_commentNumber);
             this.m_commentNumber++;
-            return str;
+            return commentKey;
         }
 
         private void GetXYCoodinate(MouseEventArgs e, HitTestInfo hitTestInformation, out double x, out double y)
@@ -1966,8 +1966,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // Sample row (0, -1) is where the integration standard data set keeps its single
                 // data file.
-                Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow row3 = this.m_currentDataSet.GetSampleRow(0, -1);
-                if ((row3 == null) || row3.IsDataFileNameNull() || row3.IsDataPathNameNull())
+                Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow integStdSampleRow = this.m_currentDataSet.GetSampleRow(0, -1);
+                if ((integStdSampleRow == null) || integStdSampleRow.IsDataFileNameNull() || integStdSampleRow.IsDataPathNameNull())
                 {
                     return;
                 }
@@ -1986,8 +1986,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     return;
                 }
                 int mass = (int) compoundRow.MZ;
-                string dataFileFullPath = row3.DataPathName + @"\" + row3.DataFileName;
-                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot data2 = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot {
+                string dataFileFullPath = integStdSampleRow.DataPathName + @"\" + integStdSampleRow.DataFileName;
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot plot = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot {
                     DataFullPathName = dataFileFullPath,
                     Mass = mass,
                     PlotColor = Color.Black,
@@ -1995,12 +1995,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 };
                 if (this.m_dataFileList.Count == 0)
                 {
-                    this.m_dataFileList.Add(data2);
+                    this.m_dataFileList.Add(plot);
                 }
                 else
                 {
                     this.m_dataFileList.RemoveAt(0);
-                    this.m_dataFileList.Insert(0, data2);
+                    this.m_dataFileList.Insert(0, plot);
                 }
             }
             else if (this.m_currentDataSetType == DataSetType.MethodDataSet)
@@ -2029,22 +2029,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     return;
                 }
-                int num2 = (int) targetCompoundRow.MZ;
-                string str2 = sampleRow.DataPathName + @"\" + sampleRow.DataFileName;
-                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot data3 = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot {
-                    DataFullPathName = str2,
-                    Mass = num2,
+                int mass = (int) targetCompoundRow.MZ;
+                string dataFileFullPath = sampleRow.DataPathName + @"\" + sampleRow.DataFileName;
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot plot = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.DataNecessaryToPlot {
+                    DataFullPathName = dataFileFullPath,
+                    Mass = mass,
                     PlotColor = Color.Black,
                     TargetCompound = true
                 };
                 if (this.m_dataFileList.Count == 0)
                 {
-                    this.m_dataFileList.Add(data3);
+                    this.m_dataFileList.Add(plot);
                 }
                 else
                 {
                     this.m_dataFileList.RemoveAt(0);
-                    this.m_dataFileList.Insert(0, data3);
+                    this.m_dataFileList.Insert(0, plot);
                 }
             }
             if (this.m_changeSpectrumForm != null)
@@ -2087,7 +2087,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private bool CheckExistingDataFile(string[] files)
         {
             Trace.WriteLineIf(ts.TraceVerbose, "Enter - CheckExistingDataFile", CatEnter);
-            bool flag = false;
+            bool found = false;
             Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[] rows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[]) this.m_currentDataSet.Batch.Select();
             foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow row in rows)
             {
@@ -2095,10 +2095,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (!row.IsDataFileNameNull())
                     {
-                        string str;
+                        string dataFileName;
                         if (this.m_dataNavigator.PresentationState.IsAcquisition)
                         {
-                            str = Path.GetFileName(files[i]);
+                            dataFileName = Path.GetFileName(files[i]);
                         }
                         else
                         {
@@ -2109,36 +2109,36 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // name plus its parent folder without ".B", ending in ".D". For
                             // example, "X:\Run.B\S1.csv" gives "S1_Run.D". A parent that is the
                             // drive root adds nothing after the "_".
-                            string str3 = strArray[strArray.Length - 2];
-                            if (str3.EndsWith(".B"))
+                            string parentFolder = strArray[strArray.Length - 2];
+                            if (parentFolder.EndsWith(".B"))
                             {
-                                str3 = str3.Substring(0, str3.Length - 2);
+                                parentFolder = parentFolder.Substring(0, parentFolder.Length - 2);
                             }
                             string pathRoot = Path.GetPathRoot(files[i]);
                             if (pathRoot.EndsWith(@"\"))
                             {
                                 pathRoot = pathRoot.Substring(0, pathRoot.Length - 1);
                             }
-                            if (str3.StartsWith(pathRoot))
+                            if (parentFolder.StartsWith(pathRoot))
                             {
-                                str3 = "";
+                                parentFolder = "";
                             }
-                            str = path + "_" + str3 + ".D";
+                            dataFileName = path + "_" + parentFolder + ".D";
                         }
-                        if (row.DataFileName == str)
+                        if (row.DataFileName == dataFileName)
                         {
-                            flag = true;
+                            found = true;
                             break;
                         }
                     }
                 }
-                if (flag)
+                if (found)
                 {
                     break;
                 }
             }
             Trace.WriteLineIf(ts.TraceVerbose, "Finish - CheckExistingDataFile", CatEnter);
-            return flag;
+            return found;
         }
 
         internal void SetModeToSpectrum()
@@ -2286,11 +2286,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // Redrawing resets the Y scale, so the log setting is saved and applied again
                 // afterwards.
-                bool flag = this.IsLogScaleY;
+                bool isLogScaleY = this.IsLogScaleY;
                 this.m_ticSelected = value;
                 this.updatePane();
                 this.m_plot.Panes[0, 0].Selected = true;
-                this.IsLogScaleY = flag;
+                this.IsLogScaleY = isLogScaleY;
             }
         }
 
@@ -2439,16 +2439,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         char[] separator = new char[] { ';' };
                         string[] strArray = directories.Split(separator);
-                        foreach (string str3 in strArray)
+                        foreach (string sampleFolder in strArray)
                         {
                             // A sample folder without an AcqData subfolder is translated in place
                             // before it can be subtracted.
-                            string str4 = Path.Combine(str3, "AcqData");
-                            if (!Directory.Exists(str4))
+                            string acqDataFolder = Path.Combine(sampleFolder, "AcqData");
+                            if (!Directory.Exists(acqDataFolder))
                             {
-                                this.m_translator.DoTranslation(str3, str3);
+                                this.m_translator.DoTranslation(sampleFolder, sampleFolder);
                             }
-                            this.m_subtractiveDataFileList.Add(str3);
+                            this.m_subtractiveDataFileList.Add(sampleFolder);
                         }
                         this.updatePane();
                     }
@@ -2818,7 +2818,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             PresentationState presentationState = this.m_dataNavigator.PresentationState;
                             short batchId = this.m_currentBatchID;
                             short sampleId = this.m_currentSampleID;
-                            short num4 = -1;
+                            short compoundID = -1;
                             // Only the lower pane, row 1, is cleared. ISTD panes clear the
                             // compound's internal standard instead, and combined panes are refused
                             // with a message.
@@ -2827,7 +2827,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.FullTimeRangeEIC:
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.Target:
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.Qualifier:
-                                    num4 = this.m_currentCompundID;
+                                    compoundID = this.m_currentCompundID;
                                     break;
 
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTD:
@@ -2836,7 +2836,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                     Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow row = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
                                     if (!row.IsISTDCompoundIDNull())
                                     {
-                                        num4 = row.ISTDCompoundID;
+                                        compoundID = row.ISTDCompoundID;
                                         break;
                                     }
                                     return;
@@ -2849,25 +2849,25 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 default:
                                     return;
                             }
-                            IcpAppCommandBase base2 = null;
+                            IcpAppCommandBase command = null;
                             if (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Chromatogram)
                             {
                                 if ((paneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.Target) || (paneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTD))
                                 {
-                                    base2 = new CmdIcpClearManualIntegration(presentationState.Context, batchId, sampleId, num4);
+                                    command = new CmdIcpClearManualIntegration(presentationState.Context, batchId, sampleId, compoundID);
                                 }
                                 else if ((paneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.Qualifier) || (paneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTDQualifier))
                                 {
-                                    base2 = new CmdIcpClearManualIntegration(presentationState.Context, batchId, sampleId, num4, 0);
+                                    command = new CmdIcpClearManualIntegration(presentationState.Context, batchId, sampleId, compoundID, 0);
                                 }
                             }
                             else if (this.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart)
                             {
-                                base2 = new CmdClearTimechartManualIntegration(presentationState.Context, batchId, sampleId, num4);
+                                command = new CmdClearTimechartManualIntegration(presentationState.Context, batchId, sampleId, compoundID);
                             }
-                            if (base2 != null)
+                            if (command != null)
                             {
-                                this.m_dataNavigator.PresentationState.ExecuteCommand(base2);
+                                this.m_dataNavigator.PresentationState.ExecuteCommand(command);
                             }
                             this.updatePane();
                         }
@@ -2961,12 +2961,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     return false;
                 }
-                string str4 = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", new object[] { Schema.Batch.BatchID, batchID, Schema.Batch.SampleID, sampleID, Schema.TargetCompound.CompoundID, compoundID, Schema.Peak.ManuallyIntegrated, bool.TrueString });
-                string str5 = string.Format("{0} ASC", Schema.Peak.RetentionTime);
+                string qualifierFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", new object[] { Schema.Batch.BatchID, batchID, Schema.Batch.SampleID, sampleID, Schema.TargetCompound.CompoundID, compoundID, Schema.Peak.ManuallyIntegrated, bool.TrueString });
+                string qualifierSort = string.Format("{0} ASC", Schema.Peak.RetentionTime);
                 try
                 {
-                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] rowArray2 = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[]) this.m_currentDataSet.PeakQualifier.Select(str4, str5);
-                    return (rowArray2.Length > 0);
+                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] qualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[]) this.m_currentDataSet.PeakQualifier.Select(qualifierFilter, qualifierSort);
+                    return (qualifierRows.Length > 0);
                 }
                 catch (IndexOutOfRangeException)
                 {
@@ -3088,11 +3088,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public void addElemntTemplate()
         {
             string name;
-            int[] numArray;
-            float[] fArray;
-            int num;
-            int num2 = -1;
-            double num3 = 0.0;
+            int[] masses;
+            float[] abundances;
+            int baseMass;
+            int baseMassIndex = -1;
+            double baseMassIntensity = 0.0;
             Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ElementTemplateData data = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ElementTemplateData();
             if (this.m_paneForElementTemplate != null)
             {
@@ -3100,19 +3100,19 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     if (this.m_elementTemplate.ProcessForIcpInfo != null)
                     {
-                        this.m_elementTemplate.GetElementInformation(out name, out numArray, out fArray, out num);
+                        this.m_elementTemplate.GetElementInformation(out name, out masses, out abundances, out baseMass);
                         this.m_elementTemplate.CloseICPINFOEXE();
-                        if ((numArray != null) && (numArray.Length != 0))
+                        if ((masses != null) && (masses.Length != 0))
                         {
-                            bool flag = false;
+                            bool baseMassShown = false;
                             foreach (KeyValuePair<string, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ElementTemplateData> pair in this.m_elementTemplate.ElementDataDictionary)
                             {
-                                if (pair.Value.BaseMass == num)
+                                if (pair.Value.BaseMass == baseMass)
                                 {
-                                    flag = true;
+                                    baseMassShown = true;
                                 }
                             }
-                            if (flag)
+                            if (baseMassShown)
                             {
                                 UiUtilities.ShowMessage(this, ResICPChromSpec.ElementTemplateBaseMassExist, null, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
@@ -3127,38 +3127,38 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         // The base mass's intensity is read from the first
                                         // spectrum of the chosen pane; a base mass that is missing
                                         // or has zero abundance is refused.
-                                        if (spectrum.XYStore.GetX(i) == num)
+                                        if (spectrum.XYStore.GetX(i) == baseMass)
                                         {
-                                            num3 = spectrum.XYStore.GetY(i);
+                                            baseMassIntensity = spectrum.XYStore.GetY(i);
                                         }
                                     }
                                     // Ten isotope mass slots are read here; numArray must hold at
                                     // least ten entries.
                                     for (int j = 0; j < 10; j++)
                                     {
-                                        if (numArray[j] == num)
+                                        if (masses[j] == baseMass)
                                         {
-                                            num2 = j;
+                                            baseMassIndex = j;
                                         }
                                     }
-                                    if ((num2 == -1) || (num3 == 0.0))
+                                    if ((baseMassIndex == -1) || (baseMassIntensity == 0.0))
                                     {
                                         MessageBox.Show(ResICPChromSpec.BaseMassIs0Aboundance);
                                     }
                                     else
                                     {
                                         data.Symbol = name;
-                                        data.BaseMass = num;
-                                        data.Mass = numArray;
-                                        data.RelativeAbundance = fArray;
+                                        data.BaseMass = baseMass;
+                                        data.Mass = masses;
+                                        data.RelativeAbundance = abundances;
                                         data.Color = this.m_selectedColorForElementTamplate.NextColor();
                                         bool flag2 = this.m_elementTemplate.AddElementTemplateDataToDictionary(data);
                                         if (flag2)
                                         {
                                             foreach (Agilent.MassMelvavelmetry.GUI.Plot.Pane pane in this.m_plot.Panes)
                                             {
-                                                PlotData data3 = (PlotData) pane.PlotData;
-                                                if ((data3 != null) && ((data3.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTDSpectrum) || (data3.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.SpectrumAtSpecifiedRT) || (data3.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.SpectrumModePain) || (data3.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.TargetSpectrum)))
+                                                PlotData panePlotData = (PlotData) pane.PlotData;
+                                                if ((panePlotData != null) && ((panePlotData.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTDSpectrum) || (panePlotData.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.SpectrumAtSpecifiedRT) || (panePlotData.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.SpectrumModePain) || (panePlotData.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.TargetSpectrum)))
                                                 {
                                                     this.m_plot.CaluculateDataForElementTemplate(pane);
                                                     this.m_plot.DrawElementTemplate(pane);
@@ -3197,9 +3197,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 ListBox.SelectedIndexCollection selectedIndices = form.m_displayedElement.SelectedIndices;
                 if ((form.DialogResult == DialogResult.OK) && (selectedIndices.Count != 0))
                 {
-                    foreach (int num in selectedIndices)
+                    foreach (int index in selectedIndices)
                     {
-                        string key = (string) form.m_displayedElement.Items[num];
+                        string key = (string) form.m_displayedElement.Items[index];
                         this.m_elementTemplate.ElementDataDictionary.Remove(key);
                     }
                 }
@@ -3624,18 +3624,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return sourceArray.ToArray();
             }
-            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData data2 = plotData[0];
+            Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData peaksData = plotData[0];
             extractedIon = plotData.TargetMZ;
             double sumOfAreaRatio = 0.0;
             // Each area percent is the peak area over the sum of all peak areas, times 100. For
             // example, areas 30 and 10 give 75% and 25%. If every area is zero, the result is NaN.
-            for (int i = 0; i < data2.PeakCount; i++)
+            for (int i = 0; i < peaksData.PeakCount; i++)
             {
-                sumOfAreaRatio += data2.Area(i);
+                sumOfAreaRatio += peaksData.Area(i);
             }
-            for (int j = 0; j < data2.PeakCount; j++)
+            for (int j = 0; j < peaksData.PeakCount; j++)
             {
-                IAPRInfo info = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.APRInfo((short) (j + 1), data2.ManuallyIntegrated(j), data2.PeakTopX(j), data2.Height(j), data2.Area(j), (data2.Area(j) / sumOfAreaRatio) * 100.0);
+                IAPRInfo info = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.APRInfo((short) (j + 1), peaksData.ManuallyIntegrated(j), peaksData.PeakTopX(j), peaksData.Height(j), peaksData.Area(j), (peaksData.Area(j) / sumOfAreaRatio) * 100.0);
                 sourceArray.Add(info);
             }
             return sourceArray.ToArray();
@@ -3643,18 +3643,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void ScaleYAtRowColumn(double maxValue, int row, int column)
         {
-            double num = 0.0;
+            double minY = 0.0;
             // A log Y axis needs a minimum above zero, so 1 is used.
             if (this.IsLogScaleY)
             {
-                num = 1.0;
+                minY = 1.0;
             }
             else
             {
-                num = 0.0;
+                minY = 0.0;
             }
             Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = this.m_plot.Panes[row, column];
-            pane.AxisY.MinValue = num;
+            pane.AxisY.MinValue = minY;
             pane.AxisY.MaxValue = maxValue;
             this.m_plot.AdjustTickLabelInterval(pane);
             PlotData plotData = (PlotData) pane.PlotData;
@@ -3678,10 +3678,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         private void ScaleYForPeakPane(Agilent.MassMelvavelmetry.GUI.Plot.Pane pane, int row, int column)
         {
-            int[] numArray = new int[] { 1, 2, 11 };
-            foreach (int num in numArray)
+            int[] linkedPaneIDs = new int[] { 1, 2, 11 };
+            foreach (int paneID in linkedPaneIDs)
             {
-                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneProperties paneProperties = this.m_plot.GetPaneProperties(num);
+                Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneProperties paneProperties = this.m_plot.GetPaneProperties(paneID);
                 if (paneProperties != null)
                 {
                     paneProperties.m_MaxX = pane.AxisX.MaxValue;
@@ -3700,7 +3700,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     paneProperties.m_MinY = pane.AxisY.MinValue;
                     paneProperties.m_AutoScale = false;
                     paneProperties.m_comboboxIndex = this.m_plot.ComboBoxes.GetSelecgtedIndex(row, column);
-                    this.m_plot.AddPanePropertyToDictionary(paneProperties, num);
+                    this.m_plot.AddPanePropertyToDictionary(paneProperties, paneID);
                 }
             }
         }

@@ -60,7 +60,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             double axisY_maxValue = 0;
             double axisX_minValue = 0;
             double axisX_maxValue = 0;
-            bool flag = true;
+            bool extentsUnset = true;
 
             if (m_chromSpec.m_analysisMode == AnalysisMode.Timechart)
                 plotData.KindOfXData = KindOfXData.Seconds;
@@ -411,13 +411,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // The extents are seeded from the first point of the first non-null
                             // trace only. Later traces widen the range but never reset it.
                             if (i == 0)
-                                if (flag)
+                                if (extentsUnset)
                                 {
                                     axisY_minValue = point.Y;
                                     axisY_maxValue = point.Y;
                                     axisX_minValue = point.X;
                                     axisX_maxValue = point.X;
-                                    flag = false;
+                                    extentsUnset = false;
                                 }
 
                             if (point.Y < axisY_minValue)

@@ -17,15 +17,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			double massOfTarget = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).TargetMZ;
 			double massOfQualifier = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).QualifierMZ;
 			string compoundName = ((Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData).CompoundName;
-			string text1 = string.Empty;
-			string text2 = string.Empty;
+			string targetTitle = string.Empty;
+			string qualifierTitle = string.Empty;
 			// When a summed mass is available, the target shows as "target+sum", so 75 and 77 read
 			// "75+77".
-			double num = GetAreaSumQualiferMZ();
+			double areaSumMZ = GetAreaSumQualiferMZ();
 			string text = string.Empty;
-			if (!double.IsNaN(num))
+			if (!double.IsNaN(areaSumMZ))
 			{
-				text = massOfTarget + "+" + num;
+				text = massOfTarget + "+" + areaSumMZ;
 			}
 			else
 			{
@@ -34,36 +34,36 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			// A mass of zero means none is set and is shown as NA.
 			if (massOfTarget != 0 && massOfQualifier != 0)
 			{
-				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
-				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
+				targetTitle = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
+				qualifierTitle = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
 			}
 			else if (massOfTarget != 0 && massOfQualifier == 0)
 			{
-				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
-				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				targetTitle = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, text);
+				qualifierTitle = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
 			}
 			else if (massOfTarget == 0 && massOfQualifier != 0)
 			{
-				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
-				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
+				targetTitle = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				qualifierTitle = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, massOfQualifier);
 			}
 			else
 			{
-				text1 = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
-				text2 = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				targetTitle = string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.TargetPaneTitleChromatogram, compoundName, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
+				qualifierTitle = ' ' + string.Format(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierPaneTitle, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.NA);
 			}
 			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
 			{
 				System.Drawing.Rectangle titleBounds = pane.Title.Bounds;
 				System.Drawing.Point point1 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds.Left, titleBounds.Top));
-				graphics.DrawString(text1, Font, brush, point1.X, point1.Y);
+				graphics.DrawString(targetTitle, Font, brush, point1.X, point1.Y);
 			}
-			System.Drawing.SizeF sizeF = graphics.MeasureString(text1, font);
+			System.Drawing.SizeF sizeF = graphics.MeasureString(targetTitle, font);
 			using (System.Drawing.Brush brush1 = new System.Drawing.SolidBrush(System.Drawing.Color.Blue))
 			{
 				System.Drawing.Rectangle titleBounds1 = pane.Title.Bounds;
 				System.Drawing.Point point2 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds1.Left, titleBounds1.Top));
-				graphics.DrawString(text2, Font, brush1, point2.X + (int)sizeF.Width, point2.Y);
+				graphics.DrawString(qualifierTitle, Font, brush1, point2.X + (int)sizeF.Width, point2.Y);
 			}
 		}
 
@@ -81,23 +81,23 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			short targetPeakQualifierID = 0;
 			// These are DataTable.Select filter expressions. The IDs are shorts, so they format as
 			// plain numbers.
-			string text1 = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID);
-			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[] targetQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[])m_chromSpec.m_currentDataSet.TargetQualifier.Select(text1);
-			double n = double.NaN;
+			string expectedRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[] targetQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[])m_chromSpec.m_currentDataSet.TargetQualifier.Select(expectedRatioFilter);
+			double expectedRatio = double.NaN;
 			if (targetQualifierRows.Length > 0 && !targetQualifierRows[0].IsRelativeResponseNull())
 			{
-				n = targetQualifierRows[0].RelativeResponse;
+				expectedRatio = targetQualifierRows[0].RelativeResponse;
 			}
-			string text2 = string.Format("{0}={1} AND {2}={3} AND {4}={5}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID);
-			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[])m_chromSpec.m_currentDataSet.TargetCompound.Select(text2);
+			string compoundFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[])m_chromSpec.m_currentDataSet.TargetCompound.Select(compoundFilter);
 			// The value stays -1 when no primary hit is recorded.
-			short num4 = -1;
+			short primaryHitPeakID = -1;
 			if (targetCompoundRows.Length > 0 && !targetCompoundRows[0].IsPrimaryHitPeakIDNull())
 			{
-				num4 = targetCompoundRows[0].PrimaryHitPeakID;
+				primaryHitPeakID = targetCompoundRows[0].PrimaryHitPeakID;
 			}
-			string text3 = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7} AND {8}={9}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.PeakPeakID, num4);
-			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[])m_chromSpec.m_currentDataSet.PeakQualifier.Select(text3);
+			string primaryHitRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7} AND {8}={9}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.PeakPeakID, primaryHitPeakID);
+			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[])m_chromSpec.m_currentDataSet.PeakQualifier.Select(primaryHitRatioFilter);
 			double targetQualifierResponseRatio = double.NaN;
 			if (peakQualifierRows.Length > 0 && !peakQualifierRows[0].IsQualifierResponseRatioNull())
 			{
@@ -105,12 +105,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 			// Without an expected ratio, nothing is drawn. The actual ratio may still print as
 			// NaN.
-			if (double.IsNaN(n))
+			if (double.IsNaN(expectedRatio))
 			{
 				return;
 			}
 			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-			stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierExpectedRatio + n.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIConfiguration.SignificantNumber));
+			stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierExpectedRatio + expectedRatio.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIConfiguration.SignificantNumber));
 			stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.QualifierActualRatio + targetQualifierResponseRatio.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.UIConfiguration.SignificantNumber));
 			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(ForeColor))
 			{
@@ -129,14 +129,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			System.Drawing.Graphics graphics = e.Graphics;
 			Agilent.MassMelvavelmetry.GUI.Plot.Pane pane = e.Pane;
 			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData plotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PeakData;
-			PlotData plotData2 = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData;
+			PlotData panePlotData = (Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PlotData)pane.PlotData;
 			PaneType paneType = PaneType.None;
-			if (plotData2 != null)
+			if (panePlotData != null)
 			{
-				paneType = plotData2.PaneType;
+				paneType = panePlotData.PaneType;
 			}
-			double num = double.NaN;
-			double num2 = double.NaN;
+			double sumTargetResponse = double.NaN;
+			double sumQualifierResponse = double.NaN;
 			if (plotData != null)
 			{
 				int peakSeiesCount = plotData.PeakSeiesCount;
@@ -144,32 +144,32 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				{
 					if (!double.IsNaN(plotData[i].SumTargetResponse))
 					{
-						num = plotData[i].SumTargetResponse;
+						sumTargetResponse = plotData[i].SumTargetResponse;
 					}
 					if (!double.IsNaN(plotData[i].SumQualifierResponse))
 					{
-						num2 = plotData[i].SumQualifierResponse;
+						sumQualifierResponse = plotData[i].SumQualifierResponse;
 					}
 				}
 				System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-				if (!double.IsNaN(num))
+				if (!double.IsNaN(sumTargetResponse))
 				{
-					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfTargetPeak + num.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
+					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfTargetPeak + sumTargetResponse.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
 				}
-				if (!double.IsNaN(num2))
+				if (!double.IsNaN(sumQualifierResponse))
 				{
-					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfQualifierPeak + num2.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
+					stringBuilder.AppendLine(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ResICPChromSpec.SumOfQualifierPeak + sumQualifierResponse.ToString(Agilent.MassMelvavelmetry.Icpms.DataAnalysis.NumberFormats.GetAreaHeightFormat()));
 				}
 				System.Drawing.Rectangle plotAreaBounds = pane.PlotArea.Bounds;
 				System.Drawing.Point point = pane.PanePointToControlPoint(new System.Drawing.Point(plotAreaBounds.Left, pane.PlotArea.Bounds.Top));
-				int num3 = 0;
+				int textOffsetY = 0;
 				// In a TargetAndQualifier pane the text moves down two title-font lines, clearing
 				// the two ratio lines written at the same corner.
 				if (paneType == PaneType.TargetAndQualifier)
 				{
-					num3 = pane.Title.Font.Height * 2;
+					textOffsetY = pane.Title.Font.Height * 2;
 				}
-				graphics.DrawString(stringBuilder.ToString(), pane.Title.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(point.X, point.Y + num3));
+				graphics.DrawString(stringBuilder.ToString(), pane.Title.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(point.X, point.Y + textOffsetY));
 			}
 		}
 
@@ -188,18 +188,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				targetPeakID = targetCompoundRow.PrimaryHitPeakID;
 			}
 			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData result = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData();
-			double num = double.NaN;
-			bool flag = false;
+			double sumTargetResponse = double.NaN;
+			bool isCalibCategorySample = false;
 			if (targetCompoundRow.BatchRowParent != null && !targetCompoundRow.BatchRowParent.IsSampleTypeNull())
 			{
-				flag = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
+				isCalibCategorySample = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
 			}
 			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] array = peakRows;
 			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow peakRow in array)
 			{
-				var point = new PointD(0.0, 0.0);
-				PointD pointD = default(PointD);
-				PointD pointD2 = default(PointD);
+				var peakTop = new PointD(0.0, 0.0);
+				PointD startBaseline = default(PointD);
+				PointD endBaseline = default(PointD);
 				string peakPostionText = string.Empty;
 				double targetResponse = double.NaN;
 				double height = double.NaN;
@@ -213,51 +213,51 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				// This is the factor for integration start and end times: 60 in Timechart mode, 1
 				// in Chromatogram mode and 0 in any other mode. A Timechart start of 1.5 becomes 90.
 				// Retention time is converted by dataUnit instead, below.
-				double num2 = 0.0;
+				double timeFactor = 0.0;
 				if (!(m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Chromatogram))
 				{
 					if (m_chromSpec.m_analysisMode == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.AnalysisMode.Timechart)
 					{
-						num2 = 60.0;
+						timeFactor = 60.0;
 					}
 				}
 				else
 				{
-					num2 = 1.0;
+					timeFactor = 1.0;
 				}
 				// The summed response builds up only when the compound sums peaks in the
 				// integration window and the sample is not in the calibration category. Only rows
 				// with PeakID 0 count, so rows of 100 and 250 with PeakID 0 give 350. Otherwise
 				// the sum stays NaN, and DrawSumPeaksInfo then omits its line.
-				if (targetCompoundRow.SumPeaksIntegWindow && !flag)
+				if (targetCompoundRow.SumPeaksIntegWindow && !isCalibCategorySample)
 				{
-					if (double.IsNaN(num))
+					if (double.IsNaN(sumTargetResponse))
 					{
-						num = 0.0;
+						sumTargetResponse = 0.0;
 					}
 					if (!peakRow.IsTargetResponseNull() && peakRow.PeakID == 0)
 					{
-						num += peakRow.TargetResponse;
+						sumTargetResponse += peakRow.TargetResponse;
 					}
 				}
 				// The row is skipped only when baseline start, baseline end, integration start and
 				// integration end are all zero.
 				if (!(peakRow.BaselineStart == 0.0 && peakRow.BaselineEnd == 0.0 && peakRow.IntegrationStartTime == 0.0) || peakRow.IntegrationEndTime != 0.0)
 				{
-					pointD.X = peakRow.IntegrationStartTime * num2;
-					pointD2.X = peakRow.IntegrationEndTime * num2;
-					pointD.Y = peakRow.BaselineStart;
-					pointD2.Y = peakRow.BaselineEnd;
+					startBaseline.X = peakRow.IntegrationStartTime * timeFactor;
+					endBaseline.X = peakRow.IntegrationEndTime * timeFactor;
+					startBaseline.Y = peakRow.BaselineStart;
+					endBaseline.Y = peakRow.BaselineEnd;
 					// A null retention time throws instead of skipping the row, which aborts the
 					// whole pane's peak list.
 					if (peakRow.IsRetentionTimeNull())
 					{
 						throw new UIException("Retention Time is null in Peak Table");
 					}
-					double num3;
+					double retentionTime;
 					if (dataUnit == Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Minutes)
 					{
-						num3 = peakRow.RetentionTime;
+						retentionTime = peakRow.RetentionTime;
 					}
 					else
 					{
@@ -267,18 +267,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 						{
 							throw new UIException("Unexpected dataUnit in IcpChromSpecControl");
 						}
-						num3 = peakRow.RetentionTime * 60.0;
+						retentionTime = peakRow.RetentionTime * 60.0;
 					}
-					// Indices are searched over 0..numberOfPoints-1. num5 counts points
+					// Indices are searched over 0..numberOfPoints-1. pointCount counts points
 					// inclusively, so indices 12..20 give 9.
-					int num4 = FindIndex(iChromatogram.XYStore, num3, 0, numberOfPoints - 1);
-					int startPlotIndex = FindIndex(iChromatogram.XYStore, pointD.X, 0, numberOfPoints - 1);
-					int endPlotIndex = FindIndex(iChromatogram.XYStore, pointD2.X, 0, numberOfPoints - 1);
-					int num5 = endPlotIndex - startPlotIndex + 1;
-					point.X = num3;
+					int retentionTimeIndex = FindIndex(iChromatogram.XYStore, retentionTime, 0, numberOfPoints - 1);
+					int startPlotIndex = FindIndex(iChromatogram.XYStore, startBaseline.X, 0, numberOfPoints - 1);
+					int endPlotIndex = FindIndex(iChromatogram.XYStore, endBaseline.X, 0, numberOfPoints - 1);
+					int pointCount = endPlotIndex - startPlotIndex + 1;
+					peakTop.X = retentionTime;
 					// The peak-top Y comes from the plotted trace at the retention index, not from
 					// the row's Height.
-					point.Y = ptDList[num4].Y;
+					peakTop.Y = ptDList[retentionTimeIndex].Y;
 					// Labels exist only for full-range EIC and target panes. Other pane types get
 					// an empty label.
 					if (paneType == PaneType.FullTimeRangeEIC)
@@ -287,7 +287,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					}
 					else if (paneType == PaneType.Target)
 					{
-						peakPostionText = CreatePeakLabelForTargetCompound(peakRow, num5, dataUnit);
+						peakPostionText = CreatePeakLabelForTargetCompound(peakRow, pointCount, dataUnit);
 					}
 					System.Drawing.Color alternateFillColor;
 					// In Chromatogram mode, the primary hit is colored by its manual-integration flag.
@@ -312,7 +312,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 						{
 							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
 						}
-						else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !flag)
+						else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !isCalibCategorySample)
 						{
 							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
 						}
@@ -348,10 +348,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					{
 						height = peakRow.Height;
 					}
-					result.AddPeak(point, baselineColor, alternateFillColor, pointD, pointD2, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, targetResponse, height, manuallyIntegrated);
+					result.AddPeak(peakTop, baselineColor, alternateFillColor, startBaseline, endBaseline, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, targetResponse, height, manuallyIntegrated);
 				}
 			}
-			result.SumTargetResponse = num;
+			result.SumTargetResponse = sumTargetResponse;
 			return result;
 		}
 
@@ -382,9 +382,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			// opaque blue.
 			System.Drawing.Color peakLableColor = System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.Blue);
 			double topX = peakTop.X;
-			string str = CreateLabelForManuallyIntegratedPeak(topX, area, height);
+			string peakLabel = CreateLabelForManuallyIntegratedPeak(topX, area, height);
 			DeleteOverwrappedManuallyIntegratedPeak(peaksData, startPlotIndex, endPlotIndex);
-			peaksData.AddPeak(peakTop, peakLableColor, peakFillColor, startBaseLine, endBaseLine, startPlotIndex, endPlotIndex, str, System.Drawing.Color.Black, area, height, true);
+			peaksData.AddPeak(peakTop, peakLableColor, peakFillColor, startBaseLine, endBaseLine, startPlotIndex, endPlotIndex, peakLabel, System.Drawing.Color.Black, area, height, true);
 			// Writing back is needed so that a newly created list gets stored.
 			m_additionalPeaks[key] = peaksData;
 		}
@@ -396,43 +396,43 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		/// </summary>
 		private void DeleteOverwrappedManuallyIntegratedPeak(PeaksData peaksData, int newStartIndex, int newEndIndex)
 		{
-			bool flag;
+			bool anyRemoved;
 			// A removal shifts later indices down by one, so the scan starts over after any
 			// removal and ends only after a full pass removes nothing.
 			do
 			{
-				flag = false;
+				anyRemoved = false;
 				for (int i = 0; i < peaksData.PeakCount; i++)
 				{
-					int num = peaksData.StartPlotIndex(i);
-					int num2 = peaksData.EndPlotIndex(i);
-					bool flag2 = false;
+					int startIndex = peaksData.StartPlotIndex(i);
+					int endIndex = peaksData.EndPlotIndex(i);
+					bool overlaps = false;
 					// The first test catches an old peak whose end lies inside the new range. The
 					// next two catch an old peak whose start lies inside it, or one that fully
 					// contains it.
-					if (newStartIndex <= num2 && newEndIndex >= num2)
+					if (newStartIndex <= endIndex && newEndIndex >= endIndex)
 					{
-						flag2 = true;
+						overlaps = true;
 					}
-					if (!flag2)
+					if (!overlaps)
 					{
-						if (newStartIndex <= num && newEndIndex >= num)
+						if (newStartIndex <= startIndex && newEndIndex >= startIndex)
 						{
-							flag2 = true;
+							overlaps = true;
 						}
-						else if (num <= newStartIndex && num2 >= newEndIndex)
+						else if (startIndex <= newStartIndex && endIndex >= newEndIndex)
 						{
-							flag2 = true;
+							overlaps = true;
 						}
 					}
-					if (flag2)
+					if (overlaps)
 					{
 						peaksData.RemovePrak(i);
-						flag = true;
+						anyRemoved = true;
 					}
 				}
 			}
-			while (flag);
+			while (anyRemoved);
 		}
 
 		/// <summary>
@@ -491,9 +491,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			int peakCount = peaksData.PeakCount;
 			for (int i = 0; i < peakCount; i++)
 			{
-				var point = new PointD(peaksData.PeakTopX(i), peaksData.PeakTopY(i));
-				var point2 = new PointD(peaksData.StartBaselineX(i), peaksData.StartBaseLineY(i));
-				var point3 = new PointD(peaksData.EndBaselineX(i), peaksData.EndBaselineY(i));
+				var peakTop = new PointD(peaksData.PeakTopX(i), peaksData.PeakTopY(i));
+				var startBaseline = new PointD(peaksData.StartBaselineX(i), peaksData.StartBaseLineY(i));
+				var endBaseline = new PointD(peaksData.EndBaselineX(i), peaksData.EndBaselineY(i));
 				System.Drawing.Color peakFillColor = peaksData.PeakFillColor(i);
 				int startPlotIndex = peaksData.StartPlotIndex(i);
 				int endPlotIndex = peaksData.EndPlotIndex(i);
@@ -509,10 +509,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					baselineColor = System.Drawing.Color.Transparent;
 				}
 				double peakTopX = peaksData.PeakTopX(i);
-				double num = peaksData.Area(i);
-				double num2 = peaksData.Height(i);
+				double peakArea = peaksData.Area(i);
+				double peakHeight = peaksData.Height(i);
 				// The label is rebuilt from the stored top X, area and height on every call.
-				string peakPostionText = CreateLabelForManuallyIntegratedPeak(peakTopX, num, num2);
+				string peakPostionText = CreateLabelForManuallyIntegratedPeak(peakTopX, peakArea, peakHeight);
 				System.Drawing.Color labelColor = peaksData.LabelColor(i);
 				if (plotData.PeakSeiesCount == 0)
 				{
@@ -521,7 +521,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 				if (plotData.PeakSeiesCount > 0)
 				{
-					plotData[0].AddPeak(point, baselineColor, peakFillColor, point2, point3, startPlotIndex, endPlotIndex, peakPostionText, labelColor, num, num2, true);
+					plotData[0].AddPeak(peakTop, baselineColor, peakFillColor, startBaseline, endBaseline, startPlotIndex, endPlotIndex, peakPostionText, labelColor, peakArea, peakHeight, true);
 				}
 			}
 		}
@@ -541,18 +541,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				targetPeakID = targetCompoundRow.PrimaryHitPeakID;
 			}
 			Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData result = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeaksData();
-			double num = double.NaN;
-			bool flag = false;
+			double sumQualifierResponse = double.NaN;
+			bool isCalibCategorySample = false;
 			if (targetCompoundRow.BatchRowParent != null && !targetCompoundRow.BatchRowParent.IsSampleTypeNull())
 			{
-				flag = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
+				isCalibCategorySample = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
 			}
 			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] array = peakQualifierRows;
 			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow peakQualifierRow in array)
 			{
-				var point = new PointD(0.0, 0.0);
-				PointD pointD = default(PointD);
-				PointD pointD2 = default(PointD);
+				var peakTop = new PointD(0.0, 0.0);
+				PointD startBaseline = default(PointD);
+				PointD endBaseline = default(PointD);
 				string peakPostionText = string.Empty;
 				double qualifierResponse = double.NaN;
 				double height = double.NaN;
@@ -563,31 +563,31 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 				// The sum follows the same rule as the target list: summed-window compounds
 				// outside the calibration category, PeakID 0 rows only, and NaN when not summing.
-				if (targetCompoundRow.SumPeaksIntegWindow && !flag)
+				if (targetCompoundRow.SumPeaksIntegWindow && !isCalibCategorySample)
 				{
-					if (double.IsNaN(num))
+					if (double.IsNaN(sumQualifierResponse))
 					{
-						num = 0.0;
+						sumQualifierResponse = 0.0;
 					}
 					if (!peakQualifierRow.IsQualifierResponseNull() && peakQualifierRow.PeakID == 0)
 					{
-						num += peakQualifierRow.QualifierResponse;
+						sumQualifierResponse += peakQualifierRow.QualifierResponse;
 					}
 				}
 				if (!(peakQualifierRow.BaselineStart == 0.0 && peakQualifierRow.BaselineEnd == 0.0 && peakQualifierRow.IntegrationStartTime == 0.0) || peakQualifierRow.IntegrationEndTime != 0.0)
 				{
-					pointD.X = peakQualifierRow.IntegrationStartTime;
-					pointD2.X = peakQualifierRow.IntegrationEndTime;
-					pointD.Y = peakQualifierRow.BaselineStart;
-					pointD2.Y = peakQualifierRow.BaselineEnd;
+					startBaseline.X = peakQualifierRow.IntegrationStartTime;
+					endBaseline.X = peakQualifierRow.IntegrationEndTime;
+					startBaseline.Y = peakQualifierRow.BaselineStart;
+					endBaseline.Y = peakQualifierRow.BaselineEnd;
 					if (peakQualifierRow.IsRetentionTimeNull())
 					{
 						throw new UIException("Retention Time is null in Peak Table");
 					}
-					double num2;
+					double retentionTime;
 					if (dataUnit == Agilent.MassMelvavelmetry.DataAnalysis.DataUnit.Minutes)
 					{
-						num2 = peakQualifierRow.RetentionTime;
+						retentionTime = peakQualifierRow.RetentionTime;
 					}
 					else
 					{
@@ -595,17 +595,17 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 						{
 							throw new UIException("Unexpected dataUnit in IcpChromSpecControl");
 						}
-						num2 = peakQualifierRow.RetentionTime * 60.0;
+						retentionTime = peakQualifierRow.RetentionTime * 60.0;
 					}
-					int num3 = FindIndex(iChromatogram.XYStore, num2, 0, numberOfPoints - 1);
-					int startPlotIndex = FindIndex(iChromatogram.XYStore, pointD.X, 0, numberOfPoints - 1);
-					int endPlotIndex = FindIndex(iChromatogram.XYStore, pointD2.X, 0, numberOfPoints - 1);
-					int num4 = endPlotIndex - startPlotIndex + 1;
-					point.X = num2;
-					point.Y = ptDList[num3].Y;
+					int retentionTimeIndex = FindIndex(iChromatogram.XYStore, retentionTime, 0, numberOfPoints - 1);
+					int startPlotIndex = FindIndex(iChromatogram.XYStore, startBaseline.X, 0, numberOfPoints - 1);
+					int endPlotIndex = FindIndex(iChromatogram.XYStore, endBaseline.X, 0, numberOfPoints - 1);
+					int pointCount = endPlotIndex - startPlotIndex + 1;
+					peakTop.X = retentionTime;
+					peakTop.Y = ptDList[retentionTimeIndex].Y;
 					if (paneType == PaneType.Qualifier)
 					{
-						peakPostionText = CreatePeakLabelForQualifierCompound(peakQualifierRow, num4, dataUnit);
+						peakPostionText = CreatePeakLabelForQualifierCompound(peakQualifierRow, pointCount, dataUnit);
 					}
 					System.Drawing.Color alternateFillColor;
 					if (peakQualifierRow.PeakID == targetPeakID)
@@ -620,7 +620,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 							alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
 						}
 					}
-					else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !flag)
+					else if (!targetCompoundRow.IsSumPeaksIntegWindowNull() && targetCompoundRow.SumPeaksIntegWindow && !isCalibCategorySample)
 					{
 						alternateFillColor = (m_chromSpec.FillPeaks ? Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChromSpecConfiguration.PrimaryPeakAcceptedFillColor : System.Drawing.Color.Transparent);
 					}
@@ -637,10 +637,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					{
 						height = peakQualifierRow.Height;
 					}
-					result.AddPeak(point, color, alternateFillColor, pointD, pointD2, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, qualifierResponse, height, manuallyIntegrated);
+					result.AddPeak(peakTop, color, alternateFillColor, startBaseline, endBaseline, startPlotIndex, endPlotIndex, peakPostionText, System.Drawing.Color.Black, qualifierResponse, height, manuallyIntegrated);
 				}
 			}
-			result.SumQualifierResponse = num;
+			result.SumQualifierResponse = sumQualifierResponse;
 			return result;
 		}
 

@@ -836,15 +836,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_settingParameters.StateOfcompoundSelectBox = compoundSelectBoxChecksState;
 
             bool[] refSampleListViewSelectState = new bool[refSampleListView.Items.Count];
-            for (int i2 = 0; i2 < refSampleListView.Items.Count; i2++)
+            for (int itemIndex = 0; itemIndex < refSampleListView.Items.Count; itemIndex++)
             {
-                if (refSampleListView.SelectedIndices.Contains(i2))
+                if (refSampleListView.SelectedIndices.Contains(itemIndex))
                 {
-                    refSampleListViewSelectState[i2] = true;
+                    refSampleListViewSelectState[itemIndex] = true;
                 }
                 else
                 {
-                    refSampleListViewSelectState[i2] = false;
+                    refSampleListViewSelectState[itemIndex] = false;
                 }
             }
 

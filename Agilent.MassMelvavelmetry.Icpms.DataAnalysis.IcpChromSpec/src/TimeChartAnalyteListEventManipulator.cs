@@ -252,12 +252,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 value,
                 _row.CompoundID, _row
                 );
-            object obj = IcpChromSpecUtils.ExecuteCommand(m_state, cmd);
+            object commandResult = IcpChromSpecUtils.ExecuteCommand(m_state, cmd);
 
 
             // Reintegration is skipped when the parameter change was refused for lack of
             // permission. Other command errors come back as null and do not stop it.
-            if (isIntegrate && !(obj is CommandPermissionException))
+            if (isIntegrate && !(commandResult is CommandPermissionException))
             {
                 CmdIntegrateIntegStandardDataForMethodDataSet execCmd = new CmdIntegrateIntegStandardDataForMethodDataSet((AppCommandContext)m_state.Context, _row.CompoundID);
                 IcpChromSpecUtils.ExecuteCommand(m_state, execCmd);
