@@ -430,8 +430,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     this.SetCurrentDataSet();
                     // After import or method commands the ids kept here may no longer match any
                     // row, so the pane is only redrawn when exactly one compound row matches.
-                    bool flag = this.ValidateCurrentBatchSampleCompundID();
-                    if (flag)
+                    if (this.ValidateCurrentBatchSampleCompundID())
                     {
                         this.updatePane();
                     }
@@ -966,8 +965,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     List<int> list = new List<int>(existingTuneSteps);
                     list.Sort();
-                    int num = list[0];
-                    this.m_tuneStep = num;
+                    this.m_tuneStep = list[0];
                 }
                 else
                 {
@@ -1495,8 +1493,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private void SetOulierCriteriaLinesForQCStabilityGraph()
         {
             Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType sampleType = this.convertStringToSampleType(this.m_sgSettingForm.ISTDMethodOrSampleTYpe);
-            bool flag = this.getOutlierQCConcStabilityEnaled(sampleType);
-            if (flag)
+            if (this.getOutlierQCConcStabilityEnaled(sampleType))
             {
                 this.SetOutlierLimitsOfQCSample(sampleType);
             }
@@ -1618,8 +1615,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified)
             {
-                string str2 = this.GetIstdMainCriteriaName() + ResICPChromSpec.ISTDStabilityQCYAxisTitleOption;
-                pane.AxisY.Title.Text = str2;
+                pane.AxisY.Title.Text = this.GetIstdMainCriteriaName() + ResICPChromSpec.ISTDStabilityQCYAxisTitleOption;
             }
         }
 
@@ -1640,8 +1636,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
             else if (this.m_sgSettingForm.YLabelType == StabilityGraphSettingForm.YAXisType.QCMainCriteriaModified)
             {
-                string str2 = this.GetQCdMainCriteriaName() + ResICPChromSpec.ISTDStabilityQCYAxisTitleOption;
-                pane.AxisY.Title.Text = str2;
+                pane.AxisY.Title.Text = this.GetQCdMainCriteriaName() + ResICPChromSpec.ISTDStabilityQCYAxisTitleOption;
             }
         }
 
@@ -3152,8 +3147,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                         data.Mass = masses;
                                         data.RelativeAbundance = abundances;
                                         data.Color = this.m_selectedColorForElementTamplate.NextColor();
-                                        bool flag2 = this.m_elementTemplate.AddElementTemplateDataToDictionary(data);
-                                        if (flag2)
+                                        if (this.m_elementTemplate.AddElementTemplateDataToDictionary(data))
                                         {
                                             foreach (Agilent.MassMelvavelmetry.GUI.Plot.Pane pane in this.m_plot.Panes)
                                             {

@@ -81,14 +81,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			short targetPeakQualifierID = 0;
 			// These are DataTable.Select filter expressions. The IDs are shorts, so they format as
 			// plain numbers.
-			string expectedRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID);
+			string expectedRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7}", Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID);
 			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[] targetQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetQualifierRow[])m_chromSpec.m_currentDataSet.TargetQualifier.Select(expectedRatioFilter);
 			double expectedRatio = double.NaN;
 			if (targetQualifierRows.Length > 0 && !targetQualifierRows[0].IsRelativeResponseNull())
 			{
 				expectedRatio = targetQualifierRows[0].RelativeResponse;
 			}
-			string compoundFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID);
+			string compoundFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5}", Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID);
 			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[] targetCompoundRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow[])m_chromSpec.m_currentDataSet.TargetCompound.Select(compoundFilter);
 			// The value stays -1 when no primary hit is recorded.
 			short primaryHitPeakID = -1;
@@ -96,7 +96,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				primaryHitPeakID = targetCompoundRows[0].PrimaryHitPeakID;
 			}
-			string primaryHitRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7} AND {8}={9}", (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID, (object)Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.PeakPeakID, primaryHitPeakID);
+			string primaryHitRatioFilter = string.Format("{0}={1} AND {2}={3} AND {4}={5} AND {6}={7} AND {8}={9}", Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.BatchID, currentBatchID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.SampleID, currentSampleID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.CompoundID, currentCompundID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.TargetQualifier.QualifierID, targetPeakQualifierID, Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Schema.Peak.PeakPeakID, primaryHitPeakID);
 			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[])m_chromSpec.m_currentDataSet.PeakQualifier.Select(primaryHitRatioFilter);
 			double targetQualifierResponseRatio = double.NaN;
 			if (peakQualifierRows.Length > 0 && !peakQualifierRows[0].IsQualifierResponseRatioNull())
@@ -194,8 +194,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				isCalibCategorySample = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
 			}
-			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] array = peakRows;
-			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow peakRow in array)
+			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow peakRow in peakRows)
 			{
 				var peakTop = new PointD(0.0, 0.0);
 				PointD startBaseline = default(PointD);
@@ -547,8 +546,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				isCalibCategorySample = m_dataNavigator.IsCalibCaregorySample(targetCompoundRow.BatchRowParent.SampleType);
 			}
-			Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow[] array = peakQualifierRows;
-			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow peakQualifierRow in array)
+			foreach (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakQualifierRow peakQualifierRow in peakQualifierRows)
 			{
 				var peakTop = new PointD(0.0, 0.0);
 				PointD startBaseline = default(PointD);
