@@ -1363,7 +1363,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     colorIndexes[i] = this.m_sgCompoundList[i].ColorIndex;
                 }
                 // short.MinValue means no reference sample.
-                short refSampleID = -32768;
+                short refSampleID = short.MinValue;
                 if (this.m_sgRefSampleRow != null)
                 {
                     refSampleID = this.m_sgRefSampleRow.SampleID;
