@@ -1493,11 +1493,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             switch (this.CalCurveMode)
             {
                 case CalCurveMode.Conc:
-                    UiUtilities.ShowHelpTopic(this, 25010);
+                    UiUtilities.ShowHelpTopic(this, HelpIds.HID_PANE_CALIBRATION_CURVE);
                     break;
 
                 case CalCurveMode.SQCoefficient:
-                    UiUtilities.ShowHelpTopic(this, 25011);
+                    UiUtilities.ShowHelpTopic(this, HelpIds.HID_PANE_SEMIQUANT_FACTOR);
                     break;
             }
         }

@@ -149,9 +149,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.m_changeSpectrumForm = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChangeSpectrumForm(this, this.m_plot);
             this.m_helpMapChangeSpectrum = new ControlHelpMap(this.m_changeSpectrumForm, 0x622D);
             this.m_peakLabelsForm = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PeakLabelsForm();
-            this.m_helpMapPeakLabel = new ControlHelpMap(this.m_peakLabelsForm, 0x6230);
+            this.m_helpMapPeakLabel = new ControlHelpMap(this.m_peakLabelsForm, HelpIds.HIDD_LABEL_SETTINGS);
             this.m_changeChartForm = new Agilent.MassMelvavelmetry.Icpms.DataAnalysis.ChangeChartForm(this, this.m_plot);
-            this.m_helpMapChangeChart = new ControlHelpMap(this.m_changeChartForm, 0x6231);
+            this.m_helpMapChangeChart = new ControlHelpMap(this.m_changeChartForm, HelpIds.HIDD_CHANGE_CHART);
         }
 
         private void InitializeVariables()
@@ -2419,7 +2419,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     using (SampleDirectoriesDialog dialog = new SampleDirectoriesDialog())
                     {
                         dialog.HelpFile = UiUtilities.HelpFile;
-                        dialog.HelpTopicId = 0x6241;
+                        dialog.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
                         dialog.AllowMultiSelect = false;
                         dialog.DirectoryMustExist = true;
                         dialog.Title = ResICPChromSpec.SelectSubtractSpecrumTitle;

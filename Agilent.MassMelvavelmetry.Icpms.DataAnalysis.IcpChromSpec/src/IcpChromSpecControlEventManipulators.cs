@@ -419,7 +419,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Point screenPt = pane.PlotControl.PointToScreen(controlPt);
 
             AddDeleteCommentForm addCommentForm = new AddDeleteCommentForm(screenPt);
-            ControlHelpMap controlHelpMap = new ControlHelpMap(addCommentForm, 25131);
+            ControlHelpMap controlHelpMap = new ControlHelpMap(addCommentForm, HelpIds.HIDD_ADD_COMMENT);
             using (controlHelpMap)
             {
                 addCommentForm.ShowDialog();

@@ -334,7 +334,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dialog.FileTypeDisplay = Resources.DlgFilter_ImportSamplesFromBach + " (*.b)" + '\0' +
                                          "*.b" + '\0' + '\0';
                 dialog.HelpFile = UiUtilities.HelpFile;
-                dialog.HelpTopicId = 25153;
+                dialog.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 if (dialog.ShowDialog(m_uiState.MainFrame))
                 {
                     filePath = dialog.Directories;

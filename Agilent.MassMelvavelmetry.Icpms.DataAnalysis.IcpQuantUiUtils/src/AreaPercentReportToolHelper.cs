@@ -127,7 +127,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
          demands.Demand();
 
          using (SaveFileDialog dlg = new SaveFileDialog())
-         using (new ControlHelpMap(dlg, 25153))
+         using (new ControlHelpMap(dlg, HelpIds.HIDD_COMMON_FILE_SELECT))
          {
              dlg.ShowHelp = true;
              dlg.Title = Resources.Title_AreaPercentReport;

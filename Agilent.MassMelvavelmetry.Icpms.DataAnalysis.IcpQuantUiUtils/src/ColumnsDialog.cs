@@ -111,7 +111,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_configLocal = masterConfig.Clone();
             m_fixedBatchColumns = new List<string>();
 
-            m_helpMap = new ControlHelpMap(this, 25117);
+            m_helpMap = new ControlHelpMap(this, HelpIds.HIDD_ADDREMOVE_COLUMNS);
             // The master is refreshed from the grid and copied to the local config, so edits start
             // from what the grid shows now.
             m_configMaster.ReadFromGrid(m_grid);

@@ -160,8 +160,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_dlgBase = new AddedPaneCustomDialogBase(defaultExt, fileName, filter, panel);
             m_dlgBase.InitDir = InitDlgPath;
             m_dlgBase.Title = Resources.DlgTitle_ExportSummary;
-            m_dlgBase.HelpID = 25154;
-            m_dlgBase.HelpFile = UiUtilities.HelpFile + HelpIds.GetTopicFile(25154);
+            m_dlgBase.HelpID = HelpIds.HIDD_EXPORT_SUMMARY;
+            m_dlgBase.HelpFile = UiUtilities.HelpFile + HelpIds.GetTopicFile(HelpIds.HIDD_EXPORT_SUMMARY);
         }
         private string DefaultFileName
         {
@@ -593,7 +593,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dlg.DirectoryMustExist = true;
                 dlg.FileTypeDisplay = Resources.DlgFilter_QC + " (*.qcc)\0*.qcc\0\0";
                 dlg.HelpFile = UiUtilities.HelpFile;
-                dlg.HelpTopicId = 25153;
+                dlg.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 if (!dlg.ShowDialog(m_uiState.MainFrame))
                     return false;
 
@@ -761,7 +761,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dlg.Title = Resources.DlgTitle_CSCalib;
                 dlg.InitialDir = Directory.Exists(initDir) ? initDir : null;
                 dlg.HelpFile = UiUtilities.HelpFile;
-                dlg.HelpTopicId = 25153;
+                dlg.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 dlg.FileTypeDisplay = Resources.DlgFilter_CSCalib
                                     + " (*.c)\0*.c\0\0";
                 if (!dlg.ShowDialog(m_uiState.MainFrame))

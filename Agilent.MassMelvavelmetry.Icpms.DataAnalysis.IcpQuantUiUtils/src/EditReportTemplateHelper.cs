@@ -167,7 +167,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			using (OpenFileDialog __ReportTemplateDialog = new OpenFileDialog())
 			{
-				using (new ControlHelpMap(__ReportTemplateDialog, 25153))
+				using (new ControlHelpMap(__ReportTemplateDialog, HelpIds.HIDD_COMMON_FILE_SELECT))
 				{
 					// A missing template folder falls back to the dialog's default folder instead
 					// of failing.

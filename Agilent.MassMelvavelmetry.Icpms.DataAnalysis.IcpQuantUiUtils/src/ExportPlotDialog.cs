@@ -197,7 +197,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			opt.height			= parameters.PageSize.Height;
 
             opt.lpstrHelpFile = UiUtilities.HelpFile;
-            opt.nHelpTopicId = 25108;
+            opt.nHelpTopicId = HelpIds.HIDD_EXPORT_GRAPHICS;
 
 			using ( Graphics g = parent.CreateGraphics() )
 			{

@@ -140,7 +140,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			using (SaveFileDialog __Dialog = new SaveFileDialog())
 			{
-				using (new ControlHelpMap(__Dialog, 25153))
+				using (new ControlHelpMap(__Dialog, HelpIds.HIDD_COMMON_FILE_SELECT))
 				{
 					__Dialog.ShowHelp = true;
 					__Dialog.Title = Resources.DlgTitle_ExportTransposition;

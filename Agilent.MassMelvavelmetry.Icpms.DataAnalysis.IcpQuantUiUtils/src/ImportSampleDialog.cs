@@ -71,7 +71,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         public ImportSampleDialog(IUiState uiState)
         {
             m_uiState = uiState;
-            m_help = new ControlHelpMap(this, 25104);
+            m_help = new ControlHelpMap(this, HelpIds.HIDD_IMPORT_SAMPLES);
             m_importFile_FullPathDic = new Dictionary<string, string>();
             m_overwrittenFileDic = new Dictionary<string, string>();
             m_smplesNameInBatch = new List<string>();
@@ -279,7 +279,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dialog.Title = Resources.DlgTitle_SelectDataFileFolder;
                 dialog.InitialDir = Directory.Exists(databaseFolderPath) ? databaseFolderPath : null;
                 dialog.HelpFile = UiUtilities.HelpFile;
-                dialog.HelpTopicId = 25153;
+                dialog.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 if (!dialog.ShowDialog(this))
                 {
                     // Cancelling the very first picker means nothing was chosen, so the whole

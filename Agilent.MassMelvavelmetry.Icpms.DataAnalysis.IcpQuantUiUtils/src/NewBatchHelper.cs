@@ -121,8 +121,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 dlgNewBatch.InitDir = (Directory.Exists(UiFileUtilities.DefaultDataPath)) ?
                                             UiFileUtilities.DefaultDataPath : null;
                 dlgNewBatch.Title = Resources.DlgTitle_NewBatch;
-                dlgNewBatch.HelpID = 25101;
-                dlgNewBatch.HelpFile = UiUtilities.HelpFile + HelpIds.GetTopicFile(25101);
+                dlgNewBatch.HelpID = HelpIds.HIDD_NEW_BATCH_FOLDER;
+                dlgNewBatch.HelpFile = UiUtilities.HelpFile + HelpIds.GetTopicFile(HelpIds.HIDD_NEW_BATCH_FOLDER);
                 if (!dlgNewBatch.ShowDialog(m_uiState.MainFrame))
                 {
                     return false;

@@ -229,7 +229,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             using (BatchFileDialog bDialog = new BatchFileDialog(BatchFileDialogMode.Open)) 
             {
-                bDialog.HelpId = 25153;
+                bDialog.HelpId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 bDialog.Title = Resources.Title_OpenMethod;
                 // A folder that does not exist is passed as null, so the dialog uses its own
                 // default start folder.
@@ -280,7 +280,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             using (BatchFileDialog bDialog = new BatchFileDialog(BatchFileDialogMode.Open)) 
             {
-                bDialog.HelpId = 25153;
+                bDialog.HelpId = HelpIds.HIDD_COMMON_FILE_SELECT;
                 bDialog.Title = Resources.Title_OpenMethodAndStandardData;                
                 bDialog.InitialDir = Directory.Exists(initDlgPath)
                                      ? initDlgPath: null;

@@ -176,7 +176,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // This is a native filter string: a display text and a pattern, each
                 // null-terminated, with an extra null closing the list.
                 standardDataDialog.FileTypeDisplay = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DlgFilter_StdData + " (*.d)\0*.d\0\0";
-                standardDataDialog.HelpTopicId = 25153;
+                standardDataDialog.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
 
                 if (!standardDataDialog.ShowDialog(this.m_uiState.MainFrame))
                 {

@@ -244,7 +244,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 using (PrintDialog printDlg = new PrintDialog())
                 {
-                    using (new ControlHelpMap(printDlg, 25153))
+                    using (new ControlHelpMap(printDlg, HelpIds.HIDD_COMMON_FILE_SELECT))
                     {
                         printDlg.ShowHelp = true;
                         printDlg.Document = gridPrintDoc;
@@ -285,7 +285,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 using (PageSetupDialog pageDlg = new PageSetupDialog())
                 {
-                    using (new ControlHelpMap(pageDlg, 25109))
+                    using (new ControlHelpMap(pageDlg, HelpIds.HIDD_PAGE_SETUP))
                     {
                         pageDlg.ShowHelp = true;
                         pageDlg.PageSettings = PageSettings;
@@ -384,7 +384,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             /// </summary>
             protected override void ShowHelp()
             {
-                UiUtilities.ShowHelpTopic(this, 25111);
+                UiUtilities.ShowHelpTopic(this, HelpIds.HIDD_PRINT_PREVIEW);
             }
         }
         #endregion

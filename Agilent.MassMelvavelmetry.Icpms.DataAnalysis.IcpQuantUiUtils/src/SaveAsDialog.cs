@@ -25,8 +25,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
             InitializeComponent();
 
-            // 25102 is passed as given to ControlHelpMap for this form.
-            m_helpMap = new ControlHelpMap(this, 25102);
+            // HelpIds.HIDD_SAVE_Analysis_File_AS is passed as given to ControlHelpMap for this form.
+            m_helpMap = new ControlHelpMap(this, HelpIds.HIDD_SAVE_Analysis_File_AS);
             m_fileName = string.Empty;
             existingFiles = new List<string>();
             m_rewrite = false;

@@ -96,7 +96,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             this.m_sqFile = this.m_uiState.SQBasicParameter.CurrentSQPFilePath;
             Debug.Assert(!string.IsNullOrEmpty(this.SQFolder) && !string.IsNullOrEmpty(this.m_sqFile));
 			using (SaveAsSQFileDialog dlg = new SaveAsSQFileDialog())
-            using (new ControlHelpMap(dlg, 25127))
+            using (new ControlHelpMap(dlg, HelpIds.HIDD_SAVE_SQ_PARAMETERS_FILE_AS))
 			{
                 dlg.CurrentOpenedSQFile = Path.GetFileName(this.m_sqFile);
                 dlg.SQDirectory = this.SQFolder;
