@@ -1327,10 +1327,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 
                                 // j indexes all enabled standard levels (blank and non-blank), i
-                                // indexes only non-blank standards, and i2 indexes plotted points.
+                                // indexes only non-blank standards, and pointIndex indexes plotted points.
                                 // The first pass sized the arrays for exactly these counts.
                                 int j = 0;
-                                int i2 = 0;
+                                int pointIndex = 0;
                                 int i = 0;
                                 for (int k = 0; k < length; k++)
                                 {
@@ -1415,71 +1415,71 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
                                                     calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                 {
-                                                    plotData.m_Point[i2].X = 0;
+                                                    plotData.m_Point[pointIndex].X = 0;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_Point[i2].X = calibrationRows[k].LevelConcentration;
+                                                    plotData.m_Point[pointIndex].X = calibrationRows[k].LevelConcentration;
                                                 }
-                                                plotData.m_Point[i2].Y = calibrationRows[k].LevelResponse;
-                                                plotData.m_LevelID[i2] = calibrationRows[k].LevelID;
+                                                plotData.m_Point[pointIndex].Y = calibrationRows[k].LevelResponse;
+                                                plotData.m_LevelID[pointIndex] = calibrationRows[k].LevelID;
                                                 if (!calibrationRows[k].IsDetectorModeNull())
                                                 {
-                                                    plotData.m_detectorMode[i2] = calibrationRows[k].DetectorMode;
+                                                    plotData.m_detectorMode[pointIndex] = calibrationRows[k].DetectorMode;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_detectorMode[i2] = DetectorMode.Mixed.ToString();
+                                                    plotData.m_detectorMode[pointIndex] = DetectorMode.Mixed.ToString();
                                                 }
                                                 if (calibrationRows[k].IsLevelRSDNull())
                                                 {
-                                                    plotData.m_sd[i2] = 0;
+                                                    plotData.m_sd[pointIndex] = 0;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_sd[i2] = calibrationRows[k].LevelRSD * calibrationRows[k].LevelResponse / 100;
+                                                    plotData.m_sd[pointIndex] = calibrationRows[k].LevelRSD * calibrationRows[k].LevelResponse / 100;
                                                 }
 
-                                                if (minX > plotData.m_Point[i2].X)
+                                                if (minX > plotData.m_Point[pointIndex].X)
                                                 {
-                                                    minX = plotData.m_Point[i2].X;
+                                                    minX = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (maxX < plotData.m_Point[i2].X)
+                                                if (maxX < plotData.m_Point[pointIndex].X)
                                                 {
-                                                    maxX = plotData.m_Point[i2].X;
+                                                    maxX = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (minY > plotData.m_Point[i2].Y)
+                                                if (minY > plotData.m_Point[pointIndex].Y)
                                                 {
-                                                    minY = plotData.m_Point[i2].Y;
+                                                    minY = plotData.m_Point[pointIndex].Y;
                                                 }
-                                                if (maxY < plotData.m_Point[i2].Y)
+                                                if (maxY < plotData.m_Point[pointIndex].Y)
                                                 {
-                                                    maxY = plotData.m_Point[i2].Y;
+                                                    maxY = plotData.m_Point[pointIndex].Y;
                                                 }
 
                                                 // The log-scale minimum considers only positive
                                                 // values, because log10 is undefined at 0 and below.
-                                                if (minXForLog > plotData.m_Point[i2].X &&
-                                                    plotData.m_Point[i2].X > 0)
+                                                if (minXForLog > plotData.m_Point[pointIndex].X &&
+                                                    plotData.m_Point[pointIndex].X > 0)
                                                 {
-                                                    minXForLog = plotData.m_Point[i2].X;
+                                                    minXForLog = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (minYForLog > plotData.m_Point[i2].Y &&
-                                                    plotData.m_Point[i2].Y > 0)
+                                                if (minYForLog > plotData.m_Point[pointIndex].Y &&
+                                                    plotData.m_Point[pointIndex].Y > 0)
                                                 {
-                                                    minYForLog = plotData.m_Point[i2].Y;
+                                                    minYForLog = plotData.m_Point[pointIndex].Y;
                                                 }
 
                                                 if (calibrationRows[k].LevelEnable)
                                                 {
-                                                    plotData.m_pointDisabled[i2] = false;
+                                                    plotData.m_pointDisabled[pointIndex] = false;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_pointDisabled[i2] = true;
+                                                    plotData.m_pointDisabled[pointIndex] = true;
                                                 }
 
-                                                i2++;
+                                                pointIndex++;
                                             }
                                         }
                                     }
@@ -1550,70 +1550,70 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 if (!calibrationRows[k].IsLevelNameForDisplayNull() &&
                                                     calibrationRows[k].LevelNameForDisplay == SpecialLevelName.Blank.ToString())
                                                 {
-                                                    plotData.m_Point[i2].X = 0;
+                                                    plotData.m_Point[pointIndex].X = 0;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_Point[i2].X = calibrationRows[k].LevelConcentration;
+                                                    plotData.m_Point[pointIndex].X = calibrationRows[k].LevelConcentration;
                                                 }
 
-                                                plotData.m_Point[i2].Y = responseValue;
-                                                plotData.m_LevelID[i2] = calibrationRows[k].LevelID;
+                                                plotData.m_Point[pointIndex].Y = responseValue;
+                                                plotData.m_LevelID[pointIndex] = calibrationRows[k].LevelID;
                                                 if (!calibrationRows[k].IsDetectorModeNull())
                                                 {
-                                                    plotData.m_detectorMode[i2] = calibrationRows[k].DetectorMode;
+                                                    plotData.m_detectorMode[pointIndex] = calibrationRows[k].DetectorMode;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_detectorMode[i2] = DetectorMode.Mixed.ToString();
+                                                    plotData.m_detectorMode[pointIndex] = DetectorMode.Mixed.ToString();
                                                 }
                                                 if (calibrationRows[k].IsLevelRSDNull())
                                                 {
-                                                    plotData.m_sd[i2] = 0;
+                                                    plotData.m_sd[pointIndex] = 0;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_sd[i2] = calibrationRows[k].LevelRSD * responseValue / 100;
+                                                    plotData.m_sd[pointIndex] = calibrationRows[k].LevelRSD * responseValue / 100;
                                                 }
 
-                                                if (minX > plotData.m_Point[i2].X)
+                                                if (minX > plotData.m_Point[pointIndex].X)
                                                 {
-                                                    minX = plotData.m_Point[i2].X;
+                                                    minX = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (maxX < plotData.m_Point[i2].X)
+                                                if (maxX < plotData.m_Point[pointIndex].X)
                                                 {
-                                                    maxX = plotData.m_Point[i2].X;
+                                                    maxX = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (minY > plotData.m_Point[i2].Y)
+                                                if (minY > plotData.m_Point[pointIndex].Y)
                                                 {
-                                                    minY = plotData.m_Point[i2].Y;
+                                                    minY = plotData.m_Point[pointIndex].Y;
                                                 }
-                                                if (maxY < plotData.m_Point[i2].Y)
+                                                if (maxY < plotData.m_Point[pointIndex].Y)
                                                 {
-                                                    maxY = plotData.m_Point[i2].Y;
+                                                    maxY = plotData.m_Point[pointIndex].Y;
                                                 }
 
-                                                if (minXForLog > plotData.m_Point[i2].X &&
-                                                    plotData.m_Point[i2].X > 0)
+                                                if (minXForLog > plotData.m_Point[pointIndex].X &&
+                                                    plotData.m_Point[pointIndex].X > 0)
                                                 {
-                                                    minXForLog = plotData.m_Point[i2].X;
+                                                    minXForLog = plotData.m_Point[pointIndex].X;
                                                 }
-                                                if (minYForLog > plotData.m_Point[i2].Y &&
-                                                    plotData.m_Point[i2].Y > 0)
+                                                if (minYForLog > plotData.m_Point[pointIndex].Y &&
+                                                    plotData.m_Point[pointIndex].Y > 0)
                                                 {
-                                                    minYForLog = plotData.m_Point[i2].Y;
+                                                    minYForLog = plotData.m_Point[pointIndex].Y;
                                                 }
 
                                                 if (calibrationRows[k].LevelEnable)
                                                 {
-                                                    plotData.m_pointDisabled[i2] = false;
+                                                    plotData.m_pointDisabled[pointIndex] = false;
                                                 }
                                                 else
                                                 {
-                                                    plotData.m_pointDisabled[i2] = true;
+                                                    plotData.m_pointDisabled[pointIndex] = true;
                                                 }
 
-                                                i2++;
+                                                pointIndex++;
                                             }
                                         }
                                     }
