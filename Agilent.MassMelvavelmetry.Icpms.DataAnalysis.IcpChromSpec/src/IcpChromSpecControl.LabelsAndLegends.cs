@@ -26,7 +26,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal System.Drawing.Color SelectColorForPlot(int index)
         {
             // The list includes Transparent, so one index in each cycle draws an invisible plot.
-            Color[] unuseColors = new Color[] { Color.Blue
+            Color[] plotColors = new Color[] { Color.Blue
                                                 , Color.Green 
                                                 , Color.Violet
                                                 , Color.Magenta
@@ -135,14 +135,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                                 , Color.Wheat
                                                 , Color.Yellow 
                                                 , Color.YellowGreen };
-            int count = unuseColors.Length;
+            int count = plotColors.Length;
             if (index >= count)
             {
                 // Only indexes at or above the count are wrapped. A negative index is passed
                 // straight through to the array.
                 index = index % count;
             }
-            return unuseColors[index];
+            return plotColors[index];
         }
 		internal bool PrintMode
 		{
