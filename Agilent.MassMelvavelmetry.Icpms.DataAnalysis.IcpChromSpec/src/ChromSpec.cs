@@ -1907,8 +1907,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 else
                 {
                     string filterExpression = string.Format("{0}={1}", Schema.Batch.BatchID, this.m_currentBatchID);
-                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[] rowArray = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[]) this.m_currentDataSet.Batch.Select(filterExpression);
-                    sampleRow = rowArray[0];
+                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[] batchRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.BatchRow[]) this.m_currentDataSet.Batch.Select(filterExpression);
+                    sampleRow = batchRows[0];
                 }
                 if (sampleRow.IsDataPathNameNull() || sampleRow.IsDataFileNameNull())
                 {
@@ -2098,13 +2098,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         else
                         {
                             char[] separator = new char[] { '\\', Path.DirectorySeparatorChar };
-                            string[] strArray = files[i].Split(separator);
+                            string[] pathParts = files[i].Split(separator);
                             string path = Path.GetFileNameWithoutExtension(files[i]);
                             // Outside acquisition, the name kept in the batch comes from the file
                             // name plus its parent folder without ".B", ending in ".D". For
                             // example, "X:\Run.B\S1.csv" gives "S1_Run.D". A parent that is the
                             // drive root adds nothing after the "_".
-                            string parentFolder = strArray[strArray.Length - 2];
+                            string parentFolder = pathParts[pathParts.Length - 2];
                             if (parentFolder.EndsWith(".B"))
                             {
                                 parentFolder = parentFolder.Substring(0, parentFolder.Length - 2);
@@ -2433,8 +2433,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (directories != null)
                     {
                         char[] separator = new char[] { ';' };
-                        string[] strArray = directories.Split(separator);
-                        foreach (string sampleFolder in strArray)
+                        string[] sampleFolders = directories.Split(separator);
+                        foreach (string sampleFolder in sampleFolders)
                         {
                             // A sample folder without an AcqData subfolder is translated in place
                             // before it can be subtracted.
@@ -2944,8 +2944,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     string sort = string.Format("{0} ASC", Schema.Peak.RetentionTime);
                     try
                     {
-                        Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] rowArray = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[]) this.m_currentDataSet.Peak.Select(filterExpression, sort);
-                        return (rowArray.Length > 0);
+                        Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[] manualPeakRows = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.PeakRow[]) this.m_currentDataSet.Peak.Select(filterExpression, sort);
+                        return (manualPeakRows.Length > 0);
                     }
                     catch (IndexOutOfRangeException)
                     {
