@@ -1936,7 +1936,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow massRow = null;
                     try
                     {
-                        massRow = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
+                        massRow = this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
                     }
                     catch
                     {
@@ -2828,7 +2828,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTD:
                                 case Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTDQualifier:
                                 {
-                                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow row = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
+                                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow row = this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
                                     if (!row.IsISTDCompoundIDNull())
                                     {
                                         compoundID = row.ISTDCompoundID;
@@ -2924,7 +2924,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
                 else if ((data.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTD) || (data.PaneType == Agilent.MassMelvavelmetry.Icpms.DataAnalysis.PaneType.ISTDQualifier))
                 {
-                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow row = (Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow) this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
+                    Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet.TargetCompoundRow row = this.m_currentDataSet.GetCompoundRow(this.m_currentBatchID, this.m_currentSampleID, this.m_currentCompundID);
                     if (!row.IsISTDCompoundIDNull())
                     {
                         compoundID = row.ISTDCompoundID;
