@@ -68,7 +68,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 // The pane is used without a null check, so a Plot hit is assumed always to carry
                 // a Pane.
-                Pane pane = info.Pane as Pane;
+                Pane pane = info.Pane;
                 PlotData data = pane.PlotData as PlotData;
                 if (data == null)
                 {
@@ -150,7 +150,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
 
                 m_message = builder.ToString();
-                m_tooltip.SetToolTip(m_ctrl as PlotControl, m_message);
+                m_tooltip.SetToolTip(m_ctrl, m_message);
             }
         }
     }//end of class

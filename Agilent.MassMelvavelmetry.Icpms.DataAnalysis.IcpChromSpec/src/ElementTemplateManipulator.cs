@@ -226,7 +226,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (X > xData + 0.55)
                         xData++;
 
-                    ISpectrum isp = (ISpectrum)(pd.ISpectrumList[0]);
+                    ISpectrum isp = pd.ISpectrumList[0];
                     
                     // Adding is allowed only if the single spectrum has a point whose X equals the
                     // rounded mass exactly.

@@ -109,11 +109,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (bold != null && m_pane != null)
             {
                 Point startPoint = m_pane.ControlPointToPanePoint(bold.StartPoint);
-                double startX = ((Axis)m_pane.AxisX).CoordinateToData(startPoint.X);
-                double startY = ((Axis)m_pane.AxisY).CoordinateToData(startPoint.Y);
+                double startX = m_pane.AxisX.CoordinateToData(startPoint.X);
+                double startY = m_pane.AxisY.CoordinateToData(startPoint.Y);
                 Point lastPoint = m_pane.ControlPointToPanePoint(bold.LastPoint);
-                double lastX = ((Axis)m_pane.AxisX).CoordinateToData(lastPoint.X);
-                double lastY = ((Axis)m_pane.AxisY).CoordinateToData(lastPoint.Y);
+                double lastX = m_pane.AxisX.CoordinateToData(lastPoint.X);
+                double lastY = m_pane.AxisY.CoordinateToData(lastPoint.Y);
 
                 double minX = Math.Min(startX, lastX);
                 double maxX = Math.Max(startX, lastX);

@@ -715,7 +715,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
 			Pane pane = e.Pane;
 			System.Drawing.Graphics g = e.Graphics;
-			System.Drawing.Font f = ((Agilent.MassMelvavelmetry.GUI.Plot.TitleBase)(pane.Title)).Font;
+			System.Drawing.Font f = pane.Title.Font;
 			int height = f.Height;
 			Rectangle rcPane = pane.PlotArea.Bounds;
 			int topPostion = rcPane.Top;
@@ -811,7 +811,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         {
 			Pane pane = e.Pane;
 			System.Drawing.Graphics g = e.Graphics;
-			System.Drawing.Font f = ((Agilent.MassMelvavelmetry.GUI.Plot.TitleBase)(pane.Title)).Font;
+			System.Drawing.Font f = pane.Title.Font;
 			int height = f.Height;
 			Rectangle rcPane = pane.PlotArea.Bounds;
 			int topPostion = rcPane.Top;

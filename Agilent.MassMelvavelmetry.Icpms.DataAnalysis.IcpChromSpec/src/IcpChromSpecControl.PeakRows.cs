@@ -536,7 +536,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 BatchDataSet methodEditorBatch = methodsetupSession.IntegStdDataSet;
                 m_methodEditorTicPane.Title.Text = ResICPChromSpec.TicPaneTitle;
                 List<DataNecessaryToPlot> DataFileList = new List<DataNecessaryToPlot>();
-                QuantitationDataSet.BatchRow BatchRow = ((QuantitationDataSet)methodEditorBatch).GetSampleRow(0, -1/*ScheduleID*/);
+                QuantitationDataSet.BatchRow BatchRow = methodEditorBatch.GetSampleRow(0, -1/*ScheduleID*/);
 
                 // A missing sample row or file path ends DrawPanes here, so the EIC and combined
                 // panes below are not drawn.
@@ -611,7 +611,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 MethodSetupSession methodsetupSession = MethodSetupSession.GetInstance(m_dataNavigator.PresentationState.Context);
                 BatchDataSet methodEditorBatch = methodsetupSession.IntegStdDataSet;
-                QuantitationDataSet.BatchRow BatchRow = ((QuantitationDataSet)methodEditorBatch).GetSampleRow(0, -1/*ScheduleID*/);
+                QuantitationDataSet.BatchRow BatchRow = methodEditorBatch.GetSampleRow(0, -1/*ScheduleID*/);
 
                 // These early returns end the method, but this is the last pane, so nothing else
                 // is skipped.

@@ -120,7 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
 
-            pane.MarkerData = (IMarkerData)pd2;
+            pane.MarkerData = pd2;
             pane.DrawMarkers = true;
             this.Invalidate();
         }
@@ -287,7 +287,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             // Units are converted before points are read, so maxY and the plotted
                             // values are in counts or CPS as requested.
-                            IUnitsConverter unitsConverter = (IUnitsConverter)outSpectrum;
+                            IUnitsConverter unitsConverter = outSpectrum;
                             outSpectrum.ConvertUnits(newUnits, unitsConverter);
                         }
                     }
@@ -298,7 +298,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             outSpectrum = iiicpaccess.GetAverageSpectrum(plotTuneStep, subtractive);
                             if (outSpectrum != null)
                             {
-                                IUnitsConverter unitsConverter = (IUnitsConverter)outSpectrum;
+                                IUnitsConverter unitsConverter = outSpectrum;
                                 outSpectrum.ConvertUnits(newUnits, unitsConverter);
                             }
                             if (dataNesessaryToPlotList.Count == 1)
@@ -626,11 +626,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             pd.PaneType = painType;
             pd.Control = this;
-            pane.PlotData = (IPlotData)pd;
+            pane.PlotData = pd;
 
             pane.FillPeaks = true;
             pane.PeakLabels.Visible = false;
-            pane.PeakData = (IPeakData)pd;
+            pane.PeakData = pd;
 
             if (displayTitle)
             {

@@ -101,7 +101,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // pops some other manipulator.
                 ElementTemplateManipulator etManipulator = new ElementTemplateManipulator(m_eventContext,
                     m_chromSpec, this, m_chromSpec.Handle, m_chromSpec.m_selectedColorForElementTamplate, m_elementTemplate);
-                ((EventManipulator)etManipulator).Push();
+                etManipulator.Push();
                 Invalidate();
             }
             else

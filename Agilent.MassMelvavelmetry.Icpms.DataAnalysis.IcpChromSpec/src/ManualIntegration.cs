@@ -473,7 +473,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					break;
 				case PaneType.ISTD:
 				case PaneType.ISTDQualifier:
-					QuantitationDataSet.TargetCompoundRow row = (QuantitationDataSet.TargetCompoundRow)
+					QuantitationDataSet.TargetCompoundRow row =
 						m_chromSpec.m_currentDataSet.GetCompoundRow(batchId, sampleId, compoundId);
 					if (row == null || row.IsISTDCompoundIDNull())
 						return;
@@ -488,7 +488,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			IcpAppCommandBase command;
 			if (m_analysisMode == AnalysisMode.Timechart)
 			{
-				QuantitationDataSet.TargetCompoundRow row = (QuantitationDataSet.TargetCompoundRow)
+				QuantitationDataSet.TargetCompoundRow row =
 					m_chromSpec.m_currentDataSet.GetCompoundRow(batchId, sampleId, compoundId);
 				double startTime = 0, endTime = 0;
 				int correctionPoints = 0;

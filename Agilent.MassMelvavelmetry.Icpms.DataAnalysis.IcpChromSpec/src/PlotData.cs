@@ -70,12 +70,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             y = m_plotXYDataList[series].Y(pointIndex);
 
             //Put this code here because log scale mode can't accept y = 0
-            if ((m_pane.AxisY as Axis).IsLogScale)
+            if (m_pane.AxisY.IsLogScale)
             {
                 if (y == 0) y = 5.562684646268003E-309;
             }
 
-            if ((m_pane.AxisX as Axis).IsLogScale)
+            if (m_pane.AxisX.IsLogScale)
             {
                 if (x == 0) x = 5.562684646268003E-309;
             }
@@ -138,13 +138,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             fillColor = m_peaksDataList[series].PeakFillColor(peak);
 
             //Put this code here because log scale mode can't accept y = 0
-            if ((m_pane.AxisY as Axis).IsLogScale)
+            if (m_pane.AxisY.IsLogScale)
             {
                 if (startBaselineY == 0) startBaselineY = 5.562684646268003E-309;
                 if (endBaselineY == 0) endBaselineY = 5.562684646268003E-309;
             }
 
-            if ((m_pane.AxisX as Axis).IsLogScale)
+            if (m_pane.AxisX.IsLogScale)
             {
                 if (startBaselineX == 0) startBaselineX = 5.562684646268003E-309;
                 if (endBaselineX == 0) endBaselineX = 5.562684646268003E-309;
@@ -500,8 +500,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal QuantDataSet.PeakRow GetPeakRow(int index)
         {
             PresentationState ps = m_control.DataNavigator.PresentationState;
-            QuantDataSet batchDataSet = (QuantDataSet)ps.Context.BatchDataSet;
-            TargetCompoundRow currentRow = (TargetCompoundRow)m_control.DataNavigator.CurrentCompoundRow;
+            QuantDataSet batchDataSet = ps.Context.BatchDataSet;
+            TargetCompoundRow currentRow = m_control.DataNavigator.CurrentCompoundRow;
 
             if (currentRow == null)
             {

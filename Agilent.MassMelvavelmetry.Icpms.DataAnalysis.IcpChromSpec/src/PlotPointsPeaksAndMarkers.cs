@@ -651,7 +651,7 @@ internal class TextMarker : Marker
     {
         // The pane title font replaces m_font on every draw, so a value set through Font lasts
         // only until the next Draw.
-        m_font = ((TitleBase)plotPane.Pane.Title).Font;
+        m_font = plotPane.Pane.Title.Font;
         SizeF stringSize = plotPane.Graphics.MeasureString(m_text, m_font);
         /* 内部の実数値をウィンドウ座標に変換し描画 */
         int pixelX = plotPane.DataToWindowX(m_x);

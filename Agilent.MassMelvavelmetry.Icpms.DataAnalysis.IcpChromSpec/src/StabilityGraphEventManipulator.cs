@@ -346,7 +346,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if (hti.Type == HitTestType.PlotArea)
             {
                 Pane pane = hti.Pane;
-                PlotData pd = (PlotData)((Pane)pane).PlotData;
+                PlotData pd = (PlotData)pane.PlotData;
                 if (pd == null)
                     return;
 

@@ -259,7 +259,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // permission. Other command errors come back as null and do not stop it.
             if (isIntegrate && !(commandResult is CommandPermissionException))
             {
-                CmdIntegrateIntegStandardDataForMethodDataSet execCmd = new CmdIntegrateIntegStandardDataForMethodDataSet((AppCommandContext)m_state.Context, _row.CompoundID);
+                CmdIntegrateIntegStandardDataForMethodDataSet execCmd = new CmdIntegrateIntegStandardDataForMethodDataSet(m_state.Context, _row.CompoundID);
                 IcpChromSpecUtils.ExecuteCommand(m_state, execCmd);
             }
         }
