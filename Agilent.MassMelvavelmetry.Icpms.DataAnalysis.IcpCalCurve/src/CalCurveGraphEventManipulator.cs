@@ -248,7 +248,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (null != pane.MarkerData)
                 {
-                    PlotData lcPlotData = (PlotData)pane.MarkerData as PlotData;
+                    PlotData lcPlotData = (PlotData)pane.MarkerData;
                     PointD[] lcPoints = lcPlotData.m_Point;
                     short[] lcLevelID = lcPlotData.m_LevelID;
 

@@ -889,7 +889,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             QuantitationDataSet.CalibrationRow[] rows = null;
             try
             {
-                rows = (QuantitationDataSet.CalibrationRow[])((QuantitationDataSet)m_dataNavigator.PresentationState.Context.BatchDataSet).Calibration.Select(filter);
+                rows = (QuantitationDataSet.CalibrationRow[])m_dataNavigator.PresentationState.Context.BatchDataSet.Calibration.Select(filter);
             }
             catch (Exception ex)
             {

@@ -181,7 +181,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // describe the same point.
                 System.Drawing.Point panePoint = plotPane.Pane.DataToPoint(this.m_xOfMarkerCenter, this.m_yOfMarkerCenter);
                 Point controlPoint = plotPane.Pane.PanePointToControlPoint(panePoint);
-                int barPositionX = (int)controlPoint.X;
+                int barPositionX = controlPoint.X;
 
                 // The bar is centred on the point and spans half its length on each side, e.g. y
                 // 10 with length 4 runs from 8 to 12.

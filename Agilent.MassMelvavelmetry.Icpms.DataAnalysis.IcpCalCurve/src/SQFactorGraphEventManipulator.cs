@@ -123,7 +123,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 {
                     // Points are scanned from the last ordinal down, so with overlap the later
                     // point wins.
-                    PlotData plotData = (PlotData)pane.MarkerData as PlotData;
+                    PlotData plotData = (PlotData)pane.MarkerData;
                     PointD[] lcPoints = plotData.m_Point;
 
                     //// firstly search from high point, so high point wins when there are two points overlapped.
