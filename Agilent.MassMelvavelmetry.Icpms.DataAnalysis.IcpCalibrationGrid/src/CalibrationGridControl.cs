@@ -953,7 +953,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 return false;
             }
-            QuantitationDataSet.TargetCompoundRow targetCompound = (QuantitationDataSet.TargetCompoundRow)((DataRow)calRow).GetParentRow(SDC.RelationFkTargetCompoundCalibration);
+            QuantitationDataSet.TargetCompoundRow targetCompound = (QuantitationDataSet.TargetCompoundRow)calRow.GetParentRow(SDC.RelationFkTargetCompoundCalibration);
             if (targetCompound == null)
             {
                 return false;
@@ -1763,7 +1763,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             bool isISTD = false;
-            QuantitationDataSet.TargetCompoundRow targetCompound = (QuantitationDataSet.TargetCompoundRow)((DataRow)calibrationRow).GetParentRow(SDC.RelationFkTargetCompoundCalibration);
+            QuantitationDataSet.TargetCompoundRow targetCompound = (QuantitationDataSet.TargetCompoundRow)calibrationRow.GetParentRow(SDC.RelationFkTargetCompoundCalibration);
             // targetCompound is dereferenced without a null check, so every calibration row here
             // is expected to have a parent target compound. A null ISTD flag counts as not an
             // ISTD.

@@ -35,7 +35,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="grid">The calibration grid</param>
         /// </summary>
         internal CalibrationView(CalibrationGridControl grid)
-            : base(grid, ((QuantitationDataSet)grid.DataNavigator.PresentationState.Context.BatchDataSet).Calibration)
+            : base(grid, grid.DataNavigator.PresentationState.Context.BatchDataSet.Calibration)
         {
         }
 
@@ -133,7 +133,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             // disposed on exit, but the descriptors returned from it are still used afterwards.
             using (DataView view = new DataView(Table))
             {
-                ITypedList typedList = view as ITypedList;
+                ITypedList typedList = view;
                 PropertyDescriptorCollection props = typedList.GetItemProperties(list);
 
                 // The descriptors are copied into a new collection built from an array, so that

@@ -112,7 +112,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 if (ColumnName == SchemaStorage.CalculatedConcentration || 
                     ColumnName == SchemaStorage.AverageRawCountOrCPS)
                 {
-                    if (DataNavigator.IsORValue(tcr as DataRow))
+                    if (DataNavigator.IsORValue(tcr))
                     {
                         return GridConfiguration.OverRangeCaption;
                     }
@@ -120,7 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (ColumnName == SchemaStorage.DetectorMode)
                 {
-                    return DataNavigator.GetEllipticalDetecotrMode(tcr as DataRow);
+                    return DataNavigator.GetEllipticalDetecotrMode(tcr);
                 }
 
                 // A column that also exists on the compound table is read straight from the

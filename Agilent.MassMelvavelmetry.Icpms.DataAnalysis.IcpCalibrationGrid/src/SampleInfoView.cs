@@ -156,7 +156,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			Table.Rows.Clear();
 			DataRow row = Table.NewRow();
 
-			row[SchemaStorage.SampleInfoID] = (int)0;
+			row[SchemaStorage.SampleInfoID] = 0;
 
 			Table.Rows.Add(row);
 		}
