@@ -795,7 +795,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             if ((fileNameMaxLen + (X_StringMargin * 2)) > fileNameWidth)
             {
                 sampleNameWidth = SampleListGridWidth_SampleName;
-                fileNameWidth = (int)width - 40 - 50 - SampleListGridWidth_AcqDateTime - sampleNameWidth - 100 - 50 - 100;                
+                fileNameWidth = width - 40 - 50 - SampleListGridWidth_AcqDateTime - sampleNameWidth - 100 - 50 - 100;                
             }
 
             //Rows

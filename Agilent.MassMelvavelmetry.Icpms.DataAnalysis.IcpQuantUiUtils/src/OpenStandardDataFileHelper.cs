@@ -276,7 +276,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 //CmdOpenIntegStandardData
-                m_uiState.ExecuteCommand(typeof(CmdOpenIntegStandardData), (object)m_standardDataFile);
+                m_uiState.ExecuteCommand(typeof(CmdOpenIntegStandardData), m_standardDataFile);
 
                 // In Chromatogram mode, default attributes must be written before integration. The
                 // method-data-set pass then runs after the full integration.
@@ -355,7 +355,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             IPSetPeakFilter peakFilterParam =  integrator.PeakFilters;
 
             GeneralIntegrator generalIntegrator = new GeneralIntegrator();
-            IPSetPeakFind peakFind = ((Integrator)generalIntegrator).Parameters;
+            IPSetPeakFind peakFind = generalIntegrator.Parameters;
 
             string integratorName = IntegratorType.General.ToString();
             attributes.Add(new NameValue(TargetCompound.Integrator, integratorName));
