@@ -3635,22 +3635,22 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     }
                     if (!isAcqKeyUsingForMultiCal)
                     {
-                        key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] + "_"
-                            + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()];
+                        key = methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] + "_"
+                            + methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()];
                     }
                     else
                     {
                         if (methodDictionary[CustomConcSettingParamXmlItems.ElementName.ToString() + loopCount.ToString()] == null)
                         {
-                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
+                            key = methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
+                                    "_" + methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
                                     "_";
                         }
                         else
                         {
-                            key = (string)methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
-                                    "_" + (string)methodDictionary[CustomConcSettingParamXmlItems.ElementName.ToString() + loopCount.ToString()];
+                            key = methodDictionary[CustomConcSettingParamXmlItems.Mass.ToString() + loopCount.ToString()] +
+                                    "_" + methodDictionary[CustomConcSettingParamXmlItems.TuneStep.ToString() + loopCount.ToString()] +
+                                    "_" + methodDictionary[CustomConcSettingParamXmlItems.ElementName.ToString() + loopCount.ToString()];
                         }
                     }
                     val = Convert.ToDouble(methodDictionary[CustomConcSettingParamXmlItems.CustomConc.ToString() + loopCount.ToString()]);
