@@ -775,12 +775,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     {
                         // see if we can get the internal text
                         EmbeddableEditorBase verifierObject = childElement.Editor;
-                        EmbeddableEditorOwnerBase object2 = childElement.Owner;
-                        object obj2 = object2.GetValue(childElement.OwnerContext);
+                        EmbeddableEditorOwnerBase editorOwner = childElement.Owner;
+                        object cellValue = editorOwner.GetValue(childElement.OwnerContext);
 
                         // set the tooltip 
                         //
-                        toolTipText = verifierObject.DataValueToText(obj2, object2, childElement.OwnerContext);
+                        toolTipText = verifierObject.DataValueToText(cellValue, editorOwner, childElement.OwnerContext);
                         break;
                     }
                 }
