@@ -25,14 +25,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            PlotData pd2 = (PlotData)pane.MarkerData;
-            if (pd2 == null)
+            PlotData markerData = (PlotData)pane.MarkerData;
+            if (markerData == null)
             {
-                pd2 = new PlotData(pane);
+                markerData = new PlotData(pane);
             }
             // Old symbols are cleared first, so redrawing does not pile up markers from earlier
             // templates.
-            pd2.ClearAllEelemtnSymbolMarker();
+            markerData.ClearAllEelemtnSymbolMarker();
 
             PaneProperties dpn;
             Dictionary<String, ElementTemplateData> templateDictionary = m_elementTemplate.ElementDataDictionary;
@@ -104,7 +104,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // element's base mass.
                             if (Mass[j] == baseMass)
                             {
-                                pd2.AddElementSymbolMarker(baseMass, Height[j] + MaxheightArray[i], etd.Symbol);
+                                markerData.AddElementSymbolMarker(baseMass, Height[j] + MaxheightArray[i], etd.Symbol);
                             }
 
                             // In addition mode, bars of different elements at the same mass stack
@@ -120,7 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
 
-            pane.MarkerData = pd2;
+            pane.MarkerData = markerData;
             pane.DrawMarkers = true;
             this.Invalidate();
         }
