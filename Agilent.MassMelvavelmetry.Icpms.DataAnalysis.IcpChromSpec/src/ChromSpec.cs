@@ -1703,10 +1703,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 this.m_sgSettingForm = this.m_sgIstdSettingForm;
             }
             this.m_plot.m_sgSettingForm = this.m_sgSettingForm;
-            // Panes 0x33 and 0x34 are dropped from the plot's pane dictionary so that no stability
+            // The stability panes are dropped from the plot's pane dictionary so that no stability
             // settings left from before are used.
-            this.m_plot.RemovePaneIDFromPaneDictionary(0x33);
-            this.m_plot.RemovePaneIDFromPaneDictionary(0x34);
+            this.m_plot.RemovePaneIDFromPaneDictionary((int)PaneID.IsStbilityGraph);
+            this.m_plot.RemovePaneIDFromPaneDictionary((int)PaneID.QcStabilityGraph);
             this.DoSGSelectionChangedTask();
         }
 

@@ -620,15 +620,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 		{
 			PaneProperties isgPP = null;
 			PaneProperties qsgPP = null;
-			// Keys 51 and 52 are the pane IDs whose settings survive this clear; every other
+			// The two stability graph panes are the ones whose settings survive this clear; every other
 			// pane's stored zoom and scale is dropped.
-			if (m_paneDictionary.ContainsKey(51))
+			if (m_paneDictionary.ContainsKey((int)PaneID.IsStbilityGraph))
 			{
-				isgPP = m_paneDictionary[51];
+				isgPP = m_paneDictionary[(int)PaneID.IsStbilityGraph];
 			}
-			if (m_paneDictionary.ContainsKey(52))
+			if (m_paneDictionary.ContainsKey((int)PaneID.QcStabilityGraph))
 			{
-				qsgPP = m_paneDictionary[52];
+				qsgPP = m_paneDictionary[(int)PaneID.QcStabilityGraph];
 			}
 
 			// The two entries are read out first and added back after Clear, so their
@@ -636,11 +636,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			m_paneDictionary.Clear();
 			if (isgPP != null)
 			{
-				this.m_paneDictionary.Add(51, isgPP);
+				this.m_paneDictionary.Add((int)PaneID.IsStbilityGraph, isgPP);
 			}
 			if (qsgPP != null)
 			{
-				this.m_paneDictionary.Add(52, qsgPP);
+				this.m_paneDictionary.Add((int)PaneID.QcStabilityGraph, qsgPP);
 			}
 		}
 
