@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
     public partial class ChromSpec : UserControl
     {
         private const int ColumnIndex = 1;
-        private const HitTestType HitTestTypePlotArea = (HitTestType) 10;
+        private const HitTestType HitTestTypePlotArea = HitTestType.PlotArea;
         internal FormForTest m_testForm;
         internal Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.QuantitationDataSet m_currentDataSet;
         internal short m_currentCompundID;
