@@ -315,11 +315,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <returns>distance between points</returns>
         private double CalcurateDistance(PointD pd, int cursorX, int cursorY, Pane pane)
         {
-            Point pnt = pane.DataToPoint(pd.X, pd.Y);
-            Point pnt2 = pane.PanePointToControlPoint(pnt);
+            Point panePoint = pane.DataToPoint(pd.X, pd.Y);
+            Point controlPoint = pane.PanePointToControlPoint(panePoint);
 
-            double Ax_Bx = Math.Pow((double)cursorX - (double)pnt2.X, 2.0);
-            double Ay_By = Math.Pow((double)cursorY - (double)pnt2.Y, 2.0);
+            double Ax_Bx = Math.Pow((double)cursorX - (double)controlPoint.X, 2.0);
+            double Ay_By = Math.Pow((double)cursorY - (double)controlPoint.Y, 2.0);
 
             double ret = Ax_Bx + Ay_By;
             return Math.Sqrt(ret);
@@ -357,29 +357,29 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 for (int j = 0; j < pdl.Count; j++)
                 {
-                    PlotXYData p1 = pdl[j];
-                    System.Collections.Generic.List<PointD> li = p1.XYData;
+                    PlotXYData series = pdl[j];
+                    System.Collections.Generic.List<PointD> seriesPoints = series.XYData;
 
-                    for (int i = 0; i < li.Count; ++i)
+                    for (int i = 0; i < seriesPoints.Count; ++i)
                     {
-                        PointD pd1 = li[i];
+                        PointD dataPoint = seriesPoints[i];
                         // Only points strictly inside the visible axis ranges qualify; points
                         // exactly on an axis bound are ignored.
-                        if (pd1.X < pane.AxisX.MaxValue && pd1.X > pane.AxisX.MinValue && pd1.Y < pane.AxisY.MaxValue && pd1.Y > pane.AxisY.MinValue)
+                        if (dataPoint.X < pane.AxisX.MaxValue && dataPoint.X > pane.AxisX.MinValue && dataPoint.Y < pane.AxisY.MaxValue && dataPoint.Y > pane.AxisY.MinValue)
                         {
                             double MOUSE_POINT_RANGE = 3.0;
-                            double fLength = CalcurateDistance(pd1, cursorX, cursorY, pane);
+                            double fLength = CalcurateDistance(dataPoint, cursorX, cursorY, pane);
 
                             // The first point within 3 pixels, in list order, wins, not the
                             // nearest one.
                             if (fLength < MOUSE_POINT_RANGE && string.IsNullOrEmpty(m_message))
                             {
-                                m_message = CreateToolTipMessage(pd1);
+                                m_message = CreateToolTipMessage(dataPoint);
                                 m_hit = true;
 
-                                m_batchID = pd1.BatchID;
-                                m_sampleID = pd1.SampleID;
-                                m_compoundID = pd1.CompoundID;
+                                m_batchID = dataPoint.BatchID;
+                                m_sampleID = dataPoint.SampleID;
+                                m_compoundID = dataPoint.CompoundID;
                             }
                         }
                     }
