@@ -55,15 +55,15 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black))
 			{
 				System.Drawing.Rectangle titleBounds = pane.Title.Bounds;
-				System.Drawing.Point point1 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds.Left, titleBounds.Top));
-				graphics.DrawString(targetTitle, Font, brush, point1.X, point1.Y);
+				System.Drawing.Point titlePoint = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds.Left, titleBounds.Top));
+				graphics.DrawString(targetTitle, Font, brush, titlePoint.X, titlePoint.Y);
 			}
-			System.Drawing.SizeF sizeF = graphics.MeasureString(targetTitle, font);
-			using (System.Drawing.Brush brush1 = new System.Drawing.SolidBrush(System.Drawing.Color.Blue))
+			System.Drawing.SizeF targetTitleSize = graphics.MeasureString(targetTitle, font);
+			using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Blue))
 			{
-				System.Drawing.Rectangle titleBounds1 = pane.Title.Bounds;
-				System.Drawing.Point point2 = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds1.Left, titleBounds1.Top));
-				graphics.DrawString(qualifierTitle, Font, brush1, point2.X + (int)sizeF.Width, point2.Y);
+				System.Drawing.Rectangle titleBounds = pane.Title.Bounds;
+				System.Drawing.Point titlePoint = pane.PanePointToControlPoint(new System.Drawing.Point(titleBounds.Left, titleBounds.Top));
+				graphics.DrawString(qualifierTitle, Font, brush, titlePoint.X + (int)targetTitleSize.Width, titlePoint.Y);
 			}
 		}
 
