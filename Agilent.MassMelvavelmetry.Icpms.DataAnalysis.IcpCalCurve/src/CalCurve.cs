@@ -703,7 +703,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     this.m_showCalibrationTable = false;
                     this.m_grid.Visible = false;
 
-                    // BUG 21717 the the plot control take the full length
+                    // the plot control takes the full length
                     m_plot.Size = this.Size;
                 }
                 updatePane();
@@ -1304,7 +1304,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            // BUG 21717/simplified 
             if (m_calCurveMode == CalCurveMode.Conc)
             {
                 this.ResetCalPane();
