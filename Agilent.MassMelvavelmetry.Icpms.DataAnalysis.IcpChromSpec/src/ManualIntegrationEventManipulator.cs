@@ -249,7 +249,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 if (MouseButtons.Right == e.Button)
                 {
-                    //Bug!!! CR178 #4 (151202) : Clearly see the selected area when zooming on the Chromatogram
+                    // Clearly see the selected area when zooming on the Chromatogram
 
                     //See IcpChromSpecBoxZoomEventManipulator.OnDraging
 
