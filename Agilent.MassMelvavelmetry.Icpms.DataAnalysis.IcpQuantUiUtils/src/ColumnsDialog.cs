@@ -782,7 +782,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             for (i = 0; i < count; i++)
             {
                 string column = bandConfig.GetVisibleColumnName(i);
-                // CAS-09133 Fixed column not display
+                // Fixed column not display
                 if (IsAddedColumnListTo(table.Key, column))
                 {
                     lB.Add(new KeyCaption(column, bandConfig.GetColumnCaption(column)));
