@@ -693,7 +693,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         // duplicated.
                         foreach (QuantitationDataSet.CalibrationRow row in existCalibRows)
                         {
-                            row.CalibrationID = calibId;    //98174:26Feb:
+                            row.CalibrationID = calibId;
                         }
                     }
                 }
@@ -730,7 +730,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         break;
                     }
 
-                    //98174:26Feb: 
                     int levelValue;
                     if (!row.IsLevelNameNull() && int.TryParse(row.LevelName, out levelValue))
                     {
