@@ -397,18 +397,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// Get proper Qualifier Rows.
         /// </summary>
-        internal QuantitationDataSet.PeakQualifierRow[] GetPeakQualifierRowsOftCompound(PaneType pane)
+        internal QuantitationDataSet.PeakQualifierRow[] GetPeakQualifierRowsOftCompound(PaneType paneType)
         {
             QuantitationDataSet quantDataSet = m_chromSpec.m_currentDataSet;
             QuantitationDataSet.TargetCompoundRow row = null;
 
-            if (pane == PaneType.Qualifier)
+            if (paneType == PaneType.Qualifier)
             {
                 row = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID,
                                                                   m_chromSpec.m_currentSampleID,
                                                                   m_chromSpec.m_currentCompundID);
             }
-            else if (pane == PaneType.ISTDQualifier)
+            else if (paneType == PaneType.ISTDQualifier)
             {
                 row = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID,
                                                                   m_chromSpec.m_currentSampleID,
@@ -427,8 +427,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string sortString = String.Format("{0} ASC", Schema.Peak.RetentionTime);
             try
             {
-                QuantitationDataSet.PeakQualifierRow[] peakRows = (QuantitationDataSet.PeakQualifierRow[])quantDataSet.PeakQualifier.Select(filterString, sortString);
-                return peakRows;
+                QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (QuantitationDataSet.PeakQualifierRow[])quantDataSet.PeakQualifier.Select(filterString, sortString);
+                return peakQualifierRows;
             }
             catch (System.IndexOutOfRangeException)
             {
