@@ -176,7 +176,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 // This is a native filter string: a display text and a pattern, each
                 // null-terminated, with an extra null closing the list.
                 standardDataDialog.FileTypeDisplay = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties.Resources.DlgFilter_StdData + " (*.d)\0*.d\0\0";
-                standardDataDialog.HelpTopicId = 25153;
+                standardDataDialog.HelpTopicId = HelpIds.HIDD_COMMON_FILE_SELECT;
 
                 if (!standardDataDialog.ShowDialog(this.m_uiState.MainFrame))
                 {
@@ -276,7 +276,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             try
             {
                 //CmdOpenIntegStandardData
-                m_uiState.ExecuteCommand(typeof(CmdOpenIntegStandardData), (object)m_standardDataFile);
+                m_uiState.ExecuteCommand(typeof(CmdOpenIntegStandardData), m_standardDataFile);
 
                 // In Chromatogram mode, default attributes must be written before integration. The
                 // method-data-set pass then runs after the full integration.
@@ -355,7 +355,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             IPSetPeakFilter peakFilterParam =  integrator.PeakFilters;
 
             GeneralIntegrator generalIntegrator = new GeneralIntegrator();
-            IPSetPeakFind peakFind = ((Integrator)generalIntegrator).Parameters;
+            IPSetPeakFind peakFind = generalIntegrator.Parameters;
 
             string integratorName = IntegratorType.General.ToString();
             attributes.Add(new NameValue(TargetCompound.Integrator, integratorName));

@@ -25,14 +25,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 return;
             }
 
-            PlotData pd2 = (PlotData)pane.MarkerData;
-            if (pd2 == null)
+            PlotData markerData = (PlotData)pane.MarkerData;
+            if (markerData == null)
             {
-                pd2 = new PlotData(pane);
+                markerData = new PlotData(pane);
             }
             // Old symbols are cleared first, so redrawing does not pile up markers from earlier
             // templates.
-            pd2.ClearAllEelemtnSymbolMarker();
+            markerData.ClearAllEelemtnSymbolMarker();
 
             PaneProperties dpn;
             Dictionary<String, ElementTemplateData> templateDictionary = m_elementTemplate.ElementDataDictionary;
@@ -104,7 +104,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             // element's base mass.
                             if (Mass[j] == baseMass)
                             {
-                                pd2.AddElementSymbolMarker(baseMass, Height[j] + MaxheightArray[i], etd.Symbol);
+                                markerData.AddElementSymbolMarker(baseMass, Height[j] + MaxheightArray[i], etd.Symbol);
                             }
 
                             // In addition mode, bars of different elements at the same mass stack
@@ -120,7 +120,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
 
-            pane.MarkerData = (IMarkerData)pd2;
+            pane.MarkerData = markerData;
             pane.DrawMarkers = true;
             this.Invalidate();
         }
@@ -287,7 +287,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         {
                             // Units are converted before points are read, so maxY and the plotted
                             // values are in counts or CPS as requested.
-                            IUnitsConverter unitsConverter = (IUnitsConverter)outSpectrum;
+                            IUnitsConverter unitsConverter = outSpectrum;
                             outSpectrum.ConvertUnits(newUnits, unitsConverter);
                         }
                     }
@@ -298,7 +298,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             outSpectrum = iiicpaccess.GetAverageSpectrum(plotTuneStep, subtractive);
                             if (outSpectrum != null)
                             {
-                                IUnitsConverter unitsConverter = (IUnitsConverter)outSpectrum;
+                                IUnitsConverter unitsConverter = outSpectrum;
                                 outSpectrum.ConvertUnits(newUnits, unitsConverter);
                             }
                             if (dataNesessaryToPlotList.Count == 1)
@@ -626,11 +626,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             pd.PaneType = painType;
             pd.Control = this;
-            pane.PlotData = (IPlotData)pd;
+            pane.PlotData = pd;
 
             pane.FillPeaks = true;
             pane.PeakLabels.Visible = false;
-            pane.PeakData = (IPeakData)pd;
+            pane.PeakData = pd;
 
             if (displayTitle)
             {

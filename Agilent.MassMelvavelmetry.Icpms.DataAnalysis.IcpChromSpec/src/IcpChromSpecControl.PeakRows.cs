@@ -397,18 +397,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <summary>
         /// Get proper Qualifier Rows.
         /// </summary>
-        internal QuantitationDataSet.PeakQualifierRow[] GetPeakQualifierRowsOftCompound(PaneType pane)
+        internal QuantitationDataSet.PeakQualifierRow[] GetPeakQualifierRowsOftCompound(PaneType paneType)
         {
             QuantitationDataSet quantDataSet = m_chromSpec.m_currentDataSet;
             QuantitationDataSet.TargetCompoundRow row = null;
 
-            if (pane == PaneType.Qualifier)
+            if (paneType == PaneType.Qualifier)
             {
                 row = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID,
                                                                   m_chromSpec.m_currentSampleID,
                                                                   m_chromSpec.m_currentCompundID);
             }
-            else if (pane == PaneType.ISTDQualifier)
+            else if (paneType == PaneType.ISTDQualifier)
             {
                 row = m_chromSpec.m_currentDataSet.GetCompoundRow(m_chromSpec.m_currentBatchID,
                                                                   m_chromSpec.m_currentSampleID,
@@ -427,8 +427,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string sortString = String.Format("{0} ASC", Schema.Peak.RetentionTime);
             try
             {
-                QuantitationDataSet.PeakQualifierRow[] peakRows = (QuantitationDataSet.PeakQualifierRow[])quantDataSet.PeakQualifier.Select(filterString, sortString);
-                return peakRows;
+                QuantitationDataSet.PeakQualifierRow[] peakQualifierRows = (QuantitationDataSet.PeakQualifierRow[])quantDataSet.PeakQualifier.Select(filterString, sortString);
+                return peakQualifierRows;
             }
             catch (System.IndexOutOfRangeException)
             {
@@ -536,7 +536,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 BatchDataSet methodEditorBatch = methodsetupSession.IntegStdDataSet;
                 m_methodEditorTicPane.Title.Text = ResICPChromSpec.TicPaneTitle;
                 List<DataNecessaryToPlot> DataFileList = new List<DataNecessaryToPlot>();
-                QuantitationDataSet.BatchRow BatchRow = ((QuantitationDataSet)methodEditorBatch).GetSampleRow(0, -1/*ScheduleID*/);
+                QuantitationDataSet.BatchRow BatchRow = methodEditorBatch.GetSampleRow(0, -1/*ScheduleID*/);
 
                 // A missing sample row or file path ends DrawPanes here, so the EIC and combined
                 // panes below are not drawn.
@@ -611,7 +611,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 MethodSetupSession methodsetupSession = MethodSetupSession.GetInstance(m_dataNavigator.PresentationState.Context);
                 BatchDataSet methodEditorBatch = methodsetupSession.IntegStdDataSet;
-                QuantitationDataSet.BatchRow BatchRow = ((QuantitationDataSet)methodEditorBatch).GetSampleRow(0, -1/*ScheduleID*/);
+                QuantitationDataSet.BatchRow BatchRow = methodEditorBatch.GetSampleRow(0, -1/*ScheduleID*/);
 
                 // These early returns end the method, but this is the last pane, so nothing else
                 // is skipped.
