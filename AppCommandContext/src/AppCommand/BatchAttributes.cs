@@ -146,7 +146,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     {
       foreach (string name in AttributeNames)
       {
-        // An enum keeps its type: the quant engine (081 QDBMS) casts these values back to the enum.
+        // An enum keeps its type: the quant engine (QDBMS) casts these values back to the enum.
         object value = ("HashCode" == name) ? null : GetProperty(name).GetValue(this, null);
         dataset.ExtendedProperties[name] = (value is Enum) ? value : GetText(name);
       }
