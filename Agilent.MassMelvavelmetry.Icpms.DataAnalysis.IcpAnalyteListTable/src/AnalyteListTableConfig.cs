@@ -286,7 +286,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         _SetChromCompoundTypeCaption();
                         _SetChromIntParamsCaption();
 					}
-					//Fixed for dynamic column name change based on the current config and also CTD CRM 5038 
+					//Fixed for dynamic column name change based on the current config
 					column.Header.Caption = bandConfig.GetColumnCaption(analyteTablePropDesc.ColumnName);
 
 					// create the group if we don't already have one
@@ -350,7 +350,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 					}
 				}
 
-				//Advanced Integrator UserInterface CRM -5096
+				//Advanced Integrator UserInterface
 				UltraGridGroup ug;
 				// Only the TimechartIntegrator layout of the target compound view fixes the group
 				// order: compound columns first, then integration, then peak columns. Groups with
@@ -422,7 +422,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 						column.Hidden = false;
 					}
 
-					//Fixed for dynamic column name change based on the current config and also CTD CRM 5038 
+					//Fixed for dynamic column name change based on the current config
 					column.Header.Caption = bandConfig.GetColumnCaption(propDesc.ColumnName);
 
 					// create the group if we don't already have one

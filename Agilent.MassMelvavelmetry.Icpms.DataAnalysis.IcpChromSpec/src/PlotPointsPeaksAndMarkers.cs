@@ -21,7 +21,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         private int m_tuneStep; /* for stability graph */
         private double m_mass;/* 追加2007/3/15;20:05*//* for stability graph */
         private string m_analyteName;/* 追加2007/3/15;20:05*//* for stability graph */
-        private double m_targetResponce;/*added 2007/4/5 for array270*/
+        private double m_targetResponce;
 
         /// <summary>
         /// Only X and Y come from the arguments. Every other field starts at a fixed value
@@ -43,7 +43,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             m_mass = int.MinValue;/* 追加2007/3/15;20:05*/
             m_analyteName = String.Empty;/* 追加2007/3/15;20:05*/
             // NaN never compares equal, even to itself, so test this value with double.IsNaN.
-            m_targetResponce = Double.NaN;/*added 2007/4/5 for array270*/
+            m_targetResponce = Double.NaN;
         }
 
         public double X

@@ -831,7 +831,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
         sampleIdentifiers.Add( new SampleRowId(batchRow.BatchID, batchRow.SampleID ) );
       }
 
-      // Show summary/listing of expected concentrations. It can change when applying various methods. See US#3375.
+      // Show summary/listing of expected concentrations. It can change when applying various methods.
       this.CommandContext.MethodDataSet.UpdateAllQualifierLimits();
 
       ApplyMethodEventArgs args = new ApplyMethodEventArgs(
@@ -897,7 +897,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       try
       {
         // Show summary/listing of expected concentrations. It can change when applying various methods.
-        // See US#3375.
         this.CommandContext.MethodDataSet.UpdateAllQualifierLimits();
 
         // No start, per-sample or end events are raised on this path.
@@ -1313,7 +1312,6 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
     /// <param name="batchCompoundRow"></param>
     /// <param name="methodCompoundRow"></param>
     /// <returns></returns>
-    /// <remarks>Defect 134470</remarks>
     private bool PeakRTInExtractionWindow(QuantitationDataSet.TargetCompoundRow batchCompoundRow,
                                           QuantitationDataSet.TargetCompoundRow methodCompoundRow)
     {

@@ -329,7 +329,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
              * To avoid that behavior, always supply encoding explicitly, as the object gets disposed/closed we
              * don't have to properly close it first.
              * 
-             * Jira ticket 1059 - Exported Quant Results file fails for a chinese compound name
+             * Without it, an exported Quant Results file fails for a chinese compound name
              */
             using (StreamWriter sw = new StreamWriter(file, false, Encoding.Default))
             {
