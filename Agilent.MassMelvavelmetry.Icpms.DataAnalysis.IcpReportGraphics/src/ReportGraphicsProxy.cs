@@ -533,13 +533,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
             // compound is asked for. Fixed columns are returned as stored.
             if (table.Columns[widthName].ReadOnly || table.Columns[heightName].ReadOnly) {
                 // Set number of target compounds.
-                int num = 0;
+                int count = 0;
                 // Keys are read positionally: [0] batch ID, [1] sample ID, [2] compound ID. Each
                 // must be a boxed Int16, otherwise the unboxing cast throws. Keys must not be
                 // null.
                 if (2 <= keys.Length) {
                     // Calculate number of target compounds and set it to read only columns. (Dependes on keys)
-                    num = 0;
+                    count = 0;
                     QuantitationDataSet.BatchRow batchRow = m_context.QuantitationDataSet.Batch.FindByBatchIDSampleID((Int16)keys[0], (Int16)keys[1]);
                     if (batchRow != null) {
                         foreach (QuantitationDataSet.TargetCompoundRow targetRow in batchRow.GetTargetCompoundRows()) {
@@ -547,13 +547,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                             // null flag are left out as well as ISTD rows. For example, three rows
                             // flagged ISTD, non-ISTD and null give 1.
                             if (!(targetRow.IsISTDFlagNull()) && !(targetRow.ISTDFlag)) {
-                                num++;
+                                count++;
                             }
                         }
                     }
                     // This is written into the shared single row, so the value stays there until
                     // the next call overwrites it.
-                    row[ColNumTargetCompounds] = num;
+                    row[ColNumTargetCompounds] = count;
                 } else {
                     // Cannot calculate number of target compounds without IDs to specify (batch ID, sample ID).
                     row[ColNumTargetCompounds] = 0;
@@ -562,12 +562,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                 // Set number of target qualifiers.
                 if (3 <= keys.Length) {
                     // Calculate number of target qualifiers and set it to read olny columns. (Depends on keys)
-                    num = 0;
+                    count = 0;
                     QuantitationDataSet.TargetCompoundRow targetCompoundRow = m_context.QuantitationDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID((Int16)keys[0], (Int16)keys[1], (Int16)keys[2]);
                     if (targetCompoundRow != null) {
-                        num = targetCompoundRow.GetTargetCompoundRows().Length;
+                        count = targetCompoundRow.GetTargetCompoundRows().Length;
                     }
-                    row[ColNumTargetQualifiers] = num;
+                    row[ColNumTargetQualifiers] = count;
                 } else {
                     // Cannot calculate number of target qualifiers without IDs to specify (batch ID, sample ID and compound ID).
                     row[ColNumTargetQualifiers] = 0;

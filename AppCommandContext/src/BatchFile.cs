@@ -181,9 +181,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
       this.BatchAttributes.BatchState = state;
     }
 
-    internal void SetSingleSampleMode(bool flag)
+    internal void SetSingleSampleMode(bool singleSample)
     {
-      this.isSingleSample = flag;
+      this.isSingleSample = singleSample;
     }
 
     internal void Load(BatchDataSet dataset)

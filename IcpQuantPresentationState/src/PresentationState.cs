@@ -685,9 +685,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             foreach (EnabledAnalysisMethodsXmlItems item in Enum.GetValues(typeof(EnabledAnalysisMethodsXmlItems)))
             {
                 string value;
-                bool flag;
-                if (items.TryGetValue(item.ToString(), out value) && bool.TryParse(value, out flag))
-                    info[item] = flag;
+                bool enabled;
+                if (items.TryGetValue(item.ToString(), out value) && bool.TryParse(value, out enabled))
+                    info[item] = enabled;
             }
             return info;
         }
