@@ -410,6 +410,18 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
+        /// Runs a command of a script on the thread of the first registered window, so the
+        /// window's idle updates never read the data sets while the command changes them.
+        /// </summary>
+        public object ExecuteScriptCommand(ICommand command)
+        {
+            Control target = SynchronizeInvoke as Control;
+            if (target != null && !target.IsDisposed && target.IsHandleCreated && target.InvokeRequired)
+                return target.Invoke(new Func<ICommand, object>(ExecuteCommand), command);
+            return ExecuteCommand(command);
+        }
+
+        /// <summary>
         /// Runs a command for a control. While another command runs, the command is not run and
         /// false is returned; exceptions of the command reach the caller.
         /// </summary>
@@ -467,7 +479,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// in the language that call the commands by their CommandClass names with the arguments
         /// of one of their constructors after the context. The statements are compiled with the
         /// references and imports into a class that offers one method per such constructor of the
-        /// loaded command assemblies, running the command through ExecuteCommand, and the
+        /// loaded command assemblies, running the command through ExecuteScriptCommand, and the
         /// BatchDataSet, MethodDataSet and UIState of the script interface. StartScript and
         /// EndScript are raised around the run, while the context reports RunningScript.
         /// </summary>
@@ -628,7 +640,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// public object Name(p1, p2, ...) { return State.ExecuteCommand(new Command(State.Context, p1, p2, ...)); }
+        /// public object Name(p1, p2, ...) { return State.ExecuteScriptCommand(new Command(State.Context, p1, p2, ...)); }
         /// </summary>
         private static CodeMemberMethod CommandMethod(string name, Type command, System.Reflection.ParameterInfo[] parameters)
         {
@@ -645,7 +657,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 method.Parameters.Add(new CodeParameterDeclarationExpression(parameters[i].ParameterType, parameter));
                 arguments.Add(new CodeArgumentReferenceExpression(parameter));
             }
-            method.Statements.Add(new CodeMethodReturnStatement(new CodeMethodInvokeExpression(state, "ExecuteCommand",
+            method.Statements.Add(new CodeMethodReturnStatement(new CodeMethodInvokeExpression(state, "ExecuteScriptCommand",
                 new CodeObjectCreateExpression(command, arguments.ToArray()))));
             return method;
         }
