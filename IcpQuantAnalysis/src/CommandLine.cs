@@ -436,14 +436,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     m_syncInvoker = new Control();
                     m_syncInvoker.CreateControl();
                     // The window gets its handle at once too, also in a silent run that never
-                    // shows it, so the presentation state calls the window's handlers of a
-                    // script's commands on this thread (PresentationState.FireEvent).
+                    // shows it, so the presentation state runs a script's commands and calls the
+                    // window's handlers on this thread (ExecuteScriptCommand, FireEvent).
                     IntPtr formHandle = m_form.Handle;
                     // So do the calibration pane and the controls that hold it, as showing the
                     // window gives them theirs: under Mono a control without a handle of its own
                     // reports InvokeRequired false on any thread, so the pane's handler of a
-                    // command's end (CalCurve.OnCommandEnd) would change its plot on the script's
-                    // thread; and the plot, whose constructor makes its handle before it has a
+                    // command's end (CalCurve.OnCommandEnd) would change its plot on a command's
+                    // worker thread; and the plot, whose constructor makes its handle before it has a
                     // parent, is painted while the window is hidden unless the controls that hold
                     // it have theirs.
                     for (Control control = m_form.CalCurvePane; control != null; control = control.Parent)
