@@ -443,9 +443,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // window gives them theirs: under Mono a control without a handle of its own
                     // reports InvokeRequired false on any thread, so the pane's handler of a
                     // command's end (CalCurve.OnCommandEnd) would change its plot on a command's
-                    // worker thread; and the plot, whose constructor makes its handle before it has a
-                    // parent, is painted while the window is hidden unless the controls that hold
-                    // it have theirs.
+                    // worker thread; and the plot, whose constructor makes its handle before it
+                    // has a parent, is painted while the window is hidden unless the controls that
+                    // hold it have theirs.
                     for (Control control = m_form.CalCurvePane; control != null; control = control.Parent)
                     {
                         IntPtr handle = control.Handle;
