@@ -97,7 +97,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
         /// parametet set object.
         /// </summary>
         /// <param name="psClass">Full type name of the class to instantiate</param>
-        /// <param name="psAssembly">Full path and filename of the assembly to use</param>
+        /// <param name="psAssembly">Path and filename of the assembly to use, in the program's folder</param>
         /// <returns>An IParameterSet object</returns>
         public static IParameterSet InstantiateParameterSet(string psClass, string psAssembly)
         {
@@ -113,10 +113,17 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
 
             if (psType == null && psAssembly != null && psAssembly.Length > 0)
             {
-                Assembly asm = Assembly.LoadFile(psAssembly);
-                psType = asm.GetType(psClass);
+                // Only an assembly in the program's own folder is loaded.
+                string folder = System.IO.Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+                string path = System.IO.Path.GetFullPath(System.IO.Path.Combine(folder, psAssembly));
+                if (path.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+                {
+                    Assembly asm = Assembly.LoadFile(path);
+                    psType = asm.GetType(psClass);
+                }
             }
-            if (psType != null)
+            // Only a parameter set type is constructed.
+            if (psType != null && typeof(IParameterSet).IsAssignableFrom(psType))
             {
                 ret = (IParameterSet)Activator.CreateInstance(psType);
             }

@@ -85,6 +85,10 @@ namespace ParameterSets.Tests
             Assert.IsType<PSetRTEIntegrator>(read);
             Assert.True(pset.Equals(read));
             Assert.Equal(0.35, ((IPSetRTEIntegrator)read).StartThreshold);
+
+            // A class that is not a parameter set is not made.
+            string other = sb.ToString().Replace(typeof(PSetRTEIntegrator).FullName, typeof(StringBuilder).FullName);
+            Assert.Throws<System.ArgumentException>(() => ParameterSet.CreateParameterSet(XmlReader.Create(new StringReader(other))));
         }
 
         [Fact]
