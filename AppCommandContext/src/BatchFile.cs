@@ -373,7 +373,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 
     public static string GetFullBatchPath(string batchFileDir, string fileName)
     {
-      return BatchFile.GetFullPath(BatchFileDirToDataPath(batchFileDir), fileName);
+      // The batch file stands in the results folder of the data folder, as the constructor opens it,
+      // whether batchFileDir names the data folder or its results folder.
+      return BatchFile.GetFullPath(System.IO.Path.Combine(BatchFileDirToDataPath(batchFileDir), BatchDataSet.QuantResultsDir), fileName);
     }
 
     //Translates BatchFileDir e.g. "c:\data\XX.d" to dataPath e.g. "C:\data"

@@ -44,8 +44,13 @@ namespace QuantCommands.Tests
 
             using (AppCommandContext context = new AppCommandContext())
             {
-                short batchId = (short)new CmdOpenBatchTable(context, m_folder, "test.batch.xml").Execute();
+                CmdOpenBatchTable open = new CmdOpenBatchTable(context, m_folder, "test.batch.xml");
+                short batchId = (short)open.Execute();
                 Assert.Equal(batchId, BatchAnalysisContext.CurrentBatch.BatchID);
+                // The command's description (and audit entry) names the file that was opened.
+                string path = context.BatchDataSet.GetFullBatchFilePath(batchId);
+                Assert.Contains(path, open.ActionString);
+                Assert.Equal(path, BatchFile.GetFullBatchPath(Path.Combine(m_folder, BatchDataSet.QuantResultsDir), "test.batch.xml"));
                 QuantitationDataSet.BatchRow sample = context.BatchDataSet.Batch.FindByBatchIDSampleID(batchId, 0);
                 Assert.NotNull(sample);
 
