@@ -590,9 +590,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 					row.SelectedMZ = compound.PrecursorIonMZ;
 					row.MZ = mz;
 					row.RetentionTime = rt;
-					// Defaults are applied after the acquisition fields, so InitTargetCompoundRow
-					// overwrites ScanType with the configured scan mode. It fills SelectedMZ only
-					// when it is still null.
+					// Defaults are applied after the acquisition fields. InitTargetCompoundRow fills
+					// ScanType and SelectedMZ only when they are still null.
 					InitTargetCompoundRow(row);
 					// This must follow the MZ assignment, because the scan element is looked up by
 					// the row's MZ.
@@ -670,7 +669,10 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 			row.PeakSelectionCriterion = (Enums.ParsePeakSelectionCriterion(
 				QuantitationConfig.PeakSelectionCriterion)).ToString();
 
-			row.ScanType = MethodSetupConfig.ScanMode;
+			if (row.IsScanTypeNull())
+			{
+				row.ScanType = MethodSetupConfig.ScanMode;
+			}
 
 			// The configured window is split evenly around the retention time: a window of 1.0
 			// minute gives 0.5 on each side.

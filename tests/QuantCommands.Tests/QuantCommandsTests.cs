@@ -62,6 +62,28 @@ namespace QuantCommands.Tests
             }
         }
 
+        private sealed class AcquiredCompound : IAcquisitionCompound
+        {
+            public string Name { get { return "Co"; } }
+            public bool IsISTD { get { return false; } }
+            public double PrecursorIonMZ { get { return 59.0; } }
+            public List<double> ProductIonMZs { get { return new List<double>(); } }
+            public IScanElement GetScanElement(double mz) { return null; }
+        }
+
+        [Fact]
+        public void ACompoundTakenFromTheAcquisitionKeepsItsScanType()
+        {
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                QuantitationDataSet.TargetCompoundRow row = context.MethodDataSet.AddCompoundFromAcquisition(
+                    new TargetCompoundRowId(MethodDataSet.BatchID, MethodDataSet.SampleID, 0),
+                    new TimeSegment(1, 0.0, 5.0), new AcquiredCompound(), 59.0, 2.5);
+                Assert.Equal(ScanType.Ms1Scan.ToString(), row.ScanType);
+                Assert.Equal(1, row.TimeSegment);
+            }
+        }
+
         [Fact]
         public void CalibrationFromTheCalibrationSamplesGivesTheConcentrationOfASample()
         {
