@@ -1000,8 +1000,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     else
                     {
                         m_ChkBoxDoCycleSum.Visible = false;
+                        paramSet[PSetExtractChrom.KeyDoCycleSum].Applicable = false;
                     }
-                    paramSet[PSetExtractChrom.KeyDoCycleSum].Applicable = false;
                 }
                 else
                 {
