@@ -131,9 +131,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         if (bdaSpecDataArr != null)
                         {
                             listReturnedSpectrums = this.GetFinalSpectrumObjects(bdaSpecDataArr, clonePSetSpectrum, false);
+                            specArrayList.AddRange(listReturnedSpectrums);
                         }
 
-                        specArrayList.AddRange(listReturnedSpectrums);
                         bdaSpecDataArr = null;
                     }
 
