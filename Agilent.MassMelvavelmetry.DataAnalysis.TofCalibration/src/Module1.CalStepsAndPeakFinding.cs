@@ -914,11 +914,10 @@ internal partial class Module1
 
         double mean = sum / count;
         double variance = sumSquares / count - mean * mean;
-        // Rounding can make sumSquares / count - mean^2 slightly negative. Both mean and variance
-        // are then reset to zero so that Sqrt never sees a negative value.
+        // Rounding can make sumSquares / count - mean^2 slightly negative. The variance is then
+        // reset to zero so that Sqrt never sees a negative value.
         if (variance < 0d)
         {
-            mean = 0d;
             variance = 0d;
         }
         *noise = 3d * System.Math.Sqrt(variance);
