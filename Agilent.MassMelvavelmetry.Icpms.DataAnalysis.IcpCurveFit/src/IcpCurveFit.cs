@@ -1178,10 +1178,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             if ((CurveFitOrigin.originBlankOffset == m_fitOrigin) || (CurveFitOrigin.originForce == m_fitOrigin))
             {
-                // No constant term: this solves the 2×2 normal equations for A (x²) and B (x)
-                // directly.
+                // Fixed constant term (the blank offset, or 0 through the origin): this solves the
+                // 2×2 normal equations for A (x²) and B (x) directly.
                 modelA = (SigXXY * SigXXX - SigXX * SigXYY) / (SigXXY * SigXXY - SigXX * SigXXYY);
                 modelB = (SigXXX - modelA * SigXXY) / SigXX;
+                modelC = (CurveFitOrigin.originBlankOffset == m_fitOrigin) ? m_blankOffset : 0.0;
             }
             else
             {

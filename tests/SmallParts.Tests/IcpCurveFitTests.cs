@@ -22,6 +22,27 @@ namespace SmallParts.Tests
         }
 
         [Fact]
+        public void QuadraticBlankOffsetFitTakesTheMeanBlankAsItsConstant()
+        {
+            // y = x² + 3x + 2 at x = 1, 2, 3; the blanks average 2.
+            double[] amounts = { 1, 2, 3 };
+            double[] responses = { 6, 12, 20 };
+            double[] blanks = { 1.5, 2.5 };
+            IcpCurveFit bySD = new IcpCurveFit();
+            bySD.Fit(amounts, responses, new double[] { 1, 1, 1 }, blanks, IcpCurveFitType.fitQuadratic);
+            IcpCurveFit byWeight = new IcpCurveFit();
+            byWeight.Fit(amounts, responses, blanks, IcpCurveFitType.fitQuadratic, IcpCurveFitWeighting.weightEqual);
+
+            foreach (IcpCurveFit fit in new[] { bySD, byWeight })
+            {
+                Assert.Equal(1.0, fit.A, 9);
+                Assert.Equal(3.0, fit.B, 9);
+                Assert.Equal(2.0, fit.C, 9);
+                Assert.Equal(12.0, fit.Response(2.0), 9);
+            }
+        }
+
+        [Fact]
         public void FitNamesComeFromThePartsResources()
         {
             Assert.Equal("Quadratic", EnumUtils.LocalizeEnumString(IcpCurveFitType.fitQuadratic));
