@@ -865,8 +865,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             }
 
             short unknSampleId = FindSampleIDForCalibID(sampleRowsSortedByID, CalibrationOrignNumber);
-            // Looked up before the loop, so with no calibration rows for 0 and 1 both calls return
-            // the same unlinked sample, since nothing is linked yet.
+            // Group 0 is linked before group 1 is looked up: FindSampleIDForCalibID skips sample
+            // IDs already linked, so each group gets a distinct base sample.
+            this.m_calLinkedSample.Add(CalibrationOrignNumber, unknSampleId);
             short calibSampleId = FindSampleIDForCalibID(sampleRowsSortedByID, CalibrationOrignNumber + 1);
             bool isCalibSampleExists = false;
 
@@ -907,7 +908,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 }
             }
 
-            this.m_calLinkedSample.Add(CalibrationOrignNumber, unknSampleId);
             this.m_calExecSample.Add(CalibrationOrignNumber, unknSampleId);
 
             if (isCalibSampleExists == true)

@@ -89,6 +89,27 @@ namespace IcpAnalysis.Tests
         }
 
         [Fact]
+        public void InternalAveraging_GivesEachCalibrationGroupItsOwnSample()
+        {
+            Open();
+            // Averaging with standard addition: the blank and the standards are group 0, the
+            // unknown and the check group 1; the calibration table is held by the blank alone.
+            foreach (QuantitationDataSet.BatchRow sample in m_context.BatchDataSet.Batch)
+            {
+                sample.CalibrationExecutionOrder = CalibrationExecutionOrder.Linear.ToString();
+                sample.CalibrationMethod = CalibrationMethod.StandardAddition.ToString();
+            }
+            foreach (QuantitationDataSet.CalibrationRow level in m_context.BatchDataSet.Calibration.Select("SampleID>1"))
+            {
+                level.Delete();
+            }
+            Analyze(false);
+
+            Assert.Equal(6, m_context.BatchDataSet.Calibration.Select("SampleID=1 AND CalibrationID=0").Length);
+            Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
+        }
+
+        [Fact]
         public void RestoreMasterMethod_PutsBackTheLevelConcentrationsOfTheMethod()
         {
             Open();
