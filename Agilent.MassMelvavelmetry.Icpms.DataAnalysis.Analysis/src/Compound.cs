@@ -340,7 +340,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 							this.CompoundRow.AverageTargetResponse = Math.Round(peakRow.TargetResponse, 0);
 						}
 
-						if (this.CompoundRow.QuantitateByHeight)
+						if (!this.CompoundRow.IsQuantitateByHeightNull() && this.CompoundRow.QuantitateByHeight)
 						{
 							if (!peakRow.IsHeightNull())
 								this.CompoundRow.AverageRawCountOrCPS = peakRow.Height;
@@ -372,7 +372,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 				{
 					if (peakRow.IsTargetResponseNull())
 					{
-						if (this.CompoundRow.QuantitateByHeight)
+						if (!this.CompoundRow.IsQuantitateByHeightNull() && this.CompoundRow.QuantitateByHeight)
 						{
 							if (!peakRow.IsHeightNull())
 								peakRow.TargetResponse = peakRow.Height;
@@ -389,7 +389,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
 					{
 						if (qualifier.IsQualifierResponseNull())
 						{
-							if (this.CompoundRow.QuantitateByHeight)
+							if (!this.CompoundRow.IsQuantitateByHeightNull() && this.CompoundRow.QuantitateByHeight)
 							{
 								if (!qualifier.IsHeightNull())
 									qualifier.QualifierResponse = qualifier.Height;

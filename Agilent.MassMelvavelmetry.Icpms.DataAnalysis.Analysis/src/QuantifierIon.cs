@@ -242,7 +242,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis
         private void UpdateTargetResponse(QuantitationDataSet.PeakRow peakRow)
         {
             // If Quantitate By Height is not checked, we want to quantify by Area...
-            if (!peakRow.TargetCompoundRowParent.QuantitateByHeight)
+            if (peakRow.TargetCompoundRowParent.IsQuantitateByHeightNull() || !peakRow.TargetCompoundRowParent.QuantitateByHeight)
             {
                 // ...but, only if it was calculated and is not null.
                 if (!peakRow.IsAreaNull())

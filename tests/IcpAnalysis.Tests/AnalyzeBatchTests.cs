@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Xunit;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+using Compound = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Compound;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -107,6 +109,25 @@ namespace IcpAnalysis.Tests
 
             Assert.Equal(6, m_context.BatchDataSet.Calibration.Select("SampleID=1 AND CalibrationID=0").Length);
             Assert.Equal(2.0, Cu(4).CalculatedConcentration, 6);
+        }
+
+        [Fact]
+        public void PeakUpdate_TakesTheAreaWhenQuantitateByHeightIsUnset()
+        {
+            Open();
+            // The steps of a chromatogram quantitation that settle the primary peak's response;
+            // QuantitateByHeight is unset, as it reads from a batch file that does not hold it.
+            Compound cu = BatchAnalysisContext.GetCompound(new TargetCompoundRowId(m_batchId, 4, 2));
+            cu.CompoundRow.SetQuantitateByHeightNull();
+            cu.CompoundRow.PrimaryHitPeakID = 0;
+            Cu(4).Area = 900.0;
+            foreach (string step in new[] { "UpdatePeakAttributes", "UpdatePeakInformation" })
+            {
+                typeof(Compound).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cu, null);
+            }
+
+            Assert.Equal(900.0, Cu(4).TargetResponse);
+            Assert.Equal(900.0, cu.CompoundRow.AverageRawCountOrCPS);
         }
 
         [Fact]
