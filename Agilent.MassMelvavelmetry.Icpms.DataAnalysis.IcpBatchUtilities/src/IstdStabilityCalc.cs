@@ -503,7 +503,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 foreach (string refFile in fileSet)
                 {
-                    expFilterStr = string.Format("DataFileName='{0}'", sampleRow.ISTDRefDataFileName.Replace("'", "''"));
+                    expFilterStr = string.Format("DataFileName='{0}'", refFile.Replace("'", "''"));
                     QuantitationDataSet.BatchRow[] refRows
                           = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
 
@@ -551,13 +551,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                             }
                         }
                     }
+                }
 
-                    if (fileSet.Length > 0)
+                if (fileSet.Length > 0)
+                {
+                    foreach (short key in new List<short>(counter.Keys))
                     {
-                        foreach (short key in new List<short>(counter.Keys))
-                        {
-                            result[key] = result[key] / counter[key];
-                        }
+                        result[key] = result[key] / counter[key];
                     }
                 }
             }

@@ -5,6 +5,7 @@ using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Xunit;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
+using SampleType = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -86,6 +87,20 @@ namespace IcpAnalysis.Tests
             Assert.True(unknownCu.IsAverageConcentrationNull());
             Assert.True(Sc(4).IsOutlierISTDRecoveryPercentNull());
             Assert.True(check.IsQCFailedFlagNull());
+        }
+
+        [Fact]
+        public void Analyze_WithTheCalibrationsAveraged_TakesTheIstdReferenceFromTheMeanOfAllStandards()
+        {
+            Open();
+            // The blank also a standard, so three standards read 10000 CPS of Sc; Analyze >
+            // Average calibration (AnalyzeToolHandler.SetAnalyzeExecuteMode).
+            m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 1).SampleType = SampleType.CalStd.ToString();
+            m_context.Execute(new CmdSetSampleAttributeToAll(m_context, m_batchId, "CalibrationExecutionOrder", CalibrationExecutionOrder.All.ToString()));
+            Analyze(false);
+
+            Assert.Equal("S1.d,S2.d,S3.d", m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ISTDRefDataFileName);
+            Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
         }
 
         [Fact]
