@@ -91,7 +91,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         maxConcCheck.ToString(rFormat)));
                 }
 
-                outlierinfo = new OutlierInfo(Resources.CalStabilityCheck_OutlierName, logMsg, row, OutlierLimitType.Range,
+                outlierinfo = new OutlierInfo(Resources.BlankConcCheck_OutlierName, logMsg, row, OutlierLimitType.Range,
                     maxConcCheckRange, compares);
 
             }

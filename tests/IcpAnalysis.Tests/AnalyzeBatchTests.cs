@@ -104,6 +104,20 @@ namespace IcpAnalysis.Tests
         }
 
         [Fact]
+        public void TheBlankConcentrationCheckNamesItself()
+        {
+            QuantitationDataSet ds = IcpEngine.Tests.IcpBatch.MakeSample(1, SampleType.Blank.ToString(), 100.0, 100.0);
+            QuantitationDataSet.TargetCompoundRow cu = ds.TargetCompound.FindByBatchIDSampleIDCompoundID(0, 1, 2);
+            cu.AverageConcentration = 3.0;
+            cu.ReferenceBlank = 2.0;
+            cu.MaximumBlankConcCheck = 120.0;
+            IOutlier check = IcpOutlierDetector.GetInstance(ds).GetDefinedOutliers()[OutlierColumns.BlankConcCheck];
+
+            OutlierInfo info = check.GetOutlierInfo(cu, check.OutlierColumn);
+            Assert.Equal("Blank Concentration Check", info.OutlierName);
+        }
+
+        [Fact]
         public void RestoreMasterMethod_PutsBackTheLevelConcentrationsOfTheMethod()
         {
             Open();

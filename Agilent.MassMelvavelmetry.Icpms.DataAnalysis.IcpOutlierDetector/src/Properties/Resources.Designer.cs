@@ -38,6 +38,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Properties
             get { return ResourceManager.GetString("BlankConcCheck_Msg", resourceCulture); }
         }
 
+        internal static string BlankConcCheck_OutlierName
+        {
+            get { return ResourceManager.GetString("BlankConcCheck_OutlierName", resourceCulture); }
+        }
+
         internal static string CalibConc_Msg
         {
             get { return ResourceManager.GetString("CalibConc_Msg", resourceCulture); }
