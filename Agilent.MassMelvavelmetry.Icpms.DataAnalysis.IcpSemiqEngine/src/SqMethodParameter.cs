@@ -139,8 +139,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Multiplier converts a concentration in the given unit to ng/L, e.g. 1000 for mg/L and
-        /// 0.001 for pg/L; unknown names throw from Enum.Parse.
+        /// Multiplier converts a concentration in the given unit to ppb (ug/L), e.g. 1000 for mg/L
+        /// and 0.001 for ng/L; unknown names throw from Enum.Parse.
         /// </summary>
         private static double GetConversionMultiplier(string unit)
         {
@@ -153,12 +153,16 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case SQConcentrationUnits.mg_L_Kg:
                 case SQConcentrationUnits.pg_L:
                 case SQConcentrationUnits.ug_L_L:
+                case SQConcentrationUnits.NgL:
+                case SQConcentrationUnits.PPT:
+                case SQConcentrationUnits.PgMl:
                     mul = 0.001;
                     break;
                 case SQConcentrationUnits.MgL:
                 case SQConcentrationUnits.ug_L_Kg:
                 case SQConcentrationUnits.PPM:
                 case SQConcentrationUnits.mg_L_L:
+                case SQConcentrationUnits.UgMl:
                     mul = 1000.0;
                     break;
                 default:

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -115,6 +117,59 @@ namespace IcpAnalysis.Tests
 
             OutlierInfo info = check.GetOutlierInfo(cu, check.OutlierColumn);
             Assert.Equal("Blank Concentration Check", info.OutlierName);
+        }
+
+        // The unknown's semi-quant Cu result with its unit, Cu (29) the internal standard of every sample at the
+        // concentration given in the unit given; each sample's semi-quant counts those of its Cu peak.
+        private string SemiQuantCu(string conc, string unit)
+        {
+            Dictionary<string, string> istd = new Dictionary<string, string>();
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDMode.ToString(), SQISTDModes.singleElement.ToString());
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber + "1", "29");
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration + "1", conc);
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit + "1", unit);
+            foreach (QuantitationDataSet.BatchRow sample in m_context.BatchDataSet.Batch)
+            {
+                Dictionary<string, string> methods = XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods);
+                methods[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()] = "True";
+                sample.EnabledAnalysisMethods = XmlUtil.BuildXMLMethodItem(methods);
+                sample.SQISTDCorrectionParameters = XmlUtil.BuildXMLMethodItem(istd);
+                QuantitationDataSet.TargetCompoundRow cu = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, sample.SampleID, 2);
+                cu.SQUsedFlag = true;
+                cu.SQAtomicNumber = 29;
+                cu.SQRawCountOrCPS = Cu(sample.SampleID).CPS;
+            }
+            Analyze(false);
+            QuantitationDataSet.TargetCompoundRow unknown = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, 4, 2);
+            return unknown.SQFinalResult + " " + unknown.SQResultUnit;
+        }
+
+        [Fact]
+        public void SemiQuant_TakesTheIstdConcentrationInItsUnit()
+        {
+            // The install's semi-quant parameters as the program keeps them, a row per element by
+            // atomic number (here up to Cu), Cu with its base mass so that it can be the ISTD.
+            string file = SQConfiguration.SQSettingFilaPath;
+            string original = File.ReadAllText(file);
+            StringBuilder rows = new StringBuilder();
+            for (int z = 1; z <= 29; z++)
+            {
+                rows.AppendFormat("<ElemParam><GlobalInfoID>0</GlobalInfoID><ElemParamID>{0}</ElemParamID><AtomicNumber>{0}</AtomicNumber>{1}</ElemParam>", z,
+                    z == 26 ? "<ReportedMass>56</ReportedMass><SemiqFactor>10.9</SemiqFactor>"
+                    : z == 29 ? "<BaseMass>63</BaseMass><ReportedMass>63</ReportedMass><SemiqFactor>3.6</SemiqFactor>" : "");
+            }
+            File.WriteAllText(file, original.Substring(0, original.IndexOf("<ElemParam>")) + rows + "</IcpSQGlobDataSet>");
+            try
+            {
+                Open();
+                string ppb = SemiQuantCu("2", SQConcentrationUnits.PPB.ToString());
+                Assert.Equal(ppb, SemiQuantCu("2000", SQConcentrationUnits.NgL.ToString()));
+                Assert.Equal(ppb, SemiQuantCu("0.002", SQConcentrationUnits.MgL.ToString()));
+            }
+            finally
+            {
+                File.WriteAllText(file, original);
+            }
         }
 
         [Fact]
