@@ -98,10 +98,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			QT.BatchRow[] batches = (QT.BatchRow[])
 				context.BatchDataSet.Batch.Select(filter);
 
-			// Temporary rows must exist before ApplyMethodToSample. They are always removed in the
-			// finally block, even when the update throws.
-			CreateTemporaryRows(batches[0]);
-
 			//MODE TC Option
 			if (batchWideMethodRow.AnalysisMode == AnalysisMode.Timechart.ToString())
 			{
@@ -120,6 +116,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			}
 
 
+			// Temporary rows must exist before ApplyMethodToSample. They are always removed in the
+			// finally block, even when the update throws.
+			CreateTemporaryRows(batches[0]);
 			try
 			{
 				// QC event handlers stay disconnected while compounds are removed and re-added in

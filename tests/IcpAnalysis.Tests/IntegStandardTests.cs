@@ -75,5 +75,21 @@ namespace IcpAnalysis.Tests
             QuantitationDataSet.TargetCompoundRow sc = Assert.Single((QuantitationDataSet.TargetCompoundRow[])m_context.MethodDataSet.TargetCompound.Select("MZ=45"));
             Assert.False(sc.FQUsedFlag);
         }
+
+        [Fact]
+        public void UpdatingOnlyTheRetentionTimesOfATimeChartMethodLeavesNoTemporaryRowsInTheBatch()
+        {
+            short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            m_context.Execute(new CmdIcpStartMethodEditing(m_context));
+            m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
+            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "Timechart"));
+            int samples = m_context.BatchDataSet.Batch.Count;
+
+            // ApplyIntegStdDataHelper with RT and integration parameters only, which a time chart
+            // method does not take.
+            m_context.Execute(new CmdImportAnalyteFromIntegStd(m_context, batchId, true));
+            Assert.Equal(samples, m_context.BatchDataSet.Batch.Count);
+            Assert.Null(m_context.BatchDataSet.Batch.FindByBatchIDSampleID(batchId, -1));
+        }
     }
 }
