@@ -138,8 +138,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 /// 检查报告模板
                 if (!batchWideMethodRow.IsReportTemplateFilesNull())
                 {
-                    // Template paths are checked as given, with no resolution against the install
-                    // folder; a relative path resolves against the process working directory.
+                    // A plain template name is looked up in the install's template folder for its
+                    // analysis type; a rooted path is checked as given.
                     Dictionary<string, string> reportTemplatesDic = XmlUtil.ParseXMLMethodItem(batchWideMethodRow.ReportTemplateFiles);
 
                     string missingFiles = "";
@@ -148,7 +148,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     // only when its type is enabled and its entry is non-empty.
                     if (doFQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.FQReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.FQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.FQReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[ReportTemplateXmlItems.FQReportTemplate.ToString()], ReportTemplateXmlItems.FQReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -165,7 +165,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doSQ && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.SQReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.SQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.SQReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[ReportTemplateXmlItems.SQReportTemplate.ToString()], ReportTemplateXmlItems.SQReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -181,7 +181,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doIR && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.IRReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.IRReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.IRReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[ReportTemplateXmlItems.IRReportTemplate.ToString()], ReportTemplateXmlItems.IRReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -197,7 +197,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doID && reportTemplatesDic.ContainsKey(ReportTemplateXmlItems.IDReportTemplate.ToString()) && reportTemplatesDic[ReportTemplateXmlItems.IDReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[ReportTemplateXmlItems.IDReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[ReportTemplateXmlItems.IDReportTemplate.ToString()], ReportTemplateXmlItems.IDReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -217,7 +217,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doFQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[BatchReportTemplateXmlItems.BatchFQReportTemplate.ToString()], ReportTemplateXmlItems.FQReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -233,7 +233,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doSQ && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[BatchReportTemplateXmlItems.BatchSQReportTemplate.ToString()], ReportTemplateXmlItems.SQReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -249,7 +249,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doIR && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[BatchReportTemplateXmlItems.BatchIRReportTemplate.ToString()], ReportTemplateXmlItems.IRReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;
@@ -265,7 +265,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                     if (doID && reportTemplatesDic.ContainsKey(BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()) && reportTemplatesDic[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()] != "")
                     {
-                        string fullPath = reportTemplatesDic[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()];
+                        string fullPath = GetReportFullPath(reportTemplatesDic[BatchReportTemplateXmlItems.BatchIDReportTemplate.ToString()], ReportTemplateXmlItems.IDReportTemplate);
                         if (IsFileExistanceError(fullPath, true))
                         {
                             missingFiles += " " + fullPath;

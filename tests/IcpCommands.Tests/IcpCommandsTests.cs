@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Agilent.MassMelvavelmetry.CommandModel;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
@@ -202,6 +203,27 @@ namespace IcpCommands.Tests
                 Assert.Equal("fitQuadratic", MethodCompound(context, "Cu").CurveFit);
                 new CmdIcpEndMethodEditing(context).Execute();
                 Assert.True(File.Exists(Path.Combine(Path.Combine(Path.Combine(m_root, "Batch2"), "QuantResults"), "test.batch.xml")));
+            }
+        }
+
+        [Fact]
+        public void AReportTemplateNamedWithoutAFolderIsFoundAmongTheInstallsTemplates()
+        {
+            string batchFolder = Path.Combine(m_root, "Batch1");
+            string templates = Path.Combine(Path.Combine(Path.Combine(m_host.Root, "host"), "Report Templates"), "Full Quant");
+            Directory.CreateDirectory(templates);
+            File.WriteAllText(Path.Combine(templates, "Plain.xltx"), "");
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                short batchId = NewBatch(context, batchFolder);
+                Dictionary<string, string> files = new Dictionary<string, string>();
+                files.Add(ReportTemplateXmlItems.FQReportTemplate.ToString(), "Plain.xltx");
+                context.BatchDataSet.Batch.FindByBatchIDSampleID(batchId, 0).ReportTemplateFiles = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(files);
+                new CmdIcpSaveBatchTable(context, batchId).Execute();
+
+                string result = Path.Combine(m_root, "validation.txt");
+                new CmdValidateMethod(context, batchFolder, "test.batch.xml", result).Execute();
+                Assert.False(File.Exists(result), File.Exists(result) ? File.ReadAllText(result) : "");
             }
         }
 
