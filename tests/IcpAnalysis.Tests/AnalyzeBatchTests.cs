@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.IO;
+using System.Text;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Xunit;
 using BatchAnalysisContext = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.BatchAnalysisContext;
 using Compound = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis.Compound;
+using SampleType = Agilent.MassMelvavelmetry.Icpms.DataAnalysis.SampleType;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -128,6 +131,87 @@ namespace IcpAnalysis.Tests
 
             Assert.Equal(900.0, Cu(4).TargetResponse);
             Assert.Equal(900.0, cu.CompoundRow.AverageRawCountOrCPS);
+        }
+
+        [Fact]
+        public void Analyze_WithTheCalibrationsAveraged_TakesTheIstdReferenceFromTheMeanOfAllStandards()
+        {
+            Open();
+            // The blank also a standard, so three standards read 10000 CPS of Sc; Analyze >
+            // Average calibration (AnalyzeToolHandler.SetAnalyzeExecuteMode).
+            m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 1).SampleType = SampleType.CalStd.ToString();
+            m_context.Execute(new CmdSetSampleAttributeToAll(m_context, m_batchId, "CalibrationExecutionOrder", CalibrationExecutionOrder.All.ToString()));
+            Analyze(false);
+
+            Assert.Equal("S1.d,S2.d,S3.d", m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ISTDRefDataFileName);
+            Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
+        }
+
+        [Fact]
+        public void TheBlankConcentrationCheckNamesItself()
+        {
+            QuantitationDataSet ds = IcpEngine.Tests.IcpBatch.MakeSample(1, SampleType.Blank.ToString(), 100.0, 100.0);
+            QuantitationDataSet.TargetCompoundRow cu = ds.TargetCompound.FindByBatchIDSampleIDCompoundID(0, 1, 2);
+            cu.AverageConcentration = 3.0;
+            cu.ReferenceBlank = 2.0;
+            cu.MaximumBlankConcCheck = 120.0;
+            IOutlier check = IcpOutlierDetector.GetInstance(ds).GetDefinedOutliers()[OutlierColumns.BlankConcCheck];
+
+            OutlierInfo info = check.GetOutlierInfo(cu, check.OutlierColumn);
+            Assert.Equal("Blank Concentration Check", info.OutlierName);
+        }
+
+        // The unknown's semi-quant Cu result with its unit, Cu (29) the internal standard of every sample at the
+        // concentration given in the unit given; each sample's semi-quant counts those of its Cu peak.
+        private string SemiQuantCu(string conc, string unit)
+        {
+            Dictionary<string, string> istd = new Dictionary<string, string>();
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDMode.ToString(), SQISTDModes.singleElement.ToString());
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_AtomicNumber + "1", "29");
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Concentration + "1", conc);
+            istd.Add(SQISTDCorrectionParametersXmlItems.ISTDElementN_Unit + "1", unit);
+            foreach (QuantitationDataSet.BatchRow sample in m_context.BatchDataSet.Batch)
+            {
+                Dictionary<string, string> methods = XmlUtil.ParseXMLMethodItem(sample.EnabledAnalysisMethods);
+                methods[EnabledAnalysisMethodsXmlItems.SemiQuantAnalysis.ToString()] = "True";
+                sample.EnabledAnalysisMethods = XmlUtil.BuildXMLMethodItem(methods);
+                sample.SQISTDCorrectionParameters = XmlUtil.BuildXMLMethodItem(istd);
+                QuantitationDataSet.TargetCompoundRow cu = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, sample.SampleID, 2);
+                cu.SQUsedFlag = true;
+                cu.SQAtomicNumber = 29;
+                cu.SQRawCountOrCPS = Cu(sample.SampleID).CPS;
+            }
+            Analyze(false);
+            QuantitationDataSet.TargetCompoundRow unknown = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, 4, 2);
+            return unknown.SQFinalResult + " " + unknown.SQResultUnit;
+        }
+
+        [Fact]
+        public void SemiQuant_TakesTheIstdConcentrationInItsUnit()
+        {
+            // The install's semi-quant parameters as the program keeps them, a row per element by
+            // atomic number (here up to Cu), Cu with its base mass so that it can be the ISTD.
+            string file = SQConfiguration.SQSettingFilaPath;
+            string original = File.ReadAllText(file);
+            StringBuilder rows = new StringBuilder();
+            for (int z = 1; z <= 29; z++)
+            {
+                rows.AppendFormat("<ElemParam><GlobalInfoID>0</GlobalInfoID><ElemParamID>{0}</ElemParamID><AtomicNumber>{0}</AtomicNumber>{1}</ElemParam>", z,
+                    z == 26 ? "<ReportedMass>56</ReportedMass><SemiqFactor>10.9</SemiqFactor>"
+                    : z == 29 ? "<BaseMass>63</BaseMass><ReportedMass>63</ReportedMass><SemiqFactor>3.6</SemiqFactor>" : "");
+            }
+            File.WriteAllText(file, original.Substring(0, original.IndexOf("<ElemParam>")) + rows + "</IcpSQGlobDataSet>");
+            try
+            {
+                Open();
+                string ppb = SemiQuantCu("2", SQConcentrationUnits.PPB.ToString());
+                Assert.Equal(ppb, SemiQuantCu("2000", SQConcentrationUnits.NgL.ToString()));
+                Assert.Equal(ppb, SemiQuantCu("0.002", SQConcentrationUnits.MgL.ToString()));
+            }
+            finally
+            {
+                File.WriteAllText(file, original);
+            }
         }
 
         [Fact]
