@@ -332,16 +332,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// <param name="hti">mouse hit info related to plot control</param>
         private void setToolTip(MouseEventArgs e, HitTestInfo hti)
         {
-            // The message and hit flag are cleared before the same-position check, so a repeated
-            // move event at the same spot clears the hit.
-            m_message = string.Empty;
-            m_hit = false;
-
+            // A repeated move event at the same spot keeps the message and hit flag.
             if (m_currentCursorPos == e.Location)
             {
                 return;
             }
             m_currentCursorPos = e.Location;
+            m_message = string.Empty;
+            m_hit = false;
 
             if (hti.Type == HitTestType.PlotArea)
             {

@@ -42,10 +42,29 @@ namespace IcpPanes.Tests
         /// (DragTheWindow).
         /// </summary>
         internal PaneHost(bool timeResolved)
+            : this(timeResolved, false)
+        {
+        }
+
+        /// <summary>
+        /// istd: the samples are acquired with Sc (45) and Cu, and the batch is made with Sc as the
+        /// ISTD of Cu; Unk1's Sc reads half the others'. The curve pane is not joined to it.
+        /// </summary>
+        internal PaneHost(bool timeResolved, bool istd)
         {
             string acquired = Path.Combine(m_root, "acquired"), folder = Path.Combine(m_root, "user.b");
             Directory.CreateDirectory(acquired);
-            if (!timeResolved)
+            if (istd)
+            {
+                double[] cu = { 20, 520, 1020, 270, 770 };
+                for (int i = 0; i < Names.Length; i++)
+                {
+                    double[] counts = { i == 3 ? 500 : 1000, cu[i] };
+                    new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(new[] { 0.1, 0.2, 0.3 }, new[] { counts, counts, counts }, 45, 63)
+                        .WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i);
+                }
+            }
+            else if (!timeResolved)
                 SampleFolder.WriteHostSamples(acquired);
             else
             {
@@ -59,7 +78,7 @@ namespace IcpPanes.Tests
                 for (int i = 0; i < Names.Length; i++)
                     new SampleFolder(acquired, Names[i] + ".d").WriteIcpData(times, counts).WriteWorklist(Names[i], i == 0 ? "CalBlk" : i < 3 ? "CalStd" : "Sample", i < 3 ? (i + 1).ToString() : null, i).TimeResolved();
             }
-            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), 0, 1, 2);
+            UserBatch.Make(folder, BatchFile, Array.ConvertAll(Names, n => Path.Combine(acquired, n + ".d")), istd ? "Sc" : null, 0, 1, 2);
             State = new PresentationState(Context);
             Navigator = new DataNavigator(State);
             Form.Text = "Calibration curve and spectrum panes";
@@ -69,7 +88,8 @@ namespace IcpPanes.Tests
             ChromSpec.Dock = DockStyle.Fill;
             Form.Controls.Add(ChromSpec);
             Form.Controls.Add(CalCurve);
-            CalCurve.SetDataNavigator(Navigator);
+            if (!istd)
+                CalCurve.SetDataNavigator(Navigator);
             ChromSpec.SetDataNavigator(Navigator);
             Form.Show();
             Application.DoEvents();
