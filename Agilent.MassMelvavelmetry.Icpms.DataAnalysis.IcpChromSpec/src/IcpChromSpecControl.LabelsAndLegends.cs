@@ -238,7 +238,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			int Top = rcPaneInnerPlotArea.Top;
             int Bottom = rcPaneInnerPlotArea.Bottom;
-			Point left = pane.DataToPoint(rt, 0.0);
+			Point left = pane.PanePointToControlPoint(pane.DataToPoint(rt, 0.0));
 
             try
             {
