@@ -179,11 +179,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.IcpIRGridControl
                                         column.PerformAutoResize(PerformAutoSizeType.VisibleRows, true);
                                         // do it one time for each column by default...but force all if refreshed
                                         ColumnState.SetWidthUpdated(column, true);
-                                        // Only columns resized in this pass are added, so a group
-                                        // whose columns were all sized earlier totals 0 and is
-                                        // widened to the default.
-                                        totalTextWidth += column.Width;
                                     }
+                                    totalTextWidth += column.Width;
                                 }
                             }
                             // A group narrower than the default column width is widened to it,

@@ -307,6 +307,21 @@ namespace Worktable.Tests
         }
 
         [Fact]
+        public void ColumnsFittedAgainOnTheIsotopeRatioTabKeepTheirGroupsWidths()
+        {
+            UseSemiQuantAndIsotopeRatioBatch();
+            Open();
+            m_worktable.ChangeWorktableTabTo(WorktableTabKey.IsotopeRatio);
+            Application.DoEvents();
+            UltraGridBand band = Grid.DisplayLayout.Bands[0];
+            int[] widths = band.Groups.Cast<UltraGridGroup>().Select(g => g.Width).ToArray();
+            Assert.Contains(widths, w => w > GridConfiguration.DefaultColumnWidth);
+            // Fitted again without forcing: every column was sized when the tab was shown.
+            m_worktable.AutoFitColumns(false);
+            Assert.Equal(widths, band.Groups.Cast<UltraGridGroup>().Select(g => g.Width).ToArray());
+        }
+
+        [Fact]
         public void TheSemiQuantTabShowsTheActiveSamplesResultOfTheActiveCompoundInItsColour()
         {
             UseSemiQuantAndIsotopeRatioBatch();
