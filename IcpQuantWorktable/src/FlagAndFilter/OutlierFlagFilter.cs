@@ -43,8 +43,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.FlagAndFilter
         {
             s_backColorHigh = WorktableConfiguration.OutlierBackColorHigh;
             s_foreColorHigh =  WorktableConfiguration.OutlierForeColorHigh;
-            s_backColorLow = WorktableConfiguration.OutlierBackColorHigh;
-            s_foreColorLow = WorktableConfiguration.OutlierForeColorHigh;
+            s_backColorLow = WorktableConfiguration.OutlierBackColorLow;
+            s_foreColorLow = WorktableConfiguration.OutlierForeColorLow;
             s_backColor = WorktableConfiguration.OutlierDuplicateBackColor;
             s_foreColor = WorktableConfiguration.OutlierDuplicateForeColor;
         }
