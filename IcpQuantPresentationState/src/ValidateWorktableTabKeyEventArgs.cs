@@ -70,7 +70,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
         /// <summary>
         /// True with a null map, or when every Calibration Curves, Statistics and ReProcess flag
-        /// present is true; one false flag gives false.
+        /// present is false; one true flag gives false.
         /// </summary>
         public bool AllTabsInvisible
         {
@@ -88,7 +88,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         case EnabledAnalysisMethodsXmlItems.isEnabledCalibrationCurves:
                         case EnabledAnalysisMethodsXmlItems.isEnabledStatistics:
                         case EnabledAnalysisMethodsXmlItems.isEnabledReProcess:
-                            if (!m_analysisMethodInfo[item])
+                            if (m_analysisMethodInfo[item])
                             {
                                 return false;
                             }

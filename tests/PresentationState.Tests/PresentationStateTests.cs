@@ -226,6 +226,30 @@ namespace PresentationTests
         }
 
         [Fact]
+        public void TheWorktableTabsOfTheOpenedBatchFollowItsAnalysisMethods()
+        {
+            string folder = OpenNewBatch("Tabs");
+            ValidateWorktableTabKeyEventArgs tabs = null;
+            m_state.ValidateWorktableTabKey += (s, e) => tabs = e;
+            foreach (bool enabled in new[] { true, false })
+            {
+                Dictionary<string, string> methods = new Dictionary<string, string>();
+                methods.Add(EnabledAnalysisMethodsXmlItems.isEnabledCalibrationCurves.ToString(), enabled.ToString());
+                methods.Add(EnabledAnalysisMethodsXmlItems.isEnabledStatistics.ToString(), enabled.ToString());
+                methods.Add(EnabledAnalysisMethodsXmlItems.isEnabledReProcess.ToString(), enabled.ToString());
+                foreach (QuantitationDataSet.BatchRow row in m_context.BatchDataSet.Batch.Select("BatchID=" + m_state.BatchId))
+                    row.EnabledAnalysisMethods = Agilent.MassMelvavelmetry.XmlUtil.BuildXMLMethodItem(methods);
+                Run(typeof(CmdIcpSaveBatchTable), m_state.BatchId);
+                Run(typeof(CmdIcpCloseBatchTable), m_state.BatchId);
+                Run(typeof(CmdIcpOpenBatchTable), folder, "test.batch.xml", false);
+                Run(typeof(CmdNotifyBatchOpened));
+
+                Assert.Equal(enabled, tabs.GetTabVisible(WorktableTabKey.Statistics.ToString()));
+                Assert.Equal(!enabled, tabs.AllTabsInvisible);
+            }
+        }
+
+        [Fact]
         public void ACommandLogRunsAgainAsAScript()
         {
             // The command log as the program writes it (CommandLog: TextWriterLogListener with the
