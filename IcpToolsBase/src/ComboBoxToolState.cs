@@ -160,14 +160,12 @@ namespace Agilent.MassMelvavelmetry.Icpms
 
 		public void BeforeToolDropdown(IToolBeforeDropdownHandler handler, bool register) 
 		{
-			// Both branches register the handler, so passing false adds it again rather than
-			// removing it.
 			ToolbarsManagerBase.ToolMethod tm = new ToolbarsManagerBase.ToolMethod(handler.Dropdown);
 			if (register) {
 				m_manager.AddToolEventHandler(this.Id, ToolbarsManagerBase.EvtKeyBeforeToolDropdown, tm);
 			}
 			else {
-				m_manager.AddToolEventHandler(this.Id, ToolbarsManagerBase.EvtKeyBeforeToolDropdown, tm);
+				m_manager.RemoveToolEventHandler(this.Id, ToolbarsManagerBase.EvtKeyBeforeToolDropdown, tm);
 			}
 		}
 

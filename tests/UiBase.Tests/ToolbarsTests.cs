@@ -26,6 +26,14 @@ namespace UiBase.Tests
         public void Execute(IToolState toolState, object uiState) { FileHandler.Executed.Add("Exit:" + toolState.Id); }
     }
 
+    /// <summary>Counts the drop-downs of the tools it is registered for.</summary>
+    public class DropdownCounter : IToolBeforeDropdownHandler
+    {
+        internal int Count;
+
+        public void Dropdown(IToolState tool, object uiState) { Count++; }
+    }
+
     public class ToolbarsTests
     {
         private static ToolStripMenuItem FindMenuItem(ToolStripItemCollection items, string text)
@@ -70,6 +78,37 @@ namespace UiBase.Tests
             }
             // File.Open has no handler of its own and goes to its category's handler; File.Exit has one.
             Assert.Equal(new[] { "File:File.Open", "Exit:File.Exit" }, FileHandler.Executed);
+        }
+
+        [Fact]
+        public void ADropdownHandlerOfAComboBoxRunsWhileRegisteredAndNoMoreOnceUnregistered()
+        {
+            Assembly assembly = typeof(ToolbarsTests).Assembly;
+            using (Form form = new Form())
+            using (ToolbarsManagerBase manager = new ToolbarsManagerBase())
+            {
+                manager.AddPane("Main", form);
+                manager.BeginInit();
+                ToolDefinitionAssemblyAttribute tda = ToolDefinitionAssemblyAttribute.GetAttribute(assembly);
+                manager.SetupToolbars(tda.LoadDefinitions(assembly), assembly, tda.GetToolResource(assembly));
+                manager.EndInit();
+                form.Show();
+                manager.UpdateToolbarsStates();
+                ToolStripComboBox combo = form.MainMenuStrip.Parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripComboBox>()).Single();
+                IComboBoxToolState recent = (IComboBoxToolState)manager.GetTool("File.Recent");
+                DropdownCounter counter = new DropdownCounter();
+
+                recent.BeforeToolDropdown(counter, true);
+                combo.ComboBox.DroppedDown = true;
+                combo.ComboBox.DroppedDown = false;
+                Assert.Equal(1, counter.Count);
+
+                recent.BeforeToolDropdown(counter, false);
+                combo.ComboBox.DroppedDown = true;
+                combo.ComboBox.DroppedDown = false;
+                Assert.Equal(1, counter.Count);
+                form.Close();
+            }
         }
     }
 }
