@@ -565,7 +565,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis {
                     count = 0;
                     QuantitationDataSet.TargetCompoundRow targetCompoundRow = m_context.QuantitationDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID((Int16)keys[0], (Int16)keys[1], (Int16)keys[2]);
                     if (targetCompoundRow != null) {
-                        count = targetCompoundRow.GetTargetCompoundRows().Length;
+                        count = targetCompoundRow.GetTargetQualifierRows().Length;
                     }
                     row[ColNumTargetQualifiers] = count;
                 } else {

@@ -175,6 +175,36 @@ namespace ReportGraphics.Tests
             }
         }
 
+        [Fact]
+        public void AGraphicsSizeSetAsAnExpressionCountsTheQualifiersOfTheCompound()
+        {
+            string exe = Path.Combine(m_batch.Root, "sizes.exe");
+            File.WriteAllText(exe, "");
+            File.WriteAllText(exe + ".config", File.ReadAllText(typeof(ReportGraphicsParameters).Assembly.Location + ".config")
+                .Replace("\"AnalyteCalibration.Height\" value=\"2.5inch\"", "\"AnalyteCalibration.Height\" value=\"1 + NumTargetQualifiers\""));
+            using (AppCommandContext context = new AppCommandContext())
+            using (ReportGraphicsParameters parameters = new ReportGraphicsParameters(exe))
+            {
+                short batchId = (short)context.Execute(new CmdIcpOpenBatchTable(context, m_batch.Folder, AnalyzedBatch.BatchFile, true));
+                QuantitationDataSet.TargetCompoundRow compound = context.QuantitationDataSet.TargetCompound.Select("BatchID=" + batchId + " AND SampleID=4")
+                    .Cast<QuantitationDataSet.TargetCompoundRow>().First();
+                // Two qualifiers of the compound.
+                for (short id = 1; id <= 2; id++)
+                {
+                    QuantitationDataSet.TargetQualifierRow qualifier = context.QuantitationDataSet.TargetQualifier.NewTargetQualifierRow();
+                    qualifier.BatchID = batchId;
+                    qualifier.SampleID = compound.SampleID;
+                    qualifier.CompoundID = compound.CompoundID;
+                    qualifier.QualifierID = id;
+                    context.QuantitationDataSet.TargetQualifier.AddTargetQualifierRow(qualifier);
+                }
+                IReportGraphicsParameters sizes = parameters;
+                sizes.SetContext(context);
+
+                Assert.Equal(3f, sizes.GetGraphicsSize(ResultGraphicsType.AnalyteCalibration, new object[] { batchId, compound.SampleID, compound.CompoundID }).Height);
+            }
+        }
+
         [Theory]
         [InlineData("-Help", 0, "Usage: IcpReportGraphicsGenerator")]
         [InlineData("-NoLogo -BP=\"/tmp\" -BF=\"x.report.xml\"", -1, "Usage: IcpReportGraphicsGenerator")]
