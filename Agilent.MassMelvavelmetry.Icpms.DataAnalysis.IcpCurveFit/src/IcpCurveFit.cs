@@ -1681,8 +1681,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         /// The enums are converted by member name. Every member name must exist in the target enum,
         /// or Enum.Parse throws ArgumentException. The ICP names of a fit that the quant enum holds
         /// under another name are converted to it: Quadratic (DS) is the quadratic fit, as the
-        /// compound's quantitation fits it, and Linear (with zero), Linear (without zero) and
-        /// Non-zero are the linear fit, the first through the origin (ConvetToCurveFitOrigin).
+        /// compound's quantitation fits it, and Linear (with zero), Linear (without zero),
+        /// Non-zero and IS (the fit of an ISTD compound in the batch, linear in its method) are the
+        /// linear fit, the first through the origin (ConvetToCurveFitOrigin).
         /// </summary>
         private static CurveFitType ConvetToCurveFitType(IcpCurveFitType icpCureveFit)
         {
@@ -1693,6 +1694,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 case IcpCurveFitType.Linear_With_Zero:
                 case IcpCurveFitType.Linear_Without_Zero:
                 case IcpCurveFitType.NonZero:
+                case IcpCurveFitType.IS:
                     return CurveFitType.fitLinear;
             }
             return (CurveFitType)Enum.Parse(typeof(CurveFitType), icpCureveFit.ToString());

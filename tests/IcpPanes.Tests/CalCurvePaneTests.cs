@@ -42,6 +42,20 @@ namespace IcpPanes.Tests
         }
 
         [Fact]
+        public void ABatchWithAnIstdShowsTheCurveAndTheIstdsPoints()
+        {
+            // Sc, the ISTD of Cu, is given the IS fit when the method is applied.
+            using (PaneHost host = new PaneHost(false, true))
+            {
+                host.Navigate(2, 0);
+                // Cu, its responses over Sc's, at 0, 1 and 2 ppb.
+                Assert.Equal(new[] { 0f, 1f, 2f }, host.CurvePoints().Select(p => p.X).OrderBy(x => x).ToArray());
+                // Sc beside it: each level at 1 ppb and 1000 counts in 0.1 s.
+                Assert.Equal(new[] { new PointF(1f, 10000f), new PointF(1f, 10000f), new PointF(1f, 10000f) }, host.CurvePoints(1));
+            }
+        }
+
+        [Fact]
         public void AnUnknownIsMarkedOnTheCurveAtItsConcentrationAndResponse()
         {
             // Unk1: 1550 counts of Fe in 0.1 s, over the blank's 500 CPS at 10000 CPS per ppb.

@@ -48,7 +48,7 @@ namespace IcpPanes.Tests
 
         /// <summary>
         /// istd: the samples are acquired with Sc (45) and Cu, and the batch is made with Sc as the
-        /// ISTD of Cu; Unk1's Sc reads half the others'. The curve pane is not joined to it.
+        /// ISTD of Cu; Unk1's Sc reads half the others'.
         /// </summary>
         internal PaneHost(bool timeResolved, bool istd)
         {
@@ -88,8 +88,7 @@ namespace IcpPanes.Tests
             ChromSpec.Dock = DockStyle.Fill;
             Form.Controls.Add(ChromSpec);
             Form.Controls.Add(CalCurve);
-            if (!istd)
-                CalCurve.SetDataNavigator(Navigator);
+            CalCurve.SetDataNavigator(Navigator);
             ChromSpec.SetDataNavigator(Navigator);
             Form.Show();
             Application.DoEvents();
@@ -137,10 +136,10 @@ namespace IcpPanes.Tests
             Application.DoEvents();
         }
 
-        /// <summary>The calibration points the curve pane plots: (concentration, response) of each marker.</summary>
-        internal PointF[] CurvePoints()
+        /// <summary>The calibration points the curve pane (of the first row of the view) plots: (concentration, response) of each marker.</summary>
+        internal PointF[] CurvePoints(int column = 0)
         {
-            IMarkerData markers = CalCurve.PlotControl.Panes[0, 0].MarkerData;
+            IMarkerData markers = CalCurve.PlotControl.Panes[0, column].MarkerData;
             if (markers == null)
                 return new PointF[0];
             PointF[] points = new PointF[markers.GetCount()];
