@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.IO;
-using System.Text;
 using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
@@ -189,29 +187,10 @@ namespace IcpAnalysis.Tests
         [Fact]
         public void SemiQuant_TakesTheIstdConcentrationInItsUnit()
         {
-            // The install's semi-quant parameters as the program keeps them, a row per element by
-            // atomic number (here up to Cu), Cu with its base mass so that it can be the ISTD.
-            string file = SQConfiguration.SQSettingFilaPath;
-            string original = File.ReadAllText(file);
-            StringBuilder rows = new StringBuilder();
-            for (int z = 1; z <= 29; z++)
-            {
-                rows.AppendFormat("<ElemParam><GlobalInfoID>0</GlobalInfoID><ElemParamID>{0}</ElemParamID><AtomicNumber>{0}</AtomicNumber>{1}</ElemParam>", z,
-                    z == 26 ? "<ReportedMass>56</ReportedMass><SemiqFactor>10.9</SemiqFactor>"
-                    : z == 29 ? "<BaseMass>63</BaseMass><ReportedMass>63</ReportedMass><SemiqFactor>3.6</SemiqFactor>" : "");
-            }
-            File.WriteAllText(file, original.Substring(0, original.IndexOf("<ElemParam>")) + rows + "</IcpSQGlobDataSet>");
-            try
-            {
-                Open();
-                string ppb = SemiQuantCu("2", SQConcentrationUnits.PPB.ToString());
-                Assert.Equal(ppb, SemiQuantCu("2000", SQConcentrationUnits.NgL.ToString()));
-                Assert.Equal(ppb, SemiQuantCu("0.002", SQConcentrationUnits.MgL.ToString()));
-            }
-            finally
-            {
-                File.WriteAllText(file, original);
-            }
+            Open();
+            string ppb = SemiQuantCu("2", SQConcentrationUnits.PPB.ToString());
+            Assert.Equal(ppb, SemiQuantCu("2000", SQConcentrationUnits.NgL.ToString()));
+            Assert.Equal(ppb, SemiQuantCu("0.002", SQConcentrationUnits.MgL.ToString()));
         }
 
         [Fact]

@@ -41,21 +41,27 @@ namespace UiBase.Tests
             return items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
         }
 
+        /// <summary>Builds the tools of this assembly's tools.xml into the form's pane and shows it.</summary>
+        private static void ShowTools(Form form, ToolbarsManagerBase manager)
+        {
+            Assembly assembly = typeof(ToolbarsTests).Assembly;
+            manager.AddPane("Main", form);
+            manager.BeginInit();
+            ToolDefinitionAssemblyAttribute tda = ToolDefinitionAssemblyAttribute.GetAttribute(assembly);
+            manager.SetupToolbars(tda.LoadDefinitions(assembly), assembly, tda.GetToolResource(assembly));
+            manager.EndInit();
+            form.Show();
+            manager.UpdateToolbarsStates();
+        }
+
         [Fact]
         public void ToolDefinitionXmlBuildsTheMenusAndAClickRunsTheHandlerOfItsIdOrCategory()
         {
             FileHandler.Executed.Clear();
-            Assembly assembly = typeof(ToolbarsTests).Assembly;
             using (Form form = new Form())
             using (ToolbarsManagerBase manager = new ToolbarsManagerBase())
             {
-                manager.AddPane("Main", form);
-                manager.BeginInit();
-                ToolDefinitionAssemblyAttribute tda = ToolDefinitionAssemblyAttribute.GetAttribute(assembly);
-                manager.SetupToolbars(tda.LoadDefinitions(assembly), assembly, tda.GetToolResource(assembly));
-                manager.EndInit();
-                form.Show();
-                manager.UpdateToolbarsStates();
+                ShowTools(form, manager);
 
                 Assert.Equal(new[] { "MainMenu", "Standard" }, manager.GetToolbarIds("Main"));
                 Assert.True(manager.GetToolbar("Main", "MainMenu").IsMenuBar);
@@ -83,17 +89,10 @@ namespace UiBase.Tests
         [Fact]
         public void ADropdownHandlerOfAComboBoxRunsWhileRegisteredAndNoMoreOnceUnregistered()
         {
-            Assembly assembly = typeof(ToolbarsTests).Assembly;
             using (Form form = new Form())
             using (ToolbarsManagerBase manager = new ToolbarsManagerBase())
             {
-                manager.AddPane("Main", form);
-                manager.BeginInit();
-                ToolDefinitionAssemblyAttribute tda = ToolDefinitionAssemblyAttribute.GetAttribute(assembly);
-                manager.SetupToolbars(tda.LoadDefinitions(assembly), assembly, tda.GetToolResource(assembly));
-                manager.EndInit();
-                form.Show();
-                manager.UpdateToolbarsStates();
+                ShowTools(form, manager);
                 ToolStripComboBox combo = form.MainMenuStrip.Parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripComboBox>()).Single();
                 IComboBoxToolState recent = (IComboBoxToolState)manager.GetTool("File.Recent");
                 DropdownCounter counter = new DropdownCounter();
