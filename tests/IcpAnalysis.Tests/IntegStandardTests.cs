@@ -41,15 +41,23 @@ namespace IcpAnalysis.Tests
             return new SampleData.SampleFolder(m_batch.Root, "Std.d").WriteIcpData(times, counts).WriteWorklist("Std").Path;
         }
 
+        /// <summary>
+        /// OpenMethodHelper: opens the batch and edits the method of a sample, set to the given
+        /// analysis mode in the method table; returns the batch's ID.
+        /// </summary>
+        private short OpenMethod(string analysisMode)
+        {
+            short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
+            m_context.Execute(new CmdIcpStartMethodEditing(m_context));
+            m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
+            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", analysisMode));
+            return batchId;
+        }
+
         [Fact]
         public void TheStandardsPeaksAreIntegrated_AndItsAnalytesImportedIntoTheMethodAtTheirRetentionTimes()
         {
-            short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
-            // OpenMethodHelper: the method of a sample, set to the chromatogram analysis mode in
-            // the method table.
-            m_context.Execute(new CmdIcpStartMethodEditing(m_context));
-            m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
-            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "Chromatogram"));
+            short batchId = OpenMethod("Chromatogram");
 
             // OpenStandardDataFileHelper: open the standard, integrate each of its masses.
             m_context.Execute(new CmdOpenIntegStandardData(m_context, WriteStandard()));
@@ -79,10 +87,7 @@ namespace IcpAnalysis.Tests
         [Fact]
         public void UpdatingOnlyTheRetentionTimesOfATimeChartMethodLeavesNoTemporaryRowsInTheBatch()
         {
-            short batchId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, m_batch.Folder, IcpBatchFolder.BatchFile, false));
-            m_context.Execute(new CmdIcpStartMethodEditing(m_context));
-            m_context.Execute(new CmdIcpImportMethodFromSample(m_context, batchId, 2));
-            m_context.Execute(new CmdSetMethodSampleAttributes(m_context, "AnalysisMode", "Timechart"));
+            short batchId = OpenMethod("Timechart");
             int samples = m_context.BatchDataSet.Batch.Count;
 
             // ApplyIntegStdDataHelper with RT and integration parameters only, which a time chart

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative.Tools;
+using SampleData;
 using Xunit;
 
 namespace QuantTools.Tests
@@ -57,7 +57,7 @@ namespace QuantTools.Tests
         /// 80 (height 400) elute at 4.0 min, ion 65 (height 600) at 5.0 min, each with a sigma of
         /// 0.03 min, over a small fixed noise on those masses.
         /// </summary>
-        private sealed class TwoComponents : IMSDataAccess, IBDAFileInformation, IBDAMSScanFileInformation
+        private sealed class TwoComponents : IMSDataAccess
         {
             private static readonly double[] apexes = { 4.0, 4.0, 5.0 };
             private static readonly int[] masses = { 50, 80, 65 };
@@ -110,31 +110,8 @@ namespace QuantTools.Tests
             }
 
             public IChromatogram GetTIC(double rtLow, double rtHigh) { throw new NotSupportedException(); }
-            public IBDAFileInformation FileInformation { get { return this; } }
+            public IBDAFileInformation FileInformation { get { return new ScanFileInformation(SampleDataPath, SeparationTechnique.GC, true); } }
             public string SampleDataPath { get { return "TwoComponents.d"; } }
-            public IBDAMSScanFileInformation MSScanFileInformation { get { return this; } }
-            public MSScanType ScanTypes { get { return MSScanType.Scan; } }
-            public IonPolarity IonPolarity { get { return IonPolarity.Positive; } }
-            public int[] ScanMethodNumbers { get { return new int[] { 1 }; } }
-            public double MzScanRangeMinimum { get { return 40; } }
-            public double MzScanRangeMaximum { get { return 100; } }
-            public bool IsFixedCycleLengthDataPresent() { return true; }
-            public IBDAMSScanTypeInformation GetMSScanTypeInformation(MSScanType scanType) { throw new NotSupportedException(); }
-            public DateTime AcquisitionTime { get { return DateTime.MinValue; } }
-            public string DataFileName { get { return SampleDataPath; } }
-            public SeparationTechnique SeparationTechnique { get { return SeparationTechnique.GC; } }
-            public MeasurementType MeasurementType { get { return MeasurementType.PrimaryData; } }
-            public IRMStatus IRMStatus { get { return IRMStatus.Off; } }
-            public IBDAFileInformation Clone() { return this; }
-            object ICloneable.Clone() { return this; }
-            public DataTable GetDeviceTable(StoredDataType desiredType) { return null; }
-            public DataTable GetSignalTable(string device, StoredDataType desiredType) { return null; }
-            public IRange GetSpectrumXAxisLimit(string device) { return null; }
-            public bool IsMSDataPresent() { return true; }
-            public bool IsNonMSDataPresent() { return false; }
-            public bool IsStoredDataTypePresent(string device, StoredDataType desiredType) { return false; }
-            public string GetDeviceName(DeviceType deviceType) { return string.Empty; }
-            public bool IsUVSpectralDataPresent() { return false; }
         }
     }
 }
