@@ -1189,8 +1189,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                         m_Timer.Enabled = true;
                         m_Timer.Start();
                         e.Cancel = true;
-                        return;
                     }
+                    return;
                 }
 
                 // Each expansion mode builds ranges with its own width. CenterWidth and Ppm pass
