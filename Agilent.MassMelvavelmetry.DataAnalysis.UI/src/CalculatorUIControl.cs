@@ -309,12 +309,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             UpdatePsetPrecision(clonePset as IConvertibleValueContainer);    
 
 
-            // The pending psets are updated here, but the rebind below then clears them and binds
-            // the controls to the stack top.
+            // A pending entry is the pset pair the controls hold, so the rebind below keeps it.
             UpdatePsetPrecision(m_CurrentNewEntryPset as IConvertibleValueContainer);    
             UpdatePsetPrecision(m_OriginalNewEntryPset as IConvertibleValueContainer); 
-            // this will update the stack
-            UpdateUIControl(null, null);
+            // The controls are rebound to the psets they hold, so an entry that is not yet
+            // calculated stays; with none bound they are bound to the stack top.
+            UpdateUIControl(currentPset, clonePset);
         }
 
         void IUIToolDisplay.Reset()

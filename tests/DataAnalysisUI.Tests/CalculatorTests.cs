@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Agilent.MassMelvavelmetry.DataAnalysis;
 using Xunit;
 using EntryStack = CalculatorPanels.Program.EntryStack;
@@ -52,6 +55,31 @@ namespace DataAnalysisUI.Tests
                 Assert.Equal(0.07066, Column(bySpecies["[M+H]+"], ResultAttribute.MassDefect), 4);
                 Assert.Equal(0.00034, Column(bySpecies["[M+H]+"], ResultAttribute.Difference), 5);
                 Assert.Equal(1.85, Column(bySpecies["[M+H]+"], ResultAttribute.RelativeDifference), 2);
+            }
+        }
+
+        [Fact]
+        public void AFormulaTypedButNotYetCalculatedOutlastsARefresh()
+        {
+            PSetMassCalculator entry = new PSetMassCalculator();
+            entry.BaseFormula = "CuSO4";
+            EntryStack stack = new EntryStack();
+            stack.AddPset(entry);
+
+            using (MassCalculatorUIControl panel = new MassCalculatorUIControl())
+            {
+                IUIToolDisplay display = panel;
+                display.ParameterSets = new[] { new PSetReferences { OriginalPSet = stack, CurrentPSet = stack } };
+                ComboBox formula = (ComboBox)panel.Controls.Find("m_ComboBaseFormulae", true)[0];
+                formula.Text = "C6H12O6";
+                typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(formula, new object[] { new CancelEventArgs() });
+
+                // The host refreshes its tools (a new precision, say) before the user presses Calculate.
+                display.Refresh();
+                Assert.Equal("C6H12O6", formula.Text);
+                display.Calculate();
+
+                Assert.Equal(181.07066, (double)stack.Result.DataSet.Tables[0].Rows[0][ResultAttribute.CalculatedMz.ToString()], 4);
             }
         }
 
