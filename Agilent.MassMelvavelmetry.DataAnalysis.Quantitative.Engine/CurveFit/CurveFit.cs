@@ -1555,8 +1555,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     double logResponse = Math.Log(response);
                     // The second-order log model is ln(y) = a + b*L + c*L^2 with L = ln(x). The
                     // coefficients are passed in the order (c, b, a) so the solver sees c*L^2 +
-                    // b*L + (a - ln y) = 0.
-                    amount = FindBestQuadraticRoot(c, b, a, logResponse);
+                    // b*L + (a - ln y) = 0, whose roots are log amounts.
+                    amount = FindBestQuadraticRoot(c, b, a, logResponse, true);
                     // The no-real-root values are passed back unchanged rather than exponentiated,
                     // so callers can still recognise them.
                     if (amount != double.MaxValue && amount != double.MinValue)
@@ -1928,10 +1928,12 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
             double a,
             double b,
             double c,
-            double response)
+            double response,
+            bool logAmount = false)
         {
             // Picks the root of a*x^2 + b*x + (c - response) = 0 that lies in the calibrated
-            // amount range [minAmount, maxAmount]. If both roots are in range, the smaller one
+            // amount range [minAmount, maxAmount], or in its log when x is a log amount
+            // (logAmount). If both roots are in range, the smaller one
             // wins. If neither is, the root nearer to the range wins. If there is no real root, it
             // returns double.MinValue when a >= 0 and double.MaxValue otherwise, and callers test
             // for these values. Example: a=1, b=0, c=0, response=4 gives roots -2 and 2, and with
@@ -1944,8 +1946,8 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                 double base2 = Math.Sqrt(rad);
                 double minusRoot = (-b - base2) / (2.0 * a);
                 double plusRoot = (-b + base2) / (2.0 * a);
-                double rangeMax = this.maxAmount;
-                double rangeMin = this.minAmount;
+                double rangeMax = logAmount ? Math.Log(this.maxAmount) : this.maxAmount;
+                double rangeMin = logAmount ? Math.Log(this.minAmount) : this.minAmount;
                 if ((minusRoot >= rangeMin) && (minusRoot <= rangeMax))
                 {
                     if ((plusRoot >= rangeMin) && (plusRoot <= rangeMax))

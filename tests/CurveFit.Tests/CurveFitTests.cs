@@ -72,6 +72,18 @@ namespace Quant.CurveFitting.Tests
         }
 
         [Fact]
+        public void BendingSecondOrderLogReadsBackItsLowestLevels()
+        {
+            // ln y = 1 + 0.4 L - 0.05 L^2: the response of amount 2 has log roots ln 2 and 8 - ln 2.
+            Func<double, double> f = x => Math.Exp(1 + Math.Log(x) * (0.4 - 0.05 * Math.Log(x)));
+            var fit = new CurveFit();
+            fit.Fit(Amounts, Responses(f), CurveFitType.fitSecondOrderLog, CurveFitWeighting.weightEqual, CurveFitOrigin.originIgnore);
+
+            double amount = fit.EvaluateInverseFitFunction(f(2), CurveFitType.fitSecondOrderLog, CurveFitOrigin.originIgnore, fit.A, fit.B, fit.C);
+            Assert.Equal(2, amount, 6);
+        }
+
+        [Fact]
         public void CalibrationWithUserOffsetPredictsConcentrationAsQuantEngineDoes()
         {
             // The offset enters the model text; it must read back the same under a comma-decimal culture.
