@@ -1736,6 +1736,11 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
                     {
                         retValue = this.overflow ? CurveFitStatus.Overflow : CurveFitStatus.NotConverged;
                     }
+                    else if (null == nlr)
+                    {
+                        // No fit has reached DataFit yet: none was made, or the first was refused.
+                        retValue = CurveFitStatus.notCalculated;
+                    }
                     else
                     {
                         string lastError = nlr.LastSolveError;

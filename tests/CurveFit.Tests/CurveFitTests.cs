@@ -122,5 +122,16 @@ namespace Quant.CurveFitting.Tests
             Assert.Equal(CurveFitStatus.NotEnoughDataPoints, fit.CurveFitStatus);
             Assert.Throws<ArgumentException>(() => { double a = fit.A; });
         }
+
+        [Fact]
+        public void RefusedFirstFitReportsNotCalculated()
+        {
+            // 1/x weighting cannot take a zero-amount standard.
+            var fit = new CurveFit();
+            Assert.Throws<ArgumentException>(() => fit.Fit(new double[] { 0, 1, 2 }, new double[] { 1, 5, 9 },
+                CurveFitType.fitPower, CurveFitWeighting.weightOneOverX, CurveFitOrigin.originIgnore));
+
+            Assert.Equal(CurveFitStatus.notCalculated, fit.CurveFitStatus);
+        }
     }
 }
