@@ -1320,6 +1320,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                         case CurveFitWeighting.weightOneOverY:
                             m_w[i] = 1.0 / responses[i];
                             break;
+                        case CurveFitWeighting.weightOneOverYSquared:
+                            m_w[i] = 1.0 / (responses[i] * responses[i]);
+                            break;
                         case CurveFitWeighting.weightOneOverXSquared:
                             m_w[i] = 1.0 / (amounts[i] * amounts[i]);
                             break;
