@@ -140,7 +140,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
             // Single quotes are doubled so a file name containing one still forms a valid
             // DataTable filter literal.
-            expFilter = string.Format("DataFileName='{0}'", refFileNames[0].Replace("'", "''"));
+            expFilter = string.Format("BatchID={0} AND DataFileName='{1}'", elemRow.BatchID, refFileNames[0].Replace("'", "''"));
             QuantitationDataSet.BatchRow[] refRows
                 = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilter));
 
@@ -217,11 +217,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             string expFilterStr;
             string refDataFiles = "";
 
-            // ExecFirst joins every calibration data file into one comma separated list; any other
-            // setting picks only the latest calibration before this sample.
+            // ExecFirst joins every calibration data file of the batch into one comma separated
+            // list; any other setting picks only the latest calibration before this sample.
             if (sampleRow.CalibrationExecutionOrder == CalibrationExecutionOrder.ExecFirst.ToString())
             {
-                expFilterStr = string.Format("SampleType='{0}'", SampleType.CalStd.ToString());
+                expFilterStr = string.Format("BatchID={0} AND SampleType='{1}'", sampleRow.BatchID, SampleType.CalStd.ToString());
 
                 QuantitationDataSet.BatchRow[] sampleRows
                       = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
@@ -267,13 +267,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// Returns the data file of the latest calibration sample at or before this sample, or an
-        /// empty string when none exists.
+        /// Returns the data file of the batch's latest calibration sample at or before this
+        /// sample, or an empty string when none exists.
         /// </summary>
         internal string GetLatestCalBlkDataFile(QuantitationDataSet.BatchRow sampleRow)
         {
             string expFilterStr;
-            expFilterStr = string.Format("SampleType='{0}'", SampleType.CalStd.ToString());
+            expFilterStr = string.Format("BatchID={0} AND SampleType='{1}'", sampleRow.BatchID, SampleType.CalStd.ToString());
             QuantitationDataSet.BatchRow[] calblkRows
                     = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
 
@@ -503,14 +503,14 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 foreach (string refFile in fileSet)
                 {
-                    expFilterStr = string.Format("DataFileName='{0}'", refFile.Replace("'", "''"));
+                    expFilterStr = string.Format("BatchID={0} AND DataFileName='{1}'", sampleRow.BatchID, refFile.Replace("'", "''"));
                     QuantitationDataSet.BatchRow[] refRows
                           = (QuantitationDataSet.BatchRow[])(m_dataSet.Batch.Select(expFilterStr));
 
                     foreach (QuantitationDataSet.BatchRow refRow in refRows)
                     {
                         expFilterStr
-                            = string.Format("SampleID={0} AND FQUsedFlag=TRUE AND ISTDFlag=TRUE", refRow.SampleID);
+                            = string.Format("BatchID={0} AND SampleID={1} AND FQUsedFlag=TRUE AND ISTDFlag=TRUE", refRow.BatchID, refRow.SampleID);
                         QuantitationDataSet.TargetCompoundRow[] elemRows
                             = (QuantitationDataSet.TargetCompoundRow[])(m_dataSet.TargetCompound.Select(expFilterStr));
                         foreach (QuantitationDataSet.TargetCompoundRow elemRow in elemRows)

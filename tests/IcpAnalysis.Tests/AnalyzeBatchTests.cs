@@ -145,6 +145,43 @@ namespace IcpAnalysis.Tests
             Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
         }
 
+        // Opens a second batch folder before this one, its unknown S4 (Sc 5000 CPS, acquired at the
+        // same minute as this batch's S4) made a standard.
+        private void OpenAfterAnotherBatch(IcpBatchFolder other)
+        {
+            short otherId = (short)m_context.Execute(new CmdIcpOpenBatchTable(m_context, other.Folder, IcpBatchFolder.BatchFile, false));
+            m_context.BatchDataSet.Batch.FindByBatchIDSampleID(otherId, 4).SampleType = SampleType.CalStd.ToString();
+            Open();
+        }
+
+        [Fact]
+        public void Analyze_WithTheCalibrationsAveraged_TakesNoStandardOfAnotherOpenBatch()
+        {
+            using (IcpBatchFolder other = new IcpBatchFolder())
+            {
+                OpenAfterAnotherBatch(other);
+                m_context.Execute(new CmdSetSampleAttributeToAll(m_context, m_batchId, "CalibrationExecutionOrder", CalibrationExecutionOrder.All.ToString()));
+                Analyze(false);
+
+                Assert.Equal("S2.d,S3.d", m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ISTDRefDataFileName);
+                Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
+            }
+        }
+
+        [Fact]
+        public void Analyze_TakesTheLatestStandardOfItsOwnBatchAsIstdReference()
+        {
+            using (IcpBatchFolder other = new IcpBatchFolder())
+            {
+                OpenAfterAnotherBatch(other);
+                Analyze(false);
+
+                Assert.Equal("S3.d", m_context.BatchDataSet.Batch.FindByBatchIDSampleID(m_batchId, 4).ISTDRefDataFileName);
+                Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
+                Assert.Equal(10000.0, Sc(4).ISTDRefCPS, 6);
+            }
+        }
+
         [Fact]
         public void TheBlankConcentrationCheckNamesItself()
         {
