@@ -389,10 +389,10 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     dict.ContainsKey(TimechartIntegParamXmlItems.IntegrationEndTime.ToString()) &&
                     dict.ContainsKey(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()))
                 {
-                    // Parsed with the current culture, so a file written under a comma-decimal
-                    // locale reads differently.
-                    StartTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()]);
-                    EndTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()]);
+                    // Parsed with the invariant culture they are written in, so a method reads the
+                    // same under any locale.
+                    StartTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()], CultureInfo.InvariantCulture);
+                    EndTime = Convert.ToDouble(dict[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()], CultureInfo.InvariantCulture);
                     CorrectionPointsNum = Convert.ToInt32(dict[TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()]);
 
                 }

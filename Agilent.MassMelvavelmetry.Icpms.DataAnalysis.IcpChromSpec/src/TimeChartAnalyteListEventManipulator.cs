@@ -280,7 +280,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             )
         {
             string label = Convert.ToString(integItem);
-            string value = Convert.ToString(newValue);
+            string value = Convert.ToString(newValue, System.Globalization.CultureInfo.InvariantCulture);
 
             Dictionary<string, string> integ = new Dictionary<string, string>();
 

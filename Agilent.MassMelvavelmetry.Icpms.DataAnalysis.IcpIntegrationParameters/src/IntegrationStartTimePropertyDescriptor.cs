@@ -119,9 +119,9 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (!string.IsNullOrEmpty(valueStr))
                 {
-                    // Parsed with the current culture; a badly formatted value throws
-                    // FormatException, which this catch does not handle.
-                    return Convert.ToDouble(valueStr);
+                    // Parsed with the invariant culture it is written in; a badly formatted value
+                    // throws FormatException, which this catch does not handle.
+                    return Convert.ToDouble(valueStr, System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 return DBNull.Value;

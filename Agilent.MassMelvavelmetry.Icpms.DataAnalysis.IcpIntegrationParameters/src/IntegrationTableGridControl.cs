@@ -820,7 +820,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         internal string SetTimechartIntegParamXMLData(TimechartIntegParamXmlItems integItem, object newValue)
         {
             string key = Convert.ToString(integItem);
-            string paramValue = Convert.ToString(newValue);
+            string paramValue = Convert.ToString(newValue, System.Globalization.CultureInfo.InvariantCulture);
             Dictionary<string, string> editParamXMLDictionary = new Dictionary<string, string>(this.m_state.EditMethodState.TimechartIntegParamXML);
             if (!editParamXMLDictionary.ContainsKey(key))
             {

@@ -465,7 +465,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                 string propertyName = IntegrationEndTimePropertyDescriptor.ColName;
                 string s = dParam.ContainsKey(propertyName) ? dParam[propertyName] : string.Empty;
                 if (!string.IsNullOrEmpty(s))
-                    return Convert.ToDouble(s);
+                    return Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
                 else
                     return DBNull.Value;
             }

@@ -2594,11 +2594,11 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
                 if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.IntegrationStartTime.ToString()))
                 {
-                    analyterow.TimeChartIntegrationStartTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()]);
+                    analyterow.TimeChartIntegrationStartTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationStartTime.ToString()], CultureInfo.InvariantCulture);
                 }
                 if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.IntegrationEndTime.ToString()))
                 {
-                    analyterow.TimeChartIntegrationEndTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()]);
+                    analyterow.TimeChartIntegrationEndTime = Convert.ToDouble(dictionaryElement[TimechartIntegParamXmlItems.IntegrationEndTime.ToString()], CultureInfo.InvariantCulture);
                 }
                 if (dictionaryElement.ContainsKey(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString()))
                 {

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
+using Agilent.MassMelvavelmetry;
 using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using Xunit;
@@ -82,6 +85,35 @@ namespace IcpAnalysis.Tests
             Assert.Equal(0.5, cu.MethodRetentionTime, 3);
             QuantitationDataSet.TargetCompoundRow sc = Assert.Single((QuantitationDataSet.TargetCompoundRow[])m_context.MethodDataSet.TargetCompound.Select("MZ=45"));
             Assert.False(sc.FQUsedFlag);
+        }
+
+        [Fact]
+        public void ATimeChartIntegrationWindowWrittenWithDotDecimalsIsReadTheSameOnACommaDecimalLocale()
+        {
+            OpenMethod("Timechart");
+            m_context.Execute(new CmdOpenIntegStandardData(m_context, WriteStandard()));
+            BatchDataSet standard = MethodSetupSession.GetInstance(m_context).IntegStdDataSet;
+            QuantitationDataSet.TargetCompoundRow cu = Assert.Single((QuantitationDataSet.TargetCompoundRow[])standard.TargetCompound.Select("MZ=63"));
+            // The window 19.2 s to 40.8 s as a method saved on a dot-decimal locale holds it.
+            Dictionary<string, string> window = new Dictionary<string, string>();
+            window.Add(TimechartIntegParamXmlItems.IntegrationStartTime.ToString(), "19.2");
+            window.Add(TimechartIntegParamXmlItems.IntegrationEndTime.ToString(), "40.8");
+            window.Add(TimechartIntegParamXmlItems.CorrectionPointsNum.ToString(), "0");
+            m_context.Execute(new CmdSetIntegStdTargetCompoundAttribute(m_context, cu.CompoundID, "IntegrationParameters", XmlUtil.BuildXMLMethodItem(window)));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                m_context.Execute(new CmdIntegrateIntegStandardData(m_context, cu.CompoundID));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            QuantitationDataSet.PeakRow peak = Assert.Single(cu.GetPeakRowsByFK_TargetCompound_Peak());
+            Assert.Equal(0.32, peak.IntegrationStartTime, 6);
+            Assert.Equal(0.68, peak.IntegrationEndTime, 6);
         }
 
         [Fact]
