@@ -1168,8 +1168,12 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             Trace.WriteLineIf(ts.TraceVerbose, "Enter - OnWorktableTabChange", CatEnter);
 
             WorktableTabKey worktableTabKey = e.WorktableTabKey;
-            // The table visibility is saved when entering SQ Factor and restored when returning to
-            // Curve, because SQ mode forces the table off.
+            // The table visibility is saved when leaving Curve and restored when returning to
+            // Curve, because SQ mode and Export force the table off.
+            if (m_currentWorkTable == WorktableTabKey.FullQuant)
+            {
+                this.m_previousCalTable = this.ShowCalibrationTable;
+            }
             if (worktableTabKey == WorktableTabKey.FullQuant)
             {
                 m_currentWorkTable = WorktableTabKey.FullQuant;
@@ -1181,7 +1185,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             else if (worktableTabKey == WorktableTabKey.SemiQuant)
             {
                 m_currentWorkTable = WorktableTabKey.SemiQuant;
-                this.m_previousCalTable = this.ShowCalibrationTable;
                 CalCurveMode = CalCurveMode.SQCoefficient;
                 // updatePane() is called in the chage of the calCurveMode property..
             }

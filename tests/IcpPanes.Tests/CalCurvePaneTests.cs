@@ -135,6 +135,16 @@ namespace IcpPanes.Tests
         }
 
         [Fact]
+        public void TheTableShownOnTheCurveTabIsShownAgainAfterTheIsotopeRatioTab()
+        {
+            m_host.Navigate(2, 0);
+            Assert.True(m_host.CalCurve.ShowCalibrationTable);
+            m_host.Navigator.NavigateWorktableTabChange(WorktableTabKey.IsotopeRatio);
+            m_host.Navigator.NavigateWorktableTabChange(WorktableTabKey.FullQuant);
+            Assert.True(m_host.CalCurve.ShowCalibrationTable);
+        }
+
+        [Fact]
         public void AClickOffThePlotAfterHoveringAPointLeavesItAsItWas()
         {
             m_host.Navigate(2, 0);
