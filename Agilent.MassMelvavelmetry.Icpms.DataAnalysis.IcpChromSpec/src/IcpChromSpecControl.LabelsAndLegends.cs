@@ -175,7 +175,6 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 			    regionPane.Intersect(oldRegion);
 			}
-			g.Clip = regionPane;
 
 			// Add it to the graphics
 			double rt = Double.NaN;
@@ -197,8 +196,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 			{
 				peakID = targetCmpRow.PrimaryHitPeakID;
 			}
-			// A negative peak ID means there is no peak to mark, so nothing is drawn and the clip
-			// set above stays in force.
+			// A negative peak ID means there is no peak to mark, so nothing is drawn.
 			if (peakID < 0) return;
 			QuantitationDataSet currentDataSet = m_chromSpec.m_currentDataSet;
 			string filterPeakAttri = "{0}=";
@@ -236,6 +234,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 				}
 			}
 
+			g.Clip = regionPane;
 			int Top = rcPaneInnerPlotArea.Top;
             int Bottom = rcPaneInnerPlotArea.Bottom;
 			Point left = pane.PanePointToControlPoint(pane.DataToPoint(rt, 0.0));
@@ -253,9 +252,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             {
                 Debug.Assert(false);
             }
-			// The caller's clip is put back before returning. The early returns above leave the
-			// narrowed clip in place, so any later drawing on this Graphics is limited to this
-			// pane.
+			// The caller's clip is put back before returning. The clip is narrowed only after the
+			// early returns above, so they leave the caller's clip as it was.
 			g.Clip = oldRegion;
 			regionPane.Dispose();
 		}
