@@ -127,13 +127,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
             ListViewItem itemX = (ListViewItem)x;
             ListViewItem itemY = (ListViewItem)y;
 
+            ListViewItemComparer.ComparerType type = m_type;
             if (null != m_columnModes && m_columnModes.Length > m_columnIndex)
             {
-                // This overwrites m_type, so Mode afterwards reports the last column type used.
-                m_type = m_columnModes[m_columnIndex];
+                type = m_columnModes[m_columnIndex];
             }
 
-            switch (m_type)
+            switch (type)
             {                   
                 case ListViewItemComparer.ComparerType.String:
                     compareResult = String.Compare(itemX.SubItems[m_columnIndex].Text, itemY.SubItems[m_columnIndex].Text);
