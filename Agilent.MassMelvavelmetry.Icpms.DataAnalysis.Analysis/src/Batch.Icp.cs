@@ -870,9 +870,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis.Analysis {
                 this.TraceInfoMessage("Batch integration requested");
                 this.TraceInfoMessage("Starting batch integration");
 
-                // This calls IntegrateImpl, not IcpIntegrateImpl, so every sample is integrated
-                // whatever its data mode.
-                this.IntegrateImpl();
+                // Only the time-resolved samples are integrated.
+                this.IcpIntegrateImpl();
                 this.AcceptChanges();
                 this.TraceInfoMessage("Batch integration completed");
             }

@@ -92,6 +92,19 @@ namespace IcpAnalysis.Tests
         }
 
         [Fact]
+        public void IcpIntegrate_LeavesTheResultsOfASpectrumBatch()
+        {
+            Open();
+            Analyze(false);
+            // The batch's ICP integrate integrates its time-resolved samples only.
+            BatchAnalysisContext.CurrentBatch.IcpIntegrate();
+
+            QuantitationDataSet.TargetCompoundRow unknownCu = m_context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(m_batchId, 4, 2);
+            Assert.Equal(2.0, unknownCu.AverageConcentration, 6);
+            Assert.Equal(50.0, Sc(4).ISTDRecoveryPercent, 6);
+        }
+
+        [Fact]
         public void InternalAveraging_GivesEachCalibrationGroupItsOwnSample()
         {
             Open();
