@@ -46,7 +46,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 			lock(daCache)
 			{
-				daKey = GetDAKey(sampleDataPath,(int)batchId,(int)sampleId);
+				daKey = GetDAKey(dataSet,sampleDataPath,(int)batchId,(int)sampleId);
 
 				// This runs before the lookup, so eviction never touches the instance about to be
 				// returned.
@@ -62,7 +62,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (mostRecentlyUsed.ContainsKey(((IcpDataAccess)ida).SortKey))
                     {
                         mostRecentlyUsed.Remove(((IcpDataAccess)ida).SortKey);
-                        ((IcpDataAccess)ida).SortKey = GetSortKeyName(DateTime.Now, ida.SampleDataPath);
+                        ((IcpDataAccess)ida).SortKey = GetSortKeyName(DateTime.Now, daKey);
                         mostRecentlyUsed.Add(((IcpDataAccess)ida).SortKey,daKey);
                     }
 					Trace.WriteLineIf(DataAccessTrace.TraceVerbose,
@@ -99,7 +99,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
                     if (mostRecentlyUsed.ContainsKey(((IcpDataAccess)ida).SortKey))
                     {
                         mostRecentlyUsed.Remove(((IcpDataAccess)ida).SortKey);
-                        ((IcpDataAccess)ida).SortKey = GetSortKeyName(DateTime.Now, ida.SampleDataPath);
+                        ((IcpDataAccess)ida).SortKey = GetSortKeyName(DateTime.Now, daKey);
                         mostRecentlyUsed.Add(((IcpDataAccess)ida).SortKey,daKey);
                     }
 					Trace.WriteLineIf(DataAccessTrace.TraceVerbose,
@@ -187,7 +187,7 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 		private static void UpdateCache(IcpDataAccess da, string key)
 		{
-			string datetime = GetSortKeyName(DateTime.Now, da.SampleDataPath);
+			string datetime = GetSortKeyName(DateTime.Now, key);
 
 			Trace.WriteLineIf(DataAccessTrace.TraceVerbose,
 				String.Format("UpdateCache:{0}",key), CatVerbose);
@@ -209,8 +209,8 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
 
 		/// <summary>
 		/// The timestamp format has fixed width, so plain string order matches time order. The
-		/// upper-cased path is appended so two opens in the same tick stay distinct unless they are
-		/// the same path.
+		/// cache key is appended so two opens in the same tick stay distinct unless they are the
+		/// same cache entry.
 		/// </summary>
 		private static string GetSortKeyName(DateTime dateTime, string dataFullPath)
 		{
@@ -1265,13 +1265,13 @@ namespace Agilent.MassMelvavelmetry.Icpms.DataAnalysis
         }
 
         /// <summary>
-        /// The batch and sample ids are not part of the key, so every open of the same path shares
-        /// one cached instance, even when batch or sample differ. The key is the upper-cased path,
-        /// so paths that differ only in case map to one entry.
+        /// The data set and the batch and sample ids are part of the key, so an open of the same
+        /// path for another data set, batch or sample gets an instance of its own. The path is
+        /// upper-cased, so paths that differ only in case map to one entry.
         /// </summary>
-        private static string GetDAKey(string sampleDataPath, int batchId, int sampleId)
+        private static string GetDAKey(QD dataSet, string sampleDataPath, int batchId, int sampleId)
         {
-            return String.Format("{0}", sampleDataPath.ToUpper());
+            return String.Format("{0}|{1}|{2}|{3}", sampleDataPath.ToUpper(), dataSet.GetHashCode(), batchId, sampleId);
         }
 
         private static string GetDAKey(string sampleDataPath)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Agilent.MassMelvavelmetry.DataAnalysis;
+using Agilent.MassMelvavelmetry.DataAnalysis.Quantitative;
 using Agilent.MassMelvavelmetry.Icpms.DataAnalysis;
 using SampleData;
 using Xunit;
@@ -57,6 +58,44 @@ namespace IcpData.Tests
                 }
             }
         }
+        // A batch data set whose sample 1 of batch 0 is the sample at path, its compound 0 at the m/z
+        // given, looked for over the whole first minute.
+        private static QuantitationDataSet OneCompoundBatch(string path, double mz)
+        {
+            QuantitationDataSet ds = new QuantitationDataSet();
+            QuantitationDataSet.BatchRow sample = ds.Batch.NewBatchRow();
+            sample.BatchID = 0;
+            sample.SampleID = 1;
+            sample.DataFileName = Path.GetFileName(path);
+            ds.Batch.AddBatchRow(sample);
+            QuantitationDataSet.TargetCompoundRow compound = ds.TargetCompound.NewTargetCompoundRow();
+            compound.BatchID = 0;
+            compound.SampleID = 1;
+            compound.CompoundID = 0;
+            compound.MZ = mz;
+            compound.RetentionTime = compound.LeftRetentionTimeDelta = compound.RightRetentionTimeDelta = 0.5;
+            ds.TargetCompound.AddTargetCompoundRow(compound);
+            return ds;
+        }
+
+        [Fact]
+        public void DataAccessWrapper_OpenedForAnotherBatch_TakesTheCompoundOfThatBatch()
+        {
+            using (SampleFolder sample = new SampleFolder().WriteIcpData())
+            {
+                IcpDataAccess.OpenSampleData(OneCompoundBatch(sample.Path, 56.0), 0, 1, sample.Path).CloseSampleData();
+                IIcpDataAccess data = IcpDataAccess.OpenSampleData(OneCompoundBatch(sample.Path, 63.0), 0, 1, sample.Path);
+                try
+                {
+                    Assert.Equal(10.0, data.GetCompoundChromatogram(0).XYStore.GetY(0));
+                }
+                finally
+                {
+                    data.CloseSampleData();
+                }
+            }
+        }
+
             [Fact]
         public void SpecTableBuilder_TabulatesTheSpectrumOfASampleToCsv()
         {
