@@ -1005,8 +1005,9 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis.Quantitative
 					continue; // ignore for these reduced type of calibrations
 				}
 
-				// levels marked disabled mask other replicates and get in the way, just ignore them
-				if (calRow.LevelEnable == false)
+				// levels marked disabled mask other replicates and get in the way, just ignore them;
+				// a level without a name has no replicates to combine with
+				if (calRow.LevelEnable == false || calRow.IsLevelNameNull())
 				{
 					continue;
 				}

@@ -120,6 +120,30 @@ namespace QuantCommands.Tests
             }
         }
 
+        [Fact]
+        public void CleaningUpTheCalibrationTableCombinesTheReplicatesOfALevel_BesideALevelWithoutAName()
+        {
+            using (AppCommandContext context = new AppCommandContext())
+            {
+                CalibratedBatch(context);
+                MethodDataSet method = context.MethodDataSet;
+                method.AddCalibrationLevel(new CalibrationRowId(MethodDataSet.BatchID, MethodDataSet.SampleID, 0, 3),
+                    CalibrationType.StandardCurve, "L1", 10.0);
+                method.AddCalibrationLevel(new CalibrationRowId(MethodDataSet.BatchID, MethodDataSet.SampleID, 0, 4),
+                    CalibrationType.StandardCurve, null, 80.0);
+                // The two replicates of L1 read 1000 and 1200.
+                foreach (QuantitationDataSet.CalibrationRow level in method.Calibration.Select("LevelName='L1'"))
+                {
+                    level.LevelResponse = level.LevelID == 0 ? 1000.0 : 1200.0;
+                    level.LevelResponseFactor = 0.01;
+                }
+
+                new CmdCleanUpCalibrationTable(context, 0).Execute();
+                Assert.Equal(4, method.Calibration.Select("CompoundID=0").Length);
+                Assert.Equal(1100.0, ((QuantitationDataSet.CalibrationRow)method.Calibration.Select("LevelName='L1'")[0]).LevelResponse, 6);
+            }
+        }
+
         private static QuantitationDataSet.PeakRow PrimaryPeak(AppCommandContext context, short batchId, short sampleId)
         {
             return context.BatchDataSet.FindPrimaryPeak(context.BatchDataSet.TargetCompound.FindByBatchIDSampleIDCompoundID(batchId, sampleId, 0));
