@@ -1871,22 +1871,23 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     if (previousPeak != null)
                     {
                         resultAttributes = previousPeak as IResultAttributes;
+                        double prevPersEnd = -1;
 
                         if (resultAttributes.HasValue(ResultAttribute.Base2Start))
                         {
-                            persEnd = (double)resultAttributes.Value(ResultAttribute.Base2Start);
+                            prevPersEnd = (double)resultAttributes.Value(ResultAttribute.Base2Start);
                         }
 
                         // A previous peak without the background time attribute falls back to its
                         // EndX as the boundary.
-                        if (persEnd < 0)
+                        if (prevPersEnd < 0)
                         {
                             //#A Peak Core Obj err, since (this should mean prev peak is never integrated!)
                             prevPeakEndPersStart = previousPeak.EndX;
                         }
-                        else if (persEnd >= 0)
+                        else if (prevPersEnd >= 0)
                         {
-                            prevPeakEndPersStart = persEnd;
+                            prevPeakEndPersStart = prevPersEnd;
                         }
                     }
 
@@ -1931,22 +1932,23 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                     if (nextPeak != null)
                     {
                         resultAttributes = nextPeak as IResultAttributes;
+                        double nextNewStart = -1;
 
                         if (resultAttributes.HasValue(ResultAttribute.StartX))
                         {
-                            newStart = (double)resultAttributes.Value(ResultAttribute.StartX);
+                            nextNewStart = (double)resultAttributes.Value(ResultAttribute.StartX);
                         }
 
-                        // A next peak without a Peak_Start_Time (newStart still negative) falls
+                        // A next peak without a Peak_Start_Time (nextNewStart still negative) falls
                         // back to its StartX.
-                        if (newStart < 0)
+                        if (nextNewStart < 0)
                         {
                             //#B Peak Core Obj err, since (this should mean next peak is never integrated!)
                             nextPeakStartPersStart = nextPeak.StartX;
                         }
-                        else if (newStart >= 0)
+                        else if (nextNewStart >= 0)
                         {
-                            nextPeakStartPersStart = newStart;
+                            nextPeakStartPersStart = nextNewStart;
                         }
                     }
 

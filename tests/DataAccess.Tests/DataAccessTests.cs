@@ -185,6 +185,64 @@ namespace DataAccess.Tests
             }
         }
 
+        /// <summary>A chromatogram peak with the result attributes an integrator gives it.</summary>
+        private sealed class Peak : ChromPeak, IResultAttributes, IConvertibleValueContainer
+        {
+            internal readonly Dictionary<ResultAttribute, object> Values = new Dictionary<ResultAttribute, object>();
+            public List<ResultAttribute> ValuedAttributes { get { return new List<ResultAttribute>(Values.Keys); } }
+            bool IResultAttributes.HasValue(ResultAttribute attribute) { return Values.ContainsKey(attribute); }
+            public void ClearValues(ResultAttribute attribute) { Values.Remove(attribute); }
+            public void ClearAllValues() { Values.Clear(); }
+            public object Value(ResultAttribute attribute) { return Values[attribute]; }
+            public string ValueString(ResultAttribute attribute) { return Values[attribute].ToString(); }
+            public object RoundedValue(ResultAttribute attribute) { return Values[attribute]; }
+            public bool ConvertUnits(IPSetUnits units, IUnitsConverter converter) { return true; }
+            public bool UpdatePrecision() { return true; }
+        }
+
+        /// <summary>
+        /// Scans at 0.1 to 0.5 min (Fe 10, 20, 100, 40, 80) and three peaks, the middle one at 0.3 min
+        /// (0.25 to 0.35, width 0.2, baseline ends 0.35 and 0.45 as attributes); the peaks beside it
+        /// have no attributes: the first ends at 0.15, the last starts at 0.55.
+        /// </summary>
+        private static Chromatogram ThreePeaks()
+        {
+            ChromPeakList<Peak> peaks = new ChromPeakList<Peak>();
+            peaks.Add(new Peak { StartX = 0.05, CenterX = 0.1, EndX = 0.15 });
+            Peak peak = new Peak { StartX = 0.25, CenterX = 0.3, EndX = 0.35, Width = 0.2 };
+            peak.Values[ResultAttribute.StartX] = 0.25;
+            peak.Values[ResultAttribute.EndX] = 0.35;
+            peak.Values[ResultAttribute.Base1End] = 0.35;
+            peak.Values[ResultAttribute.Base2Start] = 0.45;
+            peaks.Add(peak);
+            peaks.Add(new Peak { StartX = 0.55, CenterX = 0.6, EndX = 0.65 });
+            Chromatogram chromatogram = new Chromatogram();
+            chromatogram.PeakList = peaks;
+            return chromatogram;
+        }
+
+        [Theory]
+        [InlineData(BackgroundSourceType.PeakStart)]
+        [InlineData(BackgroundSourceType.PeakEnd)]
+        public void SubtractsTheBackgroundBesideAPeakUpToTheNeighbouringPeak(BackgroundSourceType source)
+        {
+            double[][] counts = { new double[] { 10, 1 }, new double[] { 20, 1 }, new double[] { 100, 1 }, new double[] { 40, 1 }, new double[] { 80, 1 } };
+            using (SampleFolder sample = new SampleFolder().WriteIcpData(new[] { 0.1, 0.2, 0.3, 0.4, 0.5 }, counts))
+            using (DA access = new DA())
+            {
+                IDataAccess data = access;
+                data.OpenDataFile(sample.Path);
+                PSetPeakSpectrumExtraction apse = new PSetPeakSpectrumExtraction();
+                apse.UseApexScan = true;
+                apse.MsBackgroundSource = source;
+
+                ISpectrum spectrum = Assert.Single(data.ReadSpectrum(apse, new PSetExtractSpectrum(), ThreePeaks(), null, 1));
+
+                // Apex scan 100 less the mean of the scans at 0.2 and 0.3 (left) or 0.4 and 0.5 (right).
+                Assert.Equal(40.0, spectrum.XYStore.GetY(0));
+            }
+        }
+
         private sealed class Tolerance : IEqualityComparer<double>
         {
             public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-9; }
