@@ -305,6 +305,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
                 #endregion
 
                 this.m_bMSSpectrum = true;
+                this.m_APSEPath = false;
 
                 if (specType == SpecType.Absorbance)
                 {
@@ -430,6 +431,7 @@ namespace Agilent.MassMelvavelmetry.DataAnalysis
             try
             {
                 this.m_bMSSpectrum = true;
+                this.m_APSEPath = false;
 
                 bdaSpecData = this.m_BaseDataAccessRef.ReadSpectrum(rowIndex, bMassUnits, desiredStorageMode);
 

@@ -243,6 +243,26 @@ namespace DataAccess.Tests
             }
         }
 
+        [Fact]
+        public void ASpectrumReadByScanAfterAPeakSpectrumHasNoPeakId()
+        {
+            using (SampleFolder sample = new SampleFolder().WriteIcpData())
+            using (DA access = new DA())
+            {
+                IDataAccess data = access;
+                data.OpenDataFile(sample.Path);
+                PSetPeakSpectrumExtraction apse = new PSetPeakSpectrumExtraction();
+                apse.UseApexScan = true;
+                Func<ISpectrum>[] reads = { () => data.ReadSpectrum(SpecType.MassSpectrum, new[] { 1 })[0], () => data.ReadSpectrum(0, false) };
+                foreach (Func<ISpectrum> read in reads)
+                {
+                    Assert.Equal(1, Assert.Single(data.ReadSpectrum(apse, new PSetExtractSpectrum(), ThreePeaks(), null, 1)).PeakId);
+
+                    Assert.Equal(0, read().PeakId);
+                }
+            }
+        }
+
         private sealed class Tolerance : IEqualityComparer<double>
         {
             public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-9; }
