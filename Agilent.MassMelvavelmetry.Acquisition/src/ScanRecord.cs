@@ -50,8 +50,6 @@ namespace Agilent.MassMelvavelmetry.Acquisition
             {
                 m_TotalYValue += YValue;
             }
-            // Stores the mean of the Y values, not the sum. An empty array gives NaN.
-            m_TotalYValue /= (YArray.GetLength(0));
 
 
             m_SamplingPeriod = SamplingPeriod;

@@ -146,7 +146,7 @@ namespace Agilent.MassMelvavelmetry.Acquisition
 
         /// <summary>
         /// Registers one scan, updates the X range, and writes the header and the record. YArray
-        /// must be non-empty: an empty array divides by zero in ScanRecord and indexes [0].
+        /// must be non-empty: an empty array indexes [0] in ScanRecord.
         /// </summary>
         public void AddSpectrum(double ScanTime, double SamplingPeriod, double XStart, double[] YArray)
         {
