@@ -58,6 +58,7 @@ namespace IcpData.Tests
                 }
             }
         }
+
         // A batch data set whose sample 1 of batch 0 is the sample at path, its compound 0 at the m/z
         // given, looked for over the whole first minute.
         private static QuantitationDataSet OneCompoundBatch(string path, double mz)
